@@ -1,0 +1,21 @@
+using System;
+using Android.Runtime;
+
+unsafe delegate void _JniMarshal_PPI_V (IntPtr jnienv, IntPtr klass, int p0);
+unsafe delegate void _JniMarshal_PPLII_V (IntPtr jnienv, IntPtr klass, IntPtr p0, int p1, int p2);
+unsafe delegate void _JniMarshal_PPLIL_V (IntPtr jnienv, IntPtr klass, IntPtr p0, int p1, IntPtr p2);
+unsafe delegate bool _JniMarshal_PPLLLLL_Z (IntPtr jnienv, IntPtr klass, IntPtr p0, IntPtr p1, IntPtr p2, IntPtr p3, IntPtr p4);
+unsafe delegate void _JniMarshal_PPLLLL_V (IntPtr jnienv, IntPtr klass, IntPtr p0, IntPtr p1, IntPtr p2, IntPtr p3);
+unsafe delegate void _JniMarshal_PPLLL_V (IntPtr jnienv, IntPtr klass, IntPtr p0, IntPtr p1, IntPtr p2);
+unsafe delegate void _JniMarshal_PPLL_V (IntPtr jnienv, IntPtr klass, IntPtr p0, IntPtr p1);
+unsafe delegate bool _JniMarshal_PPLL_Z (IntPtr jnienv, IntPtr klass, IntPtr p0, IntPtr p1);
+unsafe delegate void _JniMarshal_PPL_V (IntPtr jnienv, IntPtr klass, IntPtr p0);
+unsafe delegate bool _JniMarshal_PPL_Z (IntPtr jnienv, IntPtr klass, IntPtr p0);
+unsafe delegate void _JniMarshal_PPZ_V (IntPtr jnienv, IntPtr klass, bool p0);
+unsafe delegate bool _JniMarshal_PPZ_Z (IntPtr jnienv, IntPtr klass, bool p0);
+unsafe delegate float _JniMarshal_PP_F (IntPtr jnienv, IntPtr klass);
+unsafe delegate int _JniMarshal_PP_I (IntPtr jnienv, IntPtr klass);
+unsafe delegate long _JniMarshal_PP_J (IntPtr jnienv, IntPtr klass);
+unsafe delegate IntPtr _JniMarshal_PP_L (IntPtr jnienv, IntPtr klass);
+unsafe delegate void _JniMarshal_PP_V (IntPtr jnienv, IntPtr klass);
+unsafe delegate bool _JniMarshal_PP_Z (IntPtr jnienv, IntPtr klass);

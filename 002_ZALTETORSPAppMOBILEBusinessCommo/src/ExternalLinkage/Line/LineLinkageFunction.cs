@@ -1,0 +1,28 @@
+using Android.Content;
+using Microsoft.Maui.Controls;
+using static Android.Content.ClipData;
+
+namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.ExternalLinkage.Line
+{
+    /// <summary>
+    /// Line連携クラス
+    /// </summary>
+    public class LineLinkageFunction
+    {
+        /// <summary>
+        /// Line連携
+        /// </summary>
+        public static bool LineLink(string aMsg)
+        {
+#if ANDROID
+        IOpenExternalApplication openExternalApplication = DependencyService.Get<IOpenExternalApplication>();
+        return openExternalApplication.OpenExternalAppLine(aMsg);
+#elif IOS
+        return false;
+#else
+        return false;
+#endif
+        }
+
+    }
+}

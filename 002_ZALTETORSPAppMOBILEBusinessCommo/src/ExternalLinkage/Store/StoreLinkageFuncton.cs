@@ -1,0 +1,26 @@
+using Android.Content;
+using Microsoft.Maui.ApplicationModel.Communication;
+using Microsoft.Maui.Controls;
+using static Android.Content.ClipData;
+
+namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.ExternalLinkage.Store
+{
+    /// <summary>
+    /// ストア連携クラス
+    /// </summary>
+    public static class StoreLinkageFuncton
+    {
+        /// <summary>
+        /// ストア連携
+        /// </summary>
+        public static void StoreLink()
+        {
+#if ANDROID
+            IOpenExternalApplication openExternalApplication = DependencyService.Get<IOpenExternalApplication>();
+            openExternalApplication.OpenExternalAppStore();
+#elif IOS
+#endif
+        }
+
+    }
+}

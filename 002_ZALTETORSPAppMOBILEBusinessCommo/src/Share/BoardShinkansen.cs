@@ -1,0 +1,14 @@
+namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
+{
+    /// <summary>
+    /// 乗車する新幹線
+    /// </summary>
+    public enum BoardShinkansen
+    {
+        /// <summary>
+        /// Stored as 0 or 1, so the numeric values must stay unchanged.
+        /// </summary>
+        DontTake = 0,
+        Take = 1
+    }
+}

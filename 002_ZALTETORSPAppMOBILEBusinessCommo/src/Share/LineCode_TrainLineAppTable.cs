@@ -1,0 +1,33 @@
+namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
+{
+    /// <summary>
+    /// LineCodeZALTETOR.SPApp.ONPRE.Server.Web.Model.Mst.TrainLineAppTable と同じ列車種別追加する。
+    /// </summary>
+    public enum LineCode_TrainLineAppTable
+    {
+        /// <summary>
+        /// 北海道・東北新幹線（E1系）
+        /// </summary>
+        HokkaidoTohokuShinkansen = 1,
+
+        /// <summary>
+        /// 秋田新幹線
+        /// </summary>
+        AkitaShinkansen = 2,
+
+        /// <summary>
+        /// 山形新幹線
+        /// </summary>
+        YamagataShinkansen = 3,
+
+        /// <summary>
+        /// 上越新幹線
+        /// </summary>
+        JoetsuShinkansen = 4,
+
+        /// <summary>
+        /// 北陸新幹線
+        /// </summary>
+        HokurikuShinkansen = 5
+    }
+}

@@ -1,0 +1,10 @@
+namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
+{
+	public enum PastOrFutureFlag
+	{
+		/// <summary>
+		/// Past is 0, so a default-initialised field reads as Past.
+		/// </summary>
+		Past = 0, Future = 1
+	}
+}

@@ -1,0 +1,10 @@
+namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
+{
+	public enum SingleReturn
+	{
+		/// <summary>
+		/// Numbering starts at 1, so 0 is neither single nor return.
+		/// </summary>
+		Single = 1, Return = 2
+	}
+}

@@ -1,0 +1,14 @@
+namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
+{
+	public enum eBusinessCategory
+	{
+		/// <summary>
+		/// Codes start at 1; a default 0 matches no business category.
+		/// </summary>
+		Reservation = 1,
+		Change = 2,
+		Settlement = 3,
+		Cancel = 4,
+		Refund = 5
+	}
+}

@@ -1,0 +1,10 @@
+namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
+{
+	public enum eFreeTicket
+	{
+		/// <summary>
+		/// Codes are swapped relative to ShinkansenOrConventional; do not cast one to the other.
+		/// </summary>
+		Shinkansen = 1, ConventionalLine = 2
+	}
+}

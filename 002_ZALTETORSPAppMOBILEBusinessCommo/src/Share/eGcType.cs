@@ -1,0 +1,10 @@
+namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
+{
+	public enum eGcType
+	{
+		/// <summary>
+		/// Codes start at 1; 0 matches no class type.
+		/// </summary>
+		GranClass = 1, GranClassSeat = 2, PremiumGreen = 3, DxGreen = 4
+	}
+}

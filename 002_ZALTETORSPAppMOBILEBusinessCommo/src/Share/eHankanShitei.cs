@@ -1,0 +1,10 @@
+namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
+{
+	public enum eHankanShitei
+	{
+		/// <summary>
+		/// Codes start at 1; NormalPeriod is 3, not 0.
+		/// </summary>
+		BusySeason = 1, LowSeason = 2, NormalPeriod = 3
+	}
+}

@@ -1,0 +1,11 @@
+namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
+{
+	public enum eKairsnflg
+	{
+		/// <summary>
+		/// NoKairsn is 0, the default.
+		/// </summary>
+		NoKairsn = 0,
+		Kairsn = 1,
+	}
+}

@@ -1,0 +1,13 @@
+namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
+{
+	public enum ePointExpires
+	{
+		/// <summary>
+		/// Only CanRetry (2) allows a retry; codes 3 and 4 mean the points cannot be used.
+		/// </summary>
+		CanNotRetry = 1,
+		CanRetry = 2,
+		CanNotReferencedPoint = 3,
+		CanNotAvailabletPoint = 4,
+	}
+}

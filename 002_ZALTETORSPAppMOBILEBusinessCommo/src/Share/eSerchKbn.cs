@@ -1,0 +1,12 @@
+namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
+{
+	public enum eSerchKbn
+	{
+		/// <summary>継に指定する駅を指定した時</summary>
+		SpecifyTransferStation = 1,
+		/// <summary>県内/県間区間を指定した時</summary>
+		SpecifyDirectSection = 2,
+		/// <summary>経由に指定した駅を指定した時</summary>
+		SpecifyViaStation = 3
+	}
+}

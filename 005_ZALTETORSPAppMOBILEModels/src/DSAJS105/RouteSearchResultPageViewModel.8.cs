@@ -1,0 +1,673 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
+using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
+using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
+using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.EnumProccessor;
+using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Functions;
+
+namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
+{
+    /// <summary>
+    /// ルート検索結果画面ViewModel
+    /// </summary>
+    public partial class RouteSearchResultPageViewModel : BusinessViewModel
+    {
+        #region private メソッド
+
+
+        /// <summary>
+        /// 画面制御
+        /// </summary>
+        /// <param name="entCond">画面検索条件とデータ</param>
+        private RouteSearchResultPageEntity ScreenControl(RouteSearchResultPageEntity entCond)
+        {
+            var dataStateInfo = localDataStore.GetDataStore<DtaScrStt>();
+            DtaPHCond dataConditionInfo = localDataStore.GetDataStore<DtaPHCond>();
+            var lastsearchCond = localDataBase.GetDataTable<Lastsearchcond>().FirstOrDefault(x => x.Opmode == dataStateInfo.OperationMode);
+            #region 初期化
+
+            //抽出条件の表示制御
+            if (dataConditionInfo.HcKbn == "0")
+            {
+                entCond.TimeConditionText = "出発時刻";
+            }
+            else if (dataConditionInfo.HcKbn == "1")
+            {
+                entCond.TimeConditionText = "到着時刻";
+            }
+
+            if (!string.IsNullOrEmpty(lastsearchCond?.Joshadaym))
+            {
+                // Joshadaym is a comma-separated list of days, so the day count is the number of
+                // elements. For example, "20250101,20250102,20250103" gives 3. An empty or null
+                // value leaves BoardingDays unchanged.
+                entCond.BoardingDays = lastsearchCond.Joshadaym.Split(',').Length;
+            }
+
+            //ボタンの制御
+            if (dataStateInfo.DesiredProcessing == "0" || dataStateInfo.DesiredProcessing == "1")
+            {
+                entCond.BtnStopSpecifyingText = $"第{dataStateInfo.OrderHope}希望の申込をやめる";
+            }
+            else if(dataStateInfo.DesiredProcessing == EnumToString(eDesiredProcessingCategory.eChange))
+            {
+                entCond.BtnStopSpecifyingText = $"変更をやめる";
+            }
+
+            //戻るボタンの制御
+            if (dataStateInfo.DesiredProcessing == "1" || dataStateInfo.DesiredProcessing == "0" || dataStateInfo.DesiredProcessing == "2")
+            {
+                entCond.IsVisiableBackButton = false;
+            }
+            else
+            {
+                entCond.IsVisiableBackButton = true;
+            }
+
+            // The payment priority flag comes from the first payment only. It is null when there
+            // are no payments, and null never matches "2" or "3", so the round-trip label stays
+            // visible unless the operation mode hides it.
+            var priyo = localDataStore.GetDataStore<DtaNadtil>().Payments == null || localDataStore.GetDataStore<DtaNadtil>().Payments.Length == 0 ? null : localDataStore.GetDataStore<DtaNadtil>().Payments[0].PriyoFlg;
+            //ラベルの表示制御
+            if (dataStateInfo.OperationMode == "2" || dataStateInfo.OperationMode == "4" || priyo == "2" || priyo == "3")
+            {
+                entCond.IsShowLableRoundTrip = false;
+            }
+            else
+            {
+                entCond.IsShowLableRoundTrip = true;
+            }
+
+            // Operation mode "2" shows a boarding-day count in place of a single date, so
+            // BoardingDate is never formatted on this path and JousyaTimeOfUse is not read.
+            if (dataStateInfo.OperationMode == "2")
+            {
+                entCond.IsShowLableBoardingDate = false;
+                entCond.IsShowLableNumberOfBoardingDays = true;
+            }
+            else
+            {
+                // JousyaTimeOfUse is stored as "yyyyMMddHHmmss" by SetDtaPHCond, so the first 8
+                // characters are the date part. A value shorter than 8 characters throws here.
+                entCond.BoardingDate = Functions.EditDateWordingWeekdayHoliday(localDataBase.GetDataTable<Daterelation>(),dataConditionInfo.JousyaTimeOfUse.Substring(0, 8));
+                entCond.IsShowLableBoardingDate = true;
+                entCond.IsShowLableNumberOfBoardingDays = false;
+
+                // A null RoundTripType means one-way. Any non-null value, including an empty
+                // string, is shown as round trip.
+                if (dataConditionInfo?.RoundTripType is null)
+                {
+                    entCond.RoundTripClassificationText = "片道 ";
+                }
+                else
+                {
+                    entCond.RoundTripClassificationText = "往復 ";
+                }
+
+            }
+
+            if (dataStateInfo.RoundTripKbn=="2")
+            {
+                entCond.IsShowRoundTripLable = true;
+                entCond.TextForRoundTripLable = "行きの列車";
+            }
+            else if(dataStateInfo.RoundTripKbn == "3")
+            {
+                entCond.IsShowRoundTripLable= true;
+                entCond.TextForRoundTripLable = "帰りの列車";
+            }
+
+            //ご希望の経路検索ボタンの制御
+            if (dataStateInfo.DesiredProcessing == "0" || dataStateInfo.DesiredProcessing == "1" || dataStateInfo.DesiredProcessing == "2" || dataStateInfo.RoundTripKbn == "3")
+            {
+                entCond.IsActiveBtnChangeCondition = false;
+            }
+            else
+            {
+                entCond.IsActiveBtnChangeCondition = true;
+            }
+
+            //途中指定をやめるボタンの制御
+            if (dataStateInfo.DesiredProcessing == "1" || dataStateInfo.DesiredProcessing == "0" || dataStateInfo.DesiredProcessing == "2")
+            {
+                entCond.IsVisiableBtnStopSpecifying = true;
+            }
+            else
+            {
+                entCond.IsVisiableBtnStopSpecifying = false;
+            }
+            #endregion
+
+            return entCond;
+        }
+
+        /// <summary>
+        /// DtaPHCondデータストアの設定
+        /// </summary>
+        /// <param name="aParam">前の時間の列車、経路検索</param>
+        /// <param name="aTimeAf">列車時間</param>
+        private void SetDtaPHCond(string aParam, DateTime aTimeAf)
+        {
+            //DtaPHCondのデータストアの情報の取得
+            var dtaPHCond = localDataStore.GetDataStore<DtaPHCond>();
+            // An unrecognised aParam changes nothing, but the store is still written back with its
+            // current values.
+            switch (aParam)
+            {
+                //【前の時間の列車】ボタンを押下した際
+                case RouteSearchResultPageViewModel.PREVIOUS_TRAIN_AND_ROUTE_SEARCH:
+                    // Searching for an earlier train treats the given time as an arrival time.
+                    // Searching for a later train treats it as a departure time. Both overwrite
+                    // the stored time and keep its 14-digit format.
+                    dtaPHCond.JousyaTimeOfUse = aTimeAf.ToString("yyyyMMddHHmmss");
+                    dtaPHCond.HcKbn = EnumToString(eDepartureArrivalCategory.Arrival);//利用開始時刻に設定した時刻を出発にするか、到着にするか(0：出発、1：到着)
+                    break;
+
+                //次の時間の列車を押下した際
+                case RouteSearchResultPageViewModel.NEXT_TRAIN_AND_ROUTE_SEARCH:
+                    dtaPHCond.JousyaTimeOfUse = aTimeAf.ToString("yyyyMMddHHmmss");
+                    dtaPHCond.HcKbn = EnumToString(eDepartureArrivalCategory.Departure);
+                    break;
+            }
+
+            //DtaPHCondのデータを更新する
+            localDataStore.SetDataStore(dtaPHCond);
+        }
+
+        /// <summary>
+        /// DtaScRsttデータストアの設定
+        /// </summary>
+        /// <param name="aParam">（うっかり解除、経路検索、経路検索（前列車予約）、経路検索（ＷＢ限定商品））</param>
+        /// <param name="aData">取得された条件データ</param>
+        private void SetDtaScRstt(string aParam, RouteInformationDetailAreaViewEntity aData = null)
+        {
+            //DtaScrSttのデータストアの情報の取得
+            DtaScrStt dataStatus = localDataStore.GetDataStore<DtaScrStt>();
+            switch (aParam)
+            {
+                //【経路検索ボタンを押下した際】
+                case RouteSearchResultPageViewModel.CREATE_VIEW_ROUTE_SEARCH_RESULT:
+                    //各画面共通項目の設定	
+                    if (_receptionCategory == eReceptionCategory.Night)
+                    {
+                        dataStatus.ReservationKbn = "2";
+                    }
+                    else
+                    {
+                        dataStatus.ReservationKbn = "0";
+                    }
+                    dataStatus.TransitionParent = "DSAJS105";
+
+                    // 利用開始日が設定されていない場合（首都圏定期券から遷移した場合はインスタンスメンバ利用開始日を設定する）
+                    if (!string.IsNullOrEmpty(aData.StartUriDay))
+                    {
+                        dataStatus.StartUriDay = aData.StartUriDay;
+                    }
+                    else
+                    {
+                        int intPreReqRangeByMonth; //受付可能年月日(N月)
+                        int intPreReqRangeByDay; //受付可能年月日(N日)
+
+                        intPreReqRangeByMonth = ToInt(localDataStore.GetDataStore<AppSettings>().GetAppSettingData("PreReqRangeByMonth"));                        
+                        intPreReqRangeByDay = ToInt(localDataStore.GetDataStore<AppSettings>().GetAppSettingData("PreReqRangeByDay"));
+
+                        // When no start date is passed in, it defaults to the server date moved
+                        // forward by the configured number of months and then days. Months are
+                        // added first, so with 1 month and 3 days, Jan 31 becomes Feb 28 (or 29)
+                        // and then Mar 3 (or 4). Adding the days first could give a different
+                        // result.
+                        DateTime dtNow = StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate);
+                        // 受付可能年月日
+                        dtNow = dtNow.AddMonths(intPreReqRangeByMonth);		// N月後
+                        dtNow = dtNow.AddDays(intPreReqRangeByDay);		// N日後
+                        dataStatus.StartUriDay = DateToString(dtNow);
+                    }
+
+                    // This depends on ReservationKbn having been set just above, so the
+                    // reception-category branch must run first.
+                    if (dataStatus.ReservationKbn == "2")
+                    {
+                        dataStatus.JizenYakanDspFlg = "1";
+                    }
+                    else
+                    {
+                        dataStatus.JizenYakanDspFlg = "0";
+                    }
+                    break;
+
+                //【戻る】をタップした際のデータ更新
+                case RouteSearchResultPageViewModel.BACK_PROCCESS:
+                    //リキャスト後の戻るをタップしたとき
+                    if (dataStatus.OperationMode != "8" && dataStatus.RoundTripKbn == "3") 
+                    {
+                        dataStatus.RoundTripKbn = "2";
+                        dataStatus.TransitionParent = "DSAJS105";
+                        dataStatus.JizenYakanDspFlg = "0";
+                    }
+                    else
+                    {
+                        // ReservationKbn "3" survives going back. Every other value is cleared.
+                        if (dataStatus.ReservationKbn == "3")
+                        {
+                            dataStatus.ReservationKbn = "3";
+                        }
+                        else
+                        {
+                            dataStatus.ReservationKbn = string.Empty;
+                        }
+
+                        dataStatus.RoundTripKbn = string.Empty;
+                        dataStatus.TransitionParent = "DSAJS105";
+                    }
+
+                    break;
+
+                //【券種、発売期日】ボタンを押下した際のデータ更新
+                case RouteSearchResultPageViewModel.TICKET_AND_SEATTYPE_SELECTION:
+                    // 利用開始日が設定されていない場合（首都圏定期券から遷移した場合はインスタンスメンバ利用開始日を設定する）
+                    if (!string.IsNullOrEmpty(aData.StartUriDay))
+                    {
+                        dataStatus.StartUriDay = aData.StartUriDay;
+                    }
+                    else
+                    {
+                        int intPreReqRangeByMonth; //受付可能年月日(N月)
+                        int intPreReqRangeByDay; //受付可能年月日(N日)
+
+                        intPreReqRangeByMonth = ToInt(localDataStore.GetDataStore<AppSettings>().GetAppSettingData("PreReqRangeByMonth"));                        
+                        intPreReqRangeByDay = ToInt(localDataStore.GetDataStore<AppSettings>().GetAppSettingData("PreReqRangeByDay"));
+
+                        DateTime dtNow = StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate);
+                        // 受付可能年月日
+                        dtNow = dtNow.AddMonths(intPreReqRangeByMonth);		// N月後
+                        dtNow = dtNow.AddDays(intPreReqRangeByDay);		// N日後
+                        dataStatus.StartUriDay = DateToString(dtNow);
+                    }
+
+                    // ReservationKbn "3" takes priority over the advance-reservation, ticketless
+                    // and night rules. Later steps check for "3" to skip the collection of
+                    // boarding-change candidates.
+                    if (dataStatus.ReservationKbn == "3")
+                    {
+                        dataStatus.ReservationKbn = "3";
+                    }
+                    else if (aData.ReservedInAdvanceFlg || dataStatus.OperationMode == EnumToString(eOperationMode.Ticketless))
+                    {
+                        //"1"自由席特急料金納入求める
+                        dataStatus.ReservationKbn = EnumToString(eReservationKbn.GenulineSeat);
+                        
+                        // An empty OrderHope is given the first preference, so later preference
+                        // handling always has a number to work from.
+                        if (string.IsNullOrEmpty(dataStatus.OrderHope))
+                        {
+                            dataStatus.OrderHope = EnumToString(eDesireOrder.FirstDesire);
+                        }
+
+                    }
+                    else if (_receptionCategory == eReceptionCategory.Night)
+                    {
+                        dataStatus.ReservationKbn = EnumToString(eReservationKbn.NightReservation);
+                    }
+                    else
+                    {
+                        dataStatus.ReservationKbn = EnumToString(eReservationKbn.Normal);
+                    }
+
+                    //画面遷移の遷移元画面IDの取得
+                    dataStatus.TransitionParent = "DSAJS105";
+
+                    //当日を再帰した場合は、新しい乗車変更の候補を取りに行かない
+                    if (dataStatus.ReservationKbn == "3")
+                    {
+                        dataStatus.KhenkoKbnOuro = string.Empty;
+                    }
+                    else if (dataStatus.RoundTripKbn == EnumToString(eRoundTripClassification.Return) || dataStatus.RoundTripKbn == EnumToString(eRoundTripClassification.Round))
+                    {
+                        if (dataStatus.OperationMode == EnumToString(eOperationMode.RideChange))
+                        {
+                            // If every section is already reserved, the change is treated as a
+                            // change to different trains. If any section is unreserved, it is
+                            // treated as the same boarding.
+                            if (aData.EntitySections.Where(item => item.IsReserved == false).Count() == 0)
+                            {
+                                dataStatus.KhenkoKbnOuro = EnumToString(BoardingChange.DifferentTrains);
+                            }
+                            else
+                            {
+                                dataStatus.KhenkoKbnOuro = EnumToString(BoardingChange.SameBoarding);
+                            }
+                        }
+                        else
+                        {
+                            dataStatus.KhenkoKbnOuro = string.Empty;
+                        }
+                    }
+
+                    // This is a separate if rather than an else, so re-route values are set in
+                    // addition to the round-trip values. They are stored in the Fkro field instead
+                    // of Ouro.
+                    if (dataStatus.RoundTripKbn == EnumToString(eRoundTripClassification.ReRoute))
+                    {
+                        if (dataStatus.OperationMode == EnumToString(eOperationMode.RideChange))
+                        {
+                            if (aData.EntitySections.Where(item => item.IsReserved == false).Count() == 0)
+                            {
+                                dataStatus.KhenkoKbnFkro = EnumToString(BoardingChange.DifferentTrains);
+                            }
+                            else
+                            {
+                                dataStatus.KhenkoKbnFkro = EnumToString(BoardingChange.SameBoarding);
+                            }
+                        }
+                        else
+                        {
+                            dataStatus.KhenkoKbnFkro = string.Empty;
+                        }
+                    }
+
+                    // Guidance defaults to shown. It is turned off only for night or genuine-seat
+                    // reservations that are not re-routes and not in preference processing "0" to
+                    // "2".
+                    dataStatus.JizenYakanDspFlg = EnumToString(eAdvanceNightGuidance.Guidance);
+                    //夜間早朝特急与否を設定する
+                    eReservationKbn temp = GetEnumType<eReservationKbn>(dataStatus.ReservationKbn);
+                    // GetEnumType runs after ReservationKbn has its final value for this case,
+                    // including the kept "3".
+                    switch (temp)
+                    {
+                        case eReservationKbn.NightReservation:
+                        case eReservationKbn.GenulineSeat:
+                            //マトリックスの遷移先が自由席をクリックした時
+                            if (dataStatus.RoundTripKbn != EnumToString(eRoundTripClassification.ReRoute))
+                            {
+                                if (dataStatus.DesiredProcessing != "0" && dataStatus.DesiredProcessing != "1" && dataStatus.DesiredProcessing != "2")
+                                {
+                                    dataStatus.JizenYakanDspFlg = EnumToString(eAdvanceNightGuidance.NotGuidance);
+                                }
+                            }
+                            break;
+                        //その他は案内しないならば空
+                        default:
+                            break;
+                    }
+
+                    // Preference processing "0" to "2" sets the cancel flag on route selection.
+                    // STOP_SPECIFYING sets it back to "0" only for "1" and "2".
+                    if (dataStatus.DesiredProcessing == "0" || dataStatus.DesiredProcessing == "1" || dataStatus.DesiredProcessing=="2")
+                    {
+                        dataStatus.DesiredProcessCancelFlg = "1";
+                    }
+
+
+                    if (dataStatus.OperationMode == EnumToString(eOperationMode.Ticketless))
+                    {
+                        
+                        // The day offset is measured between the chosen route's date and the date
+                        // originally searched in ticketless mode.
+                        DateTime dtm = StringToDateTime(aData.DateTimeOfUse.Substring(0, 8));
+                        DateTime dt = StringToDateTime(localDataStore.GetDataStore<DtaScrStt>().TicketLessSearchRideDate);
+                        TimeSpan span = dtm - dt;
+                        // The first selected ride dates are kept in _bkSelectRideDate, so each
+                        // shift starts from the original dates. Without this, repeated selections
+                        // would add offsets on top of earlier ones.
+                        if (_bkSelectRideDate == string.Empty)
+                        {
+                            _bkSelectRideDate =  localDataStore.GetDataStore<DtaScrStt>().SelectRideDate;
+                        }
+                        dataStatus.SelectRideDate = _bkSelectRideDate;
+
+                        // When the route date differs from the searched date, every selected ride
+                        // date is moved by the same number of days. For example, with a search on
+                        // 20250110, a route on 20250112, and selections 20250110 and 20250111, the
+                        // result is 20250112,20250113.
+                        if (span.TotalDays != 0)
+                        {
+                            var strDates = dataStatus.SelectRideDate.Split(',');
+                            var arrDateAfter = new List<string>();
+                            foreach (var item in strDates)
+                            {
+                                var arrDate = StringToDateTime(item);
+                                arrDateAfter.Add(arrDate.AddDays(span.TotalDays).ToString("yyyyMMdd"));
+                            }
+
+                            // The join gives the same string on every pass, so the loop count does
+                            // not affect the result.
+                            for (int i = 0; i < arrDateAfter.Count; i++)
+                            {
+                                dataStatus.SelectRideDate = string.Join(",", arrDateAfter);
+                            }
+                        }
+                    }
+                    dataStatus.TicketType = EntityQRData.IsSelectQRTab ? "1" : "0";
+
+                    break;
+
+                //リング画面の「希望をやめる」ボタンを押下した際
+                case RouteSearchResultPageViewModel.STOP_SPECIFYING:
+                    if (dataStatus.DesiredProcessing == "0" || dataStatus.DesiredProcessing == "1")
+                    {
+                        // Cancelling preference "0" or "1" lowers OrderHope by one. For example,
+                        // "3" becomes "2". ToInt decides what happens to a non-numeric value.
+                        dataStatus.OrderHope = (ToInt(dataStatus.OrderHope) - 1).ToString();
+                    }
+
+                    dataStatus.TransitionParent = "DSAJS105";
+                    if (dataStatus.DesiredProcessing == "1" || dataStatus.DesiredProcessing == "2")
+                    {
+                        dataStatus.DesiredProcessCancelFlg = "0";
+                    }
+                    // The processing mode is cleared last, because the checks above read its
+                    // previous value.
+                    dataStatus.DesiredProcessing = string.Empty;
+                    break;
+
+                //ご希望の経路検索ボタンを押下した際
+                case RouteSearchResultPageViewModel.CHANGE_CONDITIONS:
+                    //予約区分を""に設定する
+                    if (dataStatus.ReservationKbn == "3")
+                    {
+                        dataStatus.ReservationKbn = "3";
+                    }
+                    else
+                    {
+                        dataStatus.ReservationKbn = string.Empty;
+                    }
+                    //往復区分を""に設定する
+                    dataStatus.RoundTripKbn = string.Empty;
+                    dataStatus.TransitionParent = "DSAJS105";
+                    break;
+
+                case "BusinessErrorHandlingProcess": //業務エラーの場合
+                    dataStatus.TransitionParent = "DSAJS105";
+                    break;
+            }
+
+            //DtaScrSttのデータを更新する
+            localDataStore.SetDataStore(dataStatus);
+        }
+
+        /// <summary>
+        /// 引き継ぎ情報を設定する
+        /// </summary>
+        /// <param name="data">列車情報</param>
+        private void TrainInfoDataTransfer(RouteInformationDetailAreaViewEntity data)
+        {
+            var tripInformationModel = localDataStore.GetDataStore<DtaTRList>();
+
+            var stateInformation = localDataStore.GetDataStore<DtaScrStt>();
+
+            DtaPHCond condInfo = localDataStore.GetDataStore<DtaPHCond>();
+            tripInformationModel.RoundTripType = condInfo.RoundTripType;
+
+            // The reservation category follows the same order of priority as
+            // TICKET_AND_SEATTYPE_SELECTION, except that the kept "3" does not apply here.
+            if (data.ReservedInAdvanceFlg || stateInformation.OperationMode == EnumToString(eOperationMode.Ticketless))
+            {
+                //"1"自由席特急料金納入求める
+                tripInformationModel.YoyakuKbn = EnumToString(eReservationKbn.GenulineSeat);
+            }
+            else if (_receptionCategory == eReceptionCategory.Night)
+            {
+                tripInformationModel.YoyakuKbn = EnumToString(eReservationKbn.NightReservation);
+            }
+            else
+            {
+                tripInformationModel.YoyakuKbn = EnumToString(eReservationKbn.Normal);
+            }
+
+            //大人人数の設定
+            tripInformationModel.Adult = condInfo.Adult;
+            
+            //小児人数の設定
+            tripInformationModel.Child = condInfo.Child;
+            
+            //経路編集番号の設定
+            tripInformationModel.KeiroNo = data.KeiroNo;
+
+            //出発駅列車数の設定
+            tripInformationModel.STrainCnt = (data.StrainCnt != null && data.StrainCnt > 0) ? data.StrainCnt : new int?();
+
+            //無料区分の設定
+            tripInformationModel.MuryoKbn = condInfo.MuryoKbn;
+            //初回決済日の設定
+            tripInformationModel.SyokaiKessaiDay = condInfo.SyokaiKessaiDay;
+            //持出し番号の設定
+            tripInformationModel.MochiInf = data.MochiInf;
+            //普通列車のみ検索フラグ(「出発駅列車数」の項目が、null or 0の場合、当該フラグを立てる。)の設定
+            if (condInfo.TicketOnlyFlg || tripInformationModel.STrainCnt == null)
+            {
+                tripInformationModel.TicketOnlyFlg = true;
+            }
+            else
+            {
+                tripInformationModel.TicketOnlyFlg = false;
+            }
+            //快特優先フラグの設定
+            tripInformationModel.KaitashiFlg = condInfo.KaitashiFlg;
+            //快適最速選択フラグの設定
+            tripInformationModel.KaishiFlg = condInfo.KaishiFlg;
+
+            //二次元コードチケット予約フラグの設定
+            tripInformationModel.QrReserveFlg = EntityQRData.IsSelectQRTab ? true : null;
+
+            //列車情報セクションリストのインスタンス生成
+            List<TRListSection> sectionList = new List<TRListSection>();
+
+            //取得された区間情報を譲渡用パラメーターデータに設定していく
+            data.Sections?.ToList().ForEach((sectionItem) =>
+            {
+
+                //列車情報セクションの格納情報の初期化
+                TRListSection trListSectionInformation = new TRListSection();
+                // For non-QR tickets, only sections marked as the target train are passed on. The
+                // return here ends this section's lambda only, not the whole method.
+                if (!EntityQRData.IsSelectQRTab)
+                {
+                    //対象列車なら
+                    if (sectionItem.StrainIsHcTrain == EnumToString(eStrainIsHcTrain.HcTrain))
+                    {
+                        //列車情報セクションリストの要素に取得情報を設定
+                        trListSectionInformation = SectionListAddData(trListSectionInformation, sectionItem, condInfo);
+                        //列車情報セクションリストに情報を追加
+                        sectionList.Add(trListSectionInformation);
+                    }
+
+                    return;
+                }
+                else
+                {
+                    // For QR tickets, target-train sections are filtered only when at least one
+                    // exists. Otherwise every section is passed on.
+                    if (data.Sections?.Any(x => x.StrainIsHcTrain == EnumToString(eStrainIsHcTrain.HcTrain)) == true)
+                    {
+                        //対象列車なら
+                        if (sectionItem.StrainIsHcTrain == EnumToString(eStrainIsHcTrain.HcTrain))
+                        {
+                            //列車情報セクションリストの要素に取得情報を設定
+                            trListSectionInformation = SectionListAddData(trListSectionInformation, sectionItem, condInfo);
+                            //列車情報セクションリストに情報を追加
+                            sectionList.Add(trListSectionInformation);
+                        }
+                    }
+                    else
+                    {
+                        //列車情報セクションリストの要素に取得情報を設定
+                        trListSectionInformation = SectionListAddData(trListSectionInformation, sectionItem, condInfo);
+                        //列車情報セクションリストに情報を追加
+                        sectionList.Add(trListSectionInformation);
+
+                    }
+                }
+
+                return; 
+
+            });
+
+
+            //列車情報セクションリストが0以下でなければ、列車情報セクションリストを設定する
+            if (sectionList.Count > 0)
+            {
+                tripInformationModel.Sections = sectionList.ToArray();
+            }
+
+            //拠点計算予約連絡票用鉄連送信区分(Weｂ 限定鉄連とは使用しないため、空文字)
+            if (data.Comment == ANSWER_COMMENT_21)
+            {
+                tripInformationModel.WbSbt = null;
+            }
+            else
+            {
+                tripInformationModel.WbSbt = condInfo.WbSbt;
+            }
+            // Missing start or end section totals are stored as 0.
+            tripInformationModel.TusanBCnt = data.TotalStartSectionNumber ?? 0 ;
+            tripInformationModel.TusanECnt = data.TotalEndSectionNumber ?? 0;
+
+            //割引情報、連絡改札を設定 (一列車数が1以上なら連絡改札情報と割引情報を設定する)
+            tripInformationModel.WaribikiInfoArray = null;
+            // Discount information is built only when the handover-amount flag is "1". Otherwise
+            // it stays null.
+            if (condInfo.HikitsugiHgkSiteiUmu == "1")
+            {
+                List<WaribikiInfoArray> waribikiInfoArray = new List<WaribikiInfoArray>();
+                DtaNadtil dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
+                // The refund-side discount entry is added only when the first payment has a WbSbt
+                // value. The valid entry ("1") is always added.
+                if (!string.IsNullOrEmpty(dtaNadtil.Payments?.FirstOrDefault()?.WbSbt))
+                {
+                    //払戻し情報の時の割引情報
+                    WaribikiInfoArray WbInfoPR = WaribikiInfoListAddData(dtaNadtil, string.Empty);
+                    waribikiInfoArray.Add(WbInfoPR);
+
+                }
+                //有効のとき
+                WaribikiInfoArray WbInfoYK = WaribikiInfoListAddData(dtaNadtil, "1");
+                waribikiInfoArray.Add(WbInfoYK);
+
+                //返却情報をかえす
+                if (dtaNadtil.Reservations.Length > 0)
+                {
+                    if (dtaNadtil.Reservations[0].Tickets != null && dtaNadtil.Reservations[0].Tickets.Length > 0)
+                    {
+                        //有効の時の割引情報
+                        WaribikiInfoArray WbInfoJS = WaribikiInfoListAddData(dtaNadtil, "2");
+                        waribikiInfoArray.Add(WbInfoJS);
+
+                    }
+                }
+
+                if (waribikiInfoArray.Count > 0)
+                {
+                    tripInformationModel.WaribikiInfoArray = waribikiInfoArray.ToArray();
+                }
+            }
+            //DtaTRListのデータを更新する
+            localDataStore.SetDataStore(tripInformationModel);
+        }
+        #endregion
+    }
+}

@@ -1,0 +1,177 @@
+using System;
+using System.Linq;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
+
+namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
+{
+    public partial class SeatMapPageViewModel
+    {
+        /// <summary>
+        /// Returns one of the TRAIN_* position constants and defaults to "neither first nor last"
+        /// when no mode matches.
+        /// </summary>
+        public string JudgeSectionInfoPosition()
+        {
+            string result = TRAIN_NEITHER_FIRST_NOR_LAST;
+
+            // In operation mode "5" or "8" with JoshahenkoKbn "2", the reservation sections decide
+            // the position, ahead of the seat-change kind.
+            if ((localDataStore.GetDataStore<DtaScrStt>().OperationMode == "5" || localDataStore.GetDataStore<DtaScrStt>().OperationMode == "8") && localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == "2")
+            {
+                result = JudgeNadtilSectionPosition();
+            }
+            else if (localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == "2")
+            {
+                result = JudgeItemSectionPosition();
+            }
+            else if (localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == "1")
+            {
+                // Seat-change kind "1" falls back to the item sections when no reservation section
+                // matches the current RosenNo.
+                if (GetNADtilSection() == null)
+                {
+                    result = JudgeItemSectionPosition();
+                }
+                else
+                {
+                    result = JudgeNadtilSectionPosition();
+                }
+            }
+
+            return result;
+        }
+
+        /// <summary>
+        /// Classifies the current item section by where it sits among sections whose first facility
+        /// kind is set and not "9".
+        /// </summary>
+        private string JudgeItemSectionPosition()
+        {
+            string result = TRAIN_NEITHER_FIRST_NOR_LAST;
+
+            if (GetDtaItems().Sections != null && GetDtaItems().Sections.Length > 0)
+            {
+                #region 1 and 2 Common
+                var firstSectionSearched = GetDtaItems().Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && i.Facilities[0] != null && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != "9").FirstOrDefault();
+                // -1 marks "no qualifying section", so it can never equal a real RosenNo.
+                var firstRosenNoSearched = firstSectionSearched is null ? -1 : firstSectionSearched.RosenNo;
+                var lastSectionSearched = GetDtaItems().Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && i.Facilities[0] != null && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != "9").LastOrDefault();
+                var lastRosenNoSearched = lastSectionSearched is null ? -1 : lastSectionSearched.RosenNo;
+                #endregion
+                // A current section of kind "9", or one with no facilities, keeps the default
+                // result.
+                if (GetDtaItemsSection().Facilities != null && GetDtaItemsSection().Facilities.Length > 0 && GetDtaItemsSection().Facilities[0].SeShubetu != "9")
+                {
+                    if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "1")
+                    {
+                        // Here, unlike the first/last search, Facilities[0] is not checked for
+                        // null.
+                        var searchedSection = GetDtaItems().Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != "9").Count();
+                        if (searchedSection == 1)
+                        {
+                            result = TRAIN_ONLY_ONE;
+                        }
+                        else if (GetDtaItemsSection().RosenNo == firstRosenNoSearched)
+                        {
+                            result = TRAIN_FIRST;
+                        }
+                        else if (GetDtaItemsSection().RosenNo == lastRosenNoSearched)
+                        {
+                            result = TRAIN_LAST;
+                        }
+                    }
+
+                    // 往復空席照会から遷移してきたかを判断
+                    else if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "2")
+                    {
+                        // Round trip: the outbound (FOB) and return (FRT) qualifying sections are
+                        // added together, so "only one" means one train across both legs.
+                        var sectionCount = 0;
+                        var FRTitem = localDataStore.GetDataStore<DtaFRTItm>();
+                        var FOBitem = localDataStore.GetDataStore<DtaFOBItm>();
+
+                        if (FRTitem != null && FRTitem.Frtitm != null && FRTitem.Frtitm.Sections != null)
+                        {
+                            sectionCount += FRTitem.Frtitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && ! String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != "9").Count();
+                        }
+
+                        if (FOBitem != null && FOBitem.Fobitm != null && FOBitem.Fobitm.Sections != null)
+                        {
+                            sectionCount += FOBitem.Fobitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != "9").Count();
+                        }
+
+                        if (sectionCount == 1)
+                        {
+                            result = TRAIN_ONLY_ONE;
+                        }
+                        else if (GetDtaItemsSection().RosenNo == firstRosenNoSearched)
+                        {
+                            result = TRAIN_FIRST;
+                        }
+                        else
+                        {
+                            // With ChangeAfterStartUseFlg "1", the last section counts as last
+                            // directly; otherwise it counts as last only when the return leg has
+                            // no qualifying sections.
+                            var FRTSections = FRTitem?.Frtitm?.Sections?.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != "9")?.Count();
+                            if (localDataStore.GetDataStore<DtaScrStt>().ChangeAfterStartUseFlg == "1")
+                            {
+                                if (GetDtaItemsSection().RosenNo == lastRosenNoSearched)
+                                {
+                                    result = TRAIN_LAST;
+                                }
+                            }
+                            else
+                            {
+                                // A null FRT list gives a null count, which is not equal to 0, so
+                                // the section is not marked last.
+                                if (FRTSections == 0 && GetDtaItemsSection().RosenNo == lastRosenNoSearched)
+                                {
+                                    result = TRAIN_LAST;
+                                }
+                            }
+                        }
+                    }
+
+                    // 往復経由空席照会から遷移してきたかを判断
+                    else if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "3")
+                    {
+                        var sectionCount = 0;
+                        // Despite its name, this holds a count of qualifying outbound sections,
+                        // not a RosenNo.
+                        var firstRoosenNoSearchedObd = 0;
+
+                        var FRTitem = localDataStore.GetDataStore<DtaFRTItm>();
+                        var FOBitem = localDataStore.GetDataStore<DtaFOBItm>();
+
+                        if (FRTitem != null && FRTitem.Frtitm != null && FRTitem.Frtitm.Sections != null)
+                        {
+                            sectionCount = FRTitem.Frtitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != "9").Count();
+                        }
+
+                        if (FOBitem != null && FOBitem.Fobitm != null && FOBitem.Fobitm.Sections != null)
+                        {
+                            sectionCount += FOBitem.Fobitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != "9").Count();
+                            firstRoosenNoSearchedObd = FOBitem.Fobitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && i.Facilities[0] != null && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != "9").Count();
+                        }
+
+                        if (sectionCount == 1)
+                        {
+                            result = TRAIN_ONLY_ONE;
+                        }
+                        else if (firstRoosenNoSearchedObd == 0 && GetDtaItemsSection().RosenNo == firstRosenNoSearched)
+                        {
+                            result = TRAIN_FIRST;
+                        }
+                        else if (GetDtaItemsSection().RosenNo == lastRosenNoSearched)
+                        {
+                            result = TRAIN_LAST;
+                        }
+                    }
+                }
+            }
+
+            return result;
+        }
+    }
+}

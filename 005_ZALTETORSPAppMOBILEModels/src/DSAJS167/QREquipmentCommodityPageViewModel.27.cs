@@ -1,0 +1,830 @@
+using ZALTETOR.SPApp.MOBILE.BusinessCommon;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Common.Attributes;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Common.HttpRequesting;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Common.HttpRequesting.BFF.Responses;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Editor;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Editor.QrCodeTicket;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Func;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
+using ZALTETOR.SPApp.MOBILE.Common;
+using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
+using ZALTETOR.SPApp.MOBILE.Common.Log;
+using ZALTETOR.SPApp.MOBILE.Common.PopUp;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
+using ZALTETOR.SPApp.ONPRE.Common.Const;
+using System;
+using System.Collections.Generic;
+using System.Diagnostics.CodeAnalysis;
+using System.Linq;
+using System.Text.Json;
+using System.Threading.Tasks;
+using static ZALTETOR.SPApp.ONPRE.Common.Const.StateCode;
+using Layout = Microsoft.Maui.Controls.Layout;
+using View = Microsoft.Maui.Controls.View;
+
+namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
+{
+    /// <summary>
+    /// DSA-JS167:QR設備商品画面のビューモデル処理クラス
+    /// </summary>
+    public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISuspendOrDelayCautionInfoDialog, ICommonErrorDialog
+    {
+        /// <summary>
+        /// 画面の初期表示処理
+        /// </summary>
+        private async Task InitializeAsync()
+        {
+            // Both lists are reset before any early return, so a failed check leaves the screen
+            // with empty sections and tickets rather than data from an earlier visit.
+            InnerData.sections = new List<ItemsSection>();
+            InnerData.tickets = new List<ItemsExTicket>();
+            // With no QR facility there is nothing to show, so the method returns here without
+            // building the entity or calling InitializeCommunicationCompleted.
+            if (!JudgeQrFacilityExistence())
+            {
+                await Task.Delay(1);
+                return;
+            }
+
+            // The stored route data is deep-copied, so the edits below touch only this screen's
+            // copy and leave the shared data store as it was.
+            _dtaItems = localDataStore.GetDataStore<DtaItems>().DeepCopy<DtaItems>();
+            _discountRateInfoList = SetTicketDiscountRateInfo();
+            // The return-leg discount list stays null unless a one-way ticket is judged and the
+            // two-fare discount area is shown; later steps treat null as "no return leg".
+            _discountRateInfoReturnList = null;
+            if (JudgeTicketOnewayInfo() && IsShowTowDiscountFareTicketArea())
+            {
+                _discountRateInfoReturnList = SetTicketDiscountRateInfoReturn();
+            }
+
+            if (!CheckGetTicketInfo())
+            {
+                await Task.Delay(1);
+                return;
+            }
+
+            // Sections are copied with ToList before looping, and only those that
+            // GetFacilityInfomation turns into a non-null result are kept.
+            foreach (ItemsSection item in _dtaItems.Sections.ToList())
+            {
+                var test = GetFacilityInfomation(item);
+                if (test != null)
+                {
+                    InnerData.sections.Add(test);
+                }
+            }
+
+            if (!GetExFacilityInfomation())
+            {
+                await Task.Delay(1);
+                return;
+            }
+
+            // Vacancy data is read only after facility information has loaded, since the seat
+            // check depends on both section and ticket lists.
+            GetSeatAvailability();
+            var tmpItemsSection = new List<ItemsSection>();
+            var tmpItemsTicket = new List<ItemsExTicket>();
+
+            // Operation mode "5" with the hand-over flag set to "1" narrows sections and tickets
+            // down to those that match the stored reservations.
+            if (localDataStore.GetDataStore<DtaScrStt>().OperationMode == "5" &&
+                localDataStore.GetDataStore<DtaPHCond>().HikitsugiHgkSiteiUmu == "1")
+            {
+                var reservations = localDataStore.GetDataStore<DtaNadtil>().Reservations;
+
+                // A null reservation list is only logged; the empty temporary lists then replace
+                // the data, and the mismatch check below stops the screen.
+                if (reservations == null)
+                {
+                    ConsoleLog.WriteLine("NADtilReservations are Null. ScreenID: DSAJS167");
+                    ConsoleLog.WriteLine(Environment.StackTrace);
+                }
+                else
+                {
+                    // Each reservation is matched against every section and ticket, so one item
+                    // can be added more than once when it matches several reservations.
+                    foreach (NADtilReservation details in reservations.ToList())
+                    {
+                        foreach (ItemsSection item in InnerData.sections.ToList())
+                        {
+                            var test = SectionExtract(details, item);
+                            if (test != null)
+                            {
+                                tmpItemsSection.Add(test);
+                            }
+                        }
+
+                        foreach (ItemsExTicket item in InnerData.tickets.ToList())
+                        {
+                            var test = TicketExtract(details, item);
+                            if (test != null)
+                            {
+                                tmpItemsTicket.Add(test);
+                            }
+                        }
+                    }
+                }
+
+                // The filtered lists fully replace the loaded ones, so anything that did not match
+                // a reservation is dropped for the rest of the method.
+                InnerData.sections = tmpItemsSection;
+                InnerData.tickets = tmpItemsTicket;
+                // No matching section, no matching ticket, or every seat full all lead to the same
+                // mismatch handling and end initialisation.
+                if (InnerData.sections.Count == 0)
+                {
+                    EquipmentProduct_Mismuch();
+                    return;
+                }
+                else if (InnerData.tickets.Count == 0)
+                {
+                    EquipmentProduct_Mismuch();
+                    return;
+                }
+                else if (IsFullSeats(InnerData.sections))
+                {
+                    EquipmentProduct_Mismuch();
+                    return;
+                }
+            }
+
+            // The view entity is built from the lists that are current at this point, so in mode
+            // "5" it holds only the reservation-matched items.
+            _entity = CreateShowViewData();
+            var operationMode = localDataStore.GetDataStore<DtaScrStt>().OperationMode;
+            // In modes "5" and "8" the boarding-change and reserved data are applied; a
+            // FacilityException sets error "8021" and sends the user home.
+            if (operationMode == "5" || operationMode == "8")
+            {
+                try
+                {
+                    SetBoardingChangeAfterStartUseQRTicket(_entity);
+                    SetReservatedInfo(_entity);
+                }
+                catch (FacilityException ex)
+                {
+                    ex.DumpCallStack();
+                    SetDtaScrSttErrorCode("8021");
+                    await AfteConfirmationReturnToHOMEDialogDisplay(
+                        localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018168"),
+                        MessageIdGeneratorCode(),
+                        "ホーム画面に戻る",
+                        BackFromConfirmationHome);
+                    return;
+                }
+            }
+
+            // When coming back to this screen, earlier discount and seat choices are restored
+            // before the enable and disable rules below run.
+            if (JudgeBack())
+            {
+                SetLastTimeDiscountInfo(_discountRateInfoList, false);
+                SetLastTimeDiscountInfo(_discountRateInfoReturnList, true);
+
+                var selectedNADtilData = InitializeSelectedSeat();
+                List<VacantType> vacancyListDataDiscountArea = GetVacancySeatInfomationDiscountArea(selectedNADtilData);
+
+                // ryo counts the sections that have facilities and picks which of the three
+                // seat-type fields to read when a ticket spans two route numbers.
+                var ryo = 0;
+                // aaa is true only when every discount-area route has facility_renzoku equal to 2;
+                // an empty discount area also gives true, because All is true on an empty set.
+                var aaa = _entity.RouteInformationAreaInfo.Where(x => x.DiscountAreaFlag)
+                            .All(_ => _.RosenStyleContents.facility_renzoku == 2);
+                foreach (var column in InnerData.sections.Where(x => x.Facilities != null).ToList())
+                {
+                    var row = new
+                    {
+                        item = column
+                    };
+
+                    // The anonymous object is replaced with a "with" copy, so seShubetu changes
+                    // while viewSection keeps the same reference.
+                    var facSyb = new
+                    {
+                        seShubetu = string.Empty,
+                        viewSection = _entity.RouteInformationAreaInfo.Where(_ => _.RosenNo == row.item.RosenNo)
+                            .FirstOrDefault(),
+                    };
+                    if (facSyb.viewSection != null)
+                    {
+                        // A latched section that is not yet reserved takes its choice from the
+                        // earlier ticket; any other section takes it from vacancy data.
+                        if (facSyb.viewSection.LatchFlag && !facSyb.viewSection.ReservedFlag)
+                        {
+                            var dtaitem = selectedNADtilData.ExTickets?
+                                .FirstOrDefault(_ => _.RosenNo == row.item.RosenNo);
+                            if (dtaitem is not null)
+                            {
+                                // When the end route minus the start route is 2, the section's
+                                // position (ryo 0, 1, or 2 and above) chooses SeSyubetu1, 2 or 3;
+                                // for example, the third section with facilities reads SeSyubetu3.
+                                if (dtaitem.RosennE - dtaitem.RosenB == 2)
+                                {
+                                    if (ryo == 0)
+                                    {
+                                        facSyb = facSyb with
+                                        {
+                                            seShubetu = dtaitem.ExFacilities?.FirstOrDefault().SeSyubetu1,
+                                        };
+                                    }
+                                    else if (ryo == 1)
+                                    {
+                                        facSyb = facSyb with
+                                        {
+                                            seShubetu = dtaitem.ExFacilities?.FirstOrDefault().SeSyubetu2,
+                                        };
+                                    }
+                                    else
+                                    {
+                                        facSyb = facSyb with
+                                        {
+                                            seShubetu = dtaitem.ExFacilities?.FirstOrDefault().SeSyubetu3,
+                                        };
+                                    }
+                                }
+                                else
+                                {
+                                    // Otherwise the first route takes SeSyubetu1 and the last
+                                    // takes SeSyubetu2; a route in between keeps an empty seat
+                                    // type.
+                                    if (dtaitem.RosenB == row.item.RosenNo)
+                                    {
+                                        facSyb = facSyb with
+                                        {
+                                            seShubetu = dtaitem.ExFacilities?.FirstOrDefault().SeSyubetu1,
+                                        };
+                                    }
+                                    else if (dtaitem.RosennE == row.item.RosenNo)
+                                    {
+                                        facSyb = facSyb with
+                                        {
+                                            seShubetu = dtaitem.ExFacilities?.FirstOrDefault().SeSyubetu2,
+                                        };
+                                    }
+                                }
+                            }
+
+                            var incidental = selectedNADtilData.Sections?
+                                .FirstOrDefault(_ => _.RosenNo == facSyb.viewSection.RosenNo)?
+                                .Facilities?
+                                .FirstOrDefault(_ => _.Shubetu == facSyb.seShubetu)?
+                                .Incidental;
+                            // Train-desk items are matched only against the train-desk variants;
+                            // the Aza and Free checks below apply in both cases.
+                            if (incidental == StateCode.TrainDesk)
+                            {
+                                if (facSyb.viewSection.HazaTrainDeskFacility?.WakuForHorizontal?.seShubetu == facSyb.seShubetu)
+                                {
+                                    facSyb.viewSection.RosenIsSelected = true;
+                                    facSyb.viewSection.HazaTrainDeskFacility.WakuForHorizontal.IsSelected = true;
+                                    GetSelectedIcon(facSyb.viewSection.HazaTrainDeskFacility.WakuForHorizontal);
+                                }
+
+                                if (facSyb.viewSection.RozaTrainDeskFacility?.WakuForHorizontal?.seShubetu == facSyb.seShubetu)
+                                {
+                                    facSyb.viewSection.RosenIsSelected = true;
+                                    facSyb.viewSection.RozaTrainDeskFacility.WakuForHorizontal.IsSelected = true;
+                                    GetSelectedIcon(facSyb.viewSection.RozaTrainDeskFacility.WakuForHorizontal);
+                                }
+                            }
+                            else
+                            {
+                                if (facSyb.viewSection.HazaFacility?.WakuForHorizontal?.seShubetu == facSyb.seShubetu)
+                                {
+                                    facSyb.viewSection.RosenIsSelected = true;
+                                    facSyb.viewSection.HazaFacility.WakuForHorizontal.IsSelected = true;
+                                    GetSelectedIcon(facSyb.viewSection.HazaFacility.WakuForHorizontal);
+                                }
+
+                                if (facSyb.viewSection.RozaFacility?.WakuForHorizontal?.seShubetu == facSyb.seShubetu)
+                                {
+                                    facSyb.viewSection.RosenIsSelected = true;
+                                    facSyb.viewSection.RozaFacility.WakuForHorizontal.IsSelected = true;
+                                    GetSelectedIcon(facSyb.viewSection.RozaFacility.WakuForHorizontal);
+                                }
+                            }
+
+                            if (facSyb.viewSection.AzaFacility?.WakuForHorizontal?.seShubetu == facSyb.seShubetu)
+                            {
+                                facSyb.viewSection.RosenIsSelected = true;
+                                facSyb.viewSection.AzaFacility.WakuForHorizontal.IsSelected = true;
+                                GetSelectedIcon(facSyb.viewSection.AzaFacility.WakuForHorizontal);
+                            }
+
+                            if (facSyb.viewSection.FreeFacility?.WakuForHorizontal?.seShubetu == facSyb.seShubetu)
+                            {
+                                facSyb.viewSection.RosenIsSelected = true;
+                                facSyb.viewSection.FreeFacility.WakuForHorizontal.IsSelected = true;
+                                GetSelectedIcon(facSyb.viewSection.FreeFacility.WakuForHorizontal);
+                            }
+                        }
+                        else
+                        {
+                            // Vacancy codes "3", "1", "7" and "9" each select one facility and
+                            // clear all the others, so only one facility per section stays
+                            // selected; any other code changes nothing.
+                            if (vacancyListDataDiscountArea != null)
+                            {
+                                var vacancyListData = vacancyListDataDiscountArea
+                                    .Where(_ => _.RosenNo == row.item.RosenNo)
+                                    .FirstOrDefault();
+
+                                if (vacancyListData != null && !facSyb.viewSection.ReservedFlag)
+                                {
+                                    switch (vacancyListData.Shubetu)
+                                    {
+                                        case "3":
+                                            facSyb.viewSection.RosenIsSelected = true;
+                                            if (vacancyListData.Incidental == StateCode.TrainDesk)
+                                            {
+                                                OperationSelectedFacility(facSyb.viewSection.HazaTrainDeskFacility, vacancyListData.KikakuCode, _entity);
+                                                OperationUnselectedFacility(facSyb.viewSection.HazaFacility);
+                                            }
+                                            else
+                                            {
+                                                OperationSelectedFacility(facSyb.viewSection.HazaFacility, vacancyListData.KikakuCode, _entity);
+                                                OperationUnselectedFacility(facSyb.viewSection.HazaTrainDeskFacility);
+                                            }
+
+                                            OperationUnselectedFacility(facSyb.viewSection.RozaFacility);
+                                            OperationUnselectedFacility(facSyb.viewSection.RozaTrainDeskFacility);
+                                            OperationUnselectedFacility(facSyb.viewSection.AzaFacility);
+                                            OperationUnselectedFacility(facSyb.viewSection.FreeFacility);
+                                            break;
+                                        case "1":
+                                            facSyb.viewSection.RosenIsSelected = true;
+                                            if (vacancyListData.Incidental == StateCode.TrainDesk)
+                                            {
+                                                OperationSelectedFacility(facSyb.viewSection.RozaTrainDeskFacility, vacancyListData.KikakuCode, _entity);
+                                                OperationUnselectedFacility(facSyb.viewSection.RozaFacility);
+                                            }
+                                            else
+                                            {
+                                                OperationSelectedFacility(facSyb.viewSection.RozaFacility, vacancyListData.KikakuCode, _entity);
+                                                OperationUnselectedFacility(facSyb.viewSection.RozaTrainDeskFacility);
+                                            }
+
+                                            OperationUnselectedFacility(facSyb.viewSection.HazaFacility);
+                                            OperationUnselectedFacility(facSyb.viewSection.HazaTrainDeskFacility);
+                                            OperationUnselectedFacility(facSyb.viewSection.AzaFacility);
+                                            OperationUnselectedFacility(facSyb.viewSection.FreeFacility);
+                                            break;
+                                        case "7":
+                                            facSyb.viewSection.RosenIsSelected = true;
+                                            OperationSelectedFacility(facSyb.viewSection.AzaFacility, vacancyListData.KikakuCode, _entity);
+                                            OperationUnselectedFacility(facSyb.viewSection.HazaFacility);
+                                            OperationUnselectedFacility(facSyb.viewSection.HazaTrainDeskFacility);
+                                            OperationUnselectedFacility(facSyb.viewSection.RozaFacility);
+                                            OperationUnselectedFacility(facSyb.viewSection.RozaTrainDeskFacility);
+                                            OperationUnselectedFacility(facSyb.viewSection.FreeFacility);
+                                            break;
+                                        case "9":
+                                            facSyb.viewSection.RosenIsSelected = true;
+                                            OperationSelectedFacility(facSyb.viewSection.FreeFacility, vacancyListData.KikakuCode, _entity);
+                                            OperationUnselectedFacility(facSyb.viewSection.HazaFacility);
+                                            OperationUnselectedFacility(facSyb.viewSection.HazaTrainDeskFacility);
+                                            OperationUnselectedFacility(facSyb.viewSection.RozaFacility);
+                                            OperationUnselectedFacility(facSyb.viewSection.RozaTrainDeskFacility);
+                                            OperationUnselectedFacility(facSyb.viewSection.AzaFacility);
+                                            break;
+                                    }
+                                }
+                            }
+                        }
+
+                        // Discount restore applies only to latched sections in the discount area,
+                        // and only when not all discount routes have facility_renzoku 2.
+                        if (facSyb.viewSection.LatchFlag)
+                        {
+                            if (!aaa && facSyb.viewSection.DiscountAreaFlag)
+                            {
+                                var dtaitem = new
+                                {
+                                    dtaitem = selectedNADtilData.ExTickets?
+                                                .FirstOrDefault(_ => _.RosenNo == row.item.RosenNo)
+                                                .ExFacilities?.FirstOrDefault()
+                                };
+
+                                // The discount product view is shown unless there are exactly 3
+                                // discount-area routes and none of them has a discount binding
+                                // context yet.
+                                if (_entity.RouteInformationAreaInfo.Where(x => x.DiscountAreaFlag).Count() != 3
+                                    || _entity.RouteInformationAreaInfo.Where(x => x.DiscountAreaFlag).Count(x => x.Discounts?.ViewDisCountBindingContext is not null) != 0)
+                                {
+                                    ShowDiscountProductView(_entity);
+                                }
+                                // A missing RyoKiwariKbn is read as "0" before it is used to find
+                                // the matching discount row.
+                                if (dtaitem.dtaitem?.RyoKiwariKbn == null)
+                                {
+                                    dtaitem.dtaitem.RyoKiwariKbn = "0";
+                                }
+                                var vacateArea = _entity.RouteInformationAreaInfo.Where(_ => _.DiscountAreaFlag).FirstOrDefault();
+                                var vdc = vacateArea?.Discounts?.ViewDisCountBindingContext?.Where
+                                    (vdc => Select_discount_type1(dtaitem.dtaitem.RyoKiwariKbn) || Select_discount_type2(dtaitem.dtaitem.RyoKiwariKbn)).FirstOrDefault();
+                                if (vdc != null)
+                                {
+                                    vdc.CheckFlag = true;
+                                    // Only the departure or arrival discount types are copied to
+                                    // ChoiceOtoKyuKbn; other types just stay checked.
+                                    if (vdc.OtokyuSyoKbn == eRyowari.Departure.EnumToString() ||
+                                           vdc.OtokyuSyoKbn == eRyowari.Arrival.EnumToString())
+                                    {
+                                        _entity.ChoiceOtoKyuKbn = vdc.OtokyuSyoKbn;
+                                    }
+                                }
+
+                            }
+                        }
+                    }
+
+                    ryo++;
+                }
+            }
+
+            // f becomes true when a facility section has nothing selected, no free facility, and
+            // is not completely full; this later triggers the no-vacancy message.
+            var f = false;
+
+            foreach (var cnt in _entity.RouteInformationAreaInfo.Where(_ => _.FacilityAreaFlag))
+            {
+                // Only sections with StrainSkbt "1" go through the enable, disable and selection
+                // rules.
+                if (cnt.StrainSkbt == "1")
+                {
+                    var dir = GetAllWakuInfo(cnt);
+
+                    if (!cnt.LatchFlag)
+                    {
+                        var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
+                        bool disabled = false;
+                        // Outside round-trip type "3", an existing discount selection on this row,
+                        // or any ticket discount, turns the discount options off.
+                        if (dtaScrStt.RoundTripKbn != "3")
+                        {
+                            if ((dtaScrStt.SelectOtokyuSyoKbn == "1"
+                            || dtaScrStt.SelectOtokyuSyoKbn == "2")
+                            && dtaScrStt.OtokyuSyoKbnSelectInfos != null
+                            && dtaScrStt.OtokyuSyoKbnSelectInfos.Count(_ => _.RowNo == cnt.OsolRows.RowNo) > 0)
+                            {
+                                disabled = true;
+                            }
+                            else if (dtaScrStt.SelectTicketDiscountKbn == "1"
+                                  || dtaScrStt.SelectTicketDiscountKbn == "2")
+                            {
+                                disabled = true;
+                            }
+                        }
+                        else if (dtaScrStt.RoundTripKbn == "3")
+                        {
+                            if (string.IsNullOrEmpty(dtaScrStt.OrderHope) || dtaScrStt.OrderHope == "1")
+                            {
+                                if (dtaScrStt.OtokyuSyoKbnSelectInfos is not null && dtaScrStt.OtokyuSyoKbnSelectInfos.Count(_ => _.RowNo == cnt.OsolRows.RowNo) > 0)
+                                {
+                                    disabled = true;
+                                }
+                                else if (dtaScrStt.SelectTicketDiscountKbn == "1"
+                                    || dtaScrStt.SelectTicketDiscountKbn == "2")
+                                {
+                                    disabled = true;
+                                }
+                                else if (localDataStore.GetDataStore<DtaFOBItm>()?.Fobitm?.ExTickets is not null)
+                                {
+                                    disabled = !string.IsNullOrEmpty(SearchOtokyu(localDataStore.GetDataStore<DtaFOBItm>().Fobitm));
+                                }
+                            }
+                            else if (dtaScrStt.OrderHope == "2")
+                            {
+                                if (dtaScrStt.OtokyuSyoKbnSelectInfos is not null && dtaScrStt.OtokyuSyoKbnSelectInfos.Count(_ => _.RowNo == cnt.OsolRows.RowNo) > 0)
+                                {
+                                    disabled = true;
+                                }
+                                else if (dtaScrStt.SelectTicketDiscountKbn == "1"
+                                    || dtaScrStt.SelectTicketDiscountKbn == "2")
+                                {
+                                    disabled = true;
+                                }
+                                else if (localDataStore.GetDataStore<DtaSOBItm>()?.Sobitm?.ExTickets is not null)
+                                {
+                                    disabled = !string.IsNullOrEmpty(SearchOtokyu(localDataStore.GetDataStore<DtaSOBItm>().Sobitm));
+                                }
+                            }
+                            else if (dtaScrStt.OrderHope == "3")
+                            {
+                                if (dtaScrStt.OtokyuSyoKbnSelectInfos is not null && dtaScrStt.OtokyuSyoKbnSelectInfos.Count(_ => _.RowNo == cnt.OsolRows.RowNo) > 0)
+                                {
+                                    disabled = true;
+                                }
+                                else if (dtaScrStt.SelectTicketDiscountKbn == "1"
+                                        || dtaScrStt.SelectTicketDiscountKbn == "2")
+                                {
+                                    disabled = true;
+                                }
+                                else if (localDataStore.GetDataStore<DtaTOBItm>()?.Tobitm?.ExTickets is not null)
+                                {
+                                    disabled = !string.IsNullOrEmpty(SearchOtokyu(localDataStore.GetDataStore<DtaTOBItm>().Tobitm));
+                                }
+                            }
+                        }
+
+                        if (disabled)
+                        {
+                            SetDisableDiscountInfo(_discountRateInfoList, false);
+                            SetDisableDiscountInfo(_discountRateInfoReturnList, true);
+                            foreach (QRRouteInformationAreaEntity.FacilityInfo.WakuInfo item in dir)
+                            {
+                                // Only items with KiwakiKbn "10" whose discount type differs from
+                                // the chosen one are greyed out; the chosen type stays active.
+                                if (item.KiwakiKbn == "10")
+                                {
+                                    if (!string.IsNullOrEmpty(dtaScrStt.SelectOtokyuSyoKbn)
+                                        && dtaScrStt.SelectOtokyuSyoKbn != item.OtoKyuKbn.EnumToString())
+                                    {
+                                        InactiveIcon(item);
+                                    }
+                                    else if (!string.IsNullOrEmpty(dtaScrStt.SelectTicketDiscountKbn)
+                                        && dtaScrStt.SelectTicketDiscountKbn != item.OtoKyuKbn.EnumToString())
+                                    {
+                                        InactiveIcon(item);
+                                    }
+                                }
+                            }
+                        }
+                    }
+                    else
+                    {
+                        SetDisableDiscountInfo(_discountRateInfoList, false);
+                        SetDisableDiscountInfo(_discountRateInfoReturnList, true);
+                    }
+
+                    // Default selection is applied only when coming from DSAJS105 or DSAJS106 with
+                    // no first itinerary data, an unreserved section, and adults present or
+                    // TrainKbn "1".
+                    if ((localDataStore.GetDataStore<DtaScrStt>().TransitionParent == "DSAJS105" || localDataStore.GetDataStore<DtaScrStt>().TransitionParent == "DSAJS106")
+                        && localDataStore.GetDataStore<DtaFOBItm>().Fobitm == null
+                        && !cnt.ReservedFlag
+                        && ((localDataStore.GetDataStore<DtaPHCond>().Adult.HasValue && localDataStore.GetDataStore<DtaPHCond>().Adult != 0) ||
+                            localDataStore.GetDataStore<DtaItems>().Sections[cnt.RosenNo - 1].TrainKbn == "1"))
+                    {
+                        InitSelectedChange(cnt, _entity);
+                    }
+
+                    List<QRRouteInformationAreaEntity> temps =
+                    [
+                        cnt
+                    ];
+
+                    var check = CheckSelected(temps);
+                    var end = cnt.FreeFacility == null;
+                    var ent = !CheckAllFullSeat(cnt);
+
+                    if (!check && end && ent)
+                    {
+                        f = true;
+                    }
+
+                    // The bottom button is enabled when the current leg has change type "0": the
+                    // return leg for round-trip "2", or the outward leg for "3".
+                    if (
+                        (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "2" &&
+                            localDataStore.GetDataStore<DtaScrStt>().KhenkoKbnOuro == "0") ||
+                            (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "3" &&
+                            localDataStore.GetDataStore<DtaScrStt>().KhenkoKbnFkro == "0"))
+                    {
+                        EnableBottomButton(_entity, true);
+                    }
+
+                    if (!cnt.LatchFlag)
+                    {
+                        if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn != "2"
+                        || localDataStore.GetDataStore<DtaTRList>().KaishiFlg == true)
+                        {
+                            SetDaikyuDisable(dir, _discountRateInfoList, cnt);
+                            SetDaikyuDisable(dir, _discountRateInfoReturnList, cnt);
+                        }
+
+                        // tktkbn 1 means the earlier ticket used a code in inKikaku, so only those
+                        // codes stay enabled; 2 means it did not, so those codes are disabled; 0
+                        // leaves everything as is.
+                        var kbn = 0;
+                        var tktkbn = 0;
+                        if (localDataStore.GetDataStore<DtaScrStt>().OperationMode == "8")
+                        {
+                            if (localDataStore.GetDataStore<DtaNadtil>() != null
+                                && localDataStore.GetDataStore<DtaNadtil>().Reservations != null
+                                && localDataStore.GetDataStore<DtaNadtil>().Reservations.Count() != 0)
+                            {
+                                var msg = localDataStore.GetDataStore<DtaNadtil>().Reservations.ToList()
+                                    .Where(_ => _.Section != null).FirstOrDefault();
+                                if (msg != null)
+                                {
+                                    var nADtilSection = GetNADtilSection(cnt.KCode, cnt.JCode, msg);
+                                    if (nADtilSection != null && inKikaku.Contains(nADtilSection.RyoukinKikakucd))
+                                    {
+                                        tktkbn = 1;
+                                    }
+                                    else if (nADtilSection != null && !inKikaku.Contains(nADtilSection.RyoukinKikakucd))
+                                    {
+                                        tktkbn = 2;
+                                    }
+                                }
+                            }
+                        }
+                        // 予約営業所、予約窓口のとき
+                        else if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "3")
+                        {
+                            ItemsExTicket[] tmp_dtaExTickets = null;
+                            var orderHope = localDataStore.GetDataStore<DtaScrStt>().OrderHope;
+                            if (string.IsNullOrEmpty(orderHope) || orderHope == "1")
+                            {
+                                if (localDataStore.GetDataStore<DtaFOBItm>() != null
+                                   && localDataStore.GetDataStore<DtaFOBItm>().Fobitm != null
+                                   && localDataStore.GetDataStore<DtaFOBItm>().Fobitm.ExTickets != null)
+                                {
+                                    tmp_dtaExTickets = localDataStore.GetDataStore<DtaFOBItm>().Fobitm.ExTickets;
+                                }
+                            }
+                            else if (orderHope == "2")
+                            {
+                                if (localDataStore.GetDataStore<DtaSOBItm>() != null
+                                    && localDataStore.GetDataStore<DtaSOBItm>().Sobitm != null
+                                    && localDataStore.GetDataStore<DtaSOBItm>().Sobitm.ExTickets != null)
+                                {
+                                    tmp_dtaExTickets = localDataStore.GetDataStore<DtaSOBItm>().Sobitm.ExTickets;
+                                }
+                            }
+                            else if (orderHope == "3")
+                            {
+                                if (localDataStore.GetDataStore<DtaTOBItm>() != null
+                                    && localDataStore.GetDataStore<DtaTOBItm>().Tobitm != null
+                                    && localDataStore.GetDataStore<DtaTOBItm>().Tobitm.ExTickets != null)
+                                {
+                                    tmp_dtaExTickets = localDataStore.GetDataStore<DtaTOBItm>().Tobitm.ExTickets;
+                                }
+                            }
+
+                            if (tmp_dtaExTickets != null)
+                            {
+                                var dtaexTicket = tmp_dtaExTickets.Where(x => x.RosenNo == cnt.RosenNo)
+                                .FirstOrDefault();
+
+                                if (dtaexTicket != null
+                                    && dtaexTicket.ExFacilities.Where(_ => SelectFacsyb(_.SeSyubetu1) || SelectFacsyb(_.SeSyubetu2) || SelectFacsyb(_.SeSyubetu3)).Count() != 0)
+                                {
+                                    tktkbn = 1;
+                                }
+                                else
+                                {
+                                    tktkbn = 2;
+                                }
+                            }
+                        }
+                        // エリア切り替え禁止
+                        if (tktkbn == 1)
+                        {
+                            // kbn counts the items still enabled; if none remain and there is no
+                            // reservation with an allowed code, an error event ends
+                            // initialisation.
+                            foreach (var item in dir)
+                            {
+                                if (!inKikaku.Contains(item.KikakuCode))
+                                {
+                                    InactiveIcon(item);
+                                    if (cnt.ReservedFlag && !inKikaku.Contains(cnt.ReservedKikakuCode))
+                                    {
+                                        cnt.RosenIsSelected = false;
+                                    }
+                                }
+
+                                if (item.WakuIsEnabled)
+                                {
+                                    kbn += 1;
+                                }
+                            }
+
+                            // A reservation that already uses an allowed code keeps the screen
+                            // open even when kbn is 0.
+                            if (cnt.ReservedFlag && inKikaku.Contains(cnt.ReservedKikakuCode))
+                            {
+                                ConsoleLog.WriteLine("not display business error screen");
+                            }
+                            else if (kbn == 0)
+                            {
+                                ViewModelSelfEvent(StateCode.ERROR_ALL_PRODUCTS_DISABLE_INIT);
+                                return;
+                            }
+
+                        }
+                        else if (tktkbn == 2)
+                        {
+                            foreach (var item in dir)
+                            {
+                                if (inKikaku.Contains(item.KikakuCode))
+                                {
+                                    InactiveIcon(item);
+                                    if (cnt.ReservedFlag && inKikaku.Contains(cnt.ReservedKikakuCode))
+                                    {
+                                        cnt.RosenIsSelected = false;
+                                    }
+                                }
+                            }
+                        }
+                    }
+                }
+            }
+
+            // The bottom area is set up only when InitEditor succeeds.
+            if (InitEditor(_entity))
+            {
+                SetBottomArea(_entity);
+            }
+
+            _entity.RouteInformationAreaInfo.ToList().ForEach(_ =>
+            {
+                // A route without colour data shows the default grey.
+                _.RosenColorStandby = string.IsNullOrEmpty(_.ColorData) ?
+                DefaultColor.DefaultColorCodeGray_182_1 :
+                HexColor2Hex.CssColor2HexCheck(_.ColorData);
+            });
+
+            // The change-condition button is hidden for desired processing "0" to "2", round-trip
+            // type "3", or a change after use has started.
+            if (localDataStore.GetDataStore<DtaScrStt>().DesiredProcessing == "0"
+                || localDataStore.GetDataStore<DtaScrStt>().DesiredProcessing == "1"
+                || localDataStore.GetDataStore<DtaScrStt>().DesiredProcessing == "2"
+                || localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "3"
+                || localDataStore.GetDataStore<DtaScrStt>().ChangeAfterStartUseFlg == "1"
+                )
+            {
+                _entity.IsShowBtnChangeCondition = false;
+            }
+            else
+            {
+                _entity.IsShowBtnChangeCondition = true;
+            }
+
+            // The entity must be set before CreateRosenArea and the completion call, which build
+            // the screen from it.
+            EntScreenData = _entity;
+            CreateRosenArea();
+            InitializeCommunicationCompleted();
+
+            var message = string.Empty;
+            // The no-vacancy message comes first; the other messages are shown only on a first
+            // visit, not when coming back.
+            if (f)
+            {
+                // 空席なし
+                SetDtaScrSttErrorCode("8018");
+                message = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018153");
+            }
+            else if (!JudgeBack())
+            {
+                if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn != "3")
+                {
+                    // First() throws if Paths is present but empty; the null-conditional only
+                    // guards against a null Paths.
+                    if (localDataStore.GetDataStore<DtaOBRslt>().Obrslt.Paths?.First().Comment == StateCode.ANSWER_COMMENT_21)
+                    {
+                        // ご希望の予約はお取りできません。
+                        message = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018136");
+                    }
+                    else if (operationMode == "5" || operationMode == "8")
+                    {
+                        var viewSection = _entity.RouteInformationAreaInfo.Where(_ => _.FacilityAreaFlag);
+                        // Because of the brackets, any return-leg discount list triggers this
+                        // message even when facility sections exist.
+                        if ((viewSection.Count() == 0 && _discountRateInfoList != null) || _discountRateInfoReturnList != null)
+                        {
+                            // フリーオフィスユーザーの要件を満たす空席がありません。
+                            message = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018037");
+                        }
+                    }
+                }
+                // 最短切符のみ
+                if (localDataStore.GetDataStore<DtaTRList>().TicketOnlyFlg == true)
+                {
+                    if (_discountRateInfoList != null || _discountRateInfoReturnList != null)
+                    {
+                        // フリーオフィスユーザーの要件を満たす空席がありません。
+                        message = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018037");
+                    }                   
+                }
+            }
+            if (!string.IsNullOrEmpty(message))
+            {
+                ShowDisplayAlert(message, null);
+            }
+            // ◇パフォーマンス計測用
+            PerformanceMeasurementDebugWriteLine();
+
+            // The short delay keeps the method truly asynchronous on the normal path, the same as
+            // the early returns.
+            await Task.Delay(1);
+        }
+    }
+}

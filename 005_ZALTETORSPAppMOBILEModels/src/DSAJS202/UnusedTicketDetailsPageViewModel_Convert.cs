@@ -1,0 +1,568 @@
+using System;
+using System.Linq;
+using System.Collections.Generic;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
+using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Functions;
+using static ZALTETOR.SPApp.MOBILE.BusinessCommon.LocalDataStores;
+using static ZALTETOR.SPApp.MOBILE.Common.ExceptionHandlers.ExceptionHandler;
+using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Services.GlobalVariable;
+using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Services.TicketsReservationHistoryService;
+using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Constants.BusinessConstants;
+using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.ValidateInput;
+using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Services.InterfaceDataService;
+using Microsoft.Maui.Graphics;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Constants;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.DataAccess.Transition;
+using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
+
+namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
+{
+    /// <summary>
+    /// model class for special travel plan ticket detail page
+    /// </summary>
+    public partial class UnusedTicketDetailsPageViewModel
+    {
+        /// <summary>
+        /// Create an environment for easy access to data, such as a client.
+        /// </summary>
+        private void SetDtaEncrypt()
+        {
+            // Builds the encrypted parameters for the guide web page request from the
+            // unused-ticket data and saves them back to the store.
+            var DtaEncrypt = localDataStore.GetDataStore<DtaEncrypt>();
+            var DtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
+            DtaEncrypt.RequestUrlId = "DSAJS202-IF-GuideWeb";
+
+            List<EncryptTarget> listEncryptTargets = new();
+            var listKeyConvert = SplitString();
+            // Only one identifier is sent, chosen in the order PnrRef, then JiukeNo, then YaukeNo.
+            // Each one uses its own key slot, 0, 1 or 2 of listKeyConvert.
+            if (!string.IsNullOrEmpty(DtaNadtil.PnrRef))
+            {
+                listEncryptTargets.Add(new()
+                {
+                    Key = listKeyConvert[0],
+                    Value = DtaNadtil.PnrRef
+                });
+            }
+            else if (!string.IsNullOrEmpty(DtaNadtil.JiukeNo))
+            {
+                listEncryptTargets.Add(new()
+                {
+                    Key = listKeyConvert[1],
+                    Value = DtaNadtil.JiukeNo
+                });
+            }
+            else if (!string.IsNullOrEmpty(DtaNadtil.YaukeNo))
+            {
+                listEncryptTargets.Add(new()
+                {
+                    Key = listKeyConvert[2],
+                    Value = DtaNadtil.YaukeNo
+                });
+            }
+            // str_today is the usage date of the outbound leg ("1") of the chosen wish number. The
+            // substrings below assume it starts with yyyyMMdd, so it must have at least 8
+            // characters.
+            string str_today = string.Empty;
+            if (DtaNadtil != null)
+            {
+                // Kbn "1", and "5" with a JiukeNo, take wish 1. Kbn "3" takes the wish in
+                // DtaNadtil.KiboNo. Every other case takes wish 0. FirstOrDefault throws here if
+                // no outbound reservation matches.
+                if (DtaNadtil.YoyakujtKbn == "1" || (DtaNadtil.YoyakujtKbn == "5" && !string.IsNullOrEmpty(DtaNadtil.JiukeNo)))
+                {
+                    str_today = DtaNadtil.Reservations.Where(res => res.KiboNo == 1 && res.OfukuKbn == "1").FirstOrDefault().DateTimeOfUse;
+                }
+                else if (DtaNadtil.YoyakujtKbn == "3")
+                {
+                    str_today = DtaNadtil.Reservations.Where(res => res.KiboNo == DtaNadtil.KiboNo && res.OfukuKbn == "1").FirstOrDefault().DateTimeOfUse;
+                }
+                else
+                {
+                    str_today = DtaNadtil.Reservations.Where(res => res.KiboNo == 0 && res.OfukuKbn == "1").FirstOrDefault().DateTimeOfUse;
+                }
+            }
+            // The date is split into year, month and day under key slots 3, 4 and 5. For example,
+            // "20250314..." gives "2025", "03" and "14".
+            listEncryptTargets.Add(new()
+            {
+                Key = listKeyConvert[3],
+                Value = str_today.Substring(0, 4)
+            });
+            listEncryptTargets.Add(new()
+            {
+                Key = listKeyConvert[4],
+                Value = str_today.Substring(4, 2)
+            });
+            listEncryptTargets.Add(new()
+            {
+                Key = listKeyConvert[5],
+                Value = str_today.Substring(6, 2)
+            });
+            // The stored targets are replaced, not appended to, so values from an earlier call are
+            // not carried over.
+            EncryptTarget[] arrayEncryptTargets = listEncryptTargets.ToArray();
+            DtaEncrypt.EncryptTargets = arrayEncryptTargets;
+            localDataStore.SetDataStore(DtaEncrypt);
+        }
+
+        /// <summary>
+        /// Log output method
+        /// </summary>
+        /// 픹Argument픺
+        /// <param name="oldTransitionParent">Screen name of the previous screen</param>
+        public void SetDtcIfdataOpeLogIssueReceipt(string oldTransitionParent)
+        {
+            var DtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
+            DtcIfdata dtcIfdata = new();
+            OperationLog operationLog = new();
+            operationLog.StartDateTime = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss.fff");
+            operationLog.PrevScreenName = oldTransitionParent;
+            operationLog.ScreenName = "DSAJS202";
+            operationLog.NextScreenName = "DSAJS501";
+            operationLog.OperationName = OPE_LOG_ISSUE_USAGE_SLIP_RECEIPT_BUTTON;
+            operationLog.Param01 = FORMAT_STR_ISSUE_USAGE_SLIP_RECEIPT_BUTTON;
+
+            // Param02 is the reception number for the wish being referred to. SansyKiboNo 2 or 3
+            // picks UkeNo2 or UkeNo3, and any other value falls back to UkeNo1.
+            if (DtaNadtil.SansyKiboNo == 2)
+            {
+                operationLog.Param02 = DtaNadtil.UkeNo2;
+            }
+            else if (DtaNadtil.SansyKiboNo == 3)
+            {
+                operationLog.Param02 = DtaNadtil.UkeNo3;
+            }
+            else
+            {
+                operationLog.Param02 = DtaNadtil.UkeNo1;
+            }
+            operationLog.Param03 = DtaNadtil.UkeNo1;
+            operationLog.Param04 = DtaNadtil.UkeNo2;
+            operationLog.Param05 = DtaNadtil.UkeNo3;
+            operationLog.Param06 = DtaNadtil.YoyakuNo;
+            operationLog.Param07 = DtaNadtil.PnrRef;
+            operationLog.Param08 = DtaNadtil.YoyakujyunNo.ToString();
+            operationLog.Param09 = DtaNadtil.JiukeNo;
+            operationLog.Param10 = DtaNadtil.YaukeNo;
+            // When the history work store holds reservations, ReqUkeNo comes from the entry with
+            // the same JiukeNo. Otherwise it comes from the ticket list screen state. If the list
+            // is not empty but no entry matches, FirstOrDefault returns null and the dereference
+            // throws.
+            if (localDataStore.GetDataStore<DtaWkHtry>().Reservations?.Length > 0)
+            {
+                operationLog.Param11 = localDataStore.GetDataStore<DtaWkHtry>().Reservations
+                .FirstOrDefault(x => x.JiukeNo == DtaNadtil.JiukeNo).ReqUkeNo;
+            }
+            else
+            {
+                var DtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
+                operationLog.Param11 = DtaScrStt.TicketListReqUkeNo;
+            }
+            operationLog.Param12 = DtaNadtil.YusoStatus;
+            operationLog.Param13 = DtaNadtil.SokiyoyakuStatus;
+            operationLog.Param14 = DtaNadtil.YusoJhohenKahi.ToString();
+            operationLog.Param15 = DtaNadtil.ZawarikokaiFlg.ToString();
+            dtcIfdata.OperationLog = operationLog;
+            localDataStore.SetDataStore(dtcIfdata);
+        }
+
+        /// <summary>
+        /// Reservation Information Storage Area Page Exchange Parameters
+        /// </summary>
+        public void SetDtaRsnoinfo()
+        {
+            var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
+            // The boarding date always comes from the first reservation, whatever the wish number.
+            // DateTimeOfUse must start with yyyyMMdd.
+            var temp1 = dtaNadtil.Reservations[0];
+            var temp2 = localDataStore.GetDataStore<DtaRsNoInfo>();
+            temp2.PnrRef = dtaNadtil.PnrRef;
+            temp2.YoyakujyunNo = Toint(dtaNadtil.YoyakujyunNo);
+            temp2.YoyakuNo = dtaNadtil.YoyakuNo;
+            temp2.JousyaYy = ToInt(temp1.DateTimeOfUse.Substring(0, 4));
+            temp2.JousyaMm = ToInt(temp1.DateTimeOfUse.Substring(4, 2));
+            temp2.JousyaDd = ToInt(temp1.DateTimeOfUse.Substring(6, 2));
+        }
+
+        /// <summary>
+        /// Acquisition of reception number or reservation number text
+        /// </summary>
+        /// 픹Argument픺
+        /// <param name="aDtaTAMilt">Reservation data after cancellation or changing reservation</param>
+        /// <param name="aDtaNadtil">Acquired data of unused train information</param>
+        /// 픹Return value픺 Reception Number Text or Reservation Number Text
+        private string GetReservationOrReceptionNumText(DtaTAMilt aDtaTAMilt, DtaNadtil aDtaNadtil)
+        {
+            // Data left over after a cancel or change takes priority. The last reservation in that
+            // list is the one used. It shows the reservation number when present and falls back to
+            // the reception number.
+            if (aDtaTAMilt?.Reservations?.Length > 0)
+            {
+                var strPnrRef = aDtaTAMilt.Reservations[aDtaTAMilt.Reservations.Length - 1].YoyakuNo;
+                if (!string.IsNullOrEmpty(strPnrRef))
+                {
+                    return string.Format(FORMAT_STR_RESERVATION, strPnrRef);
+                }
+
+                return string.Format(FORMAT_STR_RECEPTION, aDtaTAMilt.Reservations[aDtaTAMilt.Reservations.Length - 1].JiukeNo);
+            }
+
+            // Kbn "1" and "2" always show JiukeNo and YaukeNo. Kbn "3" and "4" show them only
+            // while no PnrRef or reservation number exists yet. Kbn "5" prefers JiukeNo.
+            if (aDtaNadtil.YoyakujtKbn == "1" || (aDtaNadtil.YoyakujtKbn == "3" && string.IsNullOrEmpty(aDtaNadtil.PnrRef) && string.IsNullOrEmpty(aDtaNadtil.YoyakuNo)))
+            {
+                return string.Format(FORMAT_STR_RECEPTION, aDtaNadtil.JiukeNo);
+            }
+            else if (aDtaNadtil.YoyakujtKbn == "2" || (aDtaNadtil.YoyakujtKbn == "4" && string.IsNullOrEmpty(aDtaNadtil.PnrRef) && string.IsNullOrEmpty(aDtaNadtil.YoyakuNo)))
+            {
+                return string.Format(FORMAT_STR_RECEPTION, aDtaNadtil.YaukeNo);
+            }
+            else if (aDtaNadtil.YoyakujtKbn == "5" && !string.IsNullOrEmpty(aDtaNadtil.JiukeNo))
+            {
+                return string.Format(FORMAT_STR_RECEPTION, aDtaNadtil.JiukeNo);
+            }
+            else if (aDtaNadtil.YoyakujtKbn == "5")
+            {
+                return string.Format(FORMAT_STR_RECEPTION, aDtaNadtil.YaukeNo);
+            }
+
+            // Every remaining case, including "3" and "4" once a number exists, shows the
+            // reservation number.
+            return string.Format(FORMAT_STR_RESERVATION, aDtaNadtil.YoyakuNo);
+        }
+
+        /// <summary>
+        /// Retrieving reservation status text
+        /// </summary>
+        /// 픹Argument픺
+        /// <param name="aDtaTAMilt">Reservation data after cancellation or changing reservation</param>
+        /// <param name="aDtaNadtil">Acquired data of unused train information</param>
+        /// 픹Return value픺Text for reservation status
+        private string GetReservedStatusText(DtaTAMilt aDtaTAMilt, DtaNadtil aDtaNadtil)
+        {
+            // After a cancel or change, no status text is shown.
+            if (aDtaTAMilt != null && aDtaTAMilt.Reservations?.Length > 0)
+            {
+                return string.Empty;
+            }
+
+            var vstrCheckStatus = CheckStatus(aDtaNadtil, _kiboNo);
+            // The GsWebOpFlg check comes before the A/B/C status check, so the not-changeable text
+            // wins even for those statuses. Only the first payment is checked.
+            if (aDtaNadtil.Payments?.Length > 0 && aDtaNadtil.Payments[0].GsWebOpFlg)
+            {
+                return FORMAT_STR_STATUS_NOT_CHANGE;
+            }
+
+            if (vstrCheckStatus == "A" || vstrCheckStatus == "B" || vstrCheckStatus == "C")
+            {
+                return string.Empty;
+            }
+            else if (aDtaNadtil.YoyakujtKbn == "1")
+            {
+                return FORMAT_STR_STATUS_ADVANCE_RECEPTION;
+            }
+            else if (aDtaNadtil.YoyakujtKbn == "2")
+            {
+                return FORMAT_STR_STATUS_NIGHT_RECEPTION;
+            }
+            else if (aDtaNadtil.YoyakujtKbn == "3")
+            {
+                // SansyKiboNo is put into the text so the user can see which wish to check.
+                return string.Format(FORMAT_STR_STATUS_PLEASE_CHECK_RESERVATION, aDtaNadtil.SansyKiboNo);
+            }
+            else if (aDtaNadtil.YoyakujtKbn == "5")
+            {
+                return FORMAT_STR_STATUS_NOT_RESERVATION;
+            }
+
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// Obtaining Settlement Information
+        /// </summary>
+        /// 픹Argument픺
+        /// <param name="unusedTicketDetailsSubscriptionEntity">Unused ticket details page subscription data model class instance</param>
+        /// <param name="aDtaTAMilt">Reservation data after canceling or changing the reservation</param>
+        /// <param name="aDtaNadtil">Acquired data of unused train information</param> 
+        /// 픹Return value픺 Payment Deadline
+        private string GetPaymentInfo(UnusedTicketDetailsSubscriptionEntity unusedTicketDetailsSubscriptionEntity, DtaTAMilt aDtaTAMilt, DtaNadtil aDtaNadtil)
+        {
+            if (aDtaTAMilt != null && aDtaTAMilt.Reservations?.Length > 0)
+            {
+                return string.Empty;
+            }
+
+            // Reception-only kinds "1", "2" and "5" have no payment deadline.
+            if (aDtaNadtil.YoyakujtKbn == "1" || aDtaNadtil.YoyakujtKbn == "2" || aDtaNadtil.YoyakujtKbn == "5")
+            {
+                return string.Empty;
+            }
+
+            var strPaymentStatus = GetSettlementStatus(localDataStore.GetDataStore<DtaNadtil>(), _kiboNo);
+            // A deadline is shown only for settlement status "0" or "1". Only "0" enables the
+            // deadline display. The deadline comes from the payment whose KiboNo equals
+            // DtaNadtil.KiboNo, which must exist.
+            if (strPaymentStatus == "0" || strPaymentStatus == "1")
+            {
+                unusedTicketDetailsSubscriptionEntity.PaymentExpirationDateIsEnabled = strPaymentStatus == "0" ? true : false;
+                DateTime dateTime = StringToDateTime(aDtaNadtil.Payments.FirstOrDefault(x => x.KiboNo == aDtaNadtil.KiboNo).PaymentDeadline);
+                unusedTicketDetailsSubscriptionEntity.PaymentExpirationDateMonth = dateTime.Month.ToString();
+                unusedTicketDetailsSubscriptionEntity.PaymentExpirationDateDay = dateTime.Day.ToString();
+                unusedTicketDetailsSubscriptionEntity.PaymentExpirationDateWeek = DateToDayWeekString(dateTime);
+                unusedTicketDetailsSubscriptionEntity.PaymentExpirationDateHour = dateTime.Hour.ToString();
+                unusedTicketDetailsSubscriptionEntity.PaymentExpirationDateMin = dateTime.Minute.ToString();
+                // The format string has no arguments, because the parts of the date are passed
+                // through the entity fields set above.
+                return string.Format(FORMAT_STR_DATE_PAYMENT);
+            }
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// Retrieval of IC setting information
+        /// </summary>
+        /// 픹Argument픺
+        /// <param name="aDtaTAMilt">Reservation data after cancellation or changing reservation</param>
+        /// <param name="aDtaNadtil">Acquired data of unused train information</param>
+        /// 픹Return value픺IC setting information
+        private string GetICSettingInfo(DtaTAMilt aDtaTAMilt, DtaNadtil aDtaNadtil)
+        {
+            // A reservation with wish number _kiboNo must exist, or nadtilRes is null. IcKbn "1"
+            // and "2" mean the card needs setting or had a setting error.
+            var nadtilRes = aDtaNadtil.Reservations.FirstOrDefault(x => x.KiboNo == _kiboNo);
+            if (nadtilRes.IcKbn == "1")
+            {
+                if (IsSokiyoyakuStatusZawarikokaiFlg())
+                {
+                    return FORMAT_STR_PLEASE_IC_SETTING;
+                }
+                else
+                {
+                    return FORMAT_STR_PLEASE_IC_SETTING_AFTER_SEAT_CONFIRMED;
+                }
+            }
+
+            if (nadtilRes.IcKbn == "2")
+            {
+                return FORMAT_STR_IC_SETTING_ERROR;
+            }
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// Acquisition of IC setting information flag
+        /// </summary>
+        /// 픹Argument픺
+        /// <param name="aDtaTAMilt">Reservation data after cancellation or changing reservation</param>
+        /// <param name="aDtaNadtil">Acquired data of unused train information</param>
+        /// 픹Return value픺IC setting information flag
+        private string IsICSettingInfo(DtaTAMilt aDtaTAMilt, DtaNadtil aDtaNadtil)
+        {
+            // Returns "3" after a cancel or change. "1" and "2" show which IC note applies. "3"
+            // means no note.
+            if (aDtaTAMilt != null && aDtaTAMilt.Reservations?.Length > 0)
+            {
+                return "3";
+            }
+            // When CheakIDiChange returns "1", the result depends only on
+            // IsSokiyoyakuStatusZawarikokaiFlg, as long as IcKbn is "1" or "2". Otherwise only "2"
+            // can come back.
+            if (CheakIDiChange(aDtaNadtil, GetBusinessDate(localDataStore.GetDataStore<AppSettings>()), _kiboNo, aDtaTAMilt) == "1")
+            {
+                var nadtilRes = aDtaNadtil.Reservations.FirstOrDefault(x => x.KiboNo == _kiboNo);
+                if (nadtilRes.IcKbn == "1")
+                {
+                    if (IsSokiyoyakuStatusZawarikokaiFlg())
+                    {
+                        return "1";
+                    }
+                    return "2";
+                }
+                if (nadtilRes.IcKbn == "2")
+                {
+                    if (IsSokiyoyakuStatusZawarikokaiFlg())
+                    {
+                        return "1";
+                    }
+                    return "2";
+                }
+            }
+            else
+            {
+                var nadtilReservation = aDtaNadtil.Reservations.FirstOrDefault(x => x.KiboNo == _kiboNo);
+                bool isSok = IsSokiyoyakuStatusZawarikokaiFlg();
+                if (nadtilReservation.IcKbn == "1")
+                {
+                    if (!isSok)
+                    {
+                        return "2";
+                    }
+                }
+                else if (nadtilReservation.IcKbn == "2")
+                {
+                    if (!isSok)
+                    {
+                        return "2";
+                    }
+                }
+            }
+            return "3";
+        }
+
+        /// <summary>
+        /// Get interest state
+        /// </summary>
+        /// 픹Argument픺
+        /// <param name="aDtaTAMilt">Reservation data after cancellation or changing reservation</param>
+        /// <param name="aDtaNadtil">Acquired data of unused train information</param>
+        /// 픹Return value픺 Favoritestate
+        private string GetVavoriteState(DtaTAMilt aDtaTAMilt, DtaNadtil aDtaNadtil)
+        {
+            if (aDtaTAMilt != null && aDtaTAMilt.Reservations?.Length > 0)
+            {
+                return string.Empty;
+            }
+
+            // Favourite registration is offered only when no early reservation status is set.
+            if (aDtaNadtil.SokiyoyakuStatus != null)
+            {
+                return string.Empty;
+            }
+
+            // An item that is already a favourite shows the registered state, and the button is
+            // disabled.
+            if (localDataStore.GetDataStore<DtaScrStt>().FavFlg == "1")
+            {
+                _entScreenData.FavoriteTitle = GUIDANCE_REGISTER_FAVORITE_TEXT_2;
+                _entScreenData.FavoriteImage = GUIDANCE_REGISTER_FAVORITE_IMAGE_2;
+                _entScreenData.FavoriteTitleColor = Color.FromRgb(0, 127, 90);
+                _entScreenData.FavoriteRegistrationIsEnabled = false;
+                return GUIDANCE_REGISTER_FAVORITE_2;
+            }
+
+            // The register option appears only for a one-way, single-section trip in kinds "0",
+            // "3" or "4". Its payment must have PriyoFlg "0", and it must not be in status A, B or
+            // C.
+            if (aDtaNadtil.YoyakujtKbn == "0" || aDtaNadtil.YoyakujtKbn == "3" ||
+                aDtaNadtil.YoyakujtKbn == "4")
+            {
+                var kiboFirst_res = aDtaNadtil.Reservations?.FirstOrDefault(x => x.KiboNo == _kiboNo && x.OfukuKbn == "1");
+                if (kiboFirst_res?.Sections?.Length == 1)
+                {
+                    var kiboFirst_res_2 = aDtaNadtil.Reservations?.FirstOrDefault(x => x.KiboNo == _kiboNo && x.OfukuKbn == "2");
+
+                    if (kiboFirst_res_2 == null)
+                    {
+                        // If a reservation exists but no payment has the same wish number,
+                        // FirstOrDefault returns null and the PriyoFlg access throws.
+                        if (aDtaNadtil.Payments?.FirstOrDefault(i => i.KiboNo == _kiboNo).PriyoFlg == "0")
+                        {
+                            var _cheakStatus = CheckStatus(aDtaNadtil, _kiboNo);
+                            if (_cheakStatus != "A" && _cheakStatus != "B" && _cheakStatus != "C")
+                            {
+                                _entScreenData.FavoriteTitle = "お気に入り登録する";
+                                _entScreenData.FavoriteImage = GUIDANCE_REGISTER_FAVORITE_IMAGE_1;
+                                _entScreenData.FavoriteTitleColor = Colors.Black;
+                                return GUIDANCE_REGISTER_FAVORITE_1;
+                            }
+                        }
+                    }
+                }
+            }
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// Acquiring advance reservation cancellation information
+        /// </summary>
+        /// 픹Argument픺
+        /// <param name="aDtaTAMilt">Reservation data after cancellation or changing reservation</param>
+        /// <param name="aDtaNadtil">Acquired data of unused train information</param>
+        /// 픹Return value픺 Advance Reservation Cancellation Information
+        private string GetCancelReservationsReceivedAdvanceInfo(DtaTAMilt aDtaTAMilt, DtaNadtil aDtaNadtil)
+        {
+            // This note appears only after a cancel or change, when the multiple reception time
+            // check returns "1".
+            if (aDtaTAMilt != null && aDtaTAMilt.Reservations?.Length > 0)
+            {
+                var kiemflSenni = CheckTicketLessMultipleReceptionTime(localDataStore, aDtaTAMilt, GetBusinessDate(localDataStore.GetDataStore<AppSettings>()));
+                if (kiemflSenni == "1")
+                {
+                    //Only if there is an advance reservation
+                    if (aDtaTAMilt.Reservations.Any(x => x.UkeJt == "01"))
+                    {
+                        return FORMAT_STR_CANCEL_RESERVATION_SRECEIVED_ADVANCE;
+                    }
+                }
+                return string.Empty;
+            }
+
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// Obtaining reservation credit card change or settlement information
+        /// </summary>
+        /// 픹Argument픺
+        /// <param name="aDtaTAMilt">Reservation data after cancellation or changing reservation</param>
+        /// <param name="aDtaNadtil">Acquired data of unused train information</param>
+        /// 픹Return value픺 Reservation Credit Card Change or Settlement Information
+        private string GetReservationsCreditCardChangeOrSettlementInfo(DtaTAMilt aDtaTAMilt, DtaNadtil aDtaNadtil)
+        {
+            // Statuses A, B and C suppress every change or settlement note, and this check comes
+            // before the post-cancel branch.
+            var strStatus = CheckStatus(aDtaNadtil, _kiboNo);
+            if (strStatus == "A" || strStatus == "B" || strStatus == "C")
+            {
+                return string.Empty;
+            }
+
+            if (aDtaTAMilt != null && aDtaTAMilt.Reservations?.Length > 0)
+            {
+                //Only when there is an advance reservation
+                if (aDtaTAMilt.Reservations.Any(x => x.UkeJt == "01"))
+                {
+                    return FORMAT_STR_CHANGE_CREDIT_CARD;
+                }
+                return string.Empty;
+            }
+
+            string changeable = CheckChangeable(localDataStore, aDtaNadtil, GetBusinessDate(localDataStore.GetDataStore<AppSettings>()), _kiboNo, aDtaTAMilt);
+            string settlementStatus = GetSettlementStatus(localDataStore.GetDataStore<DtaNadtil>(), _kiboNo);
+            // A changeable reservation ("1" or "2") whose settlement status is "2" or "3" gets the
+            // change-reservation note. The YusoJhohenKahi flag gives the same note whatever the
+            // status.
+            if (changeable == "1" || changeable == "2")
+            {
+                if (settlementStatus == "2" || settlementStatus == "3")
+                {
+                    return FORMAT_STR_CHANGE_RESERVATION;
+                }
+            }
+
+            if (aDtaNadtil.YusoJhohenKahi == true)
+            {
+                return FORMAT_STR_CHANGE_RESERVATION;
+            }
+
+            // Changeable "3" with an unsettled status "0" gets the card-change note for reception
+            // kinds "1" and "2". All other kinds get the settle-or-change note.
+            if (changeable == "3" && settlementStatus == "0")
+            {
+                if (aDtaNadtil.YoyakujtKbn == "1" || aDtaNadtil.YoyakujtKbn == "2")
+                {
+                    return FORMAT_STR_CHANGE_CREDIT_CARD;
+                }
+                return FORMAT_STR_SETTLE_CREDIT_CARD_CHANGE;
+            }
+            return string.Empty;
+        }
+    }
+}

@@ -1,0 +1,15 @@
+using Microsoft.Maui.Controls.Xaml;
+using ZALTETOR.SPApp.MOBILE.Common.Base;
+
+namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS105;
+
+[XamlCompilation(XamlCompilationOptions.Compile)]
+public partial class RouteSearchResultPage : ContentPageBase
+{
+    private sealed partial class NestedHelper
+    {
+        public NestedHelper()
+        {
+        }
+    }
+}

@@ -1,0 +1,36 @@
+using ZALTETOR.SPApp.MOBILE.Common.Base;
+using ZALTETOR.SPApp.MOBILE.Common.Extensions;
+using ZALTETOR.SPApp.MOBILE.Common.Util;
+using ZALTETOR.SPApp.MOBILE.Models.Entity;
+using ZALTETOR.SPApp.MOBILE.Models.Form;
+using ZALTETOR.SPApp.MOBILE.Models.Items;
+using ZALTETOR.SPApp.MOBILE.Models.Param;
+using ZALTETOR.SPApp.MOBILE.Models.Util;
+using ZALTETOR.SPApp.MOBILE.Views.Common;
+using ZALTETOR.SPApp.MOBILE.Views.Dialog;
+using ZALTETOR.SPApp.MOBILE.Views.Generated.Forms;
+using ZALTETOR.SPApp.MOBILE.Views.Popups;
+#pragma warning disable CS1591
+
+
+
+namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS107
+{
+    /// <summary>
+    /// 設備機械管理
+    /// </summary>
+    public partial class EquipmentCommodityPage : global::ZALTETOR.SPApp.MOBILE.Common.Base.ContentPageBase
+    {
+        private sealed partial class id
+        {
+            /// <summary>
+            /// Declaring this empty constructor keeps a parameterless constructor available even if
+            /// another part of this partial class adds constructors with parameters, because C#
+            /// then stops generating the default one.
+            /// </summary>
+            public id()
+            {
+            }
+        }
+    }
+}

@@ -1,0 +1,38 @@
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Classes.Common;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.DSAJS110;
+using ZALTETOR.SPApp.MOBILE.Common.Base;
+using static ZALTETOR.SPApp.MOBILE.Models.DSAJS110.DSAJS110VM;
+
+using ZALTETOR.SPApp.MOBILE.Common;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.DSAJS010;
+using ZALTETOR.SPApp.MOBILE.Models.CM;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS110;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS140;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.Message;
+using static ZALTETOR.SPApp.MOBILE.Common.NameInfo;
+using Microsoft.Maui.Layouts;
+using ZALTETOR.SPApp.MOBILE.Common.Base.API;
+using Syncfusion.Maui.PdfViewer;
+
+namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS110;
+
+[XamlCompilation(XamlCompilationOptions.Compile)]
+public partial class SeatTypeSelectionPage : ContentPageBase
+{
+    /// <summary>
+    /// 親画面
+    /// </summary>
+    private ContentPageBase Parent;
+
+
+
+    /// <summary>
+    /// コンストラクタ
+    /// </summary>
+    public SeatTypeSelectionPage()
+    {
+        // Builds the page's controls from the compiled XAML. It must run before any named element
+        // on the page is read, or those fields are still null.
+        InitializeComponent();
+    }
+    }

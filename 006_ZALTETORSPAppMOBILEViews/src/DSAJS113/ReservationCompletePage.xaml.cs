@@ -1,0 +1,11 @@
+using ZALTETOR.SPApp.MOBILE.Common.Base;
+using ZALTETOR.SPApp.MOBILE.Common.Util;
+using ZALTETOR.SPApp.MOBILE.ViewModels.DSAJS113;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model;
+
+namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS113;
+
+[XamlCompilation(XamlCompilationOptions.Compile)]
+public partial class ReservationCompletePage : ContentPageBase
+{
+}

@@ -1,0 +1,16 @@
+using ZALTETOR.SPApp.MOBILE.Common.Manager;
+using ZALTETOR.SPApp.MOBILE.Common.ViewModels;
+
+namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS173;
+
+public partial class AdvanceReceptionView : ContentView
+{
+    /// <summary>
+    /// The parent must supply a BindingContext exposing AdvanceReceptionPageEntity and its
+    /// TicketArea.
+    /// </summary>
+    public AdvanceReceptionView()
+    {
+        InitializeComponent();
+    }
+}

@@ -1,0 +1,21 @@
+using ZALTETOR.SPApp.MOBILE.Common;
+using ZALTETOR.SPApp.MOBILE.Models.Common.API.Response;
+using ZALTETOR.SPApp.MOBILE.Views.Common;
+
+namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS173.Template;
+
+/// <summary>
+/// 発券番号テンプレート
+/// </summary>
+public partial class TicketNumber : ContentView
+{
+	/// <summary>
+	/// コンストラクタ
+	/// </summary>
+	public TicketNumber()
+	{
+		// Loads the XAML label; its text binds to TextReservationNumber on the inherited
+		// BindingContext.
+		InitializeComponent();
+	}
+}

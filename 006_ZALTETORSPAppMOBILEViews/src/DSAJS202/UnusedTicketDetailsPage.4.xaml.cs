@@ -1,0 +1,29 @@
+using Syncfusion.Maui.Core;
+using ZALTETOR.SPApp.MOBILE.Common.Base;
+using ZALTETOR.SPApp.MOBILE.Common.Enum;
+using ZALTETOR.SPApp.MOBILE.Common.Route;
+using ZALTETOR.SPApp.MOBILE.Common.Utility;
+using ZALTETOR.SPApp.MOBILE.Common.Utility.Search;
+using ZALTETOR.SPApp.MOBILE.Common.ViewModels;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
+using ZALTETOR.SPApp.MOBILE.Models.Response.DSAJS202;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.Protocol;
+using ZALTETOR.SPApp.MOBILE.Common.HelpController;
+using ZALTETOR.SPApp.MOBILE.Repository.Method;
+using ZALTETOR.SPApp.MOBILE.Views.Popup;
+using ZALTETOR.SPApp.MOBILE.Common.Services;
+using Microsoft.Maui.Controls.Xaml;
+
+namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS202;
+
+/// <summary>
+/// 未使用金券・コード詳細画面(DSAJS202)
+/// </summary>
+[XamlCompilation(XamlCompilationOptions.Compile)]
+public partial class UnusedTicketDetailsPage : ContentPageBase {
+    /// <summary>
+    /// コンストラクタ
+    /// </summary>
+    public UnusedTicketDetailsPage() {
+    }
+}

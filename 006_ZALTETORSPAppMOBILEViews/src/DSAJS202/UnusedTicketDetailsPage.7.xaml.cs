@@ -1,0 +1,22 @@
+using ZALTETOR.SPApp.MOBILE.Common.Base;
+using ZALTETOR.SPApp.MOBILE.Common.Resources;
+using ZALTETOR.SPApp.MOBILE.Common.Utils;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.PresentationModel.DSA;
+using Microsoft.Maui.Controls.Xaml;
+
+namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS202;
+
+/// <summary>
+/// クラス    ：UnusedTicketDetailsPage
+/// 概要      ：画面「未使用チケット一覧」画面機能
+/// 作成日    ：2025/08/11
+/// </summary>
+[XamlCompilation(XamlCompilationOptions.Compile)]
+public partial class UnusedTicketDetailsPage : ContentPageBase
+{
+    #region Fields
+    #endregion
+
+    #region Window events handler
+    #endregion
+}

@@ -1,0 +1,21 @@
+using ZALTETOR.SPApp.MOBILE.Common.Base;
+using ZALTETOR.SPApp.MOBILE.Common.Enum;
+using ZALTETOR.SPApp.MOBILE.Common.Utility;
+using ZALTETOR.SPApp.MOBILE.ViewModels.DSAJS202;
+using Syncfusion.Maui.ListView;
+namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS202;
+
+[XamlCompilation(XamlCompilationOptions.Compile)]
+public partial class UnusedTicketDetailsPage : ContentPageBase
+{
+    private sealed partial class PageState
+    {
+        /// <summary>
+        /// Explicit parameterless constructor that does nothing, so every member of the state
+        /// starts at its default value.
+        /// </summary>
+        public PageState()
+        {
+        }
+    }
+}
