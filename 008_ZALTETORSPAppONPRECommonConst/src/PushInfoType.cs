@@ -17,5 +17,10 @@ namespace ZALTETOR.SPApp.ONPRE.Common.Const
         /// </summary>
         ReceptionResults = 1,
 
+        /// <summary>
+        /// 既定 (通知)
+        /// </summary>
+        Default = Notification,
+
     }
 }
