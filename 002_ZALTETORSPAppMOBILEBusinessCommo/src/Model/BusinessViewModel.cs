@@ -11,8 +11,6 @@ using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppState;
 using ZALTETOR.SPApp.MOBILE.Common.Forms.CustomControls;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
 using ZALTETOR.SPApp.MOBILE.Common.Message;
-using ZALTETOR.SPApp.MOBILE.Common.Navigation;
-using ZALTETOR.SPApp.MOBILE.Common.Network;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;

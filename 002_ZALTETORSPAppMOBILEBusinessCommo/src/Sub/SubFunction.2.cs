@@ -3,7 +3,6 @@ using System.Linq;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.MST;
 
 namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
 {

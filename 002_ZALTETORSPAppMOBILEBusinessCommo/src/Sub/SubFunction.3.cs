@@ -1,18 +1,11 @@
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTB;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
 using System.Security.Cryptography;
 using System.Text;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model.DtfTable.DataTable;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model.DtfTable.ScreenItem.Beacon;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model.DtfTable.ItemList;
-using ZALTETOR.SPApp.MOBILE.Common.Bean;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Msg;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Common;
 
 namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
 {

@@ -1,18 +1,16 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Common;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.LocalDB;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
-using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.Devices;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
-using ZALTETOR.SPApp.MOBILE.Common.Utils;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTM;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
 using System;
 using System.Linq;
+using Reservation = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.Reservation;
 
 namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub;
 

@@ -1,7 +1,6 @@
 using Microsoft.EntityFrameworkCore;
 using Microsoft.EntityFrameworkCore.Infrastructure;
 using Microsoft.EntityFrameworkCore.Migrations;
-using Microsoft.EntityFrameworkCore.Migrations.Infrastructure;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.LocalDB;
 
 using ZALTETOR.SPApp.MOBILE.Common.Log;

@@ -1,4 +1,3 @@
-using ZALTETOR_SPAPP_COMMON.Common.Constant;
 using Mopups.Pages;
 using Mopups.Services;
 using ZALTETOR.SPApp.MOBILE.Common.Log;

@@ -14,7 +14,6 @@ using ZALTETOR.SPApp.MOBILE.Common.Base;
 using System.Collections.ObjectModel;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
-using ZALTETOR.SPApp.MOBILE.Common.VersionCheck;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.LocalDB;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
 
@@ -102,7 +101,8 @@ public class NavigationService : INavigationService
     /// </summary>
     /// <typeparam name="TIfServerice"></typeparam>
     /// <returns></returns>
-    public object GetService<TIfServerice>()
+    public TIfServerice GetService<TIfServerice>()
+        where TIfServerice : class
     {
         object obj = null;
         var type = typeof(TIfServerice);
@@ -110,7 +110,7 @@ public class NavigationService : INavigationService
         {
             obj = _servericeContainer[type];
         }
-        return obj;
+        return obj as TIfServerice;
     }
     #endregion
 
@@ -501,7 +501,7 @@ public class NavigationService : INavigationService
         }
 
         //タブと表示と連動していないので、ViewModelより画面再生のイベントを表示する
-        ((mainPage.CurrentPage.BindingContext as ITabViewModelBase)?.TabPageFocused());
+        (mainPage.CurrentPage.BindingContext as ITabViewModelBase)?.TabPageFocused();
 
         await DoGCCollect();
     }
@@ -583,7 +583,7 @@ public class NavigationService : INavigationService
                 if (mainPage.Navigation.NavigationStack.Count == 2)
                 {
                     //タブと表示と連動していないので、ViewModelより画面再生のイベントを表示する
-                    ((mainPage.CurrentPage.BindingContext as ITabViewModelBase)?.TabPageFocused());
+                    (mainPage.CurrentPage.BindingContext as ITabViewModelBase)?.TabPageFocused();
                 }
             }
         }

@@ -1,12 +1,7 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.shared;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Util;
-using ZALTETOR.SPApp.MOBILE.Common.Constants;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Key;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Constants;
 
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS102

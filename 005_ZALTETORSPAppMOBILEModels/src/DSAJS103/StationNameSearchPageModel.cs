@@ -1,9 +1,6 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Manager;
-using ZALTETOR.SPApp.MOBILE.Common.Share;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DT;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 using static ZALTETOR.SPApp.MOBILE.Models.DSAJS103.StationNameSearchPageViewModel;
 

@@ -1,4 +1,3 @@
-using CommunityToolkit.Maui.Views;
 using ZALTETOR.SPApp.MOBILE.Common.Forms.CustomControls.CustomCalendar;
 using System.Collections.ObjectModel;
 using System.ComponentModel;

@@ -116,6 +116,8 @@ public class RouteInformationDetailAreaViewEntity : Path
     public string TrainGroupno1 { get; set; }
 }
 
+// 重複定義（本体は TrainInformationAreViewEntity.cs）のためビルド対象外
+#if false
 /// <summary>
 /// A train section with the grouping used to split sections at transfers.
 /// </summary>
@@ -124,3 +126,4 @@ public class TrainInformationAreViewEntity : TrainInformation
     // 乗換え前のくくり　 1:新幹線、2:在来線（空白）
     public string JouhouGroup { get; set; } = string.Empty;
 }
+#endif

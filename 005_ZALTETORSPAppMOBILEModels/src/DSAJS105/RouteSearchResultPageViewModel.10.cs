@@ -1,4 +1,3 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Entity;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.Log;

@@ -1,10 +1,7 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Const;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub;
-using ZALTETOR.SPApp.MOBILE.Common.CloudLog;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.AppLocalData;
-using ZALTETOR.SPApp.MOBILE.Common.LanguageDictionary;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
 using ZALTETOR.SPApp.ONPRE.Common.API;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;

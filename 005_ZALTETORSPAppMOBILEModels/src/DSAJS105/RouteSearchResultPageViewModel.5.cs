@@ -1,17 +1,8 @@
 #region Using directives
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Dialogs;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Common.DataStore.Menu;
-using ZALTETOR.SPApp.MOBILE.Common.DataStore.Reservation;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
-using ZALTETOR.SPApp.MOBILE.Common.ResponceModel;
-using ZALTETOR.SPApp.MOBILE.Common.ResponceModel.Const;
-using ZALTETOR.SPApp.MOBILE.Common.ResponceModel.Inquiry.Train;
-using ZALTETOR.SPApp.ONPRE.Common.API.Dtl;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.RS.ReserveInfo;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.RS.TicketSale;
 using Newtonsoft.Json;
 
 #endregion

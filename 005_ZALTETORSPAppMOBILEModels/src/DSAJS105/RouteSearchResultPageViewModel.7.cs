@@ -1,11 +1,9 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Common.Const;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.AppLocalData;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
-using ZALTETOR.SPApp.MOBILE.Controls.Modals;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS104;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS106;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
@@ -14,25 +12,12 @@ using ZALTETOR.SPApp.MOBILE.Models.DSAJS109;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS112;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS167;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS172;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS401;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS402;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS403;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS404;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS406;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS408;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS409;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS264;
 using ZALTETOR.SPApp.ONPRE.Common.API;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DGN;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTB;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTE;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTF;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTG;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model.WebApi;
-using ZALTETOR.SPApp.ONPRE.Common.Entity;
-using ZALTETOR.SPApp.ONPRE.Common.API.Resources;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
 using ZALTETOR.SPApp.ONPRE.Common;
 using System.Collections.Generic;
@@ -149,11 +134,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
         public int PosID_DSAJS105_TO_DSAJS104 = 104;
         public int PosID_DSAJS105_TO_DSAJS264 = 264;
 
-        /// <summary>
-        /// Static, so the search date kept here outlives this view model instance and is carried to
-        /// the next time the screen opens.
-        /// </summary>
-        private static string _bkSelectRideDate;
 
         #region コンストラクタ
         /// <summary>

@@ -5,7 +5,6 @@ using System.Runtime.CompilerServices;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.AppLocalData;
-using ZALTETOR.SPApp.MOBILE.Common.SystemMaintenance;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105;
@@ -138,31 +137,7 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 
 	public const string KOUTEI_KBN_2 = "2";
 
-	public const string EVENT_PARAMETER_BTN_BACK = "btnBack";
-
-	public const string EVENT_PARAMETER_BTN_NEXT_TRAIN = "btnNextTrain";
-
-	public const string EVENT_PARAMETER_BTN_PREVIOUS_TRAIN = "btnPreviousTrain";
-
 	public const string EVENT_PARAMETER_BTN_LAUNCH_BROWSER = "btnLaunchBrowser";
-
-	public const string EVENT_PARAMETER_BTN_STOP_SPECIFYING = "btnStopSpecifying";
-
-	public const string EVENT_PARAMETER_BTN_CHANGE_CONDITIONS = "btnChangeConditions";
-
-	public const string EVENT_CALL_API_ROUTE_SEARCH_PROCESS = "CallApiRouteSearchProcess";
-
-	public const string EVENT_CALL_API_NEXT_AND_PREVIOUS_ROUTE_SEARCH_PROCESS = "CallApiNextAndPreviousRouteSearchProcess";
-
-	public const string EVENT_CALL_API_EARLY_PROCESS_UNIT_INQUIRY_PROCESS = "CallApiEarlyProcessUnitInquiryProcess";
-
-	public const string EVENT_CALL_API_NEXT_AND_PREVIOUS_EARLY_PROCESS_UNIT_INQUIRY_PROCESS = "CallApiNextAndPreviousEarlyProcessUnitInquiryProcess";
-
-	public const string EVENT_CB_AFTER_SERVER_BUSINESS_DATE = "CallBackGetServerBusinessDate";
-
-	public const string EVENT_CB_AFTER_ROUTE_SEARCH = "CallBackRouteSearch";
-
-	public const string EVENT_CB_AFTER_EARLY_PROCESS_UNIT_INQUIRY = "CallBackEarlyProcessUnitInquiry";
 
 	public const string CREATE_VIEW_ROUTE_SEARCH_RESULT = "CreateViewRouteSearchResult";
 
@@ -179,8 +154,6 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 	public const string STOP_SPECIFYING = "StopSpecifying";
 
 	public const string CHANGE_CONDITIONS = "ChangeConditions";
-
-	public const string YUSOSHOGAI_HELP = "btnYusoshogaiHelp";
 
 	public const string OPE_LOG_DSAJS105_TICKET_BUTTON = "きっぷ・座席の種類選択へ進むボタン押下";
 
@@ -224,8 +197,6 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 
 	public const string BACK_TO_DSAJS172 = "最終内容確認画面に戻る";
 
-	private const string BACK_TO_DSAJS105 = "検索結果画面に戻る";
-
 	public const string POPUP_BUTTON_BEFORE = "前画面に戻る";
 
 	public const string POPUP_BUTTON_CLOSE = "閉じる";
@@ -258,10 +229,6 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 
 	public const string STRING_000 = "000";
 
-	public const string SELECT_TAB_BUTTON_QR = "btnSelectQRTicketTabImage";
-
-	public const string SELECT_TAB_BUTTON_E = "btnSelectETicketTabImage";
-
 	public const string KAITASHI_OFUKUKBN_1 = "1";
 
 	public const string KAITASHI_OFUKUKBN_2 = "2";
@@ -271,16 +238,6 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 	private bool _nextOrPreviousButtonFlg;
 
 	private static DateTime _syokaiJousyaTimeOfUse;
-
-	private RouteSearchResultPageModel _modelInstance;
-
-	private RouteSearchResultPageEntity _entityConditionData;
-
-	private RouteInformationAreaViewEntity _entityResultData;
-
-	private RouteInformatioQRViewEntity _entityQRData;
-
-	private bool _isScrollToStart;
 
 	/// <summary>
 	/// Maps a failed web API call to a dialog whose buttons lead back to the screen this one was

@@ -26,14 +26,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
     public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspendOrDelayCautionInfoDialog, ICommonErrorDialog
     {
         #region Const
-        public const string TrainDesk = "02";
         #endregion
 
         #region Public properties
         /// <summary>
         /// メモリ上のデータを格納する。
         /// </summary>
-        public EquipmentCommodityPageEntity EntScreenData { get; set; }
         #endregion
 
         #region Private Method

@@ -51,6 +51,16 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 	public bool FreeIsVisible { get; set; }
 
 	/// <summary>
+	/// 内部データ（EntScreenData の実体）
+	/// </summary>
+	private EquipmentCommodityPageEntity _entScreenData;
+
+	/// <summary>
+	/// モデルクラス
+	/// </summary>
+	private EquipmentCommodityPageModel _modelInstance;
+
+	/// <summary>
 	/// 内部データ
 	/// </summary>
 	public EquipmentCommodityPageEntity EntScreenData

@@ -28,7 +28,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
 	/// <summary>
 	/// 設備選択(主活)画面のViewModel
 	/// </summary>
-	public partial class EquipmentCommodityPageViewModel : BusinessViewModel<EquipmentCommodityPageEntity>, ISuspendOrDelayCautionInfoDialog, ICommonErrorDialog
+	public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspendOrDelayCautionInfoDialog, ICommonErrorDialog
 	{
         /// <summary>
         /// Builds the operation log for this screen and stores it on DtcIfdata. aEventIndex must be

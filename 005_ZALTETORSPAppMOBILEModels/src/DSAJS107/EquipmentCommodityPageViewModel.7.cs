@@ -11,11 +11,6 @@ using System.Linq;
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
 public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspendOrDelayCautionInfoDialog, ICommonErrorDialog
 {
-	private EquipmentCommodityPageEntity _entity;
-
-	public const string ERROR_ALL_PRODUCTS_DISABLE = "ERR_AllProductsDisable";
-
-	private List<string> inKikaku;
 	/// <summary>
 	/// Builds the stack of discount fare options for one route. Each item's enabled state is set in
 	/// this order: chosen discount clash, reservation, correction mode, then fare plan. A single

@@ -85,7 +85,6 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
     /// <summary>
     /// 料金確認(購入)画面Entity(ソキ専用)
     /// </summary>
-    public EquipmentCommodityPageEntity EntScreenData { get; set; }
 
     private const string EVENT_PARAM_CALL_TRAIN_PRODUCTS_INFO_SOKI = "CallBackShowCalculateSoki";
     /// <summary>

@@ -22,7 +22,6 @@ using ZALTETOR.SPApp.MOBILE.Models.DSAJS108;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS105;
 using System.Collections.ObjectModel;
 using System.Text.RegularExpressions;
-using ZALTETOR.SPApp.MOBILE.Common.Base.Interface;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS109
 {

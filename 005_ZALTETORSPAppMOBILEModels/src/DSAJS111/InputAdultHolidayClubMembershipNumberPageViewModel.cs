@@ -4,7 +4,6 @@ using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
-using ZALTETOR.SPApp.MOBILE.Common.Events;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
@@ -16,7 +15,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using ZALTETOR.SPApp.MOBILE.Common.Domain;
 using Mopups.Services;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS111
@@ -41,6 +39,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS111
 
         private InputAdultHolidayClubMembershipNumberPageModel _modelInstance;
 
+        public const string DSAJS111_SCREEN_ID = "DSAJS111";
         public const string NADTIL_ROUND_TRIP_OUT_BOUND = "1";
         public const string NADTIL_ROUND_TRIP_RETURN = "2";
         public const string RSRSLT_ROUND_TRIP_OUT_BOUND = "1";

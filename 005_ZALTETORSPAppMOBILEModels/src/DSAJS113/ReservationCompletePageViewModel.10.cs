@@ -4,7 +4,6 @@ using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
 using System.Linq;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DPK;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113;
 

@@ -1,29 +1,10 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Common.ApiRequest;
-using ZALTETOR.SPApp.MOBILE.Common.ApiResponse;
-using ZALTETOR.SPApp.MOBILE.Common.ConstValue;
-using ZALTETOR.SPApp.MOBILE.Common.FWCommon.Define;
-using ZALTETOR.SPApp.MOBILE.Common.IO;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
-using ZALTETOR.SPApp.MOBILE.Common.Payment;
-using ZALTETOR.SPApp.MOBILE.Common.Share;
-using ZALTETOR.SPApp.MOBILE.Common.Storage;
-using ZALTETOR.SPApp.MOBILE.Common.UIParts.DatePicker;
-using ZALTETOR.SPApp.MOBILE.Common.UIParts.SelectBox;
-using ZALTETOR.SPApp.ONPRE.Common.API.Interface;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DSA.J.Request;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DSA.J.Response;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DSA.Response;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.Response;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTR;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTS;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTX;
-using ZALTETOR.SPApp.ONPRE.Common.CommonModel.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.CommonModel.DTC;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
 {

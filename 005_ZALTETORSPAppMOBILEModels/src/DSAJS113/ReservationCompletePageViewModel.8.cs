@@ -5,9 +5,8 @@ using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113;
 
-public class ReservationCompletePageViewModel : BusinessViewModel
+public partial class ReservationCompletePageViewModel : BusinessViewModel
 {
-    public ReservationCompletePageEntity EntScreenData { get; set; }
 
     /// <summary>
     /// RL情報格納領域を更新する

@@ -9,9 +9,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
     /// <summary>
     /// 指定席予約完了画面　ViewModelです
     /// </summary>
-    public class ReservationCompletePageViewModel : BusinessViewModel
+    public partial class ReservationCompletePageViewModel : BusinessViewModel
     {
-        public const string START_KBN_0 = "00";
         /// <summary>
         /// dtuComown データストア設定
         /// </summary>

@@ -1,24 +1,14 @@
-using CommunityToolkit.Maui.Alerts;
 using CommunityToolkit.Maui.Core;
 using System;
 using System.ComponentModel.Design;
 using System.Threading.Tasks;
 using Newtonsoft.Json;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.HttpsCommon;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.WebApiContainer;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
-using ZALTETOR.SPApp.MOBILE.Common.Enum;
-using ZALTETOR.SPApp.MOBILE.Common.LocalDataStore;
 using ZALTETOR.SPApp.MOBILE.Common.Message;
-using ZALTETOR.SPApp.MOBILE.Common.UniformContents.UniformFormat;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Settings;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DSA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.REP;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTB;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTD;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GoogleAnalytics;
@@ -1316,6 +1306,69 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
         /// </summary>
         private string API_TYPE { get; set; }
 
+        #region コンストラクタ・初期化
+
+        /// <summary>
+        /// コンストラクタ
+        /// </summary>
+        /// <param name="navigationService">画面遷移サービス</param>
+        public ReservationCompletePageViewModel(INavigationService navigationService) : base(navigationService, false)
+        {
+            // The screen id has to be set before InitializeAsync, because the model is built with
+            // it.
+            ViewModelScreenId = "DSAJS113";
+
+            // ボタン押下
+            AddCommandFunctionTableBtn(EVENT_PARAMETER_BTN_CALENDAR, OnCalendarClicked);
+            AddCommandFunctionTableBtn(EVENT_PARAMETER_BTN_FAVORITE, ExecButtonFunction(OnFavoriteClicked));
+            AddCommandFunctionTableBtn(EVENT_PARAMETER_BTN_GO_TO_ICCARD, ExecButtonFunction(OnGoToICCardClicked));
+            AddCommandFunctionTableBtn(EVENT_PARAMETER_BTN_CONFIRM, ExecButtonFunction(OnConfirmClicked));
+            AddCommandFunctionTableBtn(EVENT_PARAMETER_BTN_BACK_TO_HOME, ExecButtonFunction(OnBackToHomeClicked));
+            AddCommandFunctionTableBtn(EVENT_PARAMETER_LINK_GO_TO_NEXT_PROCESS, ExecButtonFunction(OnNextProcessPageLinkClicked));
+
+            // 画面処理・コールバック
+            AddCommandFunctionTable(EVENT_PARAM_FIRST_CALL_BUSINESS_DATE, EventCallBusinessDateProcessing);
+            AddCommandFunctionTable(EVENT_PARAM_CALL_BACK_BUSINESS_DATE, CallBackBusinessDateProcessing);
+            AddCommandFunctionTable(EVENT_PARAM_CALL_BACK_31_FIRST, CallBackTheFirstTimeFor31Processing);
+            AddCommandFunctionTable(EVENT_PARAM_CALL_BACK_31_SECOND, CallBackTheSecondTimeFor31Processing);
+            AddCommandFunctionTable(EVENT_PARAM_CALL_BACK_31_THIRD, CallBackTheLastTimeFor31Processing);
+            AddCommandFunctionTable(EVENT_PARAM_CALL_BACK_31_SOKIYOYAKU_ONE_WAY, AfterCallApiProcessSokiYoyakuOneWay);
+            AddCommandFunctionTable(EVENT_PARAM_CALL_BACK_31_SOKIYOYAKU_CHG_RIDE_OF_DATE, AfterCallApiProcessSokiYoyakuChgRideOfDate);
+            AddCommandFunctionTable(EVENT_PARAM_CALL_BACK_31_SOKIYOYAKU_CHG_RIDE_OF_SEAT, AfterCallApiProcessSokiYoyakuChgRideOfSeat);
+            AddCommandFunctionTable(EVENT_PARAM_CALL_BACK_PUT_UPDATE_FAVORITE, CallBackPutUpdateFavoriteProcessing);
+            AddCommandFunctionTable(EVENT_PARAM_CALL_BACK_IDI_PEGGING, CallBackIDiPeggingProcessing);
+            AddCommandFunctionTable(EVENT_PARAM_CALL_BACK_IDI_PEGGING_ERROR, CallBackIDiPeggingErrorProcessing);
+            AddCommandFunctionTable(EVENT_PARAM_CALL_BACK_IDI_PEGGING_SPECIAL_ERROR, CallBackIDiPeggingSpecialErrorProcessing);
+            AddCommandFunctionTable(EVENT_PARAM_CALL_BACK_POST_UPDATE_FAVORITE, CallBackPostUpdateFavoriteProcessing);
+        }
+
+        /// <summary>
+        /// 非同期初期化処理
+        /// </summary>
+        /// <param name="navigationData">遷移パラメータ</param>
+        public override Task InitializeAsync(object navigationData)
+        {
+            ModelInstance = new ReservationCompletePageModel(this, ViewModelScreenId);
+
+            // GoogleAnalyticsサービス取得
+            _iGoogleAnalyticsService = (IGoogleAnalyticsService)this.navigationService.GetService<IGoogleAnalyticsService>();
+
+            return base.InitializeAsync(navigationData);
+        }
+
+        /// <summary>
+        /// 起動処理開始時の処理
+        /// </summary>
+        public override Task InitialProcessingStartAsync()
+        {
+            // 画面遷移時処理：初回時
+            SelfCallBusinessDateProcessing();
+
+            return base.InitialProcessingStartAsync();
+        }
+
+        #endregion
+
         #region イベント登録メソッド群
 
         /// <summary>
@@ -1632,6 +1685,149 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
                     APIProcessFor31();
                 }
             }
+        }
+
+        #endregion
+
+        #region ボタン押下処理
+
+        /// <summary>
+        /// カレンダーに登録するボタン押下時処理
+        /// </summary>
+        private async Task OnCalendarClicked()
+        {
+            // DtuComown is rebuilt before it is read, so the calendar reflects the current route
+            // and result stores.
+            SetDtuComown();
+            DtuComown dtuComown = localDataStore.GetDataStore<DtuComown>();
+
+            DateTime beginTime = default;
+            DateTime endTime = default;
+            string title = string.Empty;
+            string location = string.Empty;
+            string note = Functions.EditCmReservationInfo(localDataBase.GetDataTable<Daterelation>(), dtuComown);
+
+            var firstSection = dtuComown.Reservations?.FirstOrDefault()?.Sections?.FirstOrDefault();
+            var lastSection = dtuComown.Reservations?.LastOrDefault()?.Sections?.LastOrDefault();
+            if (firstSection != null)
+            {
+                // タイトル：「{列車名}/{出発駅名称}駅→{到着駅名称}駅」
+                beginTime = Functions.StringToDateTime(firstSection.DateTimeOfUse);
+                title = $"{firstSection.TrainMei}/{firstSection.DepartEki}駅→{firstSection.ArrivalEki}駅";
+                location = firstSection.DepartEki;
+            }
+            if (lastSection != null)
+            {
+                endTime = Functions.StringToDateTime(lastSection.DateTimeOfArrival);
+            }
+
+            Action<EventLinkageFunction.CalendarLinkErrorType> callBack = (errType) =>
+            {
+                string errMsg = localDataStore.GetDataStore<CommentSetting>().GetCommentStore(Constant.CALENDAR_LINK_ERROR_TYPE_COMMENT_ID_LIST[errType]);
+                PopUpAlertDlog dialog = new PopUpAlertDlog(null, errMsg, TEXT_CLOSE_DIALOG, null, ShowSystemAlertDialog);
+                MainThread.BeginInvokeOnMainThread(async () => await MopupService.Instance.PushAsync(dialog));
+            };
+
+            EventLinkageFunction.EventLink(beginTime, endTime, title, note, location, callBack);
+
+            await Task.Delay(1);
+        }
+
+        /// <summary>
+        /// お気に入りに登録するボタン押下時処理（AI-802 お気に入り情報登録）
+        /// </summary>
+        private async Task OnFavoriteClicked()
+        {
+            // お気に入り情報（DTU-SDFVRT）を作成する
+            SetDtuSdfvrt111();
+            localDataStore.ClearDtcIfDataByLeavingOperationLog();
+            ScreenUpDateStartCommunication(ModelInstance, new List<List<string>> { Constant.WebApiIdCollection["AI-802"] }, SelfCallBackPostUpdateFavoriteProcessing);
+            await Task.Delay(1);
+        }
+
+        /// <summary>
+        /// お気に入り情報登録_コールバック
+        /// </summary>
+        private async Task CallBackPostUpdateFavoriteProcessing()
+        {
+            // 登録済みの表示に切り替える
+            EntScreenData.IsVisiableBtnFavorites = false;
+            EntScreenData.IsVisiableFavorited = true;
+            OnPropertyChanged(nameof(EntScreenData));
+            ScreenUpDateCommunicationCompleted();
+            await Task.Delay(1);
+        }
+
+        /// <summary>
+        /// ICカードを紐づけるボタン押下時処理
+        /// </summary>
+        private async Task OnGoToICCardClicked()
+        {
+            SetDtaScrStt();
+            await navigationService.NavigateModalViewAsync<DSAJS301.IDiInformationInputPageViewModel>();
+        }
+
+        /// <summary>
+        /// 申込一覧へボタン押下時処理
+        /// </summary>
+        private async Task OnConfirmClicked()
+        {
+            SetDtaScrStt11(1);
+            // 申込一覧タブに移動
+            navigationService.TabPageMove(3);
+            await navigationService.PopToRootModalAsync();
+        }
+
+        /// <summary>
+        /// ホームに戻るボタン押下時処理
+        /// </summary>
+        private async Task OnBackToHomeClicked()
+        {
+            SetDtaScrStt11(1);
+            await GoTo005();
+        }
+
+        /// <summary>
+        /// 続けて申し込むリンク押下時処理（検索条件入力画面に戻る）
+        /// </summary>
+        private async Task OnNextProcessPageLinkClicked()
+        {
+            SetDtaScrStt11(1);
+            // 新規申込タブに移動
+            navigationService.TabPageMove(2);
+            await navigationService.PopToRootModalAsync();
+        }
+
+        /// <summary>
+        /// 画面状態（DTA-SCRSTT）の遷移元を設定する
+        /// </summary>
+        /// <param name="aPattern">1：画面を離れる、2：ICカード紐づけ処理</param>
+        private void SetDtaScrStt11(int aPattern)
+        {
+            DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
+            // 遷移元画面IDを設定する（どちらの契機でも同じ）
+            dtaScrStt.TransitionParent = "DSAJS113";
+            localDataStore.SetDataStore<DtaScrStt>(dtaScrStt);
+        }
+
+        /// <summary>
+        /// 005 ホーム画面に遷移する
+        /// </summary>
+        private async Task GoTo005()
+        {
+            // タブをホームに移動
+            navigationService.TabPageMove(0);
+            await navigationService.PopToRootModalAsync();
+        }
+
+        /// <summary>
+        /// メッセージを表示してホーム画面に戻る
+        /// </summary>
+        /// <param name="msg">画面に表示したいメッセージ</param>
+        private async Task ShowDisplayAlertAndGoTo005(string msg)
+        {
+            PopUpAlertDlog dialog = new PopUpAlertDlog(null, msg, "OK", async () => await GoTo005(), ShowSystemAlertDialog);
+            await MopupService.Instance.PushAsync(dialog);
         }
 
         #endregion

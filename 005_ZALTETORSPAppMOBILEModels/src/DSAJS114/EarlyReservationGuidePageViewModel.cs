@@ -2,7 +2,6 @@ using System;
 using System.Text.Json;
 using System.Runtime.CompilerServices;
 using System.Threading.Tasks;
-using ZALTETOR.SPApp.MOBILE.Common.Resources;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using Microsoft.Maui.Controls;
@@ -13,7 +12,6 @@ using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
-using ZALTETOR.SPApp.MOBILE.Common.DataStore.Entities;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS114

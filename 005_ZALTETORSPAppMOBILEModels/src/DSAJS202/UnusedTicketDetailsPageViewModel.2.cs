@@ -6,7 +6,6 @@ using ZALTETOR.SPApp.MOBILE.BusinessCommon.ExternalLinkage.Event;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub;
-using ZALTETOR.SPApp.MOBILE.Common.BizLogic.Tool;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;

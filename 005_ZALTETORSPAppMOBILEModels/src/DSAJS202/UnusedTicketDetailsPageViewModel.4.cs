@@ -1,5 +1,4 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Properties.Resource;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;

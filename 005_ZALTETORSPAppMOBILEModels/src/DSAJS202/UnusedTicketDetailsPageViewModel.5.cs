@@ -2,7 +2,6 @@ using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
-using ZALTETOR.SPApp.ONPRE.Common.Constants;
 using MOBILE = ZALTETOR.SPApp.MOBILE.Common;
 using System;
 using System.Collections.Generic;

@@ -3,12 +3,9 @@ using System.Linq;
 
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Common.ApiMessage;
-using ZALTETOR.SPApp.MOBILE.Common.Constant;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 
-using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.NotificationActions;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
 {

@@ -1,6 +1,4 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.DataProcessingControl;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Generate;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common;

@@ -1,22 +1,15 @@
 using System.Runtime;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Common;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Entity.Common;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.ShareViewModels.SMS101;
 using ZALTETOR.SPApp.MOBILE.Common;
-using ZALTETOR.SPApp.MOBILE.Common.Constant;
 using ZALTETOR.SPApp.MOBILE.Common.DB;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
-using ZALTETOR.SPApp.MOBILE.Common.Enum;
 using ZALTETOR.SPApp.MOBILE.Common.Forms.CustomControls.CustomCalendar;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
-using ZALTETOR.SPApp.ONPRE.Common.API.Response;
 using Mopups.Services;
 using ZXing;
 using ZXing.QrCode;
-using ZXing.SkiaSharp;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202;
 

@@ -6,16 +6,7 @@ using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Functions;
-using static ZALTETOR.SPApp.MOBILE.BusinessCommon.LocalDataStores;
-using static ZALTETOR.SPApp.MOBILE.Common.ExceptionHandlers.ExceptionHandler;
-using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Services.GlobalVariable;
-using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Services.TicketsReservationHistoryService;
-using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Constants.BusinessConstants;
-using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.ValidateInput;
-using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Services.InterfaceDataService;
 using Microsoft.Maui.Graphics;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Constants;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.DataAccess.Transition;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202

@@ -1,10 +1,7 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Const;
-using ZALTETOR.SPApp.MOBILE.Common.Exceptions;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
-using ZALTETOR.SPApp.MOBILE.Common.Utils;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS203

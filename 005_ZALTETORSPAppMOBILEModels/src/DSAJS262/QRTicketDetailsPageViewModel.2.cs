@@ -2,14 +2,12 @@ using ZALTETOR.SPApp.MOBILE.BusinessCommon.ExternalLinkage.Event;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub;
-using ZALTETOR.SPApp.MOBILE.Common.DataStore.Member;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
-using Mopups.PopupAnimations;
 using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Constant;
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
 {

@@ -6,7 +6,6 @@ using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Models.Common;
 using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
 

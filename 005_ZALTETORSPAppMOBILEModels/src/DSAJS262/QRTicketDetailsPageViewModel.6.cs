@@ -1,18 +1,12 @@
 using System.Collections.Generic;
 using System.Linq;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.LogicParts;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.MOBILE.Common.LogicTasks;
 using System.Collections.ObjectModel;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.DataStore;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
-using ZALTETOR.SPApp.MOBILE.Common.Framework;
-using ZALTETOR.SPApp.MOBILE.Common.MetaDataStore;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.MST;
 using CommunityToolkit.Maui.Core.Extensions;
 using ZALTETOR.SPApp.MOBILE.Common;
 

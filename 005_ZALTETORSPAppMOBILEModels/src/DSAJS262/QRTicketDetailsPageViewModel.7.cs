@@ -1,28 +1,12 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Request;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Request.DSAJS003;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Request.DSAJS013;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Request.DSAJS203;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Request.DSAJS231;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Request.DSAJS502;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Response.DSAJS003;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Response.DSAJS013;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Response.DSAJS262;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.DB;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
-using ZALTETOR.SPApp.MOBILE.Common.DataStore.FCP;
-using ZALTETOR.SPApp.MOBILE.Common.DataStore.HoliDay;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
-using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.SettingUseData;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.Contants;
-using ZaltetorSpAppMobileDsaJsResource;
 using System.Collections.ObjectModel;
 using System.Data;
-using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Function;
-using static ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.Contants.ReservationState;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
 {

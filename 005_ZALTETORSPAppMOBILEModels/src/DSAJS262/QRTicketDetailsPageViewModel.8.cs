@@ -1,14 +1,8 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Constants.BusinessCommon;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Database.Local.Table;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub.AppSettings;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub.SubFunction;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub.UserCredit;
-using ZALTETOR.SPApp.MOBILE.Common.Constants.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.MST;
 using System.Collections.ObjectModel;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262

@@ -4,7 +4,6 @@ using System.Collections.ObjectModel;
 using System.ComponentModel;
 using System.Linq;
 using System.Runtime.CompilerServices;
-using ZALTETOR.SPApp.MOBILE.Common.Constants;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS301
 {

@@ -1,7 +1,6 @@
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS402
 {
     using ZALTETOR.SPApp.MOBILE.Common.Base;
-    using ZALTETOR.SPApp.MOBILE.Common.Entity;
     using System;
 
     /// <summary>

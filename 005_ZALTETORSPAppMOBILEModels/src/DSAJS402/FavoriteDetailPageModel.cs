@@ -3,11 +3,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS402
     using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
     using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
     using ZALTETOR.SPApp.MOBILE.Common.Base;
-    using ZALTETOR.SPApp.MOBILE.Common.Entity;
     using System;
-    using static ZALTETOR.SPApp.MOBILE.Common.Share.Enums;
     using ZALTETOR.SPApp.ONPRE.Common.API.Model;
-    using ZALTETOR.SPApp.MOBILE.Common.Share;
 
     /// <summary>
     /// Biz.002 Establishing a specific route

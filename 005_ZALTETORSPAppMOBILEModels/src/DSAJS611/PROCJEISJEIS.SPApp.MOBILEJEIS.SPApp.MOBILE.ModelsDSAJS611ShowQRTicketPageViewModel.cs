@@ -1,25 +1,17 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Timer;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.DatabaseIO;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.DeviceControl;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GeoLocation;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Notification;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub;
 using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.DataStore.SelfCheckinInfo;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
-using ZALTETOR.SPApp.MOBILE.Common.Options.AgreementOptions;
-using ZALTETOR.SPApp.MOBILE.Common.Resx;
-using ZALTETOR.SPApp.MOBILE.Common.Util;
-using ZALTETOR.SPApp.MOBILE.GraphicsLibrary;
-using ZALTETOR.SPApp.MOBILE.Models.Common.Param;
 using ZALTETOR.SPApp.MOBILE.Common.files;
 
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Common.Enum;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Devices;
 using System.Collections.Generic;

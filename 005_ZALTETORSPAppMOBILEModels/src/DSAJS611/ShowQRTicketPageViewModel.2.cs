@@ -4,13 +4,9 @@ using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using System.Collections.ObjectModel;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Mediator.Call;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Mediator.Callback;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.CMN;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
-using ZALTETOR.SPApp.MOBILE.Common.Logger;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611

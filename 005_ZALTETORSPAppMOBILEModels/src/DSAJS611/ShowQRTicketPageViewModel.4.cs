@@ -3,7 +3,6 @@ using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GeoLocation;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub;
-using ZALTETOR.SPApp.MOBILE.Common.Authority;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS262;

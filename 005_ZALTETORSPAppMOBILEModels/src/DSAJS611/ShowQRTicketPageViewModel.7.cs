@@ -1,11 +1,8 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using static Mopups.Extensions.PopupNavigationExtension;
 using Mopups.Interfaces;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model.Common;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
-using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Model.ReseptionETicketResultModel;
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 {
     /// <summary>

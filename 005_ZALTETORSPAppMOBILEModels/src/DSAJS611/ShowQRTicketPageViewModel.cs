@@ -1,13 +1,8 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub;
-using ZALTETOR.SPApp.MOBILE.Common.Interface;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
-using ZALTETOR.SPApp.MOBILE.Common.Model;
-using ZALTETOR.SPApp.MOBILE.Common.Resources.Strings;
-using ZALTETOR.SPApp.MOBILE.Common.Sub;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.ENM;
 using SysProfile = Microsoft.Maui.Storage;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Shapes;

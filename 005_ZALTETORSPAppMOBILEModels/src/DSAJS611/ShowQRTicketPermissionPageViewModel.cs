@@ -19,7 +19,6 @@ using ZALTETOR.SPApp.MOBILE.Common.Services;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTD;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.Common;
 using static Newtonsoft.Json.JsonConvert;
 
 using Mopups.Pages;

@@ -1,5 +1,4 @@
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using Syncfusion.Maui.Data;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS103;
 

@@ -1,5 +1,3 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Util;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.View;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS103;
 

@@ -1,3 +1,5 @@
+using ZALTETOR.SPApp.MOBILE.Common.Base;
+
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS103;
 
 public partial class StationNameSearchPage : ContentPageBase
@@ -11,18 +13,10 @@ public partial class StationNameSearchPage : ContentPageBase
     /// <summary>
     /// コンストラクタ
     /// </summary>
-    public StationNameSearchPage(IContentPageBaseViewModel vm) : base(vm)
+    public StationNameSearchPage()
     {
-        // Builds the XAML tree first so Title and bindings exist before the action is set.
+        // Builds the XAML tree; NavigationService binds the view model after creating the page.
         InitializeComponent();
-
-        // The log runs when the view model invokes BindAction, not here; Title is read at that
-        // time, not at construction.
-        ViewModel.BindAction = new System.Action(() =>
-        {
-            // 画面アクセスログ
-            ViewModel.LogRepository.Debug($"(View){this.Title}", "Create");
-        });
     }
 
     #endregion

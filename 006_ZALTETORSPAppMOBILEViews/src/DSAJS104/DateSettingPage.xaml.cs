@@ -1,6 +1,5 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common;
-using ZALTETOR.SPApp.MOBILE.Common.API;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Common.Forms.CustomControls.CustomCalendar;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS104;

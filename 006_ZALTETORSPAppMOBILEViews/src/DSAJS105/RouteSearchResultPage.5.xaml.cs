@@ -1,12 +1,5 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Logic;
 using ZALTETOR.SPApp.MOBILE.Common;
-using ZALTETOR.SPApp.MOBILE.Common.CommonConst;
-using ZALTETOR.SPApp.MOBILE.Common.Launcher;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
-using ZALTETOR.SPApp.MOBILE.Core.Service.IF;
-using ZALTETOR.SPApp.MOBILE.Messages;
-using ZALTETOR.SPApp.MOBILE.Models.ViewModel;
-using ZALTETOR.SPApp.MOBILE.Models.ViewModel.ViewItem;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
@@ -18,11 +11,9 @@ public partial class RouteSearchResultPage
 {
     public RouteSearchResultPage()
     {
-        LogUtil.StartMethod(new System.Diagnostics.StackTrace(true));
-
         this.InitializeComponent();
 
-        LogUtil.EndMethod(new System.Diagnostics.StackTrace(true));
+        RegisterCodeTemplates();
     }
 
     /// <summary>

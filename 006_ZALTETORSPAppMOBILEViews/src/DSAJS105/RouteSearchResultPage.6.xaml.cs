@@ -2,7 +2,6 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Models;
-using ZALTETOR.SPApp.MOBILE.Views.Popup;
 using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.Common.Extensions;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon;

@@ -2,10 +2,7 @@ using CommunityToolkit.Maui.Core.Extensions;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Forms.Service;
 using ZALTETOR.SPApp.MOBILE.Common.Forms.XamEffects;
-using ZALTETOR.SPApp.MOBILE.Models.ModelDTO.Request;
-using ZALTETOR.SPApp.MOBILE.Views.Conmon;
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS109;
 
 [XamlCompilation(XamlCompilationOptions.Compile)]

@@ -1,12 +1,8 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Controls.HeightContainer;
-using ZALTETOR.SPApp.MOBILE.Models.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS109;
-using ZALTETOR.SPApp.MOBILE.Models.DSARA101;
 using Microsoft.Extensions.Configuration;
-using MobileCommonModels;
 using Mopups.Pages;
 using Mopups.Services;
 using Syncfusion.Maui.ListView;

@@ -1,5 +1,4 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Common.Resources;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;

@@ -1,17 +1,10 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Classes.Common;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.DSAJS110;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using static ZALTETOR.SPApp.MOBILE.Models.DSAJS110.DSAJS110VM;
 
 using ZALTETOR.SPApp.MOBILE.Common;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.DSAJS010;
-using ZALTETOR.SPApp.MOBILE.Models.CM;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS110;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS140;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.Message;
 using static ZALTETOR.SPApp.MOBILE.Common.NameInfo;
 using Microsoft.Maui.Layouts;
-using ZALTETOR.SPApp.MOBILE.Common.Base.API;
 using Syncfusion.Maui.PdfViewer;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS110;

@@ -8,4 +8,11 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS113;
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class ReservationCompletePage : ContentPageBase
 {
+    /// <summary>
+    /// コンストラクタ
+    /// </summary>
+    public ReservationCompletePage()
+    {
+        InitializeComponent();
+    }
 }

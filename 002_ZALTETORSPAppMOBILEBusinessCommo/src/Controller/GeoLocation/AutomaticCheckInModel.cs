@@ -10,8 +10,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.DeviceControl;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Geofence;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model.Notification;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.ViewModel.MasterMenu;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
 using ZALTETOR.SPApp.MOBILE.Common.Log;

@@ -1,5 +1,4 @@
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
-using ZALTETOR.SPApp.MOBILE.Common.CodeDef.Define;
 
 namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Notification
 {

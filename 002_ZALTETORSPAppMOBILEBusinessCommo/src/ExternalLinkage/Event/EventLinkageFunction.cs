@@ -1,7 +1,6 @@
 using Android.Content;
 using Microsoft.Maui.ApplicationModel.Communication;
 using Microsoft.Maui.Controls;
-using static Android.Content.ClipData;
 
 namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.ExternalLinkage.Event
 {

@@ -1,6 +1,5 @@
 using Android.Content;
 using Microsoft.Maui.Controls;
-using static Android.Content.ClipData;
 
 namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.ExternalLinkage.Line
 {

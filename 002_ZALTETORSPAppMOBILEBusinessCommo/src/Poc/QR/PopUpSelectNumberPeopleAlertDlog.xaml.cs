@@ -75,7 +75,7 @@ public partial class PopUpSelectNumberPeopleAlertDlog : PopupPage
         // adults + 2 children gives 5 and shows the warning.
         if (total > aMaxNum)
         {
-            PopUpAlertDlog aPopUpErrorDlog = new PopUpAlertDlog($"おとなとこども合計で最大{aMaxNum}人にしてください。", string.Empty,"OK");
+            PopUpAlertDlog aPopUpErrorDlog = new PopUpAlertDlog($"おとなとこども合計で最大{aMaxNum}人にしてください。", string.Empty,"OK", null);
             await MopupService.Instance.PushAsync(aPopUpErrorDlog);
             return;
         }

@@ -8,7 +8,7 @@ public class HomePageTitleEntity
     /// <summary>
     /// ログイン時「保有ポイント数照会」ボタンを表示
     /// </summary>
-    public bool LannozaPointButtonIsVisible { get; set; } = true;
+    public bool JrePointButtonIsVisible { get; set; } = true;
 
     /// <summary>
     /// ログイン時「保有ポイント数照会」ボタンのテキスト
@@ -23,7 +23,7 @@ public class HomePageTitleEntity
     /// <summary>
     /// 「保有ポイント数照会」ポイント数表示
     /// </summary>
-    public bool LannozaPointNumIsVisible { get; set; } = false;
+    public bool JrePointNumIsVisible { get; set; } = false;
 
     /// <summary>
     /// 「保有ポイント数」ポイント数文字列
@@ -38,5 +38,5 @@ public class HomePageTitleEntity
     /// <summary>
     /// 会員区分
     /// </summary>
-    public string LannozaUser { get; set; }
+    public string JreUser { get; set; }
 }

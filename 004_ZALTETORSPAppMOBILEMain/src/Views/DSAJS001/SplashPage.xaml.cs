@@ -11,6 +11,14 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS001;
 public partial class SplashPage : ContentPageBase
 {
 	/// <summary>
+	/// コンストラクタ
+	/// </summary>
+	public SplashPage()
+	{
+		InitializeComponent();
+	}
+
+	/// <summary>
 	/// 戻るボタン無効化
 	/// </summary>
 	/// <returns></returns>

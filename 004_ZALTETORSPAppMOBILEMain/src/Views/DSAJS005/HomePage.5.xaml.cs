@@ -3,7 +3,7 @@ using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS005;
 
 namespace ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS005;
 
-public partial class HomePage : TabPageBase
+public partial class HomePage
 {
     public HomePage(HomePageViewModel homePageViewModel)
     {
@@ -26,10 +26,12 @@ public partial class HomePage : TabPageBase
     /// </summary>
     private void OnScrolled(object sender, ScrolledEventArgs e)
     {
-        // BindingContext is read back as ScreenBinding, not as the view model assigned in the
-        // constructor; the base page must wrap it before any scroll event arrives.
-        ScreenBinding screenBinding = (ScreenBinding)BindingContext;
-        ((HomePageViewModel)screenBinding.Viewmodel).IsScrollToStart = e.ScrollY <= 0;
-        GoToUpArrow.IsVisible = !((HomePageViewModel)screenBinding.Viewmodel).IsScrollToStart;
+        // BindingContext is the view model set by the constructor or by SetTabPageCreateModel.
+        if (BindingContext is not HomePageViewModel homePageViewModel)
+        {
+            return;
+        }
+        homePageViewModel.IsScrollToStart = e.ScrollY <= 0;
+        GoToUpArrow.IsVisible = !homePageViewModel.IsScrollToStart;
     }
 }

@@ -1,5 +1,4 @@
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Controls;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
 using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS005;
 using Microsoft.Maui.Controls;
@@ -21,5 +20,6 @@ public partial class HomePage : ContentPageBase
         // Relies on the call above having set BindingContext to a HomePageViewModel; otherwise the
         // cast yields null and subscribing throws.
         this.Appearing += (BindingContext as HomePageViewModel).HomeAppearing;
+        Scroll.Scrolled += OnScrolled;
     }
 }

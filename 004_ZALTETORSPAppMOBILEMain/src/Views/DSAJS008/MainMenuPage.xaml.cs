@@ -1,7 +1,7 @@
 using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Common.Forms.XamEffects;
-using ZALTETOR.SPApp.MOBILE.Main.ViewModels.DSAJS008;
+using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS008;
 using Microsoft.Maui.Controls.Xaml;
 
 namespace ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS008;

@@ -1,6 +1,6 @@
 using Syncfusion.Maui.ListView;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS102;
-using ZALTETOR.SPApp.MOBILE.Main.ViewModels.DSAJS102;
+using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102;
 using ZALTETOR.SPApp.MOBILE.Common.Util;
 using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Logging;
@@ -16,5 +16,13 @@ public partial class ReservationNewView : ContentView
 	{
 		// Generated from the XAML; named elements are null until this call runs.
 		InitializeComponent();
+	}
+
+	/// <summary>
+	/// 人数コンボボックス変更
+	/// </summary>
+	private void OnPeopleSelectionChanged(object sender, EventArgs e)
+	{
+		ReservationViewSelection.Notify(this, ReservationPageViewModel.DSAJS102_STRING_PEOPLE_ITEM, sender);
 	}
 }

@@ -7,7 +7,6 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Platform;
 using CustomLabel = ZALTETOR.SPApp.MOBILE.Common.CustomLabel;
-using NaviTitleView = ZALTETOR.SPApp.MOBILE.Common.CustomControlAndroid.NaviTitleView;
 using TouchEffect = ZALTETOR.SPApp.MOBILE.Common.Forms.XamEffects.TouchEffect;
 
 namespace ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS401;

@@ -1,6 +1,4 @@
-using ZALTETOR.SPApp.MOBILE.Main.Models;
-using ZALTETOR.SPApp.MOBILE.Main.ViewModels;
-using ZALTETOR.SPApp.MOBILE.Main.Views.Popup;
+using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS401;
 using Microsoft.Maui.Controls.Xaml;
 using Syncfusion.Maui.ListView;
 
@@ -9,11 +7,11 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS401;
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class FavoritePage
 {
-    public FavoritePage(FavoriteViewModel favoriteViewModel)
+    public FavoritePage()
     {
         this.InitializeComponent();
-        // Row taps, delete taps and the rating footer call commands on the page's BindingContext,
-        // not the row.
-        ViewModel = favoriteViewModel;
+        // The row buttons and the footer call commands on the page's BindingContext, not the row.
+        (Application.Current as App)?.NavigationService?.SetTabPageCreateModel<FavoritePageViewModel>(this);
+        trainList.ItemTemplate = new DataTemplate(new FavoriteItemTemplate(this).LoadDataTemplate);
     }
 }

@@ -1,9 +1,7 @@
-using ZALTETOR.SPApp.MOBILE.Common.Services.UDFs;
 using Syncfusion.Maui.Core;
 
 namespace ZALTETOR.SPApp.MOBILE.Common.Forms.CustomControls.CustomCalendar;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class CustomCalendar : ContentView
 {
     #region Day Cell Layout

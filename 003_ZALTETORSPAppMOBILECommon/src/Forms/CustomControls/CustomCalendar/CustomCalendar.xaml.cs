@@ -19,11 +19,11 @@ public partial class CustomCalendar : ContentView
     {
         NameScope nameScope = NameScope.GetNameScope(this) as NameScope ?? new NameScope();
         NameScope.SetNameScope(this, nameScope);
-        nameScope.RegisterName("customCalendar", this);
+        ((INameScope)nameScope).RegisterName("customCalendar", this);
         if (this.StyleId == null)
             this.StyleId = "customCalendar";
         StackLayout view1 = new StackLayout();
-        nameScope.RegisterName("calendarArea", view1);
+        ((INameScope)nameScope).RegisterName("calendarArea", view1);
         if (view1.StyleId == null)
             view1.StyleId = "calendarArea";
         NameScope child1 = new NameScope();

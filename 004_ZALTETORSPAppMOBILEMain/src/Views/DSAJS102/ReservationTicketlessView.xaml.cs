@@ -1,0 +1,25 @@
+using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102;
+
+namespace ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS102;
+
+/// <summary>
+/// 検索条件入力（在来線チケットレス複数日事前申込）
+/// </summary>
+public partial class ReservationTicketlessView : ContentView
+{
+	/// <summary>
+	/// コンストラクタ（データとバインディングは ReservationPage の BindingContext から）
+	/// </summary>
+	public ReservationTicketlessView()
+	{
+		InitializeComponent();
+	}
+
+	/// <summary>
+	/// 人数コンボボックス変更
+	/// </summary>
+	private void OnPeopleSelectionChanged(object sender, EventArgs e)
+	{
+		ReservationViewSelection.Notify(this, ReservationPageViewModel.DSAJS102_STRING_PEOPLE_ITEM, sender);
+	}
+}

@@ -1,0 +1,9 @@
+namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS110;
+
+public class SeatTypeSelectionPageEntity
+{
+}
+
+public class SeatTypeSelectionPageDetailEntity
+{
+}

@@ -1,0 +1,966 @@
+// Stand-in for the server the app talks to (see README): reservations, payment, lists and details, QR tickets,
+// check-in/out, changes, refunds and cancellations, all on the bookings it keeps in memory.
+using System.Text;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
+using DtaReservation = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.Reservation;
+using DtaNumOfPassengers = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.NumOfPassengers;
+
+namespace ApiServer
+{
+    public partial class ApiService
+    {
+        private void RegisterBooking()
+        {
+            On("AI-400", call => Reserve(call, "AI-400"));
+            On("AI-402", call => Reserve(call, "AI-402"));
+            On("AI-403", call => Reserve(call, "AI-403"));
+            On("AI-411", ReserveEarly);
+            On("AI-412", ChangeEarly);
+            On("AI-401", call => call.Put(ReceiptOf(BookingOf(call))));
+            // AI-405 / 406 / 410 窓口購入：支払い済みにする
+            foreach (var id in new[] { "AI-405", "AI-406", "AI-410" })
+            {
+                On(id, call =>
+                {
+                    var booking = BookingOf(call);
+                    booking.Paid = true;
+                    call.Put(ReceiptOf(booking));
+                });
+            }
+            // AI-407 未完了の申込の返却、AI-408 事前予約の取消、AI-424 予約取消：席を戻す
+            foreach (var id in new[] { "AI-407", "AI-408", "AI-424" })
+            {
+                On(id, call => Cancel(BookingOf(call), "cancelled"));
+            }
+            On("AI-409", AttachIcCard);
+            On("WEB-002", Pay);
+            On("WEB-002_Q", Pay);
+            On("WEB-002_CHG", Pay);
+            On("AI-420", History);
+            On("AI-421", call => call.Put(Detail(BookingOf(call))));
+            On("AI-422", ChangeSeats);
+            On("AI-423", Refund);
+            On("AI-425", Receipt);
+            On("AI-426", call => call.Put(new DtaNAHtry { Reservations = bookings.Where(Unused).Select(Summary).ToArray() }));
+            On("AI-427", call =>
+            {
+                var booking = BookingOf(call);
+                booking.CardBrand = CardOf(call.Get<DtaPYDtil>())?.CardBrand ?? booking.CardBrand;
+            });
+            On("AI-428", call => call.Put(QrTickets(BookingOf(call))));
+            On("AI-429", QrPdf);
+            On("AI-520", CheckInOut);
+        }
+
+        #region 予約
+
+        private Booking NewBooking(int adults, int children)
+        {
+            if (adults < 0 || children < 0 || adults + children == 0)
+            {
+                throw ApiError.BadRequest("人数が正しくありません");
+            }
+            int seq = ++sequence;
+            var booking = new Booking
+            {
+                Seq = seq,
+                PnrRef = "PNR" + seq.ToString("D8"),
+                YoyakuNo = "E" + (100000 + seq),
+                ReqUkeNo = "R" + seq.ToString("D8"),
+                JiukeNo = "J" + seq.ToString("D7"),
+                Adults = adults,
+                Children = children,
+                CreatedAt = DateTime.Now,
+            };
+            return booking;
+        }
+
+        /// <summary>区間に席を取る（指定がなければ設備が合う号車の空席から順に）</summary>
+        private BookedLeg Seat(Booking booking, Leg leg, string ofukuKbn, string facility, int? coach, List<(int Car, int Row, char Letter)> chosen)
+        {
+            int count = booking.Adults + booking.Children;
+            var booked = new BookedLeg { OfukuKbn = ofukuKbn, Train = leg.Train, From = leg.From, To = leg.To, Departure = leg.Departure, Arrival = leg.Arrival };
+            if (chosen.Count > 0)
+            {
+                if (chosen.Select(c => c.Car).Distinct().Count() != 1 || chosen.Count != count)
+                {
+                    throw ApiError.BadRequest("席は人数分、同じ号車で指定してください");
+                }
+                var car = leg.Train.Cars.FirstOrDefault(c => c.No == chosen[0].Car) ?? throw ApiError.BadRequest("号車 " + chosen[0].Car + " はありません");
+                foreach (var seat in chosen)
+                {
+                    if (seat.Row < 1 || seat.Row > car.Rows || !car.Seats.Contains(seat.Letter))
+                    {
+                        throw ApiError.BadRequest("席 " + seat.Row + seat.Letter + " はありません");
+                    }
+                    if (IsTaken(leg.Departure, leg.Train, car.No, seat.Row, seat.Letter))
+                    {
+                        throw ApiError.Refused("0301", car.No + "号車 " + seat.Row + seat.Letter + " は予約済みです");
+                    }
+                }
+                booked.Car = car.No;
+                booked.Facility = car.Facility;
+                booked.Seats = chosen.Select(c => (c.Row, c.Letter)).ToList();
+            }
+            else
+            {
+                var cars = leg.Train.Cars.Where(c => coach == null || coach == 0 ? c.Facility == Or(facility, "3") : c.No == coach);
+                foreach (var car in cars)
+                {
+                    var free = Enumerable.Range(1, car.Rows).SelectMany(row => car.Seats.Select(letter => (row, letter)))
+                        .Where(s => !IsTaken(leg.Departure, leg.Train, car.No, s.row, s.letter)).Take(count).ToList();
+                    if (free.Count == count)
+                    {
+                        booked.Car = car.No;
+                        booked.Facility = car.Facility;
+                        booked.Seats = free;
+                        break;
+                    }
+                }
+                if (booked.Seats.Count == 0)
+                {
+                    throw ApiError.Refused("0302", leg.Train.FullName + " に空席がありません");
+                }
+            }
+            booked.Km = data.Km(leg.Train, leg.From, leg.To);
+            booked.AdultUnchin = data.Unchin(booked.Km);
+            booked.AdultRyokin = data.Ryokin(booked.Km, booked.Facility);
+            booked.ChildPrice = data.Child(booked.AdultUnchin) + data.Child(booked.AdultRyokin);
+            return booked;
+        }
+
+        private static List<(int, int, char)> Chosen(IEnumerable<SeatSelection> selections)
+        {
+            var seats = new List<(int, int, char)>();
+            foreach (var s in selections ?? Enumerable.Empty<SeatSelection>())
+            {
+                var flags = new[] { s.ASeki, s.BSeki, s.CSeki, s.DSeki, s.ESeki, s.FSeki };
+                for (int i = 0; i < flags.Length; i++)
+                {
+                    if (flags[i] == true)
+                    {
+                        seats.Add((s.GoshaNo ?? 0, s.BlockNo ?? 0, "ABCDEF"[i]));
+                    }
+                }
+            }
+            return seats;
+        }
+
+        /// <summary>AI-400 / 402 / 403 指定席の予約</summary>
+        private void Reserve(ApiCall call, string apiId)
+        {
+            var route = call.Need<DtaRSRute>();
+            if (route.RouteInfos == null || route.RouteInfos.Length == 0)
+            {
+                throw ApiError.BadRequest("routeInfos がありません");
+            }
+            var booking = NewBooking(route.NumOfPassengers?.AdultCnt ?? 0, route.NumOfPassengers?.ChildCnt ?? 0);
+            foreach (var info in route.RouteInfos)
+            {
+                foreach (var section in info.Sections ?? Array.Empty<RSRuteSection>())
+                {
+                    var train = section.HcTrain?.Train ?? throw ApiError.BadRequest("hcTrain.train がありません");
+                    DateTime date = ParseTime(Or(section.DepartYYMMDD, info.DepartYYMMDD), "departYYMMDD");
+                    var leg = FindLeg(train.TrainNo, Or(section.JEkiCd, info.departEkiCd), Or(section.KEkiCd, info.ArrivalEkiCd), date);
+                    var request = section.HcTrain.SeatRequest;
+                    string facility = Or(request?.Facility?.SetsubiSbt, section.HcTrain.SeatSelection?.FirstOrDefault()?.Facility?.SetsubiSbt);
+                    booking.Legs.Add(Seat(booking, leg, Or(info.OfukuKbn, "1"), facility, request?.CoachNumber, Chosen(section.HcTrain.SeatSelection)));
+                }
+            }
+            if (booking.Legs.Count == 0)
+            {
+                throw ApiError.BadRequest("予約する列車がありません");
+            }
+            booking.Qr = route.QrTicketFlg == "1";
+            bookings.Add(booking);
+            var result = ReservationResult(booking);
+            if (apiId == "AI-402")
+            {
+                call.Put(new DtaRNRslt { NumOfPassengers = result.NumOfPassengers, UnitRyokin = result.UnitRyokin, TotalRyokin = result.TotalRyokin });
+            }
+            else if (apiId == "AI-403")
+            {
+                call.Put(new DtaRARslt { NumOfPassengers = result.NumOfPassengers, UnitRyokin = result.UnitRyokin, TotalRyokin = result.TotalRyokin });
+            }
+            else
+            {
+                call.Put(result);
+            }
+            if (apiId != "AI-402")
+            {
+                call.Put(ReceiptOf(booking));
+            }
+        }
+
+        /// <summary>AI-400 の結果</summary>
+        private DtaRSRslt ReservationResult(Booking booking)
+        {
+            int adultTotal = booking.Legs.Sum(l => l.AdultPrice), childTotal = booking.Legs.Sum(l => l.ChildPrice);
+            int passengers = booking.Adults + booking.Children;
+            return new DtaRSRslt
+            {
+                NumOfPassengers = new DtaNumOfPassengers { AdultCnt = booking.Adults, ChildCnt = booking.Children },
+                UnitRyokin = new UnitRyokin { AdultUnitRyokin = adultTotal, ChildUnitRyokin = childTotal },
+                TotalRyokin = new TotalRyokin { AdultTotalRyokin = adultTotal * booking.Adults, ChildTotalRyokin = childTotal * booking.Children, TotalShiharai = booking.Total },
+                Point = new RSRsltPoint { PointTnk = (int)(adultTotal * data.Fare.PointRate), PointNinzu = passengers, TotalPoint = (int)(booking.Total * data.Fare.PointRate) },
+                Mv = "",
+                RouteInfos = booking.Legs.GroupBy(l => l.OfukuKbn).Select(g =>
+                {
+                    var legs = g.ToList();
+                    return new RSRsltRouteInfo
+                    {
+                        OfukuKbn = g.Key,
+                        StrainCnt = legs.Count,
+                        Sections = legs.Select((l, i) => new RSRsltSection
+                        {
+                            DepartYYMMDD = l.Departure.ToString("yyyyMMdd"),
+                            DepartTHHMM = l.Departure.ToString("HHmm"),
+                            ArrivalTHHMM = l.Arrival.ToString("HHmm"),
+                            DepartEki = data.Station(l.From).Name,
+                            ArrivalEki = data.Station(l.To).Name,
+                            STrainsKbn = "1",
+                            RosenNo = i + 1,
+                            RosenANS = "0",
+                            TrainSbtName = l.Train.Type,
+                            RosenTrainName = l.Train.FullName,
+                        }).ToArray(),
+                        HcTrain = legs.Select((l, i) => new RSRsltHcTrain
+                        {
+                            TrainBan = i + 1,
+                            RosenNoS = i + 1,
+                            RosenNoE = i + 1,
+                            TrainSbt = TrainKbn(data.LineOf(l.Train)),
+                            ZoHyoji = l.Car.ToString(),
+                            Train = new RSRsltTrain { Joge = l.Train.Joge, TrainName = l.Train.Name, TrainNo = l.Train.No.ToString() },
+                            Facility = new RSRsltFacility { SetsubiSbt = l.Facility, Kinkitu = "1", GoshaSkbt = "", KosituFutai = "" },
+                            GsNo = l.Car,
+                            WbName = "",
+                            RyokinkenSbt = "1",
+                            Seats = l.Seats.GroupBy(s => s.Row).Select(r => new RSRsltSeat
+                            {
+                                BlockNo = r.Key,
+                                ZasekiA = r.Any(s => s.Letter == 'A') ? "A" : null,
+                                ZasekiB = r.Any(s => s.Letter == 'B') ? "B" : null,
+                                ZasekiC = r.Any(s => s.Letter == 'C') ? "C" : null,
+                                ZasekiD = r.Any(s => s.Letter == 'D') ? "D" : null,
+                                ZasekiE = r.Any(s => s.Letter == 'E') ? "E" : null,
+                                ZasekiF = r.Any(s => s.Letter == 'F') ? "F" : null,
+                            }).ToArray(),
+                        }).ToArray(),
+                        Tickets = new[]
+                        {
+                            new RSRsltTicket
+                            {
+                                RosenNoB = 1, RosenNoE = legs.Count, DepartEki = data.Station(legs[0].From).Name, ArrivalEki = data.Station(legs[^1].To).Name,
+                                Unchin = new Unchin { AdultUnchin = legs.Sum(l => l.AdultUnchin), ChildUnchin = legs.Sum(l => data.Child(l.AdultUnchin)) },
+                                YuKikan = 1, EkTei = legs.Sum(l => l.Km), OfukuWB = "",
+                            },
+                        },
+                        ExTickets = legs.Select((l, i) => new RSRsltExTicket
+                        {
+                            RosenNoB = i + 1,
+                            RosenNoE = i + 1,
+                            StrainKbn = "1",
+                            Ryokin = new RSRsltRyokin { AdultRyokin = l.AdultRyokin, ChildRyokin = data.Child(l.AdultRyokin) },
+                        }).ToArray(),
+                    };
+                }).ToArray(),
+                Passengers = Enumerable.Range(1, passengers).Select(n => new RSRsltPassenger { JininKbn = n <= booking.Adults ? "1" : "2", JininNo = n }).ToArray(),
+            };
+        }
+
+        /// <summary>予約の識別情報（DtaRLInfo）</summary>
+        private static DtaRLInfo ReceiptOf(Booking booking) => new DtaRLInfo
+        {
+            ReceiptInfo = new[]
+            {
+                new ReceiptInfo
+                {
+                    ReceiptNumber = booking.ReqUkeNo,
+                    ReservedNumber = booking.YoyakuNo,
+                    PnrReference = booking.PnrRef,
+                    OrderOfReserved = 1,
+                    ReservedInAdvanceNumber = "",
+                    ReservedInNightyNumber = "",
+                    DateOfUse = booking.DateOfUse,
+                    Subcode = "",
+                    Comment = "",
+                },
+            },
+            ReservationInfo = new ReservationInfo { PnrReference = booking.PnrRef, ReservedNumber = booking.YoyakuNo, OrderOfReserved = 1 },
+            ReservationInfoForCheckInUse = new[] { new ReservationInfoForCheckInUse { PnrReference = booking.PnrRef, DateOfUse = booking.DateOfUse } },
+            DateOfUseInfo = new[] { new DateOfUseInfo { DateOfUse = booking.DateOfUse } },
+        };
+
+        /// <summary>送られた DtaRLInfo（または DtaWebCheckinOut・DtaTKRcpt）が指す予約</summary>
+        private Booking BookingOf(ApiCall call)
+        {
+            var info = call.Get<DtaRLInfo>();
+            string pnr = Or(info?.ReceiptInfo?.FirstOrDefault(r => !string.IsNullOrEmpty(r?.PnrReference))?.PnrReference,
+                info?.ReservationInfo?.PnrReference,
+                info?.ReservationInfoForCheckInUse?.FirstOrDefault(r => !string.IsNullOrEmpty(r?.PnrReference))?.PnrReference,
+                call.Get<DtaWebCheckinOut>()?.PnrReference,
+                call.Get<DtaTKRcpt>()?.PnrReference,
+                call.Query["pnrReference"]);
+            string yoyakuNo = Or(info?.ReceiptInfo?.FirstOrDefault()?.ReservedNumber, info?.ReservationInfo?.ReservedNumber);
+            if (string.IsNullOrEmpty(pnr) && string.IsNullOrEmpty(yoyakuNo))
+            {
+                throw ApiError.BadRequest("予約の指定（pnrReference）がありません");
+            }
+            return FindBooking(pnr, yoyakuNo);
+        }
+
+        private void Cancel(Booking booking, string status)
+        {
+            if (!booking.Active)
+            {
+                throw ApiError.Refused("0410", "この予約は取り消し済みです");
+            }
+            if (booking.NyujoEki != null)
+            {
+                throw ApiError.Refused("0411", "入場済みの予約は取り消せません");
+            }
+            booking.Status = status;
+        }
+
+        #endregion
+
+        #region 早特
+
+        /// <summary>AI-411 早特の予約</summary>
+        private void ReserveEarly(ApiCall call)
+        {
+            var info = call.Need<DtaSokiRsInfo>();
+            var booking = NewBooking(info.Adult, info.Child);
+            foreach (var kukan in info.RyokinKukanArray ?? Array.Empty<RsRyokinKukanArray>())
+            {
+                var leg = FindLeg(kukan.TrainNo, kukan.JekiCd, kukan.KekiCd, new DateTime(kukan.JousyaYy, kukan.JousyaMm, kukan.JousyaDd));
+                booking.Legs.Add(Early(Seat(booking, leg, "1", kukan.SetsubiSbt, null, new List<(int, int, char)>())));
+            }
+            if (booking.Legs.Count == 0)
+            {
+                throw ApiError.BadRequest("ryokinKukanArray がありません");
+            }
+            bookings.Add(booking);
+            call.Put(new DtaSokiRsRst
+            {
+                YoyakuKanrenInfo = new YoyakuKanrenInfo { YoyakuNo = booking.YoyakuNo, PnrRef = booking.PnrRef, YoyakujyunNo = 1, EkinetUketoriCd = booking.JiukeNo },
+                UketsukeBangoKanrenInfoArray = new[] { new UketsukeBangoKanrenInfoArray { UkeNo = booking.ReqUkeNo } },
+                KoteiTaniInfo = EarlyPrices(booking),
+            });
+        }
+
+        /// <summary>早特の料金（AI-311 の見積と同じ割引）</summary>
+        private BookedLeg Early(BookedLeg leg)
+        {
+            leg.AdultRyokin = (int)(Math.Floor(leg.AdultRyokin * (1 - EARLY_DISCOUNT) / 10) * 10);
+            leg.ChildPrice = data.Child(leg.AdultUnchin) + data.Child(leg.AdultRyokin);
+            return leg;
+        }
+
+        private KoteiTaniInfo EarlyPrices(Booking booking)
+        {
+            int adult = booking.Legs.Sum(l => l.AdultPrice), child = booking.Legs.Sum(l => l.ChildPrice);
+            return new KoteiTaniInfo
+            {
+                AdultCnt = booking.Adults,
+                ChildCnt = booking.Children,
+                AdultTnk = adult,
+                ChildTnk = child,
+                AdultTotal = adult * booking.Adults,
+                ChildTotal = child * booking.Children,
+                Total = booking.Total,
+                Mv = "",
+                RosenKaitoCnt = booking.Legs.Count,
+                HMaisu = booking.Adults + booking.Children,
+                CustName = data.Member.User.FamilyName + " " + data.Member.User.FirstName,
+                SectionInfo = new SectionInfo
+                {
+                    RosenInfoArray = booking.Legs.Select((l, i) => new RosenInfoArray
+                    {
+                        KukanSeqNo = i + 1,
+                        JoshaYy = l.Departure.Year, JoshaMm = l.Departure.Month, JoshaDd = l.Departure.Day,
+                        DeparttHh = l.Departure.Hour, DeparttMm = l.Departure.Minute, DepartEki = data.Station(l.From).Name,
+                        ArrivaltHh = l.Arrival.Hour, ArrivaltMm = l.Arrival.Minute, ArrivalEki = data.Station(l.To).Name,
+                        STrainSkbn = "1", TrainSbtName = l.Train.Type, RosenTrainName = l.Train.FullName,
+                    }).ToArray(),
+                },
+            };
+        }
+
+        /// <summary>AI-412 早特の乗車変更：新しい列車・席に取り直す</summary>
+        private void ChangeEarly(ApiCall call)
+        {
+            var info = call.Need<DtaSokiRsChgInfo>();
+            var booking = FindBooking(info.PnrRef, info.YoyakuNo);
+            if (!booking.Active)
+            {
+                throw ApiError.Refused("0410", "この予約は取り消し済みです");
+            }
+            var legs = new List<BookedLeg>();
+            var old = booking.Legs;
+            booking.Legs = new List<BookedLeg>();
+            try
+            {
+                foreach (var kukan in info.RyokinKukanInfoArray ?? Array.Empty<RyokinKukanInfoArray>())
+                {
+                    var leg = FindLeg(kukan.TrainNo, kukan.JekiCd, kukan.KekiCd, new DateTime(kukan.JousyaYy, kukan.JousyaMm, kukan.JousyaDd));
+                    var chosen = (info.RyokinkenZasekiInfoArray ?? Array.Empty<RyokinkenZasekiInfoArray>()).Where(z => z.KukanSeqNo == kukan.KukanSeqNo)
+                        .SelectMany(z => new[] { z.ASeki, z.BSeki, z.CSeki, z.DSeki, z.ESeki, z.FSeki }.Select((f, i) => (f, i)).Where(x => x.f == true)
+                            .Select(x => (kukan.GoshanoShitei ?? 0, int.Parse(z.BlockNo), "ABCDEF"[x.i]))).ToList();
+                    legs.Add(Early(Seat(booking, leg, "1", kukan.SetsubiSbt, kukan.GoshanoShitei, chosen)));
+                }
+            }
+            finally
+            {
+                booking.Legs = old;
+            }
+            if (legs.Count == 0)
+            {
+                throw ApiError.BadRequest("ryokinKukanInfoArray がありません");
+            }
+            booking.Legs = legs;
+            var prices = EarlyPrices(booking);
+            call.Put(new DtaSokiRsChgRst
+            {
+                YoyakuKanrenInfo = new RsChgYoyakuKanrenInfo { YoyakuNo = booking.YoyakuNo, PnrRef = booking.PnrRef, YoyakujyunNo = 1, EkinetUketoriCd = booking.JiukeNo },
+                UketsukeBangoKanrenInfoArray = new[] { new RsChgUketsukeBangoKanrenInfoArray { UkeNo = booking.ReqUkeNo } },
+                KoteiTaniInfo = new RsChgKoteiTaniInfo
+                {
+                    AdultCnt = prices.AdultCnt, ChildCnt = prices.ChildCnt, AdultTnk = prices.AdultTnk, ChildTnk = prices.ChildTnk,
+                    AdultTotal = prices.AdultTotal, ChildTotal = prices.ChildTotal, Total = prices.Total, Mv = "",
+                    RosenKaitoCnt = prices.RosenKaitoCnt, HMaisu = prices.HMaisu, CustName = prices.CustName,
+                },
+            });
+        }
+
+        #endregion
+
+        #region 支払い・変更・払戻
+
+        /// <summary>会員のクレジットカード（カード番号の通番で選ぶ。なければ1枚目）</summary>
+        private CreditCardRow CardOf(DtaPYDtil payment)
+        {
+            string cardCnt = payment?.AdditionalInfo?.CardCnt;
+            var card = data.Member.CreditCards.FirstOrDefault(c => string.IsNullOrEmpty(cardCnt) || c.CardCnt == cardCnt);
+            return card == null ? null : new CreditCardRow(card.CardBrand, card.YukokigenYY, card.YukokigenMM);
+        }
+
+        private record CreditCardRow(string CardBrand, int YY, int MM);
+
+        /// <summary>WEB-002 決済：有効なカードで支払い済みにする</summary>
+        private void Pay(ApiCall call)
+        {
+            var booking = BookingOf(call);
+            var payment = call.Get<DtaPYDtil>();
+            var card = CardOf(payment) ?? throw ApiError.Refused("0700", "このクレジットカードは登録されていません");
+            var now = DateTime.Now;
+            if (2000 + card.YY < now.Year || 2000 + card.YY == now.Year && card.MM < now.Month)
+            {
+                throw ApiError.Refused("0701", "クレジットカードの有効期限が切れています");
+            }
+            string secCode = payment?.AdditionalInfo?.SecCode;
+            if (!string.IsNullOrEmpty(secCode) && secCode != data.Member.SecCode)
+            {
+                throw ApiError.Refused("0702", "セキュリティコードが違います");
+            }
+            if (!booking.Active)
+            {
+                throw ApiError.Refused("0410", "この予約は取り消し済みです");
+            }
+            booking.Paid = true;
+            booking.CardBrand = card.CardBrand;
+            booking.Qr |= call.ApiId.Equals("WEB-002_Q", StringComparison.OrdinalIgnoreCase);
+            var receipt = ReceiptOf(booking);
+            call.Put(receipt);
+            call.Put(new DtaRRInfo { Rrinfo = receipt });
+        }
+
+        /// <summary>AI-422 予約変更：DtaRCSeat の席指定で席を取り直す</summary>
+        private void ChangeSeats(ApiCall call)
+        {
+            var booking = BookingOf(call);
+            var change = call.Need<DtaRCSeat>();
+            if (!booking.Active)
+            {
+                throw ApiError.Refused("0410", "この予約は取り消し済みです");
+            }
+            int before = booking.Total;
+            foreach (var route in change.RouteInfos ?? Array.Empty<RCSeatRouteInfo>())
+            {
+                var legs = booking.Legs.Where(l => l.OfukuKbn == Or(route.OfukuKbn, "1")).ToList();
+                foreach (var section in route.Sections ?? Array.Empty<RCSeatSection>())
+                {
+                    if (section.RosenNo < 1 || section.RosenNo > legs.Count || section.HcTrain == null)
+                    {
+                        throw ApiError.BadRequest("変更する区間 " + section.RosenNo + " はありません");
+                    }
+                    var target = legs[section.RosenNo - 1];
+                    var chosen = (section.HcTrain.SeatSelections ?? Array.Empty<RCSeatSeatSelection>())
+                        .SelectMany(s => new[] { s.ASeki, s.BSeki, s.CSeki, s.DSeki, s.ESeki, s.FSeki }.Select((f, i) => (f, i)).Where(x => x.f == true)
+                            .Select(x => (s.GoshaNo, s.BlockNo ?? 0, "ABCDEF"[x.i]))).ToList();
+                    var seats = target.Seats;
+                    target.Seats = new List<(int, char)>();
+                    try
+                    {
+                        var leg = new Leg { Train = target.Train, From = target.From, To = target.To, Departure = target.Departure, Arrival = target.Arrival };
+                        var car = target.Train.Cars.FirstOrDefault(c => c.No == section.HcTrain.GoshaNo);
+                        var renewed = Seat(booking, leg, target.OfukuKbn, car?.Facility ?? target.Facility, section.HcTrain.GoshaNo, chosen);
+                        booking.Legs[booking.Legs.IndexOf(target)] = renewed;
+                    }
+                    catch
+                    {
+                        target.Seats = seats;
+                        throw;
+                    }
+                }
+            }
+            call.Put(new DtaRCRslt
+            {
+                TotalPriceOfBefore = new TotalPriceOfBefore(),
+                BeforeInfos = Array.Empty<BeforeInfo>(),
+            });
+            call.Put(ReceiptOf(booking));
+        }
+
+        /// <summary>AI-423 払戻：手数料を引いて払い戻し、席を戻す</summary>
+        private void Refund(ApiCall call)
+        {
+            var booking = BookingOf(call);
+            if (!booking.Paid)
+            {
+                throw ApiError.Refused("0412", "支払い前の予約は払い戻せません。取消してください");
+            }
+            Cancel(booking, "refunded");
+            int passengers = booking.Adults + booking.Children;
+            int fee = 340 * passengers;
+            call.Put(new DtaRfrslt
+            {
+                TotalGaku = new TotalGaku { TotalUri = booking.Total, TotalModoshi = booking.Total - fee, TotalTesu = fee, Sashihiki = booking.Total - fee, Total = booking.Total - fee },
+                IchibuharaiFlg = "0",
+                Processes = Array.Empty<RFRsltProcess>(),
+                RefundSections = new[]
+                {
+                    new RefundSection { HaraimodoshiKbn = "1", KingakuPoint = booking.Total, Ninzu = passengers },
+                    new RefundSection { HaraimodoshiKbn = "2", KingakuPoint = fee, Ninzu = passengers },
+                },
+            });
+            call.Put(new DtaRRInfo { Rrinfo = ReceiptOf(booking) });
+        }
+
+        /// <summary>AI-409 ICカードのひもづけ</summary>
+        private void AttachIcCard(ApiCall call)
+        {
+            var attach = call.Need<DtaICAtch>();
+            var booking = BookingOf(call);
+            var statuses = new List<ICAtrsAttachStatusInfo>();
+            foreach (var passenger in attach.Passengers ?? Array.Empty<ICAtchPassenger>())
+            {
+                bool known = data.Member.SuicaCards.Any(c => c.IDi == passenger.Idi);
+                statuses.Add(new ICAtrsAttachStatusInfo { IdI = passenger.Idi, Status = known ? "0" : "1" });
+                if (known && attach.HimozukeKbn)
+                {
+                    booking.IcCard = passenger.Idi;
+                }
+            }
+            call.Put(new DtaICAtrs { AttachStatusInfos = statuses.ToArray() });
+        }
+
+        #endregion
+
+        #region 一覧・詳細
+
+        /// <summary>未使用の予約（取り消されておらず、まだ着いていない）</summary>
+        private static bool Unused(Booking booking) => booking.Active && booking.ShutsujoEki == null && booking.Legs[^1].Arrival >= DateTime.Now;
+
+        /// <summary>一覧の1件（DtaNAHtry.reservations）</summary>
+        private DtaReservation Summary(Booking b)
+        {
+            var first = b.Legs[0];
+            var last = b.Legs.Where(l => l.OfukuKbn == first.OfukuKbn).Last();
+            return new DtaReservation
+            {
+                KippuKbn = 0,
+                YoyakuNo = b.YoyakuNo,
+                PnrRef = b.PnrRef,
+                YoyakujyunNo = 1,
+                JiukeNo = b.JiukeNo,
+                YaukeNo = "",
+                ChuiFlg = false,
+                NumOfPassengers = new DtaNumOfPassengers { AdultCnt = b.Adults, ChildCnt = b.Children },
+                DepartEki = data.Station(first.From).Name,
+                ArrivalEki = data.Station(last.To).Name,
+                DateOfUse = first.Departure.ToString("yyyyMMdd"),
+                TimeOfUse = first.Departure.ToString("HHmm"),
+                TimeOfArrival = last.Arrival.ToString("HHmm"),
+                DateTimeOfUse = Stamp(first.Departure),
+                DateTimeOfArrival = Stamp(last.Arrival),
+                TimeRequired = (int)(last.Arrival - first.Departure).TotalMinutes,
+                ChangeCnt = b.Legs.Count(l => l.OfukuKbn == first.OfukuKbn) - 1,
+                EkTei = b.Legs.Where(l => l.OfukuKbn == first.OfukuKbn).Sum(l => l.Km),
+                ShiharaiKin = b.Total,
+                RiyoPoint = 0,
+                GetyPoint = (int)(b.Total * data.Fare.PointRate),
+                KessaiFlg = b.Paid,
+                PaymentDeadline = Stamp(first.Departure),
+                ShiharaiHouhou = "1",
+                IdiTorokuJtKbn = b.IcCard != null ? "1" : "0",
+                HakkenQrFlg = b.Qr && b.Paid,
+                UkeJt = "00",
+                TokkiMei = "",
+                YukoKikan = 1,
+                ReqUkeNo = b.ReqUkeNo,
+                QrReserveFlg = b.Qr,
+                BeforeBuyingPnrRef = "",
+                RoundTripFlg = b.Legs.Any(l => l.OfukuKbn == "2"),
+                FstPnrRef = b.PnrRef,
+                FstJiukeNo = b.JiukeNo,
+                DelFlg = false,
+                YusoStatus = "0",
+                SokiyoyakuStatus = "0",
+                ZawarikokaiFlg = false,
+                YusoJhohenKahi = true,
+            };
+        }
+
+        /// <summary>AI-420 購入履歴：未使用の予約（DtaNAHtry）と、期間内の利用内容（DtaTKHtry）</summary>
+        private void History(ApiCall call)
+        {
+            var prod = call.Get<DtaTKProd>();
+            var list = bookings.AsEnumerable();
+            DateTime? from = YearMonth(prod?.PeriodUsedTicket?.FromYearMonth), to = YearMonth(prod?.PeriodUsedTicket?.ToYearMonth)?.AddMonths(1);
+            var history = list.Where(b => (from == null || b.Legs[0].Departure >= from) && (to == null || b.Legs[0].Departure < to))
+                .Where(b => prod?.RiyozumiKbn != "0" || Unused(b))
+                .OrderByDescending(b => b.Legs[0].Departure).Take(prod?.RiyozumiMaxCnt > 0 ? prod.RiyozumiMaxCnt : int.MaxValue);
+            call.Put(new DtaNAHtry { Reservations = bookings.Where(Unused).Select(Summary).ToArray() });
+            call.Put(new DtaTKHtry
+            {
+                ContentsOfUses = history.Select(b =>
+                {
+                    var s = Summary(b);
+                    return new ContentsOfUse
+                    {
+                        KippuKbn = s.KippuKbn, YoyakuNo = s.YoyakuNo, PnrRef = s.PnrRef, YoyakujyunNo = s.YoyakujyunNo, JiukeNo = s.JiukeNo, YaukeNo = s.YaukeNo,
+                        NumOfPassengers = s.NumOfPassengers, DepartEki = s.DepartEki, ArrivalEki = s.ArrivalEki, TimeRequired = s.TimeRequired ?? 0,
+                        ChangeCnt = s.ChangeCnt ?? 0, EkTei = s.EkTei ?? 0, ShiharaiKin = s.ShiharaiKin, RiyoPoint = 0, Getpoint = s.GetyPoint, TokkiMei = "",
+                        HaraiFlg = b.Status == "refunded", YukoKikan = 1, YoyakuJt = b.Status == "reserved" ? (Unused(b) ? "01" : "02") : b.Status == "refunded" ? "03" : "04",
+                        ReqUkeNo = s.ReqUkeNo, QrReserveFlg = s.QrReserveFlg, BeforeBuyingPnrRef = "", RoundTripFlg = s.RoundTripFlg, FstPnrRef = s.FstPnrRef,
+                        FstJiukeNo = s.FstJiukeNo, DelFlg = !b.Active, SokiyoyakuStatus = "0", DateTimeOfUse = s.DateTimeOfUse, DateOfUse = s.DateOfUse,
+                        TimeOfUse = s.TimeOfUse, DateTimeOfArrival = s.DateTimeOfArrival, TimeOfArrival = s.TimeOfArrival,
+                    };
+                }).ToArray(),
+            });
+        }
+
+        private static DateTime? YearMonth(string text) =>
+            text != null && text.Length == 6 && DateTime.TryParseExact(text, "yyyyMM", null, System.Globalization.DateTimeStyles.None, out var t) ? t : null;
+
+        /// <summary>AI-421 予約詳細</summary>
+        private DtaNadtil Detail(Booking b)
+        {
+            int passengers = b.Adults + b.Children;
+            var passengerNos = Enumerable.Range(1, passengers).ToList();
+            return new DtaNadtil
+            {
+                KiboNo = 1,
+                SansyKiboNo = 1,
+                YoyakuNo = b.YoyakuNo,
+                PnrRef = b.PnrRef,
+                YoyakujyunNo = 1,
+                JiukeNo = b.JiukeNo,
+                YaukeNo = "",
+                DateOfUse = b.DateOfUse,
+                UkeNo1 = b.ReqUkeNo,
+                UkeNo2 = "",
+                UkeNo3 = "",
+                YoyakuDate = Stamp(b.CreatedAt),
+                PointSyutokuJyoutai = "0",
+                BeforeBuyingPnrRef = "",
+                UsedTicketFlg = b.ShutsujoEki != null,
+                SokiyoyakuStatus = "0",
+                YusoStatus = "0",
+                YusoJhohenKahi = true,
+                ZawarikokaiFlg = false,
+                YoyakuStatus = b.Status == "reserved" ? "1" : b.Status == "refunded" ? "3" : "9",
+                YoyakujtKbn = b.Paid ? "2" : "1",
+                Reservations = b.Legs.GroupBy(l => l.OfukuKbn).Select(g =>
+                {
+                    var legs = g.ToList();
+                    return new NADtilReservation
+                    {
+                        KiboNo = 1,
+                        OfukuKbn = g.Key,
+                        TimeRequired = (int)(legs[^1].Arrival - legs[0].Departure).TotalMinutes,
+                        ChangeCnt = legs.Count - 1,
+                        DepartEki = data.Station(legs[0].From).Name,
+                        DepartEkiCd = legs[0].From,
+                        ArrivalEki = data.Station(legs[^1].To).Name,
+                        ArrivalEkiCd = legs[^1].To,
+                        DateTimeOfUse = Stamp(legs[0].Departure),
+                        DateTimeOfArrival = Stamp(legs[^1].Arrival),
+                        EkTei = legs.Sum(l => l.Km),
+                        NumOfPassengers = new DtaNumOfPassengers { AdultCnt = b.Adults, ChildCnt = b.Children },
+                        ViaStations = Array.Empty<NADtilViaStation>(),
+                        KippuTikeresu = !b.Qr,
+                        KippuQr = b.Qr,
+                        StartUriDay = legs[0].Departure.ToString("yyyyMMdd"),
+                        TrainGroupNo = data.LineOf(legs[0].Train).TrainGroupNo,
+                        IcKbn = b.IcCard != null ? "1" : "0",
+                        RsnCd = legs[0].Train.Line,
+                        Sections = legs.Select((l, i) => new NADtilSection
+                        {
+                            PnrNo = 1,
+                            RosenNo = i + 1,
+                            RosenNoS = i + 1,
+                            RosenNoE = i + 1,
+                            ReshaNo = l.Train.No,
+                            ReshaSbtKanji = l.Train.Type,
+                            TrainMei = l.Train.FullName,
+                            ZasekiSbtNm = l.Facility == "1" ? "グリーン車" : "普通車指定席",
+                            WbSbt = "",
+                            NumOfPassengers = new DtaNumOfPassengers { AdultCnt = b.Adults, ChildCnt = b.Children },
+                            Price = new NADtilRyokin { AdultKin = l.AdultRyokin, ChildKin = data.Child(l.AdultRyokin) },
+                            GetPoint = new NADtilGetPoint { GetpAdult = (int)(l.AdultPrice * data.Fare.PointRate), GetpChild = (int)(l.ChildPrice * data.Fare.PointRate) },
+                            TrainIcon = TrainKbn(data.LineOf(l.Train)),
+                            KippuKbn = b.Qr ? "2" : "1",
+                            DepartEki = data.Station(l.From).Name,
+                            ArrivalEki = data.Station(l.To).Name,
+                            DateTimeOfUse = Stamp(l.Departure),
+                            DateTimeOfArrival = Stamp(l.Arrival),
+                            JekiCd = l.From,
+                            KekiCd = l.To,
+                            SeatCondition1 = "",
+                            MadoTsu = "",
+                            DanRetsu = "",
+                            Train = new NADtilTrain { Joge = l.Train.Joge, TrainNo = l.Train.No, TrainName = l.Train.Name },
+                            Facility = new NADtilFacility { SetsubiSbt = l.Facility, KinKitu = "1", GoshaSkbt = "", KosituFutai = "", GcSkbt = "", SeetmapKahi = "1" },
+                            Frame = new NADtilFrame { WkSyu = "1", WakuNo = 1 },
+                            ZoHyoji = l.Car.ToString(),
+                            Seats = l.Seats.Select((s, n) => new NADtilSeat { JininNo = n + 1, GsNo = l.Car, Retsu = s.Letter.ToString(), BlockNo = s.Row, Facility = l.Facility }).ToArray(),
+                        }).ToArray(),
+                        Tickets = new[]
+                        {
+                            new NADtilTicket
+                            {
+                                PnrNo = 1, RosenNoS = 1, RosenNoE = legs.Count,
+                                NumOfPassengers = new DtaNumOfPassengers { AdultCnt = b.Adults, ChildCnt = b.Children },
+                                Price = new NADtilRyokin { AdultKin = legs.Sum(l => l.AdultUnchin), ChildKin = legs.Sum(l => data.Child(l.AdultUnchin)) },
+                                GetPoint = new NADtilGetPoint(),
+                                WaribikiBunrui = "", UntinWaribiki = "", UntinWaribikiMei = "", UntinKikakuCd = "", JoushaKenSbt = "1",
+                                DepartEki = data.Station(legs[0].From).Name, ArrivalEki = data.Station(legs[^1].To).Name,
+                                ValidFrom = legs[0].Departure.ToString("yyyyMMdd"), ValidTo = legs[0].Departure.ToString("yyyyMMdd"),
+                                KippuKbn = b.Qr ? "2" : "1",
+                            },
+                        },
+                    };
+                }).ToArray(),
+                Payments = new[]
+                {
+                    new NADtilPayment
+                    {
+                        KiboNo = 1,
+                        NumOfPassengers = new DtaNumOfPassengers { AdultCnt = b.Adults, ChildCnt = b.Children },
+                        Price = new NADtilRyokin { AdultKin = b.Legs.Sum(l => l.AdultPrice), ChildKin = b.Legs.Sum(l => l.ChildPrice) },
+                        TotalPrice = new NADtilTotalRyokin { AdultTotal = b.Legs.Sum(l => l.AdultPrice) * b.Adults, ChildTotal = b.Legs.Sum(l => l.ChildPrice) * b.Children },
+                        TotalKin = b.Total,
+                        GetPoint = (int)(b.Total * data.Fare.PointRate),
+                        GetPointTotal = (int)(b.Total * data.Fare.PointRate),
+                        KessaiFlg = b.Paid,
+                        HakkenQrFlg = b.Qr && b.Paid,
+                        PaymentDeadline = Stamp(b.Legs[0].Departure),
+                        StartUriDay = b.DateOfUse,
+                        CardBrand = b.CardBrand ?? "",
+                        ShiharaiKbn = "1",
+                        WbSbt = "",
+                    },
+                },
+                Passengers = passengerNos.Select(n => new NADtilPassenger { JininKbn = n <= b.Adults ? "1" : "2", JininNo = n, Idi = n == 1 ? b.IcCard ?? "" : "" }).ToArray(),
+                BonusPoints = Array.Empty<NADtilBonusPoints>(),
+                TokuTickets = Array.Empty<NADtilTokuTicket>(),
+                HolidayClub = Array.Empty<NADtilHolidayClub>(),
+                ShiharaiShosai = Array.Empty<ShiharaiShosai>(),
+                HaraimodoshiShosai = Array.Empty<HaraimodoshiShosai>(),
+                QrNinshoKanri = !b.Qr ? Array.Empty<QrNinshoKanri>() : b.Legs.Select(l => l.OfukuKbn).Distinct().SelectMany(ofuku => passengerNos.Select(n => new QrNinshoKanri
+                {
+                    JininNo = n,
+                    PnrNo = 1,
+                    KoteiSbt = 1,
+                    OfukuKbn = ofuku,
+                    UsedStatus = b.ShutsujoEki != null ? "1" : "0",
+                    MoshideStatus = "0",
+                    NyuStatus = b.NyujoEki != null ? "1" : "0",
+                    QrStatus = b.Paid ? "1" : "0",
+                    NyujoTime = b.NyujoTime ?? "",
+                    NyujoEki = b.NyujoEki ?? "",
+                    ShutsujoTime = b.ShutsujoTime ?? "",
+                    ShutsujoEki = b.ShutsujoEki ?? "",
+                    RosenNoB = 1,
+                    RosenNoE = b.Legs.Count(l => l.OfukuKbn == ofuku),
+                    SetsubiSbt = b.Legs.First(l => l.OfukuKbn == ofuku).Facility,
+                    KeiyuJoho = "",
+                    Ttyeku = "",
+                })).ToArray(),
+            };
+        }
+
+        #endregion
+
+        #region QRチケット
+
+        private static string QrTicketNo(Booking b, string ofuku, int jininNo) => "Q" + b.Seq.ToString("D7") + ofuku + jininNo.ToString("D2");
+
+        /// <summary>QRに入れる文字列（チケット番号・予約・区間・列車・席）</summary>
+        private static string QrData(Booking b, BookedLeg l, int jininNo)
+        {
+            var seat = l.Seats.Count >= jininNo ? l.Seats[jininNo - 1] : default;
+            return string.Join("|", QrTicketNo(b, l.OfukuKbn, jininNo), b.PnrRef, l.From, l.To, Stamp(l.Departure), l.Train.No, l.Car, seat.Row + seat.Letter.ToString());
+        }
+
+        /// <summary>AI-428 QRチケットの発行（支払い済みの予約の、乗る人ごと）</summary>
+        private DtaQrTicketInfo QrTickets(Booking b)
+        {
+            if (!b.Active || !b.Paid)
+            {
+                throw ApiError.Refused("0428", "支払いが済んでいない予約のQRチケットは発行できません");
+            }
+            int passengers = b.Adults + b.Children;
+            return new DtaQrTicketInfo
+            {
+                QrTicketInfo = b.Legs.GroupBy(l => l.OfukuKbn).SelectMany(g => Enumerable.Range(1, passengers).Select(n => new QrTicketInfo
+                {
+                    JininNo = n,
+                    RoundTripType = g.Key,
+                    QrTicketNo = QrTicketNo(b, g.Key, n),
+                    QrData = QrData(b, g.First(), n),
+                    SelfFlg = n == 1,
+                    ValidTerm = g.First().Departure.ToString("yyyyMMdd") + "2359",
+                })).ToArray(),
+            };
+        }
+
+        /// <summary>AI-429 QRチケットの印刷用PDF</summary>
+        private void QrPdf(ApiCall call)
+        {
+            var check = call.Get<DtaQrChhk>();
+            var b = BookingOf(call);
+            var tickets = QrTickets(b).QrTicketInfo;
+            var lines = new List<string> { "QR Ticket " + b.PnrRef, "Size " + (check?.PdfSize ?? "A4") };
+            lines.AddRange(tickets.Select(t => t.QrTicketNo + "  " + t.QrData));
+            call.Put(new DtaQrChrst { PdfData = Convert.ToBase64String(Pdf(lines)), DokoshaJininJoho = check?.DokoshaJininJoho ?? 0 });
+        }
+
+        /// <summary>AI-425 領収書PDF</summary>
+        private void Receipt(ApiCall call)
+        {
+            var request = call.Need<DtaTKRcpt>();
+            var b = FindBooking(request.PnrReference);
+            if (!b.Paid)
+            {
+                throw ApiError.Refused("0425", "支払いが済んでいない予約の領収書は発行できません");
+            }
+            request.Ryopdf = Convert.ToBase64String(Pdf(new[]
+            {
+                "Receipt " + b.PnrRef, "To: " + (request.CompanyName ?? "") + " " + (request.Name ?? ""),
+                "Amount: JPY " + b.Total, "Date: " + b.DateOfUse,
+            }));
+            call.Put(request);
+        }
+
+        /// <summary>文字だけの1ページのPDF（ASCII）</summary>
+        private static byte[] Pdf(IEnumerable<string> lines)
+        {
+            var text = new StringBuilder("BT /F1 11 Tf 50 800 Td 14 TL");
+            foreach (var line in lines)
+            {
+                string ascii = new string(line.Select(c => c < 128 && c != '(' && c != ')' && c != '\\' ? c : '?').ToArray());
+                text.Append(" (").Append(ascii).Append(") '");
+            }
+            text.Append(" ET");
+            string[] objects =
+            {
+                "<< /Type /Catalog /Pages 2 0 R >>",
+                "<< /Type /Pages /Kids [3 0 R] /Count 1 >>",
+                "<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Contents 4 0 R /Resources << /Font << /F1 5 0 R >> >> >>",
+                "<< /Length " + text.Length + " >>\nstream\n" + text + "\nendstream",
+                "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>",
+            };
+            var pdf = new StringBuilder("%PDF-1.4\n");
+            var offsets = new List<int>();
+            for (int i = 0; i < objects.Length; i++)
+            {
+                offsets.Add(pdf.Length);
+                pdf.Append(i + 1).Append(" 0 obj\n").Append(objects[i]).Append("\nendobj\n");
+            }
+            int xref = pdf.Length;
+            pdf.Append("xref\n0 ").Append(objects.Length + 1).Append("\n0000000000 65535 f \n");
+            foreach (var offset in offsets)
+            {
+                pdf.Append(offset.ToString("D10")).Append(" 00000 n \n");
+            }
+            pdf.Append("trailer\n<< /Size ").Append(objects.Length + 1).Append(" /Root 1 0 R >>\nstartxref\n").Append(xref).Append("\n%%EOF\n");
+            return Encoding.ASCII.GetBytes(pdf.ToString());
+        }
+
+        /// <summary>
+        /// AI-520 駅での入場（shoriShubetsu "1"）・出場（"2"）。入場は乗車駅、出場は降車駅でだけ受け付ける
+        /// </summary>
+        private void CheckInOut(ApiCall call)
+        {
+            var request = call.Need<DtaWebCheckinOut>();
+            var b = BookingOf(call);
+            if (request.Speed > 30)
+            {
+                throw new ApiError("3", "0580", "移動中は入出場できません", APIStatusCode.BussinesErrorWebCheckInSpeedOver);
+            }
+            var tickets = QrTickets(b).QrTicketInfo;
+            var wanted = (request.QrDatas ?? Array.Empty<QrDataInfo>()).Select(q => q.QrTicketNo).Where(n => !string.IsNullOrEmpty(n)).ToList();
+            if (wanted.Any(n => tickets.All(t => t.QrTicketNo != n)))
+            {
+                throw ApiError.Refused("0520", "QRチケットがこの予約のものではありません");
+            }
+            var first = b.Legs[0];
+            var last = b.Legs.Where(l => l.OfukuKbn == first.OfukuKbn).Last();
+            string station = request.ShoriEkiCd;
+            string now = Stamp(DateTime.Now);
+            if (request.ShoriShubetsu == "2")
+            {
+                if (b.NyujoEki == null || b.ShutsujoEki != null || station != last.To)
+                {
+                    throw ApiError.Refused("0522", "この駅では出場できません");
+                }
+                b.ShutsujoEki = station;
+                b.ShutsujoTime = now;
+            }
+            else
+            {
+                if (b.NyujoEki != null || station != first.From)
+                {
+                    throw ApiError.Refused("0521", "この駅では入場できません");
+                }
+                b.NyujoEki = station;
+                b.NyujoTime = now;
+            }
+            var numbers = wanted.Count > 0 ? wanted : tickets.Select(t => t.QrTicketNo).ToList();
+            call.Put(new DtaWebCheckinOutResult
+            {
+                Tickets = numbers.Select(n => new CheckInOutTicket { QrTicketNo = n, QrHakkoStatus = "1", QrYukoMukoStatus = b.ShutsujoEki == null ? "1" : "0" }).ToArray(),
+                Processes = numbers.Select(n => new CheckInOutProcess
+                {
+                    QrTicketNo = n,
+                    QrKoteiId = b.PnrRef,
+                    NyushutsujoStatus = b.ShutsujoEki != null ? "2" : "1",
+                    TokushushoriStatus = "0",
+                    SaishinKishu = request.ShoriKishu,
+                    NyujoNichiji = b.NyujoTime,
+                    NyujoEki = b.NyujoEki,
+                    ShutsujoNichiji = b.ShutsujoTime,
+                    ShutsujoEki = b.ShutsujoEki,
+                    ShiyoStatus = b.ShutsujoEki != null ? "1" : "0",
+                }).ToArray(),
+            });
+        }
+
+        #endregion
+    }
+}

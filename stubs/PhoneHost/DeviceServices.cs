@@ -1,0 +1,170 @@
+// Stand-in for the phone's own code behind the app's DependencyService interfaces (on a phone these
+// live in the Android/iOS project): biometry, screen brightness, push/local notifications and their
+// permission, geofence and location permission, screen recording, device permissions and the app's
+// user folders. This phone has no fingerprint reader, no GPS fix and no screen recorder. Not part of
+// the app.
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.DeviceControl;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Geofence;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GeoLocation;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Notification;
+using ZALTETOR.SPApp.MOBILE.Common.files;
+using Location = Microsoft.Maui.Devices.Sensors.Location;
+
+namespace PhoneHost;
+
+public static class DeviceServices
+{
+    public static void Register(string dataFolder, Action<string> notice)
+    {
+        DependencyService.RegisterSingleton<IDeviceBiometry>(new Biometry());
+        DependencyService.RegisterSingleton<IScreenBrightness>(new Brightness());
+        DependencyService.RegisterSingleton<INotificationService>(new Notifications(notice));
+        DependencyService.RegisterSingleton<INotificationPermission>(new NotificationPermission());
+        DependencyService.RegisterSingleton<IGeofenceService>(new Geofences());
+        DependencyService.RegisterSingleton<ILocationPermission>(new LocationPermission());
+        DependencyService.RegisterSingleton<IScreenRecord>(new ScreenRecord());
+        DependencyService.RegisterSingleton<IDevicePermission>(new DevicePermission(dataFolder, notice));
+        DependencyService.RegisterSingleton<IUserFiles>(new UserFolders());
+    }
+
+    /// <summary>No face or fingerprint sensor.</summary>
+    private sealed class Biometry : IDeviceBiometry
+    {
+        public bool CheckBiometryType() => false;
+    }
+
+    /// <summary>The screen's brightness, 0..1 (the app raises it to show a QR code).</summary>
+    private sealed class Brightness : IScreenBrightness
+    {
+        private float _value = 0.5f;
+        public void SetScreenBrightness(float value) => _value = Math.Clamp(value, 0f, 1f);
+        public float GetScreenBrightness() => _value;
+    }
+
+    /// <summary>Local notifications: kept by key; one due now is shown by the host.</summary>
+    private sealed class Notifications : INotificationService
+    {
+        private readonly Action<string> _notice;
+        private readonly Dictionary<string, string> _scheduled = new();
+        private int _badge;
+        public Notifications(Action<string> notice) => _notice = notice;
+
+        public Task Initialize() => Task.CompletedTask;
+        public Task InitializeCloseQR() => Task.CompletedTask;
+
+        public void SetBoardingInfoNotification(string title, string message, string pnrRef, string hckbn, string requestIdKey = null, long addTime = -1)
+        {
+            lock (_scheduled) _scheduled[requestIdKey ?? pnrRef ?? title] = $"{title}: {message}";
+        }
+
+        public void SetBoardingInfoImmediateNotification(string title, string message, string pnrRef) => _notice($"notification: {title}: {message}");
+
+        public void SetBoardingInfoCheckinNotification(Dictionary<string, string> param, string requestIdKey = null, long addTime = -1)
+        {
+            lock (_scheduled) _scheduled[requestIdKey ?? "checkin"] = string.Join(", ", param.Select(p => p.Key + "=" + p.Value));
+        }
+
+        public void SetBoardingInfoCheckoutNotification(Dictionary<string, string> param, string requestIdKey = null, long addTime = -1)
+        {
+            lock (_scheduled) _scheduled[requestIdKey ?? "checkout"] = string.Join(", ", param.Select(p => p.Key + "=" + p.Value));
+        }
+
+        public void UnRegisterLocalNotification(string requestIdKey) { lock (_scheduled) _scheduled.Remove(requestIdKey); }
+        public void CancelNotificationWithKey(List<string> keys) { lock (_scheduled) keys.ForEach(k => _scheduled.Remove(k)); }
+        public void CancelNotificationWithChannleId(string channelId) { lock (_scheduled) _scheduled.Clear(); }
+        public void SetApplicationBadgeNum(int badgeNum) => _badge = badgeNum;
+    }
+
+    /// <summary>The user has allowed notifications.</summary>
+    private sealed class NotificationPermission : INotificationPermission
+    {
+        public bool IsNotificationAuthorityDetermined() => true;
+        public bool AllowedNotificationPermission() => true;
+    }
+
+    /// <summary>Geofences are kept but never entered: this phone has no location fix.</summary>
+    private sealed class Geofences : IGeofenceService
+    {
+        private readonly List<GeofenceRegion> _regions = new();
+        public Action<GeofenceRegion> callBackGeoFenceCompleted { get; private set; }
+        public void Initialize() { }
+        public void AddGeofencesAsync(List<GeofenceRegion> geofenceRegion, Action<GeofenceRegion> callbackRegion)
+        {
+            callBackGeoFenceCompleted = callbackRegion;
+            lock (_regions) _regions.AddRange(geofenceRegion);
+        }
+        public void RemoveGeofencesAsync(List<GeofenceRegion> geofenceRegion)
+        {
+            lock (_regions) _regions.RemoveAll(geofenceRegion.Contains);
+        }
+        public void StartMonitorLocation() { }
+        public void StopMonitorLocation() { }
+        public Task<Location> GetLastKnownLocation() => Task.FromResult<Location>(null);
+    }
+
+    /// <summary>Location services are off and the user has not allowed location.</summary>
+    private sealed class LocationPermission : ILocationPermission
+    {
+        public void RequestLocationPermission(Action<LocationPermissionStatus> callback) => callback?.Invoke(LocationPermissionStatus.PERMISSION_DENIED);
+        public bool IsLocationAuthorityDetermined() => true;
+        public bool AllowedBackgroundLocationPermission() => false;
+        public bool IsLocationServiceEnabled() => false;
+    }
+
+    /// <summary>Nobody records the screen.</summary>
+    private sealed class ScreenRecord : IScreenRecord
+    {
+        private bool _monitoring;
+        public void EnableScreenRecord() { }
+        public void DisableScreenRecord() { }
+        public void StartMonitoringRecorde() => _monitoring = true;
+        public void EndMonitoringRecorde() => _monitoring = false;
+        public void SetCapturedChangedCallback(Action enableCallbak = null, Action disableCallback = null) { }
+        public bool GetMonitoringRecordeState() => _monitoring;
+    }
+
+    /// <summary>OS version, the device's own id (made once and kept), calendar and camera refused.</summary>
+    private sealed class DevicePermission : IDevicePermission
+    {
+        private readonly string _idFile;
+        private readonly Action<string> _notice;
+        public DevicePermission(string dataFolder, Action<string> notice)
+        {
+            _idFile = Path.Combine(dataFolder, "device-id.txt");
+            _notice = notice;
+        }
+        public string GetOsVersionOrApiLebel() => "34";
+        public bool AllowedDeviceAccessCalendars() => false;
+        public int AllowedDeviceCamera() => 0;
+        public void ChangeDeviceCamera(Action<bool> callback) => callback?.Invoke(false);
+        public void NotifyResultRequest(bool result) { }
+        public void GotoApplicationDetailsSettings() => _notice("the phone's settings screen for the app opens");
+        public string GetDeviceUniqueID()
+        {
+            if (!File.Exists(_idFile)) File.WriteAllText(_idFile, Guid.NewGuid().ToString("N"));
+            return File.ReadAllText(_idFile).Trim();
+        }
+    }
+
+    /// <summary>The app's private folders and its small preference values.</summary>
+    private sealed class UserFolders : IUserFiles
+    {
+        private const string Shared = "userfiles";
+        private static string Folder(string name) => Directory.CreateDirectory(Path.Combine(FileSystem.AppDataDirectory, name)).FullName;
+        public string GetUserFolder_Path() => Folder("user");
+        public string GetDocumentFolder_Path() => Folder("documents");
+        public string GetApplicationFolder_Path() => FileSystem.AppDataDirectory;
+        public bool GetInitialState() => Preferences.Get("InitialState", false, Shared);
+        public void SetInitialState() => Preferences.Set("InitialState", true, Shared);
+        public void SetPreferenceData(string key, string value) => Preferences.Set(key, value, Shared);
+        public void SetPreferenceData(string key, int value) => Preferences.Set(key, value, Shared);
+        public void SetPreferenceData(string key, float value) => Preferences.Set(key, value, Shared);
+        public void SetPreferenceData(string key, bool value) => Preferences.Set(key, value, Shared);
+        public void GetPreferenceData(string key, out string value) => value = Preferences.Get(key, (string)null, Shared);
+        public void GetPreferenceData(string key, out int value) => value = Preferences.Get(key, 0, Shared);
+        public void GetPreferenceData(string key, out float value) => value = Preferences.Get(key, 0f, Shared);
+        public void GetPreferenceData(string key, out bool value) => value = Preferences.Get(key, false, Shared);
+        public string GetLastConfirmDateShogaishaGuidance(string hashedUserNumber) => Preferences.Get("ShogaishaGuidance_" + hashedUserNumber, string.Empty, Shared);
+        public void SetLastConfirmDateShogaishaGuidance(string hashedUserNumber, string svDate) => Preferences.Set("ShogaishaGuidance_" + hashedUserNumber, svDate, Shared);
+    }
+}
