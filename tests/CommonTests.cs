@@ -90,6 +90,44 @@ public class CommonTests
         Assert.Equal(2, vm.Taps);
     }
 
+    private class ScriptedControler : ZALTETOR.SPApp.MOBILE.Common.WebCommunication.Controller.IWebCommunicationControler
+    {
+        public List<string> Called = new List<string>();
+        public ZALTETOR.SPApp.MOBILE.Common.WebCommunication.Controller.WebCommunicationControlerResult CallWebApiToResponseAsync(List<string> aList, System.Collections.Specialized.NameValueCollection nvcQueryString = null)
+        {
+            Called.Add(aList[0]);
+            return new() { result = aList[0] == "AI-BAD" ? -22 : 0, HttpStatusCode = aList[0] == "AI-BAD" ? HttpStatusCode.InternalServerError : HttpStatusCode.OK };
+        }
+        public ZALTETOR.SPApp.MOBILE.Common.WebCommunication.Controller.WebCommunicationControlerResult CallWebApiToResponseAsyncForcedAccessTokenRefresh(List<string> aList) => CallWebApiToResponseAsync(aList);
+        public void CallOCRApiAsync(byte[] imageData) { }
+        public void SetWebClinentInfo(WebClinentInfo aInfo) { }
+    }
+
+    private class RecordingModel : ModelBase
+    {
+        public TaskCompletionSource<string> Error = new TaskCompletionSource<string>();
+        public RecordingModel(ViewModelBase aVm) : base(aVm) { }
+        protected override void BusinessErrorHandling(int aErrorCode, string aApiCode, string aHttpStatosCd) => Error.SetResult($"{aErrorCode} {aApiCode} {aHttpStatosCd}");
+    }
+
+    [Fact]
+    public async Task ModelCallsTheApisInOrderAndStopsAtTheFirstErrorWithoutTheCallback()
+    {
+        var controler = new ScriptedControler();
+        var vm = new ButtonPageViewModel { webCommunicationControlera = controler };
+        var model = new RecordingModel(vm);
+        var done = new TaskCompletionSource();
+        model.CommunicateDuringInitializationProcess(new List<List<string>> { new() { "AI-001", "GET" }, new() { "AI-002", "POST" } }, () => done.SetResult());
+        await done.Task.WaitAsync(TimeSpan.FromSeconds(10));
+        Assert.Equal(new[] { "AI-001", "AI-002" }, controler.Called);
+
+        bool called = false;
+        model.CommunicateDuringInitializationProcess(new List<List<string>> { new() { "AI-BAD", "POST" }, new() { "AI-003", "POST" } }, () => called = true);
+        Assert.Equal("-22 AI-BAD 500", await model.Error.Task.WaitAsync(TimeSpan.FromSeconds(10)));
+        Assert.False(called);
+        Assert.DoesNotContain("AI-003", controler.Called);
+    }
+
     [Fact]
     public async Task NavigationShowsThePageRegisteredForTheViewModelWithTheServices()
     {

@@ -3,6 +3,7 @@ using System.Runtime.Serialization;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GeoLocation;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GoogleAnalytics;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Notification;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Pdf;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.LocalDB;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.AppLocalData;
@@ -85,6 +86,9 @@ public partial class App : Application
         var checkInDataStore = new LocalDataStore();
         navigationService.SetService<IAutomaticCheckInController>(new AutomaticCheckInController(navigationService, checkInDataStore, new WebCommunicationControler(checkInDataStore)));
         NavigationService = navigationService;
+
+        // アプリ内の DependencyService（端末固有のものは各プラットフォームが登録する）
+        DependencyService.Register<IPdfService, PdfService>();
 
         // 画面・タブ・ポップアップ登録
         RegisterViews();
@@ -185,7 +189,7 @@ public partial class App : Application
         ("DSAJS007", "ZALTETOR.SPApp.MOBILE.Views.DSAJS007.BasicConditionSettingPage", "ZALTETOR.SPApp.MOBILE.Models.DSAJS007.BasicConditionSettingPageViewModel", 0),
         ("DSAJS008", "ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS008.MainMenuPage", "ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS008.MainMenuPageViewModel", 0),
         ("DSAJS102", "ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS102.ReservationPage", "ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102.ReservationPageViewModel", 0),
-        ("DSAJS102-001", "ZALTETOR.SPApp.MOBILE.Views.DSAJS102.DateTimeChangePage", "ZALTETOR.SPApp.MOBILE.Models.DSAJS102.DateTimeChangePageViewModel", 1),
+        ("DSAJS102-2", "ZALTETOR.SPApp.MOBILE.Views.DSAJS102.DateTimeChangePage", "ZALTETOR.SPApp.MOBILE.Models.DSAJS102.DateTimeChangePageViewModel", 1),
         ("DSAJS103", "ZALTETOR.SPApp.MOBILE.Views.DSAJS103.StationNameSearchPage", "ZALTETOR.SPApp.MOBILE.Models.DSAJS103.StationNameSearchPageViewModel", 0),
         ("DSAJS104", "ZALTETOR.SPApp.MOBILE.Views.DSAJS104.DateSettingPage", "ZALTETOR.SPApp.MOBILE.Models.DSAJS104.DateSettingPageViewModel", 0),
         ("DSAJS105", "ZALTETOR.SPApp.MOBILE.Views.DSAJS105.RouteSearchResultPage", "ZALTETOR.SPApp.MOBILE.Models.DSAJS105.RouteSearchResultPageViewModel", 0),
@@ -267,8 +271,7 @@ public partial class App : Application
     /// </summary>
     private void RegisterViews()
     {
-        var assemblies = new[] { typeof(App).Assembly, typeof(ZALTETOR.SPApp.MOBILE.Views.POPUP.ShogaishaInfoPage).Assembly,
-            typeof(ZALTETOR.SPApp.MOBILE.Models.DSAJS104.DateSettingPageViewModel).Assembly };
+        var assemblies = new[] { typeof(App).Assembly, Assembly.Load("ZALTETOR.SPApp.MOBILE.Views"), Assembly.Load("ZALTETOR.SPApp.MOBILE.Models") };
         Type Find(string aName) => assemblies.Select(a => a.GetType(aName)).FirstOrDefault(t => t != null);
 
         var screens = new Dictionary<string, VmLocatorKey>();

@@ -311,7 +311,8 @@ namespace ApiServer
                 MBlockNo = car.Rows,
                 VacantSeatStat = free == 0 ? "3" : free < 10 ? "2" : "1",
                 GyakutenFlg = "0",
-                Sinkohoko = train.Joge,
+                // 進行方向（下り "10"、上り "01"）
+                Sinkohoko = train.Joge == "2" ? "01" : "10",
                 RetsuFuka = "0",
                 SharyoFuka = "0",
                 SeatmapFuka = "0",
@@ -342,9 +343,9 @@ namespace ApiServer
                 }).ToArray(),
                 RTrainName = train.FullName,
                 Zohyoji = car.No.ToString(),
-                // 座席形式は一列の席数、座席配列は通路の位置（ABC|DE=6、AB|CD=4、A|CD=3）
-                ZasekiKeishiki = car.Seats.Length.ToString(),
-                ZasekiHairetsu = car.Seats.Length == 5 ? "6" : car.Seats.Length == 4 ? "4" : "3",
+                // 座席形式は一列の席数（二桁）、座席配列は通路の位置（ABC|DE=06、AB|CD=04、A|CD=03）
+                ZasekiKeishiki = car.Seats.Length == 5 ? "05" : "04",
+                ZasekiHairetsu = car.Seats.Length == 5 ? "06" : car.Seats.Length == 4 ? "04" : "03",
                 HenseiKahi = "1",
             };
         }

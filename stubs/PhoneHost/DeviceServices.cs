@@ -1,13 +1,17 @@
-// Stand-in for the phone's own code behind the app's DependencyService interfaces (on a phone these
+// Stand-in for the phone's own code behind the app's DependencyService interfaces (and MAUI's
+// named font sizes, which the platform supplies) (on a phone these
 // live in the Android/iOS project): biometry, screen brightness, push/local notifications and their
 // permission, geofence and location permission, screen recording, device permissions and the app's
-// user folders. This phone has no fingerprint reader, no GPS fix and no screen recorder. Not part of
+// user folders, and its keystore; the fraud-detection SDK (Calrabex) is a plain stand-in. This phone has no fingerprint reader, no GPS fix and no screen recorder. Not part of
 // the app.
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Calrabex;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.DeviceControl;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Geofence;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GeoLocation;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Notification;
+using System.Security.Cryptography;
 using ZALTETOR.SPApp.MOBILE.Common.files;
+using ZALTETOR.SPApp.MOBILE.Common.Services;
 using Location = Microsoft.Maui.Devices.Sensors.Location;
 
 namespace PhoneHost;
@@ -25,6 +29,10 @@ public static class DeviceServices
         DependencyService.RegisterSingleton<IScreenRecord>(new ScreenRecord());
         DependencyService.RegisterSingleton<IDevicePermission>(new DevicePermission(dataFolder, notice));
         DependencyService.RegisterSingleton<IUserFiles>(new UserFolders());
+        DependencyService.RegisterSingleton<INotificationsInterface>(new NotificationsAllowed());
+        DependencyService.RegisterSingleton<Microsoft.Maui.Controls.Internals.IFontNamedSizeService>(new FontSizes());
+        DependencyService.RegisterSingleton<ICalrabexService>(new Calrabex(Path.Combine(dataFolder, "calrabex-uid.txt")));
+        DependencyService.RegisterSingleton<ICrypto>(new KeyStore(Path.Combine(dataFolder, "keystore.bin")));
     }
 
     /// <summary>No face or fingerprint sensor.</summary>
@@ -80,6 +88,72 @@ public static class DeviceServices
     {
         public bool IsNotificationAuthorityDetermined() => true;
         public bool AllowedNotificationPermission() => true;
+    }
+
+    /// <summary>The phone's named font sizes (FontSize="Medium" …), in device-independent units.</summary>
+    private sealed class FontSizes : Microsoft.Maui.Controls.Internals.IFontNamedSizeService
+    {
+#pragma warning disable CS0612, CS0618
+        public double GetNamedSize(NamedSize size, Type targetElementType, bool useOldSizes) => size switch
+        {
+            NamedSize.Micro => 10,
+            NamedSize.Small => 14,
+            NamedSize.Medium => 17,
+            NamedSize.Large => 22,
+            NamedSize.Body => 16,
+            NamedSize.Header => 96,
+            NamedSize.Title => 24,
+            NamedSize.Subtitle => 16,
+            NamedSize.Caption => 12,
+            _ => 14,
+        };
+#pragma warning restore CS0612, CS0618
+    }
+
+    /// <summary>Plain stand-in for the fraud-detection SDK: a device id made once; nothing is sent.</summary>
+    private sealed class Calrabex : ICalrabexService
+    {
+        private readonly string _uidFile;
+        public Calrabex(string uidFile) => _uidFile = uidFile;
+        public void Initialize(string calrabexSiteID, string uid) { }
+        public string GetUid()
+        {
+            if (!File.Exists(_uidFile)) File.WriteAllText(_uidFile, Guid.NewGuid().ToString("N"));
+            return File.ReadAllText(_uidFile).Trim();
+        }
+    }
+
+    /// <summary>The app is registered for notifications.</summary>
+    private sealed class NotificationsAllowed : INotificationsInterface
+    {
+        public bool registeredForNotifications() => true;
+    }
+
+    /// <summary>The phone's keystore: AES with a key made once and kept on the phone.</summary>
+    private sealed class KeyStore : ICrypto
+    {
+        private readonly byte[] _key;
+        public KeyStore(string keyFile)
+        {
+            if (!File.Exists(keyFile)) File.WriteAllBytes(keyFile, RandomNumberGenerator.GetBytes(32));
+            _key = File.ReadAllBytes(keyFile);
+        }
+
+        public string EncryptString(string aPlainText)
+        {
+            using var aes = Aes.Create();
+            aes.Key = _key;
+            var cipher = aes.EncryptCbc(System.Text.Encoding.UTF8.GetBytes(aPlainText ?? ""), aes.IV);
+            return Convert.ToBase64String(aes.IV.Concat(cipher).ToArray());
+        }
+
+        public string DecryptString(string aCipherText)
+        {
+            var data = Convert.FromBase64String(aCipherText);
+            using var aes = Aes.Create();
+            aes.Key = _key;
+            return System.Text.Encoding.UTF8.GetString(aes.DecryptCbc(data.AsSpan(16), data.AsSpan(0, 16)));
+        }
     }
 
     /// <summary>Geofences are kept but never entered: this phone has no location fix.</summary>

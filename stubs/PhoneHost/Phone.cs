@@ -26,7 +26,8 @@ public sealed class Phone
     }
 
     /// <summary>Boots the app as the platform would: device services, CreateMauiApp, App, window, start.</summary>
-    public void Start(Func<MauiApp> createMauiApp)
+    /// <param name="beforeWindow">runs on the UI thread once App exists, before its window opens (tests point the app's settings at their server here)</param>
+    public void Start(Func<MauiApp> createMauiApp, Action<Application> beforeWindow = null)
     {
         Ui.Invoke(() =>
         {
@@ -42,6 +43,7 @@ public sealed class Phone
         WaitFor(() => App.MainPage != null, TimeSpan.FromSeconds(30));
         Ui.Invoke(() =>
         {
+            beforeWindow?.Invoke(App);
             var window = (IWindow)((IApplication)App).CreateWindow(null);
             window.Created();
             window.Activated();

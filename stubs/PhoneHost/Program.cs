@@ -17,6 +17,7 @@ var screen = Console.Out;
 Directory.CreateDirectory(dataFolder);
 var log = new StreamWriter(Path.Combine(dataFolder, "app.log"), append: true) { AutoFlush = true };
 Console.SetOut(log);
+Console.SetError(log);
 var outLock = new object();
 void Say(string text) { lock (outLock) { screen.WriteLine(text); screen.Flush(); } }
 

@@ -7,6 +7,7 @@ using System.Runtime.CompilerServices;
 using System.Text;
 using System.Windows.Input;
 using Mopups.Services;
+using ZALTETOR.SPApp.MOBILE.Common;
 
 namespace PhoneHost;
 
@@ -206,6 +207,11 @@ public static class Screen
                 case RadioButton rb:
                     target = new Target { Text = rb.Content?.ToString(), Tap = () => rb.IsChecked = true };
                     return $"(radio) ({(rb.IsChecked ? "o" : " ")}) {rb.Content}";
+            }
+
+            if (e is CustomHybridWebView web)
+            {
+                return WebEngine.Show(web, Shot, _sb);
             }
 
             string text = e switch

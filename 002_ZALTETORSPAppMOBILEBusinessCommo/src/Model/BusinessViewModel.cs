@@ -561,14 +561,14 @@ public class BusinessViewModel : ViewModelBase, ICommonErrorDialog, IDateSetting
         localDataStore.SetDataStore(appState);
     }
 
-    protected async Task AfteConfirmationReturnToHOMEDialogDisplay(string aMessage, string aErrorCode, string aButtonCapter, int aResultCode)
+    protected async Task AfteConfirmationReturnToHOMEDialogDisplay(string aMessage, string aErrorCode, string aButtonCapter, int aResultCode = 1)
     {
         logService.LogError(" Application Interruption Error[" + aErrorCode + "] ID[" + base.ViewModelScreenId + "]");
         INavigationService commonErrorConfirmationPage = navigationService;
         await commonErrorConfirmationPage.CommonErrorConfirmationPage(ShowSystemAlertDialog, "COMERRB02", this, aMessage, aErrorCode, aButtonCapter, string.Empty, aResultCode, aResultCode);
     }
 
-    protected async Task SpecifyTheReturnDestinationDialogDisplay(string aMessage, string aErrorCode, string aUpBottunName, string aUnderBottunName, int aUpResultCode, int aUnderResultCode, string aSubMessage = "", int aPattern = 0)
+    protected async Task SpecifyTheReturnDestinationDialogDisplay(string aMessage, string aErrorCode, string aUpBottunName, string aUnderBottunName, int aUpResultCode, int aUnderResultCode = 1, string aSubMessage = "", int aPattern = 0)
     {
         logService.LogError(" Application Select Error[" + aErrorCode + "] ID[" + base.ViewModelScreenId + "]");
         INavigationService commonErrorConfirmationPage = navigationService;

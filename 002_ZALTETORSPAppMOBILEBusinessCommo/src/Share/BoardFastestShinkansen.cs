@@ -9,6 +9,9 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
         /// Stored as 0 or 1, so the numeric values must stay unchanged.
         /// </summary>
         DontTake = 0,
-        Take = 1
+        Take = 1,
+        // 呼び出し側の別名（同じコード）
+        乗る = Take,
+        乗らない = DontTake,
     }
 }

@@ -19,6 +19,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
         public const string STR_2 = "2";
         public const string STR_3 = "3";
         public const string STR_4 = "4";
+        public const string STR_9 = "9";
         public const string TEXT_1 = "1";
         public const string TEXT_2 = "2";
         public const string TEXT_20 = "20";
@@ -53,6 +54,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
         #endregion
 
         #region 画面文言
+        public const string str_Guidance_DSAJS104_1 = "乗車日を選択してください。";
         public const string str_Guidance_DSAJS104_2 = "{0}にダイヤ改正が予定されています。";
         public const string str_Guidance_DSAJS104_3 = "{0}以降のダイヤ改正後の列車は、まだお申込みいただけません。";
         public const string str_Guidance_DSAJS104_4 = "{0}まで運賃改定前の運賃でご利用いただけます。";
@@ -61,6 +63,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
         public const string str_Guidance_DSAJS108_1 = "この列車は途中駅で進行方向が変わります。";
         public const string str_Guidance_DSAJS108_2 = "ボックス席を含む車両です。";
         public const string str_Guidance_DSAJS108_3 = "この列車は座席表から座席を指定できません。";
+        public const string str_Guidance_DSAJS108_4 = "この車両は座席表がありません。";
         public const string str_Guidance_DSAJS108_5 = "座席表を表示できません。";
         public const string str_Guidance_DSAJS112_1 = "一部払戻";
         public const string str_Guidance_DSAJS112_2 = "お支払い方法を選択してください。";

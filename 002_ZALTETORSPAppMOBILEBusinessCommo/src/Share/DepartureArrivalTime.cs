@@ -9,6 +9,9 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
         /// 0 is departure and 1 is arrival.
         /// </summary>
         DepartureTime = 0, // 出発時
-        ArrivalTime = 1 //到着時
+        ArrivalTime = 1, //到着時
+        // 呼び出し側の別名（同じコード）
+        Departure = 0,
+        Arrival = 1,
     }
 }

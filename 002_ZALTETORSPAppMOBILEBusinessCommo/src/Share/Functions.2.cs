@@ -346,6 +346,16 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
             return !string.IsNullOrEmpty(aSection.ZasekiSbtNm) ? aSection.ZasekiSbtNm : GetSetsubiSbtName(aSection.Facility?.SetsubiSbt);
         }
 
+        public static string ConcatenateClass(NADtilSection aSection, DtaRSRslt aDtaRSRslt, string aOfukuKbn, string aOperationMode)
+        {
+            return ConcatenateClass(aSection, aDtaRSRslt, aOfukuKbn, (DtaScrStt)null);
+        }
+
+        public static string ConcatenateClass(RsChgStrainInfoArray aStrainInfo)
+        {
+            return GetSetsubiSbtName(aStrainInfo?.SetsubiSbt);
+        }
+
         public static string ConcatenateClass(RSRuteSection aSection, DtaRSRslt aDtaRSRslt = null, string aOfukuKbn = null)
         {
             return GetSetsubiSbtName(CheckSeatSelectionOrSeatRequest(aSection?.HcTrain)?.SetsubiSbt);
@@ -372,6 +382,11 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
         public static string ConcatenateTrainNameFromDSAJS112(IEnumerable<NADtilSection> aSections, IEnumerable<NADtilSection> aSections2 = null)
         {
             return JoinNames((aSections2 ?? aSections)?.Select(x => x.TrainMei));
+        }
+
+        public static string ConcatenateTrainNameFromDSAJS112(IEnumerable<NADtilSection> aSections, IEnumerable<RSRuteSection> aRuteSections)
+        {
+            return JoinNames(aRuteSections?.Select(x => x.HcTrain?.Train?.TrainName));
         }
 
         public static string ConcatenateTrainNameFromDSAJS112(DtaRSRute aDtaRSRute)

@@ -9,6 +9,9 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
         /// 0 means visible. This is the reverse of a typical "is hidden" flag.
         /// </summary>
         Visible = 0,
-        Invisible = 1
+        Invisible = 1,
+        // 呼び出し側の別名（同じコード）
+        表示 = Visible,
+        非表示 = Invisible,
     }
 }

@@ -20,5 +20,13 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
             string json = JsonConvert.SerializeObject(aObject, typeof(T), settings);
             return (T)JsonConvert.DeserializeObject(json, aObject.GetType(), settings);
         }
+
+        /// <summary>
+        /// 型を指定したディープコピー（object として渡された値）
+        /// </summary>
+        public static T DeepCopy<T>(object aObject)
+        {
+            return aObject is T value ? DeepCopy(value) : default;
+        }
     }
 }

@@ -5,6 +5,8 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		/// <summary>
 		/// Past is 0, so a default-initialised field reads as Past.
 		/// </summary>
-		Past = 0, Future = 1
+		Past = 0, Future = 1,
+		// 呼び出し側の別名（同じコード）
+		FUTURE = Future,
 	}
 }

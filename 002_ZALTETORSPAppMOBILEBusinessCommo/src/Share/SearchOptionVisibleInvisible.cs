@@ -5,6 +5,9 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		/// <summary>
 		/// Invisible is 0, so a default value hides the search option.
 		/// </summary>
-		Invisible = 0, Visible = 1
+		Invisible = 0, Visible = 1,
+		// 呼び出し側の別名（同じコード）
+		open = Visible,
+		close = Invisible,
 	}
 }

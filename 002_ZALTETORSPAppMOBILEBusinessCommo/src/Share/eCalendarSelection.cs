@@ -7,6 +7,12 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		/// </summary>
 		BoardingDateOutbound = 1,
 		BoardingDateReturn = 2,
-		MultipleDates = 3
+		MultipleDates = 3,
+		// 呼び出し側の別名（同じコード）
+		Departure = BoardingDateOutbound,
+		Return = BoardingDateReturn,
+		Multiple = MultipleDates,
+		Outbound = BoardingDateOutbound,
+		IncludingMultipleDays = MultipleDates,
 	}
 }

@@ -7,5 +7,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		/// </summary>
 		NoKairsn = 0,
 		Kairsn = 1,
+		// 呼び出し側の別名（同じコード）
+		NotSet = NoKairsn,
 	}
 }

@@ -9,5 +9,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		CanRetry = 2,
 		CanNotReferencedPoint = 3,
 		CanNotAvailabletPoint = 4,
+		// 呼び出し側の別名（同じコード）
+		CountUp = 4,
 	}
 }

@@ -11,6 +11,8 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		/// <summary> QR有効区間あり</summary>
 		QrTarget = 4,
 		/// <summary> 送乗(送必要)区間あり</summary>
-		SoukiTarget = 5
+		SoukiTarget = 5,
+		// 呼び出し側の別名（同じコード）
+		Souki = SoukiTarget,
 	}
 }

@@ -7,6 +7,8 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		/// <summary>県内/県間区間を指定した時</summary>
 		SpecifyDirectSection = 2,
 		/// <summary>経由に指定した駅を指定した時</summary>
-		SpecifyViaStation = 3
+		SpecifyViaStation = 3,
+		// 呼び出し側の別名（同じコード）
+		経由地指定検索 = SpecifyViaStation,
 	}
 }

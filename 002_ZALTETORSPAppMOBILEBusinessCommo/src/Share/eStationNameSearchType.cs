@@ -10,5 +10,9 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		TransitStation1 = 3, 
 		TransitStation2 = 4,
 		TransitStation3 = 5,
+		// 呼び出し側の別名（同じコード）
+		発着駅で検索 = BoardingStation,
+		到着駅で検索 = DisembarkingStation,
+		経由駅で検索 = TransitStation1,
 	}
 }

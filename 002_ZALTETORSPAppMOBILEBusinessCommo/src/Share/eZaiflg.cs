@@ -7,5 +7,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		/// </summary>
 		NoZairai = 0,
 		Zairai = 1,
+		// 呼び出し側の別名（同じコード）
+		InsideTheArea = Zairai,
 	}
 }

@@ -12,5 +12,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		PreviousSave_DateChange = 5,
 		/// <summary> 9:前回反映有_送駅指定申込</summary>
 		PreviousSave_SoukiApplication = 9,
+		// 呼び出し側の別名（同じコード）
+		SOUKI = PreviousSave_SoukiApplication,
 	}
 }

@@ -426,7 +426,7 @@ public static partial class SubFunction
                                                                   ModelBase aBaseModel,
                                                                   Action aFunction,
                                                                   bool positionErrFlg,
-                                                                  bool ContinuousProcessFlg)
+                                                                  bool ContinuousProcessFlg = false)
     {
         // 忘れ改札パターンの判定
         var forgetEnterTempEkiPattern = JudgeTempEkiAndForgetEnter(aBaseModel, ContinuousProcessFlg);

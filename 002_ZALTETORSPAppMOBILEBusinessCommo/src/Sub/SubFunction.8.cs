@@ -35,11 +35,12 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
         /// <summary>
         /// 緊急案内情報（AI-603）を取得する
         /// </summary>
-        public static void BizComParts09_GetEmergencyGuidanceInformation(ModelBase aBaseModel, Action aFunction)
+        /// <remarks>正常時は結果コード（RESULT_OK）を渡してコールバックを呼ぶ。異常時はモデルの通信エラー処理へ</remarks>
+        public static void BizComParts09_GetEmergencyGuidanceInformation(ModelBase aBaseModel, ModelBase.WebApiAction aFunction)
         {
             aBaseModel.localDataStore.SetDataStore(new DtaEmerNc());
             aBaseModel.localDataStore.ClearDtcIfDataByLeavingOperationLog();
-            aBaseModel.CommunicateDuringInitializationProcess(Constant.WebApiIdCollection["AI-603"], aFunction);
+            aBaseModel.CommunicateDuringInitializationProcess(Constant.WebApiIdCollection["AI-603"], () => aFunction?.Invoke((int)ModelBase.WebApiResult.RESULT_OK));
         }
         #endregion
 

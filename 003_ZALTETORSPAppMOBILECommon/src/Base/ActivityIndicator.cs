@@ -72,11 +72,27 @@ namespace ZALTETOR.SPApp.MOBILE.Common.Base
             _ = OnMainThreadAsync(aAction);
         }
 
+        /// <summary>
+        /// アプリのディスパッチャー（無い場合は null）
+        /// </summary>
+        public static IDispatcher FindDispatcher()
+        {
+            try
+            {
+                return Application.Current?.Dispatcher ?? Dispatcher.GetForCurrentThread();
+            }
+            catch (InvalidOperationException)
+            {
+                // ディスパッチャーが見つからない場合に Dispatcher は例外を投げる
+                return Dispatcher.GetForCurrentThread();
+            }
+        }
+
         private static async Task OnMainThreadAsync(Func<Task> aAction)
         {
             try
             {
-                var dispatcher = Application.Current?.Dispatcher;
+                var dispatcher = FindDispatcher();
                 if (dispatcher != null && dispatcher.IsDispatchRequired)
                 {
                     await dispatcher.DispatchAsync(aAction);

@@ -48,7 +48,7 @@ namespace ZALTETOR.SPApp.MOBILE.Common.Base
         /// </summary>
         protected Task OnBackButtonCommand()
         {
-            var dispatcher = Dispatcher ?? Application.Current?.Dispatcher;
+            var dispatcher = ActivityIndicator.FindDispatcher();
             if (dispatcher == null)
             {
                 (BindingContext as ViewModelBase)?.OnBackKeyPressedHanldeError();

@@ -178,6 +178,8 @@ namespace ZALTETOR.SPApp.MOBILE.Common.DataStore
         private static object Copy(Type type, object value)
         {
             if (value == null) return null;
+            // 設定ストアはアプリ全体の設定で画面の状態ではない（値も非公開のため複製できない）ので退避しない
+            if (type.Namespace?.StartsWith("ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting") == true) return value;
             try
             {
                 return JsonConvert.DeserializeObject(JsonConvert.SerializeObject(value, CopySettings), type, CopySettings) ?? value;

@@ -3,7 +3,6 @@ using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GeoLocation;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Poc.Geofence;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Common.Base.ViewModelBase;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
@@ -332,8 +331,8 @@ public class GpsSettingsPageViewModel : BusinessViewModel
                                 new PopUpAlertDlog(
                                     string.Empty,
                                     "アプリ用駅QR関連情報テーブルに [" + BindingEntity.DepartureSation + "]　駅のデータがありません",
-                                    callbackOk: null,
-                                    callbackYes: ShowSystemAlertDialog),
+                                    aButtonCapture: "OK", aCallback: null,
+                                    aErrorHandlingCallback: ShowSystemAlertDialog),
                         true);
             }
         }
@@ -366,8 +365,8 @@ public class GpsSettingsPageViewModel : BusinessViewModel
                                 new PopUpAlertDlog(
                                     string.Empty,
                                     "アプリ用駅QR関連情報テーブルに [" + BindingEntity.ArrivalStation + "]　駅のデータがありません",
-                                    callbackOk: null,
-                                    callbackYes: ShowSystemAlertDialog),
+                                    aButtonCapture: "OK", aCallback: null,
+                                    aErrorHandlingCallback: ShowSystemAlertDialog),
                         true);
             }
         }
@@ -460,8 +459,8 @@ public class GpsSettingsPageViewModel : BusinessViewModel
                             new PopUpAlertDlog(
                                 string.Empty,
                                 aMsg,
-                                callbackOk: null,
-                                callbackYes: ShowSystemAlertDialog),
+                                aButtonCapture: "OK", aCallback: null,
+                                aErrorHandlingCallback: ShowSystemAlertDialog),
                     true);
         }
         else

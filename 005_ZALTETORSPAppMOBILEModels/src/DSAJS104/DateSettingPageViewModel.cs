@@ -968,7 +968,7 @@ public class DateSettingPageViewModel : BusinessViewModel {
                 // The last bookable day is found by adding ReserveRangeByMonth months to the first
                 // fare revision date. Every day from that date on is disabled, and a notice names
                 // the date.
-                var fareRevisionLastDay = (BusinessRelatedDateCalculation(fareRevisionDate.ToString("yyyyMMdd"), PastOrFutureFlag.FUTURE,
+                var fareRevisionLastDay = (Functions.BusinessRelatedDateCalculation(fareRevisionDate.ToString("yyyyMMdd"), PastOrFutureFlag.FUTURE,
                                                                                              Functions.ToInt(appSettings.GetAppSettingData("ReserveRangeByMonth")), lastDay)).StringToDateTime();
                 // For single selection the cut-off never falls before the start of advance
                 // reception, so the advance window stays reachable.

@@ -1,14 +1,10 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.API.Server;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTS;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Helper;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.SQLite;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-using ZALTETOR.SPApp.MOBILE.Models.Xaml.Cell;
 using System;
 using System.Collections.Generic;
 using System.Data.Common;

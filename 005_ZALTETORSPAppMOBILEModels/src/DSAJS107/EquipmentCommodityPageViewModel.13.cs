@@ -103,7 +103,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
 
                 // Legs whose StrainSkbt is neither IS nor HC skip the colour and previous-leg data
                 // and go straight to the equipment area.
-                if (section.StrainSkbt == EnumToString(eStrainIsHcTrain.IS))
+                if (section.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.IS))
                 {
                     // 路線選択方向の色
                     rosenAreaData.PresentDirectionsColor = GetDirectionsColor(this.InnerData.sections[i].TrainKbn, this.InnerData.sections[i].StrainSkbt);
@@ -118,13 +118,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     }
 
                     //往復区分判定
-                    if (this.localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == EnumToString(eRoundTripKbn.RoundTrip))
+                    if (this.localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.RoundTripOutbound))
                     {
                         DtaPHRslt dtaPHRslt = this.localDataStore.GetDataStore<DtaOBRslt>().Obrslt;
                         // Only the first path of the stored result is searched, and only its first
                         // IS section is used. Each "?." lets a missing result, path or section
                         // list yield null rather than throw.
-                        PHRsltSection section_ISHC = dtaPHRslt?.Paths?[0]?.Sections?.FirstOrDefault(x => x?.StrainIsHcTrain == EnumToString(eStrainIsHcTrain.IS));
+                        PHRsltSection section_ISHC = dtaPHRslt?.Paths?[0]?.Sections?.FirstOrDefault(x => x?.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.IS));
                         // Comparing with "== true" treats a null section the same as no
                         // disruption.
                         if (section_ISHC?.YusoStatus.IsYusoSyogai() == true)
@@ -141,7 +141,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                         }
                     }
                 }
-                else if (section.StrainSkbt == EnumToString(eStrainIsHcTrain.HC))
+                else if (section.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.HC))
                 {
                     rosenAreaData.PresentDirectionsColor = GetDirectionsColor(this.InnerData.sections[i].TrainKbn, this.InnerData.sections[i].StrainSkbt);
 
@@ -226,64 +226,64 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                 {
                     // ラッチなしの場合
                     var targetTicket = InnerData.tickets.Where(ticket => ticket.RosenB <= section.RosenNo && ticket.RosennE >= section.RosenNo).FirstOrDefault();
-                    var hazaSeatInfo = section.Facilities.Where(item => item.SeShubetu == EnumToString(eFacilityType.G_Seat) && item.Incidental != TrainDesk).FirstOrDefault();
+                    var hazaSeatInfo = section.Facilities.Where(item => item.SeShubetu == EnumProccessor.EnumToString(eFacilityType.G_Seat) && item.Incidental != TrainDesk).FirstOrDefault();
                     if (hazaSeatInfo != null)
                     {
                         // Ordinary seats are filtered to entries with no incidental attribute, so
                         // they stay separate from the train-desk entries built below.
-                        var vacantHazaSeats = GetKiwariDataTableNotLatch(targetTicket, false).Where(item => item.SeSyubetu1 == EnumToString(eFacilityType.G_Seat) && item.Incidental == null).ToList();
+                        var vacantHazaSeats = GetKiwariDataTableNotLatch(targetTicket, false).Where(item => item.SeSyubetu1 == EnumProccessor.EnumToString(eFacilityType.G_Seat) && item.Incidental == null).ToList();
                         var hazaFacility = this.CreateFacilityAreaShowData(section.RosenNo, hazaSeatInfo, eFacilityType.G_Seat);
                         var hazaWaku = CreateFacilityWakuAreaDataNotLatch(vacantHazaSeats, eFacilityType.G_Seat, hazaFacility);
                         rosenAreaData.HazaFacility = this.CreateWaku(hazaFacility, hazaWaku);
                         rosenAreaData.IsVerticalEquipment = true;
                     }
 
-                    var hazaSeatInfoOfTrainDesk = section.Facilities.Where(item => item.SeShubetu == EnumToString(eFacilityType.G_Seat) && item.Incidental == TrainDesk).FirstOrDefault();
+                    var hazaSeatInfoOfTrainDesk = section.Facilities.Where(item => item.SeShubetu == EnumProccessor.EnumToString(eFacilityType.G_Seat) && item.Incidental == TrainDesk).FirstOrDefault();
                     if (hazaSeatInfoOfTrainDesk != null)
                     {
-                        var vacantHazaSeats = GetKiwariDataTableNotLatch(targetTicket, true).Where(item => item.SeSyubetu1 == EnumToString(eFacilityType.G_Seat) && item.Incidental == TrainDesk).ToList();
+                        var vacantHazaSeats = GetKiwariDataTableNotLatch(targetTicket, true).Where(item => item.SeSyubetu1 == EnumProccessor.EnumToString(eFacilityType.G_Seat) && item.Incidental == TrainDesk).ToList();
                         var hazaFacility = this.CreateFacilityAreaShowDataOfficeSeat(section.RosenNo, hazaSeatInfoOfTrainDesk, eFacilityType.G_Seat);
                         var hazaWaku = CreateFacilityWakuAreaDataNotLatch(vacantHazaSeats, eFacilityType.G_Seat, hazaFacility, true);
                         rosenAreaData.HazaTrainDeskFacility = this.CreateWaku(hazaFacility, hazaWaku);
                         rosenAreaData.IsVerticalEquipment = true;
                     }
 
-                    var rozaSeatInfo = section.Facilities.Where(item => item.SeShubetu == EnumToString(eFacilityType.R_Seat) && item.Incidental != TrainDesk).FirstOrDefault();
+                    var rozaSeatInfo = section.Facilities.Where(item => item.SeShubetu == EnumProccessor.EnumToString(eFacilityType.R_Seat) && item.Incidental != TrainDesk).FirstOrDefault();
                     if (rozaSeatInfo != null)
                     {
                         // Unlike the G, A and free filters, this R-seat filter has no Incidental
                         // condition. Entries of any incidental value with an R seat type are kept.
-                        var vacantRozaSeats = GetKiwariDataTableNotLatch(targetTicket, false).Where(item => item.SeSyubetu1 == EnumToString(eFacilityType.R_Seat)).ToList();
+                        var vacantRozaSeats = GetKiwariDataTableNotLatch(targetTicket, false).Where(item => item.SeSyubetu1 == EnumProccessor.EnumToString(eFacilityType.R_Seat)).ToList();
                         var rozaFacility = this.CreateFacilityAreaShowData(section.RosenNo, rozaSeatInfo, eFacilityType.R_Seat);
                         var rozaWaku = CreateFacilityWakuAreaDataNotLatch(vacantRozaSeats, eFacilityType.R_Seat, rozaFacility);
                         rosenAreaData.RozaFacility = this.CreateWaku(rozaFacility, rozaWaku);
                         rosenAreaData.IsVerticalEquipment = true;
                     }
 
-                    var rozaSeatInfoOfTrainDesk = section.Facilities.FirstOrDefault(item => item.SeShubetu == EnumToString(eFacilityType.R_Seat) && item.Incidental == TrainDesk);
+                    var rozaSeatInfoOfTrainDesk = section.Facilities.FirstOrDefault(item => item.SeShubetu == EnumProccessor.EnumToString(eFacilityType.R_Seat) && item.Incidental == TrainDesk);
                     if (rozaSeatInfoOfTrainDesk != null)
                     {
-                        var vacantRozaSeats = GetKiwariDataTableNotLatch(targetTicket, true).Where(item => item.SeSyubetu1 == EnumToString(eFacilityType.R_Seat) && item.Incidental == TrainDesk).ToList();
+                        var vacantRozaSeats = GetKiwariDataTableNotLatch(targetTicket, true).Where(item => item.SeSyubetu1 == EnumProccessor.EnumToString(eFacilityType.R_Seat) && item.Incidental == TrainDesk).ToList();
                         var rozaFacility = this.CreateFacilityAreaShowDataOfficeSeat(section.RosenNo, rozaSeatInfoOfTrainDesk, eFacilityType.R_Seat);
                         var rozaWaku = CreateFacilityWakuAreaDataNotLatch(vacantRozaSeats, eFacilityType.R_Seat, rozaFacility, true);
                         rosenAreaData.RozaTrainDeskFacility = this.CreateWaku(rozaFacility, rozaWaku);
                         rosenAreaData.IsVerticalEquipment = true;
                     }
 
-                    var azaSeatInfo = section.Facilities.Where(item => item.SeShubetu == EnumToString(eFacilityType.A_Seat)).FirstOrDefault();
+                    var azaSeatInfo = section.Facilities.Where(item => item.SeShubetu == EnumProccessor.EnumToString(eFacilityType.A_Seat)).FirstOrDefault();
                     if (azaSeatInfo != null)
                     {
-                        var vacantAzaSeats = GetKiwariDataTableNotLatch(targetTicket, false).Where(item => item.SeSyubetu1 == EnumToString(eFacilityType.A_Seat) && item.Incidental == null).ToList();
+                        var vacantAzaSeats = GetKiwariDataTableNotLatch(targetTicket, false).Where(item => item.SeSyubetu1 == EnumProccessor.EnumToString(eFacilityType.A_Seat) && item.Incidental == null).ToList();
                         var azaFacility = this.CreateFacilityAreaShowData(section.RosenNo, azaSeatInfo, eFacilityType.A_Seat);
                         var azaWaku = CreateFacilityWakuAreaDataNotLatch(vacantAzaSeats, eFacilityType.A_Seat, azaFacility);
                         rosenAreaData.AzaFacility = this.CreateWaku(azaFacility, azaWaku);
                         rosenAreaData.IsVerticalEquipment = true;
                     }
 
-                    var freeSeatInfo = section.Facilities.Where(item => item.SeShubetu == EnumToString(eFacilityType.Free)).FirstOrDefault();
+                    var freeSeatInfo = section.Facilities.Where(item => item.SeShubetu == EnumProccessor.EnumToString(eFacilityType.Free)).FirstOrDefault();
                     if (freeSeatInfo != null)
                     {
-                        var vacantFreeSeats = GetKiwariDataTableNotLatch(targetTicket, false).Where(item => item.SeSyubetu1 == EnumToString(eFacilityType.Free) && item.Incidental == null).ToList();
+                        var vacantFreeSeats = GetKiwariDataTableNotLatch(targetTicket, false).Where(item => item.SeSyubetu1 == EnumProccessor.EnumToString(eFacilityType.Free) && item.Incidental == null).ToList();
                         var freeFacility = this.CreateFacilityAreaShowData(section.RosenNo, freeSeatInfo, eFacilityType.Free);
                         var freeWaku = CreateFacilityWakuAreaDataNotLatch(vacantFreeSeats, eFacilityType.Free, freeFacility);
                         rosenAreaData.FreeFacility = this.CreateWaku(freeFacility, freeWaku);
@@ -307,19 +307,19 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             // The order of these checks matters: the train class is checked first, so a Nozomi leg
             // is green even when it is an IS leg. The IS fallback only applies when no listed
             // class matches.
-            if (TrainKbn == EnumToString(eTrainKbn.Nozomi))
+            if (TrainKbn == EnumProccessor.EnumToString(eTrainKbn.Nozomi))
             {
                 return Colors.Green;
             }
-            else if (TrainKbn == EnumToString(eTrainKbn.Limit_Express))
+            else if (TrainKbn == EnumProccessor.EnumToString(eTrainKbn.Limit_Express))
             {
                 return Colors.Blue;
             }
-            else if (TrainKbn == EnumToString(eTrainKbn.Kaisoku))
+            else if (TrainKbn == EnumProccessor.EnumToString(eTrainKbn.Kaisoku))
             {
                 return Colors.Blue;
             }
-            else if (StrainSkbt == EnumToString(eStrainIsHcTrain.IS))
+            else if (StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.IS))
             {
                 return Colors.Blue;
             }

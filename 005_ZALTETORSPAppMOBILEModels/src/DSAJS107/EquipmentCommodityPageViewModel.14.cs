@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using static Mopups.Extensions.MopupsExtensions;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
 using Mopups.Pages;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJD103;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJD103.CommonModule;
 using Mopups.Interfaces;
-using ZALTETOR.SPApp.MOBILE.Model.DSAJS107.PopUp;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
@@ -338,7 +334,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         /// </summary>
         /// <param name="aRouteInfo"></param>
         /// <returns></returns>
-        private (string, bool) GetSelectedEquipmentType(RouteInformationAreaEntity aRouteInfo)
+        private (string selectedEquipmentType, bool isReference) GetSelectedEquipmentType(RouteInformationAreaEntity aRouteInfo)
         {
             var seShubets = string.Empty;
             var isOk = false;

@@ -4,9 +4,9 @@ using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using Category = ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Category;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.Enum;
 using System;
 
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.Enum;
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
 {
     using DtaItems = ONPRE.Common.API.Model.DTA.DtaItems;
@@ -202,7 +202,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     if (exFac.RyoKiwariKbn == Category.OtokyuKiwari.EnumToString())
                     {
                         //お子さまを連れていない場合
-                        if (localDataStore.GetDataStore<DtaPHCond>().Child == null || localDataStore.GetDataStore<DtaPHCond>().Child == (int)OnboardOtokyuNoNumType.ZERO)
+                        if (localDataStore.GetDataStore<DtaPHCond>().Child == null || localDataStore.GetDataStore<DtaPHCond>().Child == 0)
                         {
                             //カード情報があるかつ大人休日区分と一致する場合
                             if (_shubetuCollection != null && _shubetuCollection.Contains(exFac.OtokyuSyoKbn))

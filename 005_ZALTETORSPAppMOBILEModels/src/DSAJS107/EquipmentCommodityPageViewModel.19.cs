@@ -1,44 +1,19 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Funcs;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Funcs.Enkin;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Funcs.Shinkansen;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
-using ZALTETOR.SPApp.MOBILE.Common.Funcs.Tmn;
-using ZALTETOR.SPApp.MOBILE.Common.Funcs;
-using ZALTETOR.SPApp.MOBILE.Common.ImageIcon;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
 using ZALTETOR.SPApp.MOBILE.Common.Service;
-using ZALTETOR.SPApp.MOBILE.Common.ThreadManagement;
-using ZALTETOR.SPApp.MOBILE.Commons.Functions.Utilities;
-using ZALTETOR.SPApp.MOBILE.Devices;
-using ZALTETOR.SPApp.MOBILE.Services;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.TMNJ;
 using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
 using System.Linq;
-using static ZALTETOR.SPApp.MOBILE.Models.DSAJS107.EquipmentCommodityPageEntity;
 using static ZALTETOR.SPApp.MOBILE.Models.DSAJS107.RouteInformationAreaEntity;
 using static ZALTETOR.SPApp.MOBILE.Models.DSAJS107.RouteInformationAreaEntity.FacilityInfo;
-using ZALTETOR.SPApp.MOBILE.Common.Exceptions.API;
-using static ZALTETOR.SPApp.MOBILE.Common.Service.BaseCancellationTokenSource;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
-using ZALTETOR.SPApp.MOBILE.Common.PopUp.DSAMC21;
-using ZALTETOR.SPApp.MOBILE.Common.Exceptions;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Constant;
-using ZALTETOR.SPApp.MOBILE.Common.Nets;
-using ZALTETOR.SPApp.MOBILE.View;
-using ZALTETOR.SPApp.MOBILE.Common.Resources;
-using ZALTETOR.SPApp.MOBILE.Commons.ImageIcon;
-using ZALTETOR.SPApp.ONPRE.Common.API.Exceptions;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.API;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.ParamExpressionTrees;
-using ZALTETOR.SPApp.MOBILE.Common.ParamExpressionTrees;
-using ZALTETOR.SPApp.MOBILE.Common.Share.ParamExpressionTrees;
 
+using static ZALTETOR.SPApp.MOBILE.Models.DSAJS107.EquipmentCommodityPageEntity;
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
 {
     /// <summary>
@@ -47,7 +22,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
     public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspendOrDelayCautionInfoDialog, ICommonErrorDialog
     {
         private List<RouteInformationAreaEntity.FacilityInfo.WakuInfo> CreateFacilityWakuAreaDataNotLatch(
-        List<RyokinWaribikiDataType> kiwariDataList, Share.eFacilityType facType, FacilityInfo facilityInfo, bool isIncidental)
+        List<RyokinWaribikiDataType> kiwariDataList, eFacilityType facType, FacilityInfo facilityInfo, bool isIncidental = false)
         {
             List<RouteInformationAreaEntity.FacilityInfo.WakuInfo> wakuInfos = new List<RouteInformationAreaEntity.FacilityInfo.WakuInfo>();
             WakuInfo wakuInfo;
@@ -75,8 +50,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                 // box; Rzyoyaku is kept out of this branch so that it still reaches
                 // CreateFacilityWakuArea, which sets its icon from the vacancy of the whole list.
                 if (kiwariKubun != Category.free.EnumToString() &&
-                     kiwariDataList.Count(item => item.Kiwarikbn == kiwariKubun && item.VacantSeatStat != Share.eSeatsVctType.ng.EnumToString()) == 0 &&
-                     facType != Share.eFacilityType.Rzyoyaku)
+                     kiwariDataList.Count(item => item.Kiwarikbn == kiwariKubun && item.VacantSeatStat != eSeatsVctType.ng.EnumToString()) == 0 &&
+                     facType != eFacilityType.Rzyoyaku)
                 {
                     // The display short name comes from the local Kiwaridisp row with Kikakucd
                     // "999"; if that row is absent, FirstOrDefault returns null and the next
@@ -96,7 +71,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     wakuInfo.OtoKyuKbn = data.OtokyuSyoKbn != null ? (eRyowari)data.OtokyuSyoKbn.ToInt() : eRyowari.no;
                     wakuInfo.KikakuCode = data.Kikakucd;
 
-                    wakuInfo.SeatsVctIcon = GetSeatIconName(Share.eSeatsVctType.ng.EnumToString());
+                    wakuInfo.SeatsVctIcon = GetSeatIconName(eSeatsVctType.ng.EnumToString());
                     InactiveIcon(wakuInfo);
                     wakuInfo.GcSkbtComment = facilityInfo.SeShubetuComment;
 
@@ -133,7 +108,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     // Of the rows that are not "ng", only the one with the largest
                     // Waribikiritsugaku is shown; the branch above guarantees at least one such
                     // row unless facType is Rzyoyaku.
-                    var data = kiwariDataList.Where(item => item.Kiwarikbn == kiwariKubun && item.VacantSeatStat != Share.eSeatsVctType.ng.EnumToString()).OrderByDescending(item => item.Waribikiritsugaku).FirstOrDefault();
+                    var data = kiwariDataList.Where(item => item.Kiwarikbn == kiwariKubun && item.VacantSeatStat != eSeatsVctType.ng.EnumToString()).OrderByDescending(item => item.Waribikiritsugaku).FirstOrDefault();
                     if (isIncidental)
                     {
                         wakuInfo = CreateFacilityWakuAreaOfficeSeat(data, kiwariDataList, facType, reservationKbn, facilityInfo);
@@ -153,7 +128,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         /// Builds one selectable box from showData; kiwariDataList is consulted only for the
         /// Rzyoyaku vacancy test.
         /// </summary>
-        private WakuInfo CreateFacilityWakuArea(RyokinWaribikiDataType showData, List<RyokinWaribikiDataType> kiwariDataList, Share.eFacilityType facType, string reservationKbn, FacilityInfo facilityInfo)
+        private WakuInfo CreateFacilityWakuArea(RyokinWaribikiDataType showData, List<RyokinWaribikiDataType> kiwariDataList, eFacilityType facType, string reservationKbn, FacilityInfo facilityInfo)
         {
             WakuInfo wakuInfo = new WakuInfo
           (
@@ -164,7 +139,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             wakuInfo.KiwakiKbn = showData.Kiwarikbn;
             wakuInfo.OtoKyuKbn = showData.OtokyuSyoKbn != null ? (eRyowari)showData.OtokyuSyoKbn.ToInt() : eRyowari.no;
             wakuInfo.KikakuCode = showData.Kikakucd;
-            if (facType == Share.eFacilityType.Rzyoyaku)
+            if (facType == eFacilityType.Rzyoyaku)
             {
 
                 // A Rzyoyaku box is enabled only when no row in the whole list is "vc"; a single
@@ -223,7 +198,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         /// Works the same as CreateFacilityWakuArea, but non-Rzyoyaku boxes also receive
         /// TrainDeskComment; Rzyoyaku boxes do not.
         /// </summary>
-        private WakuInfo CreateFacilityWakuAreaOfficeSeat(RyokinWaribikiDataType showData, List<RyokinWaribikiDataType> kiwariDataList, Share.eFacilityType facType, string reservationKbn, FacilityInfo facilityInfo)
+        private WakuInfo CreateFacilityWakuAreaOfficeSeat(RyokinWaribikiDataType showData, List<RyokinWaribikiDataType> kiwariDataList, eFacilityType facType, string reservationKbn, FacilityInfo facilityInfo)
         {
             WakuInfo wakuInfo = new WakuInfo
           (
@@ -234,7 +209,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             wakuInfo.KiwakiKbn = showData.Kiwarikbn;
             wakuInfo.OtoKyuKbn = showData.OtokyuSyoKbn != null ? (eRyowari)showData.OtokyuSyoKbn.ToInt() : eRyowari.no;
             wakuInfo.KikakuCode = showData.Kikakucd;
-            if (facType == Share.eFacilityType.Rzyoyaku)
+            if (facType == eFacilityType.Rzyoyaku)
             {
 
                 if (kiwariDataList.Where(item => item.VacantSeatStat == eSeatsVctType.vc.EnumToString()).Count() == 0)
@@ -305,7 +280,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                         var checkWaku = item.LatchFlag ? item.HazaFacility?.WakuForHorizontal :
                             typeof(FacilityInfo).GetProperty($"Waku{i}")!.GetValue(item.HazaFacility) as WakuInfo;
                         if (checkWaku != null && checkWaku.IsSelected &&
-                            checkWaku.seShubetu != Share.eFacilityType.Rzyoyaku.EnumToString())
+                            checkWaku.seShubetu != eFacilityType.Rzyoyaku.EnumToString())
                         {
                             return false;
                         }
@@ -319,7 +294,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                         var checkWaku = item.LatchFlag ? item.HazaTrainDeskFacility?.WakuForHorizontal :
                             typeof(FacilityInfo).GetProperty($"Waku{i}")!.GetValue(item.HazaTrainDeskFacility) as WakuInfo;
                         if (checkWaku != null && checkWaku.IsSelected &&
-                            checkWaku.seShubetu != Share.eFacilityType.Rzyoyaku.EnumToString())
+                            checkWaku.seShubetu != eFacilityType.Rzyoyaku.EnumToString())
                         {
                             return false;
                         }
@@ -333,7 +308,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                         var checkWaku = item.LatchFlag ? item.RozaFacility?.WakuForHorizontal :
                             typeof(FacilityInfo).GetProperty($"Waku{i}")!.GetValue(item.RozaFacility) as WakuInfo;
                         if (checkWaku != null && checkWaku.IsSelected &&
-                            checkWaku.seShubetu != Share.eFacilityType.Rzyoyaku.EnumToString())
+                            checkWaku.seShubetu != eFacilityType.Rzyoyaku.EnumToString())
                         {
                             return false;
                         }
@@ -347,7 +322,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                         var checkWaku = item.LatchFlag ? item.RozaTrainDeskFacility?.WakuForHorizontal :
                             typeof(FacilityInfo).GetProperty($"Waku{i}")!.GetValue(item.RozaTrainDeskFacility) as WakuInfo;
                         if (checkWaku != null && checkWaku.IsSelected &&
-                            checkWaku.seShubetu != Share.eFacilityType.Rzyoyaku.EnumToString())
+                            checkWaku.seShubetu != eFacilityType.Rzyoyaku.EnumToString())
                         {
                             return false;
                         }
@@ -361,7 +336,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                         var checkWaku = item.LatchFlag ? item.AzaFacility?.WakuForHorizontal :
                             typeof(FacilityInfo).GetProperty($"Waku{i}")!.GetValue(item.AzaFacility) as WakuInfo;
                         if (checkWaku != null && checkWaku.IsSelected &&
-                            checkWaku.seShubetu != Share.eFacilityType.Rzyoyaku.EnumToString())
+                            checkWaku.seShubetu != eFacilityType.Rzyoyaku.EnumToString())
                         {
                             return false;
                         }
@@ -375,7 +350,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                         var checkWaku = item.LatchFlag ? item.FreeFacility?.WakuForHorizontal :
                             typeof(FacilityInfo).GetProperty($"Waku{i}")!.GetValue(item.FreeFacility) as WakuInfo;
                         if (checkWaku != null && checkWaku.IsSelected &&
-                            checkWaku.seShubetu != Share.eFacilityType.Rzyoyaku.EnumToString())
+                            checkWaku.seShubetu != eFacilityType.Rzyoyaku.EnumToString())
                         {
                             return false;
                         }

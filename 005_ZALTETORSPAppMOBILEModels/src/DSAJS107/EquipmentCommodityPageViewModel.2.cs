@@ -1,16 +1,9 @@
 #region
 
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Base;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Enum;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
-using ZALTETOR.SPApp.MOBILE.Common.DataStore.StateUpdate;
-using ZALTETOR.SPApp.MOBILE.Common.Messages;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-using ZALTETOR.SPApp.MOBILE.Common.PopUp.Cancellation;
-using ZALTETOR.SPApp.MOBILE.Common.Validate;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS100;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS108;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS110;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
@@ -101,7 +94,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
         // The facility record and the operation log must both be written before the call, because
         // the calculation request is sent after them.
         GetSelectedFacility(); //ユーザ操作情報：施設予約情報レコードに読み込む
-        SetDtcIfdataOpeLog(); // 計算ボタン・購入ボタン：操作LOG       
+        SetDtcIfdataOpeLog(BTN_EVENT_CALCULATE); // 計算ボタン・購入ボタン：操作LOG       
         // The result is handled only in the callback. This method returns before the response
         // arrives.
         _modelInstance.CallWebApi301Calculate(CallBackTrainProductsInfo2Processing);

@@ -1,17 +1,8 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Dialog;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.FileAcquisition;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Common.API;
-using ZALTETOR.SPApp.MOBILE.Common.DataAccess.DAO.RCM;
-using ZALTETOR.SPApp.MOBILE.Common.DataAccess.DAO.TKN;
-using ZALTETOR.SPApp.MOBILE.Common.DB.Enum;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-using ZALTETOR.SPApp.MOBILE.Common.Utility.Builder;
-using ZALTETOR.SPApp.MOBILE.Common.Utility.DataAccess;
-using ZALTETOR.SPApp.MOBILE.Common.Utility.Format;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using Microsoft.EntityFrameworkCore.Metadata.Internal;
 using Mopups.Services;

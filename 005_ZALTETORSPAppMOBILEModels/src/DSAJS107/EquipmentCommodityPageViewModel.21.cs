@@ -8,9 +8,6 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using System;
 using System.Linq;
-using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Const.Const;
-using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Const.LogCodeText;
-using static ZALTETOR.SPApp.MOBILE.Common.Const.AppConst;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
 

@@ -1,7 +1,6 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-using ZALTETOR.SPApp.MOBILE.Models.DDDS012;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 
 using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.EnumProccessor;

@@ -5,13 +5,6 @@ using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub;
 using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-using ZALTETOR.SPApp.MOBILE.Common.Screen;
-using ZALTETOR.SPApp.MOBILE.Common.Share;
-using ZALTETOR.SPApp.MOBILE.GENERATED_RESOURCES;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJK103;
-using ZALTETOR.SPApp.MOBILE.Pages.DSAJS112.Model;
-using ZALTETOR.SPApp.MOBILE.Pages.DSAJS113.Model;
-using ZALTETOR.SPApp.ONPRE.Common.API.Constant;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 using Newtonsoft.Json;
@@ -142,7 +135,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             // status. An empty train array throws here.
             string yusoStatus = OB_dtaSokiVacRst.ObSokiVacRst.TrainInfoArray[0].YusoStatus;
             //輸送状態表示をセットする
-            if (IsYusoSyogai(yusoStatus))
+            if (Functions.IsYusoSyogai(yusoStatus))
             {
                 entR107.IsYusoshogai = true;
                 entR107.YusoStatus = yusoStatus;
@@ -166,13 +159,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             lst.RosenTrainName = DtaSokiItems.RosenInfo.RosenTrainName;
             lst.StrainSkbt = DtaSokiItems.RosenInfo.STrainSkbn;
 
-            if (IsYusoSyogai(yusoStatus))
+            if (Functions.IsYusoSyogai(yusoStatus))
             {
                 //輸送状態をエンティティにセット
                 lst.IsSectionYusoshogai = true;
                 lst.SectionYusoStatus = yusoStatus;
                 //輸送障害かつ出発時刻を過ぎている場合
-                if (SubFunction.CheckOverDepatureTime(StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate), rosenStart))
+                if (SubFunction.CheckOverDepatureTime(Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate), rosenStart))
                 {
                     lst.IsVisibleDepartureTimeExceededIcon = true;
                 }
@@ -309,9 +302,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         private void ShowTotalAmount(EquipmentCommodityPageEntity entity)
         {
             var sumward = CalculateTotalWaribikiPrice(entity.RouteInformationAreaInfo.ToList());
-            entity.TextForTotalAmountLable = sumward.出力用運賃 == 0 ? "-円" : sumward.出力用運賃.ToString("#,###円");
+            entity.TextForTotalAmountLable = sumward.Item1 == 0 ? "-円" : sumward.Item1.ToString("#,###円");
             // Zero points are shown as blank rather than "0".
-            entity.TotalScheduledPoints = (sumward.合計Point.ToString() == "0") ? string.Empty : sumward.合計Point.ToString();
+            entity.TotalScheduledPoints = (sumward.Item3.ToString() == "0") ? string.Empty : sumward.Item3.ToString();
             entity.IsVisibleTotalAmountLable = true;
             //表示領域を選択済みとする
             entity.IsVisiableGridAmountAndPointScheduled = true;

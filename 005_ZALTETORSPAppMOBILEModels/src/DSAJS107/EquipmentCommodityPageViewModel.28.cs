@@ -4,36 +4,22 @@ using System.Linq;
 using System.ComponentModel;
 using System.Threading.Tasks;
 using ZALTETOR.SPApp.MOBILE.Common;
-using ZALTETOR.SPApp.MOBILE.Common.AppLogger;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.Common.HandlingBusinessException.Common;
-using ZALTETOR.SPApp.MOBILE.Common.LocalCommunication;
-using ZALTETOR.SPApp.MOBILE.Common.ViewEssential;
-using ZALTETOR.SPApp.MOBILE.Common.CommunicationDataExtension;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Usr06;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
-using ZALTETOR.SPApp.MOBILE.Common.Models;
 
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
 
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTD;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.HRM.ODR;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.NAD;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.HRM.OBR;
 
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Func;
 
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sec10;
-using ZALTETOR.SPApp.MOBILE.Common.EkinetClient;
-using ZALTETOR.SPApp.MOBILE.Common.Constant;
-using ZALTETOR.SPApp.MOBILE.Common.Utility;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS108;
 using Microsoft.Maui.Graphics;
 
@@ -144,7 +130,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
             // This is true when no latched discount-area section has discount product info, and
             // also when there are no latched discount-area sections at all. In either case the
             // discount product block below is skipped for every section.
-            bool isAllDiscountProductEmpty = this._entity.RouteInformationAreaInfo.Where(x => x.DiscountAreaFlag == true && x.LatchFlag == true).All(x => x.DiscountProductInfo == null);
+            bool isAllDiscountProductEmpty = this._entity.RouteInformationAreaInfo.Where(x => x.DiscountAreaFlag == true && x.LatchFlag == true).All(x => x.Discounts == null);
 
             foreach (var item in this.InnerData.sections.Where(section => section != null).ToList())
             {
@@ -157,7 +143,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                     // and clears all the others.
                     if (viewSection.LatchFlag == true && viewSection.ReservedFlag != true)
                     {
-                        ItemsExTicket? exticket = selectedSeat.ExTickets?.FirstOrDefault(ticket => ticket.CNo == item.CNo);
+                        ItemsExTicket? exticket = selectedSeat.ExTickets?.FirstOrDefault(ticket => ticket.RosenB == item.RosenNo);
                         if (exticket != null)
                         {
                             // When a ticket's end section number is two above its start section
@@ -195,7 +181,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                         ItemsSection? selectedSection = selectedSeat.Sections?.FirstOrDefault(x => x.RosenNo == viewSection.RosenNo);
                         if (selectedSection != null)
                         {
-                            ItemsFacility? facility = selectedSection.Facilities?.FirstOrDefault(x => x.SeSyubetu == seShubetu);
+                            ItemsFacility? facility = selectedSection.Facilities?.FirstOrDefault(x => x.SeShubetu == seShubetu);
                             if (facility != null)
                             {
                                 incidental = facility.Incidental;
@@ -321,15 +307,9 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                     // here can see the frames that are already selected.
                     if (viewSection.LatchFlag == true && isAllDiscountProductEmpty != true && viewSection.DiscountAreaFlag == true)
                     {
-                        ItemsExFacility? dtaitem = selectedSeat.ExTickets?.FirstOrDefault(exticket => exticket.CNo == item.CNo).ExFacilities?.FirstOrDefault();
+                        ItemsExFacility? dtaitem = selectedSeat.ExTickets?.FirstOrDefault(exticket => exticket.RosenB == item.RosenNo).ExFacilities?.FirstOrDefault();
                         // 割引商品の申込み区域の場合、このメソッドで割引商品情報をセットしている
-                        var wakuKokanInfo = this._entity.RouteInformationAreaInfo.Where(x => x.WakuKokanInfo != null).ToList();
-                        // The discount product view is redrawn unless exactly three sections carry
-                        // frame exchange info and none of them is in the JR area.
-                        if(wakuKokanInfo.Count != 3 || wakuKokanInfo.Where(x => x.WakuKokanInfo.Area == EnumProccessor.EnumToString(Area.JR)).Count() != 0)
-                        {
-                            ShowDiscountProductView(this._entity);
-                        }
+                        ShowDiscountProductView(this._entity, FUNCTION_TYPE_WARIBIKI);
 
                         // A missing fee discount class defaults to "0" so the comparison below has
                         // a value.
@@ -511,7 +491,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                         if (this.localDataStore.GetDataStore<DtaNadtil>() != null && this.localDataStore.GetDataStore<DtaNadtil>().Reservations != null &&
                             this.localDataStore.GetDataStore<DtaNadtil>().Reservations.Count() > 0)
                         {
-                            var reservation = this.localDataStore.GetDataStore<DtaNadtil>().Reservations.ToList().Where(res => res.Category == "1").FirstOrDefault();
+                            var reservation = this.localDataStore.GetDataStore<DtaNadtil>().Reservations.ToList().Where(res => res.OfukuKbn == "1").FirstOrDefault();
                             if (reservation != null)
                             {
                                 var section = GetNADtilSection(wks.KCode, wks.JCode, reservation);
@@ -563,7 +543,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
 
                         if (exTickets != null)
                         {
-                            var exTicket = exTickets.Where(x => x.CNo == wks.CNo).FirstOrDefault();
+                            var exTicket = exTickets.Where(x => x.RosenB == wks.RosenNo).FirstOrDefault();
                             // This state becomes 1 only when the matching ticket has at least one
                             // facility with FoundFlag false. A missing ticket, or one where every
                             // facility was found, gives state 2.
@@ -638,8 +618,6 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
         {
             this.setBottomArea(this._entity);
         }
-        // The consecutive-seat counts are reset for every section, latched or not.
-        this._entity.RouteInformationAreaInfo.ToList().ForEach(x => this.reShopInitRenbanCount(x));
 
 
         // The change-condition button is hidden for desired-processing values 0, 1 and 2, and for
@@ -666,7 +644,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
         // replaced with an empty instance.
         if (this.localDataStore.GetDataStore<DtaScrStt>().StartKbn == TrainDesk)
         {
-            this.SetDtaScrSttEastJpApp();
+            this.SetDtaScrSttDraroLorApp();
             this.localDataStore.SetDataStore(new DtaEastPr());
         }
 

@@ -1,27 +1,10 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Const;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model.BirthDayCheck;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model.Calling;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model.SeatSelection;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Attribute;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Data;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
-using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.DeviceSetting.SPApp_MobileCommInfo;
-using ZALTETOR.SPApp.MOBILE.Common.DataStore.System;
-using ZALTETOR.SPApp.MOBILE.Common.Popup;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-using ZALTETOR.SPApp.MOBILE.Common.View.ShareParts;
-using ZALTETOR.SPApp.MOBILE.Core.Interface;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS105;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS122;
-using ZALTETOR.SPApp.MOBILE.Models.SaleCommonNoPRE;
-using ZALTETOR.SPApp.MOBILE.Models.SPARK_CallingNoPRE;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.COM;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.REQ;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Graphics.Platform;
@@ -30,13 +13,9 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using ColorStatus = ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Data.ColorStatus;
-using DtaScrSttConst = ZALTETOR.SPApp.MOBILE.BusinessCommon.Const.DtaScrSttConst;
-using EquipmentConst = ZALTETOR.SPApp.MOBILE.BusinessCommon.Const.EquipmentConst;
-using ItemsResultEntity = ZALTETOR.SPApp.MOBILE.BusinessCommon.Model.ItemsResultEntity;
-using JusticeSdtiinfo = ZALTETOR.SPApp.MOBILE.Models.DSAJS122.DtaJusticeSdtiinfo.JusticeSdtiinfo;
 // ZALTETOR.SPApp.MOBILE.Models.DSAJS107/EquipmentCommodityPageViewModel.cs
 
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS105;
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
 {
     public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspendOrDelayCautionInfoDialog, ICommonErrorDialog

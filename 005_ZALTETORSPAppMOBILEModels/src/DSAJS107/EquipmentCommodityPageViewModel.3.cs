@@ -1,15 +1,7 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Extension;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Common.Parameters;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-using ZALTETOR.SPApp.MOBILE.Common.Share;
-using ZALTETOR.SPApp.MOBILE.Messages.MBC;
-using ZALTETOR.SPApp.MOBILE.Models.MBC;
-using ZALTETOR.SPApp.ONPRE.Common.API.ApiJson;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTB;
-using ZALTETOR.SPApp.MOBILE.Popup.DSA;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
 

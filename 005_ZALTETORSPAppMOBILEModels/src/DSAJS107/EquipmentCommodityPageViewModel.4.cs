@@ -5,11 +5,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
     using System.Threading.Tasks;
     using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
     using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-    using ZALTETOR.SPApp.MOBILE.Common.LocalDao;
     using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-    using ZALTETOR.SPApp.MOBILE.Common.ResourceString;
-    using ZALTETOR.SPApp.ONPRE.Common.API.Model.COM;
-    using ZALTETOR.SPApp.ONPRE.Common.API.Model.Derived.DTC;
     using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
     using ZXing.Common;
 
@@ -198,23 +194,19 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         }
 
         /// <summary>
-        /// Shows the transport disruption notice built from message MSG000018. Returns true only
-        /// when the user chooses to continue, so callers should stop on false.
+        /// Shows the transport disruption notice when a leg is suspended or delayed. Returns true when
+        /// the notice was shown, so callers stop on true.
         /// </summary>
         private async Task<bool> DisplayAlertYusoShogai()
         {
-            DisplayAlertMessageList displayAlertMessageList = new DisplayAlertMessageList();
-            var editModelContainer = await displayAlertMessageList.EditModelContainer();
-            // The message id is a string constant that must parse as an integer, or
-            // Convert.ToInt32 throws.
-            var displayAlertModel = editModelContainer.GetAsDisplayAlertModel(Convert.ToInt32(MSG00018.MSG000018));
-            var isNoticeContinueProcess = await DialogService.DisplayAlert(displayAlertModel);
-            if (!isNoticeContinueProcess)
+            // 輸送障害の区間を含む場合は案内を表示して処理を止める
+            if (EntScreenData.IsYusoshogai)
             {
-                return false;
+                await Alert_YusoShogaiMode("020111");
+                return true;
             }
 
-            return true;
+            return false;
         }
     }
 }

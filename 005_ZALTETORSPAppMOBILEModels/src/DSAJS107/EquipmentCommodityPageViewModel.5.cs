@@ -3,7 +3,6 @@ using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
-using ZALTETOR.SPApp.MOBILE.Common.ErrorLog;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;

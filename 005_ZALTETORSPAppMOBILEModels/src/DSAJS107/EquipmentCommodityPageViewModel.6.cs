@@ -1,28 +1,11 @@
-using ZALTETOR.SPApp.AppSystem;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model.RequestParam;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model.ResponseParam;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Util;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-using ZALTETOR.SPApp.MOBILE.Common.Util;
 using Mopups.Pages;
 using Mopups.Services;
-using static ZALTETOR.SPApp.MOBILE.Models.DSAJS040.RouteListPageViewModel;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.VNM4406;
-using ZALTETOR.SPApp.ONPRE.Common.Util;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Event;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Util.dataStore;
-using Microsoft.Maui.Controls.StyleSheets.Extensions;
-using RekishiriyoMenumei;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model.ApiResult;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.RPU;
 using System.Numerics;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.JERA;
-using DSA_UI_SMT_STypes;
-using DSA_UI_RAP_Shared;
 using Microsoft.Maui.ApplicationModel;
 using WakuInfo = ZALTETOR.SPApp.MOBILE.Models.DSAJS107.RouteInformationAreaEntity.FacilityInfo.WakuInfo;
 

@@ -2,7 +2,6 @@ using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTB;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
 

@@ -1,20 +1,12 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Http;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Common.Configuration;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaDSAJS107;
-using ZALTETOR.SPApp.MOBILE.Common.Environment;
-using ZALTETOR.SPApp.MOBILE.Common.Logs;
-using ZALTETOR.SPApp.MOBILE.Common.Regex;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
-using ZALTETOR.SPApp.MOBILE.Resources.Strings;
 using Mopups.Services;
 using System.Collections.Generic;
 using System.Linq;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTB.DtbDSAJS106;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
 
@@ -117,7 +109,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
     /// </summary>
     /// <param name="entity">Entity</param>
     /// <param name="funcType">funcType</param>
-    private void ShowDiscountProductView(EquipmentCommodityPageEntity entity, int funcType)
+    private void ShowDiscountProductView(EquipmentCommodityPageEntity entity, int funcType = FUNC_TYPE_NONE)
     {
         // Only standard-seat routes take part. The check stops at the first route that needs a
         // discount area but cannot build one.

@@ -131,6 +131,18 @@ public class VacantSeatDataType : INotifyPropertyChanged
         }
     }
 
+    private string _wakuKbn;
+    /// <summary>枠区分（きっぷ種別）</summary>
+    public string WakuKbn
+    {
+        get => _wakuKbn;
+        set
+        {
+            _wakuKbn = value;
+            OnPropertyChanged();
+        }
+    }
+
     private string _kiwariKubun;
     public string KiwariKubun
     {

@@ -121,7 +121,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             if (localDataStore.GetDataStore<DtaScrStt>().AdditionalTicketsFlg == "1")
             {
                 // 副画面のために、値を保持
-                SetScrSttBeforeTransitionTo112();
+                SetScrSttBeforeTransitionTo112(CLICKED_BUTTON_NEXT_TRAIN_OR_DECIDE);
 
                 // 172へ遷移
                 MoveTo172();
@@ -133,7 +133,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             if (JudgeTransitionConfirmationDisp())
             {
                 // 副画面のために、値を保持
-                SetScrSttBeforeTransitionTo112();
+                SetScrSttBeforeTransitionTo112(CLICKED_BUTTON_NEXT_TRAIN_OR_DECIDE);
 
                 // 遷移確認表示
                 TransitionConfirmationDisp(qRTicketExists);
@@ -874,7 +874,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             if (dtaSTMap != null && dtaSTMap.SeatMaps != null && dtaSTMap.SeatMaps.Length != 0 && dtaSTMap.SeatMaps[0].SeatmapFuka != "1")
             {
                 //・DtaSTMap.aDtaStmp.座席指定形態＝ソ
-                if (dtaSTMap.SeatMaps[0].ZasekiKeishiki == EnumToString(eZasekiKeishiki.Sookashi))
+                if (dtaSTMap.SeatMaps[0].ZasekiKeishiki == EnumProccessor.EnumToString(eZasekiKeishiki.SpecialFourSeats))
                 {
                     dtaPageEnt.IsVisbleBoxSeatGuide = true;
                     dtaPageEnt.strBoxSeatGuide = str_Guidance_DSAJS108_2;

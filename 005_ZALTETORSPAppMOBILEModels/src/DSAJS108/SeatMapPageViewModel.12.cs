@@ -1,37 +1,25 @@
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
-using ZALTETOR.SPApp.MOBILE.Common.Resources;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
-using ZALTETOR.SPApp.MOBILE.Common.Utility;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Common.Base.ErrorProcessing;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.CLS;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.ErrorLog;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.UserSettings;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.AppLocalData;
-using ZALTETOR.SPApp.MOBILE.Common.DataStore.AppStatusData;
 using Mopups.Services;
 using Mopups.Pages;
-using static ZALTETOR.SPApp.MOBILE.Common.Utility.CommFunction;
-using ZALTETOR.SPApp.MOBILE.Common.Const;
-using ZALTETOR.SPApp.MOBILE.Common.Controls.Popups.DateTimePicker;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS104;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS105;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Utility;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
 using System.Linq;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS109;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS112;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.Request;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS167;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS172;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS203;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS264;
 
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS105;
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 {
     public partial class SeatMapPageViewModel : BusinessViewModel

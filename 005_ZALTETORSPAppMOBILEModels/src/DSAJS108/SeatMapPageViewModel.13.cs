@@ -1,7 +1,6 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Enum;
 
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 

@@ -1,11 +1,5 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Contract;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.Common.Control.SPAction;
-using ZALTETOR.SPApp.MOBILE.Common.CoreConstants;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
-using ZALTETOR.SPApp.MOBILE.Common.Logging;
-using ZALTETOR.SPApp.MOBILE.CommonDSA;
-using ZALTETOR.SPApp.MOBILE.CommonDSA.Formats;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using System;
 using System.Collections.Generic;

@@ -1,6 +1,5 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.Common.Common;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using Microsoft.Maui.Controls;
 using System.Linq;

@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ZALTETOR.SPApp.MOBILE.Common.Classes;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Models;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Adapter.DR;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Enum;
 using ZALTETOR.SPApp.MOBILE.Common;
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 {

@@ -5,32 +5,22 @@ using System.Linq;
 #region 3rd party Using Directives.
 #endregion
 #region  Dependent .Net assembly Using Directives.
-using ZALTETOR.SPApp.MOBILE.Common.Const;
-using ZALTETOR.SPApp.MOBILE.Common.Interface;
 using ZALTETOR.SPApp.MOBILE.Common.Message;
-using ZALTETOR.SPApp.MOBILE.Common.Storage.Log;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Dialog;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 #endregion
 
 #region Application Using Directives.
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS106;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
-using ZALTETOR.SPApp.MOBILE.Views.DSAJS108;
-using ZALTETOR.SPApp.MOBILE.Controls;
 
-using ZALTETOR.SPApp.MOBILE.SA108Class;
 
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.MOBILE.Common.Storage.SqLite;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.XMLFileSearch;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.XMLFile;
 
 using Microsoft.Maui.Graphics;
 #endregion
 
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS106;
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 {
     /// <summary>

@@ -1,15 +1,9 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.Common;
-using ZALTETOR.SPApp.MOBILE.Common.Cmn024;
-using ZALTETOR.SPApp.MOBILE.Common.Cmn025;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.Enums;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.Net;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.Net.Base;
 using System.Collections.Generic;
 using System.Linq;
-using static ZALTETOR.SPApp.MOBILE.Common.AdditionalClass;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 {

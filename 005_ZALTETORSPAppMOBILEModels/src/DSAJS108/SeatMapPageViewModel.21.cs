@@ -2,7 +2,6 @@ using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub;
 using ZALTETOR.SPApp.ONPRE.Common.API;
-using ZALTETOR.SPApp.ONPRE.Common.API.ConstsReferences;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 using System;
@@ -378,7 +377,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 {
                     // Pass reservations always lead to DSAJS112 and skip the next-screen rules.
                     if (localDataStore.GetDataStore<DtaScrStt>().ReservationKbn ==
-                        EnumProccessor.EnumToString<eReservationKbn>(eReservationKbn.PASS))
+                        EnumProccessor.EnumToString<eReservationKbn>(eReservationKbn.EarlyReservation))
                     {
                         operationLog.NextScreenName = gCommonConst.SCREEN_ID_DSAJS112;
                     }

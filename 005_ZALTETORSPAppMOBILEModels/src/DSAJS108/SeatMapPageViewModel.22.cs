@@ -8,10 +8,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108;
 
 public partial class SeatMapPageViewModel : ZALTETOR.SPApp.MOBILE.BusinessCommon.Model.BusinessViewModel
 {
-	private List<SelectedSeats> selected;
-
-	public SeatMapPageEntity EntScreenData { get; set; }
-
 	/// <summary>
 	/// Builds or extends the stored seat-request data from the search result, one route per
 	/// direction and one section per line number.

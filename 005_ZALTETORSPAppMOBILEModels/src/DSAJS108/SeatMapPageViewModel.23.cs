@@ -1,8 +1,5 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Business;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Common.Share;
-using ZALTETOR.SPApp.MOBILE.Common.Share.Mopup;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using Microsoft.Maui.Controls;
 

@@ -17,7 +17,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             PHRsltSection phrsltSec = new PHRsltSection();
             // Round-trip kind 着往路開始終了駅 reads the round-trip result, and any other kind reads the
             // one-way result; only the first path is used.
-            phrsltSec = localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == eRoundTripClassification.着往路開始終了駅.EnumToString()
+            phrsltSec = localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == eRoundTripClassification.RoundTripReturn.EnumToString()
                         ?
                             localDataStore.GetDataStore<DtaRTRslt>().Rtrslt.Paths[0].Sections.FirstOrDefault(x => x.SectionNumber == nowRosenNo)
                         :

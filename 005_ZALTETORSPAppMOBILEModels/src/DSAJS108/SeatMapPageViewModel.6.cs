@@ -26,7 +26,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             {
                 // For a vacancy inquiry the counts come from the one-way list; otherwise the train
                 // list's nullable counts are used, with a missing count taken as 0.
-                if (localDataStore.GetDataStore<DtaScrStt>().ReservationKbn == eReservationKbn.空席照会.EnumToString())
+                if (localDataStore.GetDataStore<DtaScrStt>().ReservationKbn == eReservationKbn.EarlyReservation.EnumToString())
                 {
                     var dataList = localDataStore.GetDataStore<DtaObSokiTrList>().ObSokiTrList;
                     return dataList.Adult + dataList.Child;

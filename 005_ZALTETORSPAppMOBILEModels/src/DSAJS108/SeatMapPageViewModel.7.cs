@@ -4,7 +4,6 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.Common;
-using ZALTETOR.SPApp.MOBILE.Models.Common;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 

@@ -1,15 +1,10 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub;
-using ZALTETOR.SPApp.MOBILE.Common.Constants;
-using ZALTETOR.SPApp.MOBILE.Common.Helper;
-using ZALTETOR.SPApp.MOBILE.Common.Models;
-using ZALTETOR.SPApp.MOBILE.Common.Resources.Languages;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using Microsoft.Maui.Controls.Shapes;
 using Mopups.Services;
 using SkiaSharp;
-using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Model.HttpClientComm;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 {

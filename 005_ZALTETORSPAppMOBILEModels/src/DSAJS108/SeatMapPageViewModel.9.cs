@@ -3,22 +3,15 @@ using System.Collections.Generic;
 using System.Linq;
 using Microsoft.Maui.Controls.Shapes;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.Models.Popup;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Logic;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using Microsoft.Maui.Graphics;
-using static ZALTETOR.SPApp.MOBILE.Models.DSAJS109.AssignSeatPageViewModel;
 using Microsoft.Maui.Layouts;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
 using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Constant;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.PsngrListInq;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Const.APIRequestParamFmt;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui;
 using Microsoft.Extensions.Primitives;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS032;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.TkiCauKken.MblRctj.TntKnj;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 {

@@ -1,43 +1,24 @@
 using CommunityToolkit.Maui.Core;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Mon;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Common.EventHandle;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.Common.Message;
-using ZALTETOR.SPApp.MOBILE.DataAccess.Db.Model.M;
-using ZALTETOR.SPApp.MOBILE.DataAccess.EntityFramework.M;
-using ZALTETOR.SPApp.ONPRE.Common.API.Mon.Http;
-using ZALTETOR.SPApp.ONPRE.Common.API.Mon.Http.Post;
-using ZALTETOR.SPApp.ONPRE.Common.API.Mon.Http.Post.Request;
-using ZALTETOR.SPApp.ONPRE.Common.API.Mon.Http.Post.Response;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DSA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTM;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.Enum;
 using Microsoft.EntityFrameworkCore;
 using Mop = Mopups;
 using System;
 using System.Collections.Generic;
-using static ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaRSRuteAfter;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controls;
-using static ZALTETOR.SPApp.ONPRE.Common.API.Model.Enum.ApiEnum;
-using ZALTETOR.SPApp.MOBILE.BusinessHomes.DSAJS103;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Mon.Comm.Ble.External.FeliCaNode;
-using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Mon.Comm.Ble.External.FeliCaNode.FeliCaConst;
-using static ZALTETOR.SPApp.ONPRE.Common.API.Model.DAT.DatSftchk;
-using ZALTETOR.SPApp.MOBILE.BusinessReservationS.DSAJS105;
 using static ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaRPRute;
-using ZALTETOR.SPApp.MOBILE.BusinessPurchaseS.DSAJS127;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DAT;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTD;
 using static ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaRCSeat;
 using System.Runtime.CompilerServices;
 #region ツール未考慮点
-using static ZALTETOR.SPApp.ONPRE.Common.API.Web.Apis.TrainRESU10120;// RSRSLT追加向け仮対応
 #endregion
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.Enum;
+using static ZALTETOR.SPApp.ONPRE.Common.API.Model.Enum.ApiEnum;
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 {
     /// <summary>

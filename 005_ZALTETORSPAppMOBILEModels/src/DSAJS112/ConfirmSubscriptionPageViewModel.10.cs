@@ -2,13 +2,8 @@ using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.CommunicationData.ZE002;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.CommunicationData.ZE007;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.CommunicationData.RS112;
-using ZALTETOR.SPApp.ONPRE.Common.API.UtilityClass.Logger;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using Newtonsoft.Json;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Define;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
 {

@@ -1,12 +1,9 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Common;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Interface;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
 using System.Collections.Generic;
 using System.Linq;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTR;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
 {

@@ -1,16 +1,8 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Connection;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Database;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Product;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Resources.Messages;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Constant;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Validation;
-using ZALTETOR.SPApp.MOBILE.Common.Constants;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
 using System.Linq;
-using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Connection.KeybioRequest;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
 {
@@ -138,8 +130,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                     // UketsukeBangoKanrenInfoArray must have at least one entry.
                     yoyakuInfo.UkeNo = dtaSokiRsRst.UketsukeBangoKanrenInfoArray[0].UkeNo;
                     break;
-                case ViewPageType.ChangeReservation:
-                case ViewPageType.ChangeReservationConfirm:
+                case ViewPageType.EarlyRideChangeDatetimeZawariBefore:
+                case ViewPageType.EarlyRideChangeDatetimeZawariAfter:
+                case ViewPageType.EarlyRideChangeSeatZawariAfter:
                     DtaSokiRsChgRst dtaSokiRsChgRst = this.localDataStore.GetDataStore<DtaSokiRsChgRst>();
                     yoyakuInfo.PnrReference = dtaSokiRsChgRst.YoyakuKanrenInfo.PnrRef;
                     yoyakuInfo.YoyakuJyunNo = dtaSokiRsChgRst.YoyakuKanrenInfo.YoyakujyunNo;
@@ -249,7 +242,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             // when there is none.
             int? CheckDateRoundTripKbn(string item)
             {
-                return dtaNadtil.Reservations.Where(x => x.OfukuKbn == item).FirstOrDefault()?.RosenNo;
+                return dtaNadtil.Reservations.Where(x => x.OfukuKbn == item).FirstOrDefault()?.Sections?.FirstOrDefault()?.RosenNo;
             }
 
             // Any other OperationMode falls through and leaves RosenNo and RoundTripKbn unchanged;

@@ -4,14 +4,8 @@ using System.Linq;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.ViewDB.DataAccess.AppDataSetServiceManager;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.ViewDB.DataAccess.BusinessRule;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
-using ZALTETOR.SPApp.MOBILE.Common.DTO;
 using ZALTETOR.SPApp.MOBILE.Common.Forms.CustomControls.CustomCalendar;
-using ZALTETOR.SPApp.MOBILE.Common.Forms.CustomControls.CustomListView;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS309;
-using ZALTETOR.SPApp.ONPRE.Common.API.Client;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112;
@@ -248,7 +242,7 @@ public partial class ConfirmSubscriptionPageViewModel :BusinessViewModel
                     selectRideDate.Select((x) => (x.StringToDateTime().Date))
                     );
                 var dayRelation = localDataBase.GetDataTable<Daterelation>();
-                var dayInfo = GetSettingDayInfoAction(selectRideDate, dayRelation);
+                var dayInfo = GetSettingDayInfoAction(selectRideDate.Select((x) => (x.StringToDateTime().Date)), dayRelation);
 
                 sectionData.MonthInfoList = CustomCalendarFunction.CreateMonthInfoList(
                     startEndDate.Item1, startEndDate.Item2, dayInfo

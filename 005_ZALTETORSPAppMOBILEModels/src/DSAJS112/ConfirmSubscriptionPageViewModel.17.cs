@@ -2,7 +2,6 @@ using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using System.Collections.Generic;
 using System.Collections.ObjectModel;
 using System.Linq;
-using NotifyTaskCompletion = ZALTETOR.SPApp.MOBILE.BusinessCommon.BContext.NotifyTaskCompletion;
 using System.Runtime;
 using System.Transactions;
 using ZALTETOR.SPApp.MOBILE.Common;

@@ -1,13 +1,8 @@
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Service;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common;
-using ZALTETOR.SPApp.MOBILE.Common.Variable;
-using ZALTETOR.SPApp.MOBILE.Models.DCAKMCM18;
-using ZALTETOR.SPApp.MOBILE.Views.DSAJS112;
-using ZALTETOR.SPApp.ONPRE.Common.Util.Extensions;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112;
 

@@ -1,21 +1,16 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Paging;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Paging.Contents;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Registry;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.Enum;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.LowFare;
 using System.Collections.ObjectModel;
 using System.Linq;
 using System.Threading.Tasks;
 
-using CommonEnum = ZALTETOR.SPApp.ONPRE.Common.API.Model.Enum;
 
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.Enum;
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112;
 
 public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
@@ -516,7 +511,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
 
                             var shimachiNightTime = Functions.GetNightAvailableTime(appSettings).EndTime;
                             result = Functions.BusinessRelatedDateCalculation(datetimeOfUse, PastOrFutureFlag.Past, 1) == gyomuDate
-                                && sysTime > shimachiNightTime;
+                                && sysTime > shimachiNightTime.TimeOfDay;
                             break;
                     }
                     break;

@@ -7,24 +7,14 @@ using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
-using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.CommonSetting;
-using ZALTETOR.SPApp.MOBILE.Common.ColorSetting;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
-using ZALTETOR.SPApp.MOBILE.Common.Resource;
-using ZALTETOR.SPApp.MOBILE.Common.Constant;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.ErrorMsg;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub;
 using System.Windows.Input;
-using static ZALTETOR.SPApp.MOBILE.Models.DSAJS112.CouponHelper;
-using static ZALTETOR.SPApp.MOBILE.Models.DSAJS112.DtaPHPriceEditHelper;
-using SPAppConst = ZALTETOR.SPApp.MOBILE.Common.Constant.ConstantShare;
-using SPAppConstJS112 = ZALTETOR.SPApp.MOBILE.Common.Constant.ConstantJS112;
 using Constant = ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Constant;
-using ConstantAPI = ZALTETOR.SPApp.ONPRE.Common.API.Model.Constant;
-using LoginSub = ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub.LoginSub;
 using System.Collections.Generic;
 using System.Linq;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
 
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
@@ -76,7 +66,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
 
 		//大都無料券取得情報
         readonly string[] DtuSdfvrtOtokyuNoPropertyNameList =
-            [nameof(DtuSdfvrt.OtokyuNo), nameof(DtuSdfvrt.OtokyuNo1), nameof(DtuSdfvrt.OtokyuNo2), nameof(DtuSdfvrt.OtokyuNo3), nameof(DtuSdfvrt.OtokyuNo4), nameof(DtuSdfvrt.OtokyuNo5)];
+            [nameof(FavoriteData.OtokyuNo), nameof(FavoriteData.OtokyuNo1), nameof(FavoriteData.OtokyuNo2), nameof(FavoriteData.OtokyuNo3), nameof(FavoriteData.OtokyuNo4), nameof(FavoriteData.OtokyuNo5)];
         
         /// <summary>
         ///    購入希望タブタップコマンドを取得／設定する

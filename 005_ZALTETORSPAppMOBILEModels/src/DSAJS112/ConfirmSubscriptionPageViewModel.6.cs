@@ -4,7 +4,6 @@ using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS105;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS108;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS113;
@@ -15,6 +14,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
 
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS105;
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
 {
     /// <summary>

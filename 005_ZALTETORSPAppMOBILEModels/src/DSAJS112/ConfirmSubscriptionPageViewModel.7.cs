@@ -91,7 +91,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
                         // NA代行取得マッピング
                         var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
                         // 使用中の支払情報
-                        var payment = dtaNadtil.Payments?.FirstOrDefault(x => x.IsUsed == ZALTETOR.SPApp.MOBILE.Models.Enums.Is_Use.Use);
+                        var payment = dtaNadtil.Payments?.FirstOrDefault(x => x.KiboNo == dtaNadtil.KiboNo);
 
                         // 決済結果.受付番号 = R列車Load情報.受付番号関連情報[0].受付番号
                         receipt.UkeNo = dtaRLInfo.ReceiptInfo?[0]?.ReceiptNumber;

@@ -1,4 +1,3 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Service;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
@@ -8,10 +7,7 @@ using Newtonsoft.Json;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Device;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Resources.LocalizedEachComponnent;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Util;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112;
 

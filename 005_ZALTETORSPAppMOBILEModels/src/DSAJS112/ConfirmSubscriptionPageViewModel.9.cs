@@ -2,8 +2,7 @@ using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
-using ZALTETOR.SPApp.MOBILE.Common.Model;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DSAIS11;
+using NumOfPassengers = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.NumOfPassengers;
 using System.Collections.Generic;
 using System.Linq;
 

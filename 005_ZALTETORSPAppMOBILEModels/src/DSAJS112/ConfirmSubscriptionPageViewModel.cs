@@ -1,8 +1,5 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.Common.Common.Classes;
-using ZALTETOR.SPApp.MOBILE.Common.Common.Classes.AIN011;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
-using ZALTETOR.SPApp.MOBILE.Common.Common.Classes.Util;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
 {
@@ -1160,7 +1157,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
         /// <summary>
         /// 画面状態タイプ
         /// </summary>
-        private ViewPageType _viewPageType;
         #endregion
 
         #region JS112_エンティティ参照
@@ -1168,7 +1164,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
         /// Screen data entity read and written by this view model. It is the single reference all
         /// parts of the class share.
         /// </summary>
-        private ConfirmSubscriptionPageEntity _entScreenData;
         #endregion
     }
 }

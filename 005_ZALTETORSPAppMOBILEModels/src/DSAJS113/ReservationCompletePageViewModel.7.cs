@@ -5,6 +5,7 @@ using ZALTETOR.SPApp.MOBILE.Common.Log;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
+using NumOfPassengers = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.NumOfPassengers;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
 {
@@ -281,7 +282,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
                         // Each selected date is compared with the reservation's date of use
                         // formatted as yyyyMMdd, so the comma-separated dates must use that format
                         // to find a match; only the first matching reservation is used.
-                        dtaTAMiltReservation = dtaTAMilt.Reservations.Where(i => (Share.Functions.StringToDateTime(i.DateTimeOfUse)).ToString("yyyyMMdd") == date).FirstOrDefault();
+                        dtaTAMiltReservation = dtaTAMilt.Reservations.Where(i => (Functions.StringToDateTime(i.DateTimeOfUse)).ToString("yyyyMMdd") == date).FirstOrDefault();
                     }
                     // A date with no matching reservation, or with an empty JiukeNo, adds no
                     // entry, so the list can be shorter than the number of dates.
@@ -560,27 +561,27 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
 
             if (!string.IsNullOrEmpty(favoriteData.Idi))
             {
-                listIdiKbn.Add(Share.Functions.Toint(favoriteData.IdiKbn));
+                listIdiKbn.Add(Functions.Toint(favoriteData.IdiKbn));
             }
             if (!string.IsNullOrEmpty(favoriteData.Idi1))
             {
-                listIdiKbn.Add(Share.Functions.Toint(favoriteData.IdiKbn1));
+                listIdiKbn.Add(Functions.Toint(favoriteData.IdiKbn1));
             }
             if (!string.IsNullOrEmpty(favoriteData.Idi2))
             {
-                listIdiKbn.Add(Share.Functions.Toint(favoriteData.IdiKbn2));
+                listIdiKbn.Add(Functions.Toint(favoriteData.IdiKbn2));
             }
             if (!string.IsNullOrEmpty(favoriteData.Idi3))
             {
-                listIdiKbn.Add(Share.Functions.Toint(favoriteData.IdiKbn3));
+                listIdiKbn.Add(Functions.Toint(favoriteData.IdiKbn3));
             }
             if (!string.IsNullOrEmpty(favoriteData.Idi4))
             {
-                listIdiKbn.Add(Share.Functions.Toint(favoriteData.IdiKbn4));
+                listIdiKbn.Add(Functions.Toint(favoriteData.IdiKbn4));
             }
             if (!string.IsNullOrEmpty(favoriteData.Idi5))
             {
-                listIdiKbn.Add(Share.Functions.Toint(favoriteData.IdiKbn5));
+                listIdiKbn.Add(Functions.Toint(favoriteData.IdiKbn5));
             }
 
             return listIdiKbn;
@@ -597,27 +598,27 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
 
             if (!string.IsNullOrEmpty(dtaBaifst.IccardNum))
             {
-                listIdi.Add(Share.Functions.Toint(dtaBaifst.IdiKbn));
+                listIdi.Add(Functions.Toint(dtaBaifst.IdiKbn));
             }
             if (!string.IsNullOrEmpty(dtaBaifst.IccardNum1))
             {
-                listIdi.Add(Share.Functions.Toint(dtaBaifst.IdiKbn1));
+                listIdi.Add(Functions.Toint(dtaBaifst.IdiKbn1));
             }
             if (!string.IsNullOrEmpty(dtaBaifst.IccardNum2))
             {
-                listIdi.Add(Share.Functions.Toint(dtaBaifst.IdiKbn2));
+                listIdi.Add(Functions.Toint(dtaBaifst.IdiKbn2));
             }
             if (!string.IsNullOrEmpty(dtaBaifst.IccardNum3))
             {
-                listIdi.Add(Share.Functions.Toint(dtaBaifst.IdiKbn3));
+                listIdi.Add(Functions.Toint(dtaBaifst.IdiKbn3));
             }
             if (!string.IsNullOrEmpty(dtaBaifst.IccardNum4))
             {
-                listIdi.Add(Share.Functions.Toint(dtaBaifst.IdiKbn4));
+                listIdi.Add(Functions.Toint(dtaBaifst.IdiKbn4));
             }
             if (!string.IsNullOrEmpty(dtaBaifst.IccardNum5))
             {
-                listIdi.Add(Share.Functions.Toint(dtaBaifst.IdiKbn5));
+                listIdi.Add(Functions.Toint(dtaBaifst.IdiKbn5));
             }
 
             return listIdi;

@@ -3,6 +3,8 @@ using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
+using Reservation = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU.Reservation;
+using NumOfPassengers = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU.NumOfPassengers;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
 {

@@ -12,6 +12,13 @@ using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTD;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GoogleAnalytics;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.ExternalLinkage.Event;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
+using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
+using ZALTETOR.SPApp.MOBILE.Common.PopUp;
+using ZALTETOR.SPApp.MOBILE.Common.Services;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
+using Mopups.Services;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
 {
@@ -1309,6 +1316,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
         #region コンストラクタ・初期化
 
         /// <summary>
+        /// 連携アプリで共有するボタン押下（共有テンプレートのボタンが使う）
+        /// </summary>
+        public System.Windows.Input.ICommand ShareCommand { get; private set; }
+
+        /// <summary>
         /// コンストラクタ
         /// </summary>
         /// <param name="navigationService">画面遷移サービス</param>
@@ -1325,6 +1337,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
             AddCommandFunctionTableBtn(EVENT_PARAMETER_BTN_CONFIRM, ExecButtonFunction(OnConfirmClicked));
             AddCommandFunctionTableBtn(EVENT_PARAMETER_BTN_BACK_TO_HOME, ExecButtonFunction(OnBackToHomeClicked));
             AddCommandFunctionTableBtn(EVENT_PARAMETER_LINK_GO_TO_NEXT_PROCESS, ExecButtonFunction(OnNextProcessPageLinkClicked));
+            ShareCommand = new Command<ApInformation>(async (arg) => await OnShareClicked(arg));
 
             // 画面処理・コールバック
             AddCommandFunctionTable(EVENT_PARAM_FIRST_CALL_BUSINESS_DATE, EventCallBusinessDateProcessing);
@@ -1734,6 +1747,26 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
         }
 
         /// <summary>
+        /// 連携アプリで共有するボタン押下時処理
+        /// </summary>
+        private async Task OnShareClicked(ApInformation arg)
+        {
+            //0.5秒以内の連続押下を防止する
+            if (!IsExecuteCommand(nameof(OnShareClicked), 0.5))
+            {
+                return;
+            }
+            SetDtuComown();
+            // 連携先のアプリが見つからない場合はエラーを表示する
+            if (Functions.RouteSharedApplicationInformation(localDataBase.GetDataTable<Daterelation>(), localDataStore.GetDataStore<DtuComown>(), arg.CoopPgKey) == 0)
+            {
+                var errMsg = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018089");
+                PopUpAlertDlog dialog = new PopUpAlertDlog(null, errMsg, TEXT_CLOSE_DIALOG, null, ShowSystemAlertDialog);
+                await MopupService.Instance.PushAsync(dialog);
+            }
+        }
+
+        /// <summary>
         /// お気に入りに登録するボタン押下時処理（AI-802 お気に入り情報登録）
         /// </summary>
         private async Task OnFavoriteClicked()
@@ -1828,6 +1861,95 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
         {
             PopUpAlertDlog dialog = new PopUpAlertDlog(null, msg, "OK", async () => await GoTo005(), ShowSystemAlertDialog);
             await MopupService.Instance.PushAsync(dialog);
+        }
+
+        #endregion
+
+        #region 予約種別の判定
+
+        /// <summary>
+        /// 早期予約（通常申込）か
+        /// </summary>
+        private bool IsSokiYoyuakuNormal()
+        {
+            DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
+            return dtaScrStt.BusinessKbn == BUSINESS_KBN_1 && dtaScrStt.ReservationKbn == "3" && dtaScrStt.OperationMode == OPERATION_MODE_1;
+        }
+
+        /// <summary>
+        /// 早期予約の乗車日変更（座席割引公開前）か
+        /// </summary>
+        private bool IsSokiYoyuakuChgRideBfrSeatDiscountOfDate()
+        {
+            return IsSokiYoyakuChgRide("1") && !IsZawarikokai();
+        }
+
+        /// <summary>
+        /// 早期予約の乗車日変更（座席割引公開後）か
+        /// </summary>
+        private bool IsSokiYoyuakuChgRideAftSeatDiscountOfDate()
+        {
+            return IsSokiYoyakuChgRide("1") && IsZawarikokai();
+        }
+
+        /// <summary>
+        /// 早期予約の座席変更（座席割引公開後）か
+        /// </summary>
+        private bool IsSokiYoyuakuChgRideAftSeatDiscountOfSeat()
+        {
+            return IsSokiYoyakuChgRide("2") && IsZawarikokai();
+        }
+
+        /// <summary>
+        /// 払戻しか（早期予約以外）
+        /// </summary>
+        private bool IsRefund()
+        {
+            DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
+            return dtaScrStt.BusinessKbn == BUSINESS_KBN_5 && dtaScrStt.ReservationKbn != "3";
+        }
+
+        /// <summary>
+        /// 早期予約の払戻しか
+        /// </summary>
+        private bool IsRefundSokiYoyaku()
+        {
+            DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
+            return dtaScrStt.BusinessKbn == BUSINESS_KBN_5 && dtaScrStt.ReservationKbn == "3";
+        }
+
+        /// <summary>
+        /// 早期予約変更結果に座席情報が無いか
+        /// </summary>
+        private bool IsSeatInfoArrayNullJudge()
+        {
+            var strainInfos = localDataStore.GetDataStore<DtaSokiRsChgRst>().KoteiTaniInfo?.SectionInfo?.StrainInfoArray;
+            return strainInfos == null || strainInfos.All(x => x.ZasekiInfoArray == null);
+        }
+
+        /// <summary>
+        /// 早期予約の乗車変更（1：乗車日変更、2：座席変更）か
+        /// </summary>
+        private bool IsSokiYoyakuChgRide(string aJoshahenkoKbn)
+        {
+            DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
+            return dtaScrStt.ReservationKbn == "3" && dtaScrStt.OperationMode == OPERATION_MODE_5 && dtaScrStt.JoshahenkoKbn == aJoshahenkoKbn;
+        }
+
+        /// <summary>
+        /// 座席割引が公開済みか（予約詳細の座割公開フラグ）
+        /// </summary>
+        private bool IsZawarikokai()
+        {
+            return localDataStore.GetDataStore<DtaNadtil>().ZawarikokaiFlg.GetValueOrDefault();
+        }
+
+        /// <summary>
+        /// Google Analyticsへ予約完了のイベントを送信する
+        /// </summary>
+        private void SendGoogleAnalyticsEvent()
+        {
+            _ = _iGoogleAnalyticsService?.ReserveEventAsync();
         }
 
         #endregion

@@ -1,16 +1,8 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Common.Result;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Request;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.SeatStock;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using SPApp.MOBILE.Common.Constant;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS167;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Lib;
-using SPApp.MOBILE.Common.Communication;
-using SPApp.MOBILE.Common.Communication.Lib;
-using ZALTETOR.SPApp.MOBILE.Common.Utility;
 using System.Runtime.InteropServices.JavaScript;
 using Microsoft.Maui.Controls;
 

@@ -1,24 +1,14 @@
 using CommunityToolkit.Maui.Core.Extensions;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.BusinessAccessor;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.BusinessLogic;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.EnumProccessor;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Log;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Log.CustomExceptions;
 using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.Const;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DDB;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.Base;
 using Microsoft.EntityFrameworkCore.Metadata.Internal;
 using Mopups.Services;
 using System.Collections.Generic;
 using System.Linq;
-using EnumSeatType = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.EnumSeatType;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.GoogleAnalytics;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 {

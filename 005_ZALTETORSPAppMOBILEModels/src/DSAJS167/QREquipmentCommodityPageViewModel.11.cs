@@ -3,19 +3,14 @@ using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using System;
 using System.Linq;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.View;
-using ZALTETOR.SPApp.MOBILE.Common.Enum;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.SwitchBusinessPage;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.ViewModels;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-using ZALTETOR.SPApp.MOBILE.Common.Common;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
 
 

@@ -1,14 +1,10 @@
 using System.Linq;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Utils;
-using ZALTETOR.SPApp.MOBILE.Common.Common;
 using ZALTETOR.SPApp.MOBILE.Common.DB;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-using ZALTETOR.SPApp.MOBILE.Common.Util;
 using ZALTETOR.SPApp.ONPRE.Common.API;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.Local;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Layouts;
 

@@ -1,29 +1,10 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.DTA;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Helpers;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-using ZALTETOR.SPApp.MOBILE.Models.Factory;
-using ZALTETOR.SPApp.MOBILE.Resources.Strings;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using MobileEntity = ZALTETOR.SPApp.MOBILE.Models.Entity.DSACM001;
-using ZALTETOR.SPApp.MOBILE.Models.Entity.DSAJS167;
-using ZALTETOR.SPApp.MOBILE.Models.Helpers;
-using ZALTETOR.SPApp.MOBILE.Models.Interface.DSAJS167;
-using ZALTETOR.SPApp.MOBILE.Models.PopUp.DSACM001;
-using ZALTETOR.SPApp.MOBILE.Services;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.APIModel.ACM001_QR219.Args;
 using Newtonsoft.Json;
-using static ZALTETOR.SPApp.MOBILE.Common.Enums.EnumMethod;
-using static ZALTETOR.SPApp.MOBILE.Models.Const.ZALTETORConst;
 using ParameterEntity = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.APIModel.DSACM001_QR200.Result;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.APIModel;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Resources.Strings;
-using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Helpers.StringExtensions;
-using ZALTETOR.SPApp.MOBILE.Helpers;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Popup;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167;
 

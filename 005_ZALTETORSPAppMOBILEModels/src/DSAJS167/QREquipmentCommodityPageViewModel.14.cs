@@ -4,14 +4,9 @@ using System.Linq;
 using System.Runtime.CompilerServices;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Common.Control;
-using ZALTETOR.SPApp.MOBILE.Common.Logic;
-using ZALTETOR.SPApp.MOBILE.Common.Model;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
-using ZALTETOR.SPApp.ONPRE.Common.Rule.Miv;
-using ZALTETOR.SPApp.ONPRE.Common.Rule.Model;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 {
@@ -281,7 +276,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 if (InnerData.tickets.Where(x => x.RosenB <= section.RosenNo
                             && section.RosenNo <= x.RosennE).Count() == 0)
                 {
-                    base.SetDtaScrSttTransitionParent();
+                    this.SetDtaScrSttTransitionParent();
 
                     localDataStore.SetDataStore<DtaTRList>(new DtaTRList());
                     localDataStore.SetDataStore<DtaItems>(new DtaItems());
@@ -326,7 +321,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
         /// </summary>
         private void GoToWebForSectionChange()
         {
-            base.SetDtaScrSttTransitionParent();
+            this.SetDtaScrSttTransitionParent();
         
             localDataStore.SetDataStore<DtaTRList>(new DtaTRList());
             localDataStore.SetDataStore<DtaItems>(new DtaItems());
@@ -446,7 +441,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
         /// </summary>
         private void JudgeMobileAppNoAvailable2()
         {
-            base.SetDtaScrSttTransitionParent();
+            this.SetDtaScrSttTransitionParent();
 
             localDataStore.SetDataStore<DtaTRList>(new DtaTRList());
             localDataStore.SetDataStore<DtaItems>(new DtaItems());

@@ -1,13 +1,7 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Common.Extension;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-using ZALTETOR.SPApp.MOBILE.Common.ScreenResourceNameRetriever;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
-using ZALTETOR.SPApp.MOBILE.Common.Tools;
-using ZALTETOR.SPApp.MOBILE.Common.ViewModelInterface;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DCS;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DSK;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
 using Microsoft.Maui.ApplicationModel;

@@ -2,14 +2,12 @@ using System.Collections.ObjectModel;
 using CommunityToolkit.Maui.Core;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Util;
 using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
 using ZXing.Common;
-using CommonPopUpDialog = ZALTETOR.SPApp.MOBILE.Common.PopUp.CommonPopUpDialog;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 {

@@ -1,5 +1,4 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.EntDefine;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
+﻿using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
@@ -600,14 +599,14 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
                 var routeInformationAreaInfo = this.CalculateTotalWaribikiPrice(selectedRouteList.ToList());
                 // The included ticket price is only updated when the fee total is not zero; when
                 // both ticket prices are zero it is cleared.
-                if (routeInformationAreaInfo.totalFee != 0)
+                if (routeInformationAreaInfo.totalPrice != 0)
                 {
                     _entity.IncludeTicketPrice = _qrTicketPriceNum == 0 && _qrTicketPriceReturnNum == 0 ?
                         null : (_qrTicketPriceNum + _qrTicketPriceReturnNum).ToString("#,###円");
                 }
                 // The total shows "-円" when everything is zero; otherwise it is the fee plus both
                 // ticket prices, for example 12000 + 3000 + 3000 shown as "18,000円".
-                _entity.TextForTotalAmountLable = routeInformationAreaInfo.totalFee == 0 && _qrTicketPriceNum == 0 && _qrTicketPriceReturnNum == 0 ? "-円" : (routeInformationAreaInfo.totalFee + _qrTicketPriceNum + _qrTicketPriceReturnNum).ToString("#,###円");
+                _entity.TextForTotalAmountLable = routeInformationAreaInfo.totalPrice == 0 && _qrTicketPriceNum == 0 && _qrTicketPriceReturnNum == 0 ? "-円" : (routeInformationAreaInfo.totalPrice + _qrTicketPriceNum + _qrTicketPriceReturnNum).ToString("#,###円");
 
                 // The selected option keeps its check state; every other option in the list is
                 // unchecked.

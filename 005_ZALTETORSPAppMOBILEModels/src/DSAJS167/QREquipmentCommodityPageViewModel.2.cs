@@ -1,15 +1,12 @@
-using CommunityToolkit.Maui.Core.Extensions;
+﻿using CommunityToolkit.Maui.Core.Extensions;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
-using ZALTETOR.SPApp.MOBILE.Common.Define;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS105;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS108;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS105;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS110;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS169;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS171;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 using Microsoft.Maui.ApplicationModel;
@@ -19,7 +16,6 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
-using static ZALTETOR.SPApp.MOBILE.Common.Base.FooterClass;
 using static ZALTETOR.SPApp.MOBILE.Common.PopUp.PopUpAlertDlog;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
@@ -284,8 +280,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 					"ご注意事項",
 					commentMessage,
 					"OK",
-					buttonAction: null,
-					loadedAction: ShowSystemAlertDialog);
+					null,
+					ShowSystemAlertDialog);
 				MopupService.Instance.PushAsync(message);
 			}
 

@@ -1,23 +1,12 @@
 using System;
 using System.Linq;
-using AuthUserListService.Common.API.Models;
-using ZALTETOR.SPApp.MOBILE.AuthUserData;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Entities.BCP08;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Entities.Common;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Exceptions;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.AuthUserData;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.Master;
 using Microsoft.Maui.Controls.PlatformConfiguration;
 using Microsoft.Maui.Graphics;
-using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Entities.Common.WeekdaysHolidaysClassificationInfoEntity.DataModelInfo;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Api;
-using AuthUserData.Model.DT_ATD;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS018;
 using System.Runtime.CompilerServices;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167

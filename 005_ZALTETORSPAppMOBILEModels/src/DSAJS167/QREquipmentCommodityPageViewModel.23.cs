@@ -4,13 +4,9 @@ using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-using ZALTETOR.SPApp.MOBILE.Common.Share;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using Mopups.Services;
-using static ZALTETOR.SPApp.MOBILE.Common.Share.Constants;
 using Microsoft.EntityFrameworkCore;
-using ZALTETOR.SPApp.MOBILE.Models.DSDMS006;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Exceptions;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 {
@@ -27,7 +23,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             // return-trip value below, so one must exist for this mode before this method is
             // called.
             var data = this.localDataBase.GetDataTable<Lastsearchcond>().Where(item => item.Opmode == localDataStore.GetDataStore<DtaScrStt>().OperationMode).FirstOrDefault();
-            dtaPHCond.RoundTripType = EnumProccessor.EnumToString(eRoundTripType.ROUND_TRIP);
+            dtaPHCond.RoundTripType = EnumProccessor.EnumToString(eRoundTripType.RoundTripReturn);
             dtaPHCond.JousyaTimeOfUse = data.Joshadayh + data.Joshatimeh;
             // For the return trip the stations are swapped: the saved arrival station becomes the
             // boarding station (J) and the saved departure station becomes the alighting station

@@ -2,70 +2,27 @@ using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Graphics;
 using Microsoft.Maui.Storage;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Interface.Repository;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.View.Interface;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
-using ZALTETOR.SPApp.MOBILE.Common.Manager;
-using ZALTETOR.SPApp.ONPRE.Common.API.Common.Extensions;
-using ZALTETOR.SPApp.ONPRE.Common.API.IcCard;
-using ZALTETOR.SPApp.MOBILE.Common.FunctionInterface;
-using static ZALTETOR.SPApp.ONPRE.Common.API.Query.DLT;
-using ZALTETOR.SPApp.MOBILE.ResourcesIcCard;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-using CommunityToolkit.Maui.Core.Primitives;
-using ZALTETOR.SPApp.ONPRE.Common.API.Common.Enum;
-using ZALTETOR.SPApp.MOBILE.Common.API.Model.DLT;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DLT;
-using ZALTETOR.SPApp.MOBILE.Common.Repository;
-using ZALTETOR.SPApp.MOBILE.Common.Implementation.Repository;
-using ZALTETOR.SPApp.MOBILE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Parameter.DTA.RequestMessage;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.MOBILE.Common.API.Model.DTA.RecReq;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Constraint;
-using ZALTETOR.SPApp.MOBILE.Common.Parameter.Implementation.Message;
-using ZALTETOR.SPApp.ONPRE.Common.API.Parameter.DTA.ResponseMessage;
 using SkiaSharp;
-using BarcodeScanner.Mobile;
 using Mopups.Services;
 using Microsoft.Identity.Client;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.Enum;
 using ZALTETOR.SPApp.MOBILE.Common;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Interface.CheckLogic;
-using ZALTETOR.SPApp.ONPRE.Common.API.Common.Config;
-using ZALTETOR.SPApp.MOBILE.Common.Utilitys;
-using ZALTETOR.SPApp.MOBILE.Common.Implementation.MANA;
-using ZALTETOR.SPApp.MOBILE.Common.Parameter.Database.Response;
 using System;
-using ZALTETOR.SPApp.MOBILE.Common.Common;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Utility;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.ViewModel.Common;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS167;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.MENU;
-using BusinessCommon;
 using System.Linq;
 using Microsoft.EntityFrameworkCore;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Constraint.NativeNumeric;
-using ZALTETOR.SPApp.MOBILE.Common.DatabaseAccess.Entity;
-using ZALTETOR.SPApp.MOBILE.BusDel.ClsInDirectory;
-using ZALTETOR.SPApp.MOBILE.ResourcesStrings;
-using ZALTETOR.SPApp.MOBILE.Common.DatabaseAccess;
 using Microsoft.Extensions.Logging;
-using ZALTETOR.SPApp.MOBILE.Models.DSACB102;
-using ZALTETOR.SPApp.MOBILE.Common.Manager.Database;
-using ZALTETOR.SPApp.MOBILE.Common.Implementation.Repository.OnlineService;
-using ZALTETOR.SPApp.MOBILE.Common.FunctionClass;
-using ZALTETOR.SPApp.MOBILE.Common.API.Model.TickManage;
-using ZALTETOR.SPApp.MOBILE.Common.API.Model.Common;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 {
     /// <summary>
     /// Class to manage QREquipmentCommodityPageViewModel
     /// </summary>
-    public partial class QREquipmentCommodityPageViewModel : Model.BusinessViewModel, ISuspendOrDelayCautionInfoDialog, ICommonErrorDialog
+    public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISuspendOrDelayCautionInfoDialog, ICommonErrorDialog
 
     {
         #region Create Item(First call)

@@ -1,4 +1,4 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
+﻿using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
@@ -420,33 +420,33 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
             {
                 operationLog.Param07 = arrList[0].RosenTrainName;
                 var arrEquipType = GetSelectedEquipmentType(arrList[0]);
-                operationLog.Param08 = EquipmentTypeToIrohaString(arrEquipType.equipType, arrEquipType.isReturn);
+                operationLog.Param08 = EquipmentTypeToIrohaString(arrEquipType.equipmentType, arrEquipType.isOfficeSeat);
 
                 if (aEventIndex == 1 || aEventIndex == 2)
-                    operationLog.Param09 = EquipmentTypeToNameString(arrEquipType.equipType,
+                    operationLog.Param09 = EquipmentTypeToNameString(arrEquipType.equipmentType,
                         GetSelectedShortNameForPercent(arrList[0]),
-                        arrEquipType.isReturn);
+                        arrEquipType.isOfficeSeat);
 
                 if (arrList.Count() >= 2)
                 {
                     arrEquipType = GetSelectedEquipmentType(arrList[1]);
                     operationLog.Param10 = arrList[1].RosenTrainName;
-                    operationLog.Param11 = EquipmentTypeToIrohaString(arrEquipType.equipType, arrEquipType.isReturn);
+                    operationLog.Param11 = EquipmentTypeToIrohaString(arrEquipType.equipmentType, arrEquipType.isOfficeSeat);
                     if (aEventIndex == 1 || aEventIndex == 2)
-                        operationLog.Param12 = EquipmentTypeToNameString(arrEquipType.equipType,
+                        operationLog.Param12 = EquipmentTypeToNameString(arrEquipType.equipmentType,
                             GetSelectedShortNameForPercent(arrList[1]),
-                            arrEquipType.isReturn);
+                            arrEquipType.isOfficeSeat);
                 }
 
                 if (arrList.Count() >= 3)
                 {
                     arrEquipType = GetSelectedEquipmentType(arrList[2]);
                     operationLog.Param13 = arrList[2].RosenTrainName;
-                    operationLog.Param14 = EquipmentTypeToIrohaString(arrEquipType.equipType, arrEquipType.isReturn);
+                    operationLog.Param14 = EquipmentTypeToIrohaString(arrEquipType.equipmentType, arrEquipType.isOfficeSeat);
                     if (aEventIndex == 1 || aEventIndex == 2)
-                        operationLog.Param15 = EquipmentTypeToNameString(arrEquipType.equipType,
+                        operationLog.Param15 = EquipmentTypeToNameString(arrEquipType.equipmentType,
                             GetSelectedShortNameForPercent(arrList[2]),
-                            arrEquipType.isReturn);
+                            arrEquipType.isOfficeSeat);
                 }
 
                 // Up to three discount ticket labels go into Param17 to Param19; any extra tickets

@@ -1,21 +1,10 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.IrohaParser.Parsers;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Manager;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.ScreenTransition;
-using ZALTETOR.SPApp.MOBILE.Common.Config;
-using ZALTETOR.SPApp.MOBILE.Common.Const;
 using ZALTETOR.SPApp.MOBILE.Common.DB;
-using ZALTETOR.SPApp.MOBILE.Common.DB.FR;
-using ZALTETOR.SPApp.MOBILE.Common.DB.SP;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
-using ZALTETOR.SPApp.MOBILE.Common.Share;
-using ZALTETOR.SPApp.MOBILE.Common.UniqueId;
 using ZALTETOR.SPApp.ONPRE.Common.API;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DK;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.Extension;
 using Microsoft.EntityFrameworkCore;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167 {

@@ -1,9 +1,4 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Common.Attributes;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Common.HttpRequesting;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Common.HttpRequesting.BFF.Responses;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Editor;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Editor.QrCodeTicket;
+﻿using ZALTETOR.SPApp.MOBILE.BusinessCommon;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Func;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
@@ -19,7 +14,6 @@ using System.Diagnostics.CodeAnalysis;
 using System.Linq;
 using System.Text.Json;
 using System.Threading.Tasks;
-using static ZALTETOR.SPApp.ONPRE.Common.Const.StateCode;
 using Layout = Microsoft.Maui.Controls.Layout;
 using View = Microsoft.Maui.Controls.View;
 
@@ -33,7 +27,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
         /// <summary>
         /// 画面の初期表示処理
         /// </summary>
-        private async Task InitializeAsync()
+        private async Task CallBackShowCalculate()
         {
             // Both lists are reset before any early return, so a failed check leaves the screen
             // with empty sections and tickets rather than data from an earlier visit.
@@ -172,7 +166,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018168"),
                         MessageIdGeneratorCode(),
                         "ホーム画面に戻る",
-                        BackFromConfirmationHome);
+                        1);
                     return;
                 }
             }
@@ -190,10 +184,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 // ryo counts the sections that have facilities and picks which of the three
                 // seat-type fields to read when a ticket spans two route numbers.
                 var ryo = 0;
-                // aaa is true only when every discount-area route has facility_renzoku equal to 2;
-                // an empty discount area also gives true, because All is true on an empty set.
-                var aaa = _entity.RouteInformationAreaInfo.Where(x => x.DiscountAreaFlag)
-                            .All(_ => _.RosenStyleContents.facility_renzoku == 2);
+                // aaa is true only when there is no discount-area route (no route carries a
+                // continuous-facility style here).
+                var aaa = !_entity.RouteInformationAreaInfo.Any(x => x.DiscountAreaFlag);
                 foreach (var column in InnerData.sections.Where(x => x.Facilities != null).ToList())
                 {
                     var row = new
@@ -216,7 +209,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         if (facSyb.viewSection.LatchFlag && !facSyb.viewSection.ReservedFlag)
                         {
                             var dtaitem = selectedNADtilData.ExTickets?
-                                .FirstOrDefault(_ => _.RosenNo == row.item.RosenNo);
+                                .FirstOrDefault(_ => _.RosenB <= row.item.RosenNo && row.item.RosenNo <= _.RosennE);
                             if (dtaitem is not null)
                             {
                                 // When the end route minus the start route is 2, the section's
@@ -271,11 +264,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             var incidental = selectedNADtilData.Sections?
                                 .FirstOrDefault(_ => _.RosenNo == facSyb.viewSection.RosenNo)?
                                 .Facilities?
-                                .FirstOrDefault(_ => _.Shubetu == facSyb.seShubetu)?
+                                .FirstOrDefault(_ => _.SeShubetu == facSyb.seShubetu)?
                                 .Incidental;
                             // Train-desk items are matched only against the train-desk variants;
                             // the Aza and Free checks below apply in both cases.
-                            if (incidental == StateCode.TrainDesk)
+                            if (incidental == TrainDesk)
                             {
                                 if (facSyb.viewSection.HazaTrainDeskFacility?.WakuForHorizontal?.seShubetu == facSyb.seShubetu)
                                 {
@@ -339,7 +332,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                     {
                                         case "3":
                                             facSyb.viewSection.RosenIsSelected = true;
-                                            if (vacancyListData.Incidental == StateCode.TrainDesk)
+                                            if (vacancyListData.Incidental == TrainDesk)
                                             {
                                                 OperationSelectedFacility(facSyb.viewSection.HazaTrainDeskFacility, vacancyListData.KikakuCode, _entity);
                                                 OperationUnselectedFacility(facSyb.viewSection.HazaFacility);
@@ -357,7 +350,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                             break;
                                         case "1":
                                             facSyb.viewSection.RosenIsSelected = true;
-                                            if (vacancyListData.Incidental == StateCode.TrainDesk)
+                                            if (vacancyListData.Incidental == TrainDesk)
                                             {
                                                 OperationSelectedFacility(facSyb.viewSection.RozaTrainDeskFacility, vacancyListData.KikakuCode, _entity);
                                                 OperationUnselectedFacility(facSyb.viewSection.RozaFacility);
@@ -405,7 +398,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                 var dtaitem = new
                                 {
                                     dtaitem = selectedNADtilData.ExTickets?
-                                                .FirstOrDefault(_ => _.RosenNo == row.item.RosenNo)
+                                                .FirstOrDefault(_ => _.RosenB <= row.item.RosenNo && row.item.RosenNo <= _.RosennE)
                                                 .ExFacilities?.FirstOrDefault()
                                 };
 
@@ -415,7 +408,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                 if (_entity.RouteInformationAreaInfo.Where(x => x.DiscountAreaFlag).Count() != 3
                                     || _entity.RouteInformationAreaInfo.Where(x => x.DiscountAreaFlag).Count(x => x.Discounts?.ViewDisCountBindingContext is not null) != 0)
                                 {
-                                    ShowDiscountProductView(_entity);
+                                    ShowDiscountProductView(_entity, 0);
                                 }
                                 // A missing RyoKiwariKbn is read as "0" before it is used to find
                                 // the matching discount row.
@@ -425,7 +418,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                 }
                                 var vacateArea = _entity.RouteInformationAreaInfo.Where(_ => _.DiscountAreaFlag).FirstOrDefault();
                                 var vdc = vacateArea?.Discounts?.ViewDisCountBindingContext?.Where
-                                    (vdc => Select_discount_type1(dtaitem.dtaitem.RyoKiwariKbn) || Select_discount_type2(dtaitem.dtaitem.RyoKiwariKbn)).FirstOrDefault();
+                                    (vdc => vdc.KiwariKubun == dtaitem.dtaitem.RyoKiwariKbn).FirstOrDefault();
                                 if (vdc != null)
                                 {
                                     vdc.CheckFlag = true;
@@ -469,7 +462,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             if ((dtaScrStt.SelectOtokyuSyoKbn == "1"
                             || dtaScrStt.SelectOtokyuSyoKbn == "2")
                             && dtaScrStt.OtokyuSyoKbnSelectInfos != null
-                            && dtaScrStt.OtokyuSyoKbnSelectInfos.Count(_ => _.RowNo == cnt.OsolRows.RowNo) > 0)
+                            && dtaScrStt.OtokyuSyoKbnSelectInfos.Count(_ => _.OrderHope == (string.IsNullOrEmpty(dtaScrStt.OrderHope) ? "1" : dtaScrStt.OrderHope)) > 0)
                             {
                                 disabled = true;
                             }
@@ -483,7 +476,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         {
                             if (string.IsNullOrEmpty(dtaScrStt.OrderHope) || dtaScrStt.OrderHope == "1")
                             {
-                                if (dtaScrStt.OtokyuSyoKbnSelectInfos is not null && dtaScrStt.OtokyuSyoKbnSelectInfos.Count(_ => _.RowNo == cnt.OsolRows.RowNo) > 0)
+                                if (dtaScrStt.OtokyuSyoKbnSelectInfos is not null && dtaScrStt.OtokyuSyoKbnSelectInfos.Count(_ => _.OrderHope == (string.IsNullOrEmpty(dtaScrStt.OrderHope) ? "1" : dtaScrStt.OrderHope)) > 0)
                                 {
                                     disabled = true;
                                 }
@@ -499,7 +492,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             }
                             else if (dtaScrStt.OrderHope == "2")
                             {
-                                if (dtaScrStt.OtokyuSyoKbnSelectInfos is not null && dtaScrStt.OtokyuSyoKbnSelectInfos.Count(_ => _.RowNo == cnt.OsolRows.RowNo) > 0)
+                                if (dtaScrStt.OtokyuSyoKbnSelectInfos is not null && dtaScrStt.OtokyuSyoKbnSelectInfos.Count(_ => _.OrderHope == (string.IsNullOrEmpty(dtaScrStt.OrderHope) ? "1" : dtaScrStt.OrderHope)) > 0)
                                 {
                                     disabled = true;
                                 }
@@ -515,7 +508,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             }
                             else if (dtaScrStt.OrderHope == "3")
                             {
-                                if (dtaScrStt.OtokyuSyoKbnSelectInfos is not null && dtaScrStt.OtokyuSyoKbnSelectInfos.Count(_ => _.RowNo == cnt.OsolRows.RowNo) > 0)
+                                if (dtaScrStt.OtokyuSyoKbnSelectInfos is not null && dtaScrStt.OtokyuSyoKbnSelectInfos.Count(_ => _.OrderHope == (string.IsNullOrEmpty(dtaScrStt.OrderHope) ? "1" : dtaScrStt.OrderHope)) > 0)
                                 {
                                     disabled = true;
                                 }
@@ -619,7 +612,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                 && localDataStore.GetDataStore<DtaNadtil>().Reservations.Count() != 0)
                             {
                                 var msg = localDataStore.GetDataStore<DtaNadtil>().Reservations.ToList()
-                                    .Where(_ => _.Section != null).FirstOrDefault();
+                                    .Where(_ => _.Sections != null).FirstOrDefault();
                                 if (msg != null)
                                 {
                                     var nADtilSection = GetNADtilSection(cnt.KCode, cnt.JCode, msg);
@@ -669,11 +662,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
                             if (tmp_dtaExTickets != null)
                             {
-                                var dtaexTicket = tmp_dtaExTickets.Where(x => x.RosenNo == cnt.RosenNo)
+                                var dtaexTicket = tmp_dtaExTickets.Where(x => x.RosenB <= cnt.RosenNo && cnt.RosenNo <= x.RosennE)
                                 .FirstOrDefault();
 
                                 if (dtaexTicket != null
-                                    && dtaexTicket.ExFacilities.Where(_ => SelectFacsyb(_.SeSyubetu1) || SelectFacsyb(_.SeSyubetu2) || SelectFacsyb(_.SeSyubetu3)).Count() != 0)
+                                    && dtaexTicket.ExFacilities.Where(_ => IsInKikaku(_)).Count() != 0)
                                 {
                                     tktkbn = 1;
                                 }
@@ -714,7 +707,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             }
                             else if (kbn == 0)
                             {
-                                ViewModelSelfEvent(StateCode.ERROR_ALL_PRODUCTS_DISABLE_INIT);
+                                ViewModelSelfEvent(ERROR_ALL_PRODUCTS_DISABLE_INIT);
                                 return;
                             }
 
@@ -742,14 +735,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             {
                 SetBottomArea(_entity);
             }
-
-            _entity.RouteInformationAreaInfo.ToList().ForEach(_ =>
-            {
-                // A route without colour data shows the default grey.
-                _.RosenColorStandby = string.IsNullOrEmpty(_.ColorData) ?
-                DefaultColor.DefaultColorCodeGray_182_1 :
-                HexColor2Hex.CssColor2HexCheck(_.ColorData);
-            });
 
             // The change-condition button is hidden for desired processing "0" to "2", round-trip
             // type "3", or a change after use has started.
@@ -788,7 +773,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 {
                     // First() throws if Paths is present but empty; the null-conditional only
                     // guards against a null Paths.
-                    if (localDataStore.GetDataStore<DtaOBRslt>().Obrslt.Paths?.First().Comment == StateCode.ANSWER_COMMENT_21)
+                    if (localDataStore.GetDataStore<DtaOBRslt>().Obrslt.Paths?.First().Comment == ANSWER_COMMENT_21)
                     {
                         // ご希望の予約はお取りできません。
                         message = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018136");

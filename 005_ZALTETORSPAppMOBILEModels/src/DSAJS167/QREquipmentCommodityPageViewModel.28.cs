@@ -1,7 +1,6 @@
 using System.Collections.Generic;  
 using System.Text.Json;   
 using System.Runtime.CompilerServices;
-using ZALTETOR.SPApp.MOBILE.Common.Resources;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
@@ -9,7 +8,6 @@ using ZALTETOR.SPApp.MOBILE.Common.PopUp;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
 using ZALTETOR.SPApp.MOBILE.Common;
-using ZALTETOR.SPApp.MOBILE.Common.DataStore.Common;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 {

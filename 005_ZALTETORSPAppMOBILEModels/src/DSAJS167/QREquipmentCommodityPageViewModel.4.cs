@@ -1,27 +1,16 @@
 using System.Threading.Tasks;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Function;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Logic;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Request;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Validate;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.MST;
-using ZALTETOR.SPApp.ONPRE.Common.API.Parameter.Request;
-using ZALTETOR.SPApp.ONPRE.Common.API.Parameter.Request.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Parameter.Response;
-using ZALTETOR.SPApp.ONPRE.Common.API.Parameter.Response.DTA;
 using Mopups.Services;
 using Newtonsoft.Json;
 using System;
 using System.Linq;
-using ZALTETOR.SPApp.MOBILE.Common.FenberioCommon;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Communication;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167;
 

@@ -2,17 +2,14 @@ using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
 using System.Collections.ObjectModel;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-using ZALTETOR.SPApp.MOBILE.Common.Ext;
 using System.Resources;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.QRRouteInformationAreaEntity;
 using Newtonsoft.Json;
-using ZALTETOR.SPApp.MOBILE.Common.Util;
 using System.Linq;
 using System.Collections.Generic;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
+using static ZALTETOR.SPApp.MOBILE.Models.DSAJS167.QRRouteInformationAreaEntity;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
-using ZALTETOR.SPApp.MOBILE.Common.Constants;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 {

@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Linq;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
@@ -419,7 +419,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             // With no discount price, the outbound trip shows "-円" and any other trip shows just
             // the ticket fares. For example, 1200 + 0 gives "1,200円". Because of the "#,###"
             // format, a zero sum gives "円" alone.
-            if (price.price == 0 )
+            if (price.totalPrice == 0 )
             {
                 if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "2")
                 {
@@ -438,23 +438,23 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     // For example, price 500 plus fares 1200 and 1000 gives "2,700円".
                     if (!localDataStore.GetDataStore<DtaTRList>().KaishiFlg.GetValueOrDefault())
                     {
-                        screenData.TextForTotalAmountLable = $"{price.price:#,###円}";
+                        screenData.TextForTotalAmountLable = $"{price.totalPrice:#,###円}";
                     }
                     else
                     {
-                        screenData.TextForTotalAmountLable = $"{price.price + _qrTicketPriceNum + _qrTicketPriceReturnNum:#,###円}";
+                        screenData.TextForTotalAmountLable = $"{price.totalPrice + _qrTicketPriceNum + _qrTicketPriceReturnNum:#,###円}";
                     }
                 }
                 else
                 {
-                    screenData.TextForTotalAmountLable = $"{price.price + _qrTicketPriceNum + _qrTicketPriceReturnNum:#,###円}";
+                    screenData.TextForTotalAmountLable = $"{price.totalPrice + _qrTicketPriceNum + _qrTicketPriceReturnNum:#,###円}";
                 }
             }
             
             if (screenData.RouteInformationAreaInfo.Any(x => x.StrainSkbt == "1") && localDataStore.GetDataStore<DtaPHCond>().TicketOnlyFlg == false)
             {
                 // A point total of zero is shown as an empty string rather than "0".
-                screenData.TotalScheduledPoints = price.scheduledPoints.ToString() == "0" ? string.Empty : price.scheduledPoints.ToString();
+                screenData.TotalScheduledPoints = price.totalGetPoint.ToString() == "0" ? string.Empty : price.totalGetPoint.ToString();
                 if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "2")
                 {
                     if (!localDataStore.GetDataStore<DtaTRList>().KaishiFlg.GetValueOrDefault())

@@ -2,13 +2,9 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics.CodeAnalysis;
 using System.Linq;
-using ZALTETOR.SPApp.MOBILE.Common.Enum;
-using ZALTETOR.SPApp.MOBILE.Common.Magnet2AppConstants;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Utils;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using Mopups.Services;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-using ZALTETOR.SPApp.MOBILE.Common.Views.Common;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 {

@@ -1,29 +1,13 @@
 using ZALTETOR.SPApp.MOBILE.Common;
-using ZALTETOR.SPApp.MOBILE.Common.DB.SelectorWrapper;
-using ZALTETOR.SPApp.MOBILE.Common.Logic.Info;
-using ZALTETOR.SPApp.MOBILE.Common.Logic.Kagura.KaguraA;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Data;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.UIComponentEntities;
-using ZALTETOR.SPApp.MOBILE.Common.DB.SelectorWrapper.KaguraA;
-using ZALTETOR.SPApp.MOBILE.Common.Data.SelectorWrapper.KaguraA;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model.SelectorWrapper.KaguraC;
-using ZALTETOR.SPApp.MOBILE.Common.Controls.Filter.Internal;
 using System.Collections.Generic;
 using Microsoft.Maui.Controls;
-using ZALTETOR.SPApp.MOBILE.Common.Data;
 using System;
-using ZALTETOR.SPApp.MOBILE.Consts.Def;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon;
 using System.Linq;
-using ZALTETOR.SPApp.MOBILE.Common.DB.Kagura.KaguraA;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
-using ZALTETOR.SPApp.MOBILE.Common.Control.User;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.StorableValueHandler;
-using ZALTETOR.SPApp.MOBILE.Models.DAHJA008.Entity;
-using ZALTETOR.SPApp.MOBILE.Commons.Converter;
 
 
 // ************************************************************

@@ -1,5 +1,4 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Common.Share;
+﻿using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
 using System.Collections.Generic;
@@ -148,6 +147,12 @@ public class QRRouteInformationAreaEntity : INotifyPropertyChanged
     /// 予約済みフラグ
     /// </summary>
     public bool ReservedFlag { get; set; }
+
+    /// <summary>
+    /// 設備エリアを持つ路線か（いずれかの設備を表示する）
+    /// </summary>
+    public bool FacilityAreaFlag => HazaFacilityIsVisible || HazaTrainDeskFacilityIsVisible || RozaFacilityIsVisible
+        || RozaTrainDeskFacilityIsVisible || AzaFacilityIsVisible || FreeFacilityIsVisible;
 
     /// <summary>
     /// 指定企画コード

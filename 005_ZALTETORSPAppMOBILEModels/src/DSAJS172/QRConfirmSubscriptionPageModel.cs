@@ -1,6 +1,6 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Common.Base.ViewModelBase;
+using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.AppLocalData;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172

@@ -1,9 +1,5 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.UserControlPopup;
-using ZALTETOR.SPApp.MOBILE.Models.Utility;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Service.AzureDataStoreUtility;
-using ZALTETOR.SPApp.ONPRE.Common.API.Service.AzureDataUtility;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 
 #if ANDROID

@@ -1,26 +1,7 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Caller;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Container;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Ekikan;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Extensions;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Handler;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Helper;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Message;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Security;
+﻿using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Stat;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Constants;
-using ZALTETOR.SPApp.MOBILE.Common.Constants.MessageCodes;
-using ZALTETOR.SPApp.MOBILE.Common.Ekikan;
-using ZALTETOR.SPApp.MOBILE.Common.Enums;
-using ZALTETOR.SPApp.MOBILE.Common.Extensions;
-using ZALTETOR.SPApp.MOBILE.Common.Helpers;
-using ZALTETOR.SPApp.MOBILE.Common.Messaging;
 using ZALTETOR.SPApp.MOBILE.Common.Service;
-using ZALTETOR.SPApp.MOBILE.Common.ShareData.Models;
-using ZALTETOR.SPApp.MOBILE.Common.ShareData.State;
-using ZALTETOR.SPApp.MOBILE.Common.String;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
 
@@ -42,6 +23,21 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             /// </summary>
             Amount,
             BonusPoint,
+        }
+
+        /// <summary>
+        /// Web-APIエラーコード（BusinessViewModel.BusinessErrorHandlingProcessの区分）
+        /// </summary>
+        public enum ExceptionCodeEnum
+        {
+            /// <summary>通信タイムアウト</summary>
+            ApiTimeout = -101,
+            /// <summary>高負荷</summary>
+            llHighLoad = -91,
+            /// <summary>高負荷エラー</summary>
+            llHighLoadError = -92,
+            /// <summary>業務エラー（回答区分あり）</summary>
+            ApiError = -1,
         }
     }
 }

@@ -1,33 +1,20 @@
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
-using ZALTETOR.SPApp.MOBILE.DataStore;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.AppUtility;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Business;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Constants;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Constants.SharedResources;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.DataClass;
-using ZALTETOR.SPApp.MOBILE.Common.AppUtility;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Interface;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Common.Types;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS005;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS033;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS105;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS108;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS167;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS172.Share;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS264;
-using ZALTETOR.SPApp.MOBILE.Models.Share;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC.Dsajs172;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
 using Microsoft.Maui.Controls;
 using System;
 using System.Collections.ObjectModel;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS105;
 using System.Linq;
 using System.Threading.Tasks;
 
@@ -42,7 +29,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
         {
             //料金変更でない場合
             ItemTransferToDtaPYDtil1();
-            base.ItemTransferToDtaRARCon1();
+            this.ItemTransferToDtaRARCon1();
             ItemTransferToDtaScrStt15();
             DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
             //予約からの場合
@@ -72,7 +59,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
         private async Task CallBackJudgmentApiProcessForAI422()
         {
             //料金変更の場合
-            base.ItemTransferToDtaScrStt15();
+            this.ItemTransferToDtaScrStt15();
             await CheckMembership();
         }
 
@@ -95,12 +82,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
                     //予約回数が１回の場合
                     if (GetNumberOfReservations() == 1 && !string.IsNullOrEmpty(localDataStore.GetDataStore<DtaBaifst>().OtokyuNo))
                     {
-                        base.ItemTransferToDtaOKKchk();
+                        this.ItemTransferToDtaOKKchk();
                         CallApiCheckOtokyuMenberNumber();
                     }
                     else
                     {
-                        base.ItemTransferToDtaScrStt5();
+                        this.ItemTransferToDtaScrStt5();
                         await NavigateTo111();
                     }
                 }
@@ -122,7 +109,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             // members must be judged "0" before the confirmation view is built.
             if (dtaOKKrst.OtokyuKaiinNos.Any(x => x.HanteiKbn != "0"))
             {
-                base.ItemTransferToDtaScrStt5();
+                this.ItemTransferToDtaScrStt5();
                 await NavigateTo111();
             }
             else
@@ -194,7 +181,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
 
         private void AfterJudgmentApiProcess()
         {
-            base.ItemTransferToDtaScrStt5();
+            this.ItemTransferToDtaScrStt5();
             CreateChildView();
             PerformanceMeasurementDebugWriteLine();
         }
@@ -562,18 +549,18 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
                     await NavigateTo105();
                     break;
                 case 167:
-                   base. ItemTransferToDSAJS167();
+                   this.ItemTransferToDSAJS167();
                     await NavigateTo167();
                     break;
                 case 108:
-                    base.ItemTransferToDSAJS108();
+                    this.ItemTransferToDSAJS108();
                     await NavigateTo108();
                     break;
                 case 102:
                     await NavigateTo102();
                     break;
                 case 201:
-                    base.ItemTransferToCancelClick();
+                    this.ItemTransferToCancelClick();
                     await NavigateTo201();
                     break;
                 // Results 0 and 4 undo the backed-up data store changes, except when this screen
@@ -594,7 +581,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
                     _modelInstance.CallApiCheckOtokyuMenberNumber(SelfCallBackCheckOtokyuMemberNumber);
                     break;
                 case 264:
-                    base.ItemTransferToDSAJS264();
+                    this.ItemTransferToDSAJS264();
                     await NavigateTo264();
                     break;
                 default:

@@ -6,7 +6,6 @@ using CommunityToolkit.Maui.Core;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using CommunityToolkit.Maui.Core.Primitives;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
 using SkiaSharp;
 

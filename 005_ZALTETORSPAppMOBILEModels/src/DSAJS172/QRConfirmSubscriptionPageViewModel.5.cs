@@ -1,10 +1,8 @@
 using CommunityToolkit.Maui.Core;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Resource;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
-using ZALTETOR.SPApp.MOBILE.Common.Environment;
 using ZALTETOR.SPApp.MOBILE.Common.Message;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;

@@ -1,8 +1,4 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.API;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.Common.Extentions;
-using ZALTETOR.SPApp.MOBILE.Common.Models;
-using ZALTETOR.SPApp.MOBILE.Common.Utils;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using System.Collections.Generic;

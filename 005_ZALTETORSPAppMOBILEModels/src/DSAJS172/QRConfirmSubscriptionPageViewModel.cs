@@ -1,25 +1,14 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.CommonSubPages;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Parameters;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
-using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.RuleSetting;
-using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.SubPageSetting;
 using ZALTETOR.SPApp.MOBILE.Common.Message;
-using ZALTETOR.SPApp.MOBILE.Models.Share;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 using Microsoft.Maui.Graphics;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Views.DSAJS172.Parts;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Constants;
-using ZALTETOR.SPApp.MOBILE.Common.Loading;
 using Color = Microsoft.Maui.Graphics.Color;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Views.DSAJS172;
-using ZALTETOR.SPApp.MOBILE.Common.Style.Scale;
-using ZALTETOR.SPApp.MOBILE.Common.Style;
 using Microsoft.Maui.Controls;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
@@ -993,7 +982,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
                         // サーバーシステム日時. 営業系日付部時刻部
                         var serverTime = Functions.StringToTimeSpan(localDataStore.GetDataStore<DtaSVDate>().SvDate.Substring(SUBSTRING_IDX_LENGTH), null);
                         // 会員管理情報取得API.予約情報の利用日時の前日日付を取得
-                        var beforeDayOfJikan = Functions.BusinessRelatedDateCalculation(calcJikan, PastOrFutureFlag.PastDay, 1, 0);
+                        var beforeDayOfJikan = Functions.BusinessRelatedDateCalculation(calcJikan, PastOrFutureFlag.Past, 0, 1);
                         // The deadline error fires only when both hold: the server business date
                         // equals the day before the usage date, and the server time is past the
                         // configured advance-reception deadline. For example, with a deadline span

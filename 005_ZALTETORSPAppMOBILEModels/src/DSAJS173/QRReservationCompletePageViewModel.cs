@@ -26,6 +26,7 @@ using System.Linq;
 using System.Text;
 using System.Threading.Tasks;
 using NumOfPassengers = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU.NumOfPassengers;
+using Reservation = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU.Reservation;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS173
 {
@@ -1716,7 +1717,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS173
             switch (permission)
             {
                 // 許可済
-                case (int)LocationPermissionStatus.Approval:
+                case (int)LocationPermissionStatus.PERMISSION_AUTHORIZED:
                     // Once permission has been granted there is nothing to guide the user to, so a
                     // plain dialog is enough. Rejected and unknown states both lead to the
                     // settings screen.
@@ -1724,7 +1725,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS173
                                             , TEXT_YES_DIALOG);
                     break;
                 // 拒否、不明な場合
-                case (int)LocationPermissionStatus.Rejection:
+                case (int)LocationPermissionStatus.PERMISSION_DENIED:
                 default:
                     // 設定画面への誘導を表示
                     await ShowOSSystemPermissionSettingGuidDisplayAlert(textErrorDialog);
@@ -1749,7 +1750,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS173
             }
 
             // 位置情報の権限状態が「拒否」場合
-            if (permission == (int)LocationPermissionStatus.Rejection)
+            if (permission == (int)LocationPermissionStatus.PERMISSION_DENIED)
             {
                 // The text is joined with a newline only when the location-off message is present.
                 // With neither condition the result is empty.
@@ -1880,7 +1881,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS173
                         title = $"{dtuComown.Reservations.First().Sections.First().TrainMei}{CALENDAR_SLASH}{dtuComown.Reservations.First().Sections.First().DepartEki}{CALENDAR_EKI}{CALENDAR_MIGI}{dtuComown.Reservations.First().Sections.First().ArrivalEki}{CALENDAR_EKI}{CALENDAR_SLASH}";
 
                         // 設備種別が対象外で座席情報が存在する場合、「{号車}号車{番}番{列}席、…」を追加
-                        if (!EnumProccessor.EnumToString(eFacilityType.Seki).Equals(dtuComown.Reservations.First().Sections.First().Facility.SetsubiSbt)
+                        if (!EnumProccessor.EnumToString(eFacilityType.Free).Equals(dtuComown.Reservations.First().Sections.First().Facility.SetsubiSbt)
                             && dtuComown.Reservations.First().Sections.First().Seats != null && dtuComown.Reservations.First().Sections.First().Seats.Any())
                         {
                             // The car number is taken once from the first seat, and every seat is

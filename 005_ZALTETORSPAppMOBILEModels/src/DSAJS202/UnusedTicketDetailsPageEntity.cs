@@ -33,12 +33,12 @@ public class UnusedTicketDetailsPageEntity : INotifyPropertyChanged
     /// <summary>
     /// 予約・受付番号見出し文字列
     /// </summary>
-    public required string ReservationOrReceptionNumText { get; set; }
+    public string ReservationOrReceptionNumText { get; set; }
 
     /// <summary>
     /// お気に入りボタンの文字列
     /// </summary>
-    public required string FavoriteTitle { get; set; }
+    public string FavoriteTitle { get; set; }
 
     /// <summary>
     /// お気に入りボタンの文字色
@@ -53,7 +53,7 @@ public class UnusedTicketDetailsPageEntity : INotifyPropertyChanged
     /// <summary>
     /// お気に入りボタンの文字列
     /// </summary>
-    public required string FavoriteRegistrationText { get; set; }
+    public string FavoriteRegistrationText { get; set; }
 
     /// <summary>
     /// お気に入りボタンが押下可能であるかどうか
@@ -63,7 +63,7 @@ public class UnusedTicketDetailsPageEntity : INotifyPropertyChanged
     /// <summary>
     /// 予約・受付取消ボタンの文字列
     /// </summary>
-    public required string CancelReservationsReceivedAdvanceButtonText { get; set; }
+    public string CancelReservationsReceivedAdvanceButtonText { get; set; }
 
     /// <summary>
     /// タブ1の表示フラグ

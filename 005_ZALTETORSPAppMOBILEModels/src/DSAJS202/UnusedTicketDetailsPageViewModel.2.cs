@@ -16,13 +16,9 @@ using Reservation = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.Reservation;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
 {
-    public class UnusedTicketDetailsPageViewModel : BusinessViewModel
+    public partial class UnusedTicketDetailsPageViewModel : BusinessViewModel
     {
         #region "定数定義"
-        /// <summary>
-        /// PosID 202421(AI-KEY-07)
-        /// </summary>
-        private const int PosID_DSAJS202_Retry_Send_AI_KEY_421 = 202421;
 
         /// <summary>
         /// PosID 申込一覧画面に戻る
@@ -56,59 +52,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
         /// <summary> WebAPIエラーコード（チケットサービス障害） </summary>
         private const int WEBAPI_ERR_TICKET_SERVICE = -1;
 
-        /// <summary>
-        /// 号車文字
-        /// </summary>
-        public const string SEAT_GOSHA = "号車";
-
-        /// <summary>
-        /// 申込一覧画面に戻るボタン文言
-        /// </summary>
-        public const string POPUP_BUTTON_STR_BACK_DSAJS201 = "申込一覧画面に戻る";
-
-        /// <summary>
-        /// 「閉じる」のボタン文言
-        /// </summary>
-        public const string TEXT_CLOSE_DIALOG = "閉じる";
-
-        /// <summary>
-        /// DSAJS104画面に戻る
-        /// </summary>
-        public const int CODE_BACK_TO_BACK_DSAJS104 = 104;
-
-        /// <summary> サーバー営業日付取得処理呼び出し </summary>
-        public const string EVT_CALLBACK_GET_SVDATE_PROCESS = "EVT_CallBackGetSvDateProcess";
-
-        /// <summary> URL暗号化処理呼び出し </summary>
-        public const string EVT_CALLBACK_GET_URL_ENCRYPTION_PROCESS = "EVT_CallBackGetUrlEncryptionProcess";
-
-        /// <summary> 購入履歴一覧取得処理呼び出し </summary>
-        public const string EVT_CALLBACK_PURCHASE_HISTORY_LIST_PROCESS = "EVT_CallBackPurchaseHistoryListProcess";
-
-        /// <summary> 分散インフォ取得処理呼び出し </summary>
-        public const string EVT_CALLBACK_GET_RESERVATION_DETAILS_PROCESS = "EVT_CallBackGetReservationDetailsProcess";
-
-        /// <summary> 画面更新処理呼び出し </summary>
-        public const string EVT_UPDATE_VIEW = "EVT_UpdateView";
-
-        /// <summary> 購入履歴一覧取得処理呼び出し </summary>
-        public const string EVT_CALL_GET_PURCHASE_HISTORY_LIST_PROCESS = "EVT_CallPurchaseHistoryListProcess";
-
-        /// <summary> 装置内アプリお気に入り情報登録処理 </summary>
-        public const string EVT_CALL_DEVICE_APP_FAVORITE_INFO_MAINTE_PROCESS = "EVT_CallDeviceAppFavoriteInfoMainteProcess";
-
-        /// <summary> 払い戻し内容確認画面呼び出し </summary>
-        public const string EVT_JUDGE_REFUND_PROCESS = "JudgeRefundProcess";
-
-        /// <summary> 取消内容確認画面呼び出し </summary>
-        public const string EVT_JUDGE_CANCELLATION_PROCESS = "JudgeCancellationProcess";
-
         #endregion
 
         #region "フィールド"
 
-        /// <summary>記憶No</summary>
-        private int _kiboNo = 0;
 
         #endregion
 
@@ -815,7 +762,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                         for (int i = 0; i < 1; i++)
                         {
                             //座席指定ありの場合
-                            if (eFacilityType.NONE.EnumToString() != dtuComown.Reservations[0].Sections[0].Facility.SetsubiSbt &&
+                            if (eFacilityType.Free.EnumToString() != dtuComown.Reservations[0].Sections[0].Facility.SetsubiSbt &&
                                 dtuComown.Reservations[0].Sections[0].Seats != null &&
                                 dtuComown.Reservations[0].Sections[0].Seats.Length > 0)
                             {

@@ -429,7 +429,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
         /// </summary>
         private async Task EVT_CallDeviceAppFavoriteInfoMainteProcess()
         {
-            ScreenUpDateStartCommunication(_modelInstance, new List<List<String>>() { WebApiIdCollection["AI-802"] }, new Action(CallBackDeviceAppFavoriteInfoMainteProcess));
+            ScreenUpDateStartCommunication(_modelInstance, new List<List<String>>() { Constant.WebApiIdCollection["AI-802"] }, new Action(CallBackDeviceAppFavoriteInfoMainteProcess));
             await Task.Delay(1);
         }
 

@@ -57,7 +57,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                     // transport-change flag. So "1" leads to mode "5" and "2" leads to mode "8",
                     // whatever the flag says. The flag only sets mode "5" when neither kind
                     // matched. If nothing matches, OperationMode keeps its earlier value.
-                    var lChangeableKbn = Functions.CheckChangeable(localDataStore, lDtaNadtilChangeClicked, Functions.GetBusinessDate(localDataStore.GetDataStore<MOBILE.DataStore.Setting.AppSetting.AppSettings>()), _kiboNo, localDataStore.GetDataStore<DtaTAMilt>());
+                    var lChangeableKbn = Functions.CheckChangeable(localDataStore, lDtaNadtilChangeClicked, Functions.GetBusinessDate(localDataStore.GetDataStore<MOBILE.Common.DataStore.Setting.AppSetting.AppSettings>()), _kiboNo, localDataStore.GetDataStore<DtaTAMilt>());
                     if (lChangeableKbn == "1")
                     {
                         lDtaScrStt.OperationMode = "5";
@@ -180,7 +180,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                             || lDtaNadtil.YoyakujtKbn == "3"
                             || lDtaNadtil.YoyakujtKbn == "4")
                         {
-                            lDtaScrStt.PriyoFlg = lDtaNadtil.Payments.FirstOrDefault(x => x.KessaiKbn == PaymentKbn.KESSAI_KBN_STANDARD).PriyoFlg;
+                            lDtaScrStt.PriyoFlg = lDtaNadtil.Payments.FirstOrDefault(x => x.KiboNo == _kiboNo).PriyoFlg;
                         }
                         else
                         {
@@ -197,7 +197,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                             || lDtaNadtil.YoyakujtKbn == "4")
                         {
                             // KessaiFlg is compared with true, so both false and null give "0".
-                            lDtaScrStt.KessaiKbn = lDtaNadtil.Payments.FirstOrDefault(x => x.KessaiKbn == PaymentKbn.KESSAI_KBN_STANDARD).KessaiFlg == true ? "1" : "0";
+                            lDtaScrStt.KessaiKbn = lDtaNadtil.Payments.FirstOrDefault(x => x.KiboNo == _kiboNo).KessaiFlg == true ? "1" : "0";
                         }
                         else
                         {
@@ -207,7 +207,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                             || lDtaNadtil.YoyakujtKbn == "3"
                             || lDtaNadtil.YoyakujtKbn == "4")
                         {
-                            lDtaScrStt.StartUriDay = lDtaNadtil.Payments.FirstOrDefault(x => x.KessaiKbn == PaymentKbn.KESSAI_KBN_STANDARD).StartUriDay;
+                            lDtaScrStt.StartUriDay = lDtaNadtil.Payments.FirstOrDefault(x => x.KiboNo == _kiboNo).StartUriDay;
                         }
                         else
                         {
@@ -285,10 +285,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             // untouched.
             if (localDataStore.GetDataStore<DtaScrStt>().StartKbn == "01")
             {
-                var lDtcNotificationSaveItems = new System.Collections.Generic.List<MOBILE.DB.Table.PushNoticeReadManage>();
+                var lDtcNotificationSaveItems = new System.Collections.Generic.List<MOBILE.Common.DB.Table.PushNoticeReadManage>();
 
                 var lPushnoticeReadManage = localDataBase
-                .GetDataTable<MOBILE.DB.Table.PushNoticeReadManage>()
+                .GetDataTable<MOBILE.Common.DB.Table.PushNoticeReadManage>()
                 .FirstOrDefault(x => x.NotificationInfoId == localDataStore.GetDataStore<DtaScrStt>().PushtrsId
                                 && x.Recno == 0);
 
@@ -300,8 +300,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                     lDtcNotificationSaveItems.Add(lPushnoticeReadManage);
 
                     //テーブル更新
-                    localDataBase.Delete<MOBILE.DB.Table.PushNoticeReadManage>(lDtcNotificationSaveItems);
-                    localDataBase.SetDataTable<MOBILE.DB.Table.PushNoticeReadManage>(lDtcNotificationSaveItems);
+                    localDataBase.Delete<MOBILE.Common.DB.Table.PushNoticeReadManage>(lDtcNotificationSaveItems);
+                    localDataBase.SetDataTable<MOBILE.Common.DB.Table.PushNoticeReadManage>(lDtcNotificationSaveItems);
                 }
             }
         }

@@ -123,8 +123,8 @@ public partial class UnusedTicketDetailsPageViewModel : BusinessViewModel
 		{
 			return false;
 		}
-		DtaApCoLt sharedAppInfoList = Share.Functions.GetPriceAndRouteSharedAppInfoListTest(localDataStore);
-		string settlementStatus = Share.Functions.GetSettlementStatus(localDataStore.GetDataStore<DtaNadtil>(), _kiboNo);
+		DtaApCoLt sharedAppInfoList = Functions.GetPriceAndRouteSharedAppInfoListTest(localDataStore);
+		string settlementStatus = Functions.GetSettlementStatus(localDataStore.GetDataStore<DtaNadtil>(), _kiboNo);
 		// Only settlement status "2" or "3" shows sharing buttons; any other value, including
 		// null, returns false.
 		if (settlementStatus == "2" || settlementStatus == "3")
@@ -204,7 +204,7 @@ public partial class UnusedTicketDetailsPageViewModel : BusinessViewModel
 				CalendarDateEntity calendarDateEntity = new CalendarDateEntity();
 				// DateTimeOfUse must hold at least 8 characters, with the date in its first 8; a
 				// shorter value throws here.
-				calendarDateEntity.RideDate = Share.Functions.EditDateWordingWeekdayHoliday(localDataBase.GetDataTable<Daterelation>(), tAMiltReservation.DateTimeOfUse.Substring(0, 8));
+				calendarDateEntity.RideDate = Functions.EditDateWordingWeekdayHoliday(localDataBase.GetDataTable<Daterelation>(), tAMiltReservation.DateTimeOfUse.Substring(0, 8));
 				// The order of these checks sets precedence. UkeJt "03" wins over any YoyakuJt,
 				// and any YoyakuJt from "01" to "05" wins over the remaining UkeJt values. If no
 				// case matches, RideResultState stays unset.
@@ -249,7 +249,7 @@ public partial class UnusedTicketDetailsPageViewModel : BusinessViewModel
 				// precedence there.
 				if (tAMiltReservation.YoyakuJt == null && tAMiltReservation.UkeJt == "01")
 				{
-					list.Add(Share.Functions.StringToDateTime(tAMiltReservation.DateTimeOfUse, null));
+					list.Add(Functions.StringToDateTime(tAMiltReservation.DateTimeOfUse, null));
 				}
 				TemplatedView item = new TemplatedView
 				{
@@ -275,7 +275,7 @@ public partial class UnusedTicketDetailsPageViewModel : BusinessViewModel
 					}
 					else
 					{
-						dayInfo.IsHoliday = Share.Functions.CheckHoliday(daterelationList, dayInfo.Date.ToString("yyyyMMdd"));
+						dayInfo.IsHoliday = Functions.CheckHoliday(daterelationList, dayInfo.Date.ToString("yyyyMMdd"));
 					}
 				};
 				_entScreenData.MonthInfoList = CustomCalendarFunction.CreateMonthInfoList(minDate, maxDate, setDayInfo, false);
@@ -305,7 +305,7 @@ public partial class UnusedTicketDetailsPageViewModel : BusinessViewModel
 		// This branch applies only to payment kind "1" when the server date is on or before the
 		// first ride date, and never to status "4". It assumes Payments and Reservations each hold
 		// at least one entry.
-		if (dtaNadtil.Payments[0].ShiharaiKbn == "1" && Share.Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate, null).Date <= Share.Functions.StringToDateTime(dtaNadtil.Reservations[0].DateTimeOfUse, null).Date && dtaNadtil.SokiyoyakuStatus != "4")
+		if (dtaNadtil.Payments[0].ShiharaiKbn == "1" && Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate, null).Date <= Functions.StringToDateTime(dtaNadtil.Reservations[0].DateTimeOfUse, null).Date && dtaNadtil.SokiyoyakuStatus != "4")
 		{
 			// If ZawarikokaiFlg is false, no label is returned from this branch and execution
 			// falls through to the status "4" check, which also fails, so the result is empty.

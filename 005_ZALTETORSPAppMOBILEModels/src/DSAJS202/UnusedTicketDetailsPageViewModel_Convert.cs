@@ -173,11 +173,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             var temp1 = dtaNadtil.Reservations[0];
             var temp2 = localDataStore.GetDataStore<DtaRsNoInfo>();
             temp2.PnrRef = dtaNadtil.PnrRef;
-            temp2.YoyakujyunNo = Toint(dtaNadtil.YoyakujyunNo);
+            temp2.YoyakujyunNo = Functions.Toint(dtaNadtil.YoyakujyunNo);
             temp2.YoyakuNo = dtaNadtil.YoyakuNo;
-            temp2.JousyaYy = ToInt(temp1.DateTimeOfUse.Substring(0, 4));
-            temp2.JousyaMm = ToInt(temp1.DateTimeOfUse.Substring(4, 2));
-            temp2.JousyaDd = ToInt(temp1.DateTimeOfUse.Substring(6, 2));
+            temp2.JousyaYy = Functions.ToInt(temp1.DateTimeOfUse.Substring(0, 4));
+            temp2.JousyaMm = Functions.ToInt(temp1.DateTimeOfUse.Substring(4, 2));
+            temp2.JousyaDd = Functions.ToInt(temp1.DateTimeOfUse.Substring(6, 2));
         }
 
         /// <summary>
@@ -303,7 +303,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             if (strPaymentStatus == "0" || strPaymentStatus == "1")
             {
                 unusedTicketDetailsSubscriptionEntity.PaymentExpirationDateIsEnabled = strPaymentStatus == "0" ? true : false;
-                DateTime dateTime = StringToDateTime(aDtaNadtil.Payments.FirstOrDefault(x => x.KiboNo == aDtaNadtil.KiboNo).PaymentDeadline);
+                DateTime dateTime = Functions.StringToDateTime(aDtaNadtil.Payments.FirstOrDefault(x => x.KiboNo == aDtaNadtil.KiboNo).PaymentDeadline);
                 unusedTicketDetailsSubscriptionEntity.PaymentExpirationDateMonth = dateTime.Month.ToString();
                 unusedTicketDetailsSubscriptionEntity.PaymentExpirationDateDay = dateTime.Day.ToString();
                 unusedTicketDetailsSubscriptionEntity.PaymentExpirationDateWeek = DateToDayWeekString(dateTime);

@@ -29,7 +29,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
                                                                                             localDataStore.GetDataStore<DtaNadtil>());
 
             //宿泊オプションの利用中止判定
-            string ryokaAnswerNotAvailableApp = Share.Functions.CheckNotAvailableApp(localDataStore.GetDataStore<DtaNadtil>());
+            string ryokaAnswerNotAvailableApp = Functions.CheckNotAvailableApp(localDataStore.GetDataStore<DtaNadtil>());
 
             // Either the common check or the accommodation-option check returning "1" is enough to
             // treat the ticket as suspended; the state is recorded before returning false.
@@ -85,10 +85,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
                 // 以下の場合：ポップアップ画面を表示しない為終了
                 // 　・使用開始後変更前提連絡推奨を表示してよい時刻ではない
                 // ・現在時刻が使用開始後変更前提連絡推奨を表示する時刻ではない
-                var changeQrTicketTerm = Share.Functions.ToInt(localDataStore.GetDataStore<AppSettings>().GetAppSettingData("ChangeQRticketTerm"));//変更推奨時間
+                var changeQrTicketTerm = Functions.ToInt(localDataStore.GetDataStore<AppSettings>().GetAppSettingData("ChangeQRticketTerm"));//変更推奨時間
                 // The server-supplied date is used as "now" instead of the device clock, so the
                 // comparison follows the server's notion of time.
-                var svdate = Share.Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate); // 現在時刻
+                var svdate = Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate); // 現在時刻
                 var reservation = dtaNadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == "1");//往路予約情報
                 if (reservation == null)
                 {
@@ -97,7 +97,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
                 // If no reservation has OfukuKbn "1" or "2", reservation stays null and
                 // dereferencing DateTimeOfUse throws, so callers rely on every paid QR ticket
                 // having at least one outbound or return leg.
-                var changeableTime = Share.Functions.StringToDateTime(reservation.DateTimeOfUse).AddMinutes(-changeQrTicketTerm);
+                var changeableTime = Functions.StringToDateTime(reservation.DateTimeOfUse).AddMinutes(-changeQrTicketTerm);
                 var qrNinshoKanriCheck = SubFunction.BizComParts57_CheckvalidTimeForTickets(localDataStore, dtaNadtil, localDataStore.GetDataStore<DtaSVDate>().SvDate).ToString();
 
                 // The popup needs all three conditions: no QR authentication record yet, the
@@ -125,7 +125,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
             // Status "2" (refund possible) and "3" (cancellation settlement possible) lead to
             // refund judgement, and every other value, including null, leads to cancellation
             // judgement.
-            string settlementStatus = Share.Functions.GetSettlementStatus(localDataStore.GetDataStore<DtaNadtil>(), GetArgsKiboNo());
+            string settlementStatus = Functions.GetSettlementStatus(localDataStore.GetDataStore<DtaNadtil>(), GetArgsKiboNo());
             if (settlementStatus == "2" //払戻可
                                         || settlementStatus == "3")//取消清算可
             {
@@ -167,13 +167,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
             DateTime alightedDateTime = new();
             string location = string.Empty;
             string description = string.Empty;
-            string url = Share.Functions.EditCmReservationInfo(localDataBase.GetDataTable<Daterelation>(), dtuComown);
+            string url = Functions.EditCmReservationInfo(localDataBase.GetDataTable<Daterelation>(), dtuComown);
             //ネットで特急券の場合のみ（それ以外はイベント追加ボタンを押せないので通ることはない）
             if (dtuComown.Reservations != null && dtuComown.Reservations.Length > 0)
             {
                 if (dtuComown.Reservations.First().Sections != null && dtuComown.Reservations.First().Sections.Length > 0)
                 {
-                    boardingDateTime = Share.Functions.StringToDateTime(dtuComown.Reservations.First().Sections.First().DateTimeOfUse);
+                    boardingDateTime = Functions.StringToDateTime(dtuComown.Reservations.First().Sections.First().DateTimeOfUse);
                     //TRAKK ティアダウンの値で判断する場合
                     if (localDataStore.GetDataStore<DtaNadtil>().Reservations.FirstOrDefault().Sections == null)
                     {
@@ -189,7 +189,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
                             // Train and at least one seat exists. The car number always comes from
                             // the first seat, so each seat adds only its block and row. For
                             // example, two seats give "<car><SEAT_GOSHA>1番A席、1番B席".
-                            if (!EnumProccessor.EnumToString(eFacilityType.Train).Equals(dtuComown.Reservations.First().Sections.First().Facility.SetsubiSbt)
+                            if (!EnumProccessor.EnumToString(eFacilityType.Free).Equals(dtuComown.Reservations.First().Sections.First().Facility.SetsubiSbt)
                                 && dtuComown.Reservations.First().Sections.First().Seats != null && dtuComown.Reservations.First().Sections.First().Seats.Length > 0)
                             {
                                 description = description + dtuComown.Reservations.First().Sections.First().Seats.First().GsNo.ToString() + SEAT_GOSHA;
@@ -214,7 +214,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
                 // trip spans from the outbound departure to the return arrival.
                 if (dtuComown.Reservations.Last().Sections != null && dtuComown.Reservations.Last().Sections.Length > 0)
                 {
-                    alightedDateTime = Share.Functions.StringToDateTime(dtuComown.Reservations.Last().Sections.Last().DateTimeOfArrival);
+                    alightedDateTime = Functions.StringToDateTime(dtuComown.Reservations.Last().Sections.Last().DateTimeOfArrival);
                 }
             }
             //カレンダー連携失敗時の処理
@@ -384,13 +384,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
         bool IsShowPopUpAfterStartingUse()
         {
             // 変更推奨時間
-            var changeQrTicketTerm = Share.Functions.ToInt(localDataStore.GetDataStore<AppSettings>().GetAppSettingData("ChangeQRticketTerm"));
+            var changeQrTicketTerm = Functions.ToInt(localDataStore.GetDataStore<AppSettings>().GetAppSettingData("ChangeQRticketTerm"));
             // 券面情報
             var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
             // 乗車日時から変更推奨時間を差し引いた日時
-            var boardingDateTime = Share.Functions.StringToDateTime(dtaNadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == "1").DateTimeOfUse).AddMinutes(-changeQrTicketTerm);
+            var boardingDateTime = Functions.StringToDateTime(dtaNadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == "1").DateTimeOfUse).AddMinutes(-changeQrTicketTerm);
             // 現在時刻
-            var nowDateTime = Share.Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate);
+            var nowDateTime = Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate);
             // 現在時刻が変更推奨時間に達していない
             bool judgeTime = boardingDateTime > nowDateTime;
 

@@ -1,6 +1,6 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub.SubFunction;
+using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub.SubFunction;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using System.Collections.ObjectModel;

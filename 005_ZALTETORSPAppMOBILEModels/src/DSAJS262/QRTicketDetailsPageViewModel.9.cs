@@ -9,7 +9,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
     /// <summary>
     /// QR特急券詳細ページのビューモデルクラス
     /// </summary>
-    public class QRTicketDetailsPageViewModel : BusinessViewModel
+    public partial class QRTicketDetailsPageViewModel : BusinessViewModel
     {
         /// <summary>
         /// 詳細区分
@@ -34,21 +34,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
             /// </summary>
             UsePoint = 2
         }
-
-        /// <summary>
-        /// 払戻額の返金先情報
-        /// </summary>
-        public const string FORMAT_STR_PAYMENT_METHOD_HELP_REFUND = "払戻額の返金先";
-
-        /// <summary>
-        /// お支払い方法情報
-        /// </summary>
-        public const string FORMAT_STR_PAYMENT_METHOD_HELP = "お支払い方法";
-
-        /// <summary>
-        /// icカード番号情報
-        /// </summary>
-        public const string FORMAT_STR_IC_CARD_ASTERISK = "****{0}";
 
         /// <summary>
         /// Paymentの支払区分
@@ -120,7 +105,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
         /// <param name="aSectionInfo">区間情報</param>
         /// <param name="aKiboNo">規模番号</param>
         /// <returns>料金</returns>
-        private (NADtilRyokin, NADtilGetPoint) GetRyoukinPoint(string aOfukuKbn, DtaNadtil aDtaNadtil, NADtilSection aSectionInfo, int aKiboNo)
+        private (NADtilRyokin price, NADtilGetPoint getPoint) GetRyoukinPoint(string aOfukuKbn, DtaNadtil aDtaNadtil, NADtilSection aSectionInfo, int aKiboNo)
         {
             // Totals start at zero, so a route whose sections and tickets all miss the RosenNo
             // filter yields a zero fare and zero points rather than null.

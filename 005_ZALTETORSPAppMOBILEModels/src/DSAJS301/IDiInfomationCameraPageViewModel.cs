@@ -511,7 +511,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS301
                 ocrResultList.Add(result.Results[result.Results.Length - 2]);
                 ocrResultList.Add(result.Results[result.Results.Length - 1]);
             }
-            AppSetting.AppSettings appSetting = localDataStore.GetDataStore<AppSetting.AppSettings>();
+            Common.DataStore.Setting.AppSetting.AppSettings appSetting = localDataStore.GetDataStore<Common.DataStore.Setting.AppSetting.AppSettings>();
             //カード会社認識文字列
             if (string.Empty.Equals(appSetting.GetAppSettingData("ICCardCompanyStrings")))
             {

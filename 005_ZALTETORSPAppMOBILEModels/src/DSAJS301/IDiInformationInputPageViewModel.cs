@@ -1110,7 +1110,7 @@ public class IDiInformationInputPageViewModel : BusinessViewModel
 		DateTime retDate = new DateTime();
 		switch (operationMode)
 		{
-			case eOperationMode.NormalApplication:
+			case eOperationMode.NomalApplication:
 				// The return leg ("2") sorts first, so its date wins when present. The first 8
 				// characters of DateTimeOfUse are parsed. First throws if there is no detail.
 				retDate = localDataStore.GetDataStore<DtaNadtil>()
@@ -1120,7 +1120,6 @@ public class IDiInformationInputPageViewModel : BusinessViewModel
 				break;
 			case eOperationMode.RideChange:
 			case eOperationMode.UsePoint:
-			case eOperationMode.RideChangeReturn:
 			case eOperationMode.RideChangeReturnTripOnly:
 				// 往路・復路のうち復路を優先して乗車日とする
 				retDate = localDataStore.GetDataStore<DtaRSRslt>().RouteInfos
@@ -1129,7 +1128,7 @@ public class IDiInformationInputPageViewModel : BusinessViewModel
 						.Where(x => x.STrainsKbn == DTARSRSLT_STRAIN_ISHCTRAIN)
 						.First().DepartYYMMDD.StringToDateTime().Date;
 				break;
-			case eOperationMode.FavoriteRegister:
+			case eOperationMode.FavoritRegister:
 				// Uses the first section of the first route without the Shinkansen filter.
 				return localDataStore.GetDataStore<DtaRSRslt>().RouteInfos[0].Sections[0].DepartYYMMDD.StringToDateTime();
 		}
@@ -1282,7 +1281,7 @@ public class IDiInformationInputPageViewModel : BusinessViewModel
 		DtaScrStt screenData = localDataStore.GetDataStore<DtaScrStt>();
 		// Lookup order: screen-state slot first, then reservation passengers (Type1) or favourites
 		// (Type3), then DtaBaifst. An error message is returned only from the screen state.
-		if (screenData != null && screenData.GetSuicaIDNo(index).Is())
+		if (screenData != null && !string.IsNullOrEmpty(screenData.GetSuicaIDNo(index)))
 		{
 			selectedIDi = screenData.GetSuicaIDNo(index);
 			id = screenData.GetIdiMsgTxt(index);
@@ -2804,8 +2803,7 @@ public class IDiInformationInputPageViewModel : BusinessViewModel
 
 		switch (operationMode)
 		{
-			case eOperationMode.NormalApplication:
-			case eOperationMode.RideChangeReturn:
+			case eOperationMode.NomalApplication:
 			case eOperationMode.RideChangeReturnTripOnly:
 				opeType = OperationType.Type1;
 				// 画面状態から候補リストを作成する
@@ -2830,7 +2828,7 @@ public class IDiInformationInputPageViewModel : BusinessViewModel
 				adultCount = rslt.NumOfPassengers.AdultCnt;
 				childCount = rslt.NumOfPassengers.ChildCnt;
 				break;
-			case eOperationMode.FavoriteRegister:
+			case eOperationMode.FavoritRegister:
 				opeType = OperationType.Type3;
 				idiTempInfoList = CreateDtaScrSttFromIDiInformationList(screenData);
 				SetDtuSdfvrtFromIDiInformationList(screenData.FavoritNo.GetValueOrDefault(),
@@ -3039,7 +3037,7 @@ public class IDiInformationInputPageViewModel : BusinessViewModel
 		var nadtil = localDataStore.GetDataStore<DtaNadtil>();
 
 		// 新幹線がすべて自由席の場合は確認ボタンにする
-		if (operationMode == eOperationMode.NormalApplication
+		if (operationMode == eOperationMode.NomalApplication
 			? nadtil.GetSatisfiedReserveDetail(null)
 				.SelectMany(x => x.Sections ?? new NADtilSection[] { new NADtilSection { } })
 				.Where(x => x.TrainIcon == DTANADTIL_TRAINICON_SHINKANSEN)

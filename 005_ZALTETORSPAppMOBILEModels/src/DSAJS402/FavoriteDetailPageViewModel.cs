@@ -1103,7 +1103,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS402
                 }
 
                 //設備
-                ResultFacilityIconFileNameAndTextName result = new ResultFacilityIconFileNameAndTextName(currentFavoriteData.TravelClassType, currentFavoriteData.GranClassType, currentFavoriteData.ExtraFacilityType);
+                Functions.ResultFacilityIconFileNameAndTextName result = new Functions.ResultFacilityIconFileNameAndTextName(currentFavoriteData.TravelClassType, currentFavoriteData.GranClassType, currentFavoriteData.ExtraFacilityType);
                 entity.SeatIcon = result.IconFileName;
                 entity.SeatText = result.TextName;
                 entity.SeatComment = result.SubText;

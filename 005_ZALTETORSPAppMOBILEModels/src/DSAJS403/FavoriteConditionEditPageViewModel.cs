@@ -2529,11 +2529,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS403
             if (ret != string.Empty)
             {
                 PopUpAlertDlog popUpAlertDlog = new PopUpAlertDlog(
-                    strTitle: null,
-                    strMessage: ret,
-                    strBtnName: "OK",
-                    funcOk: null,
-                    funcCancel: ShowSystemAlertDialog);
+                    null,
+                    ret,
+                    "OK",
+                    null,
+                    ShowSystemAlertDialog);
                 await MopupService.Instance.PushAsync(popUpAlertDlog);
                 return;
             }
@@ -2722,11 +2722,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS403
             SetScreenStateInformation(nameof(OnConfirmClicked));
 
             PopUpAlertDlog popUpAlertDlog = new PopUpAlertDlog(
-                strTitle: string.Empty,
-                strMessage: MSG_REGISTERED,
-                strBtnName: MSG_OK,
-                funcOk: CancelOk,
-                funcCancel: ShowSystemAlertDialog);
+                string.Empty,
+                MSG_REGISTERED,
+                MSG_OK,
+                CancelOk,
+                ShowSystemAlertDialog);
             await MopupService.Instance.PushAsync(popUpAlertDlog);
         }
 

@@ -151,7 +151,7 @@ public class ReceiptIssuePageViewModel : BusinessViewModel
             }
             else if(Microsoft.Maui.Devices.DeviceInfo.Platform == Microsoft.Maui.Devices.DevicePlatform.iOS)
             {
-                destinationFilePath = Path.Combine(folderPath, fileName);
+                destinationFilePath = System.IO.Path.Combine(folderPath, fileName);
                 // FileMode.Create overwrites an older receipt of the same name.
                 using(FileStream sw = new FileStream(destinationFilePath, FileMode.Create, FileAccess.Write))
                 {

@@ -1,4 +1,3 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.UI.Model;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS601

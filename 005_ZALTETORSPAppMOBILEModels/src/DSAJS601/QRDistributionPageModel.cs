@@ -1,9 +1,5 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.CMN;
-using static ZALTETOR.SPApp.MOBILE.BusinessCommon.Model.QrPrintIssueModel;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.Response;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.Request;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS601

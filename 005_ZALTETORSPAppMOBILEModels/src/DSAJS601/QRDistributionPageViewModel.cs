@@ -1,4 +1,4 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
+﻿using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
@@ -16,8 +16,8 @@ using ZALTETOR.SPApp.MOBILE.Common.PopUp;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS611;
 using System.Collections.Generic;
 using System.Linq;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DOS;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model.NWC.Model;
+using Path = System.IO.Path;
+using ReservationInfo = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.ReservationInfo;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS601
 {
@@ -674,9 +674,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS601
         private void ShowMessage(string comment)
         {
             PopUpAlertDlog popUpAlertDlog = new PopUpAlertDlog(
-                messageTitle: MESSAGE_TITLE_TEXT, message: comment,
-                buttonTextl: StringTable.BUTTON_OK,
-                actionButtonl: null, actionwhenClose: ShowSystemAlertDialog);
+                MESSAGE_TITLE_TEXT, comment,
+                StringTable.BUTTON_OK,
+                null, ShowSystemAlertDialog);
             Mopups.Services.MopupService.Instance.PushAsync(popUpAlertDlog);
         }
 

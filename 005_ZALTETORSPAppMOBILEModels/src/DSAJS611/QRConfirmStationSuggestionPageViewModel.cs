@@ -380,7 +380,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
         {
             // 端末における位置情報取得の許諾が得られなかった場合のリターン値は"denied"
             // プロンプト表示箇所はGRAD_PF側、判定箇所はBizCom側となっており、"denied"であれば位置取得不可と認識する
-            if (obj == LocationPermissionStatus.Granted)
+            if (obj == LocationPermissionStatus.PERMISSION_AUTHORIZED)
             {
                 // 許諾が得られた場合
                 // そこから、別スレッドで位置情報の監視を開始して、位置が取得できたときにBizComへ渡す。
@@ -720,7 +720,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
                 return true;
             }
 
-            if (_geolocation.EStatus != GeolocationController.EStatusType.None)
+            if (_geolocation.EStatus != GeolocationController.EStatusType.StatsNone)
             {
                 return true;
             }

@@ -278,7 +278,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 			(
 				!DependencyService.Get<ILocationPermission>().AllowedBackgroundLocationPermission() ||
 				//ビジネス共通　6-6　自動チェックイン/アウトBK　位置情報取得が一時停止の場合
-				_geolocation?.EStatus == GeolocationController.EStatusType.PAUSE
+				_geolocation?.EStatus == GeolocationController.EStatusType.StatsBusy
 			)
 			{
 				//位置情報アクセス設定文言取得
@@ -288,9 +288,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 			//ビジネス共通　6-6　自動チェックイン/アウトBKの返却ステータスで出し分け
 			else if
 			(
-				_geolocation?.EStatus == GeolocationController.EStatusType.CANCEL ||
-				_geolocation?.EStatus == GeolocationController.EStatusType.ERROR ||
-				_geolocation?.EStatus == GeolocationController.EStatusType.ONPREMISE_ERROR
+				_geolocation?.EStatus == GeolocationController.EStatusType.NotSupported ||
+				_geolocation?.EStatus == GeolocationController.EStatusType.UnableGetlocation ||
+				_geolocation?.EStatus == GeolocationController.EStatusType.PseudoPosition
 			)
 			{
 				//取得に失敗しました文言取得
@@ -299,8 +299,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 			}
 			else if
 			(
-				_geolocation?.EStatus == GeolocationController.EStatusType.ERROR_PERMISION ||
-				_geolocation?.EStatus == GeolocationController.EStatusType.ERROR_DISABLE
+				_geolocation?.EStatus == GeolocationController.EStatusType.NoPermission ||
+				_geolocation?.EStatus == GeolocationController.EStatusType.NotEnabled
 			)
 			{
 				//位置情報使用設定文言取得
@@ -515,7 +515,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 			}
 
 			//ビジネス共通　6-6　自動チェックイン/アウトBK　位置情報取得不可状態が未認証の場合
-			if (_geolocation?.EStatus != GeolocationController.EStatusType.ALLOW)
+			if (_geolocation?.EStatus != GeolocationController.EStatusType.StatsNone)
 			{
 				return true;
 			}

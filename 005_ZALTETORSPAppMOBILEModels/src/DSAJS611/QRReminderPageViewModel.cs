@@ -52,7 +52,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
             }
 
             if (!DependencyService.Get<ILocationPermission>().AllowedBackgroundLocationPermission() ||
-                _geolocation.EStatus == GeolocationController.EStatusType.NoAll)
+                _geolocation.EStatus == GeolocationController.EStatusType.NoPermission)
             {
                 entity.AttentionText = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("020036");
                 entity.GuidanceText = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("020037");
@@ -60,9 +60,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
             }
 
             // 「常に許可しない」もしくは「Appium使用可」なら…
-            if (_geolocation.EStatus == GeolocationController.EStatusType.NoForeground ||
-                _geolocation.EStatus == GeolocationController.EStatusType.NoBackground ||
-                _geolocation.EStatus == GeolocationController.EStatusType.AppiumEnabled)
+            if (_geolocation.EStatus == GeolocationController.EStatusType.UnableGetlocation ||
+                _geolocation.EStatus == GeolocationController.EStatusType.NotSupported ||
+                _geolocation.EStatus == GeolocationController.EStatusType.PseudoPosition)
             {
                 entity.AttentionText = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("020040");
                 entity.GuidanceText = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("020041");
@@ -70,7 +70,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
             }
 
             // 「端末の位置情報がOFF」もしくは「取得状態が不正」なら…
-            if (_geolocation.EStatus == GeolocationController.EStatusType.InvalidLocation ||
+            if (_geolocation.EStatus == GeolocationController.EStatusType.NotEnabled ||
                 (int)_geolocation.EStatus == -1)
             {
                 entity.AttentionText = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("020038");

@@ -442,7 +442,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 			{
 				// 処理種別が「01」の場合はエラー画面へ遷移する
 				var dtaWebCheckinOut = localDataStore.GetDataStore<DtaWebCheckinOut>();
-				if (dtaWebCheckinOut.ShoriShubetsu == DtaWebCheckinOut._01_Cancel)
+				if (dtaWebCheckinOut.ShoriShubetsu == "01")
 				{
 					//該当画面の戻り先指定
 					SetDtaScrstt();
@@ -501,7 +501,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 			}
 
 			// 端末の位置情報がOff
-			if (_geolocation.EStatus != GeolocationController.EStatusType.Ok)
+			if (_geolocation.EStatus != GeolocationController.EStatusType.StatsNone)
 			{
 				//位置情報取得用 OK以外
 				return true;
@@ -524,43 +524,43 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 			// Processing type 01 cancels the boarding notification at the departure station, and
 			// 02 cancels the alighting notification at the arrival station. Each is keyed by
 			// PnrRef, the station code and the class "0" or "1".
-			if (dtaWebCheckinOut.ShoriShubetsu == DtaWebCheckinOut._01_Cancel)//乗車
+			if (dtaWebCheckinOut.ShoriShubetsu == "01")//乗車
 			{
-				if (dtaQrTicketDeviceInfo.RoundTripType == DtaQrTicketDeviceInfo._1_Outward)//往路
+				if (dtaQrTicketDeviceInfo.RoundTripType == "1")//往路
 				{
 					// If no reservation matches the trip direction, the station code passed here
 					// is null.
 					Functions.CancelOneNotification(
 					navigationService,
 					dtaNadtil.PnrRef,
-					dtaNadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == DtaQrTicketDeviceInfo._1_Outward)?.DepartEkiCd,
+					dtaNadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == "1")?.DepartEkiCd,
 					DEPARTURE_CLASS);
 				}
-				else if (dtaQrTicketDeviceInfo.RoundTripType == DtaQrTicketDeviceInfo._2_Homeward)//復路
+				else if (dtaQrTicketDeviceInfo.RoundTripType == "2")//復路
 				{
 					Functions.CancelOneNotification(
 					navigationService,
 					dtaNadtil.PnrRef,
-					dtaNadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == DtaQrTicketDeviceInfo._2_Homeward)?.DepartEkiCd,
+					dtaNadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == "2")?.DepartEkiCd,
 					DEPARTURE_CLASS);
 				}
 			}
-			else if (dtaWebCheckinOut.ShoriShubetsu == DtaWebCheckinOut._02_Select)//降車
+			else if (dtaWebCheckinOut.ShoriShubetsu == "02")//降車
 			{
-				if (dtaQrTicketDeviceInfo.RoundTripType == DtaQrTicketDeviceInfo._1_Outward)//往路
+				if (dtaQrTicketDeviceInfo.RoundTripType == "1")//往路
 				{
 					Functions.CancelOneNotification(
 					navigationService,
 					dtaNadtil.PnrRef,
-					dtaNadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == DtaQrTicketDeviceInfo._1_Outward)?.ArrivalEkiCd,
+					dtaNadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == "1")?.ArrivalEkiCd,
 					ARRIVAL_CLASS);
 				}
-				else if (dtaQrTicketDeviceInfo.RoundTripType == DtaQrTicketDeviceInfo._2_Homeward)//復路
+				else if (dtaQrTicketDeviceInfo.RoundTripType == "2")//復路
 				{
 					Functions.CancelOneNotification(
 					navigationService,
 					dtaNadtil.PnrRef,
-					dtaNadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == DtaQrTicketDeviceInfo._2_Homeward)?.ArrivalEkiCd,
+					dtaNadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == "2")?.ArrivalEkiCd,
 					ARRIVAL_CLASS);
 				}
 			}

@@ -11,7 +11,6 @@ using System;
 using System.Threading.Tasks;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.DeviceControl;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GeoLocation;
-using WatermarkPopupPage = ZALTETOR.SPApp.MOBILE.BusinessCommon.View.Common.WatermarkPopupPage;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 {
@@ -444,7 +443,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
                     {
                         // A timeout on a ticket-related API shows a timeout dialog with one common
                         // button plus a home button, instead of the generic handling.
-                        base.BusinessErrornDialog_TimeOut(sComBtnStr, "ホーム画面に戻る", addCode: sAddCode, commonBtnDialogCnt: 1);
+                        base.BusinessErrornDialog_TimeOut(sComBtnStr, "ホーム画面に戻る", aUpResultCode: sAddCode, aUnderResultCode: 1);
                     }
                     else
                     {
@@ -460,7 +459,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
                     {
                         // Same button layout as the timeout dialog: the optional DSAJS601 button
                         // and a home button.
-                        base.BusinessErrornDialog_JRTicketServiceError(sComBtnStr, "ホーム画面に戻る", addCode: sAddCode, commonBtnDialogCnt: 1);
+                        base.BusinessErrornDialog_JRTicketServiceError(sComBtnStr, "ホーム画面に戻る", aUpResultCode: sAddCode, aUnderResultCode: 1);
                     }
                     else
                     {
@@ -475,7 +474,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
                     {
                         // Same buttons and addCode as the other special cases, so the return path
                         // is the same whichever error occurred.
-                        base.BusinessErrornDialog_HighLoad(sComBtnStr, "ホーム画面に戻る", addCode: sAddCode, commonBtnDialogCnt: 1);
+                        base.BusinessErrornDialog_HighLoad(sComBtnStr, "ホーム画面に戻る", aUpResultCode: sAddCode, aUnderResultCode: 1);
                     }
                     else
                     {
@@ -489,7 +488,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
                     if (aApiKey == "AI-420" || aApiKey == "AI-421" || aApiKey == "AI-428")
                     {
                         // Same buttons and addCode as the other special cases.
-                        base.BusinessErrornDialog_HighLoadError(sComBtnStr, "ホーム画面に戻る", addCode: sAddCode, commonBtnDialogCnt: 1);
+                        base.BusinessErrornDialog_HighLoadError(sComBtnStr, "ホーム画面に戻る", aUpResultCode: sAddCode, aUnderResultCode: 1);
                     }
                     else
                     {

@@ -16,6 +16,7 @@ using ZALTETOR.SPApp.MOBILE.Common.files;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS700;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTD;
@@ -469,7 +470,7 @@ public class ShowQRTicketPermissionPageViewModel : BusinessViewModel
         // Any status other than Granted is mapped to 2, so denied and undetermined results both
         // lead to the settings prompt.
         var permission = 2;
-        if (obj == LocationPermissionStatus.Granted)
+        if (obj == LocationPermissionStatus.PERMISSION_AUTHORIZED)
         {
             permission = 1;
         }

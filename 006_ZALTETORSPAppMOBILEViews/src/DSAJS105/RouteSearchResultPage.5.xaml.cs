@@ -6,7 +6,6 @@ using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics;
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS105;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class RouteSearchResultPage
 {
     public RouteSearchResultPage()

@@ -1,22 +1,7 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Models.DSSCommon;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
 using ZALTETOR.SPApp.MOBILE.Common;
-using ZALTETOR.SPApp.MOBILE.Views.DSACM904.Result.RowRange;
-using ZALTETOR.SPApp.MOBILE.View.DSAOP903;
-using ZALTETOR.SPApp.MOBILE.Common.Tools;
-using ZALTETOR.SPApp.MOBILE.ViewModels.DSAJS602;
-using ZALTETOR.SPApp.MOBILE.Models.DSACommon.OperationInformation.SaveRange;
-using ZALTETOR.SPApp.MOBILE.Models.DSAOP903.OperationInformation.Commodity;
-using UraRange = ZALTETOR.SPApp.MOBILE.Models.DSAJS888;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS107.Commodity;
-using SPAppMOBILEResourses.Resources.Images;
-using ZALTETOR.SPApp.MOBILE.Views.DSAJS107.Arrival;
-using ZALTETOR.SPApp.MOBILE.Views.DSAJS107.Departure;
-using ZALTETOR.SPApp.MOBILE.Views.DSAJS107.Result;
-using ZALTETOR.SPApp.MOBILE.Common.CustomView;
-using ZALTETOR.SPApp.MOBILE.Views.DSAJS107.FirstPart;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS107;
 

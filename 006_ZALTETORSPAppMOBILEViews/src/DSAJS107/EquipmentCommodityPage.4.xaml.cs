@@ -1,14 +1,9 @@
-using CommunityToolkit.Maui.Views;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Common;
-using ZALTETOR.SPApp.MOBILE.Controls.Popup;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
-using ZALTETOR.SPApp.MOBILE.ViewModels.DSAJS107;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS107;
 
 [XamlCompilation(XamlCompilationOptions.Compile)]
-[XamlFilePath("DSAJS107\\EquipmentCommodityPage.xaml")]
 public partial class EquipmentCommodityPage : ContentPageBase
 {
     private sealed partial class CaptureScope

@@ -1,15 +1,5 @@
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Common.Extensions;
-using ZALTETOR.SPApp.MOBILE.Common.Util;
-using ZALTETOR.SPApp.MOBILE.Models.Entity;
-using ZALTETOR.SPApp.MOBILE.Models.Form;
-using ZALTETOR.SPApp.MOBILE.Models.Items;
-using ZALTETOR.SPApp.MOBILE.Models.Param;
-using ZALTETOR.SPApp.MOBILE.Models.Util;
-using ZALTETOR.SPApp.MOBILE.Views.Common;
-using ZALTETOR.SPApp.MOBILE.Views.Dialog;
-using ZALTETOR.SPApp.MOBILE.Views.Generated.Forms;
-using ZALTETOR.SPApp.MOBILE.Views.Popups;
 #pragma warning disable CS1591
 
 

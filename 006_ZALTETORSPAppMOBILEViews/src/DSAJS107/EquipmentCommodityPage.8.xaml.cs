@@ -1,13 +1,5 @@
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Models.BaseModel;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
-using ZALTETOR.SPApp.MOBILE.Models.EDCommon;
-using ZALTETOR.SPApp.MOBILE.Models.KindiList;
-using ZALTETOR.SPApp.MOBILE.Views.Popup;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.NIPS.EquipmentCommodityList;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.NIPS.EquipmentCommodityList.Response;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.NIPS.ProductNewInformationPaperRegister;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.NIPS.ProductNewInformationPaperRegister.Response;
 using Mopups.Services;
 using Syncfusion.Maui.ListView;
 using static Microsoft.Maui.ApplicationModel.Permissions;

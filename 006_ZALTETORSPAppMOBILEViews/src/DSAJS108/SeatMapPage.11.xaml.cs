@@ -1,13 +1,5 @@
-using CommunityToolkit.Maui.Alerts;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Define;
-using ZALTETOR.SPApp.MOBILE.Common.Entity;
-using ZALTETOR.SPApp.MOBILE.Common.Entity.Sales;
-using ZALTETOR.SPApp.MOBILE.Common.Helper;
-using ZALTETOR.SPApp.MOBILE.Helpers;
 using ZALTETOR.SPApp.MOBILE.Models;
-using ZALTETOR.SPApp.MOBILE.Views.Common;
-using ZALTETOR.SPApp.MOBILE.Views.Common.Utils;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS108;
 

@@ -9,8 +9,6 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS108
     using Microsoft.Maui.Controls.Xaml;
     using System.Runtime.CompilerServices;
 
-    [global::Microsoft.Maui.Controls.Xaml.XamlCompilationAttribute(global::Microsoft.Maui.Controls.Xaml.XamlCompilationOptions.Compile)]
-    [global::Microsoft.Maui.Controls.Xaml.XamlFilePathAttribute("DSAJS108\\SeatMapPage.xaml")]
     public partial class SeatMapPage : ContentPageBase
     {
         private sealed partial class gr

@@ -1,13 +1,4 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.ViewModels.DSAJS108;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Controls;
-using ZALTETOR.SPApp.MOBILE.Models.Common.Events;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS108.Args;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS108.Entities;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS108.Events;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS108.Menus;
-using Syncfusion.Maui.Popup;
-using Syncfusion.Maui.Core.Primitives;
 using static System.Runtime.InteropServices.JavaScript.JSType;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS108

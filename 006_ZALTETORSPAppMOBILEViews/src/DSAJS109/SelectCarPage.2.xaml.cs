@@ -5,14 +5,8 @@ using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Common.Forms.XamEffects;
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS109;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class SelectCarPage : ContentPageBase
 {
-	public SelectCarPage()
-	{
-        InitializeComponent();
-	}
-
 	/// <summary>
 	/// Builds one car row: a white grid with two overlaid car-number stacks, facilities and
 	/// remaining seats, with a 1-unit underline row below.

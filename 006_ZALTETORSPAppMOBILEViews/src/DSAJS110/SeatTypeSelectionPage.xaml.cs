@@ -1,9 +1,7 @@
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using static ZALTETOR.SPApp.MOBILE.Models.DSAJS110.DSAJS110VM;
 
 using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS110;
-using static ZALTETOR.SPApp.MOBILE.Common.NameInfo;
 using Microsoft.Maui.Layouts;
 using Syncfusion.Maui.PdfViewer;
 

@@ -5,15 +5,9 @@ using Mopups.Services;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
 
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Messages;
-using ZALTETOR.SPApp.MOBILE.Common.Helpers;
-using ZALTETOR.SPApp.MOBILE.Common.View;
 
 using ZALTETOR.SPApp.MOBILE.Models;
-using ZALTETOR.SPApp.MOBILE.Models.Base;
-using ZALTETOR.SPApp.MOBILE.Models.Entity;
 
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.ListDataHandler;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS112;
 

@@ -1,8 +1,3 @@
-using ZALTETOR.SPApp.MOBILE.Common.Core.Common.Configuration;
-using ZALTETOR.SPApp.MOBILE.Common.Core.Core.Constants;
-using ZALTETOR.SPApp.MOBILE.Common.Helpers;
-using ZALTETOR.SPApp.MOBILE.Common.Utils;
-using ZALTETOR.SPApp.MOBILE.ViewModels;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
 
@@ -14,16 +9,5 @@ public partial class ConfirmSubscriptionPage : ZALTETOR.SPApp.MOBILE.Common.Base
     public ConfirmSubscriptionPage()
     {
         InitializeComponent();
-        modelPopUp = new Mopups.PreBuild.ModelPopUp();
-        // aiMenu shares the page's dsajsCommon, so the menu and the page read the same view model
-        // state.
-        this.aiMenu.dsajsCommon = this.dsajsCommon;
-        this.aiMenu.aiMenuEvent = () =>
-        {
-            this.aiMenu.IsVisible = false;
-            // Clearing isPopup with the hide keeps the page from still treating a popup as open
-            // once the menu closes.
-            this.dsajsCommon.ViewModel.isPopup = false;
-        };
     }
 }

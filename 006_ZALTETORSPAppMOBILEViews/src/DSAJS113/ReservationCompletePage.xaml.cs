@@ -1,6 +1,4 @@
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Util;
-using ZALTETOR.SPApp.MOBILE.ViewModels.DSAJS113;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS113;

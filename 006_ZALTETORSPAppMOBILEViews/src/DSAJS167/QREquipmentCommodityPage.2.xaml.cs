@@ -234,7 +234,7 @@ public partial class QREquipmentCommodityPage : ContentPageBase
         Grid.SetColumn(disabledChangeFrame, 0);
         disabledChangeFrame.SetValue(TouchEffect.ColorProperty, Colors.LightGray);
         disabledChangeFrame.SetValue(VisualElement.BackgroundColorProperty, FindStaticResource("colorTransparent"));
-        disabledChangeFrame.SetValue(Frame.BorderColorProperty, FindStaticResource("colorGray"));
+        disabledChangeFrame.SetValue(Microsoft.Maui.Controls.Frame.BorderColorProperty, FindStaticResource("colorGray"));
         disabledChangeFrame.CornerRadius = 20f;
         disabledChangeFrame.HasShadow = false;
         disabledChangeFrame.HorizontalOptions = LayoutOptions.FillAndExpand;
@@ -252,7 +252,7 @@ public partial class QREquipmentCommodityPage : ContentPageBase
         Grid.SetColumn(changeFrame, 0);
         changeFrame.SetValue(TouchEffect.ColorProperty, Colors.LightGray);
         changeFrame.SetValue(VisualElement.BackgroundColorProperty, FindStaticResource("colorTransparent"));
-        changeFrame.SetValue(Frame.BorderColorProperty, FindStaticResource("colorCustomGreen"));
+        changeFrame.SetValue(Microsoft.Maui.Controls.Frame.BorderColorProperty, FindStaticResource("colorCustomGreen"));
         changeFrame.CornerRadius = 20f;
         changeFrame.HasShadow = false;
         changeFrame.HorizontalOptions = LayoutOptions.FillAndExpand;

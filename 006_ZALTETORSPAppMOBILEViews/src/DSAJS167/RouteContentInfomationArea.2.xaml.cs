@@ -1,4 +1,4 @@
-using Microsoft.Maui;
+﻿using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Internals;
 
@@ -25,7 +25,7 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS167
             resources.Add("EquipmentProductArea1", new ControlTemplate(LoadEquipmentProductArea1));
             resources.Add("EquipmentProductArea2", new ControlTemplate(LoadEquipmentProductArea2));
             resources.Add("EquipmentProductArea3", new ControlTemplate(LoadEquipmentProductArea3));
-            var routeContentTemplate = new global::Microsoft.Maui.Controls.DataTemplate(LoadRouteContentInfomationArea);
+            var routeContentTemplate = new global::Microsoft.Maui.Controls.DataTemplate(CreateRouteSectionView);
             resources.Add("RouteContentInfomationArea", routeContentTemplate);
 
             var contentLayout = new StackLayout() { Orientation = StackOrientation.Vertical, Spacing = 0 };

@@ -1,5 +1,4 @@
-using ZALTETOR.SPApp.MOBILE.Common;
-using ZALTETOR.SPApp.MOBILE.Models.Localization;
+﻿using ZALTETOR.SPApp.MOBILE.Common;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS167
 {
@@ -9,54 +8,8 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS167
     /// <remarks>
     /// 共通コンポーネント
     /// </remarks>
-    [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class RouteContentInfomationArea : ContentView
     {
-        /// <summary>
-        /// 表示経路情報アイコン
-        /// </summary>
-        /// <param name="sender"></param>
-        /// <param name="e"></param>
-        private async void OnInfomationTapped(object sender, EventArgs e)
-        {
-            // 多重表示防止
-            if (IntelligentLockUtility.IsAlertShown)
-                return;
-
-            // Only sections whose UnlandGuide is non-empty are listed, in section order, one guide
-            // per line. Two sections with guides "A" and "B" give the message "A" + NewLine + "B".
-            try
-            {
-                // 表示有効な経路案内のみ確認
-                var showUnland = _viewModel.RouteInformations!
-                    .Value!
-                    .Section!
-                    .Where(iterate => !string.IsNullOrEmpty(iterate.UnlandGuide))
-                    .ToList();
-                // With no section carrying a non-empty guide the tap does nothing: no alert is
-                // shown and the alert-shown flag stays unchanged.
-                if (showUnland.Count == 0)
-                    return;
-
-                // アラート表示
-                var outputMessage = string.Join(
-                    Environment.NewLine,
-                    showUnland.Select(iterate => iterate.UnlandGuide));
-                // The flag is raised before awaiting the alert so that a second tap while the
-                // dialog is open returns at the guard above. This method never clears it, so the
-                // owner of IntelligentLockUtility must reset it.
-                IntelligentLockUtility.IsAlertShown = true;
-                await Application.Current!.MainPage!.DisplayAlert(string.Empty, outputMessage, StringResourcesUtility.フッター_案内_OK);
-            }
-            catch (Exception)
-            {
-                // Any failure reaches here, including a null route, value or section list
-                // dereferenced through the null-forgiving chain. The error alert is shown without
-                // setting the alert-shown flag, so repeated taps can stack error dialogs.
-                await Application.Current!.MainPage!.DisplayAlert(string.Empty, StringResourcesUtility.フッター_案内_取得エラー, StringResourcesUtility.フッター_案内_OK);
-            }
-        }
-
         /// <summary>
         /// リソース取得
         /// </summary>

@@ -1,23 +1,8 @@
-using CommunityToolkit.Maui.Views;
-using ZALTETOR.SPApp.MOBILE.Common.Constants;
-using ZALTETOR.SPApp.MOBILE.Common.Constants.Messages;
-using ZALTETOR.SPApp.MOBILE.Common.Constants.SystemValue;
-using ZALTETOR.SPApp.MOBILE.Common.Enums;
-using ZALTETOR.SPApp.MOBILE.Common.Resources;
-using ZALTETOR.SPApp.MOBILE.Common.Servies.IServies;
-using ZALTETOR.SPApp.MOBILE.IopPasTiffSdkServiceReference;
 using ZALTETOR.SPApp.MOBILE.Models;
-using ZALTETOR.SPApp.MOBILE.Models.CommonItem;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS172;
-using ZALTETOR.SPApp.MOBILE.Models.Itinerary;
-using ZALTETOR.SPApp.MOBILE.ViewModels;
-using ZALTETOR.SPApp.MOBILE.Views.Popups;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.CommonService;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.ReservationStatusChangeService;
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics;
-using ZXing.Net.Maui.Controls;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS172;
 

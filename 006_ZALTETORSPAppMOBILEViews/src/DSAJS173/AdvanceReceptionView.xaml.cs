@@ -1,5 +1,3 @@
-using ZALTETOR.SPApp.MOBILE.Common.Manager;
-using ZALTETOR.SPApp.MOBILE.Common.ViewModels;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS173;
 

@@ -1,6 +1,4 @@
 using ZALTETOR.SPApp.MOBILE.Common;
-using ZALTETOR.SPApp.MOBILE.Common.Manager;
-using ZALTETOR.SPApp.MOBILE.Common.ViewModels;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS173;
 

@@ -1,7 +1,6 @@
 using ZALTETOR.SPApp.MOBILE.Common;
 using Microsoft.Maui.Controls.Shapes;
 using Microsoft.Maui.Controls.Xaml;
-using ZALTETOR.SPApp.MOBILE.Views.DSAJS173.Popup;
 using Syncfusion.Maui.ListView;
 using Syncfusion.Maui.PdfViewer;
 using CommunityToolkit.Maui;

@@ -1,14 +1,8 @@
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS202;
-using ZALTETOR.SPApp.MOBILE.Common.DSAJS200;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
 using CommunityToolkit.Maui;
-using ZALTETOR.SPApp.MOBILE.ViewModels;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Services;
-using ZALTETOR.SPApp.ONPRE.Common.Constants;
-using ZALTETOR.SPApp.MOBILE.Common.DSACD005;
-using Syncfusion.Maui.Picker;
 using Syncfusion.Maui.ListView;
 using ZXing.QrCode.Internal;
 

@@ -1,16 +1,6 @@
 using Syncfusion.Maui.Core;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Enum;
-using ZALTETOR.SPApp.MOBILE.Common.Route;
-using ZALTETOR.SPApp.MOBILE.Common.Utility;
-using ZALTETOR.SPApp.MOBILE.Common.Utility.Search;
-using ZALTETOR.SPApp.MOBILE.Common.ViewModels;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Models.Response.DSAJS202;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.Protocol;
-using ZALTETOR.SPApp.MOBILE.Common.HelpController;
-using ZALTETOR.SPApp.MOBILE.Repository.Method;
-using ZALTETOR.SPApp.MOBILE.Views.Popup;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
 using Microsoft.Maui.Controls.Xaml;
 

@@ -1,7 +1,4 @@
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Resources;
-using ZALTETOR.SPApp.MOBILE.Common.Utils;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.PresentationModel.DSA;
 using Microsoft.Maui.Controls.Xaml;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS202;

@@ -1,13 +1,4 @@
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS202.Responses;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS202.Requests;
-using ZALTETOR.SPApp.MOBILE.ViewModels.DSAJS202;
-using ZALTETOR.SPApp.MOBILE.ViewModels.DSAJS202._134_10_UnusedTicketDetailsPage;
-using ZALTETOR.SPApp.MOBILE.ViewModels.DSLJM401;
-using ZALTETOR.SPApp.MOBILE.ViewModels.Common;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS801.Requests;
-using ZALTETOR.SPApp.MOBILE.ViewModels.DSLJM401._106_Option;
-using Syncfusion.Maui.Popup;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS202;
 using Microsoft.Maui.Controls.Xaml;
 

@@ -1,7 +1,4 @@
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Enum;
-using ZALTETOR.SPApp.MOBILE.Common.Utility;
-using ZALTETOR.SPApp.MOBILE.ViewModels.DSAJS202;
 using Syncfusion.Maui.ListView;
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS202;
 

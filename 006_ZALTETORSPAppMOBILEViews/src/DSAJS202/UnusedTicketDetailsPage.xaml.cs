@@ -1,18 +1,6 @@
 using CommunityToolkit.Maui;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Constants;
-using ZALTETOR.SPApp.MOBILE.Common.Enum;
-using ZALTETOR.SPApp.MOBILE.Common.Model.Response;
-using ZALTETOR.SPApp.MOBILE.Common.Resources;
-using ZALTETOR.SPApp.MOBILE.Common.Util;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS202.Request;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS202.Response;
-using ZALTETOR.SPApp.MOBILE.Models.Request;
-using ZALTETOR.SPApp.MOBILE.Services.DSAJS202;
-using ZALTETOR.SPApp.MOBILE.Services.DSAJS805;
-using ZALTETOR.SPApp.MOBILE.ViewModels;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS502;
-using ZALTETOR.SPApp.MOBILE.Views.DSAJS702;
 using ONPREModel = ZALTETOR.SPApp.ONPRE.Common.API.Model;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS202;

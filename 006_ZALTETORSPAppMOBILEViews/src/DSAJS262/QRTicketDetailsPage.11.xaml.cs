@@ -1,6 +1,4 @@
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.ViewModels.ModuleViewModel;
-using ZALTETOR.SPApp.MOBILE.Business.ServiceClient.DSAJS261;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
 using Microsoft.Maui.Controls.Xaml;
 

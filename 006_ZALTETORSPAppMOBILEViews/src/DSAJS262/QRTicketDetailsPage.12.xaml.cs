@@ -1,14 +1,7 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon;
-using ZALTETOR.SPApp.MOBILE.Common.Attribute;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Contract;
 using ZALTETOR.SPApp.MOBILE.Models;
-using ZALTETOR.SPApp.MOBILE.Views.DSAJS262.Util;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.GOINF003;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.GOINF003.Params;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.GOINF003.Request;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.GOINF003.Response;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
 using Mopups.Pages;

@@ -1,5 +1,4 @@
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Utils;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS262;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS262;

@@ -1,14 +1,10 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.DataAccess;
-using ZALTETOR.SPApp.MOBILE.Common.Utilities;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS262;
 using Microsoft.Maui.Controls;
 using Syncfusion.Maui.PdfViewer;
 using System.Threading;        // For CancellationTokenSource
 using System.Text.RegularExpressions; // For Regex validation
-using ZALTETOR.SPApp.MOBILE.Common.Utilities.DataTransfer;
-using ZALTETOR.SPApp.MOBILE.Common.Utilities.DataTransfer.DataTransferQRCodeRequestParameter;
 using Syncfusion.Maui.Inputs;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS262

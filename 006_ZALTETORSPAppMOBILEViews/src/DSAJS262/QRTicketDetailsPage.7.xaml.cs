@@ -1,7 +1,4 @@
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Utils.DataUtils;
-using ZALTETOR.SPApp.MOBILE.Models.Base;
-using ZALTETOR.SPApp.MOBILE.ViewModels.DSAJS262;
 using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Graphics.Platform;
 using QRTICKETDETAILModel = ZALTETOR.SPApp.MOBILE.Models.DSAJ760.QRTICKETDETAILModel;

@@ -1,5 +1,4 @@
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Model;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS262;
 using zxing = ZXing;
 using Microsoft.Maui.Controls;

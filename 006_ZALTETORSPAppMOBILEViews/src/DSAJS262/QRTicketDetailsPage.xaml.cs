@@ -1,19 +1,13 @@
 using CommunityToolkit.Maui.Core;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.DSAJS262;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Methods;
 using ZALTETOR.SPApp.MOBILE.Models;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS262;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
 using Microsoft.Maui.Graphics.Platform;
 using Syncfusion.Maui.PdfViewer;
 using System.Formats.Tar;
-using ZALTETOR.SPApp.MOBILE.Common.Methods.Method_Helpers;
-using ZALTETOR.SPApp.MOBILE.Common.Const;
 using ZALTETOR.SPApp.ONPRE.Common.API;
-using ZALTETOR.SPApp.MOBILE.Common.Enum;
 using Mopups.Services;
-using ZALTETOR.SPApp.MOBILE.Common.Controls.Popup.Mopup;
 using Font = Microsoft.Maui.Graphics.Font;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS262;

@@ -1,16 +1,8 @@
-using CommunityToolkit.Maui.Views;
 using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS302;
-using Syncfusion.Maui.PopupLayout;
 using Mopups.Pages;
-using ZALTETOR.SPApp.MOBILE.Models.Common.Base;
 using CustomException = ZALTETOR.SPApp.MOBILE.Common.CustomException;
-using ZALTETOR.SPApp.MOBILE.Common.Interface;
-using ZALTETOR.SPApp.MOBILE.Models.Common;
-using ZALTETOR.SPApp.MOBILE.Common.StaticFunction;
-using ZALTETOR.SPApp.MOBILE.Resources.Strings;
-using ZALTETOR.SPApp.MOBILE.Common.StaticInstance;
 using Microsoft.Maui.Graphics;
 using System.Net.Http.Json;
 using System.Runtime.Serialization.Json;

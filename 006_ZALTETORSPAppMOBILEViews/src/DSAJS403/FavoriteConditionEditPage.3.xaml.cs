@@ -1,13 +1,6 @@
 using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Const;
-using ZALTETOR.SPApp.MOBILE.Common.Items;
-using ZALTETOR.SPApp.MOBILE.Common.Util;
-using ZALTETOR.SPApp.MOBILE.ViewModels.DSAJS403.DSAJS40302;
-using Syncfusion.Maui.Popup;
 using Syncfusion.Maui.ListView;
-using ZALTETOR.SPApp.MOBILE.Common.Attribute;
-using ZALTETOR.SPApp.MOBILE.Common.Resources;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS403
 {

@@ -1,4 +1,3 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.AppCommon.AJS403;
 using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS403;

@@ -1,4 +1,4 @@
-using ZALTETOR.SPApp.MOBILE.Common;
+﻿using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.Models;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Common.Forms.XamEffects;
@@ -8,32 +8,6 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS601;
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class QRDistributionPage : ContentPageBase
 {
-    /// <summary>
-    /// コンストラクタ
-    /// </summary>
-    /// <param name="viewModelArguments"></param>
-    /// <param name="ScreenInfo"></param>
-    public QRDistributionPage(ViewModelArguments viewModelArguments, ScreenInfo ScreenInfo)
-    : base(viewModelArguments, ScreenInfo)
-    {
-        //画面初期化
-        ((DSAJS601ViewModel)this.BindingContext).OnLoad();
-
-        // レイアウト
-        InitializeComponent();
-    }
-
-    /// <summary>
-    /// 配布ボタンリスト
-    /// </summary>
-    /// <param name="sender"></param>
-    /// <param name="e"></param>
-    private void DistributionEntity_Clicked(object sender, EventArgs e)
-    {
-        // 配布画面に遷移
-        ((DSAJS601ViewModel)this.BindingContext).DistributionEntityClicked("DSAJS602");
-    }
-
     /// <summary>
     /// レイアウト構築
     /// </summary>
@@ -144,7 +118,7 @@ public partial class QRDistributionPage : ContentPageBase
             CornerRadius = 20,
         };
         showQrFrame.SetValue(TouchEffect.ColorProperty, GetStaticResource("colorLightGray"));
-        showQrFrame.SetValue(Frame.BorderColorProperty, GetStaticResource("colorCustom#007F58"));
+        showQrFrame.SetValue(Microsoft.Maui.Controls.Frame.BorderColorProperty, GetStaticResource("colorCustom#007F58"));
         var showQrTap = new TapGestureRecognizer { CommandParameter = "BtnShowQrCode" };
         showQrTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("ExecuteCommand"));
         showQrFrame.GestureRecognizers.Add(showQrTap);
@@ -331,7 +305,7 @@ public partial class QRDistributionPage : ContentPageBase
             CornerRadius = 20,
         };
         printAllFrame.SetValue(TouchEffect.ColorProperty, GetStaticResource("colorLightGray"));
-        printAllFrame.SetValue(Frame.BorderColorProperty, GetStaticResource("colorCustom#007F58"));
+        printAllFrame.SetValue(Microsoft.Maui.Controls.Frame.BorderColorProperty, GetStaticResource("colorCustom#007F58"));
         var printAllTap = new TapGestureRecognizer { CommandParameter = "BtnPrintAll" };
         printAllTap.SetBinding(TapGestureRecognizer.CommandProperty, new Binding("BindingContext.PrintAllOnClickedCommand", source: this));
         printAllFrame.GestureRecognizers.Add(printAllTap);

@@ -105,7 +105,7 @@ public partial class QRDistributionPage : ContentPageBase
             Grid.SetRow(frame, 0);
             Grid.SetColumn(frame, column);
             SetResource(frame, TouchEffect.ColorProperty, "colorLightGray", parentElement);
-            SetResource(frame, Frame.BorderColorProperty, "colorCustom#007F58", parentElement);
+            SetResource(frame, Microsoft.Maui.Controls.Frame.BorderColorProperty, "colorCustom#007F58", parentElement);
 
             var tap = new TapGestureRecognizer();
             // Using source: parentElement makes the path start at the page element, so

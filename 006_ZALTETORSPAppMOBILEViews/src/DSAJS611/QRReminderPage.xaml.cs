@@ -2,7 +2,6 @@ using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
 using Mopups.Services;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Forms.Shared;
 namespace  ZALTETOR.SPApp.MOBILE.Views.DSAJS611;
 [XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class QRReminderPage  : ContentPageBase

@@ -1,16 +1,4 @@
-using ZALTETOR.SPApp.MOBILE.Common.API.ViewModel;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Code.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Common;
-using ZALTETOR.SPApp.MOBILE.Common.Fountain.JsonBase;
-using ZALTETOR.SPApp.MOBILE.Common.Fountain.ModelBase;
-using ZALTETOR.SPApp.MOBILE.Common.Messaging;
-using ZALTETOR.SPApp.MOBILE.Common.Resource.common;
-using ZALTETOR.SPApp.MOBILE.Models.Entities;
-using ZALTETOR.SPApp.MOBILE.Models.Events.ProcUnit.Screen;
-using ZALTETOR.SPApp.MOBILE.Models.Events.ProcUnit.Screen.Base;
-using ZALTETOR.SPApp.MOBILE.Models.Events.Screen;
-using ZALTETOR.SPApp.MOBILE.Views.ODH.Screen.Event;
 using Microsoft.Extensions.DependencyInjection;
 using System.Runtime.CompilerServices;
 

@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using Mopups.Services;
-using CommunityToolkit.Maui.Alerts;
 using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;

@@ -1,5 +1,4 @@
 using Mopups.Services;
-using ZALTETOR.SPApp.MOBILE.Common.Const;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
 using Mopups.Pages;

@@ -8,16 +8,14 @@ using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Storage;
 
-using ZALTETOR.SPApp.MOBILE.Common.Base.ViewModelBase;
+using static ZALTETOR.SPApp.MOBILE.Common.Base.ViewModelBase;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
-using ZALTETOR.SPApp.MOBILE.Common.Oidc.Model;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
 
 using ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS001;
 using Plugin.Fingerprint;
 using Plugin.Fingerprint.Abstractions;
 using System.Threading;
-using ZALTETOR.SPApp.MOBILE.Common.Const;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.DeviceControl;
 using ZALTETOR.SPApp.MOBILE.Common.files;
 using ZALTETOR.SPApp.MOBILE.Common.Oidc.Controler;
@@ -34,24 +32,17 @@ using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppState;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.AppLocalData;
-using ZALTETOR.SPApp.MOBILE.Common.forFingerprint.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.ExternalLinkage.Store;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Basic.WebApi;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
-using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.LabelResource;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Calrabex;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GoogleAnalytics;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GeoLocation;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Notification;
-using ZALTETOR.SPApp.MOBILE.Common.Common;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
 using Microsoft.Maui.Devices;
 using ZALTETOR.SPApp.MOBILE.Common.Forms.CustomControls;
-using ZALTETOR.SPApp.MOBILE.Common.PopupPage;
-using ZALTETOR.SPApp.MOBILE.Common.Models;
-using ZALTETOR.SPApp.MOBILE.Common.PopUp.Model;
 
 namespace ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS001
 {

@@ -1,6 +1,5 @@
 using System.Collections.ObjectModel;
 using System.Windows.Input;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Dta;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GeoLocation;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub;
@@ -20,7 +19,6 @@ using ZALTETOR.SPApp.MOBILE.Models.DSAJS202;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS262;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS402;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS611;
-using ZALTETOR.SPApp.MOBILE.Main.Common.Components;
 using ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS005;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using Microsoft.Maui.Storage;
@@ -29,6 +27,7 @@ using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
 using Microsoft.Maui.Dispatching;
 using Mopups.Services;
 using EastParm = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.EastParm;
+using Reservation = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.Reservation;
 
 namespace ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS005;
 

@@ -290,7 +290,7 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS006
 
         private static Microsoft.Maui.Graphics.Color BadgeColor(bool aUnread)
         {
-            return (Microsoft.Maui.Graphics.Color)Application.Current.Resources[aUnread ? "colorRed" : "colorTransparent"];
+            return (Microsoft.Maui.Graphics.Color)Application.Current.Resources[aUnread ? "inputErrorTextColorRed" : "colorTransparent"];
         }
 
         /// <summary>

@@ -4,7 +4,6 @@ using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
-using ZALTETOR.SPApp.MOBILE.Models.BusinessCommon.Model.Struct;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS007;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
@@ -461,13 +460,13 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS008
         {
             // 表示アラートダイアログ生成
             var pupup = new PopUpAlertDlog(
-                aStrTitle: string.Empty,
-                aStrMeassage: GetLogoutMessage(),
-                aOkBtnStr: OP_BTN_NAME_LOGOUT_NO,
-                aCantBtnStr: OP_BTN_NAME_LOGOUT_YES,
-                actionOk: LogOutNG,
-                actionCancel: LogOutOK,
-                actionPageDisplay: ShowSystemAlertDialog);
+                string.Empty,
+                GetLogoutMessage(),
+                OP_BTN_NAME_LOGOUT_NO,
+                OP_BTN_NAME_LOGOUT_YES,
+                LogOutNG,
+                LogOutOK,
+                ShowSystemAlertDialog);
 
             // ポップアップモーダル表示
             await Mopups.Services.MopupService.Instance.PushAsync(pupup, true);

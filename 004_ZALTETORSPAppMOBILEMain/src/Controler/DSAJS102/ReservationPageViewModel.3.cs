@@ -1,12 +1,8 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Common;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Services;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.ViewModels;
 using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.AppLocalData;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
-using ZALTETOR.SPApp.MOBILE.ViewModels;
 using ZALTETOR.SPApp.MOBILE.Views;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;

@@ -7,7 +7,6 @@ using ZALTETOR.SPApp.MOBILE.Common.DB;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
-using ZALTETOR.SPApp.MOBILE.ViewModels;
 using ZALTETOR.SPApp.MOBILE.Views;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using Microsoft.Maui.Controls;

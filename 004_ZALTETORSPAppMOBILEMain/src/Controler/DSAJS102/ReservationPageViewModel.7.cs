@@ -1,17 +1,10 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
-using ZALTETOR.SPApp.MOBILE.Common.DB.UserData;
-using ZALTETOR.SPApp.MOBILE.Models.DAJL201;
-using ZALTETOR.SPApp.MOBILE.Resources.LocalResource.Controls;
-using ZALTETOR.SPApp.MOBILE.Views.CommonComponents;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.WAC;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using static ZALTETOR.SPApp.MOBILE.Models.DAJL201.TryAcaClass;
-using static ZALTETOR.SPApp.ONPRE.Common.API.Model.WAC.WacAckhA;
 
 namespace ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102
 {
@@ -161,7 +154,7 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102
                 tabledata.RoundTripType = EnumProccessor.EnumToString<eRoundTripType>(eRoundTripType.往復);
             else if (OperationMode == "8")
                 tabledata.RoundTripType = EnumProccessor.EnumToString<eRoundTripType>(eRoundTripType.往路_性質上り復路);
-            tabledata.TicketOnlyFlg = new bool?(this._bindingEntity.IsTicketOnlyPurchaseChecked);
+            tabledata.TicketOnlyFlg = this._bindingEntity.IsTicketOnlyPurchaseChecked;
             tabledata.Adult = OperationMode == "2" ? new int?(this._bindingEntity.AdultIndex + 1) : new int?(this._bindingEntity.AdultIndex);
             tabledata.Child = new int?(this._bindingEntity.ChildIndex);
             // Mode "2" reads _listDays[0], so the list must hold at least one day. Within the

@@ -1,14 +1,9 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Notify.Common;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Common.DB;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
-using ZALTETOR.SPApp.MOBILE.Common.PlatfomDependency;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
-using ZALTETOR.SPApp.MOBILE.Common.Utility;
-using ZALTETOR.SPApp.MOBILE.Main.Views.Controls;
 using ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS102;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS003;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 using System;
@@ -19,7 +14,6 @@ using System.Threading.Tasks;
 using System.Windows.Input;
 using System.Xml.Serialization;
 using Syncfusion.Maui.Buttons;
-using Syncfusion.Maui.Picker;
 using static ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102.ReservationPageModel;
 using static ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102.ReservationPageViewModel;
 

@@ -1,44 +1,27 @@
-using ZALTETOR.SPApp.MOBILE.Common.Accessors;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
-using ZALTETOR.SPApp.MOBILE.Common.Entity;
-using ZALTETOR.SPApp.MOBILE.Common.Forms.ViewModels;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
-using ZALTETOR.SPApp.MOBILE.Common.Resource;
-using ZALTETOR.SPApp.MOBILE.Common.Utils;
-using ZALTETOR.SPApp.MOBILE.Entities.Control;
-using ZALTETOR.SPApp.MOBILE.Entities.Control.DSAJS102;
 using ZALTETOR.SPApp.MOBILE.Models;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS102;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS103;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS104;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS105;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS102;
-using ZALTETOR.SPApp.MOBILE.Common.Utils.Container;
 using Microsoft.Maui.Controls.Shapes;
 using ZALTETOR.SPApp.MOBILE.Common.Forms.CustomControls;
-using CommunityToolkit.Maui.Extensions;
-using ZALTETOR.SPApp.MOBILE.Services;
 using Microsoft.Maui.ApplicationModel;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
-using ZALTETOR.SPApp.MOBILE.Common.Consts;
 using Microsoft.Maui.Dispatching;
-using ZALTETOR.SPApp.MOBILE.Common.DataAccess;
-using ZALTETOR.SPApp.MOBILE.Entities.PostParams;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using ZALTETOR.SPApp.MOBILE.Views;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS105;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS103;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS109;
-using ZALTETOR.SPApp.MOBILE.Views.DSAJS201;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS104;
-using ZALTETOR.SPApp.MOBILE.Entities.PostParams.DSAJS102;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Common.DataObject;
-using ZALTETOR.SPApp.MOBILE.Common.Interface;
 using Microsoft.Maui.Devices;
 using System.Runtime.CompilerServices;
 using Microsoft.Maui.Graphics;
@@ -305,7 +288,7 @@ public partial class ReservationPageViewModel : TopViewModelBase
       // アプリからの起動により 経路検索結果画面に遷移する
       ViewModelSelfEvent(EVENT_MOVE_105_PROCCESS);
 
-      TabPageUpDateViewData();
+      TabPageUpDateView();
 
       return;
     }

@@ -1,9 +1,7 @@
 using Syncfusion.Maui.ListView;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS102;
 using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102;
-using ZALTETOR.SPApp.MOBILE.Common.Util;
 using ZALTETOR.SPApp.MOBILE.Common;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Logging;
 namespace ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS102;
 
 public partial class ReservationNewView : ContentView

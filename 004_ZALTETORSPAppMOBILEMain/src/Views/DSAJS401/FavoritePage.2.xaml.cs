@@ -1,7 +1,6 @@
 using System;
 using System.Threading.Tasks;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Http;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Graphics;
@@ -15,7 +14,6 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS401;
 /// お気に入り画面クラス
 /// </summary>
 [XamlCompilation(XamlCompilationOptions.Compile)]
-[XamlFilePath("Views\\DSAJS401\\FavoritePage.xaml")]
 public partial class FavoritePage : ContentPageBase
 {
     #region 定数
@@ -367,7 +365,7 @@ public partial class FavoritePage : ContentPageBase
         /// <summary>
         /// ボタン用フレームを生成する
         /// </summary>
-        private Frame CreateButtonFrame(string borderColorKey, string labelStyleKey, string text)
+        private Microsoft.Maui.Controls.Frame CreateButtonFrame(string borderColorKey, string labelStyleKey, string text)
         {
             // Top and bottom margins of 10 give the button its height; the frame has no padding.
             var label = new CustomLabel
@@ -377,7 +375,7 @@ public partial class FavoritePage : ContentPageBase
             SetResource(label, VisualElement.StyleProperty, labelStyleKey);
             label.Text = text;
 
-            var frame = new Frame
+            var frame = new Microsoft.Maui.Controls.Frame
             {
                 Padding = new Thickness(0),
                 BackgroundColor = Colors.White,
@@ -389,7 +387,7 @@ public partial class FavoritePage : ContentPageBase
             // Touch feedback colour is set directly as an attached property, so it does not follow
             // the theme resources.
             frame.SetValue(TouchEffect.ColorProperty, Colors.LightGray);
-            SetResource(frame, Frame.BorderColorProperty, borderColorKey);
+            SetResource(frame, Microsoft.Maui.Controls.Frame.BorderColorProperty, borderColorKey);
             frame.Content = label;
             return frame;
         }
@@ -397,7 +395,7 @@ public partial class FavoritePage : ContentPageBase
         /// <summary>
         /// フレームにタップ時のコマンドを設定する
         /// </summary>
-        private static void AddTapCommand(Frame frame, object source, string commandPath)
+        private static void AddTapCommand(Microsoft.Maui.Controls.Frame frame, object source, string commandPath)
         {
             var tapGesture = new TapGestureRecognizer();
             // The command binding names an explicit source, while the parameter binding has none

@@ -4,7 +4,6 @@ using Syncfusion.Maui.ListView;
 
 namespace ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS401;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class FavoritePage
 {
     public FavoritePage()

@@ -6,11 +6,7 @@ using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
-using ZALTETOR.SPApp.MOBILE.Common.Enumdef;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS104.Search;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS110.Recommendation;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS172.ConditionView;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS172.Share;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.MOBILE.Common.PopUp;
@@ -34,7 +30,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172.AdvanceReception
         }
 
         public ICommand ExpandDetailPointAreaCommand { get; private set; }
-        public AdvanceReceptionViewModel(INavigationService navigationService) : base(navigationService, bIsRootPage: false)
+        public AdvanceReceptionViewModel(INavigationService navigationService) : base(navigationService, false)
         {
             ViewModelScreenId = "DSAJS172-002";
             ExpandDetailPointAreaCommand = new Command<SectionEntity>(sec => ExpandDetailPointClicked(sec));
@@ -391,7 +387,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172.AdvanceReception
                 var commentSetting = localDataStore.GetDataStore<CommentSetting>();
                 var commentStr = commentSetting.GetCommentStore("018169");
 
-                await AfteConfirmationReturnToHOMEDialogDisplay(commentStr);
+                await AfteConfirmationReturnToHOMEDialogDisplay(commentStr, string.Empty, "ホーム画面に戻る", 1);
                 return;
             }
 

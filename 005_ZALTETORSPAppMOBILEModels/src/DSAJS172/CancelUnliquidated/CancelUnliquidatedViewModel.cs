@@ -1,4 +1,3 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.MessageBox;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub;
@@ -70,7 +69,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172.CancelUnliquidated
 
             // The parent is told that initialization finished without error. This screen makes no
             // call of its own, because it reads only local data.
-            parenVm.InitializeCommunicationCompleted(errorFlg: false);
+            parenVm.InitializeCommunicationCompleted(false);
 
             return base.InitializeAsync(navigationData);
         }

@@ -7,7 +7,6 @@ using ZALTETOR.SPApp.MOBILE.Models.DSAJS113;
 using System.Collections.ObjectModel;
 using System.Windows.Input;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using Mopups.Registrars;
 using Mopups.Services;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS172.Share;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS173;
@@ -184,7 +183,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172.Liquidation
             {
                 localDataStore.BackUpDataClear();
                 var textMsg = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018169");
-                await AfteConfirmationReturnToHOMEDialogDisplay(textMsg, string.Empty, "ホーム画面に戻る");
+                await AfteConfirmationReturnToHOMEDialogDisplay(textMsg, string.Empty, "ホーム画面に戻る", 1);
             }
             else
             {

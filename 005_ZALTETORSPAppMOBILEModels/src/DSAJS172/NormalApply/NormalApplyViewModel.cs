@@ -804,7 +804,7 @@ public class NormalApplyViewModel : BusinessViewModel
                 foreach (var bonusUnitPoints in process.BonusUnitPoints)
                 {
                     (parenVm as QRConfirmSubscriptionPageViewModel)!.AddDetailEntityData(
-                        entityList, QRConfirmSubscriptionPageViewModel.DetailType.Point, bonusUnitPoints.Adult ?? 0, bonusUnitPoints.Child ?? 0, adultCnt, childCnt,
+                        entityList, QRConfirmSubscriptionPageViewModel.DetailType.BonusPoint, bonusUnitPoints.Adult ?? 0, bonusUnitPoints.Child ?? 0, adultCnt, childCnt,
                         bonusUnitPoints.BonusPointsName, pointErrorFlag, null, null);
                 }
             }

@@ -1,4 +1,4 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
+﻿using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
@@ -158,7 +158,7 @@ public class RefundViewModel : BusinessViewModel
 		foreach (var reservation in dtaNadtil.Reservations.Where(x => x.KiboNo == dtaNadtil.KiboNo))
 		{
 			// チケット情報がnull以外、最大乗車券の乗車券区分=「4:QRチケット」
-			if (reservation.Tickets != null && reservation.GetLargestDiffRosenNoTicket().KippuKbn == KippuKbn.KippuKbn_QrTicket)
+			if (reservation.Tickets != null && SubFunction.GetLargestDiffRosenNoTicket(reservation).KippuKbn == KippuKbn.KippuKbn_QrTicket)
 			{
 				// ＱＲチケット
 				RouteEntity routeEntity = CreateQrRouteData(reservation);
@@ -529,7 +529,7 @@ public class RefundViewModel : BusinessViewModel
 		SectionEntity sectionEntity = new();
 
 		// 一番差損賃が大きい券情報を取得する（申込み成功の時は料金整合を取った結果、金額が大きい券情報が1つのみ返却される）
-		NADtilTicket nADtilTicket = reservation.GetLargestDiffRosenNoTicket();
+		NADtilTicket nADtilTicket = SubFunction.GetLargestDiffRosenNoTicket(reservation);
 		sectionEntity.IsQrTicket = true;
 		sectionEntity.TrainName = "乗車券";
 		sectionEntity.KippuKbn = "Ｑチケ";

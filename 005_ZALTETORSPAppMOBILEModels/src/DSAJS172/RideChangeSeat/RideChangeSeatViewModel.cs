@@ -156,7 +156,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172.RideChangeSeat
                 var strHachuStr = localDataStore.GetDataStore<CommentSetting>()
                     .GetCommentStore("018169");
 
-                await AfteConfirmationReturnToHOMEDialogDisplay(strHachuStr, string.Empty, "ホーム画面に戻る", (int)E_DIALOG_TYPE.DSAJSINF_APPLICATION_COMPLETE_DLG);
+                await AfteConfirmationReturnToHOMEDialogDisplay(strHachuStr, string.Empty, "ホーム画面に戻る", 1);
             }
             else
             {
@@ -417,7 +417,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172.RideChangeSeat
                 // Only reservations whose ticket with the largest route-number span has KippuKbn
                 // "4" get a QR fare-ticket entry. Tickets is checked first so the helper is never
                 // given a reservation without tickets.
-                if(reservationInfo.Tickets != null &&SubFunction.GetLargestDiffRosenNoTicket(reservationInfo).KippuKbn == Common.Constant.STR_4)
+                if(reservationInfo.Tickets != null &&SubFunction.GetLargestDiffRosenNoTicket(reservationInfo).KippuKbn == Constant.STR_4)
                 {
                     // 行き（復路行程がない場合）
                     var departTrain = CreateQrRouteData(reservationInfo);
@@ -444,7 +444,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172.RideChangeSeat
                 entity.RouteList.Add(departTrain);
             }
             // 復路がいるかどうかを判断します
-            var hasFukuro = rsChk.Reservations.Where(x=>x.KiboNo == 0).Any(x => x.OfukuKbn == Common.Constant.STR_2);
+            var hasFukuro = rsChk.Reservations.Where(x=>x.KiboNo == 0).Any(x => x.OfukuKbn == Constant.STR_2);
             // 乗車する組み合わせ
             foreach(var reservationInfo in rsChk.Reservations.Where(x=>x.KiboNo == 0))
             {
@@ -468,7 +468,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172.RideChangeSeat
         {
             var departTrain = new RouteEntity();
             //往き往復判定
-            if(reservation.OfukuKbn == Common.Constant.STR_1)
+            if(reservation.OfukuKbn == Constant.STR_1)
             {
                 departTrain.OutboundOrInboundText = "行きの列車";
             }
@@ -505,12 +505,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172.RideChangeSeat
                 addSection.IsQrTicket = false;
                 addSection.TrainName = sectionInfo.TrainMei;
                 addSection.TrainTypeName = sectionInfo.ReshaSbtKanji;
-                if (sectionInfo.KippuKbn == Common.Constant.STR_2)
+                if (sectionInfo.KippuKbn == Constant.STR_2)
                 {
                     addSection.KippuKbn = "新幹線eチケット";
                     // Facility type "9" means non-reserved seating. It chooses the non-reserved
                     // ticket name here and the single seat entry without a seat number below.
-                    if(sectionInfo.Facility.SetsubiSbt == Common.Constant.STR_9)
+                    if(sectionInfo.Facility.SetsubiSbt == Constant.STR_9)
                     {
                         // "新幹線eチケット（自由席）"
                         addSection.KippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindUnreservedETicket");
@@ -521,28 +521,28 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172.RideChangeSeat
                         addSection.KippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindReservedETicket");
                     }
                 }
-                else if (sectionInfo.KippuKbn == Common.Constant.STR_3)
+                else if (sectionInfo.KippuKbn == Constant.STR_3)
                 {
                     addSection.KippuKbn = "在来線チケットレス";
                     addSection.KippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindTicketless");
                 }
-                else if (sectionInfo.KippuKbn == Common.Constant.STR_4)
+                else if (sectionInfo.KippuKbn == Constant.STR_4)
                 {
                     // "Ｑチケ"
                     addSection.KippuKbn = "Ｑチケ";
-                    if (sectionInfo.TrainIcon == Common.Constant.STR_1 &&
-                        sectionInfo.Facility.SetsubiSbt == Common.Constant.STR_9)
+                    if (sectionInfo.TrainIcon == Constant.STR_1 &&
+                        sectionInfo.Facility.SetsubiSbt == Constant.STR_9)
                     {
                         // "新幹線Ｑチケ（自由席）"
                         addSection.KippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindUnreservedQRTicket");
                     }
-                    else if (sectionInfo.TrainIcon == Common.Constant.STR_1 &&
-                         sectionInfo.Facility.SetsubiSbt != Common.Constant.STR_9)
+                    else if (sectionInfo.TrainIcon == Constant.STR_1 &&
+                         sectionInfo.Facility.SetsubiSbt != Constant.STR_9)
                     {
                         // "新幹線Ｑチケ（指定席）"
                         addSection.KippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindReservedQRTicket");
                     }
-                    else if (sectionInfo.TrainIcon == Common.Constant.STR_2)
+                    else if (sectionInfo.TrainIcon == Constant.STR_2)
                     {
                         // "在来線Ｑチケ"
                         addSection.KippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindQRConventionalTicket");
@@ -574,7 +574,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172.RideChangeSeat
 
                 if (isHasDtaRCSeat == false)
                 {
-                    if (sectionInfo.Facility.SetsubiSbt != Common.Constant.STR_9)
+                    if (sectionInfo.Facility.SetsubiSbt != Constant.STR_9)
                     {
                         // 指定席
                         addSection.SeatList = new ObservableCollection<SeatNumberEntity>();
@@ -766,7 +766,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172.RideChangeSeat
                 ticketValidTo.Day);
 
             // 往復
-            if (tickent.JoushaKenSbt == Common.Constant.STR_2)
+            if (tickent.JoushaKenSbt == Constant.STR_2)
             {
                 section.ArrowOrVectorImage = "round_trip_vector.png";
             }

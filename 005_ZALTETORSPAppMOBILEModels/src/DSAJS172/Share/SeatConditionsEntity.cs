@@ -1,4 +1,3 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Security;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172.Share
 {

@@ -1,7 +1,6 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Notification;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Common.Base.ViewModelBase;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.AppLocalData;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS173.CommonEntity;

@@ -399,7 +399,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS173.LiquidationView
             int? permission = 2; // 初期値は許可しない「2」
             // Any status other than GRANTED, such as denied or restricted, is passed on as 2,
             // meaning not allowed.
-            if (obj == LocationPermissionStatus.GRANTED)
+            if (obj == LocationPermissionStatus.PERMISSION_AUTHORIZED)
             {
                 permission = 1; // 位置情報使用許可の場合「1」
             }
@@ -414,7 +414,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS173.LiquidationView
         private void UpdateAutoCheckinButton(int permission, bool isUnuseLocation)
         {
             //位置情報使用有無、権限判定が通った場合
-            if (!isUnuseLocation && permission == (int)LocationPermissionStatus.GRANTED)
+            if (!isUnuseLocation && permission == (int)LocationPermissionStatus.PERMISSION_AUTHORIZED)
             {
                 LiquidationPageEntity.QRTicketUseInformationArea.IsEnabledBtnAutoCheckIn = false;
                 // The button is disabled first so that the early-return check in

@@ -1,18 +1,9 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Definitions;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Definitions;
-using ZALTETOR.SPApp.MOBILE.Common.DI;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
-using ZALTETOR.SPApp.MOBILE.Core.RepositoryService.Entity;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS173.CommonEntity;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using System;
 using System.Threading.Tasks;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Passbook;
-using ZALTETOR.SPApp.MOBILE.Common.Tools;
-using ZALTETOR.SPApp.MOBILE.Common.Tools.Notify.LocalPush;
-using ZALTETOR.SPApp.MOBILE.Common.Tools.Notify.LocalPush.NotificationInfo;
-using ZALTETOR.SPApp.MOBILE.Common.Base.ViewModelBase;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GeoLocation;
 
@@ -278,7 +269,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS173.NormalApplyView
             // Granted maps to 1 and every other result maps to 2, matching the codes
             // UpdateAutoCheckinButton expects.
             int permission = 2;
-            if ( result == LocationPermissionStatus.Granted ) {
+            if ( result == LocationPermissionStatus.PERMISSION_AUTHORIZED ) {
                 permission = 1;
             }
             // 位置情報サービスの一時利用確認を行う

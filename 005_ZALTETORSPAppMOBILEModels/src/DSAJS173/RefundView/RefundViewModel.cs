@@ -1,13 +1,9 @@
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Definitions;
-using ZALTETOR.SPApp.MOBILE.Common.DI;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
-using ZALTETOR.SPApp.MOBILE.Core.RepositoryService.Entity;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS173.CommonEntity;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using System;
 using System.Threading.Tasks;
-using ZALTETOR.SPApp.MOBILE.Common.Base.ViewModelBase;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS173.RefundView

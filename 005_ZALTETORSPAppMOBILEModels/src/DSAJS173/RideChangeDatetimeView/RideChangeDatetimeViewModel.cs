@@ -1,19 +1,10 @@
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.Definitions;
-using ZALTETOR.SPApp.MOBILE.Common.DI;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
-using ZALTETOR.SPApp.MOBILE.Core.RepositoryService.Entity;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS173.CommonEntity;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using System.Linq;
 using System;
 using System.Threading.Tasks;
-using ZALTETOR.SPApp.MOBILE.Common.Tools.Notify.LocalPush;
-using ZALTETOR.SPApp.MOBILE.Common.Tools;
-using ZALTETOR.SPApp.MOBILE.Common.Tools.Notify.LocalPush.NotificationInfo;
-using ZALTETOR.SPApp.MOBILE.Common.Tools.Notify.LocalPush.NotificationInfo.PushAutoCheckIn;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Definitions;
-using ZALTETOR.SPApp.MOBILE.Common.Base.ViewModelBase;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GeoLocation;
 
@@ -316,7 +307,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS173.RideChangeDatetimeView
             // The request result is mapped to the same codes used by the check: Granted gives 1
             // and anything else gives 2. UpdateAutoCheckinButton treats only 1 as allowed.
             int permission = 2;
-            if ( result == LocationPermissionStatus.Granted ) {
+            if ( result == LocationPermissionStatus.PERMISSION_AUTHORIZED ) {
                 permission = 1;
             }
             // 位置情報サービスの一時利用確認を行う

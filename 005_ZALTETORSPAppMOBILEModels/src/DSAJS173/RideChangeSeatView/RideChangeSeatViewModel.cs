@@ -1,21 +1,8 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GeoLocation;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Services;
-using ZALTETOR.SPApp.MOBILE.Common.Base.ViewModelBase;
-using ZALTETOR.SPApp.MOBILE.Common.Origin;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
-using ZALTETOR.SPApp.MOBILE.Common.V3.Utility;
-using ZALTETOR.SPApp.MOBILE.Common.V3.ViewModel;
-using ZALTETOR.SPApp.MOBILE.Common.ViewModel;
 using ZALTETOR.SPApp.ONPRE.Common.API;
-using ZALTETOR.SPApp.ONPRE.Common.API.Constants;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DAC;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.MST;
-using ZALTETOR.SPApp.ONPRE.Common.UTILITY;
-using ZALTETOR.SPApp.ONPRE.Common.V3.API;
-using ZALTETOR.SPApp.ONPRE.Common.V3.API.Model.Api;
-using ZALTETOR.SPApp.ONPRE.UTILITY;
 using Microsoft.Maui.ApplicationModel;
 using Microsoft.Maui.ApplicationModel.Communication;
 using Microsoft.Maui.Controls;
@@ -31,7 +18,6 @@ using System.Net.Http;
 using System.Reflection.Emit;
 using System.Threading.Tasks;
 using System.Timers;
-using ZALTETOR.SPApp.MOBILE.Common.Origin;
 using TicketFrameEntity = ZALTETOR.SPApp.MOBILE.Models.DSAJS173.CommonEntity.TicketFrameEntity;
 using QRTicketUseInformationAreaEntity = ZALTETOR.SPApp.MOBILE.Models.DSAJS173.CommonEntity.QRTicketUseInformationAreaEntity;
 
@@ -419,7 +405,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS173.RideChangeSeatView
             // A dialog result other than Allow is treated as 2 (not allowed); Allow becomes 1.
             int permission = 2;
 
-            if (obj == LocationPermissionStatus.Allow)
+            if (obj == LocationPermissionStatus.PERMISSION_AUTHORIZED)
             {
                 permission = 1;
             }

@@ -1,5 +1,3 @@
-using Syncfusion.Maui.Popup;
-using CommunityToolkit.Maui.Core.Primitives;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using Microsoft.Maui.Controls.Xaml;
 

@@ -2,7 +2,6 @@
 using Android.Content;
 #endif
 
-using CommunityToolkit.Maui.Core.Platform;
 using Microsoft.Maui;
 using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Xaml;
@@ -13,10 +12,8 @@ using ZALTETOR.SPApp.MOBILE.BusinessCommon;
 using ZALTETOR.SPApp.MOBILE.Models;
 using System.Security.Cryptography;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
-using CommunityToolkit.Maui.Alerts;
 using CommunityToolkit.Maui.Core;
 using Microsoft.Maui.Storage;
-using ZALTETOR.SPApp.MOBILE.BusinessView;
 
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS172.DataTemplate

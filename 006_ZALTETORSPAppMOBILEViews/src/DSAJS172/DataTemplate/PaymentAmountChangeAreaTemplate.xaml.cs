@@ -1,4 +1,3 @@
-using ZALTETOR.SPApp.MOBILE.Views.DSAJS172.ViewModel;
 using Microsoft.Maui.Controls.Xaml;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS172.DataTemplate

@@ -1,6 +1,5 @@
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using Microsoft.Maui.Controls.Xaml;
-using CommonShare = ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.UtilCommon;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS172.DataTemplate;
 

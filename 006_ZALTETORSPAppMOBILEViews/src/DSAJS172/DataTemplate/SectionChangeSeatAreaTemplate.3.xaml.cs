@@ -1,13 +1,13 @@
-namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS172.DataTemplate;
+﻿namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS172.DataTemplate;
 
 public partial class SectionChangeSeatAreaTemplate : ContentView
 {
 	/// <summary>
-	/// Fully qualified, since this namespace's name ends in DataTemplate.
+	/// 座席番号エリアテンプレート（SeatAreaのDataTemplateが項目ごとに呼ぶ）
 	/// </summary>
-	private Microsoft.Maui.Controls.DataTemplate LoadDataTemplate()
+	private object LoadSeatAreaTemplate()
 	{
 		// Each realized item gets its own new view.
-		return new Microsoft.Maui.Controls.DataTemplate(() => new SeatNumberAreaTemplate());
+		return new SeatNumberAreaTemplate();
 	}
 }

@@ -1,4 +1,4 @@
-using Microsoft.Maui.Controls.Internals;
+﻿using Microsoft.Maui.Controls.Internals;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS172.DataTemplate;
 
@@ -10,7 +10,7 @@ public partial class SectionChangeSeatAreaTemplate
 	/// <summary>
 	/// 座席番号変更エリアテンプレート
 	/// </summary>
-	public SeatNumberChangeAreaTemplate LoadDataTemplate()
+	public SeatNumberChangeAreaTemplate LoadChangeSeatAreaTemplate()
 	{
         SeatNumberChangeAreaTemplate SeatNumberChangeAreaTemplate = new();
         // Give each copy its own name scope so element names never collide between copies.

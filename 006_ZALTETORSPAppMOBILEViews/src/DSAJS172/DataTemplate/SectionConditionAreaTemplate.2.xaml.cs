@@ -1,4 +1,4 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
+﻿using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS172.DataTemplate;
@@ -219,13 +219,13 @@ public partial class SectionConditionAreaTemplate : ContentView
         ticketLayout.Children.Add(dateTimeBand);
 
         // 座席一覧
-        var seatArea = new StackLayout();
-        seatArea.Spacing = 6d;
+        var seatAreaLayout = new StackLayout();
+        seatAreaLayout.Spacing = 6d;
         var seatAreaTrigger = new DataTrigger(typeof(StackLayout));
         seatAreaTrigger.Binding = new Binding("SeatList", converter: objectToBoolConv);
         seatAreaTrigger.Value = "False";
         seatAreaTrigger.Setters.Add(new Setter { Property = VisualElement.HeightRequestProperty, Value = 75d });
-        seatArea.Triggers.Add(seatAreaTrigger);
+        seatAreaLayout.Triggers.Add(seatAreaTrigger);
 
         var seatList = new StackLayout();
         BindableLayout.SetItemTemplate(seatList, seatArea);
@@ -236,9 +236,9 @@ public partial class SectionConditionAreaTemplate : ContentView
         seatListTrigger.Value = "False";
         seatListTrigger.Setters.Add(new Setter { Property = VisualElement.IsVisibleProperty, Value = false });
         seatList.Triggers.Add(seatListTrigger);
-        seatArea.Children.Add(seatList);
+        seatAreaLayout.Children.Add(seatList);
 
-        ticketLayout.Children.Add(seatArea);
+        ticketLayout.Children.Add(seatAreaLayout);
 
         ticketFrame.Content = ticketLayout;
         rootLayout.Children.Add(ticketFrame);

@@ -1,4 +1,4 @@
-using Microsoft.Maui.Controls;
+﻿using Microsoft.Maui.Controls;
 using Microsoft.Maui.Controls.Internals;
 using Microsoft.Maui.Controls.Xaml;
 
@@ -6,11 +6,15 @@ using Microsoft.Maui.Controls.Xaml;
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS172.DataTemplate
 {
 	[Microsoft.Maui.Controls.Xaml.XamlFilePath("DSAJS172\\DataTemplate\\SectionConditionAreaTemplate.xaml")]
-	[global::Microsoft.Maui.Controls.Xaml.XamlCompilation(global::Microsoft.Maui.Controls.Xaml.XamlCompilationOptions.Compile)]
 	public partial class SectionConditionAreaTemplate : global::Microsoft.Maui.Controls.ContentView
 	{
-		private sealed partial class es
+		private sealed partial class SeatAreaTemplateLoader
 		{
+			/// <summary>
+			/// テンプレートの持ち主
+			/// </summary>
+			internal SectionConditionAreaTemplate root;
+
 			/// <summary>
 			/// LoadDataTemplate
 			/// </summary>

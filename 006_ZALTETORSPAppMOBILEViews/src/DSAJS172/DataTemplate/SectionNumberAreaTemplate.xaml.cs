@@ -15,26 +15,8 @@ using Mopups.Services;
 using CommunityToolkit.Maui;
 using CommunityToolkit.Maui.Core;
 
-using ZALTETOR.SPApp.ONPRE.Common.Log;
-using ZALTETOR.SPApp.MOBILE.Common.Utility;
-using ZALTETOR.SPApp.MOBILE.Common.Validation;
-using ZALTETOR.SPApp.MOBILE.Common.Bind;
 using ZALTETOR.SPApp.MOBILE.Common.Message;
-using ZALTETOR.SPApp.MOBILE.Common.Convert;
-using ZALTETOR.SPApp.MOBILE.Common.Enum;
-using ZALTETOR.SPApp.MOBILE.Common.Navigation;
-using ZALTETOR.SPApp.MOBILE.Common.Global;
-using ZALTETOR.SPApp.MOBILE.Models.Common;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS130;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS172;
-using ZALTETOR.SPApp.MOBILE.Views.Extentions;
-using ZALTETOR.SPApp.MOBILE.Views.Controls;
-using ZALTETOR.SPApp.MOBILE.Views.DSACM090;
-using ZALTETOR.SPApp.MOBILE.Views.DSAJS130;
-using ZALTETOR.SPApp.MOBILE.ViewModels.DSAJS172.Impl;
-using ZALTETOR.SPApp.MOBILE.ViewModels.DSAJS130.Impl;
-using ZALTETOR.SPApp.MOBILE.ViewModels.DSAJS130;
-using ZALTETOR.SPApp.MOBILE.ViewModels.DSAJS172;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
 
 

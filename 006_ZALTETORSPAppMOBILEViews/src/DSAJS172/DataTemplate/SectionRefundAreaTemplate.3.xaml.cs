@@ -1,4 +1,3 @@
-using ZALTETOR.SPApp.MOBILE.Common.Utilities;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS172;
 using Microsoft.Maui.Controls.Xaml;
 

@@ -1,5 +1,3 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controls;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.DSAJS172;
 using Microsoft.Maui.Controls;
 using Syncfusion.Maui.ListView;
 

@@ -1,6 +1,4 @@
 using ZALTETOR.SPApp.MOBILE.Common;
-using ZALTETOR.SPApp.MOBILE.Models.Common.API.Response;
-using ZALTETOR.SPApp.MOBILE.Views.Common;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS173.Template;
 

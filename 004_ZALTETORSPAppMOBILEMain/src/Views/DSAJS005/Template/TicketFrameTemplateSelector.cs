@@ -1,5 +1,5 @@
 using Microsoft.Maui.Controls;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS611;
+using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS005;
 
 namespace ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS005.Template;
 

@@ -1,10 +1,8 @@
-using ZALTETOR.SPApp.MOBILE.Common.Application;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
 using ZALTETOR.SPApp.MOBILE.Common.WebCommunication.Client;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTH;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTI;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTS;
 using ZALTETOR.SPApp.MOBILE.Common.Log;

@@ -1,0 +1,28 @@
+#!/usr/bin/env bash
+# Starts the ApiServer stand-in and the app on the PhoneHost stand-in together.
+#   ./run.sh               the app talks to the ApiServer (127.0.0.1:5080, as EkinetSetting.ini says)
+#   ./run.sh --no-server   the app alone: its communication error dialog appears
+# The PhoneHost prints the page on top and reads: show | tap N|name|text | type N TEXT | back | tab N | quit
+# The phone keeps its data (preferences, files, local DB) in $PHONEHOST_DATA (default ~/.local/share/PhoneHost).
+set -euo pipefail
+cd "$(dirname "$0")"
+
+dotnet build stubs/PhoneHost/PhoneHost.csproj -v q -nologo -clp:NoSummary
+phone=$(dotnet msbuild stubs/PhoneHost/PhoneHost.csproj -getProperty:TargetPath)
+
+server_pid=
+if [ "${1:-}" != "--no-server" ]; then
+  dotnet build stubs/ApiServer/ApiServer.csproj -v q -nologo -clp:NoSummary
+  server=$(dotnet msbuild stubs/ApiServer/ApiServer.csproj -getProperty:TargetPath)
+  dotnet "$server" --port 5080 > "${TMPDIR:-/tmp}/apiserver.log" 2>&1 &
+  server_pid=$!
+  trap 'kill "$server_pid" 2>/dev/null || true' EXIT
+  # wait until the server listens
+  for _ in $(seq 1 50); do
+    grep -q "listening" "${TMPDIR:-/tmp}/apiserver.log" 2>/dev/null && break
+    sleep 0.2
+  done
+  echo "ApiServer on 127.0.0.1:5080 (log: ${TMPDIR:-/tmp}/apiserver.log)"
+fi
+
+dotnet "$phone"

@@ -1,0 +1,222 @@
+using System.Reflection;
+using System.Runtime.Serialization;
+using Microsoft.Maui.Dispatching;
+using Xunit;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.LocalDB;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
+using ZALTETOR.SPApp.MOBILE.Common.Base;
+using ZALTETOR.SPApp.MOBILE.Common.DataStore;
+using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
+using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
+using ZALTETOR.SPApp.MOBILE.Common.Log;
+using ZALTETOR.SPApp.MOBILE.Common.Service.Navigation;
+using ZALTETOR.SPApp.MOBILE.Common.Services;
+using ZALTETOR.SPApp.MOBILE.Common.WebCommunication.Controller;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS007;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS103;
+using ZALTETOR.SPApp.MOBILE.Views.DSAJS007;
+using ZALTETOR.SPApp.MOBILE.Views.DSAJS103;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTM;
+
+namespace ZALTETOR.SPApp.Tests;
+
+// Screens DSAJS007, 102-106, 109-111, 114 (issue 9): each job through its view model, shown on its page by the
+// app's NavigationService, against the ApiServer started in-process on a loopback port.
+[Collection("Application")]
+public class ScreensSearchTests : IDisposable
+{
+    private readonly string _root = ApiServer.ApiHost.Start(0);
+    private readonly List<Phone> _phones = new List<Phone>();
+
+    public void Dispose()
+    {
+        _phones.ForEach(p => p.Dispose());
+        ApiServer.ApiHost.Stop();
+    }
+
+    /// <summary>
+    /// The app on a phone, as App sets it up: the data store with the app's answer types and settings
+    /// (pointed at the ApiServer), the local DB with the station master of AI-002, and NavigationService.
+    /// </summary>
+    private sealed class Phone : IDisposable
+    {
+        private readonly string _dbPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "g09-" + Guid.NewGuid() + ".db3");
+        public readonly LocalDataStore Store = new LocalDataStore();
+        public readonly LocalDataBase Db;
+        public readonly NavigationService Navigation;
+
+        public Phone(string aRoot)
+        {
+            Db = new LocalDataBase(_dbPath);
+            var locator = new ViewModelLocator();
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS007", PageName = typeof(BasicConditionSettingPage), ViewModelName = typeof(BasicConditionSettingPageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS103", PageName = typeof(StationNameSearchPage), ViewModelName = typeof(StationNameSearchPageViewModel) });
+            Navigation = new NavigationService(locator);
+            Navigation.SetService<ILocalDataStore>(Store);
+            Navigation.SetService<ILocalDataBase>(Db);
+            Navigation.SetService<IWebCommunicationControler>(new WebCommunicationControler(Store));
+            Navigation.SetService<ILogService>(new LogService());
+            DispatcherProvider.SetCurrent(InlineDispatcher.Instance);
+            Application.Current = new Application();
+
+            // The answer types the app keeps by key (as App.DataSettingsProcess registers them).
+            MethodInfo add = typeof(ILocalDataStore).GetMethod(nameof(ILocalDataStore.AddDataAndKeyStore));
+            foreach (Type type in typeof(DtcIfdata).Assembly.GetTypes().Where(t => t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition
+                && t.GetConstructor(Type.EmptyTypes) != null && t.GetCustomAttribute<DataContractAttribute>() != null))
+            {
+                add.MakeGenericMethod(type).Invoke(Store, new[] { Activator.CreateInstance(type) });
+            }
+            // The app's own connection settings, pointed at the ApiServer on this machine.
+            string ini = System.IO.Path.GetTempFileName();
+            File.WriteAllLines(ini, File.ReadAllLines(System.IO.Path.Combine(AppContext.BaseDirectory, EkinetSetting.SETTING_FILE_NAME))
+                .Select(l => l.StartsWith("LoginURL=") ? "LoginURL=" + aRoot : l));
+            Store.SetDataStore(new EkinetSetting(ini));
+
+            // The station master the splash screen fetches with AI-002 and keeps in the local DB.
+            Store.SetDataStore(Db.LocaMasterDateCheck());
+            new WebCommunicationControler(Store).CallWebApiToResponseAsync(Constant.WebApiIdCollection["AI-002"]);
+            Db.LocaMasterDateSync<EkekimstData, Appekekimst>(Store.GetDataStore<DtmEkekimst>().DataList.ToList());
+        }
+
+        /// <summary>
+        /// Opens the screen of TViewModel and waits until it has shown its data.
+        /// </summary>
+        public async Task<TViewModel> OpenAsync<TViewModel>(Func<TViewModel, bool> aShown) where TViewModel : ViewModelBase
+        {
+            await Navigation.NavigateModalViewAsync<TViewModel>();
+            // The window the phone opens for the app; the screen starts its work when it appears.
+            ((IApplication)Application.Current).CreateWindow(null);
+            var vm = Assert.IsType<TViewModel>(Application.Current.MainPage.BindingContext);
+            await WaitUntilAsync(() => aShown(vm));
+            return vm;
+        }
+
+        public void Dispose()
+        {
+            Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+            File.Delete(_dbPath);
+        }
+    }
+
+    private Phone StartPhone()
+    {
+        var phone = new Phone(_root);
+        _phones.Add(phone);
+        return phone;
+    }
+
+    /// <summary>
+    /// The phone's UI dispatcher for the test: work runs at once on the calling thread.
+    /// </summary>
+    private sealed class InlineDispatcher : IDispatcher, IDispatcherProvider
+    {
+        public static readonly InlineDispatcher Instance = new InlineDispatcher();
+        public bool IsDispatchRequired => false;
+        public bool Dispatch(Action action) { action(); return true; }
+        public bool DispatchDelayed(TimeSpan delay, Action action) { _ = Task.Delay(delay).ContinueWith(_ => action()); return true; }
+        public IDispatcherTimer CreateTimer() => throw new NotSupportedException();
+        public IDispatcher GetForCurrentThread() => this;
+    }
+
+    /// <summary>
+    /// A tap on a button, as a finger would: the app ignores a tap while the previous one still runs.
+    /// </summary>
+    private static async Task TapAsync(ViewModelBase aVm, string aKey)
+    {
+        aVm.ExecuteCommand.Execute(aKey);
+        await Task.Delay(200);
+    }
+
+    private static async Task WaitUntilAsync(Func<bool> aCondition)
+    {
+        for (int i = 0; i < 200 && !aCondition(); i++)
+        {
+            await Task.Delay(50);
+        }
+        Assert.True(aCondition());
+    }
+
+    #region DSAJS103 駅名検索
+
+    /// <summary>
+    /// Opens the station search as DSAJS102's departure button does.
+    /// </summary>
+    private static Task<StationNameSearchPageViewModel> OpenStationSearchAsync(Phone aPhone)
+    {
+        var screen = aPhone.Store.GetDataStore<DtaScrStt>();
+        screen.StationReturnCategory = EnumProccessor.EnumToString(eStationReturnCategory.DepartureStation);
+        screen.TransitionParent = "DSAJS102";
+        return aPhone.OpenAsync<StationNameSearchPageViewModel>(vm => vm.BindingEntity.StationNameSelectionLayout_IsVisible);
+    }
+
+    [Fact]
+    public async Task StationSearchFindsTheTypedPartOfANameAndReturnsThePickedStation()
+    {
+        var phone = StartPhone();
+        var vm = await OpenStationSearchAsync(phone);
+
+        vm.BindingEntity.InputStationName = "仙";
+        await TapAsync(vm, "btnSearch");
+        await WaitUntilAsync(() => vm.BindingEntity.StationDataListView_IsVisible);
+        var sendai = Assert.Single(vm.BindingEntity.StationDataList, s => s.StationName == "仙台");
+
+        vm.StationSelectCommand.Execute(sendai);
+        var screen = phone.Store.GetDataStore<DtaScrStt>();
+        await WaitUntilAsync(() => screen.TransitionParent == "DSAJS103");
+        Assert.Equal(("1007", "仙台"), (screen.StationCode, screen.StationName));
+    }
+
+    [Fact]
+    public async Task StationSearchWithAnEmptyOrUnknownNameShowsTheAppsMessage()
+    {
+        var vm = await OpenStationSearchAsync(StartPhone());
+
+        vm.BindingEntity.InputStationName = " ";
+        await TapAsync(vm, "btnSearch");
+        await WaitUntilAsync(() => vm.BindingEntity.NoDataLabel_IsVisible);
+        Assert.Equal(StationNameSearchPageViewModel.MSG_NO_INPUT, vm.BindingEntity.NoDataLabel_Text);
+
+        vm.BindingEntity.InputStationName = "ニューヨーク";
+        await TapAsync(vm, "btnSearch");
+        await WaitUntilAsync(() => vm.BindingEntity.NoDataLabel_Text == StationNameSearchPageViewModel.MSG_NO_DATA);
+        Assert.False(vm.BindingEntity.StationDataListView_IsVisible);
+        Assert.Empty(vm.BindingEntity.StationDataList);
+    }
+
+    #endregion
+
+    #region DSAJS007 基本設定
+
+    [Fact]
+    public async Task BasicSettingsConfirmedOnDSAJS007AreThereAfterARestart()
+    {
+        var received = new List<string>();
+        ApiServer.ApiHost.Log = line => { lock (received) received.Add(line); };
+        try
+        {
+            var phone = StartPhone();
+            phone.Store.GetDataStore<DtaScrStt>().TransitionParent = "DSAJS008";
+            var vm = await phone.OpenAsync<BasicConditionSettingPageViewModel>(v => v.ScrollIsVisible);
+            bool guide = vm.EntScreenData.GuideNotice;
+
+            // The user turns the guide notice switch over (two-way binding) and confirms.
+            vm.EntScreenData.GuideNotice = !guide;
+            await TapAsync(vm, "Confirm");
+            await WaitUntilAsync(() => { lock (received) return received.Any(l => l.Contains("AI-116")); });
+
+            // A restart: a new app with an empty data store reads the settings again (AI-115).
+            var again = StartPhone();
+            again.Store.GetDataStore<DtaScrStt>().TransitionParent = "DSAJS008";
+            var reopened = await again.OpenAsync<BasicConditionSettingPageViewModel>(v => v.ScrollIsVisible);
+            Assert.Equal(!guide, reopened.EntScreenData.GuideNotice);
+        }
+        finally
+        {
+            ApiServer.ApiHost.Log = null;
+        }
+    }
+
+    #endregion
+}
