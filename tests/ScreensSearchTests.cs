@@ -42,7 +42,9 @@ public class ScreensSearchTests : IDisposable
     /// </summary>
     private sealed class Phone : IDisposable
     {
-        private readonly string _dbPath = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "g09-" + Guid.NewGuid() + ".db3");
+        private static readonly PhoneHost.UiThread Ui = new PhoneHost.UiThread();
+        private readonly string _dataFolder = Directory.CreateTempSubdirectory("g09-").FullName;
+        private string _dbPath => System.IO.Path.Combine(_dataFolder, "g09.db3");
         public readonly LocalDataStore Store = new LocalDataStore();
         public readonly LocalDataBase Db;
         public readonly NavigationService Navigation;
@@ -58,7 +60,11 @@ public class ScreensSearchTests : IDisposable
             Navigation.SetService<ILocalDataBase>(Db);
             Navigation.SetService<IWebCommunicationControler>(new WebCommunicationControler(Store));
             Navigation.SetService<ILogService>(new LogService());
-            DispatcherProvider.SetCurrent(InlineDispatcher.Instance);
+            // The phone's part: its UI thread (MAUI's dispatcher), file system and preferences, and the
+            // services behind DependencyService (user folders, permissions...).
+            DispatcherProvider.SetCurrent(Ui);
+            PhoneHost.DeviceEssentials.Install(_dataFolder, Ui, _ => { });
+            PhoneHost.DeviceServices.Register(_dataFolder, _ => { });
             Application.Current = new Application();
 
             // The answer types the app keeps by key (as App.DataSettingsProcess registers them).
@@ -96,7 +102,7 @@ public class ScreensSearchTests : IDisposable
         public void Dispose()
         {
             Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
-            File.Delete(_dbPath);
+            Directory.Delete(_dataFolder, true);
         }
     }
 
@@ -105,19 +111,6 @@ public class ScreensSearchTests : IDisposable
         var phone = new Phone(_root);
         _phones.Add(phone);
         return phone;
-    }
-
-    /// <summary>
-    /// The phone's UI dispatcher for the test: work runs at once on the calling thread.
-    /// </summary>
-    private sealed class InlineDispatcher : IDispatcher, IDispatcherProvider
-    {
-        public static readonly InlineDispatcher Instance = new InlineDispatcher();
-        public bool IsDispatchRequired => false;
-        public bool Dispatch(Action action) { action(); return true; }
-        public bool DispatchDelayed(TimeSpan delay, Action action) { _ = Task.Delay(delay).ContinueWith(_ => action()); return true; }
-        public IDispatcherTimer CreateTimer() => throw new NotSupportedException();
-        public IDispatcher GetForCurrentThread() => this;
     }
 
     /// <summary>

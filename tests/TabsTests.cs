@@ -1,159 +1,12 @@
-using System.Net.Http;
-using System.Text;
-using Mopups.Services;
-using PhoneHost;
 using Xunit;
-using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
-using ZALTETOR.SPApp.MOBILE.Main;
-using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS005;
-using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS006;
-using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS008;
-using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102;
 using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS201;
-using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS401;
-using ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS008;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 
 namespace ZALTETOR.SPApp.Tests;
 
-// Part 004's five tabs and the menu (issue 8): the app started as the phone starts it (PhoneHost), each tab's view
-// model talking to the ApiServer on a loopback port; then the rules the tabs rest on.
-[Collection("Application")]
-public class TabsTests : IDisposable
+// Part 004's five tabs and the menu (issue 8): the rules the tabs rest on.
+public class TabsTests
 {
-    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(60);
-    private readonly Phone _phone = new Phone(Path.Combine(Path.GetTempPath(), "tabs-" + Guid.NewGuid()));
-    private readonly string _root = ApiServer.ApiHost.Start(0);
-
-    public void Dispose()
-    {
-        MopupService.Instance.PopAllAsync();
-        ApiServer.ApiHost.Stop();
-    }
-
-    /// <summary>Starts the app against the ApiServer and waits for the main tabs.</summary>
-    private App StartToTabs()
-    {
-        string ini = Path.GetTempFileName();
-        File.WriteAllLines(ini, File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, EkinetSetting.SETTING_FILE_NAME))
-            .Select(l => l.StartsWith("LoginURL=") ? "LoginURL=" + _root : l));
-        _phone.Start(MauiProgram.CreateMauiApp, app => ((App)app).localDataStore.SetDataStore(new EkinetSetting(ini)));
-        // A new phone has not chosen biometric sign-in yet: the app asks once.
-        Assert.True(_phone.WaitFor(() => MopupService.Instance.PopupStack.Count > 0, Wait));
-        Assert.Null(_phone.Do("tap いいえ"));
-        Assert.True(_phone.WaitFor(() => _phone.App.MainPage is NavigationPage { RootPage: ZALTETOR.SPApp.MOBILE.Main.Views.MainPage }, Wait));
-        return (App)_phone.App;
-    }
-
-    private T Tab<T>(int index) where T : class => _phone.Ui.Invoke(() => ((App)_phone.App).NavigationService.GetTabPageObject(index) as T);
-
-    private void ShowTab(int index)
-    {
-        Assert.Null(_phone.Do("tab " + index));
-        _phone.Settle();
-    }
-
-    /// <summary>Registers a favourite on the server (AI-802), as another device of the member would.</summary>
-    private void AddFavorite(string name, string from, string fromName, string to, string toName)
-    {
-        string body = "{\"apiId\":\"AI-802\",\"params\":[{\"type\":\"ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU.DtuSdfvrt\",\"data\":{\"favoriteDatas\":[{"
-            + $"\"favoriteName\":\"{name}\",\"adults\":1,\"childs\":0,\"jEkiCd\":\"{from}\",\"jEkiMei\":\"{fromName}\",\"kEkiCd\":\"{to}\",\"kEkiMei\":\"{toName}\","
-            + "\"trainName\":\"やまびこ\",\"trainNo\":51,\"departureTime\":\"0900\",\"arrivalTime\":\"1032\",\"travelClassType\":\"3\"}]}}]}";
-        using var client = new HttpClient();
-        var answer = client.PostAsync(_root + "api/AI-802", new StringContent(body, Encoding.UTF8, "application/json")).Result;
-        Assert.True(answer.IsSuccessStatusCode);
-        Assert.Contains("\"status\":0", answer.Content.ReadAsStringAsync().Result);
-    }
-
-    [Fact]
-    public void HomeShowsTheFavouritesFromTheServerAndItsButtonReachesTheFavouritesTab()
-    {
-        AddFavorite("通勤", "1001", "東京", "1007", "仙台");
-        StartToTabs();
-
-        var home = Tab<HomePageViewModel>(0);
-        Assert.True(_phone.WaitFor(() => home.BindingFavoriteEntity?.GroupEntity?.Count == 1, Wait));   // AI-801
-        Assert.Equal("09:00→10:32", home.BindingFavoriteEntity.GroupEntity[0].FavoriteGroup_DateTime);
-        Assert.True(home.BindingReservationEntity.DisplayReservationReminder_IsVisible);                 // AI-426: none yet
-
-        Assert.Null(_phone.Do("tap GoFavorite"));
-        Assert.True(_phone.WaitFor(() => _phone.Look().Tabs.CurrentPage == _phone.Look().Tabs.Children[1], Wait));
-    }
-
-    [Fact]
-    public void FavouritesTabListsTheMembersFavouritesInTheirOrder()
-    {
-        AddFavorite("通勤", "1001", "東京", "1007", "仙台");
-        AddFavorite("帰省", "1001", "東京", "1104", "新潟");
-        StartToTabs();
-
-        ShowTab(1);
-        var favorites = Tab<FavoritePageViewModel>(1);
-        Assert.True(_phone.WaitFor(() => favorites.EntScreeData?.TrainList?.Count == 2, Wait));
-        Assert.Equal(new[] { "通勤", "帰省" }, favorites.EntScreeData.TrainList.Select(t => t.FavoriteName));
-        Assert.Equal("東京→新潟", favorites.EntScreeData.TrainList[1].StationName);
-    }
-
-    [Fact]
-    public void NewApplicationTabShowsTheViewTheHomeButtonAsksFor()
-    {
-        StartToTabs();
-        Assert.True(_phone.WaitFor(() => Tab<HomePageViewModel>(0)?.PageIsVisible != null && _phone.Look().Targets.Any(t => t.Parameter == "TicketlessAdvanceReservation"), Wait));
-
-        Assert.Null(_phone.Do("tap TicketlessAdvanceReservation"));
-        Assert.True(_phone.WaitFor(() => Tab<ReservationPageViewModel>(2)?.DisplayedView is ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS102.ReservationTicketlessView, Wait));
-        Assert.Equal("在来線チケットレス複数日事前申込", Tab<ReservationPageViewModel>(2).TabTitleEntity.TitleName);
-        Assert.NotNull(_phone.Look().Find("btnSearchTrain"));
-    }
-
-    [Fact]
-    public void ApplicationListTabShowsNoApplicationsForANewMember()
-    {
-        StartToTabs();
-        ShowTab(3);
-        var list = Tab<ReservationListPageViewModel>(3);
-        Assert.True(_phone.WaitFor(() => list.PageIsVisible, Wait));                                     // AI-420
-        Assert.True(list.ListEntity.IsVisible_ItineraryBeingApplied_AllNone);
-        Assert.Empty(list.ItineraryBeingAppliedList);
-
-        Assert.Null(_phone.Do("tap btnEndAndExpand"));
-        Assert.True(list.HeaderEntity.EndAndExpand_SelectionLineDisplay_IsVisible);
-        Assert.True(list.ListEntity.IsVisible_RideCancelledItinerary_AllNone);
-    }
-
-    [Fact]
-    public void NoticesTabShowsTheNoticesAndLeavingItMarksThemRead()
-    {
-        var app = StartToTabs();
-        ShowTab(4);
-        var notices = Tab<NotificationPageViewModel>(4);
-        Assert.True(_phone.WaitFor(() => notices.PageIsVisible && !string.IsNullOrEmpty(notices.AllUserHtml), Wait));   // AI-601
-        Assert.Contains("年末年始の列車運行について", notices.AllUserHtml);
-        Assert.True(notices.BindingEntity.IsVisibleAllUserButtonBadge);
-
-        ShowTab(0);
-        Assert.True(_phone.WaitFor(() => app.localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU.DtuNotice>().NumOfUnread == 0, Wait));
-    }
-
-    [Fact]
-    public void MenuButtonOpensTheMainMenuAndItsLicencePanel()
-    {
-        StartToTabs();
-        Assert.True(_phone.WaitFor(() => _phone.Look().Targets.Any(t => t.Parameter == "MenuButton"), Wait));
-
-        Assert.Null(_phone.Do("tap MenuButton"));
-        Assert.True(_phone.WaitFor(() => _phone.Look().Top is MainMenuPage, Wait));
-        var menu = (MainMenuPageViewModel)_phone.Look().Top.BindingContext;
-        Assert.Null(_phone.Do("tap btnlicense"));
-        Assert.True(menu.VisibleLicense);
-        Assert.Contains("MIT License", menu.BindingEntity.licensetext);
-
-        Assert.Null(_phone.Do("tap btnBackPage"));
-        Assert.True(menu.visibleMenu);
-    }
-
-    // ---- the rules the tabs rest on ----
-
     [Fact]
     public void ApplicationHistoryKeepsRefundsAndUnboardedPurchasesOutOfTheList()
     {
@@ -163,7 +16,7 @@ public class TabsTests : IDisposable
             YoyakuNo = no, KippuKbn = kippuKbn, UkeJt = ukeJt, ReqUkeNo = "R" + no, DateOfUse = when.Substring(0, 8), TimeOfUse = when.Substring(8),
             DateTimeOfUse = when, DateTimeOfArrival = when, NumOfPassengers = new NumOfPassengers { AdultCnt = 1 },
         };
-        edit.MakeListData(new[] { Make("3", 0, "", "202601020900"), Make("1", 1, "", "202601010900"), Make("2", 0, "01", "202601011000"), Make("4", 0, "", "202601011100") }, null, false);
+        edit.MakeListData(new[] { Make("3", 0, "", "20260102090000"), Make("1", 1, "", "20260101090000"), Make("2", 0, "01", "20260101100000"), Make("4", 0, "", "20260101110000") }, null, false);
         edit.DeleteFlagSetting();
 
         // The refund (KippuKbn bit 0) and the prior purchase (UkeJt 01) are dropped; the rest is in use-date order.

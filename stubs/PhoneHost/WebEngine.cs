@@ -86,7 +86,7 @@ internal static class WebEngine
     private static string PlainText(string html)
     {
         var text = Regex.Replace(html, @"<(script|style)[^>]*>.*?</\1>", "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
-        text = Regex.Replace(text, @"<br\s*/?>|</p>|</div>|</h\d>|</li>", "\n", RegexOptions.IgnoreCase);
+        text = Regex.Replace(text, @"<br\s*/?>|</p>|</div>|</h\d>|</li>|</title>|</button>", "\n", RegexOptions.IgnoreCase);
         text = Regex.Replace(text, "<[^>]+>", "");
         text = WebUtility.HtmlDecode(text);
         return string.Join("\n", text.Split('\n').Select(l => l.Trim()).Where(l => l.Length > 0));

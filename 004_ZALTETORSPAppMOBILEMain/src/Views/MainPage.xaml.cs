@@ -1,9 +1,7 @@
 using Microsoft.Maui.Platform;
 using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.Common.Forms.CustomControls;
-using ZALTETOR.SPApp.MOBILE.Common.Script;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
-using ZALTETOR.SPApp.MOBILE.Common.Util;
 using ZALTETOR.SPApp.MOBILE.Main.Controler;
 using ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS005;
 using ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS006;

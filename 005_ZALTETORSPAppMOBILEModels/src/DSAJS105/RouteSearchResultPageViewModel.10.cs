@@ -44,7 +44,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             // Pre-change reservation number and ride date are filled only in booking-change mode;
             // in all other modes they are explicitly cleared so values left from an earlier change
             // do not leak into a new search.
-            if (dtaScrStt.OperationMode == eOperationMode.ChangeReservationBooking.EnumToString())
+            if (dtaScrStt.OperationMode == eOperationMode.RideChange.EnumToString())
             {
                 // 次乗車変更予約データ取得
                 DtaNadtil dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
@@ -115,7 +115,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             // 既存予約情報から利用料金割引情報のリストを作る
             string? ryoukinWaribiki = null;
             string? ryoukinKikakucd = null;
-            if (dtaScrStt.OperationMode == eOperationMode.ChangeReservationBooking.EnumToString()
+            if (dtaScrStt.OperationMode == eOperationMode.RideChange.EnumToString()
                 && dtaSokiVacCond.HikitsugiHgkSiteiUmu == eSiteiUmu.true_1.EnumToString())
             {
                 // In a booking change with carry-over specified, the facility list is replaced by
@@ -139,26 +139,26 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 {
                     // Only seats in availability state Type_1 or Type_2 produce a fare section;
                     // other states are skipped entirely.
-                    if (EnumProccessor.GetEnumType<eSeatsVctType>(vacantSeatInfoArray.VacantSeatStat) == eSeatsVctType.Type_1 ||
-                        EnumProccessor.GetEnumType<eSeatsVctType>(vacantSeatInfoArray.VacantSeatStat) == eSeatsVctType.Type_2)
+                    if (EnumProccessor.GetEnumType<eSeatsVctType>(vacantSeatInfoArray.VacantSeatStat) == eSeatsVctType.AvailableSeats ||
+                        EnumProccessor.GetEnumType<eSeatsVctType>(vacantSeatInfoArray.VacantSeatStat) == eSeatsVctType.OnlyAFewLeft)
                     {
                         // Facility types other than Setsubi_Sbt_1, _3 and _7 fall through the
                         // switch and are not collected.
                         switch (EnumProccessor.GetEnumType<eFacilityType>(facilityInfoArray.SetsubiSbt))
                         {
-                            case eFacilityType.Setsubi_Sbt_1:
+                            case eFacilityType.Roza:
                                 RyokinKukanArray ryokinKukan_P =
                                     GetRyoukinKukanArray(dtaSokiVacRst, trainInfoArray, facilityInfoArray
                                     ,dtaSokiVacCond.TrainGroupno1, ryoukinWaribiki, ryoukinKikakucd);
                                 listRyokinkukanP.Add(ryokinKukan_P);
                                 break;
-                            case eFacilityType.Setsubi_Sbt_3:
+                            case eFacilityType.Haza:
                                 RyokinKukanArray ryokinKukan_S =
                                     GetRyoukinKukanArray(dtaSokiVacRst, trainInfoArray, facilityInfoArray
                                     ,dtaSokiVacCond.TrainGroupno1, ryoukinWaribiki, ryoukinKikakucd);
                                 listRyokinkukanS.Add(ryokinKukan_S);
                                 break;
-                            case eFacilityType.Setsubi_Sbt_7:
+                            case eFacilityType.Aza:
                                 RyokinKukanArray ryokinKukan_A =
                                     GetRyoukinKukanArray(dtaSokiVacRst, trainInfoArray, facilityInfoArray
                                     ,dtaSokiVacCond.TrainGroupno1, ryoukinWaribiki, ryoukinKikakucd);
@@ -175,7 +175,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             {
                 // From each facility group only the first entry with Kinkitu equal to "_1" is
                 // sent; if none qualifies, that group contributes no section.
-                RyokinKukanArray? ryokinKukan_P = listRyokinkukanP.FirstOrDefault(x => x.Kinkitu == eNonSmokingEtc._1.EnumToString());
+                RyokinKukanArray? ryokinKukan_P = listRyokinkukanP.FirstOrDefault(x => x.Kinkitu == eNonSmokingEtc.NonSmoke.EnumToString());
                 if (ryokinKukan_P != null)
                 {
                     ryokinKukanArraies.Add(ryokinKukan_P);
@@ -184,7 +184,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
 
             if (listRyokinkukanS.Count > 0)
             {
-                RyokinKukanArray? ryokinKukan_S = listRyokinkukanS.FirstOrDefault(x => x.Kinkitu == eNonSmokingEtc._1.EnumToString());
+                RyokinKukanArray? ryokinKukan_S = listRyokinkukanS.FirstOrDefault(x => x.Kinkitu == eNonSmokingEtc.NonSmoke.EnumToString());
                 if (ryokinKukan_S != null)
                 {
                     ryokinKukanArraies.Add(ryokinKukan_S);
@@ -193,7 +193,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
 
             if (listRyokinkukanA.Count > 0)
             {
-                RyokinKukanArray? ryokinKukan_A = listRyokinkukanA.FirstOrDefault(x => x.Kinkitu == eNonSmokingEtc._1.EnumToString());
+                RyokinKukanArray? ryokinKukan_A = listRyokinkukanA.FirstOrDefault(x => x.Kinkitu == eNonSmokingEtc.NonSmoke.EnumToString());
                 if (ryokinKukan_A != null)
                 {
                     ryokinKukanArraies.Add(ryokinKukan_A);
@@ -429,15 +429,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 dtcIfdataLog.PrevScreenName = localDataStore.GetDataStore<DtaScrStt>().TransitionParent;
             }
             //焦点がある業務画面(ScreenName)
-            dtcIfdataLog.ScreenName = eScreenName.DSAJS105.EnumToString();
+            dtcIfdataLog.ScreenName = ScreenID.DSAJS105;
             //移動先の業務画面(NextScreenName)
             if (click == 1)
             {
                 // Ticket type "_0" goes to DSAJS107, any other ticket type to DSAJS167.
                 dtcIfdataLog.NextScreenName = localDataStore.GetDataStore<DtaScrStt>().TicketType ==
-                    eTicketType._0.EnumToString()
-                        ? eScreenName.DSAJS107.EnumToString()
-                        : eScreenName.DSAJS167.EnumToString();
+                    "0"
+                        ? ScreenID.DSAJS107
+                        : ScreenID.DSAJS167;
             }
             else if (click == 4)
             {
@@ -447,7 +447,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             {
                 // Previous and next train clicks stay on this screen, so the next screen is
                 // DSAJS105 itself.
-                dtcIfdataLog.NextScreenName = eScreenName.DSAJS105.EnumToString();
+                dtcIfdataLog.NextScreenName = ScreenID.DSAJS105;
             }
 
             //業務画面で行われた操作を示す(OperationName)

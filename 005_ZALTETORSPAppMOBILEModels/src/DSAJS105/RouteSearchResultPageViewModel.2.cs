@@ -142,7 +142,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 SetDtaScRstt(CREATE_VIEW_ROUTE_SEARCH_RESULT, detailData);
 
                 // 往復券区分が「3：往路」かつ変更後使用開始フラグが「1：変更後使用開始する」の場合
-                if (dtaScRstt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.OneWayTicketForGoing) && dtaScRstt.ChangeAfterStartUseFlg == "1")
+                if (dtaScRstt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.OneWay) && dtaScRstt.ChangeAfterStartUseFlg == "1")
                 {
                     // 往路検索条件を復路検索条件にコピー
                     SetDtaRTCondFromDtaPHCond();
@@ -511,7 +511,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             string message = MessagesModally(data);
 
             // 往復券区分が「3：往路」の場合
-            if (dtaScRstt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.OneWayTicketForGoing))
+            if (dtaScRstt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.OneWay))
             {
                 // 往路検索条件を復路検索条件にコピー
                 SetDtaRTCondFromDtaPHCond();
@@ -953,21 +953,21 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             string hopeOrder = dtaScRstt.OrderHope;
 
             // 往復券区分が「3：往路」の場合
-            if (dtaScRstt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.OneWayTicketForGoing))
+            if (dtaScRstt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.OneWay))
             {
                 // 往復券区分が「3：往復」の場合は復路の券情報が積み重なっている可能性もあるのでクリアする
-                if (dtaScRstt.OrderHope == EnumProccessor.EnumToString(eDesireOrder.DestinationInbound))
+                if (dtaScRstt.OrderHope == EnumProccessor.EnumToString(eDesireOrder.First))
                 {
                     localDataStore.SetDataStore(new DtaFOBTlt());
                     localDataStore.SetDataStore(new DtaFOBItm());
                 }
-                else if (dtaScRstt.OrderHope == EnumProccessor.EnumToString(eDesireOrder.SpecifiedDepartureTime))
+                else if (dtaScRstt.OrderHope == EnumProccessor.EnumToString(eDesireOrder.Second))
                 {
                     // 往復券区分が「3：往復」の場合は復路の券情報が積み重なっている可能性もあるのでクリアする
                     localDataStore.SetDataStore(new DtaSOBTlt());
                     localDataStore.SetDataStore(new DtaSOBItm());
                 }
-                else if (dtaScRstt.OrderHope == EnumProccessor.EnumToString(eDesireOrder.SpecifiedDepartureTime))
+                else if (dtaScRstt.OrderHope == EnumProccessor.EnumToString(eDesireOrder.Third))
                 {
                     // 往復券区分が「3：往復」の場合は復路の券情報が積み重なっている可能性もあるのでクリアする
                     localDataStore.SetDataStore(new DtaTOBTlt());

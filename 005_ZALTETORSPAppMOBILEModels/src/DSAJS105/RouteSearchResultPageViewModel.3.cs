@@ -106,7 +106,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
         /// </summary>
         private RouteInformationAreaViewEntity CopyWebApiToEntityDetail()
         {
-
             var entityResult = new RouteInformationAreaViewEntity();
             var dtaPhRslt = this.localDataStore.GetDataStore<DtaPHRslt>();
 
@@ -119,261 +118,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                        .ForEach(
                         path =>
                         {
-                            RouteInformationDetailAreaViewEntity entityPath = new RouteInformationDetailAreaViewEntity();
-                            // Paths whose ResshaCount equals the enum member name TOKAI_RIGHT_END
-                            // get their number shifted by REPLACE_KEIRO_COUNT. This keeps their
-                            // DetailNo apart from the ordinary path numbers.
-                            entityPath.DetailNo = path.ResshaCount != nameof(PathTination.TOKAI_RIGHT_END) ? path.No : path.No + DefConstValue.REPLACE_KEIRO_COUNT;
-                            // The section count is shown only for paths with more than one
-                            // section. A single-section path shows an empty string.
-                            entityPath.SectionCountAndYusoShogai = Convert.ToInt32(path.Sections.Count()) > 1 ? path.Sections.Count().ToString() : string.Empty;
-                            entityPath.Fare = path.Fare;
-                            // A one-section path reports 0 transfers. Otherwise the value is the
-                            // section count itself, so 3 sections give 3.
-                            entityPath.NumOfTransfers = path.Sections.Count() == 1 ? 0 : path.Sections.Count();
-                            entityPath.KiroDayOffset = path.KiroDayOffset;
-                            entityPath.BookingPrice = path.YoyakuKngk;
-                            entityPath.QrCtl = path.QrCtl;
+                            // 経路（DTA-PHRSLT.paths）を画面Entityへ写す
+                            RouteInformationDetailAreaViewEntity entityPath = CopyProperties(path, new RouteInformationDetailAreaViewEntity());
 
-                            // ꔭ̔hp
-                            DateTime departureDateTime
-                                 = ConvertFunctions.ConvertStringToDateTime(path.DepartureTime);
-                            // gpp
-                            string TimeOfUse
-                                 = departureDateTime.ToString("yyyyMMddHHmm") + "00";
-                            // Times are stored as 14 digits by appending seconds "00" to minute
-                            // precision. For example, 2024-05-01 12:30 becomes "20240501123000".
-                            entityPath.DateTimeOfUse = TimeOfUse;
-
-                            // Ԕ̔hp
-                            DateTime arrivalDate
-                                 = ConvertFunctions.ConvertStringToDateTime(path.ArrivalTime);
-                            string DateTimeOfArrival
-                                 = arrivalDate.ToString("yyyyMMddHHmm") + "00";
-                            entityPath.DateTimeOfArrival = DateTimeOfArrival;
-
-                            // v
-                            entityPath.TimeRequired
-                                 = SubFunction.GetRequiredTime(departureDateTime, arrivalDate);
-
-                            // @rȁik`͎s
-                            List<TrainInformationAreViewEntity> entitySectionList
-                             = new List<TrainInformationAreViewEntity>();
-                            // The list is attached before it is filled, so sections added through
-                            // entityPath.EntitySections below land in it.
-                            entityPath.EntitySections = entitySectionList;
-
-                            //CTDE105_017@NŗȂ̑Ή@CՊtuς܂ނ悤ύX
-                            if (entityPath.StandingSeatCodeEnumType == BusinessCommon.Const.SeatCode.StandingSeatCode.StandingSeat
-                                && StringToDate(path.DepartureTime, "yyyyMMddHHmm") < Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate))
-                            {
-                                // A standing-seat path whose departure is already before the
-                                // server date loses its section count text. Only the first
-                                // matching branch of this chain applies.
-                                entityPath.SectionCountAndYusoShogai = "";
-                            }
-                            else if (entityPath.StandingSeatCodeEnumType == BusinessCommon.Const.SeatCode.StandingSeatCode.StandingSeat
-                             && StringToDate(path.ArrivalTime, "yyyyMMddHHmm") < Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate))
-                            {
-                                // When departure is not past but arrival is, the standing-seat
-                                // mark is dropped instead.
-                                entityPath.StandingSeatCodeEnumType = BusinessCommon.Const.SeatCode.StandingSeatCode.NoStandingSeat;
-                            }
-                            else if (entityPath.StandingSeatCodeEnumType == BusinessCommon.Const.SeatCode.StandingSeatCode.AvoidNikuhoStandingSeat
-                                && StringToDate(path.DepartureTime, "yyyyMMddHHmm") < Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate))
-                            {
-                                // Same rule as for standing seats, applied to the
-                                // avoid-standing-seat code.
-                                entityPath.SectionCountAndYusoShogai = "";
-                            }
-                            else if (entityPath.StandingSeatCodeEnumType == BusinessCommon.Const.SeatCode.StandingSeatCode.AvoidNikuhoStandingSeat
-                             && StringToDate(path.ArrivalTime, "yyyyMMddHHmm") < Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate))
-                            {
-                                entityPath.StandingSeatCodeEnumType = BusinessCommon.Const.SeatCode.StandingSeatCode.NoStandingSeat;
-                            }
-                            
-                            
-                            // [sKȎװт͏Ğ
-                            // Ԕ̔hp
-                            var departureMonth = departureDateTime.ToString("M");
-                            // Month and day are kept as plain number strings ("M"/"d" formats).
-                            // The midnight handling below parses them back and increments them.
-                            var departureDay = departureDateTime.ToString("d");
-
-                            // Ԕ̔hp
-                            var arrivalMonth = arrivalDate.ToString("M");
-                            var arrivalDay = arrivalDate.ToString("d");
-
-                            // i˂ƣ˂
-                            var CheakOutAndInFlg = (departureDateTime.Date - arrivalDate.Date);
-
-                            //VjőSȃZ؂
-                            entityPath.WarningMarkDepartureTime = Functions.CheckDepartureTimeFromServerTime(departureDateTime);
-                            // Both departure and arrival times are checked against the server
-                            // time, each with its own warning mark.
-                            entityPath.WarningMarkArrivalTime = Functions.CheckDepartureTimeFromServerTime(arrivalDate);
-
-                            // An empty TrainInfoList means the loop never runs, and the path is
-                            // added with no sections.
-                            var trainInfoList = path.TrainInfoList.ToList();
-
-                            // 
-                            // @\ʂŌɉR[hwXɏΉZbgĂ
-                            // ҂ɁwR[h wp
-                            var count = 0;
-
-                            // @\ʉӏ̃TCY
-                            // TrainInfoList̐ƉӏI_̓q[hwXɑΉĂ
-                            int sectionSize = path.TrainInfoList.Count() + 1;
-
-                            // sectionSize is the train count plus one, the extra entry being the
-                            // final arrival point. For example, 2 trains give sectionSize 3 and
-                            // the range 1..3.
-                            var trainInfoRange = new Range(1, sectionSize);
-
-                            // [̗̍s
-                            int topFacilityInfoArrayIndex = 0;
-
-                            // count indexes trainInfoList. Each branch either adds a section and
-                            // advances, or adds the last section and breaks.
-                            while (trainInfoList.Count > count)
-                            {
-                                TrainInformationAreViewEntity entitySection = new TrainInformationAreViewEntity();
-                                // Symbol and warning visibility are path-level. They are set on
-                                // every pass, and the warning keeps the first non-empty value
-                                // other than KEIRO_WARNING_ICON_NONE.
-                                entityPath.Symbol = SubFunction.CheckTiketLessOrTickOff(entityPath.QrCtl);
-                                entityPath.WarningIconAreaVisible = (string.IsNullOrEmpty(entityPath.WarningIconAreaVisible)
-                                                                        || entityPath.WarningIconAreaVisible == DefConstValue.KEIRO_WARNING_ICON_NONE)
-                                                                            ? path.WarningIconAreaVisible : entityPath.WarningIconAreaVisible;
-                                var itemInfo = trainInfoList[count];
-
-                                // sectionSize above 2 means the path has at least two trains.
-                                if (sectionSize > 2)
-                                {
-                                    // With exactly two trains the first train is added, the
-                                    // transport-disruption mode is evaluated, and the loop ends
-                                    // here.
-                                    if (sectionSize == 3)
-                                    {
-                                        this.SetKeiroInfoAreaItems(entitySection, itemInfo, departureMonth, departureDay, arrivalMonth, arrivalDay, CheakOutAndInFlg.Days);
-                                        ControlSectionYusoshogaiHeart(entitySection, departureDateTime.ToString());
-                                        entityPath.EntitySections.Add(entitySection);
-                                        Functions.IsYusoSyogaiPath(entitySection.YusoStatus, entityPath);
-                                        CheckYusoShogaiModeView(entityPath);
-                                        SectionOfMergedRouteVisible(entityPath, trainInfoRange);
-                                        break;
-                                    }
-
-                                    // 悤DԂƉԂ͎̎H
-                                    // ̖Ҕ˔̉ԗ󂩂擾
-                                    // XML̕sɑΉ邽߂̏KX
-                                    // ʉԂɂ閈̔hpς邱ƂDԂȑɂH悤ɂ
-                                    var nextClockUse = int.Parse(trainInfoList[count + 1].DepartureTime.Substring(8, 2));
-                                    var currentClockArrival = int.Parse(itemInfo.ArrivalTime.Substring(8, 2));
-                                    // An earlier hour on the next train than on this arrival is
-                                    // taken as crossing midnight. For example, arriving at 23 and
-                                    // next departing at 00 moves the day forward by 1.
-                                    if (nextClockUse < currentClockArrival)
-                                    {
-                                        // Only the day number is incremented here. The month is
-                                        // left as it was.
-                                        departureDay = (Convert.ToInt32(departureDay) + 1).ToString();
-                                        this.SetKeiroInfoAreaItems(entitySection, itemInfo, departureMonth, departureDay, arrivalMonth, arrivalDay, CheakOutAndInFlg.Days);
-                                        ControlSectionYusoshogaiHeart(entitySection, departureDateTime.ToString());
-                                        entityPath.EntitySections.Add(entitySection);
-                                        Functions.IsYusoSyogaiPath(entitySection.YusoStatus, entityPath);
-                                        SectionOfMergedRouteVisible(entityPath, trainInfoRange);
-                                        break;
-                                    }
-
-                                    this.SetKeiroInfoAreaItems(entitySection, itemInfo, departureMonth, departureDay, arrivalMonth, arrivalDay, CheakOutAndInFlg.Days);
-                                    ControlSectionYusoshogaiHeart(entitySection, departureDateTime.ToString());
-                                    entityPath.EntitySections.Add(entitySection);
-                                    Functions.IsYusoSyogaiPath(entitySection.YusoStatus, entityPath);
-                                    SectionOfMergedRouteVisible(entityPath, trainInfoRange);
-
-                                    // TryParseExact needs the bare month number in "M" format. On
-                                    // failure wkValue stays default and its Month is 1.
-                                    DateTime.TryParseExact(departureMonth, "M", null, System.Globalization.DateTimeStyles.None, out DateTime wkValue);
-                                    // The month and day strings are advanced by 1 only when the
-                                    // midnight crossing tested above holds.
-                                    departureMonth = (wkValue.Month + (nextClockUse < currentClockArrival ? 1 : 0)).ToString();
-                                    DateTime.TryParseExact(departureDay, "d", null, System.Globalization.DateTimeStyles.None, out DateTime wkValue2);
-                                    departureDay = (wkValue2.Day + (nextClockUse < currentClockArrival ? 1 : 0)).ToString();
-
-                                    // count also advances again after this if/else, so in this
-                                    // branch each pass moves two trains ahead.
-                                    count++;
-                                    entityPath.StationSeparator = DefConstValue.STATION_SEPARATOR_FOR_PATH_VIEW;
-
-                                    // [`FbN
-                                    // gpp
-                                    entityPath = ControlRouteReservation(entityPath, entitySection);
-
-                                    // eނ
-                                    entityPath = SettingEquipmentType(entityPath, entitySection, path.FacilityInfoArray[topFacilityInfoArrayIndex]);
-                                }
-                                else
-                                {
-                                    // With one train (sectionSize 2) the single last entry is
-                                    // added, the disruption mode is set, and the loop ends.
-                                    if (trainInfoList.Count() - 1 == count)
-                                    {
-                                        this.SetKeiroInfoAreaItems(entitySection, itemInfo, departureMonth, departureDay, arrivalMonth, arrivalDay, CheakOutAndInFlg.Days);
-                                        ControlSectionYusoshogaiHeart(entitySection, departureDateTime.ToString());
-                                        entityPath.EntitySections.Add(entitySection);
-                                        Functions.IsYusoSyogaiPath(entitySection.YusoStatus, entityPath);
-                                        CheckYusoShogaiModeView(entityPath);
-                                        SectionOfMergedRouteVisible(entityPath, trainInfoRange);
-                                        break;
-                                    }
-
-                                    // 悤DԂƉԂ͎̎H
-                                    // ̖Ҕ˔̉ԗ󂩂擾
-                                    // XML̕sɑΉ邽߂̏KX
-                                    // ʉԂɂ閈̔hpς邱ƂDԂȑɂH悤ɂ
-                                    var nextClockUse = int.Parse(trainInfoList[count + 1].DepartureTime.Substring(8, 2));
-                                    var currentClockArrival = int.Parse(itemInfo.ArrivalTime.Substring(8, 2));
-                                    if (nextClockUse < currentClockArrival)
-                                    {
-                                        departureDay = (Convert.ToInt32(departureDay) + 1).ToString();
-                                        this.SetKeiroInfoAreaItems(entitySection, itemInfo, departureMonth, departureDay, arrivalMonth, arrivalDay, CheakOutAndInFlg.Days);
-                                        ControlSectionYusoshogaiHeart(entitySection, departureDateTime.ToString());
-                                        entityPath.EntitySections.Add(entitySection);
-                                        Functions.IsYusoSyogaiPath(entitySection.YusoStatus, entityPath);
-                                        SectionOfMergedRouteVisible(entityPath, trainInfoRange);
-                                        break;
-                                    }
-
-                                    this.SetKeiroInfoAreaItems(entitySection, itemInfo, departureMonth, departureDay, arrivalMonth, arrivalDay, CheakOutAndInFlg.Days);
-                                    ControlSectionYusoshogaiHeart(entitySection, departureDateTime.ToString());
-                                    entityPath.EntitySections.Add(entitySection);
-                                    Functions.IsYusoSyogaiPath(entitySection.YusoStatus, entityPath);
-                                    SectionOfMergedRouteVisible(entityPath, trainInfoRange);
-
-                                    DateTime.TryParseExact(departureMonth, "M", null, System.Globalization.DateTimeStyles.None, out DateTime wkValue);
-                                    departureMonth = (wkValue.Month + (nextClockUse < currentClockArrival ? 1 : 0)).ToString();
-                                    DateTime.TryParseExact(departureDay, "d", null, System.Globalization.DateTimeStyles.None, out DateTime wkValue2);
-                                    departureDay = (wkValue2.Day + (nextClockUse < currentClockArrival ? 1 : 0)).ToString();
-                                }
-
-                                // Common step for both branches: advance to the next train and
-                                // mark the path with the station separator for the path view.
-                                count++;
-                                entityPath.StationSeparator = DefConstValue.STATION_SEPARATOR_FOR_PATH_VIEW;
-
-                                // [`FbN
-                                // gpp
-                                entityPath = ControlRouteReservation(entityPath, entitySection);
-
-                                // eނ
-                                entityPath = SettingEquipmentType(entityPath, entitySection, path.FacilityInfoArray[topFacilityInfoArrayIndex]);
-
-                                // [̎̍s
-                                topFacilityInfoArrayIndex += Convert.ToInt32(itemInfo.ResshaCount);
-
-                            }
+                            // 区間（列車）ごとの画面Entity：表示項目は EditRouteSearchResultScreen で設定する
+                            entityPath.EntitySections = (path.Sections ?? Array.Empty<PHRsltSection>())
+                                .Select(section => CopyProperties(section, new TrainInformationAreViewEntity()))
+                                .ToList();
+                            // 新幹線（予約対象列車）の区間の数
+                            entityPath.ResshaCount = entityPath.EntitySections.Count(item => item.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.HonorTrain));
+                            // 運休・遅延区間があれば経路に設定する
+                            entityPath.EntitySections.ForEach(item => Functions.IsYusoSyogaiPath(item.YusoStatus, entityPath));
 
                             // Every built path starts visible. EditRouteSearchResultScreen may
                             // hide it later by ticket tab.
@@ -382,6 +137,18 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                         });
 
             return entityResult;
+        }
+
+        /// <summary>
+        /// 通信データの値を同じ名前の画面Entityのプロパティへ写す（画面Entityは通信データの派生クラス）
+        /// </summary>
+        private static TEntity CopyProperties<TData, TEntity>(TData aData, TEntity aEntity) where TEntity : TData
+        {
+            foreach (var property in typeof(TData).GetProperties().Where(p => p.CanRead && p.CanWrite))
+            {
+                property.SetValue(aEntity, property.GetValue(aData));
+            }
+            return aEntity;
         }
 
         /// <summary>

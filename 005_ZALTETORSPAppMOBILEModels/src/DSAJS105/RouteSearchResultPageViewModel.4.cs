@@ -4,6 +4,7 @@ using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.AppLocalData;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
+using Path = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.Path;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
 {
@@ -30,12 +31,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                         // The Tokudane discount is listed only outside the QR tab. The ticketless
                         // discount is listed on either tab. Each matching item adds " |
                         // <rate>%OFF", so two items give two segments.
-                        if (EnumProccessor.GetEnumType<eDiscountName>(item.DiscountName) == eDiscountName.kTokudaneKaku && (!EntityQRData.IsSelectQRTab))
+                        if (EnumProccessor.GetEnumType<eDiscountName>(item.DiscountName) == eDiscountName.Value && (!EntityQRData.IsSelectQRTab))
                         {
                             aItemSection.IsShowGreatValue = true;
                             aItemSection.GreatValueText += (" | " + item.DiscountRate + "%OFF");
                         }
-                        else if (EnumProccessor.GetEnumType<eDiscountName>(item.DiscountName) == eDiscountName.kWaribikiTicketless)
+                        else if (EnumProccessor.GetEnumType<eDiscountName>(item.DiscountName) == eDiscountName.Chiqueres)
                         {
                             aItemSection.IsShowSuperTicketless = true;
                             aItemSection.SuperTicketlessText += (" | " + item.DiscountRate + "%OFF");
@@ -99,7 +100,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                     // When QrCloseFlg is off, only routes with QrCtl "2" are checked. When it is
                     // on, every route is checked. In both cases, a route with no StrainIsHcTrain
                     // "1" section gets a disabled ticket button and no message button.
-                    if (!aItemPath.Sections.Any((x) => x.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.kStrainIsHcTrain_1)))
+                    if (!aItemPath.Sections.Any((x) => x.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.HonorTrain)))
                     {
                         aItemPath.IsVisiableHandleMessageButton = false;
                         aItemPath.IsDisActiveBtnTicket = true;
@@ -108,7 +109,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             }
             else
             {
-                if (!aItemPath.Sections.Any((x) => x.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.kStrainIsHcTrain_1)))
+                if (!aItemPath.Sections.Any((x) => x.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.HonorTrain)))
                 {
                     aItemPath.IsVisiableHandleMessageButton = false;
                     aItemPath.IsDisActiveBtnTicket = true;
@@ -160,8 +161,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                     // match. A route with none of them never matches either, because of the "> 0"
                     // test.
                     if (aItemPath?.EntitySections is not null &&
-                        aItemPath?.EntitySections?.ToList().Where((item) => item.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.kStrainIsHcTrain_1)).Count() > 0 &&
-                        aItemPath?.EntitySections?.ToList().Where((item) => item.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.kStrainIsHcTrain_1)).Count() == aItemPath?.EntitySections?.ToList().Where((item) => item.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.kStrainIsHcTrain_1) && item.IsReserved == true).Count())
+                        aItemPath?.EntitySections?.ToList().Where((item) => item.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.HonorTrain)).Count() > 0 &&
+                        aItemPath?.EntitySections?.ToList().Where((item) => item.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.HonorTrain)).Count() == aItemPath?.EntitySections?.ToList().Where((item) => item.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.HonorTrain) && item.IsReserved == true).Count())
                     {
                         // Round-trip type "1" and type "3" with KhenkoKbnOuro "0" get a fixed,
                         // disabled button. Type "2" keeps the button enabled.
@@ -187,8 +188,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 // 席変更完了
                 case "8":
                     if (aItemPath?.EntitySections is not null &&
-                        aItemPath?.EntitySections?.ToList().Where((item) => item.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.kStrainIsHcTrain_1)).Count() > 0 &&
-                        aItemPath?.EntitySections?.ToList().Where((item) => item.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.kStrainIsHcTrain_1)).Count() == aItemPath?.EntitySections?.ToList().Where((item) => item.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.kStrainIsHcTrain_1) && item.IsReserved == true).Count())
+                        aItemPath?.EntitySections?.ToList().Where((item) => item.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.HonorTrain)).Count() > 0 &&
+                        aItemPath?.EntitySections?.ToList().Where((item) => item.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.HonorTrain)).Count() == aItemPath?.EntitySections?.ToList().Where((item) => item.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.HonorTrain) && item.IsReserved == true).Count())
                     {
                         aItemPath.IsDisActiveBtnTicket = true;
                         aItemPath.ProceedToTicketText = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018024");
@@ -204,7 +205,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 // The counts come from Sections here, not EntitySections. Every section whose
                 // StrainIsHcTrain is "1" must have StrainDtKknJsHnkFlg set, and at least one must
                 // exist.
-                if (aItemPath.Sections?.Where((item) => item.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.kStrainIsHcTrain_1)).Count() == aItemPath.Sections?.Where((x) => x.StrainIsHcTrain == "1" && x.StrainDtKknJsHnkFlg == true)?.Count() &&
+                if (aItemPath.Sections?.Where((item) => item.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.HonorTrain)).Count() == aItemPath.Sections?.Where((x) => x.StrainIsHcTrain == "1" && x.StrainDtKknJsHnkFlg == true)?.Count() &&
                     aItemPath.Sections?.Where((x) => x.StrainIsHcTrain == "1" && x.StrainDtKknJsHnkFlg == true)?.Count() > 0
                     )
                 {
@@ -274,7 +275,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
 
             // Only trains whose StrainIsHcTrain equals the string form of kStrainIsHcTrain_1 show
             // the marker.
-            if (aItemSection.StrainIsHcTrain == EnumProccessor.EnumToString<eStrainIsHcTrain>(eStrainIsHcTrain.kStrainIsHcTrain_1))
+            if (aItemSection.StrainIsHcTrain == EnumProccessor.EnumToString<eStrainIsHcTrain>(eStrainIsHcTrain.HonorTrain))
             {
                 aItemSection.IsVisibleHcTrain = true;
             }

@@ -24,7 +24,7 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
         // hits that switch's default, which skips the facility.
         eOperationMode operationMode = EnumProccessor.GetEnumType<eOperationMode>(screenData.OperationMode);
         //列車情報グリッド作成なしか
-        if (itemSection.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.Regular)
+        if (itemSection.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.HonorTrain)
             && !itemPath.IsVisiableHandleMessageButton
             && itemSection.Facilities is not null)
         {
@@ -37,7 +37,7 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
                     case eFacilityType.Roza:
                         // Only non-smoking entries are shown. Any other NonSmokingEtc value skips
                         // the entry without touching the section.
-                        if (itemFacility.NonSmokingEtc != EnumProccessor.EnumToString(eNonSmokingEtc.NonSmoking))
+                        if (itemFacility.NonSmokingEtc != EnumProccessor.EnumToString(eNonSmokingEtc.NonSmoke))
                         {
                             //禁煙以外の場合
                             continue;
@@ -49,7 +49,7 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
                                 continue;
                             case "02":
                                 // Only the first payment entry is checked. When its PriyoFlg is
-                                // OverUseLimit or DisAccordanceCondition, the office-seat variant
+                                // ShinkansenUpgrade or ShinkansenFreeUse, the office-seat variant
                                 // is hidden. With no payments the check passes and the entry is
                                 // shown.
                                 if (userInfo?.Payments != null
@@ -57,8 +57,8 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 
                                 userInfo?.Payments.Length > 0
                                     &&
-                                    (userInfo.Payments[0].PriyoFlg == EnumProccessor.EnumToString(UsePointsFlag.OverUseLimit)
-                                    || userInfo.Payments[0].PriyoFlg == EnumProccessor.EnumToString(UsePointsFlag.DisAccordanceCondition)))
+                                    (userInfo.Payments[0].PriyoFlg == EnumProccessor.EnumToString(UsePointsFlag.ShinkansenUpgrade)
+                                    || userInfo.Payments[0].PriyoFlg == EnumProccessor.EnumToString(UsePointsFlag.ShinkansenFreeUse)))
                                 {
                                     continue;
                                 }
@@ -68,31 +68,31 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
                                 {
                                     // Ticket change and seat-wait edit modes never show the
                                     // office-seat variant.
-                                    case eOperationMode.ChangeTicket:
+                                    case eOperationMode.RideChange:
                                         //チケット変更
                                         continue;
-                                    case eOperationMode.EditSeatWait:
+                                    case eOperationMode.RideChangeReturnTripOnly:
                                         //座席待ち変更
                                         continue;
-                                    case eOperationMode.FreeSearch:
+                                    case eOperationMode.NomalApplication:
                                         //検索
                                         itemSection.IsShowRozaTrainDesk = true;
                                         itemSection.RozaSeatAvailabilityIconOfficeSeat = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.RozaSeatAvailabilityIconOfficeSeat);
                                         continue;
-                                    case eOperationMode.NewReserve:
+                                    case eOperationMode.TicketlessAdvanceReservation:
                                         //新規予約
                                         itemSection.IsShowRozaTrainDesk = true;
                                         // Passing true makes GetSeatIconName return empty, so
-                                        // NewReserve shows the seat class without an availability
+                                        // TicketlessAdvanceReservation shows the seat class without an availability
                                         // mark.
                                         itemSection.RozaSeatAvailabilityIconOfficeSeat = GetSeatIconName(itemFacility, true, itemSection.RozaSeatAvailabilityIconOfficeSeat);
                                         continue;
-                                    case eOperationMode.SeatsChooseOutside:
+                                    case eOperationMode.Favorite:
                                         //当日検索
                                         itemSection.IsShowRozaTrainDesk = true;
                                         itemSection.RozaSeatAvailabilityIconOfficeSeat = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.RozaSeatAvailabilityIconOfficeSeat);
                                         continue;
-                                    case eOperationMode.TicketReservingTadaReiDo:
+                                    case eOperationMode.UsePoint:
                                         //ただれい化
                                         itemSection.IsShowRozaTrainDesk = true;
                                         itemSection.RozaSeatAvailabilityIconOfficeSeat = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.RozaSeatAvailabilityIconOfficeSeat);
@@ -101,32 +101,32 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
                                         continue;
                                 }
                             default:
-                                // NormalTicket is listed for plain Roza but not for the
-                                // office-seat Roza branch above. ChangeTicket and EditSeatWait
+                                // RideChange is listed for plain Roza but not for the
+                                // office-seat Roza branch above. RideChange and RideChangeReturnTripOnly
                                 // fall to default here too.
                                 switch (operationMode)
                                 {
-                                    case eOperationMode.FreeSearch:
+                                    case eOperationMode.NomalApplication:
                                         //検索
                                         itemSection.IsShowRoza = true;
                                         itemSection.RozaSeatAvailabilityIcon = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.RozaSeatAvailabilityIcon);
                                         continue;
-                                    case eOperationMode.NewReserve:
+                                    case eOperationMode.TicketlessAdvanceReservation:
                                         //新規予約
                                         itemSection.IsShowRoza = true;
                                         itemSection.RozaSeatAvailabilityIcon = GetSeatIconName(itemFacility, true, itemSection.RozaSeatAvailabilityIcon);
                                         continue;
-                                    case eOperationMode.SeatsChooseOutside:
+                                    case eOperationMode.Favorite:
                                         //当日検索
                                         itemSection.IsShowRoza = true;
                                         itemSection.RozaSeatAvailabilityIcon = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.RozaSeatAvailabilityIcon);
                                         continue;
-                                    case eOperationMode.NormalTicket:
+                                    case eOperationMode.RideChange:
                                         //通常予約
                                         itemSection.IsShowRoza = true;
                                         itemSection.RozaSeatAvailabilityIcon = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.RozaSeatAvailabilityIcon);
                                         continue;
-                                    case eOperationMode.TicketReservingTadaReiDo:
+                                    case eOperationMode.UsePoint:
                                         //ただれい化
                                         itemSection.IsShowRoza = true;
                                         itemSection.RozaSeatAvailabilityIcon = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.RozaSeatAvailabilityIcon);
@@ -136,7 +136,7 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
                                 }
                         }
                     case eFacilityType.Haza:
-                        if (itemFacility.NonSmokingEtc != EnumProccessor.EnumToString(eNonSmokingEtc.NonSmoking))
+                        if (itemFacility.NonSmokingEtc != EnumProccessor.EnumToString(eNonSmokingEtc.NonSmoke))
                         {
                             //禁煙以外の場合
                             continue;
@@ -150,29 +150,29 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
                             case "02":
                                 switch (operationMode)
                                 {
-                                    case eOperationMode.FreeSearch:
+                                    case eOperationMode.NomalApplication:
                                         //検索
                                         itemSection.IsShowHazaTrainDesk = true;
                                         itemSection.HazaSeatAvailabilityIconOfficeSeat = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.HazaSeatAvailabilityIconOfficeSeat);
                                         continue;
-                                    case eOperationMode.NewReserve:
+                                    case eOperationMode.TicketlessAdvanceReservation:
                                         //新規予約
                                         itemSection.IsShowHazaTrainDesk = true;
                                         // The true argument suppresses the availability mark for
-                                        // NewReserve, as in the Roza branches.
+                                        // TicketlessAdvanceReservation, as in the Roza branches.
                                         itemSection.HazaSeatAvailabilityIconOfficeSeat = GetSeatIconName(itemFacility, true, itemSection.HazaSeatAvailabilityIconOfficeSeat);
                                         continue;
-                                    case eOperationMode.NormalTicket:
+                                    case eOperationMode.RideChange:
                                         //通常予約
                                         itemSection.IsShowHazaTrainDesk = true;
                                         itemSection.HazaSeatAvailabilityIconOfficeSeat = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.HazaSeatAvailabilityIconOfficeSeat);
                                         continue;
-                                    case eOperationMode.SeatsChooseOutside:
+                                    case eOperationMode.Favorite:
                                         //当日検索
                                         itemSection.IsShowHazaTrainDesk = true;
                                         itemSection.HazaSeatAvailabilityIconOfficeSeat = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.HazaSeatAvailabilityIconOfficeSeat);
                                         continue;
-                                    case eOperationMode.TicketReservingTadaReiDo:
+                                    case eOperationMode.UsePoint:
                                         //ただれい化
                                         itemSection.IsShowHazaTrainDesk = true;
                                         itemSection.HazaSeatAvailabilityIconOfficeSeat = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.HazaSeatAvailabilityIconOfficeSeat);
@@ -183,27 +183,27 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
                             default:
                                 switch (operationMode)
                                 {
-                                    case eOperationMode.FreeSearch:
+                                    case eOperationMode.NomalApplication:
                                         //検索
                                         itemSection.IsShowHaza = true;
                                         itemSection.HazaSeatAvailabilityIcon = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.HazaSeatAvailabilityIcon);
                                         continue;
-                                    case eOperationMode.NewReserve:
+                                    case eOperationMode.TicketlessAdvanceReservation:
                                         //新規予約
                                         itemSection.IsShowHaza = true;
                                         itemSection.HazaSeatAvailabilityIcon = GetSeatIconName(itemFacility, true, itemSection.HazaSeatAvailabilityIcon);
                                         continue;
-                                    case eOperationMode.NormalTicket:
+                                    case eOperationMode.RideChange:
                                         //通常予約
                                         itemSection.IsShowHaza = true;
                                         itemSection.HazaSeatAvailabilityIcon = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.HazaSeatAvailabilityIcon);
                                         continue;
-                                    case eOperationMode.SeatsChooseOutside:
+                                    case eOperationMode.Favorite:
                                         //当日検索
                                         itemSection.IsShowHaza = true;
                                         itemSection.HazaSeatAvailabilityIcon = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.HazaSeatAvailabilityIcon);
                                         continue;
-                                    case eOperationMode.TicketReservingTadaReiDo:
+                                    case eOperationMode.UsePoint:
                                         //ただれい化
                                         itemSection.IsShowHaza = true;
                                         itemSection.HazaSeatAvailabilityIcon = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.HazaSeatAvailabilityIcon);
@@ -212,11 +212,11 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
                                         continue;
                                 }
                         }
-                    // GraneClass, its no-refreshment variant and PremiumGreen all write to the
+                    // GranClass, its no-refreshment variant and PremiumGreen all write to the
                     // same Aza fields. A train with more than one of these shows only the last
                     // one's title and icon, while the availability marks merge.
-                    case eFacilityType.GraneClass:
-                        if (itemFacility.NonSmokingEtc != EnumProccessor.EnumToString(eNonSmokingEtc.NonSmoking))
+                    case eFacilityType.Aza:
+                        if (itemFacility.NonSmokingEtc != EnumProccessor.EnumToString(eNonSmokingEtc.NonSmoke))
                         {
                             //禁煙以外の場合
                             continue;
@@ -225,38 +225,38 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
                         // entry without showing Aza.
                         switch (EnumProccessor.GetEnumType<eGcType>(itemFacility.GcType))
                         {
-                            case eGcType.GraneClass:
+                            case eGcType.GranClass:
                                 switch (operationMode)
                                 {
-                                    case eOperationMode.FreeSearch:
+                                    case eOperationMode.NomalApplication:
                                         //検索
                                         itemSection.IsShowAza = true;
                                         itemSection.AzaTitle = "グランクラス";
                                         itemSection.AzaIcon = "granclass.png";
                                         itemSection.AzaSeatAvailabilityIcon = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.AzaSeatAvailabilityIcon);
                                         continue;
-                                    case eOperationMode.NewReserve:
+                                    case eOperationMode.TicketlessAdvanceReservation:
                                         //新規予約
                                         itemSection.IsShowAza = true;
                                         itemSection.AzaTitle = "グランクラス";
                                         itemSection.AzaIcon = "granclass.png";
                                         itemSection.AzaSeatAvailabilityIcon = GetSeatIconName(itemFacility, true, itemSection.AzaSeatAvailabilityIcon);
                                         continue;
-                                    case eOperationMode.NormalTicket:
+                                    case eOperationMode.RideChange:
                                         //通常予約
                                         itemSection.IsShowAza = true;
                                         itemSection.AzaTitle = "グランクラス";
                                         itemSection.AzaIcon = "granclass.png";
                                         itemSection.AzaSeatAvailabilityIcon = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.AzaSeatAvailabilityIcon);
                                         continue;
-                                    case eOperationMode.SeatsChooseOutside:
+                                    case eOperationMode.Favorite:
                                         //当日検索
                                         itemSection.IsShowAza = true;
                                         itemSection.AzaTitle = "グランクラス";
                                         itemSection.AzaIcon = "granclass.png";
                                         itemSection.AzaSeatAvailabilityIcon = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.AzaSeatAvailabilityIcon);
                                         continue;
-                                    case eOperationMode.TicketReservingTadaReiDo:
+                                    case eOperationMode.UsePoint:
                                         //ただれい化
                                         itemSection.IsShowAza = true;
                                         itemSection.AzaTitle = "グランクラス";
@@ -266,22 +266,22 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
                                     default:
                                         continue;
                                 }
-                            case eGcType.IncidentalInformationNothing:
+                            case eGcType.GranClassSeat:
                                 //飲料以食物なしの場合
                                 switch (operationMode)
                                 {
-                                    case eOperationMode.FreeSearch:
+                                    case eOperationMode.NomalApplication:
                                         //検索
                                         itemSection.IsShowAza = true;
                                         itemSection.AzaTitle = "グランクラス";
                                         // AzaComment is set here only, and no branch clears it. A
                                         // comment from an earlier entry stays when a later plain
-                                        // GraneClass or PremiumGreen entry overwrites the title.
+                                        // GranClass or PremiumGreen entry overwrites the title.
                                         itemSection.AzaComment = "飲料・軽食なし";
                                         itemSection.AzaIcon = "granclass.png";
                                         itemSection.AzaSeatAvailabilityIcon = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.AzaSeatAvailabilityIcon);
                                         continue;
-                                    case eOperationMode.NewReserve:
+                                    case eOperationMode.TicketlessAdvanceReservation:
                                         //新規予約
                                         itemSection.IsShowAza = true;
                                         itemSection.AzaTitle = "グランクラス";
@@ -289,7 +289,7 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
                                         itemSection.AzaIcon = "granclass.png";
                                         itemSection.AzaSeatAvailabilityIcon = GetSeatIconName(itemFacility, true, itemSection.AzaSeatAvailabilityIcon);
                                         continue;
-                                    case eOperationMode.NormalTicket:
+                                    case eOperationMode.RideChange:
                                         //通常予約
                                         itemSection.IsShowAza = true;
                                         itemSection.AzaTitle = "グランクラス";
@@ -297,7 +297,7 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
                                         itemSection.AzaIcon = "granclass.png";
                                         itemSection.AzaSeatAvailabilityIcon = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.AzaSeatAvailabilityIcon);
                                         continue;
-                                    case eOperationMode.SeatsChooseOutside:
+                                    case eOperationMode.Favorite:
                                         //当日検索
                                         itemSection.IsShowAza = true;
                                         itemSection.AzaTitle = "グランクラス";
@@ -305,7 +305,7 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
                                         itemSection.AzaIcon = "granclass.png";
                                         itemSection.AzaSeatAvailabilityIcon = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.AzaSeatAvailabilityIcon);
                                         continue;
-                                    case eOperationMode.TicketReservingTadaReiDo:
+                                    case eOperationMode.UsePoint:
                                         //ただれい化
                                         itemSection.IsShowAza = true;
                                         itemSection.AzaTitle = "グランクラス";
@@ -320,35 +320,35 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
                             case eGcType.PremiumGreen:
                                 switch (operationMode)
                                 {
-                                    case eOperationMode.FreeSearch:
+                                    case eOperationMode.NomalApplication:
                                         //検索
                                         itemSection.IsShowAza = true;
                                         itemSection.AzaTitle = "プレミアムグリーン";
                                         itemSection.AzaIcon = "ts_resulttrainseatspec_pgreen_icon.png";
                                         itemSection.AzaSeatAvailabilityIcon = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.AzaSeatAvailabilityIcon);
                                         continue;
-                                    case eOperationMode.NewReserve:
+                                    case eOperationMode.TicketlessAdvanceReservation:
                                         //新規予約
                                         itemSection.IsShowAza = true;
                                         itemSection.AzaTitle = "プレミアムグリーン";
                                         itemSection.AzaIcon = "ts_resulttrainseatspec_pgreen_icon.png";
                                         itemSection.AzaSeatAvailabilityIcon = GetSeatIconName(itemFacility, true, itemSection.AzaSeatAvailabilityIcon);
                                         continue;
-                                    case eOperationMode.NormalTicket:
+                                    case eOperationMode.RideChange:
                                         //通常予約
                                         itemSection.IsShowAza = true;
                                         itemSection.AzaTitle = "プレミアムグリーン";
                                         itemSection.AzaIcon = "ts_resulttrainseatspec_pgreen_icon.png";
                                         itemSection.AzaSeatAvailabilityIcon = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.AzaSeatAvailabilityIcon);
                                         continue;
-                                    case eOperationMode.SeatsChooseOutside:
+                                    case eOperationMode.Favorite:
                                         //当日検索
                                         itemSection.IsShowAza = true;
                                         itemSection.AzaTitle = "プレミアムグリーン";
                                         itemSection.AzaIcon = "ts_resulttrainseatspec_pgreen_icon.png";
                                         itemSection.AzaSeatAvailabilityIcon = GetSeatIconName(itemFacility, itemPath.ReservedInAdvanceFlg, itemSection.AzaSeatAvailabilityIcon);
                                         continue;
-                                    case eOperationMode.TicketReservingTadaReiDo:
+                                    case eOperationMode.UsePoint:
                                         //ただれい化
                                         itemSection.IsShowAza = true;
                                         itemSection.AzaTitle = "プレミアムグリーン";
@@ -366,7 +366,7 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 
                     case eFacilityType.FreeSeat:
                         // This is the same first-payment check as the Roza office-seat branch. A
-                        // payment flagged OverUseLimit or DisAccordanceCondition hides unreserved
+                        // payment flagged ShinkansenUpgrade or ShinkansenFreeUse hides unreserved
                         // seating.
                         if (
                                     userInfo?.Payments != null
@@ -375,14 +375,14 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
                         userInfo?.Payments.Length > 0
                             &&
 
-                            (userInfo.Payments[0].PriyoFlg == EnumProccessor.EnumToString(UsePointsFlag.OverUseLimit)
-                        || userInfo.Payments[0].PriyoFlg == EnumProccessor.EnumToString(UsePointsFlag.DisAccordanceCondition)))
+                            (userInfo.Payments[0].PriyoFlg == EnumProccessor.EnumToString(UsePointsFlag.ShinkansenUpgrade)
+                        || userInfo.Payments[0].PriyoFlg == EnumProccessor.EnumToString(UsePointsFlag.ShinkansenFreeUse)))
                         {
                             continue;
                         }
                         switch (operationMode)
                         {
-                            case eOperationMode.FreeSearch:
+                            case eOperationMode.NomalApplication:
                                 //検索
                                 itemSection.IsShowUnreservedSeat = true;
                                 // The unreserved seat has no vacancy data. The "available" mark is
@@ -392,20 +392,20 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 
                                 itemSection.UnreservedSeatIcon = (_receptionCategory != eReceptionCategory.Night && !itemPath.ReservedInAdvanceFlg) ? "japanese_ARI.png" : string.Empty;
                                 continue;
-                            case eOperationMode.SeatsChooseOutside:
+                            case eOperationMode.Favorite:
                                 //当日検索
                                 itemSection.IsShowUnreservedSeat = true;
                                 itemSection.IsShowExistsFreeSeet = _receptionCategory != eReceptionCategory.Night && !itemPath.ReservedInAdvanceFlg;
 
                                 itemSection.UnreservedSeatIcon = (_receptionCategory != eReceptionCategory.Night && !itemPath.ReservedInAdvanceFlg) ? "japanese_ARI.png" : string.Empty;
                                 continue;
-                            case eOperationMode.TicketReservingTadaReiDo:
+                            case eOperationMode.UsePoint:
                                 itemSection.IsShowUnreservedSeat = true;
                                 itemSection.IsShowExistsFreeSeet = _receptionCategory != eReceptionCategory.Night && !itemPath.ReservedInAdvanceFlg;
 
                                 itemSection.UnreservedSeatIcon = (_receptionCategory != eReceptionCategory.Night && !itemPath.ReservedInAdvanceFlg) ? "japanese_ARI.png" : string.Empty;
                                 continue;
-                            // NewReserve and NormalTicket reach here, so unreserved seating is
+                            // TicketlessAdvanceReservation and RideChange reach here, so unreserved seating is
                             // never shown in those modes.
                             default:
                                 continue;
@@ -447,7 +447,7 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 				{
 					case eFacilityType.Roza:
 
-						if (itemFacility.Kinkitu != EnumProccessor.EnumToString(eNonSmokingEtc.NonSmoking))
+						if (itemFacility.Kinkitu != EnumProccessor.EnumToString(eNonSmokingEtc.NonSmoke))
 						{
 							//禁煙以外の場合
 							continue;
@@ -461,9 +461,9 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 							case "02":
 								continue;
 							default:
-								// Only FreeSearch and SeatsChooseOutside show anything in this
+								// Only NomalApplication and Favorite show anything in this
 								// method. Every other mode leaves the section's flags unchanged.
-								if (operationMode != eOperationMode.FreeSearch && operationMode != eOperationMode.SeatsChooseOutside)
+								if (operationMode != eOperationMode.NomalApplication && operationMode != eOperationMode.Favorite)
 								{
 									//当日検索と前日検索以外はスキップ
 									continue;
@@ -476,7 +476,7 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 								continue;
 						}
 					case eFacilityType.Haza:
-						if (itemFacility.Kinkitu != EnumProccessor.EnumToString(eNonSmokingEtc.NonSmoking))
+						if (itemFacility.Kinkitu != EnumProccessor.EnumToString(eNonSmokingEtc.NonSmoke))
 						{
 							//禁煙以外の場合
 							continue;
@@ -488,7 +488,7 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 							case "02":
 								continue;
 							default:
-								if (operationMode != eOperationMode.FreeSearch && operationMode != eOperationMode.SeatsChooseOutside)
+								if (operationMode != eOperationMode.NomalApplication && operationMode != eOperationMode.Favorite)
 								{
 									//当日検索と前日検索以外はスキップ
 									continue;
@@ -497,8 +497,8 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 								itemSection.HazaSeatAvailabilityIcon = GetSeatIconNameEarlyReservation(itemFacility, itemSection.HazaSeatAvailabilityIcon);
 								continue;
 						}
-					case eFacilityType.GraneClass:
-						if (itemFacility.Kinkitu != EnumProccessor.EnumToString(eNonSmokingEtc.NonSmoking))
+					case eFacilityType.Aza:
+						if (itemFacility.Kinkitu != EnumProccessor.EnumToString(eNonSmokingEtc.NonSmoke))
 						{
 							//禁煙以外の場合
 							continue;
@@ -507,8 +507,8 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 						// so the last match sets the title and icon.
 						switch (EnumProccessor.GetEnumType<eGcType>(itemFacility.GranClasssKbt))
 						{
-							case eGcType.GraneClass:
-								if (operationMode != eOperationMode.FreeSearch && operationMode != eOperationMode.SeatsChooseOutside)
+							case eGcType.GranClass:
+								if (operationMode != eOperationMode.NomalApplication && operationMode != eOperationMode.Favorite)
 								{
 									//当日検索と前日検索以外はスキップ
 									continue;
@@ -518,8 +518,8 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 								itemSection.AzaIcon = "granclass.png";
 								itemSection.AzaSeatAvailabilityIcon = GetSeatIconNameEarlyReservation(itemFacility, itemSection.AzaSeatAvailabilityIcon);
 								continue;
-							case eGcType.IncidentalInformationNothing:
-								if (operationMode != eOperationMode.FreeSearch && operationMode != eOperationMode.SeatsChooseOutside)
+							case eGcType.GranClassSeat:
+								if (operationMode != eOperationMode.NomalApplication && operationMode != eOperationMode.Favorite)
 								{
 									//当日検索と前日検索以外はスキップ
 									continue;
@@ -533,7 +533,7 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 								itemSection.AzaSeatAvailabilityIcon = GetSeatIconNameEarlyReservation(itemFacility, itemSection.AzaSeatAvailabilityIcon);
 								continue;
 							case eGcType.PremiumGreen:
-								if (operationMode != eOperationMode.FreeSearch && operationMode != eOperationMode.SeatsChooseOutside)
+								if (operationMode != eOperationMode.NomalApplication && operationMode != eOperationMode.Favorite)
 								{
 									//当日検索と前日検索以外はスキップ
 									continue;
@@ -550,7 +550,7 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 						}
 				}
 				// As in the regular-train method, every case above ends in continue. So only a
-				// facility type outside Roza, Haza and GraneClass reaches here. FreeSeat has no
+				// facility type outside Roza, Haza and GranClass reaches here. FreeSeat has no
 				// case in this method, so a FreeSeat entry also disables the button and shows
 				// comment 018097.
 				itemPath.IsDisActiveBtnTicket = true;
@@ -569,7 +569,7 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
     /// <returns></returns>
 	private string GetSeatIconName(PHRsltFacility itemFacility, bool isNotShow, string currentIcon)
 	{
-		// Callers pass true for NewReserve, so new reservations never get an availability mark.
+		// Callers pass true for TicketlessAdvanceReservation, so new reservations never get an availability mark.
 		// Night reception blanks the mark for every mode.
 		if (isNotShow || _receptionCategory == eReceptionCategory.Night)
         {
@@ -579,17 +579,17 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 
         // Several facilities can share one icon slot, so the result merges with currentIcon by
         // rank: green above yellow_triangle above drunk. A better mark already in place is kept.
-        // Example: facilities Small then EmptyNothing give yellow_triangle. EmptyNothing then
-        // Small also give yellow_triangle.
+        // Example: facilities OnlyAFewLeft then NoVacant give yellow_triangle. NoVacant then
+        // OnlyAFewLeft also give yellow_triangle.
         switch (EnumProccessor.GetEnumType<eSeatsVctType>(itemFacility.SeatsVctType))
         {
             // 空席あり
-            case eSeatsVctType.Exists:
-                // Exists is the top rank, so it replaces any icon without checking currentIcon.
+            case eSeatsVctType.AvailableSeats:
+                // AvailableSeats is the top rank, so it replaces any icon without checking currentIcon.
                 return "cycle_green.png";
             // 空席僅少
-            case eSeatsVctType.Small:
-                // Small replaces an empty slot or a drunk mark, but never a green one.
+            case eSeatsVctType.OnlyAFewLeft:
+                // OnlyAFewLeft replaces an empty slot or a drunk mark, but never a green one.
                 if (string.IsNullOrEmpty(currentIcon))
                 {
                     return "yellow_triangle.png";
@@ -603,8 +603,8 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
                     return "yellow_triangle.png";
                 }
             // 空席なし
-            case eSeatsVctType.EmptyNothing:
-                // EmptyNothing fills only an empty slot. It keeps green or yellow_triangle, and
+            case eSeatsVctType.NoVacant:
+                // NoVacant fills only an empty slot. It keeps green or yellow_triangle, and
                 // any other non-empty value is turned into drunk.
                 if (string.IsNullOrEmpty(currentIcon))
                 {
@@ -620,8 +620,8 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
                 }
 
             // 販売対象外, その他
-            case eSeatsVctType.UnsaleableAnother:
-                // UnsaleableAnother returns empty without looking at currentIcon. A mark set by an
+            case eSeatsVctType.NotSet:
+                // NotSet returns empty without looking at currentIcon. A mark set by an
                 // earlier facility in the same slot is therefore cleared when this facility comes
                 // later.
                 return string.Empty;

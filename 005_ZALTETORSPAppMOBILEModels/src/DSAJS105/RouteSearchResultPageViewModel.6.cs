@@ -48,15 +48,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 }
             }
             // The result is merged with currentIcon so that, across several facilities, an icon is
-            // never downgraded. For example, currentIcon "cycle_green.png" plus SoldOut stays
-            // green, and "yellow_triangle.png" plus NoServices stays a triangle. ClubTravel always
-            // returns green. Hide and any unlisted value return an empty string and discard
+            // never downgraded. For example, currentIcon "cycle_green.png" plus OnlyAFewLeft stays
+            // green, and "yellow_triangle.png" plus NoVacant stays a triangle. AvailableSeats always
+            // returns green. NotSet and any unlisted value return an empty string and discard
             // currentIcon.
             switch (worstStatus)
             {
-                case eSeatsVctType.ClubTravel:
+                case eSeatsVctType.AvailableSeats:
                     return "cycle_green.png";
-                case eSeatsVctType.SoldOut:
+                case eSeatsVctType.OnlyAFewLeft:
                     // An empty or null currentIcon means no facility has been rated yet. Any icon
                     // other than green is replaced by the triangle.
                     if (string.IsNullOrEmpty(currentIcon))
@@ -65,7 +65,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                         return currentIcon;
                     else
                         return "yellow_triangle.png";
-                case eSeatsVctType.NoServices:
+                case eSeatsVctType.NoVacant:
                     // Only green or the triangle outranks this status. Any other current icon,
                     // including "drunk.png" itself, yields "drunk.png".
                     if (string.IsNullOrEmpty(currentIcon))
@@ -76,7 +76,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                         return currentIcon;
                     else
                         return "drunk.png";
-                case eSeatsVctType.Hide:
+                case eSeatsVctType.NotSet:
                     return string.Empty;
                 default:
                     return string.Empty;

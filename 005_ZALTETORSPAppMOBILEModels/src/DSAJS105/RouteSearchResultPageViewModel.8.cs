@@ -53,7 +53,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             {
                 entCond.BtnStopSpecifyingText = $"第{dataStateInfo.OrderHope}希望の申込をやめる";
             }
-            else if(dataStateInfo.DesiredProcessing == EnumToString(eDesiredProcessingCategory.eChange))
+            else if(dataStateInfo.DesiredProcessing == EnumProccessor.EnumToString(eDesiredProcessingCategory.DesireChange))
             {
                 entCond.BtnStopSpecifyingText = $"変更をやめる";
             }
@@ -164,13 +164,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                     // Searching for a later train treats it as a departure time. Both overwrite
                     // the stored time and keep its 14-digit format.
                     dtaPHCond.JousyaTimeOfUse = aTimeAf.ToString("yyyyMMddHHmmss");
-                    dtaPHCond.HcKbn = EnumToString(eDepartureArrivalCategory.Arrival);//利用開始時刻に設定した時刻を出発にするか、到着にするか(0：出発、1：到着)
+                    dtaPHCond.HcKbn = EnumProccessor.EnumToString(eDepartureArrivalCategory.Arrival);//利用開始時刻に設定した時刻を出発にするか、到着にするか(0：出発、1：到着)
                     break;
 
                 //次の時間の列車を押下した際
                 case RouteSearchResultPageViewModel.NEXT_TRAIN_AND_ROUTE_SEARCH:
                     dtaPHCond.JousyaTimeOfUse = aTimeAf.ToString("yyyyMMddHHmmss");
-                    dtaPHCond.HcKbn = EnumToString(eDepartureArrivalCategory.Departure);
+                    dtaPHCond.HcKbn = EnumProccessor.EnumToString(eDepartureArrivalCategory.Departure);
                     break;
             }
 
@@ -212,15 +212,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                         int intPreReqRangeByMonth; //受付可能年月日(N月)
                         int intPreReqRangeByDay; //受付可能年月日(N日)
 
-                        intPreReqRangeByMonth = ToInt(localDataStore.GetDataStore<AppSettings>().GetAppSettingData("PreReqRangeByMonth"));                        
-                        intPreReqRangeByDay = ToInt(localDataStore.GetDataStore<AppSettings>().GetAppSettingData("PreReqRangeByDay"));
+                        intPreReqRangeByMonth = Functions.ToInt(localDataStore.GetDataStore<AppSettings>().GetAppSettingData("PreReqRangeByMonth"));                        
+                        intPreReqRangeByDay = Functions.ToInt(localDataStore.GetDataStore<AppSettings>().GetAppSettingData("PreReqRangeByDay"));
 
                         // When no start date is passed in, it defaults to the server date moved
                         // forward by the configured number of months and then days. Months are
                         // added first, so with 1 month and 3 days, Jan 31 becomes Feb 28 (or 29)
                         // and then Mar 3 (or 4). Adding the days first could give a different
                         // result.
-                        DateTime dtNow = StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate);
+                        DateTime dtNow = Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate);
                         // 受付可能年月日
                         dtNow = dtNow.AddMonths(intPreReqRangeByMonth);		// N月後
                         dtNow = dtNow.AddDays(intPreReqRangeByDay);		// N日後
@@ -278,10 +278,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                         int intPreReqRangeByMonth; //受付可能年月日(N月)
                         int intPreReqRangeByDay; //受付可能年月日(N日)
 
-                        intPreReqRangeByMonth = ToInt(localDataStore.GetDataStore<AppSettings>().GetAppSettingData("PreReqRangeByMonth"));                        
-                        intPreReqRangeByDay = ToInt(localDataStore.GetDataStore<AppSettings>().GetAppSettingData("PreReqRangeByDay"));
+                        intPreReqRangeByMonth = Functions.ToInt(localDataStore.GetDataStore<AppSettings>().GetAppSettingData("PreReqRangeByMonth"));                        
+                        intPreReqRangeByDay = Functions.ToInt(localDataStore.GetDataStore<AppSettings>().GetAppSettingData("PreReqRangeByDay"));
 
-                        DateTime dtNow = StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate);
+                        DateTime dtNow = Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate);
                         // 受付可能年月日
                         dtNow = dtNow.AddMonths(intPreReqRangeByMonth);		// N月後
                         dtNow = dtNow.AddDays(intPreReqRangeByDay);		// N日後
@@ -295,26 +295,26 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                     {
                         dataStatus.ReservationKbn = "3";
                     }
-                    else if (aData.ReservedInAdvanceFlg || dataStatus.OperationMode == EnumToString(eOperationMode.Ticketless))
+                    else if (aData.ReservedInAdvanceFlg || dataStatus.OperationMode == EnumProccessor.EnumToString(eOperationMode.Ticketless))
                     {
                         //"1"自由席特急料金納入求める
-                        dataStatus.ReservationKbn = EnumToString(eReservationKbn.GenulineSeat);
+                        dataStatus.ReservationKbn = EnumProccessor.EnumToString(eReservationKbn.AdvanceReservation);
                         
                         // An empty OrderHope is given the first preference, so later preference
                         // handling always has a number to work from.
                         if (string.IsNullOrEmpty(dataStatus.OrderHope))
                         {
-                            dataStatus.OrderHope = EnumToString(eDesireOrder.FirstDesire);
+                            dataStatus.OrderHope = EnumProccessor.EnumToString(eDesireOrder.First);
                         }
 
                     }
                     else if (_receptionCategory == eReceptionCategory.Night)
                     {
-                        dataStatus.ReservationKbn = EnumToString(eReservationKbn.NightReservation);
+                        dataStatus.ReservationKbn = EnumProccessor.EnumToString(eReservationKbn.NightReservation);
                     }
                     else
                     {
-                        dataStatus.ReservationKbn = EnumToString(eReservationKbn.Normal);
+                        dataStatus.ReservationKbn = EnumProccessor.EnumToString(eReservationKbn.Normal);
                     }
 
                     //画面遷移の遷移元画面IDの取得
@@ -325,20 +325,20 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                     {
                         dataStatus.KhenkoKbnOuro = string.Empty;
                     }
-                    else if (dataStatus.RoundTripKbn == EnumToString(eRoundTripClassification.Return) || dataStatus.RoundTripKbn == EnumToString(eRoundTripClassification.Round))
+                    else if (dataStatus.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.Return) || dataStatus.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.RoundTripOutbound))
                     {
-                        if (dataStatus.OperationMode == EnumToString(eOperationMode.RideChange))
+                        if (dataStatus.OperationMode == EnumProccessor.EnumToString(eOperationMode.RideChange))
                         {
                             // If every section is already reserved, the change is treated as a
                             // change to different trains. If any section is unreserved, it is
                             // treated as the same boarding.
                             if (aData.EntitySections.Where(item => item.IsReserved == false).Count() == 0)
                             {
-                                dataStatus.KhenkoKbnOuro = EnumToString(BoardingChange.DifferentTrains);
+                                dataStatus.KhenkoKbnOuro = EnumProccessor.EnumToString(BoardingChange.Yes);
                             }
                             else
                             {
-                                dataStatus.KhenkoKbnOuro = EnumToString(BoardingChange.SameBoarding);
+                                dataStatus.KhenkoKbnOuro = EnumProccessor.EnumToString(BoardingChange.None);
                             }
                         }
                         else
@@ -350,17 +350,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                     // This is a separate if rather than an else, so re-route values are set in
                     // addition to the round-trip values. They are stored in the Fkro field instead
                     // of Ouro.
-                    if (dataStatus.RoundTripKbn == EnumToString(eRoundTripClassification.ReRoute))
+                    if (dataStatus.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.RoundTripReturn))
                     {
-                        if (dataStatus.OperationMode == EnumToString(eOperationMode.RideChange))
+                        if (dataStatus.OperationMode == EnumProccessor.EnumToString(eOperationMode.RideChange))
                         {
                             if (aData.EntitySections.Where(item => item.IsReserved == false).Count() == 0)
                             {
-                                dataStatus.KhenkoKbnFkro = EnumToString(BoardingChange.DifferentTrains);
+                                dataStatus.KhenkoKbnFkro = EnumProccessor.EnumToString(BoardingChange.Yes);
                             }
                             else
                             {
-                                dataStatus.KhenkoKbnFkro = EnumToString(BoardingChange.SameBoarding);
+                                dataStatus.KhenkoKbnFkro = EnumProccessor.EnumToString(BoardingChange.None);
                             }
                         }
                         else
@@ -372,21 +372,21 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                     // Guidance defaults to shown. It is turned off only for night or genuine-seat
                     // reservations that are not re-routes and not in preference processing "0" to
                     // "2".
-                    dataStatus.JizenYakanDspFlg = EnumToString(eAdvanceNightGuidance.Guidance);
+                    dataStatus.JizenYakanDspFlg = EnumProccessor.EnumToString(eAdvanceNightGuidance.Show);
                     //夜間早朝特急与否を設定する
-                    eReservationKbn temp = GetEnumType<eReservationKbn>(dataStatus.ReservationKbn);
+                    eReservationKbn temp = EnumProccessor.GetEnumType<eReservationKbn>(dataStatus.ReservationKbn);
                     // GetEnumType runs after ReservationKbn has its final value for this case,
                     // including the kept "3".
                     switch (temp)
                     {
                         case eReservationKbn.NightReservation:
-                        case eReservationKbn.GenulineSeat:
+                        case eReservationKbn.AdvanceReservation:
                             //マトリックスの遷移先が自由席をクリックした時
-                            if (dataStatus.RoundTripKbn != EnumToString(eRoundTripClassification.ReRoute))
+                            if (dataStatus.RoundTripKbn != EnumProccessor.EnumToString(eRoundTripClassification.RoundTripReturn))
                             {
                                 if (dataStatus.DesiredProcessing != "0" && dataStatus.DesiredProcessing != "1" && dataStatus.DesiredProcessing != "2")
                                 {
-                                    dataStatus.JizenYakanDspFlg = EnumToString(eAdvanceNightGuidance.NotGuidance);
+                                    dataStatus.JizenYakanDspFlg = EnumProccessor.EnumToString(eAdvanceNightGuidance.Hiddon);
                                 }
                             }
                             break;
@@ -403,13 +403,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                     }
 
 
-                    if (dataStatus.OperationMode == EnumToString(eOperationMode.Ticketless))
+                    if (dataStatus.OperationMode == EnumProccessor.EnumToString(eOperationMode.Ticketless))
                     {
                         
                         // The day offset is measured between the chosen route's date and the date
                         // originally searched in ticketless mode.
-                        DateTime dtm = StringToDateTime(aData.DateTimeOfUse.Substring(0, 8));
-                        DateTime dt = StringToDateTime(localDataStore.GetDataStore<DtaScrStt>().TicketLessSearchRideDate);
+                        DateTime dtm = Functions.StringToDateTime(aData.DateTimeOfUse.Substring(0, 8));
+                        DateTime dt = Functions.StringToDateTime(localDataStore.GetDataStore<DtaScrStt>().TicketLessSearchRideDate);
                         TimeSpan span = dtm - dt;
                         // The first selected ride dates are kept in _bkSelectRideDate, so each
                         // shift starts from the original dates. Without this, repeated selections
@@ -430,7 +430,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                             var arrDateAfter = new List<string>();
                             foreach (var item in strDates)
                             {
-                                var arrDate = StringToDateTime(item);
+                                var arrDate = Functions.StringToDateTime(item);
                                 arrDateAfter.Add(arrDate.AddDays(span.TotalDays).ToString("yyyyMMdd"));
                             }
 
@@ -452,7 +452,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                     {
                         // Cancelling preference "0" or "1" lowers OrderHope by one. For example,
                         // "3" becomes "2". ToInt decides what happens to a non-numeric value.
-                        dataStatus.OrderHope = (ToInt(dataStatus.OrderHope) - 1).ToString();
+                        dataStatus.OrderHope = (Functions.ToInt(dataStatus.OrderHope) - 1).ToString();
                     }
 
                     dataStatus.TransitionParent = "DSAJS105";
@@ -505,18 +505,18 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
 
             // The reservation category follows the same order of priority as
             // TICKET_AND_SEATTYPE_SELECTION, except that the kept "3" does not apply here.
-            if (data.ReservedInAdvanceFlg || stateInformation.OperationMode == EnumToString(eOperationMode.Ticketless))
+            if (data.ReservedInAdvanceFlg || stateInformation.OperationMode == EnumProccessor.EnumToString(eOperationMode.Ticketless))
             {
                 //"1"自由席特急料金納入求める
-                tripInformationModel.YoyakuKbn = EnumToString(eReservationKbn.GenulineSeat);
+                tripInformationModel.YoyakuKbn = EnumProccessor.EnumToString(eReservationKbn.AdvanceReservation);
             }
             else if (_receptionCategory == eReceptionCategory.Night)
             {
-                tripInformationModel.YoyakuKbn = EnumToString(eReservationKbn.NightReservation);
+                tripInformationModel.YoyakuKbn = EnumProccessor.EnumToString(eReservationKbn.NightReservation);
             }
             else
             {
-                tripInformationModel.YoyakuKbn = EnumToString(eReservationKbn.Normal);
+                tripInformationModel.YoyakuKbn = EnumProccessor.EnumToString(eReservationKbn.Normal);
             }
 
             //大人人数の設定
@@ -568,7 +568,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 if (!EntityQRData.IsSelectQRTab)
                 {
                     //対象列車なら
-                    if (sectionItem.StrainIsHcTrain == EnumToString(eStrainIsHcTrain.HcTrain))
+                    if (sectionItem.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.HcTrain))
                     {
                         //列車情報セクションリストの要素に取得情報を設定
                         trListSectionInformation = SectionListAddData(trListSectionInformation, sectionItem, condInfo);
@@ -582,10 +582,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 {
                     // For QR tickets, target-train sections are filtered only when at least one
                     // exists. Otherwise every section is passed on.
-                    if (data.Sections?.Any(x => x.StrainIsHcTrain == EnumToString(eStrainIsHcTrain.HcTrain)) == true)
+                    if (data.Sections?.Any(x => x.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.HcTrain)) == true)
                     {
                         //対象列車なら
-                        if (sectionItem.StrainIsHcTrain == EnumToString(eStrainIsHcTrain.HcTrain))
+                        if (sectionItem.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.HcTrain))
                         {
                             //列車情報セクションリストの要素に取得情報を設定
                             trListSectionInformation = SectionListAddData(trListSectionInformation, sectionItem, condInfo);

@@ -4,6 +4,7 @@ using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using Path = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.Path;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
 {
@@ -58,7 +59,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 {
 
                     // 設備データな場合
-                    if (EnumProccessor.GetEnumType<eFacilityType>(phRsltFacility.FacilityType) == eFacilityType.HANZA)
+                    if (EnumProccessor.GetEnumType<eFacilityType>(phRsltFacility.FacilityType) == eFacilityType.Haza)
                     {
                         // 半座有無
                         listSection.HanzaUmu = "1";
@@ -76,7 +77,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                         listSection.Jiyu = "1";
                     }
                     // 設備データな場合
-                    if (EnumProccessor.GetEnumType<eFacilityType>(phRsltFacility.FacilityType) == eFacilityType.GURIN)
+                    if (EnumProccessor.GetEnumType<eFacilityType>(phRsltFacility.FacilityType) == eFacilityType.Roza)
                     {
                         // グリーン車両利用
                         listSection.Gumu = "1";
@@ -271,19 +272,19 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
         {
             DtaScrStt dtaScrStt = this.localDataStore.GetDataStore<DtaScrStt>();
             // 優先順位が始発列車の場合
-            if (dtaScrStt.OrderHope == EnumProccessor.EnumToString<eDesireOrder>(eDesireOrder.SHIHATSU) || string.IsNullOrEmpty(dtaScrStt.OrderHope))
+            if (dtaScrStt.OrderHope == EnumProccessor.EnumToString<eDesireOrder>(eDesireOrder.First) || string.IsNullOrEmpty(dtaScrStt.OrderHope))
             {
                 // Each list is deep-copied so that later changes to the train list do not alter
                 // the sorted source list it came from.
                 this.localDataStore.SetDataStore<DtaTRList>(this.localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt.DeepCopy<DtaTRList>());
             }
             // 優先順位が早着の場合
-            if (dtaScrStt.OrderHope == EnumProccessor.EnumToString<eDesireOrder>(eDesireOrder.SOUCHAKU))
+            if (dtaScrStt.OrderHope == EnumProccessor.EnumToString<eDesireOrder>(eDesireOrder.Second))
             {
                 this.localDataStore.SetDataStore<DtaTRList>(this.localDataStore.GetDataStore<DtaSOBTlt>().Sobtlt.DeepCopy<DtaTRList>());
             }
             // 優先順位が最短の場合
-            if (dtaScrStt.OrderHope == EnumProccessor.EnumToString<eDesireOrder>(eDesireOrder.SAITAN))
+            if (dtaScrStt.OrderHope == EnumProccessor.EnumToString<eDesireOrder>(eDesireOrder.Third))
             {
                 this.localDataStore.SetDataStore<DtaTRList>(this.localDataStore.GetDataStore<DtaTOBTlt>().Tobtlt.DeepCopy<DtaTRList>());
             }
@@ -409,7 +410,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             {
                 // 列車情報を保持するリスト情報
                 List<PHRsltSection> trainSection = data != null ? data.Sections.Where(x =>
-                                                    x.StrainIsHcTrain == EnumProccessor.EnumToString<eStrainIsHcTrain>(eStrainIsHcTrain.KEITO)).ToList() : new List<PHRsltSection>();
+                                                    x.StrainIsHcTrain == EnumProccessor.EnumToString<eStrainIsHcTrain>(eStrainIsHcTrain.HonorTrain)).ToList() : new List<PHRsltSection>();
 
                 // With no screen route this is null, and the train-name and status parameters stay
                 // unset.
@@ -455,7 +456,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 {
                     // 列車情報を保持するリスト情報
                     List<PHRsltSection> trainSection = p.Sections.Where(x =>
-                                                            x.StrainIsHcTrain == EnumProccessor.EnumToString<eStrainIsHcTrain>(eStrainIsHcTrain.KEITO)).ToList();
+                                                            x.StrainIsHcTrain == EnumProccessor.EnumToString<eStrainIsHcTrain>(eStrainIsHcTrain.HonorTrain)).ToList();
                     if (trainSection.Count > 0)
                     {
                         foreach (PHRsltSection section in trainSection)

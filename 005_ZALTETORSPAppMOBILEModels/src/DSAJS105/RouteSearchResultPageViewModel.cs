@@ -6,6 +6,7 @@ using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.AppLocalData;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
+using Path = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.Path;
 
 namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105;
 
@@ -672,7 +673,7 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 		bool flag = Functions.CheckNightAvailableTime(localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaSVDate>().SvDate, localDataStore.GetDataStore<ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting.AppSettings>());
 		// This must be set before either search is started, because later night acceptance
 		// decisions read _receptionCategory.
-		_receptionCategory = (flag ? eReceptionCategory.AcceptedAtNight : eReceptionCategory.NotAcceptedAtNight);
+		_receptionCategory = (flag ? eReceptionCategory.Night : eReceptionCategory.Nomal);
 		if (dtaScrStt.ReservationKbn == "3")
 		{
 			base.ViewModelSelfEvent("CallApiEarlyProcessUnitInquiryProcess");

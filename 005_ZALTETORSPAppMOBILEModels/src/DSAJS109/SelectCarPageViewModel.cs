@@ -183,7 +183,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS109
 
         #region コンストラクタ、初期化
 
-        public SelectCarPageViewModel(INavigationService navigationService) : base(navigationService, useLocalDatabase: true)
+        public SelectCarPageViewModel(INavigationService navigationService) : base(navigationService, true)
         {
             // 画面遷移先の詳細設計画面IDを指定する
             this.ViewModelScreenId = "DSAJS109";
@@ -212,7 +212,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS109
             // タッチイベント「BtnRoomB」
             AddCommandFunctionTableBtn(EVENT_PARAMETER_BTN_ROOM_B, OnRoomBClicked);
 
-            CarSelectionCommand = new Command<SelectCarPageEntity.RouteTrainEntity>(ExecButtonFunction(async (arg) =>
+            CarSelectionCommand = new Command<SelectCarPageEntity.RouteTrainEntity>(ExecButtonFunction<SelectCarPageEntity.RouteTrainEntity>(async (arg) =>
             {
                 await this.OnCarSelectionClicked(arg);
             }));

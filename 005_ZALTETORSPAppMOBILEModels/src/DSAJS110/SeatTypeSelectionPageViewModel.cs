@@ -113,6 +113,31 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS110
             "JiYoyakuShitei", "WbSbt", "SyokaiKessaiDay"
         };
 
+        /// <summary>配列の先頭・2番目</summary>
+        public const int INT_ZERO = 0;
+        public const int INT_ONE = 1;
+
+        /// <summary>希望順位（DTA-SCRSTT.OrderHope）第1～第3希望</summary>
+        public const string DTA_SCRSTT_ORDERHOPE_1 = "1";
+        public const string DTA_SCRSTT_ORDERHOPE_2 = "2";
+        public const string DTA_SCRSTT_ORDERHOPE_3 = "3";
+
+        /// <summary>希望処理区分（DTA-SCRSTT.DesiredProcessing）0:座席指定 1:申込 2:変更</summary>
+        public const string DTA_SCRSTT_DESIREDPROCESSING_0 = "0";
+        public const string DTA_SCRSTT_DESIREDPROCESSING_1 = "1";
+        public const string DTA_SCRSTT_DESIREDPROCESSING_2 = "2";
+
+        /// <summary>
+        /// 通信結果コード（WebCommunicationControler の結果コード）
+        /// </summary>
+        public enum ERROR_TYPE
+        {
+            IDPW_NULL_BLANK = -1,   // サービス障害（DtcIfdata.Ans を参照）
+            HIGH_LOAD_ERROR = -91,  // 高負荷
+            INCORRECT_JSON = -92,   // 非高負荷エラー
+            TIME_OUT = -101,        // 通信タイムアウト
+        }
+
         /// <summary>
         /// 行きの列車
         /// </summary>

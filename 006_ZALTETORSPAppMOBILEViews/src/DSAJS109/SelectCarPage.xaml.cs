@@ -312,7 +312,7 @@ public partial class SelectCarPage : ContentPageBase
         // its place in the layout.
         noDirectionTrigger.Setters.Add(new Setter
         {
-            Property = Frame.BorderColorProperty,
+            Property = Microsoft.Maui.Controls.Frame.BorderColorProperty,
             Value = FindStaticResource("colorTransparent"),
         });
         frame.Triggers.Add(noDirectionTrigger);

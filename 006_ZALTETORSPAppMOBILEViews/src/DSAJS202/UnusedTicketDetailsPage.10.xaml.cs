@@ -8,7 +8,6 @@ using ZXing.QrCode.Internal;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS202;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class UnusedTicketDetailsPage : ContentPageBase
 {
     private sealed partial class dp

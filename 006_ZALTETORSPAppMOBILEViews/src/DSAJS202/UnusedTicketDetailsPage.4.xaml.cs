@@ -15,5 +15,6 @@ public partial class UnusedTicketDetailsPage : ContentPageBase {
     /// コンストラクタ
     /// </summary>
     public UnusedTicketDetailsPage() {
+        InitializeComponent();
     }
 }

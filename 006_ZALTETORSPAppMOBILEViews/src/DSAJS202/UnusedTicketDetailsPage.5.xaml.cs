@@ -8,7 +8,6 @@ using Microsoft.Maui.Controls.Xaml;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS202;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class UnusedTicketDetailsPage : ContentPageBase
 {
 

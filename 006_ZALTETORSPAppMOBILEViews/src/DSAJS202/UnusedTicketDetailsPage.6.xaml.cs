@@ -4,7 +4,6 @@ using Microsoft.Maui.Controls;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS202;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class UnusedTicketDetailsPage : ContentPageBase
 {
 }

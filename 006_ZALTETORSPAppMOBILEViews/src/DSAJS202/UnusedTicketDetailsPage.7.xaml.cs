@@ -8,7 +8,6 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS202;
 /// 概要      ：画面「未使用チケット一覧」画面機能
 /// 作成日    ：2025/08/11
 /// </summary>
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class UnusedTicketDetailsPage : ContentPageBase
 {
     #region Fields

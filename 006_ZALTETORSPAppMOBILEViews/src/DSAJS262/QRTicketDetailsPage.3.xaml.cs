@@ -8,7 +8,6 @@ using Microsoft.Maui.Controls.Xaml;
 /// <summary>
 /// ＱＲ受診券詳細画面
 /// </summary>
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class QRTicketDetailsPage : ContentPageBase
 {
 }

@@ -14,10 +14,6 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS262
     /// </summary>
     public partial class QRTicketDetailsPage : ContentPageBase
     {
-        /// <summary>
-        /// QRTicketViewModel
-        /// </summary>
-        QRTicketViewModel viewModel;
 
         /// <summary>
         /// QRTicketDetailsPage

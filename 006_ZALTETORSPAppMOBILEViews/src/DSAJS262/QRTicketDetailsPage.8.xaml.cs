@@ -6,7 +6,6 @@ using Microsoft.Maui.Controls.Xaml;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS262;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class QRTicketDetailsPage : ContentPageBase
 {
 }

@@ -7,7 +7,6 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS262;
 /// <summary>
 /// QR입장권상세 Page
 /// </summary>
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class QRTicketDetailsPage : ContentPageBase
 {
 }

@@ -13,18 +13,14 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS403;
 public partial class FavoriteConditionEditPage : ContentPageBase
 {
     /// <summary>óTv̓RXg</summary>
-    /// <param name="aList">͂ꗗ</param>
-    public FavoriteConditionEditPage(ObservableCollection<FavoriteConditionEditDataModel> aList)
+    public FavoriteConditionEditPage()
     {
-        // The list is passed by reference inside the parameter, so later edits to the collection
-        // are visible through it.
-        var parameter = new ApplicationParameterInput()
-        {
-            ListInput = aList
-        };
-
         InitializeComponent();
-        CommonSet("VSAJS403", parameter);
+        // 行のテンプレートはコードで作る（ICカード一覧、クレジットカード一覧）
+        BindableLayout.SetItemTemplate(stackIccard, CreateIcCardItemTemplate());
+        BindableLayout.SetItemTemplate(stackCreditCard, CreateCreditCardTemplate());
+        // お気に入り名のフォーカスアウトで入力チェック
+        entryFavoriteName.Unfocused += (sender, e) => (BindingContext as ViewModelBase)?.ViewModelSelfEvent("EntryFavoriteNameFocuse");
     }
 
     /// <summary>Builds the item template of an IC card row.</summary>

@@ -40,7 +40,7 @@ public partial class FavoriteConditionEditPage : ContentPageBase
             outerFrame.Triggers.Add(enabledTrigger);
 
             var innerFrame = new Frame();
-            innerFrame.SetValue(Frame.BorderColorProperty, FindStaticResource("colorTransparent"));
+            innerFrame.SetValue(Microsoft.Maui.Controls.Frame.BorderColorProperty, FindStaticResource("colorTransparent"));
             innerFrame.Style = (Style)FindStaticResource("contents403Frame");
 
             var cardGrid = new Grid
@@ -157,25 +157,5 @@ public partial class FavoriteConditionEditPage : ContentPageBase
             outerFrame.Content = innerFrame;
             return outerFrame;
         });
-    }
-
-    /// <summary>
-    /// Page resources are searched before application resources, so a page-level key overrides an
-    /// app-wide one with the same name. When neither holds the key, null is returned, and callers
-    /// pass it on unchanged as a null colour, style or group key.
-    /// </summary>
-    private object FindStaticResource(string key)
-    {
-        if (Resources != null && Resources.TryGetValue(key, out var value))
-        {
-            return value;
-        }
-
-        if (Application.Current != null && Application.Current.Resources.TryGetValue(key, out value))
-        {
-            return value;
-        }
-
-        return null;
     }
 }

@@ -252,5 +252,11 @@ namespace ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA
         [Required]
         [DataMember(Name = "noriwari")]
         public string Noriwari { get; set; } = string.Empty;
+
+        /// <summary>
+        /// 画面内で使う検索済フラグ（電文には含めない）
+        /// </summary>
+        [IgnoreDataMember]
+        public bool FoundFlag { get; set; }
     }
 }

@@ -14,5 +14,17 @@ namespace ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA
         /// </summary>
         [DataMember(Name = nameof(OrderHope))]
         public string OrderHope { get; set; } = null;
+
+        /// <summary>
+        /// おトク区分
+        /// </summary>
+        [DataMember(Name = nameof(OtokyuSyoKbn))]
+        public string OtokyuSyoKbn { get; set; } = null;
+
+        /// <summary>
+        /// 枠区分
+        /// </summary>
+        [DataMember(Name = nameof(WakuKbn))]
+        public string WakuKbn { get; set; } = null;
     }
 }

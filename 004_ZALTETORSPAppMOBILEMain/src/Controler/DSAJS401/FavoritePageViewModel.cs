@@ -403,7 +403,6 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS401
             {
                 //お気に入り登録一覧リスト表示
                 DisplayFavoriteList();
-                PageIsVisible = true;
                 EntScreeData.IsNoFavorites = true;
                 //画面上部表示
                 _tabTitleEntity.IsVisibleTitleRightInactiveCompleteLabel = false;
@@ -422,6 +421,8 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS401
                     EntScreeData.IsNoFavorites = true;
                 }
             }
+            // The page is shown on both the empty path and the list path.
+            PageIsVisible = true;
             // The indicator opened by the closure test or the order registration is closed here on
             // both the empty path and the list path.
             _modelInstance.DoClosePopUpActivityIndicator();

@@ -1,0 +1,259 @@
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Text;
+using Microsoft.Maui.Dispatching;
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+using Xunit;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.LocalDB;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
+using ZALTETOR.SPApp.MOBILE.Common.Base;
+using ZALTETOR.SPApp.MOBILE.Common.DataStore;
+using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
+using ZALTETOR.SPApp.MOBILE.Common.Log;
+using ZALTETOR.SPApp.MOBILE.Common.Service.Navigation;
+using ZALTETOR.SPApp.MOBILE.Common.Services;
+using ZALTETOR.SPApp.MOBILE.Common.WebCommunication.Controller;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS501;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS502;
+using ZALTETOR.SPApp.MOBILE.Views.DSAJS501;
+using ZALTETOR.SPApp.MOBILE.Views.DSAJS502;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
+
+namespace ZALTETOR.SPApp.Tests;
+
+// Screens DSAJS202, 203, 262, 264, 265, 301, 302, 402, 403, 501, 502, 611 (issue 12): each job through its view
+// model, shown on its page by the app's NavigationService, against the ApiServer started in-process on a loopback
+// port, for a booking made earlier.
+[Collection("Application")]
+public class ScreensTicketTests : IDisposable
+{
+    private static readonly HttpClient http = new HttpClient();
+    private readonly string _root = ApiServer.ApiHost.Start(0);
+    private readonly List<Phone> _phones = new List<Phone>();
+
+    public void Dispose()
+    {
+        _phones.ForEach(p => p.Dispose());
+        ApiServer.ApiHost.Stop();
+    }
+
+    /// <summary>
+    /// The app on a phone, as App sets it up: the data store with the app's answer types and settings
+    /// (pointed at the ApiServer), the local DB and NavigationService with the screens of this issue.
+    /// </summary>
+    private sealed class Phone : IDisposable
+    {
+        private static readonly PhoneHost.UiThread Ui = new PhoneHost.UiThread();
+        private readonly string _dataFolder = Directory.CreateTempSubdirectory("g12-").FullName;
+        public readonly LocalDataStore Store = new LocalDataStore();
+        public readonly LocalDataBase Db;
+        public readonly NavigationService Navigation;
+
+        public Phone(string aRoot)
+        {
+            Db = new LocalDataBase(System.IO.Path.Combine(_dataFolder, "g12.db3"));
+            var locator = new ViewModelLocator();
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS501", PageName = typeof(ReceiptAddressInputPage), ViewModelName = typeof(ReceiptAddressInputPageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS502", PageName = typeof(ReceiptIssuePage), ViewModelName = typeof(ReceiptIssuePageViewModel) });
+            Navigation = new NavigationService(locator);
+            Navigation.SetService<ILocalDataStore>(Store);
+            Navigation.SetService<ILocalDataBase>(Db);
+            Navigation.SetService<IWebCommunicationControler>(new WebCommunicationControler(Store));
+            Navigation.SetService<ILogService>(new LogService());
+            // The phone's part: its UI thread, file system, preferences and device services.
+            DispatcherProvider.SetCurrent(Ui);
+            PhoneHost.DeviceEssentials.Install(_dataFolder, Ui, _ => { });
+            PhoneHost.DeviceServices.Register(_dataFolder, _ => { });
+            Application.Current = new Application();
+
+            // The answer types the app keeps by key (as App.DataSettingsProcess registers them).
+            MethodInfo add = typeof(ILocalDataStore).GetMethod(nameof(ILocalDataStore.AddDataAndKeyStore));
+            foreach (Type type in typeof(DtcIfdata).Assembly.GetTypes().Where(t => t.IsClass && !t.IsAbstract && !t.IsGenericTypeDefinition
+                && t.GetConstructor(Type.EmptyTypes) != null && t.GetCustomAttribute<DataContractAttribute>() != null))
+            {
+                add.MakeGenericMethod(type).Invoke(Store, new[] { Activator.CreateInstance(type) });
+            }
+            // The app's own connection settings, pointed at the ApiServer on this machine.
+            string ini = System.IO.Path.GetTempFileName();
+            File.WriteAllLines(ini, File.ReadAllLines(System.IO.Path.Combine(AppContext.BaseDirectory, EkinetSetting.SETTING_FILE_NAME))
+                .Select(l => l.StartsWith("LoginURL=") ? "LoginURL=" + aRoot : l));
+            Store.SetDataStore(new EkinetSetting(ini));
+        }
+
+        /// <summary>
+        /// What the ticket detail screen holds when it opens a booking: its detail (AI-421).
+        /// </summary>
+        public void OpenBooking(string aPnr)
+        {
+            Store.SetDataStore(new DtaRLInfo { ReceiptInfo = new[] { new ReceiptInfo { PnrReference = aPnr } } });
+            new WebCommunicationControler(Store).CallWebApiToResponseAsync(Constant.WebApiIdCollection["AI-421"]);
+            Assert.Equal(aPnr, Store.GetDataStore<DtaNadtil>().PnrRef);
+            var screen = Store.GetDataStore<DtaScrStt>();
+            screen.TransitionParent = "DSAJS202";
+        }
+
+        /// <summary>
+        /// Opens the screen of TViewModel and waits until it has shown its data.
+        /// </summary>
+        public async Task<TViewModel> OpenAsync<TViewModel>(Func<TViewModel, bool> aShown) where TViewModel : ViewModelBase
+        {
+            await Navigation.NavigateModalViewAsync<TViewModel>();
+            ((IApplication)Application.Current).CreateWindow(null);
+            var vm = Assert.IsType<TViewModel>(Application.Current.MainPage.BindingContext);
+            await WaitUntilAsync(() => aShown(vm));
+            return vm;
+        }
+
+        /// <summary>The view model of the page on top.</summary>
+        public object Top => (Application.Current.MainPage as NavigationPage)?.CurrentPage?.BindingContext
+            ?? Application.Current.MainPage?.Navigation.ModalStack.LastOrDefault()?.BindingContext
+            ?? Application.Current.MainPage?.BindingContext;
+
+        public void Dispose()
+        {
+            Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+            Directory.Delete(_dataFolder, true);
+        }
+    }
+
+    private Phone StartPhone()
+    {
+        var phone = new Phone(_root);
+        _phones.Add(phone);
+        return phone;
+    }
+
+    private static async Task TapAsync(ViewModelBase aVm, string aKey)
+    {
+        aVm.ExecuteCommand.Execute(aKey);
+        await Task.Delay(200);
+    }
+
+    private static async Task WaitUntilAsync(Func<bool> aCondition)
+    {
+        for (int i = 0; i < 200 && !aCondition(); i++)
+        {
+            await Task.Delay(50);
+        }
+        Assert.True(aCondition());
+    }
+
+    #region 予約（前もって取ったもの）
+
+    private readonly string _day = DateTime.Today.AddDays(1).ToString("yyyyMMdd");
+
+    /// <summary>
+    /// A paid booking of one adult 東京→仙台 tomorrow, made before the test (the booking screens' job).
+    /// </summary>
+    private string Book(string aHhmm)
+    {
+        var path = Read<DtaPHRslt>(Call("AI-202", new DtaPHCond
+        {
+            JEkiCd = "1001", KEkiCd = "1007", JousyaTimeOfUse = _day + aHhmm, Adult = 1, Child = 0, HcKbn = "0",
+        })).Paths[0];
+        int trainNo = int.Parse(path.Sections[0].StrainTrainNumber);
+        var seatMap = Read<DtaSTMap>(Call("AI-302", new DtaIQStmp
+        {
+            Trains = new[] { new IQStmpTrain { JekiCd = "1001", KekiCd = "1007", TrainNo = trainNo, Josha = _day, GoshaNo = 3 } },
+        })).SeatMaps[0];
+        int row = seatMap.Seats.First(s => s.ASeki == "2").BlockNo;
+        var receipt = Read<DtaRLInfo>(Call("AI-400", new DtaRSRute
+        {
+            NumOfPassengers = new NumOfPassengers { AdultCnt = 1 },
+            RouteInfos = new[]
+            {
+                new RouteInfo
+                {
+                    OfukuKbn = "1",
+                    Sections = new[]
+                    {
+                        new RSRuteSection
+                        {
+                            DepartYYMMDD = _day, JEkiCd = "1001", KEkiCd = "1007",
+                            HcTrain = new RSRuteHcTrain
+                            {
+                                Train = new RSRuteTrain { TrainNo = trainNo },
+                                SeatSelection = new[] { new SeatSelection { GoshaNo = 3, BlockNo = row, ASeki = true } },
+                            },
+                        },
+                    },
+                },
+            },
+        }));
+        Assert.Equal("0", Call("WEB-002", receipt, new DtaPYDtil { AdditionalInfo = new AdditionalInfo { CardCnt = "1" } }).Ans);
+        return receipt.ReceiptInfo[0].PnrReference;
+    }
+
+    private DtcIfdata Call(string apiId, params object[] data)
+    {
+        var envelope = new DtcIfdata
+        {
+            ApiId = apiId,
+            Params = data.Select(d => new Param { Type = d.GetType().FullName, Data = d }).ToArray(),
+        };
+        var content = new StringContent(JsonConvert.SerializeObject(envelope), Encoding.UTF8, "application/json");
+        var response = http.PostAsync(_root + "api/" + apiId, content).GetAwaiter().GetResult();
+        return JsonConvert.DeserializeObject<DtcIfdata>(response.Content.ReadAsStringAsync().GetAwaiter().GetResult());
+    }
+
+    private static T Read<T>(DtcIfdata answer)
+    {
+        Assert.True(answer.Status == 0, answer.ErrorDetails);
+        return ((JToken)Assert.Single(answer.Params, p => p.Type == typeof(T).FullName).Data).ToObject<T>();
+    }
+
+    #endregion
+
+    #region DSAJS501 宛名入力 / DSAJS502 ご利用票兼領収書
+
+    private static Task<ReceiptAddressInputPageViewModel> OpenReceiptAddressAsync(Phone aPhone)
+        => aPhone.OpenAsync<ReceiptAddressInputPageViewModel>(vm => vm.PageIsVisible && vm.EntReceiptAddressInputPage != null);
+
+    [Fact]
+    public async Task TheReceiptOfABookingIsIssuedForTheTypedAddresseeAndShown()
+    {
+        var phone = StartPhone();
+        phone.OpenBooking(Book("0900"));
+        var vm = await OpenReceiptAddressAsync(phone);
+
+        vm.EntReceiptAddressInputPage.FirstLineInputText = "株式会社サンプル";
+        vm.EntReceiptAddressInputPage.SecondLineInputText = "山田太郎";
+        vm.CheckInputText();
+        Assert.True(vm.EntReceiptAddressInputPage.IssueButtonEnabled);
+        await TapAsync(vm, "issueReceipt");
+
+        // DSAJS502 asks for the receipt of that addressee (AI-425) and shows its PDF.
+        await WaitUntilAsync(() => phone.Top is ReceiptIssuePageViewModel);
+        var issue = (ReceiptIssuePageViewModel)phone.Top;
+        await WaitUntilAsync(() => issue.EntScreenData?.PdfDocumentStream != null);
+        var receipt = phone.Store.GetDataStore<DtaTKRcpt>();
+        Assert.Equal(("株式会社サンプル", "山田太郎"), (receipt.CompanyName, receipt.Name));
+        Assert.StartsWith("%PDF", Encoding.ASCII.GetString(Convert.FromBase64String(receipt.Ryopdf)).Substring(0, 4));
+    }
+
+    [Fact]
+    public async Task AnEmptyOrUnusableAddresseeShowsTheAppsMessage()
+    {
+        var phone = StartPhone();
+        phone.OpenBooking(Book("1000"));
+        var vm = await OpenReceiptAddressAsync(phone);
+
+        // Both lines blank: the issue button is off.
+        vm.EntReceiptAddressInputPage.FirstLineInputText = string.Empty;
+        vm.EntReceiptAddressInputPage.SecondLineInputText = string.Empty;
+        vm.CheckInputText();
+        Assert.False(vm.EntReceiptAddressInputPage.IssueButtonEnabled);
+
+        // Half-width kana: the screen stays and shows its message under the line.
+        vm.EntReceiptAddressInputPage.FirstLineInputText = "ﾔﾏﾀﾞ";
+        vm.CheckInputText();
+        await TapAsync(vm, "issueReceipt");
+        Assert.True(vm.EntReceiptAddressInputPage.IsVisibleErrorOne);
+        Assert.Equal(phone.Store.GetDataStore<CommentSetting>().GetCommentStore("010135"), vm.EntReceiptAddressInputPage.FirstRowError);
+        Assert.Same(vm, phone.Top);
+    }
+
+    #endregion
+}
