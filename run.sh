@@ -14,15 +14,19 @@ server_pid=
 if [ "${1:-}" != "--no-server" ]; then
   dotnet build stubs/ApiServer/ApiServer.csproj -v q -nologo -clp:NoSummary
   server=$(dotnet msbuild stubs/ApiServer/ApiServer.csproj -getProperty:TargetPath)
-  dotnet "$server" --port 5080 > "${TMPDIR:-/tmp}/apiserver.log" 2>&1 &
+  log="${TMPDIR:-/tmp}/apiserver-$$.log"
+  dotnet "$server" --port 5080 > "$log" 2>&1 &
   server_pid=$!
   trap 'kill "$server_pid" 2>/dev/null || true' EXIT
-  # wait until the server listens
-  for _ in $(seq 1 50); do
-    grep -q "listening" "${TMPDIR:-/tmp}/apiserver.log" 2>/dev/null && break
+  # wait until the server listens (or gives up, e.g. when port 5080 is taken)
+  until grep -q "listening" "$log" 2>/dev/null; do
+    if ! kill -0 "$server_pid" 2>/dev/null; then
+      echo "ApiServer did not start:"; grep -m1 -i "exception" "$log" || tail -5 "$log"
+      exit 1
+    fi
     sleep 0.2
   done
-  echo "ApiServer on 127.0.0.1:5080 (log: ${TMPDIR:-/tmp}/apiserver.log)"
+  echo "ApiServer on 127.0.0.1:5080 (log: $log)"
 fi
 
 dotnet "$phone"

@@ -14,8 +14,14 @@ using ZALTETOR.SPApp.MOBILE.Common.Log;
 using ZALTETOR.SPApp.MOBILE.Common.Service.Navigation;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
 using ZALTETOR.SPApp.MOBILE.Common.WebCommunication.Controller;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS202;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS301;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS302;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS501;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS502;
+using ZALTETOR.SPApp.MOBILE.Views.DSAJS202;
+using ZALTETOR.SPApp.MOBILE.Views.DSAJS301;
+using ZALTETOR.SPApp.MOBILE.Views.DSAJS302;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS501;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS502;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
@@ -31,6 +37,8 @@ public class ScreensTicketTests : IDisposable
 {
     private static readonly HttpClient http = new HttpClient();
     private readonly string _root = ApiServer.ApiHost.Start(0);
+    static StringWriter DEBUGERR = new StringWriter();
+    public ScreensTicketTests() { Console.SetError(DEBUGERR); ApiServer.ApiHost.Log = l => { lock (DEBUGLOG) DEBUGLOG.Add(l.Length > 120 ? l.Substring(0, 120) : l); }; }
     private readonly List<Phone> _phones = new List<Phone>();
 
     public void Dispose()
@@ -55,6 +63,9 @@ public class ScreensTicketTests : IDisposable
         {
             Db = new LocalDataBase(System.IO.Path.Combine(_dataFolder, "g12.db3"));
             var locator = new ViewModelLocator();
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS202", PageName = typeof(UnusedTicketDetailsPage), ViewModelName = typeof(UnusedTicketDetailsPageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS301", PageName = typeof(IDiInformationInputPage), ViewModelName = typeof(IDiInformationInputPageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS302", PageName = typeof(IDiInformationLinkPage), ViewModelName = typeof(IDiInformationLinkPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS501", PageName = typeof(ReceiptAddressInputPage), ViewModelName = typeof(ReceiptAddressInputPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS502", PageName = typeof(ReceiptIssuePage), ViewModelName = typeof(ReceiptIssuePageViewModel) });
             Navigation = new NavigationService(locator);
@@ -66,7 +77,8 @@ public class ScreensTicketTests : IDisposable
             DispatcherProvider.SetCurrent(Ui);
             PhoneHost.DeviceEssentials.Install(_dataFolder, Ui, _ => { });
             PhoneHost.DeviceServices.Register(_dataFolder, _ => { });
-            Application.Current = new Application();
+            // The app's resources (App.xaml: colours, styles and converters the screens look up).
+            Application.Current = new Application { Resources = AppResources() };
 
             // The answer types the app keeps by key (as App.DataSettingsProcess registers them).
             MethodInfo add = typeof(ILocalDataStore).GetMethod(nameof(ILocalDataStore.AddDataAndKeyStore));
@@ -80,6 +92,24 @@ public class ScreensTicketTests : IDisposable
             File.WriteAllLines(ini, File.ReadAllLines(System.IO.Path.Combine(AppContext.BaseDirectory, EkinetSetting.SETTING_FILE_NAME))
                 .Select(l => l.StartsWith("LoginURL=") ? "LoginURL=" + aRoot : l));
             Store.SetDataStore(new EkinetSetting(ini));
+        }
+
+        private static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string aPath = "") => aPath;
+
+        /// <summary>
+        /// The resource dictionary of the app's App.xaml, as App loads it.
+        /// </summary>
+        private static ResourceDictionary AppResources()
+        {
+            var dir = new FileInfo(SourceFile()).Directory.Parent;
+            string xaml = File.ReadAllText(System.IO.Path.Combine(dir.FullName, "004_ZALTETORSPAppMOBILEMain", "src", "App.xaml"));
+            var root = System.Xml.Linq.XElement.Parse(xaml);
+            var dictionary = root.Descendants().First(e => e.Name.LocalName == "ResourceDictionary");
+            foreach (var ns in root.Attributes().Where(a => a.IsNamespaceDeclaration))
+            {
+                dictionary.SetAttributeValue(ns.Name, ns.Value);
+            }
+            return Microsoft.Maui.Controls.Xaml.Extensions.LoadFromXaml(new ResourceDictionary(), dictionary.ToString());
         }
 
         /// <summary>
@@ -137,7 +167,13 @@ public class ScreensTicketTests : IDisposable
         {
             await Task.Delay(50);
         }
-        Assert.True(aCondition());
+        Assert.True(aCondition(), DEBUGSTATE());
+    }
+    static List<string> DEBUGLOG = new List<string>();
+    static string DEBUGSTATE()
+    {
+        var popups = Mopups.Services.MopupService.Instance.PopupStack.Select(p => p.GetType().Name + ":" + string.Join("|", p.GetVisualTreeDescendants().OfType<Label>().Select(l => l.Text)));
+        lock (DEBUGLOG) return "API: " + string.Join(", ", DEBUGLOG) + " POPUPS: " + string.Join(" / ", popups) + " ERR: " + DEBUGERR.ToString();
     }
 
     #region 予約（前もって取ったもの）
@@ -225,12 +261,14 @@ public class ScreensTicketTests : IDisposable
         await TapAsync(vm, "issueReceipt");
 
         // DSAJS502 asks for the receipt of that addressee (AI-425) and shows its PDF.
-        await WaitUntilAsync(() => phone.Top is ReceiptIssuePageViewModel);
-        var issue = (ReceiptIssuePageViewModel)phone.Top;
-        await WaitUntilAsync(() => issue.EntScreenData?.PdfDocumentStream != null);
         var receipt = phone.Store.GetDataStore<DtaTKRcpt>();
+        await WaitUntilAsync(() => !string.IsNullOrEmpty(phone.Store.GetDataStore<DtaTKRcpt>().Ryopdf));
+        receipt = phone.Store.GetDataStore<DtaTKRcpt>();
         Assert.Equal(("株式会社サンプル", "山田太郎"), (receipt.CompanyName, receipt.Name));
         Assert.StartsWith("%PDF", Encoding.ASCII.GetString(Convert.FromBase64String(receipt.Ryopdf)).Substring(0, 4));
+        await WaitUntilAsync(() => phone.Top is ReceiptIssuePageViewModel);
+        var issue = (ReceiptIssuePageViewModel)phone.Top;
+        Assert.NotNull(issue.EntScreenData.PdfDocumentStream);
     }
 
     [Fact]
@@ -254,6 +292,86 @@ public class ScreensTicketTests : IDisposable
         Assert.Equal(phone.Store.GetDataStore<CommentSetting>().GetCommentStore("010135"), vm.EntReceiptAddressInputPage.FirstRowError);
         Assert.Same(vm, phone.Top);
     }
+
+    #endregion
+
+    #region DSAJS202 申込内容詳細
+
+    [Fact]
+    public async Task ABookingMadeEarlierOpensFromTheApplicationListWithItsDetails()
+    {
+        var phone = StartPhone();
+        string pnr = Book("1100");
+        var booked = Read<DtaNAHtry>(Call("AI-426")).Reservations.Single(r => r.PnrRef == pnr);
+
+        // What the application list (DSAJS201) sets when its row is tapped.
+        var screen = phone.Store.GetDataStore<DtaScrStt>();
+        screen.OperationMode = "1";
+        screen.TransitionParent = "DSAJS201";
+        screen.SyosaiSeniId = "DSAJS201";
+        phone.Store.SetDataStore(new DtaRLInfo { ReceiptInfo = new[] { new ReceiptInfo { PnrReference = pnr } } });
+        var vm = await phone.OpenAsync<UnusedTicketDetailsPageViewModel>(v => v.PageIsVisible && v.EntScreenData?.RouteList != null);
+
+        Assert.Contains(booked.YoyakuNo, vm.EntScreenData.ReservationOrReceptionNumText);
+        var section = vm.EntScreenData.RouteList.Single().SectionList.Single();
+        Assert.Equal(("東京", "仙台"), (section.DepartEkiName, section.ArrivalEkiName));
+    }
+
+    #endregion
+
+    #region DSAJS301 ICカード情報入力 / DSAJS302 ICカードと座席紐づけ
+
+    /// <summary>
+    /// Opens the IC card input for a booking just made, as the booking's completion screen does.
+    /// </summary>
+    private static async Task<IDiInformationInputPageViewModel> OpenICCardInputAsync(Phone aPhone, string aPnr)
+    {
+        aPhone.OpenBooking(aPnr);
+        var screen = aPhone.Store.GetDataStore<DtaScrStt>();
+        screen.OperationMode = "1";
+        screen.TransitionParent = "DSAJS202";
+        return await aPhone.OpenAsync<IDiInformationInputPageViewModel>(v => v.PageIsVisible && v.EntScreenData?.IDiInfomationList?.Count > 0);
+    }
+
+    [Fact]
+    public async Task AnEmptyICCardNumberShowsTheAppsMessage()
+    {
+        var phone = StartPhone();
+        var vm = await OpenICCardInputAsync(phone, Book("1200"));
+
+        var card = vm.EntScreenData.IDiInfomationList[0];
+        card.ICCardNo = string.Empty;
+        await TapAsync(vm, "btnNextRelation");
+
+        await WaitUntilAsync(() => card.IsErrorICCardNo);
+        Assert.Equal(phone.Store.GetDataStore<CommentSetting>().GetCommentStore("010202"), card.ICCardNoErrorMessage);
+        Assert.Same(vm, phone.Top);
+    }
+
+    [Fact]
+    public async Task AnICCardEnteredOn301IsLinkedToTheBookingOn302()
+    {
+        var phone = StartPhone();
+        string pnr = Book("1300");
+        string idi = MemberICCard();
+        var vm = await OpenICCardInputAsync(phone, pnr);
+
+        var card = vm.EntScreenData.IDiInfomationList[0];
+        card.ICCardNo = idi;
+        await TapAsync(vm, "btnNextRelation");
+
+        await WaitUntilAsync(() => phone.Top is IDiInformationLinkPageViewModel link && link.PageIsVisible);
+        var linkVm = (IDiInformationLinkPageViewModel)phone.Top;
+        var seat = linkVm.EntScreenData.ReservationList.Single().TrainTicketList.Single().SeatList.Single();
+        Assert.Equal(idi, seat.SelectedICCardItemValue.ICCardNo);
+        await TapAsync(linkVm, "btnConfirm");
+
+        // The booking now carries the card (AI-421 of the server).
+        await WaitUntilAsync(() => Read<DtaNAHtry>(Call("AI-426")).Reservations.Single(r => r.PnrRef == pnr).IdiTorokuJtKbn == "1");
+    }
+
+    /// <summary>The member's registered IC card (AI-114 of the server).</summary>
+    private string MemberICCard() => Read<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU.DtuUser>(Call("AI-114")).SuicaCards[0].IDi;
 
     #endregion
 }

@@ -1,12 +1,150 @@
+using System.Net.Http;
+using System.Text;
+using Mopups.Services;
+using PhoneHost;
 using Xunit;
+using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
+using ZALTETOR.SPApp.MOBILE.Main;
+using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS005;
+using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS006;
+using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS008;
 using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS201;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
+using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS401;
+using ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS008;
+using NumOfPassengers = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.NumOfPassengers;
+using Reservation = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.Reservation;
 
 namespace ZALTETOR.SPApp.Tests;
 
-// Part 004's five tabs and the menu (issue 8): the rules the tabs rest on.
-public class TabsTests
+// Part 004's five tabs and the menu (issue 8): the app started as the phone starts it (PhoneHost), each tab's view
+// model talking to the ApiServer on a loopback port; then the rules the tabs rest on.
+[Collection("Application")]
+public class TabsTests : IDisposable
 {
+    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(60);
+    private readonly Phone _phone = new Phone(Path.Combine(Path.GetTempPath(), "tabs-" + Guid.NewGuid()));
+    private readonly string _root = ApiServer.ApiHost.Start(0);
+
+    public void Dispose()
+    {
+        MopupService.Instance.PopAllAsync();
+        ApiServer.ApiHost.Stop();
+    }
+
+    /// <summary>Starts the app against the ApiServer and waits for the main tabs.</summary>
+    private App StartToTabs()
+    {
+        string ini = Path.GetTempFileName();
+        File.WriteAllLines(ini, File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, EkinetSetting.SETTING_FILE_NAME))
+            .Select(l => l.StartsWith("LoginURL=") ? "LoginURL=" + _root : l));
+        _phone.Start(MauiProgram.CreateMauiApp, app => ((App)app).localDataStore.SetDataStore(new EkinetSetting(ini)));
+        // A new phone has not chosen biometric sign-in yet: the app asks once.
+        Assert.True(_phone.WaitFor(() => MopupService.Instance.PopupStack.Count > 0 && _phone.Look().Find("いいえ") != null, Wait));
+        Assert.Equal((string)null, _phone.Do("tap いいえ"));
+        Assert.True(_phone.WaitFor(() => _phone.App.MainPage is NavigationPage { RootPage: ZALTETOR.SPApp.MOBILE.Main.Views.MainPage }, Wait));
+        return (App)_phone.App;
+    }
+
+    private T Tab<T>(int index) where T : class => _phone.Ui.Invoke(() => ((App)_phone.App).NavigationService.GetTabPageObject(index) as T);
+
+    private void ShowTab(int index)
+    {
+        Assert.Equal((string)null, _phone.Do("tab " + index));
+        _phone.Settle();
+    }
+
+    /// <summary>Registers a favourite on the server (AI-802), as another device of the member would.</summary>
+    private void AddFavorite(string name, string from, string fromName, string to, string toName)
+    {
+        string body = "{\"apiId\":\"AI-802\",\"params\":[{\"type\":\"ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU.DtuSdfvrt\",\"data\":{\"favoriteDatas\":[{"
+            + $"\"favoriteName\":\"{name}\",\"adults\":1,\"childs\":0,\"jEkiCd\":\"{from}\",\"jEkiMei\":\"{fromName}\",\"kEkiCd\":\"{to}\",\"kEkiMei\":\"{toName}\","
+            + "\"trainName\":\"やまびこ\",\"trainNo\":51,\"departureTime\":\"0900\",\"arrivalTime\":\"1032\",\"travelClassType\":\"3\"}]}}]}";
+        using var client = new HttpClient();
+        var answer = client.PostAsync(_root + "api/AI-802", new StringContent(body, Encoding.UTF8, "application/json")).Result;
+        Assert.True(answer.IsSuccessStatusCode);
+        Assert.Contains("\"status\":0", answer.Content.ReadAsStringAsync().Result);
+    }
+
+    [Fact]
+    public void HomeShowsTheFavouritesFromTheServerAndItsButtonReachesTheFavouritesTab()
+    {
+        AddFavorite("通勤", "1001", "東京", "1007", "仙台");
+        StartToTabs();
+
+        var home = Tab<HomePageViewModel>(0);
+        Assert.True(_phone.WaitFor(() => home.BindingFavoriteEntity?.GroupEntity?.Count == 1, Wait));   // AI-801
+        Assert.Equal("09:00→10:32", home.BindingFavoriteEntity.GroupEntity[0].FavoriteGroup_DateTime);
+        Assert.True(home.BindingReservationEntity.DisplayReservationReminder_IsVisible);                 // AI-426: none yet
+
+        Assert.Equal((string)null, _phone.Do("tap GoFavorite"));
+        Assert.True(_phone.WaitFor(() => _phone.Look().Tabs.CurrentPage == _phone.Look().Tabs.Children[1], Wait));
+    }
+
+    [Fact]
+    public void FavouritesTabListsTheMembersFavouritesInTheirOrder()
+    {
+        AddFavorite("通勤", "1001", "東京", "1007", "仙台");
+        AddFavorite("帰省", "1001", "東京", "1104", "新潟");
+        StartToTabs();
+
+        ShowTab(1);
+        var favorites = Tab<FavoritePageViewModel>(1);
+        Assert.True(_phone.WaitFor(() => favorites.EntScreeData?.TrainList?.Count == 2, Wait));
+        Assert.Equal(new[] { "通勤", "帰省" }, favorites.EntScreeData.TrainList.Select(t => t.FavoriteName));
+        Assert.Equal("東京→新潟", favorites.EntScreeData.TrainList[1].StationName);
+    }
+
+    [Fact]
+    public void ApplicationListTabShowsNoApplicationsForANewMember()
+    {
+        StartToTabs();
+        ShowTab(3);
+        var list = Tab<ReservationListPageViewModel>(3);
+        Assert.True(_phone.WaitFor(() => list.PageIsVisible, Wait));                                     // AI-420
+        Assert.True(list.ListEntity.IsVisible_ItineraryBeingApplied_AllNone);
+        Assert.Empty(list.ItineraryBeingAppliedList);
+
+        var r = _phone.Do("tap btnEndAndExpand");
+        Assert.True(r == null, r + "\n" + _phone.Look().Text);
+        Assert.True(list.HeaderEntity.EndAndExpand_SelectionLineDisplay_IsVisible);
+        Assert.True(list.ListEntity.IsVisible_RideCancelledItinerary_AllNone);
+    }
+
+    [Fact]
+    public void NoticesTabShowsTheNoticesAndMarksTheShownKindRead()
+    {
+        StartToTabs();
+        ShowTab(4);
+        var notices = Tab<NotificationPageViewModel>(4);
+        Assert.True(_phone.WaitFor(() => notices.PageIsVisible && !string.IsNullOrEmpty(notices.AllUserHtml), Wait));   // AI-601
+        Assert.Contains("年末年始の列車運行について", notices.AllUserHtml);
+        Assert.True(notices.BindingEntity.IsVisibleAllUserButtonBadge);
+
+        // Turning to the member's own notices marks the broadcast ones, just shown, as read on the server.
+        Assert.Equal((string)null, _phone.Do("tap btnIndividual"));
+        Assert.True(_phone.WaitFor(() => notices.BindingEntity.IsSelectedIndividualButton && !notices.BindingEntity.IsVisibleAllUserButtonBadge, Wait));
+        Assert.Contains("会員情報の確認のお願い", notices.IndividualHtml);                                      // AI-604
+    }
+
+    [Fact]
+    public void MenuButtonOpensTheMainMenuAndItsLicencePanel()
+    {
+        StartToTabs();
+        Assert.True(_phone.WaitFor(() => _phone.Look().Targets.Any(t => t.Parameter == "MenuButton"), Wait), _phone.Look().Text);
+
+        Assert.Equal((string)null, _phone.Do("tap MenuButton"));
+        Assert.True(_phone.WaitFor(() => _phone.Look().Top is MainMenuPage, Wait));
+        var menu = (MainMenuPageViewModel)_phone.Look().Top.BindingContext;
+        Assert.Equal((string)null, _phone.Do("tap btnlicense"));
+        Assert.True(menu.VisibleLicense);
+        Assert.Contains("MIT License", menu.BindingEntity.licensetext);
+
+        Assert.Equal((string)null, _phone.Do("tap btnBackPage"));
+        Assert.True(menu.visibleMenu);
+    }
+
+    // ---- the rules the tabs rest on ----
+
     [Fact]
     public void ApplicationHistoryKeepsRefundsAndUnboardedPurchasesOutOfTheList()
     {

@@ -109,6 +109,8 @@ namespace ApiServer
         public DtaBaifst BasicSettings { get; set; }
         public List<AppSettingDto> AppSettings { get; set; }
         public List<UrlSettingDto> UrlSettings { get; set; }
+        /// <summary>ICカードのBIN表（AI-117）</summary>
+        public List<IcCardCode> IcCardCodes { get; set; }
 
         public static ApiData Load()
         {
@@ -123,6 +125,10 @@ namespace ApiServer
             return Stations.FirstOrDefault(s => !string.IsNullOrEmpty(code) && s.Code == code)
                 ?? Stations.FirstOrDefault(s => !string.IsNullOrEmpty(name) && s.Name == name);
         }
+
+        /// <summary>ICカード番号の形（17文字で、BIN表のカード種別で始まる）</summary>
+        public bool IsIcCardNo(string idi) =>
+            idi != null && idi.Length == 17 && idi.All(char.IsAsciiLetterOrDigit) && IcCardCodes.Any(c => idi.StartsWith(c.CardCode));
 
         public LineRow LineOf(TrainRow train) => Lines.First(l => l.Code == train.Line);
 

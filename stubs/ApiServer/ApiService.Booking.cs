@@ -17,7 +17,18 @@ namespace ApiServer
             On("AI-403", call => Reserve(call, "AI-403"));
             On("AI-411", ReserveEarly);
             On("AI-412", ChangeEarly);
-            On("AI-401", call => call.Put(ReceiptOf(BookingOf(call))));
+            // AI-401 申込の予約関連情報：新しい申込（経路つきの DtaRSRute）は AI-400 と同じく予約し、経路がなければ予約を照会する
+            On("AI-401", call =>
+            {
+                if (call.Get<DtaRSRute>()?.RouteInfos?.Any(r => r?.Sections?.Any(x => x?.HcTrain?.Train != null) == true) == true)
+                {
+                    Reserve(call, "AI-401");
+                }
+                else
+                {
+                    call.Put(ReceiptOf(BookingOf(call)));
+                }
+            });
             // AI-405 / 406 / 410 窓口購入：支払い済みにする
             foreach (var id in new[] { "AI-405", "AI-406", "AI-410" })
             {
@@ -271,8 +282,25 @@ namespace ApiServer
         }
 
         /// <summary>予約の識別情報（DtaRLInfo）</summary>
-        private static DtaRLInfo ReceiptOf(Booking booking) => new DtaRLInfo
+        private DtaRLInfo ReceiptOf(Booking booking) => new DtaRLInfo
         {
+            // 付与予定ポイント（区間ごと、往復区分と路線番号つき）
+            PointInfo = new PointInfo
+            {
+                GetPoints = (int)(booking.Total * data.Fare.PointRate),
+                BonusPoints = 0,
+                FuyoPointErrFlg = false,
+                PaymentType = "1",
+                Processes = booking.Legs.GroupBy(l => l.OfukuKbn).SelectMany(g => g.Select((l, i) => new Process
+                {
+                    RoundTripType = g.Key,
+                    StartSectionNumber = i + 1,
+                    EndSectionNumber = i + 1,
+                    UnitPoints = new UnitPoints { Adult = (int)(l.AdultPrice * data.Fare.PointRate), Child = (int)(l.ChildPrice * data.Fare.PointRate) },
+                    BonusUnitPoints = Array.Empty<BonusUnitPoints>(),
+                    PointFlg = true,
+                })).ToArray(),
+            },
             ReceiptInfo = new[]
             {
                 new ReceiptInfo
@@ -293,17 +321,33 @@ namespace ApiServer
             DateOfUseInfo = new[] { new DateOfUseInfo { DateOfUse = booking.DateOfUse } },
         };
 
-        /// <summary>送られた DtaRLInfo（または DtaWebCheckinOut・DtaTKRcpt）が指す予約</summary>
+        /// <summary>
+        /// 送られた DtaWebCheckinOut・DtaTKRcpt、または DtaRLInfo が指す予約。
+        /// アプリは予約詳細（AI-421）には選んだ予約を receiptInfo に、予約への操作（支払い・変更・払戻・QR発行など）には
+        /// reservationInfo に入れて送り、もう一方には前の予約が残っていることがあるので、API ごとに先に見る方を変える。
+        /// 予約番号のない受付番号だけの receiptInfo（AI-407 の未完了の申込）は受付番号で探す
+        /// </summary>
         private Booking BookingOf(ApiCall call)
         {
             var info = call.Get<DtaRLInfo>();
-            string pnr = Or(info?.ReceiptInfo?.FirstOrDefault(r => !string.IsNullOrEmpty(r?.PnrReference))?.PnrReference,
-                info?.ReservationInfo?.PnrReference,
-                info?.ReservationInfoForCheckInUse?.FirstOrDefault(r => !string.IsNullOrEmpty(r?.PnrReference))?.PnrReference,
-                call.Get<DtaWebCheckinOut>()?.PnrReference,
+            var receipt = info?.ReceiptInfo?.FirstOrDefault(r => r != null);
+            if (receipt != null && string.IsNullOrEmpty(receipt.PnrReference) && !string.IsNullOrEmpty(receipt.ReceiptNumber))
+            {
+                return bookings.FirstOrDefault(b => b.ReqUkeNo == receipt.ReceiptNumber)
+                    ?? throw ApiError.Refused("0404", "予約が見つかりません: " + receipt.ReceiptNumber);
+            }
+            bool detail = call.ApiId == "AI-421";
+            string receiptPnr = info?.ReceiptInfo?.FirstOrDefault(r => !string.IsNullOrEmpty(r?.PnrReference))?.PnrReference;
+            string reservationPnr = info?.ReservationInfo?.PnrReference;
+            string pnr = Or(call.Get<DtaWebCheckinOut>()?.PnrReference,
                 call.Get<DtaTKRcpt>()?.PnrReference,
+                detail ? receiptPnr : reservationPnr,
+                detail ? reservationPnr : receiptPnr,
+                info?.ReservationInfoForCheckInUse?.FirstOrDefault(r => !string.IsNullOrEmpty(r?.PnrReference))?.PnrReference,
                 call.Query["pnrReference"]);
-            string yoyakuNo = Or(info?.ReceiptInfo?.FirstOrDefault()?.ReservedNumber, info?.ReservationInfo?.ReservedNumber);
+            string yoyakuNo = Or(call.Get<DtaWebCheckinOut>()?.ReservedNumber,
+                detail ? receipt?.ReservedNumber : info?.ReservationInfo?.ReservedNumber,
+                detail ? info?.ReservationInfo?.ReservedNumber : receipt?.ReservedNumber);
             if (string.IsNullOrEmpty(pnr) && string.IsNullOrEmpty(yoyakuNo))
             {
                 throw ApiError.BadRequest("予約の指定（pnrReference）がありません");
@@ -557,8 +601,9 @@ namespace ApiServer
             var statuses = new List<ICAtrsAttachStatusInfo>();
             foreach (var passenger in attach.Passengers ?? Array.Empty<ICAtchPassenger>())
             {
-                bool known = data.Member.SuicaCards.Any(c => c.IDi == passenger.Idi);
-                statuses.Add(new ICAtrsAttachStatusInfo { IdI = passenger.Idi, Status = known ? "0" : "1" });
+                // 状態 "1" ひもづけ済み、"2" 利用できないICカード
+                bool known = data.IsIcCardNo(passenger.Idi);
+                statuses.Add(new ICAtrsAttachStatusInfo { IdI = passenger.Idi, Status = known ? "1" : "2" });
                 if (known && attach.HimozukeKbn)
                 {
                     booking.IcCard = passenger.Idi;
@@ -734,7 +779,7 @@ namespace ApiServer
                             MadoTsu = "",
                             DanRetsu = "",
                             Train = new NADtilTrain { Joge = l.Train.Joge, TrainNo = l.Train.No, TrainName = l.Train.Name },
-                            Facility = new NADtilFacility { SetsubiSbt = l.Facility, KinKitu = "1", GoshaSkbt = "", KosituFutai = "", GcSkbt = "", SeetmapKahi = "1" },
+                            Facility = new NADtilFacility { SetsubiSbt = l.Facility, KinKitu = "1", GoshaSkbt = "", KosituFutai = null, GcSkbt = "", SeetmapKahi = "1" },
                             Frame = new NADtilFrame { WkSyu = "1", WakuNo = 1 },
                             ZoHyoji = l.Car.ToString(),
                             Seats = l.Seats.Select((s, n) => new NADtilSeat { JininNo = n + 1, GsNo = l.Car, Retsu = s.Letter.ToString(), BlockNo = s.Row, Facility = l.Facility }).ToArray(),

@@ -48,7 +48,8 @@ namespace ApiServer
             On("AI-115", call => call.Put(basicSettings));
             On("AI-116", SaveBasicSettings);
             On("AI-116_P", SaveBasicSettings);
-            On("AI-117", call => call.Put(call.Get<DtaICCBin>() ?? new DtaICCBin { IcCardCodes = Array.Empty<IcCardCode>() }));
+            // AI-117 ICカードのBIN表（番号の確認に使う）
+            On("AI-117", call => call.Put(new DtaICCBin { IcCardCodes = data.IcCardCodes.ToArray() }));
             // AI-151 トークン更新（サインインは作り直さない：新しい値を返すだけ）
             On("AI-151", call =>
             {
@@ -183,6 +184,7 @@ namespace ApiServer
                 DataList = Rows("KIWARIDISP", MASTER_UPDATE_TIME, () => new[]
                 {
                     new KiwaridispData { KiwariKbn = "1", KikakuCd = "0001", Waribikiritsugaku = 5, KiwaridispshortName = "ネット割", KiwaridispName = "ネット割引", UpdateTime = MASTER_UPDATE_TIME },
+                    new KiwaridispData { KiwariKbn = QR_KIWARI_KBN, KikakuCd = QR_KIKAKU_CD, Waribikiritsugaku = 0, KiwaridispshortName = "QR", KiwaridispName = "QRチケット料金", UpdateTime = MASTER_UPDATE_TIME },
                 }),
             });
             if (check?.SyncCheckType == "1")
@@ -224,19 +226,38 @@ namespace ApiServer
             call.Put(request);
         }
 
-        /// <summary>AI-111 ICカード登録</summary>
+        /// <summary>AI-111 ICカード登録：形の合う番号を会員のICカードに加える
+        /// （状態 "1" 登録済み、"2" 登録数の上限、"3" 利用できないカード）</summary>
         private void IcCardRegistration(ApiCall call)
         {
             var request = call.Need<DtaICList>();
-            call.Put(new DtaICEtrs
+            int max = int.Parse(data.AppSettings.First(a => a.Name == "MaxRegIdi").Value);
+            var cards = data.Member.SuicaCards.ToList();
+            var answer = new List<ICEtrsSuicaCard>();
+            foreach (var card in request.SuicaCards ?? Array.Empty<ICListSuicaCard>())
             {
-                SuicaCards = (request.SuicaCards ?? Array.Empty<ICListSuicaCard>()).Select(c => new ICEtrsSuicaCard
+                string status;
+                if (!data.IsIcCardNo(card.Idi))
                 {
-                    Idi = c.Idi,
-                    // 17桁以上の英数字のみ受け付ける
-                    Status = !string.IsNullOrEmpty(c.Idi) && c.Idi.Length >= 17 && c.Idi.All(char.IsLetterOrDigit) ? "0" : "1",
-                }).ToArray(),
-            });
+                    status = "3";
+                }
+                else if (cards.Any(c => c.IDi == card.Idi))
+                {
+                    status = "1";
+                }
+                else if (cards.Count >= max)
+                {
+                    status = "2";
+                }
+                else
+                {
+                    cards.Add(new SuicaCard { IDi = card.Idi, Aisho = card.Aisho, IDiKbn = card.JininKbn == "2" ? 2 : 1, IDiHenDate = DateTime.Now.ToString("yyyyMMdd") });
+                    status = "1";
+                }
+                answer.Add(new ICEtrsSuicaCard { Idi = card.Idi, Status = status });
+            }
+            data.Member.SuicaCards = cards.ToArray();
+            call.Put(new DtaICEtrs { SuicaCards = answer.ToArray() });
         }
 
         /// <summary>AI-114 会員情報（要否フラグで選ぶ。フラグがなければすべて）</summary>

@@ -161,7 +161,8 @@ namespace ApiServer
                     GcType = "",
                     SeatsVctType = Vacancy(leg.Departure, leg.Train, f),
                     CoachType = "",
-                    Incidental = "0",
+                    // 付帯設備なし（"02" は TRAIN DESK）
+                    Incidental = null,
                 }).ToArray(),
                 YusoStatus = "0",
                 StrainIsHcTrain = "1",
@@ -187,6 +188,9 @@ namespace ApiServer
                 throw ApiError.BadRequest("sections がありません");
             }
             int adults = list.Adult ?? 1, children = list.Child ?? 0;
+            // QRチケットの申込（DtaTRList.qrReserveFlg）には、QRで発券できる商品（QRフラグ、料金割引種別 "020"、
+            // マスタ KIWARIDISP の QR 料金の企割区分・企画コード）として答える
+            bool qr = list.QrReserveFlg == true;
             var legs = list.Sections.Select(s => FindLeg(s.TrainNo, s.JEkiCd, s.KEkiCd, ParseTime(s.DateTimeOfUse, "dateTimeOfUse"))).ToList();
             int totalKm = legs.Sum(l => data.Km(l.Train, l.From, l.To));
             int unchin = data.Unchin(totalKm);
@@ -233,7 +237,7 @@ namespace ApiServer
                         SeShubetu = f,
                         Kinkitu = "1",
                         GoshaSkbt = "",
-                        Incidental = "0",
+                        Incidental = null,
                         GcSkbt = "",
                         SeatMapKahi = "1",
                         WakuCnt = 1,
@@ -247,7 +251,7 @@ namespace ApiServer
                         RosenNoB = 1, RosenNoE = legs.Count, TicketType = "1", DiscountType = "0", ScreenDisplayType = "1", Hyoujijun = 1,
                         AdultUnchin = unchin, ChildUnchin = data.Child(unchin), YuKikan = 1, SalesKm = totalKm, JrKm = totalKm,
                         JEkiCd = legs[0].From, KekiCd = legs[^1].To, DepartGuideDsp = data.Station(legs[0].From).Name,
-                        ArriveGuideDsp = data.Station(legs[^1].To).Name, JoshaSbt = "1", TicketQrFlg = false,
+                        ArriveGuideDsp = data.Station(legs[^1].To).Name, JoshaSbt = "1", TicketQrFlg = qr,
                     },
                 },
                 ExTickets = legs.Select((leg, i) =>
@@ -271,17 +275,23 @@ namespace ApiServer
                             int point = (int)((adult + unchin) * data.Fare.PointRate);
                             return new ItemsExFacility
                             {
-                                SeSyubetu1 = f, WkShu = "1", WakuNo = 1, Hyoujijun = n + 1, RyoWbSbt = "0",
+                                SeSyubetu1 = f, WkShu = "1", WakuNo = 1, Hyoujijun = n + 1, RyoWbSbt = qr ? QR_RYO_WB_SBT : "0",
+                                RyoKiwariKbn = qr ? QR_KIWARI_KBN : null, RyoKikakuCd = qr ? QR_KIKAKU_CD : null,
                                 AdultRyo = adult, ChildRyo = data.Child(adult), GetPAdult = point, GetPChild = point / 2,
                                 GetPError = "", YuKikan = 1, JoshaSbt = "1", JoryoIttai = "0", Noriwari = "0",
                                 DepartGuideDsp = data.Station(leg.From).Name, ArriveGuideDsp = data.Station(leg.To).Name,
-                                FacilityQrFlg = false,
+                                FacilityQrFlg = qr,
                             };
                         }).ToArray(),
                     };
                 }).ToArray(),
             });
         }
+
+        /// <summary>QR料金の料金割引種別・企割区分・企画コード（マスタ KIWARIDISP の行）</summary>
+        private const string QR_RYO_WB_SBT = "020";
+        private const string QR_KIWARI_KBN = "0";
+        private const string QR_KIKAKU_CD = "0200";
 
         /// <summary>
         /// AI-302 / AI-303 / AI-305 座席図：指定の号車（なければ設備が合う最初の号車）の空席と、編成の号車一覧

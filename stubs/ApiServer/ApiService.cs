@@ -95,6 +95,11 @@ namespace ApiServer
                 // URL設定・AI-007 が指すWebページ：ページ名と受け取った値を見せるだけ
                 string name = System.Net.WebUtility.HtmlEncode(path.Substring(5));
                 string items = string.Concat(context.Request.Query.Select(q => "<li>" + System.Net.WebUtility.HtmlEncode(q.Key + " = " + q.Value) + "</li>"));
+                // 利用案内のページにはアプリへ同意を知らせるボタンを置く（アプリのJavaScriptブリッジ経由）
+                if (name == "DSAJS001-WV-ApplicationGuide")
+                {
+                    items += "<li><button onclick=\"invokeCSharpAction('{&quot;name&quot;:&quot;EKInet_app_agreeToTerms&quot;}')\">同意する</button></li>";
+                }
                 context.Response.ContentType = "text/html; charset=utf-8";
                 await context.Response.WriteAsync("<html><head><title>" + name + "</title></head><body><h1>" + name + "</h1><ul>" + items + "</ul></body></html>", Encoding.UTF8);
                 return;

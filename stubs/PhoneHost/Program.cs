@@ -25,9 +25,7 @@ var phone = new Phone(dataFolder);
 phone.Notice += m => Say("[phone] " + m);
 phone.AppEnded += () => { Say("[phone] bye"); Environment.Exit(0); };
 Say($"[phone] data folder {Path.GetFullPath(dataFolder)}; starting the app…");
-// The app's entry point, as the platform's application class calls it.
-var mauiProgram = Type.GetType("ZALTETOR.SPApp.MOBILE.Main.MauiProgram, ZALTETOR.SPApp.MOBILE.Main", throwOnError: true);
-phone.Start(() => (MauiApp)mauiProgram.GetMethod("CreateMauiApp").Invoke(null, null));
+phone.Start(ZALTETOR.SPApp.MOBILE.Main.MauiProgram.CreateMauiApp);
 
 // Prints the screen whenever it has changed and the app has been quiet for a moment.
 string shown = null;

@@ -137,6 +137,7 @@ public static class Screen
             var line = Line(element, out var target);
             if (line != null)
             {
+                line = line.Replace("\r", "").Replace("\n", " / ");
                 if (target != null)
                 {
                     target.Number = Shot.Targets.Count + 1;

@@ -9,6 +9,10 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		Change = 2,
 		Settlement = 3,
 		Cancel = 4,
-		Refund = 5
+		Refund = 5,
+		// 呼び出し側の別名（同じコード）
+		Favorite = Reservation,
+		PassSales = Reservation,
+		RemoteBoardingTicket = Reservation,
 	}
 }

@@ -38,8 +38,13 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		HatsubaiDayChange = 5,
 		区間割 = 8,
 		区間割りワープ = 8,
-		Normal = NomalApplication,
+		Normal = Top,
 		Ticketless = TicketlessAdvanceReservation,
 		Usepoints = UsePoint,
+		TicketlessReservationTicketType = NomalApplication,
+		EarlyReservationTicketType = TicketlessAdvanceReservation,
+		RetailTicketType = UsePoint,
+		FavoriteTicketType = Favorite,
+		NoUseTicketList = Top,
 	}
 }

@@ -35,5 +35,6 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		OkaeriEnkin = 3,
 		ハズレ無 = 3,
 		はずれ有 = 3,
+		Main = NomalReservation,
 	}
 }

@@ -60,12 +60,12 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS105
 						st.Children.Add(new Image() { Source = "shinkansen_2.png", VerticalOptions = LayoutOptions.Center });
 					}
 				}
-				else if (((PHRsltSection)entity.EntitySections[i]).TrainKbn == EnumProccessor.EnumToString(eTrainKbn.新幹線))
+				else if (((PHRsltSection)entity.EntitySections[i]).TrainKbn == EnumProccessor.EnumToString(eTrainKbn.Shinkansen))
 				{
 					//新幹線である
 					st.Children.Add(new Image() { Source = "shinkansen_2.png", VerticalOptions = LayoutOptions.Center });
 				}
-				else if (((PHRsltSection)entity.EntitySections[i]).TrainKbn == EnumProccessor.EnumToString(eTrainKbn.在来線))
+				else if (((PHRsltSection)entity.EntitySections[i]).TrainKbn == EnumProccessor.EnumToString(eTrainKbn.Express))
 				{
 					//在来線である
 					st.Children.Add(new Image() { Source = "train_2.png", VerticalOptions = LayoutOptions.Center });

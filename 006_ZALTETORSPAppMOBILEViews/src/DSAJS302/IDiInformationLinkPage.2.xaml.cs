@@ -4,7 +4,6 @@ using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Common.Forms;
 using ZALTETOR.SPApp.MOBILE.Common.Forms.CustomControls;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS302;
-using static ZALTETOR.SPApp.MOBILE.Models.DSAJS302.IDiInformationLinkPageModel.EntScreenDataClass;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS302;
 
@@ -35,10 +34,10 @@ public partial class IDiInformationLinkPage : ContentPageBase
         Resources = new ResourceDictionary
         {
             { "objectToBoolConv", new ObjectToBoolConverter() },
-            { "ReservationSeatArea", new ControlTemplate(CreateReservationSeatArea) },
-            { "UnreservationSeatArea", new ControlTemplate(CreateUnreservationSeatArea) },
-            { "TrainTicketArea", new ControlTemplate(CreateTrainTicketArea) },
-            { "ReservationArea", new ControlTemplate(CreateReservationArea) },
+            { "ReservationSeatArea", CreateICCardLinkTemplate(this) },
+            { "UnreservationSeatArea", CreateICCardLinkTemplate(this) },
+            { "TrainTicketArea", CreateTicketTemplate() },
+            { "ReservationArea", CreateSectionsTemplate() },
         };
         SetValue(Microsoft.Maui.Controls.PlatformConfiguration.iOSSpecific.Page.UseSafeAreaProperty, true);
 

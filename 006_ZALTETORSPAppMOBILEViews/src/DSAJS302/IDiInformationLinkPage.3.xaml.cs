@@ -127,7 +127,7 @@ public partial class IDiInformationLinkPage : ContentPageBase
         cardGrid.ColumnDefinitions.Add(new ColumnDefinition(GridLength.Star));
         cardGrid.ColumnDefinitions.Add(new ColumnDefinition(GridLength.Star));
 
-        nameScope.RegisterName("CmdICCardList", iCCardList);
+        ((INameScope)nameScope).RegisterName("CmdICCardList", iCCardList);
         // StyleId repeats the registered name so the combo box can also be found through that
         // property.
         iCCardList.StyleId = "CmdICCardList";
@@ -242,7 +242,7 @@ public partial class IDiInformationLinkPage : ContentPageBase
     private DataTrigger CreateStatusFrameTrigger(string status, string colorKey)
     {
         var trigger = new DataTrigger(typeof(Frame)) { Binding = CreateTemplateBinding(TicketStatusPath), Value = status };
-        trigger.Setters.Add(new Setter { Property = Frame.BorderColorProperty, Value = GetTemplateResource(colorKey) });
+        trigger.Setters.Add(new Setter { Property = Microsoft.Maui.Controls.Frame.BorderColorProperty, Value = GetTemplateResource(colorKey) });
         trigger.Setters.Add(new Setter { Property = VisualElement.BackgroundColorProperty, Value = GetTemplateResource(colorKey) });
         return trigger;
     }

@@ -185,7 +185,7 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS302
                                 Value       = "NotEntered",
                                 Setters     =
                                 {
-                                    new Setter {Property = Frame.BorderColorProperty, Value = FindStaticResource("colorCustomLimeGreen")},
+                                    new Setter {Property = Microsoft.Maui.Controls.Frame.BorderColorProperty, Value = FindStaticResource("colorCustomLimeGreen")},
                                     new Setter {Property = BackgroundColorProperty, Value = FindStaticResource("colorCustomLimeGreen")},
                                 }
                             },
@@ -196,7 +196,7 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS302
                                 Value       = "Entered",
                                 Setters     =
                                 {
-                                    new Setter {Property = Frame.BorderColorProperty, Value = FindStaticResource("colorCustomLivelyPurpleRed")},
+                                    new Setter {Property = Microsoft.Maui.Controls.Frame.BorderColorProperty, Value = FindStaticResource("colorCustomLivelyPurpleRed")},
                                     new Setter {Property = BackgroundColorProperty, Value = FindStaticResource("colorCustomLivelyPurpleRed")},
                                 }
                             },
@@ -207,7 +207,7 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS302
                                 Value       = "Participated",
                                 Setters     =
                                 {
-                                    new Setter {Property = Frame.BorderColorProperty, Value = FindStaticResource("colorCustomLivelyPurpleRed")},
+                                    new Setter {Property = Microsoft.Maui.Controls.Frame.BorderColorProperty, Value = FindStaticResource("colorCustomLivelyPurpleRed")},
                                     new Setter {Property = BackgroundColorProperty, Value = FindStaticResource("colorCustomLivelyPurpleRed")},
                                 }
                             },
@@ -218,7 +218,7 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS302
                                 Value       = "Issued",
                                 Setters     =
                                 {
-                                    new Setter {Property = Frame.BorderColorProperty, Value = FindStaticResource("colorCustomLivelyPurpleRed")},
+                                    new Setter {Property = Microsoft.Maui.Controls.Frame.BorderColorProperty, Value = FindStaticResource("colorCustomLivelyPurpleRed")},
                                     new Setter {Property = BackgroundColorProperty, Value = FindStaticResource("colorCustomLivelyPurpleRed")},
                                 }
                             },
@@ -229,7 +229,7 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS302
                                 Value       = "Refunded",
                                 Setters     =
                                 {
-                                    new Setter {Property = Frame.BorderColorProperty, Value = FindStaticResource("colorCustomLivelyPurpleRed")},
+                                    new Setter {Property = Microsoft.Maui.Controls.Frame.BorderColorProperty, Value = FindStaticResource("colorCustomLivelyPurpleRed")},
                                     new Setter {Property = BackgroundColorProperty, Value = FindStaticResource("colorCustomLivelyPurpleRed")},
                                 }
                             },
@@ -240,7 +240,7 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS302
                                 Value       = "Hide",
                                 Setters     =
                                 {
-                                    new Setter {Property = Frame.IsVisibleProperty, Value = false},
+                                    new Setter {Property = Microsoft.Maui.Controls.Frame.IsVisibleProperty, Value = false},
                                 }
                             },
                         }

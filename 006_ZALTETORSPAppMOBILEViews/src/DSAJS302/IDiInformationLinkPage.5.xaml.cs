@@ -2,7 +2,6 @@ using ZALTETOR.SPApp.MOBILE.Common;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS302;
 using Mopups.Pages;
-using CustomException = ZALTETOR.SPApp.MOBILE.Common.CustomException;
 using Microsoft.Maui.Graphics;
 using System.Net.Http.Json;
 using System.Runtime.Serialization.Json;
@@ -50,45 +49,6 @@ public partial class IDiInformationLinkPage : ContentPageBase
         ("PremiumGreen", "プレミアムグリーン"),
         ("Unreserved", "自由席"),
     };
-    #endregion
-
-    #region public変数
-    public DSAJS302ViewModel? Model => this.ViewModel as DSAJS302ViewModel;
-
-    /// <summary>
-    /// 取得データ
-    /// </summary>
-    public DSAJS302DetailResultModel? DBResult => Model?.CommonModel as DSAJS302DetailResultModel;
-    #endregion
-
-    #region コンストラクタ
-
-    /// <summary>
-    /// コンストラクタ
-    /// </summary>
-    /// <param name="payload">ページ初期化パラメータ</param>
-    /// <exception cref="CustomException">パラメータが設定されていない</exception>
-    public IDiInformationLinkPage(object? payload = null) : base(payload)
-    {
-        InitializeComponent();
-        if (Model != null)
-        {
-            // The work is deferred into the view model's initialise action, so the Payload check
-            // and the load run when the view model calls it, not while the page is being
-            // constructed.
-            Model.InitializeAction = async () =>
-            {
-                // A missing payload raises the E_00007 custom exception from inside the action, so
-                // it reaches whatever runs InitializeAction.
-                if (Payload == null)
-                {
-                    throw new CustomException(MessageIdConstant.E_00007, ERROR_CD.ERROR_CD_CUSTOM_EXCEPTION);
-                }
-
-                await LoadObjectPageAsync(Payload);
-            };
-        }
-    }
     #endregion
 
     #region テンプレート
@@ -445,7 +405,7 @@ public partial class IDiInformationLinkPage : ContentPageBase
     /// <summary>
     /// テンプレート親へのバインディング
     /// </summary>
-    private static Binding CreateTemplateBinding(string path, string? stringFormat = null)
+    private static Binding CreateTemplateBinding(string path, string? stringFormat)
     {
         // Every template binding resolves against the control that uses the template, which is why
         // the paths above go through BindingContext.

@@ -358,7 +358,7 @@ public partial class ShowQRTicketPage : ContentPageBase
         ticketListView.SetValue(VisualElement.BackgroundColorProperty, GetStaticResource("colorTransparent"));
         ticketListView.SetBinding(SfListView.ItemsSourceProperty, "EntScreenData.DispReservationtInfo.TicketAreaEntityList");
         ticketListView.SetValue(SfListView.SelectionBackgroundProperty, GetStaticResource("colorTransparent"));
-        ticketListView.ItemTemplate = new Microsoft.Maui.Controls.DataTemplate(LoadTicketAreaTemplate);
+        ticketListView.ItemTemplate = new Microsoft.Maui.Controls.DataTemplate(new DataTemplate.ExpressTicketTemplate().LoadTicketAreaTemplate);
         ticketListStackLayout.Children.Add(ticketListView);
         ticketAreaInnerStackLayout.Children.Add(ticketListStackLayout);
         ticketAreaStackLayout.Children.Add(ticketAreaInnerStackLayout);

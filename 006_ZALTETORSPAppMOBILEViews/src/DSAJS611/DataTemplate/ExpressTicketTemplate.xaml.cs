@@ -15,6 +15,11 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS611.DataTemplate
     [XamlCompilation(XamlCompilationOptions.Compile)]
     public partial class ExpressTicketTemplate : ContentView
     {
+        /// <summary>
+        /// チケットエリア1行分のテンプレート（乗車券QR表示画面の一覧が使う）
+        /// </summary>
+        internal object LoadTicketAreaTemplate() => new TicketCellTemplate(this).LoadDataTemplate();
+
         private sealed class TicketCellTemplate
         {
             private readonly ExpressTicketTemplate owner;
@@ -182,7 +187,7 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS611.DataTemplate
                     HeightRequest = 14
                 };
                 adultFrame.SetValue(VisualElement.BackgroundColorProperty, FindResource("colorTransparent"));
-                adultFrame.SetValue(Frame.BorderColorProperty, FindResource("colorCustom#222222"));
+                adultFrame.SetValue(Microsoft.Maui.Controls.Frame.BorderColorProperty, FindResource("colorCustom#222222"));
                 var adultCaptionLabel = new Label
                 {
                     FontSize = 12,
@@ -218,7 +223,7 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS611.DataTemplate
                     HeightRequest = 14
                 };
                 childFrame.SetValue(VisualElement.BackgroundColorProperty, FindResource("colorTransparent"));
-                childFrame.SetValue(Frame.BorderColorProperty, FindResource("colorCustom#222222"));
+                childFrame.SetValue(Microsoft.Maui.Controls.Frame.BorderColorProperty, FindResource("colorCustom#222222"));
                 var childCaptionLabel = new Label
                 {
                     FontSize = 12,
