@@ -66,6 +66,23 @@ public class ApiServerTests : IDisposable
         Assert.Equal((3, row, "A"), (seat.GsNo, seat.BlockNo, seat.Retsu));
     }
 
+    [Fact]
+    public void AnOperationActsOnTheReservationTheScreenNamesNotOnAnEarlierReceipt()
+    {
+        var paths = Search("0900").Paths;
+        string earlier = Read<DtaRLInfo>(Call("AI-401", Route(paths[2], SeatMap(paths[2]).Seats.First(s => s.ASeki == "2").BlockNo))).ReceiptInfo[0].PnrReference;
+        var named = Read<DtaRLInfo>(Call("AI-400", Route(paths[3], SeatMap(paths[3]).Seats.First(s => s.ASeki == "2").BlockNo)));
+        Assert.Equal("0", Call("WEB-002", named, new DtaPYDtil { AdditionalInfo = new AdditionalInfo { CardCnt = "1" } }).Ans);
+
+        // the data store still holds the earlier receipt; the refund screen puts the reservation in reservationInfo
+        var refund = Call("AI-423", new DtaRLInfo { ReceiptInfo = new[] { new ReceiptInfo { PnrReference = earlier } }, ReservationInfo = named.ReservationInfo });
+
+        Assert.Equal("0", refund.Ans);
+        var listed = Read<DtaNAHtry>(Call("AI-426")).Reservations.Select(r => r.PnrRef).ToList();
+        Assert.Contains(earlier, listed);
+        Assert.DoesNotContain(named.ReservationInfo.PnrReference, listed);
+    }
+
     private DtaPHRslt Search(string hhmm) => Read<DtaPHRslt>(Call("AI-202", new DtaPHCond
     {
         JEkiCd = "1001", KEkiCd = "1007", JousyaTimeOfUse = day + hhmm, Adult = 1, Child = 0, HcKbn = "0",

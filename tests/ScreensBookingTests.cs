@@ -7,6 +7,9 @@ using ZALTETOR.SPApp.MOBILE.Main;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.WebCommunication.Controller;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS108;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS112;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS113;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using Path = System.IO.Path;
@@ -64,6 +67,8 @@ public class ScreensBookingTests : IDisposable
     /// </summary>
     private void ChooseFirstTrain(App aApp, int aAdults)
     {
+        // Home finishes its own start (it resets the screen state) before the user goes on.
+        _phone.Settle(1500);
         var store = aApp.localDataStore;
         var screen = store.GetDataStore<DtaScrStt>();
         screen.BusinessKbn = "1";
@@ -78,7 +83,7 @@ public class ScreensBookingTests : IDisposable
         };
         store.SetDataStore(condition);
         store.SetDataStore(new DtcIfdata());
-        Assert.Equal(0, (int)new WebCommunicationControler(store).CallWebApiToResponseAsync(Constant.WebApiIdCollection["AI-202"]).Result);
+        Assert.Equal(0, new WebCommunicationControler(store).CallWebApiToResponseAsync(Constant.WebApiIdCollection["AI-202"]).result);
         var result = store.GetDataStore<DtaPHRslt>();
         store.SetDataStore(new DtaOBRslt { Obrslt = result });
         var path = result.Paths[0];
@@ -92,7 +97,7 @@ public class ScreensBookingTests : IDisposable
             }).ToArray(),
         });
         screen.RosenNo = path.Sections[0].SectionNumber;
-        _phone.Ui.Invoke(() => aApp.NavigationService.NavigateChangeModalViewAsync<EquipmentCommodityPageViewModel>());
+        _phone.Ui.Invoke(() => aApp.NavigationService.NavigateModalViewAsync<EquipmentCommodityPageViewModel>());
         _phone.Settle();
     }
 
@@ -101,6 +106,30 @@ public class ScreensBookingTests : IDisposable
     {
         var app = StartToTabs();
         ChooseFirstTrain(app, 2);
+        var items = app.localDataStore.GetDataStore<DtaItems>();
+        _out.WriteLine($"mode={app.localDataStore.GetDataStore<DtaScrStt>().OperationMode} sections={items.Sections?.Length} fac={items.Sections?[0].Facilities?.Length} ex={items.ExTickets?.Length}");
         Step("show");
+        var vm = (EquipmentCommodityPageViewModel)Top.BindingContext;
+        var waku = FirstWaku(vm);
+        _out.WriteLine($"waku {waku?.seShubetu} {waku?.WakuNo} {waku?.WakuIsEnabled}");
+        _phone.Ui.Invoke(() => vm.WakuCommand.Execute(waku));
+        Step("show");
+        Step("tap 座席指定へ進む");
+    }
+
+    private Page Top => _phone.App.MainPage.Navigation.NavigationStack.Last();
+
+    /// <summary>The first frame (seat kind and product) that can be chosen on DSAJS107.</summary>
+    private static RouteInformationAreaEntity.FacilityInfo.WakuInfo FirstWaku(EquipmentCommodityPageViewModel aVm)
+    {
+        var area = aVm.EntScreenData.RouteInformationAreaInfo.First(x => x.RozaFacility != null || x.HazaFacility != null);
+        foreach (var facility in new[] { area.RozaFacility, area.HazaFacility, area.AzaFacility, area.FreeFacility })
+        {
+            if (facility == null) continue;
+            var wakus = new[] { facility.WakuForHorizontal, facility.Waku1, facility.Waku2, facility.Waku3, facility.Waku4, facility.Waku5, facility.Waku6, facility.Waku7 };
+            var waku = wakus.FirstOrDefault(w => w != null && w.WakuIsEnabled);
+            if (waku != null) return waku;
+        }
+        return null;
     }
 }

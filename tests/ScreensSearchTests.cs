@@ -1,5 +1,6 @@
 using System.Reflection;
 using System.Runtime.Serialization;
+using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Dispatching;
 using Xunit;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.LocalDB;
@@ -7,15 +8,25 @@ using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
+using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
 using ZALTETOR.SPApp.MOBILE.Common.Service.Navigation;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
 using ZALTETOR.SPApp.MOBILE.Common.WebCommunication.Controller;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS007;
+using ZALTETOR.SPApp.MOBILE.Common.Forms.CustomControls.CustomCalendar;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS103;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS104;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS105;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS114;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS007;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS103;
+using ZALTETOR.SPApp.MOBILE.Views.DSAJS104;
+using ZALTETOR.SPApp.MOBILE.Views.DSAJS105;
+using ZALTETOR.SPApp.MOBILE.Views.DSAJS107;
+using ZALTETOR.SPApp.MOBILE.Views.DSAJS114;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTM;
@@ -55,6 +66,10 @@ public class ScreensSearchTests : IDisposable
             var locator = new ViewModelLocator();
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS007", PageName = typeof(BasicConditionSettingPage), ViewModelName = typeof(BasicConditionSettingPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS103", PageName = typeof(StationNameSearchPage), ViewModelName = typeof(StationNameSearchPageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS104", PageName = typeof(DateSettingPage), ViewModelName = typeof(DateSettingPageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS105", PageName = typeof(RouteSearchResultPage), ViewModelName = typeof(RouteSearchResultPageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS114", PageName = typeof(EarlyReservationPage), ViewModelName = typeof(EarlyReservationGuidePageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS107", PageName = typeof(EquipmentCommodityPage), ViewModelName = typeof(EquipmentCommodityPageViewModel) });
             Navigation = new NavigationService(locator);
             Navigation.SetService<ILocalDataStore>(Store);
             Navigation.SetService<ILocalDataBase>(Db);
@@ -65,7 +80,17 @@ public class ScreensSearchTests : IDisposable
             DispatcherProvider.SetCurrent(Ui);
             PhoneHost.DeviceEssentials.Install(_dataFolder, Ui, _ => { });
             PhoneHost.DeviceServices.Register(_dataFolder, _ => { });
-            Application.Current = new Application();
+            // The app's own resources (colours, styles) from its App.xaml.
+            Application.Current = new Application().LoadFromXaml(File.ReadAllText(AppXamlPath()));
+            // The app's tab container, as the splash leaves it: screens are pushed above it. The
+            // window the phone opens for the app: a pushed screen starts its work when it appears.
+            var tabs = new TabbedPage();
+            for (int i = 0; i < 5; i++)
+            {
+                tabs.Children.Add(new NavigationPage(new ContentPage()));
+            }
+            Application.Current.MainPage = new NavigationPage(tabs);
+            ((IApplication)Application.Current).CreateWindow(null);
 
             // The answer types the app keeps by key (as App.DataSettingsProcess registers them).
             MethodInfo add = typeof(ILocalDataStore).GetMethod(nameof(ILocalDataStore.AddDataAndKeyStore));
@@ -80,11 +105,23 @@ public class ScreensSearchTests : IDisposable
                 .Select(l => l.StartsWith("LoginURL=") ? "LoginURL=" + aRoot : l));
             Store.SetDataStore(new EkinetSetting(ini));
 
-            // The station master the splash screen fetches with AI-002 and keeps in the local DB.
+            // The common information the splash screen fetches first (AI-001): app and URL settings.
+            new WebCommunicationControler(Store).CallWebApiToResponseAsync(Constant.WebApiIdCollection["AI-001"]);
+            Store.GetDataStore<AppSettings>().RegisterAppSettingStore(Store.GetDataStore<DtcMdparam>());
+            Store.GetDataStore<UrlSetting>().RegisterUrlSettingsStore(Store.GetDataStore<DtcMdparam>());
+
+            // The masters the splash screen fetches with AI-002 and keeps in the local DB.
             Store.SetDataStore(Db.LocaMasterDateCheck());
             new WebCommunicationControler(Store).CallWebApiToResponseAsync(Constant.WebApiIdCollection["AI-002"]);
             Db.LocaMasterDateSync<EkekimstData, Appekekimst>(Store.GetDataStore<DtmEkekimst>().DataList.ToList());
+            Db.LocaMasterDateSync<EkrosenData, Appekrosen>(Store.GetDataStore<DtmEkrosen>().DataList.ToList());
+            Db.LocaMasterDateSync<EkrknysnData, Appekrknysn>(Store.GetDataStore<DtmEkrknysn>().DataList.ToList());
+            Db.LocaMasterDateSync<DaterelationData, Daterelation>(Store.GetDataStore<DtmDaterelation>().DataList.ToList());
+            Db.LocaMasterDateSync<KiwaridispData, Kiwaridisp>(Store.GetDataStore<DtmKiwaridisp>().DataList.ToList());
         }
+
+        private static string AppXamlPath([System.Runtime.CompilerServices.CallerFilePath] string aThisFile = "")
+            => System.IO.Path.Combine(System.IO.Path.GetDirectoryName(aThisFile), "..", "004_ZALTETORSPAppMOBILEMain", "src", "App.xaml");
 
         /// <summary>
         /// Opens the screen of TViewModel and waits until it has shown its data.
@@ -92,17 +129,27 @@ public class ScreensSearchTests : IDisposable
         public async Task<TViewModel> OpenAsync<TViewModel>(Func<TViewModel, bool> aShown) where TViewModel : ViewModelBase
         {
             await Navigation.NavigateModalViewAsync<TViewModel>();
-            // The window the phone opens for the app; the screen starts its work when it appears.
-            ((IApplication)Application.Current).CreateWindow(null);
-            var vm = Assert.IsType<TViewModel>(Application.Current.MainPage.BindingContext);
+            var vm = Assert.IsType<TViewModel>(Top.BindingContext);
             await WaitUntilAsync(() => aShown(vm));
             return vm;
         }
 
+        /// <summary>
+        /// The screen on top.
+        /// </summary>
+        public Page Top => Application.Current.MainPage.Navigation.NavigationStack.Last();
+
         public void Dispose()
         {
             Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
-            Directory.Delete(_dataFolder, true);
+            try
+            {
+                Directory.Delete(_dataFolder, true);
+            }
+            catch (IOException)
+            {
+                // a screen of the test may still write its files
+            }
         }
     }
 
@@ -209,6 +256,87 @@ public class ScreensSearchTests : IDisposable
         {
             ApiServer.ApiHost.Log = null;
         }
+    }
+
+    #endregion
+
+    #region DSAJS105 経路検索結果
+
+    [Fact]
+    public async Task RouteSearchShowsTheServersTrainsBetweenTheStationsAfterTheTimeAndGoesOnToTheTicket()
+    {
+        var phone = StartPhone();
+        // The search conditions DSAJS102 stores before it opens the results: 東京 → 仙台, 1 adult, tomorrow from 8:00.
+        string from = DateTime.Today.AddDays(1).AddHours(8).ToString("yyyyMMddHHmmss");
+        phone.Store.SetDataStore(new DtaPHCond { Adult = 1, Child = 0, JEkiCd = "1001", JEkiMei = "東京", KEkiCd = "1007", KEkiMei = "仙台", JousyaTimeOfUse = from, HcKbn = "0", KansenFlg = true, ZairaiFlg = true, TicketOnlyFlg = false, KiboCnt = 3 });
+        var screen = phone.Store.GetDataStore<DtaScrStt>();
+        screen.OperationMode = "1";
+        screen.TransitionParent = "DSAJS102";
+
+        var vm = await phone.OpenAsync<RouteSearchResultPageViewModel>(v => v.EntityResultData?.EntityPaths?.Count > 0);
+        Assert.All(vm.EntityResultData.EntityPaths, path =>
+        {
+            Assert.Equal(("東京", "仙台"), (path.Sections.First().DepStation, path.Sections.Last().DestStation));
+            Assert.True(string.CompareOrdinal(path.DateTimeOfUse, from) >= 0);
+        });
+
+        // 「きっぷ・座席の種類選択へ進む」 of the first route opens the next screen (DSAJS107), which prices the
+        // picked train (AI-301).
+        var received = new List<string>();
+        ApiServer.ApiHost.Log = line => { lock (received) received.Add(line); };
+        try
+        {
+            var picked = vm.EntityResultData.EntityPaths.First(path => path.IsVisiableTicket);
+            vm.TicketCommand.Execute(picked);
+            await WaitUntilAsync(() => { lock (received) return received.Any(l => l.Contains("AI-301")); });
+            Assert.Equal(picked.Sections[0].StrainTrainNumber, phone.Store.GetDataStore<DtaTRList>().Sections[0].TrainNo.ToString());
+        }
+        finally
+        {
+            ApiServer.ApiHost.Log = null;
+        }
+    }
+
+    #endregion
+
+    #region DSAJS114 早期予約のご案内
+
+    [Fact]
+    public async Task EarlyReservationGuideContinuesTheApplicationAsAnEarlyReservation()
+    {
+        var phone = StartPhone();
+        phone.Store.GetDataStore<DtaScrStt>().TransitionParent = "DSAJS005";
+        var vm = await phone.OpenAsync<EarlyReservationGuidePageViewModel>(v => v.PageIsVisible);
+
+        await TapAsync(vm, "ContinueApply");
+        var screen = phone.Store.GetDataStore<DtaScrStt>();
+        await WaitUntilAsync(() => screen.TransitionParent == "DSAJS114");
+        Assert.Equal(EnumProccessor.EnumToString(eReservationKbn.EarlyReservation), screen.ReservationKbn);
+    }
+
+    #endregion
+
+    #region DSAJS104 乗車日選択
+
+    [Fact]
+    public async Task DateSettingReturnsTheBoardingDatePickedOnTheCalendar()
+    {
+        var phone = StartPhone();
+        // As DSAJS102's boarding-date button opens it for a new application.
+        var screen = phone.Store.GetDataStore<DtaScrStt>();
+        screen.OperationMode = "1";
+        screen.TransitionParent = "DSAJS102";
+        screen.CalenderSelect = EnumProccessor.EnumToString(eCalendarSelection.BoardingDateOutbound);
+        var vm = await phone.OpenAsync<DateSettingPageViewModel>(v => v.EntScreenData?.MonthInfoList?.GetAllDayInfoList().Any(d => d.IsEnabled) == true);
+
+        // The finger on a day of the calendar: the day turns selected and tells the screen.
+        var day = vm.EntScreenData.MonthInfoList.GetAllDayInfoList().Where(d => d.IsEnabled).Skip(1).First();
+        day.IsSelected = true;
+        vm.DaySelectChangedCommand.Execute(day);
+        await TapAsync(vm, DateSettingPageViewModel.BTN_PARAM_DECISION);
+
+        await WaitUntilAsync(() => screen.TransitionParent == "DSAJS104");
+        Assert.Equal(day.Date.ToString("yyyyMMdd"), screen.SelectRideDate);
     }
 
     #endregion

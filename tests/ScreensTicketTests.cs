@@ -10,6 +10,7 @@ using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
+using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
 using ZALTETOR.SPApp.MOBILE.Common.Service.Navigation;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
@@ -17,15 +18,21 @@ using ZALTETOR.SPApp.MOBILE.Common.WebCommunication.Controller;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS202;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS301;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS302;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS402;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS403;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS501;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS502;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS202;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS301;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS302;
+using ZALTETOR.SPApp.MOBILE.Views.DSAJS402;
+using ZALTETOR.SPApp.MOBILE.Views.DSAJS403;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS501;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS502;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
+using NumOfPassengers = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.NumOfPassengers;
 
 namespace ZALTETOR.SPApp.Tests;
 
@@ -66,6 +73,8 @@ public class ScreensTicketTests : IDisposable
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS202", PageName = typeof(UnusedTicketDetailsPage), ViewModelName = typeof(UnusedTicketDetailsPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS301", PageName = typeof(IDiInformationInputPage), ViewModelName = typeof(IDiInformationInputPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS302", PageName = typeof(IDiInformationLinkPage), ViewModelName = typeof(IDiInformationLinkPageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS402", PageName = typeof(FavoriteDetailPage), ViewModelName = typeof(FavoriteDetailPageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS403", PageName = typeof(FavoriteConditionEditPage), ViewModelName = typeof(FavoriteConditionEditPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS501", PageName = typeof(ReceiptAddressInputPage), ViewModelName = typeof(ReceiptAddressInputPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS502", PageName = typeof(ReceiptIssuePage), ViewModelName = typeof(ReceiptIssuePageViewModel) });
             Navigation = new NavigationService(locator);
@@ -78,7 +87,9 @@ public class ScreensTicketTests : IDisposable
             PhoneHost.DeviceEssentials.Install(_dataFolder, Ui, _ => { });
             PhoneHost.DeviceServices.Register(_dataFolder, _ => { });
             // The app's resources (App.xaml: colours, styles and converters the screens look up).
-            Application.Current = new Application { Resources = AppResources() };
+            Application.Current = new Application { Resources = new ZALTETOR.SPApp.MOBILE.Main.AppResources() };
+            // The tab host the app shows after the splash (MainPage in a NavigationPage); screens are pushed on it.
+            Application.Current.MainPage = new NavigationPage(new TabbedPage());
 
             // The answer types the app keeps by key (as App.DataSettingsProcess registers them).
             MethodInfo add = typeof(ILocalDataStore).GetMethod(nameof(ILocalDataStore.AddDataAndKeyStore));
@@ -92,24 +103,14 @@ public class ScreensTicketTests : IDisposable
             File.WriteAllLines(ini, File.ReadAllLines(System.IO.Path.Combine(AppContext.BaseDirectory, EkinetSetting.SETTING_FILE_NAME))
                 .Select(l => l.StartsWith("LoginURL=") ? "LoginURL=" + aRoot : l));
             Store.SetDataStore(new EkinetSetting(ini));
-        }
+            Store.SetDataStore(new CommentSetting());
+            Store.SetDataStore(new AppSettings());
+            Store.SetDataStore(new UrlSetting());
 
-        private static string SourceFile([System.Runtime.CompilerServices.CallerFilePath] string aPath = "") => aPath;
-
-        /// <summary>
-        /// The resource dictionary of the app's App.xaml, as App loads it.
-        /// </summary>
-        private static ResourceDictionary AppResources()
-        {
-            var dir = new FileInfo(SourceFile()).Directory.Parent;
-            string xaml = File.ReadAllText(System.IO.Path.Combine(dir.FullName, "004_ZALTETORSPAppMOBILEMain", "src", "App.xaml"));
-            var root = System.Xml.Linq.XElement.Parse(xaml);
-            var dictionary = root.Descendants().First(e => e.Name.LocalName == "ResourceDictionary");
-            foreach (var ns in root.Attributes().Where(a => a.IsNamespaceDeclaration))
-            {
-                dictionary.SetAttributeValue(ns.Name, ns.Value);
-            }
-            return Microsoft.Maui.Controls.Xaml.Extensions.LoadFromXaml(new ResourceDictionary(), dictionary.ToString());
+            // The common information the splash screen fetches with AI-001 (app and URL settings).
+            new WebCommunicationControler(Store).CallWebApiToResponseAsync(Constant.WebApiIdCollection["AI-001"]);
+            Store.GetDataStore<AppSettings>().RegisterAppSettingStore(Store.GetDataStore<DtcMdparam>());
+            Store.GetDataStore<UrlSetting>().RegisterUrlSettingsStore(Store.GetDataStore<DtcMdparam>());
         }
 
         /// <summary>
@@ -131,15 +132,13 @@ public class ScreensTicketTests : IDisposable
         {
             await Navigation.NavigateModalViewAsync<TViewModel>();
             ((IApplication)Application.Current).CreateWindow(null);
-            var vm = Assert.IsType<TViewModel>(Application.Current.MainPage.BindingContext);
+            var vm = Assert.IsType<TViewModel>(Top);
             await WaitUntilAsync(() => aShown(vm));
             return vm;
         }
 
         /// <summary>The view model of the page on top.</summary>
-        public object Top => (Application.Current.MainPage as NavigationPage)?.CurrentPage?.BindingContext
-            ?? Application.Current.MainPage?.Navigation.ModalStack.LastOrDefault()?.BindingContext
-            ?? Application.Current.MainPage?.BindingContext;
+        public object Top => ((NavigationPage)Application.Current.MainPage).CurrentPage.BindingContext;
 
         public void Dispose()
         {
@@ -371,7 +370,70 @@ public class ScreensTicketTests : IDisposable
     }
 
     /// <summary>The member's registered IC card (AI-114 of the server).</summary>
-    private string MemberICCard() => Read<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU.DtuUser>(Call("AI-114")).SuicaCards[0].IDi;
+    private string MemberICCard() => Read<DtuUser>(Call("AI-114")).SuicaCards[0].IDi;
+
+    #endregion
+
+    #region DSAJS402 お気に入り詳細 / DSAJS403 よくつかう条件編集
+
+    /// <summary>
+    /// A favourite registered before the test (AI-802), opened as the favourites list (DSAJS401) opens it.
+    /// </summary>
+    private async Task<(Phone, FavoriteDetailPageViewModel, int)> OpenFavoriteAsync(string aName)
+    {
+        var saved = Read<DtuSdfvrt>(Call("AI-802", new DtuSdfvrt
+        {
+            FavoriteDatas = new[] { new FavoriteData { FavoriteName = aName, Adults = 1, Childs = 0, JEkiCd = "1001", JEkiMei = "東京", KEkiCd = "1007", KEkiMei = "仙台" } },
+        }));
+        int id = saved.FavoriteDatas.Single(f => f.FavoriteName == aName).Id.Value;
+        var phone = StartPhone();
+        // The favourites list (DSAJS401) holds them (AI-801) when a row is tapped.
+        new WebCommunicationControler(phone.Store).CallWebApiToResponseAsync(Constant.WebApiIdCollection["AI-801"]);
+        var screen = phone.Store.GetDataStore<DtaScrStt>();
+        screen.FavoritNo = id;
+        screen.TransitionParent = "DSAJS401";
+        screen.SyosaiSeniId = "DSAJS401";
+        var vm = await phone.OpenAsync<FavoriteDetailPageViewModel>(v => v.PageIsVisible && v.FavoriteData?.FavoriteName == aName);
+        return (phone, vm, id);
+    }
+
+    private List<FavoriteData> Favorites() => Read<DtuSdfvrt>(Call("AI-801")).FavoriteDatas?.ToList() ?? new List<FavoriteData>();
+
+    [Fact]
+    public async Task AFavouriteOpensAndIsDeletedAfterTheUserConfirms()
+    {
+        var (phone, vm, id) = await OpenFavoriteAsync("通勤（削除）");
+        Assert.Equal(("東京", "仙台"), (vm.FavoriteData.DepartureName, vm.FavoriteData.ArrivalName));
+
+        await TapAsync(vm, "BtnDeleteFavorite");
+        // The app asks first; the user answers はい.
+        await WaitUntilAsync(() => Mopups.Services.MopupService.Instance.PopupStack.Any());
+        var ask = Mopups.Services.MopupService.Instance.PopupStack.Last();
+        ((IButtonController)ask.FindByName<Button>("OkButton")).SendClicked();
+
+        await WaitUntilAsync(() => Favorites().All(f => f.Id != id));
+    }
+
+    [Fact]
+    public async Task AFavouriteNameEditedOn403IsSavedAndAnEmptyNameShowsTheAppsMessage()
+    {
+        var (phone, detail, id) = await OpenFavoriteAsync("通勤（編集）");
+        await TapAsync(detail, "BtnEdit");
+        await WaitUntilAsync(() => phone.Top is FavoriteConditionEditPageViewModel edit && edit.PageIsVisible && edit.EditFavoriteData != null);
+        var vm = (FavoriteConditionEditPageViewModel)phone.Top;
+
+        vm.EditFavoriteData.FavoriteName = string.Empty;
+        vm.ViewModelSelfEvent("EntryFavoriteNameFocuse");
+        await WaitUntilAsync(() => vm.EditFavoriteData.IsErrorFavoriteName);
+        Assert.False(string.IsNullOrEmpty(vm.EditFavoriteData.FavoriteNameErrorMessage));
+
+        vm.EditFavoriteData.FavoriteName = "出張";
+        vm.ViewModelSelfEvent("EntryFavoriteNameFocuse");
+        await TapAsync(vm, "BtnConfirm");
+        await WaitUntilAsync(() => Mopups.Services.MopupService.Instance.PopupStack.Any());
+        ((IButtonController)Mopups.Services.MopupService.Instance.PopupStack.Last().FindByName<Button>("OkButton")).SendClicked();
+        await WaitUntilAsync(() => Favorites().Single(f => f.Id == id).FavoriteName == "出張");
+    }
 
     #endregion
 }

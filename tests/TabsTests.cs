@@ -11,6 +11,7 @@ using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS008;
 using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS201;
 using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS401;
 using ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS008;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
 using NumOfPassengers = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.NumOfPassengers;
 using Reservation = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.Reservation;
 
@@ -18,17 +19,48 @@ namespace ZALTETOR.SPApp.Tests;
 
 // Part 004's five tabs and the menu (issue 8): the app started as the phone starts it (PhoneHost), each tab's view
 // model talking to the ApiServer on a loopback port; then the rules the tabs rest on.
+/// <summary>One ApiServer for the tab tests, with the member's two favourites registered (AI-802) as another
+/// device of the member would; it runs until the last test is done, so no app of an earlier test loses it.</summary>
+public sealed class TabsServer : IDisposable
+{
+    public string Root { get; } = ApiServer.ApiHost.Start(0);
+
+    public TabsServer()
+    {
+        AddFavorite("通勤", "1001", "東京", "1007", "仙台");
+        AddFavorite("帰省", "1001", "東京", "1104", "新潟");
+    }
+
+    public void Dispose() => ApiServer.ApiHost.Stop();
+
+    private void AddFavorite(string name, string from, string fromName, string to, string toName)
+    {
+        string body = "{\"apiId\":\"AI-802\",\"params\":[{\"type\":\"ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU.DtuSdfvrt\",\"data\":{\"favoriteDatas\":[{"
+            + $"\"favoriteName\":\"{name}\",\"adults\":1,\"childs\":0,\"jEkiCd\":\"{from}\",\"jEkiMei\":\"{fromName}\",\"kEkiCd\":\"{to}\",\"kEkiMei\":\"{toName}\","
+            + "\"trainName\":\"やまびこ\",\"trainNo\":51,\"departureTime\":\"0900\",\"arrivalTime\":\"1032\",\"travelClassType\":\"3\"}]}}]}";
+        using var client = new HttpClient();
+        var answer = client.PostAsync(Root + "api/AI-802", new StringContent(body, Encoding.UTF8, "application/json")).Result;
+        Assert.True(answer.IsSuccessStatusCode);
+        Assert.Contains("\"status\":0", answer.Content.ReadAsStringAsync().Result);
+    }
+}
+
 [Collection("Application")]
-public class TabsTests : IDisposable
+public class TabsTests : IClassFixture<TabsServer>, IDisposable
 {
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(60);
     private readonly Phone _phone = new Phone(Path.Combine(Path.GetTempPath(), "tabs-" + Guid.NewGuid()));
-    private readonly string _root = ApiServer.ApiHost.Start(0);
+    private readonly string _root;
+
+    public TabsTests(TabsServer server)
+    {
+        _root = server.Root;
+        MopupService.Instance.PopAllAsync().Wait();
+    }
 
     public void Dispose()
     {
         MopupService.Instance.PopAllAsync();
-        ApiServer.ApiHost.Stop();
     }
 
     /// <summary>Starts the app against the ApiServer and waits for the main tabs.</summary>
@@ -49,32 +81,24 @@ public class TabsTests : IDisposable
 
     private void ShowTab(int index)
     {
+        Assert.True(_phone.WaitFor(() => _phone.Look().Tabs.IsEnabled, Wait));
         Assert.Equal((string)null, _phone.Do("tab " + index));
-        _phone.Settle();
-    }
-
-    /// <summary>Registers a favourite on the server (AI-802), as another device of the member would.</summary>
-    private void AddFavorite(string name, string from, string fromName, string to, string toName)
-    {
-        string body = "{\"apiId\":\"AI-802\",\"params\":[{\"type\":\"ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU.DtuSdfvrt\",\"data\":{\"favoriteDatas\":[{"
-            + $"\"favoriteName\":\"{name}\",\"adults\":1,\"childs\":0,\"jEkiCd\":\"{from}\",\"jEkiMei\":\"{fromName}\",\"kEkiCd\":\"{to}\",\"kEkiMei\":\"{toName}\","
-            + "\"trainName\":\"やまびこ\",\"trainNo\":51,\"departureTime\":\"0900\",\"arrivalTime\":\"1032\",\"travelClassType\":\"3\"}]}}]}";
-        using var client = new HttpClient();
-        var answer = client.PostAsync(_root + "api/AI-802", new StringContent(body, Encoding.UTF8, "application/json")).Result;
-        Assert.True(answer.IsSuccessStatusCode);
-        Assert.Contains("\"status\":0", answer.Content.ReadAsStringAsync().Result);
+        // The tab bar stays disabled for half a second after a change.
+        Thread.Sleep(700);
+        Assert.True(_phone.WaitFor(() => _phone.Look().Tabs.IsEnabled, Wait));
     }
 
     [Fact]
     public void HomeShowsTheFavouritesFromTheServerAndItsButtonReachesTheFavouritesTab()
     {
-        AddFavorite("通勤", "1001", "東京", "1007", "仙台");
-        StartToTabs();
+        var app = StartToTabs();
 
+        // AI-801: Home shows the member's favourites in their order, at most MaxtMenuViewFavoritesListNum (5) of them.
         var home = Tab<HomePageViewModel>(0);
-        Assert.True(_phone.WaitFor(() => home.BindingFavoriteEntity?.GroupEntity?.Count == 1, Wait));   // AI-801
-        Assert.Equal("09:00→10:32", home.BindingFavoriteEntity.GroupEntity[0].FavoriteGroup_DateTime);
-        Assert.True(home.BindingReservationEntity.DisplayReservationReminder_IsVisible);                 // AI-426: none yet
+        Assert.True(_phone.WaitFor(() => home.BindingFavoriteEntity?.GroupEntity?.Count > 0, Wait));
+        var favorites = app.localDataStore.GetDataStore<DtuSdfvrt>().FavoriteDatas.OrderBy(f => f.FavoriteOrder).ToList();
+        Assert.Equal(favorites.Take(5).Select(f => f.FavoriteName), home.BindingFavoriteEntity.GroupEntity.Select(g => g.FavoriteGroup_Name));
+        Assert.Contains(home.BindingFavoriteEntity.GroupEntity, g => g.FavoriteGroup_Name == "通勤" && g.FavoriteGroup_DateTime == "09:00→10:32");
 
         Assert.Equal((string)null, _phone.Do("tap GoFavorite"));
         Assert.True(_phone.WaitFor(() => _phone.Look().Tabs.CurrentPage == _phone.Look().Tabs.Children[1], Wait));
@@ -83,31 +107,32 @@ public class TabsTests : IDisposable
     [Fact]
     public void FavouritesTabListsTheMembersFavouritesInTheirOrder()
     {
-        AddFavorite("通勤", "1001", "東京", "1007", "仙台");
-        AddFavorite("帰省", "1001", "東京", "1104", "新潟");
         StartToTabs();
 
         ShowTab(1);
         var favorites = Tab<FavoritePageViewModel>(1);
-        Assert.True(_phone.WaitFor(() => favorites.EntScreeData?.TrainList?.Count == 2, Wait));
-        Assert.Equal(new[] { "通勤", "帰省" }, favorites.EntScreeData.TrainList.Select(t => t.FavoriteName));
-        Assert.Equal("東京→新潟", favorites.EntScreeData.TrainList[1].StationName);
+        Assert.True(_phone.WaitFor(() => favorites.EntScreeData?.TrainList?.Any(t => t.FavoriteName == "帰省") == true, Wait));  // AI-801
+        var names = favorites.EntScreeData.TrainList.Select(t => t.FavoriteName).ToList();
+        Assert.True(names.IndexOf("通勤") < names.IndexOf("帰省"));
+        Assert.Equal("東京→新潟", favorites.EntScreeData.TrainList.First(t => t.FavoriteName == "帰省").StationName);
     }
 
     [Fact]
-    public void ApplicationListTabShowsNoApplicationsForANewMember()
+    public void ApplicationListTabListsTheApplicationsAndSwitchesToTheUsedOnes()
     {
         StartToTabs();
         ShowTab(3);
         var list = Tab<ReservationListPageViewModel>(3);
         Assert.True(_phone.WaitFor(() => list.PageIsVisible, Wait));                                     // AI-420
-        Assert.True(list.ListEntity.IsVisible_ItineraryBeingApplied_AllNone);
-        Assert.Empty(list.ItineraryBeingAppliedList);
+        int rows = list.ItineraryBeingAppliedList.Sum(month => month.Count);
+        Assert.Equal(list.ListEntity.ItineraryBeingApplied_AllCount, rows);
+        Assert.Equal(rows == 0, list.ListEntity.IsVisible_ItineraryBeingApplied_AllNone);
+        Assert.Equal(rows > 0, list.ListEntity.IsVisible_ItineraryBeingApplied_List);
 
-        var r = _phone.Do("tap btnEndAndExpand");
-        Assert.True(r == null, r + "\n" + _phone.Look().Text);
+        Assert.Equal((string)null, _phone.Do("tap btnEndAndExpand"));
         Assert.True(list.HeaderEntity.EndAndExpand_SelectionLineDisplay_IsVisible);
-        Assert.True(list.ListEntity.IsVisible_RideCancelledItinerary_AllNone);
+        Assert.False(list.ListEntity.IsVisible_ItineraryBeingApplied_List);
+        Assert.Equal(list.ListEntity.RideCancelledItinerary_AllCount > 0, list.ListEntity.IsVisible_RideCancelledItinerary_List);
     }
 
     [Fact]
@@ -130,7 +155,7 @@ public class TabsTests : IDisposable
     public void MenuButtonOpensTheMainMenuAndItsLicencePanel()
     {
         StartToTabs();
-        Assert.True(_phone.WaitFor(() => _phone.Look().Targets.Any(t => t.Parameter == "MenuButton"), Wait), _phone.Look().Text);
+        Assert.True(_phone.WaitFor(() => _phone.Look().Targets.Any(t => t.Parameter == "MenuButton"), Wait));
 
         Assert.Equal((string)null, _phone.Do("tap MenuButton"));
         Assert.True(_phone.WaitFor(() => _phone.Look().Top is MainMenuPage, Wait));

@@ -57,7 +57,11 @@ namespace ApiServer
             On("AI-427", call =>
             {
                 var booking = BookingOf(call);
-                booking.CardBrand = CardOf(call.Get<DtaPYDtil>())?.CardBrand ?? booking.CardBrand;
+                var card = CardOf(call.Get<DtaPYDtil>());
+                if (card != null)
+                {
+                    PaidWith(booking, card);
+                }
             });
             On("AI-428", call => call.Put(QrTickets(BookingOf(call))));
             On("AI-429", QrPdf);
@@ -488,10 +492,18 @@ namespace ApiServer
         {
             string cardCnt = payment?.AdditionalInfo?.CardCnt;
             var card = data.Member.CreditCards.FirstOrDefault(c => string.IsNullOrEmpty(cardCnt) || c.CardCnt == cardCnt);
-            return card == null ? null : new CreditCardRow(card.CardBrand, card.YukokigenYY, card.YukokigenMM);
+            return card == null ? null : new CreditCardRow(card.CardCnt, card.CardBrand, card.YukokigenYY, card.YukokigenMM);
         }
 
-        private record CreditCardRow(string CardBrand, int YY, int MM);
+        private record CreditCardRow(string CardCnt, string CardBrand, int YY, int MM);
+
+        private static void PaidWith(Booking booking, CreditCardRow card)
+        {
+            booking.CardBrand = card.CardBrand;
+            booking.CardCnt = card.CardCnt;
+            booking.CardYY = card.YY;
+            booking.CardMM = card.MM;
+        }
 
         /// <summary>WEB-002 決済：有効なカードで支払い済みにする</summary>
         private void Pay(ApiCall call)
@@ -514,7 +526,7 @@ namespace ApiServer
                 throw ApiError.Refused("0410", "この予約は取り消し済みです");
             }
             booking.Paid = true;
-            booking.CardBrand = card.CardBrand;
+            PaidWith(booking, card);
             booking.Qr |= call.ApiId.Equals("WEB-002_Q", StringComparison.OrdinalIgnoreCase);
             var receipt = ReceiptOf(booking);
             call.Put(receipt);
@@ -568,7 +580,10 @@ namespace ApiServer
             call.Put(ReceiptOf(booking));
         }
 
-        /// <summary>AI-423 払戻：手数料を引いて払い戻し、席を戻す</summary>
+        /// <summary>払戻の操作コード "1501"：払戻額の照会だけ（確認画面）。ほかは払い戻す</summary>
+        private const string OPCODE_REFUND_QUOTE = "1501";
+
+        /// <summary>AI-423 払戻：手数料を引いて払い戻し、席を戻す（照会なら金額だけ）</summary>
         private void Refund(ApiCall call)
         {
             var booking = BookingOf(call);
@@ -576,7 +591,17 @@ namespace ApiServer
             {
                 throw ApiError.Refused("0412", "支払い前の予約は払い戻せません。取消してください");
             }
-            Cancel(booking, "refunded");
+            if (Or(call.Get<DtaRLInfo>()?.OpCode, call.Request.OpCode) == OPCODE_REFUND_QUOTE)
+            {
+                if (!booking.Active)
+                {
+                    throw ApiError.Refused("0410", "この予約は取り消し済みです");
+                }
+            }
+            else
+            {
+                Cancel(booking, "refunded");
+            }
             int passengers = booking.Adults + booking.Children;
             int fee = 340 * passengers;
             call.Put(new DtaRfrslt
@@ -597,14 +622,16 @@ namespace ApiServer
         private void AttachIcCard(ApiCall call)
         {
             var attach = call.Need<DtaICAtch>();
-            var booking = BookingOf(call);
+            // ひもづける予約（DtaRLInfo）が送られて来なければ、カードを確かめるだけにする
+            var info = call.Get<DtaRLInfo>();
+            var booking = Or(info?.ReservationInfo?.PnrReference, info?.ReceiptInfo?.FirstOrDefault()?.PnrReference) == null ? null : BookingOf(call);
             var statuses = new List<ICAtrsAttachStatusInfo>();
             foreach (var passenger in attach.Passengers ?? Array.Empty<ICAtchPassenger>())
             {
                 // 状態 "1" ひもづけ済み、"2" 利用できないICカード
                 bool known = data.IsIcCardNo(passenger.Idi);
                 statuses.Add(new ICAtrsAttachStatusInfo { IdI = passenger.Idi, Status = known ? "1" : "2" });
-                if (known && attach.HimozukeKbn)
+                if (known && attach.HimozukeKbn && booking != null)
                 {
                     booking.IcCard = passenger.Idi;
                 }
@@ -708,8 +735,9 @@ namespace ApiServer
             var passengerNos = Enumerable.Range(1, passengers).ToList();
             return new DtaNadtil
             {
-                KiboNo = 1,
-                SansyKiboNo = 1,
+                // 通常の予約は希望番号 0（1～3 は事前申込の希望）
+                KiboNo = 0,
+                SansyKiboNo = 0,
                 YoyakuNo = b.YoyakuNo,
                 PnrRef = b.PnrRef,
                 YoyakujyunNo = 1,
@@ -728,13 +756,14 @@ namespace ApiServer
                 YusoJhohenKahi = true,
                 ZawarikokaiFlg = false,
                 YoyakuStatus = b.Status == "reserved" ? "1" : b.Status == "refunded" ? "3" : "9",
-                YoyakujtKbn = b.Paid ? "2" : "1",
+                // 予約状態区分（"0" 通常の予約、"2" 支払い済み）
+                YoyakujtKbn = b.Paid ? "2" : "0",
                 Reservations = b.Legs.GroupBy(l => l.OfukuKbn).Select(g =>
                 {
                     var legs = g.ToList();
                     return new NADtilReservation
                     {
-                        KiboNo = 1,
+                        KiboNo = 0,
                         OfukuKbn = g.Key,
                         TimeRequired = (int)(legs[^1].Arrival - legs[0].Departure).TotalMinutes,
                         ChangeCnt = legs.Count - 1,
@@ -804,7 +833,7 @@ namespace ApiServer
                 {
                     new NADtilPayment
                     {
-                        KiboNo = 1,
+                        KiboNo = 0,
                         NumOfPassengers = new DtaNumOfPassengers { AdultCnt = b.Adults, ChildCnt = b.Children },
                         Price = new NADtilRyokin { AdultKin = b.Legs.Sum(l => l.AdultPrice), ChildKin = b.Legs.Sum(l => l.ChildPrice) },
                         TotalPrice = new NADtilTotalRyokin { AdultTotal = b.Legs.Sum(l => l.AdultPrice) * b.Adults, ChildTotal = b.Legs.Sum(l => l.ChildPrice) * b.Children },
@@ -816,6 +845,9 @@ namespace ApiServer
                         PaymentDeadline = Stamp(b.Legs[0].Departure),
                         StartUriDay = b.DateOfUse,
                         CardBrand = b.CardBrand ?? "",
+                        CardToken = b.CardCnt ?? "",
+                        CardKigenYY = b.CardYY,
+                        CardKigenMM = b.CardMM,
                         ShiharaiKbn = "1",
                         WbSbt = "",
                     },

@@ -184,6 +184,7 @@ namespace ApiServer
                 DataList = Rows("KIWARIDISP", MASTER_UPDATE_TIME, () => new[]
                 {
                     new KiwaridispData { KiwariKbn = "1", KikakuCd = "0001", Waribikiritsugaku = 5, KiwaridispshortName = "ネット割", KiwaridispName = "ネット割引", UpdateTime = MASTER_UPDATE_TIME },
+                    new KiwaridispData { KiwariKbn = STANDARD_KIWARI_KBN, KikakuCd = STANDARD_KIKAKU_CD, Waribikiritsugaku = 0, KiwaridispshortName = "通常", KiwaridispName = "通常のきっぷ", UpdateTime = MASTER_UPDATE_TIME },
                     new KiwaridispData { KiwariKbn = QR_KIWARI_KBN, KikakuCd = QR_KIKAKU_CD, Waribikiritsugaku = 0, KiwaridispshortName = "QR", KiwaridispName = "QRチケット料金", UpdateTime = MASTER_UPDATE_TIME },
                 }),
             });

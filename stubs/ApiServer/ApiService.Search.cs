@@ -188,7 +188,7 @@ namespace ApiServer
                 throw ApiError.BadRequest("sections がありません");
             }
             int adults = list.Adult ?? 1, children = list.Child ?? 0;
-            // QRチケットの申込（DtaTRList.qrReserveFlg）には、QRで発券できる商品（QRフラグ、料金割引種別 "020"、
+            // QRチケットの申込（DtaTRList.qrReserveFlg）には、QRで発券できる商品（QRフラグ、
             // マスタ KIWARIDISP の QR 料金の企割区分・企画コード）として答える
             bool qr = list.QrReserveFlg == true;
             var legs = list.Sections.Select(s => FindLeg(s.TrainNo, s.JEkiCd, s.KEkiCd, ParseTime(s.DateTimeOfUse, "dateTimeOfUse"))).ToList();
@@ -275,8 +275,8 @@ namespace ApiServer
                             int point = (int)((adult + unchin) * data.Fare.PointRate);
                             return new ItemsExFacility
                             {
-                                SeSyubetu1 = f, WkShu = "1", WakuNo = 1, Hyoujijun = n + 1, RyoWbSbt = qr ? QR_RYO_WB_SBT : "0",
-                                RyoKiwariKbn = qr ? QR_KIWARI_KBN : null, RyoKikakuCd = qr ? QR_KIKAKU_CD : null,
+                                SeSyubetu1 = f, WkShu = "1", WakuNo = 1, Hyoujijun = n + 1, RyoWbSbt = RYO_WB_SBT,
+                                RyoKiwariKbn = qr ? QR_KIWARI_KBN : STANDARD_KIWARI_KBN, RyoKikakuCd = qr ? QR_KIKAKU_CD : STANDARD_KIKAKU_CD,
                                 AdultRyo = adult, ChildRyo = data.Child(adult), GetPAdult = point, GetPChild = point / 2,
                                 GetPError = "", YuKikan = 1, JoshaSbt = "1", JoryoIttai = "0", Noriwari = "0",
                                 DepartGuideDsp = data.Station(leg.From).Name, ArriveGuideDsp = data.Station(leg.To).Name,
@@ -288,8 +288,10 @@ namespace ApiServer
             });
         }
 
-        /// <summary>QR料金の料金割引種別・企割区分・企画コード（マスタ KIWARIDISP の行）</summary>
-        private const string QR_RYO_WB_SBT = "020";
+        /// <summary>料金の料金割引種別と、通常のきっぷ・QR料金の企割区分・企画コード（マスタ KIWARIDISP の行）</summary>
+        private const string RYO_WB_SBT = "020";
+        private const string STANDARD_KIWARI_KBN = "5";
+        private const string STANDARD_KIKAKU_CD = "0500";
         private const string QR_KIWARI_KBN = "0";
         private const string QR_KIKAKU_CD = "0200";
 

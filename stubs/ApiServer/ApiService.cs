@@ -24,6 +24,10 @@ namespace ApiServer
         public string Status { get; set; } = "reserved";
         public DateTime CreatedAt { get; set; }
         public string CardBrand { get; set; }
+        /// <summary>支払ったカード（会員のカードの通番と有効期限）</summary>
+        public string CardCnt { get; set; }
+        public int? CardYY { get; set; }
+        public int? CardMM { get; set; }
         public string NyujoEki { get; set; }
         public string NyujoTime { get; set; }
         public string ShutsujoEki { get; set; }

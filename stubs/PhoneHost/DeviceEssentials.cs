@@ -1,9 +1,10 @@
 // Stand-in for what the phone's operating system gives MAUI Essentials: preferences, secure storage,
-// the app's file-system folders, the main thread and the browser. Values are kept in files under
+// the app's file-system folders, the main thread, the browser and the share sheet. Values are kept in files under
 // the phone's data folder so that they survive a restart, as on a phone. Not part of the app.
 using System.Globalization;
 using System.Reflection;
 using System.Text.Json;
+using Microsoft.Maui.ApplicationModel.DataTransfer;
 
 namespace PhoneHost;
 
@@ -17,6 +18,7 @@ public static class DeviceEssentials
         SetInternal(typeof(SecureStorage), "SetDefault", new FileSecureStorage(Path.Combine(dataFolder, "securestorage.json")));
         SetInternal(typeof(FileSystem), "SetCurrent", new PhoneFileSystem(dataFolder));
         SetInternal(typeof(Browser), "SetDefault", new PhoneBrowser(notice));
+        SetInternal(typeof(Share), "SetDefault", new PhoneShareSheet(notice));
         typeof(MainThread).GetMethod("SetCustomImplementation", BindingFlags.Static | BindingFlags.NonPublic)
             .Invoke(null, new object[] { (Func<bool>)(() => ui.IsUiThread), (Action<Action>)ui.Enqueue });
     }
@@ -105,6 +107,38 @@ public static class DeviceEssentials
         private static string PackagePath(string filename) => Path.Combine(AppContext.BaseDirectory, filename);
         public Task<Stream> OpenAppPackageFileAsync(string filename) => Task.FromResult<Stream>(File.OpenRead(PackagePath(filename)));
         public Task<bool> AppPackageFileExistsAsync(string filename) => Task.FromResult(File.Exists(PackagePath(filename)));
+    }
+
+    /// <summary>What the app last handed to the share sheet (tests read it).</summary>
+    public static ShareRequestBase LastShare { get; private set; }
+
+    /// <summary>The phone's share sheet: the host shows what is shared.</summary>
+    private sealed class PhoneShareSheet : IShare
+    {
+        private readonly Action<string> _notice;
+        public PhoneShareSheet(Action<string> notice) => _notice = notice;
+
+        public Task RequestAsync(ShareTextRequest request)
+        {
+            LastShare = request;
+            _notice($"shared text \"{request.Title}\": {request.Text} {request.Uri}");
+            return Task.CompletedTask;
+        }
+
+        public Task RequestAsync(ShareFileRequest request) => Files(request, new[] { request.File });
+
+        public Task RequestAsync(ShareMultipleFilesRequest request) => Files(request, request.Files);
+
+        private Task Files(ShareRequestBase request, IEnumerable<ShareFile> files)
+        {
+            LastShare = request;
+            foreach (var file in files)
+            {
+                var size = File.Exists(file.FullPath) ? new FileInfo(file.FullPath).Length : 0;
+                _notice($"shared {file.FullPath} ({size} bytes)");
+            }
+            return Task.CompletedTask;
+        }
     }
 
     /// <summary>The phone's browser: the host shows the address that would open.</summary>

@@ -59,7 +59,7 @@ public sealed class Phone
     public ScreenShot Look() => Ui.Invoke(() => Screen.Read(App));
 
     /// <summary>Waits until the UI thread has been idle for <paramref name="quietMs"/>.</summary>
-    public void Settle(int quietMs = 400, int maxMs = 30000)
+    public void Settle(int quietMs = 700, int maxMs = 30000)
     {
         var end = Environment.TickCount64 + maxMs;
         while (Ui.IdleMs < quietMs && Environment.TickCount64 < end) Thread.Sleep(50);

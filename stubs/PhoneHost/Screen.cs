@@ -214,6 +214,15 @@ public static class Screen
             {
                 return WebEngine.Show(web, Shot, _sb);
             }
+            if (e is WebView plain)
+            {
+                return plain.Source switch
+                {
+                    HtmlWebViewSource html => "(web view) " + WebEngine.PlainText(html.Html ?? "").Replace("\n", " / "),
+                    UrlWebViewSource url => "(web view) " + url.Url,
+                    _ => null,
+                };
+            }
 
             string text = e switch
             {

@@ -83,7 +83,7 @@ internal static class WebEngine
         }
     }
 
-    private static string PlainText(string html)
+    public static string PlainText(string html)
     {
         var text = Regex.Replace(html, @"<(script|style)[^>]*>.*?</\1>", "", RegexOptions.Singleline | RegexOptions.IgnoreCase);
         text = Regex.Replace(text, @"<br\s*/?>|</p>|</div>|</h\d>|</li>|</title>|</button>", "\n", RegexOptions.IgnoreCase);

@@ -190,7 +190,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
             { "AI-406", Api("AI-406", POST, K<DtaRLInfo>(), K<DtaPYDtil>(), K<DtaCCInfo>(), K<DtaRFInfo>(), K<DtaRRInfo>()) },
             { "AI-407", Api("AI-407", POST, K<DtaRLInfo>(), K<DtaPYDtil>(), K<DtaValidation>()) },
             { "AI-408", Api("AI-408", POST, K<DtaRLInfo>(), K<DtaCCInfo>()) },
-            { "AI-409", Api("AI-409", POST, K<DtaICAtch>(), K<DtaICAtrs>()) },
+            { "AI-409", Api("AI-409", POST, K<DtaICAtch>(), K<DtaRLInfo>(), K<DtaICAtrs>()) },
             { "AI-410", Api("AI-410", POST, K<DtaRLInfo>(), K<DtaPYDtil>(), K<DtaCCInfo>(), K<DtaRFInfo>(), K<DtaRRInfo>()) },
             // 早特予約・乗車変更
             { "AI-411", Api("AI-411", POST, K<DtaSokiRsInfo>(), K<DtaSokiRsRst>()) },

@@ -135,7 +135,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             string? PriorityFlag = (localDataStore.GetDataStore<DtaNadtil>().Payments != null && localDataStore.GetDataStore<DtaNadtil>().Payments.Length > 0) ? localDataStore.GetDataStore<DtaNadtil>().Payments[0].PriyoFlg : null;
 
             #region 履歴乗車日数の取得
-            if (opMode == eOperationMode.SearchFromRentiban)
+            if (opMode == eOperationMode.TicketlessAdvanceReservation)
             {
                 Lastsearchcond? lastsearchcond = localDataBase.GetDataTable<Lastsearchcond>().Where(item => item.Opmode == localDataStore.GetDataStore<DtaScrStt>().OperationMode).FirstOrDefault();
                 // The boarding day count is the number of comma-separated entries in Joshadaym.
@@ -148,8 +148,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
 
             // The one-way/round-trip label is hidden in these two modes and, further down, when
             // the priority flag is "2" or "3".
-            if (opMode == eOperationMode.SearchFromRentiban ||
-                opMode == eOperationMode.HatsubaiDayChange)
+            if (opMode == eOperationMode.TicketlessAdvanceReservation ||
+                opMode == eOperationMode.TicketlessAdvanceReservation)
             {
                 AllowFlag = false;
             }
@@ -172,7 +172,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                 // In Rentiban search the date is left null and the day count above is shown
                 // instead. Otherwise the first 8 characters (yyyyMMdd) of JousyaTimeOfUse are
                 // formatted.
-                returnInstance.BoardingDate = ((opMode == eOperationMode.SearchFromRentiban) ? null :
+                returnInstance.BoardingDate = ((opMode == eOperationMode.TicketlessAdvanceReservation) ? null :
                         Functions.EditDateWordingWeekdayHoliday(
                             localDataBase.GetDataTable<Daterelation>(),
                             phcond.JousyaTimeOfUse.Substring(0, 8)));

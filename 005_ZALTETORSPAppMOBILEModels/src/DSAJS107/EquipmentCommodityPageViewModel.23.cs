@@ -61,7 +61,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         private List<string> errorNightReceptionList = new List<string>()
         {
             EnumProccessor.EnumToString(eOperationMode.変更),
-            EnumProccessor.EnumToString(eOperationMode.発給),
+            EnumProccessor.EnumToString(eOperationMode.TicketlessAdvanceReservation),
             EnumProccessor.EnumToString(eOperationMode.発券_駅の窓口で指定席券の発給以外),
             EnumProccessor.EnumToString(eOperationMode.発券_コム端末の指定席券の発給以外),
             EnumProccessor.EnumToString(eOperationMode.コミケット発券)
@@ -565,7 +565,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
 
             // CancelButtonProccess returns the operation mode. Only 発給 goes back to the date
             // setting screen, and every other mode goes to the search result.
-            if (CancelButtonProccess() == EnumProccessor.EnumToString(eOperationMode.発給))
+            if (CancelButtonProccess() == EnumProccessor.EnumToString(eOperationMode.TicketlessAdvanceReservation))
             {
                 await navigationService.NavigateChangeModalViewAsync<DSAJS104.DateSettingPageViewModel>();
             }

@@ -100,8 +100,8 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
         }
         // Reserved information is only applied in information change and reservation modes. A
         // FacilityException ends initialisation with error 8021 and a dialog that returns to home.
-        if (operaty == eOperationMode.InformationChange ||
-            operaty == eOperationMode.ReservationOperation)
+        if (operaty == eOperationMode.RideChange ||
+            operaty == eOperationMode.RideChangeReturnTripOnly)
         {
 
             try
@@ -486,7 +486,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                     int enabledState = 0;
                     int facilState = 0;
                     if (this.localDataStore.GetDataStore<DtaScrStt>().OperationMode.GetEnumType<eOperationMode>() ==
-                            eOperationMode.ReservationOperation)
+                            eOperationMode.RideChangeReturnTripOnly)
                     {
                         if (this.localDataStore.GetDataStore<DtaNadtil>() != null && this.localDataStore.GetDataStore<DtaNadtil>().Reservations != null &&
                             this.localDataStore.GetDataStore<DtaNadtil>().Reservations.Count() > 0)

@@ -1,0 +1,259 @@
+using Path = System.IO.Path;
+using Mopups.Services;
+using PhoneHost;
+using Xunit;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
+using ZALTETOR.SPApp.MOBILE.Common.Base;
+using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
+using ZALTETOR.SPApp.MOBILE.Common.WebCommunication.Controller;
+using ZALTETOR.SPApp.MOBILE.Main;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS167;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS172;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS173;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS601;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
+
+namespace ZALTETOR.SPApp.Tests;
+
+// The QR-ticket screens (issue 11): DSAJS167 (product), 172 (final confirmation), 173 (completion) and 601
+// (distribution), each through its view model in the app as MauiProgram and App start it on the phone
+// (PhoneHost), against the ApiServer started in-process on a loopback port.
+[Collection("Application")]
+public class ScreensQrTests : IDisposable
+{
+    private readonly Phone _phone = new Phone(Path.Combine(Path.GetTempPath(), "g11-" + Guid.NewGuid()));
+    private readonly string _root = ApiServer.ApiHost.Start(0);
+    private App _app;
+
+    public ScreensQrTests()
+    {
+        string ini = Path.GetTempFileName();
+        File.WriteAllLines(ini, File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, EkinetSetting.SETTING_FILE_NAME))
+            .Select(l => l.StartsWith("LoginURL=") ? "LoginURL=" + _root : l));
+        _phone.Start(MauiProgram.CreateMauiApp, app => ((App)app).localDataStore.SetDataStore(new EkinetSetting(ini)));
+        // A new phone is asked once about biometric sign-in.
+        Assert.True(_phone.WaitFor(() => MopupService.Instance.PopupStack.Count > 0, TimeSpan.FromSeconds(30)));
+        Assert.Null(_phone.Do("tap いいえ"));
+        Assert.True(_phone.WaitFor(() => _phone.App.MainPage is NavigationPage { RootPage: ZALTETOR.SPApp.MOBILE.Main.Views.MainPage }, TimeSpan.FromSeconds(60)));
+        _app = (App)_phone.App;
+    }
+
+    public void Dispose()
+    {
+        MopupService.Instance.PopAllAsync();
+        ApiServer.ApiHost.Stop();
+    }
+
+    private T Store<T>() where T : class => _app.localDataStore.GetDataStore<T>();
+
+    /// <summary>An API call the way the app's screens make it (the app's own controller and data store).</summary>
+    private void Call(string aApiKey)
+        => Assert.Equal(0, new WebCommunicationControler(_app.localDataStore).CallWebApiToResponseAsync(Constant.WebApiIdCollection[aApiKey]).result);
+
+    private T Shown<T>(int aSeconds = 30) where T : class
+    {
+        T vm = null;
+        Assert.True(_phone.WaitFor(() => (vm = _phone.Look().Top?.BindingContext as T) != null, TimeSpan.FromSeconds(aSeconds)),
+            "shown: " + _phone.Look().Top?.GetType().Name + " " + _phone.Look().Text);
+        return vm;
+    }
+
+    private void Tap(string aTarget) => Assert.True(_phone.Do("tap " + aTarget) == null, aTarget + " on: " + _phone.Look().Text);
+
+    /// <summary>
+    /// What the route search result (105) leaves for its QR tab: the search (AI-202) for two adults, the
+    /// picked route as the train list of a QR reservation, and the screen state of a new application.
+    /// </summary>
+    private void SearchAsTheQrTabLeavesIt()
+    {
+        _phone.Ui.Invoke(() =>
+        {
+            var cond = new DtaPHCond { JEkiCd = "1001", JEkiMei = "東京", KEkiCd = "1007", KEkiMei = "仙台", JousyaTimeOfUse = DateTime.Today.AddDays(1).ToString("yyyyMMdd") + "0900", Adult = 2, Child = 0, HcKbn = "0" };
+            _app.localDataStore.SetDataStore(cond);
+            Call("AI-202");
+            var path = Store<DtaPHRslt>().Paths[0];
+            _app.localDataStore.SetDataStore(new DtaOBCond { Obcond = cond });
+            _app.localDataStore.SetDataStore(new DtaOBRslt { Obrslt = Store<DtaPHRslt>() });
+            _app.localDataStore.SetDataStore(new DtaTRList
+            {
+                Adult = 2, Child = 0, KeiroNo = path.KeiroNo, STrainCnt = path.Sections.Length, TicketOnlyFlg = false, QrReserveFlg = true, KaishiFlg = true,
+                Sections = path.Sections.Select((s, i) => new TRListSection
+                {
+                    RosenNo = i + 1, TrainNo = int.Parse(s.StrainTrainNumber), DateTimeOfUse = s.DateTimeOfUse, DateTimeOfArrival = s.DateTimeOfArrival,
+                    JEkiCd = s.StrainFromStationId, KEkiCd = s.StrainToStationId,
+                }).ToArray(),
+            });
+            var screen = Store<DtaScrStt>();
+            (screen.TransitionParent, screen.OperationMode, screen.BusinessKbn, screen.ReservationKbn, screen.RoundTripKbn, screen.JizenYakanDspFlg) = ("DSAJS105", "1", "1", "0", "1", "0");
+        });
+    }
+
+    /// <summary>Opens a screen as the screen before it does (it replaces the page the user was on).</summary>
+    private void Open<TViewModel>() where TViewModel : class
+    {
+        _phone.Ui.Invoke(() =>
+        {
+            // The page the user came from, on the tab the new application runs in.
+            var tabs = (TabbedPage)((NavigationPage)_app.MainPage).RootPage;
+            tabs.Navigation.PushAsync(new ContentPageBase(), false);
+            _ = _app.NavigationService.NavigateChangeModalViewAsync<TViewModel>();
+        });
+    }
+
+    /// <summary>
+    /// What the seat map (108) leaves for 172 after the user took its seat: the QR route of the train the
+    /// estimate (AI-301, done by 167) priced, for the reserved seats of the product.
+    /// </summary>
+    private void SeatAsTheSeatMapLeavesIt()
+    {
+        _phone.Ui.Invoke(() =>
+        {
+            Call("AI-301");
+            var items = Store<DtaItems>();
+            var section = items.Sections[0];
+            string day = items.DateTimeOfUse.Substring(0, 8), from = items.DateTimeOfUse.Substring(8, 4), to = items.DateTimeOfArrival.Substring(8, 4);
+            _app.localDataStore.SetDataStore(new DtaRSRute
+            {
+                QrTicketFlg = "1",
+                NumOfPassengers = new NumOfPassengers { AdultCnt = 2, ChildCnt = 0 },
+                RouteInfos = new[]
+                {
+                    new RouteInfo
+                    {
+                        OfukuKbn = "1", DesiredOrder = 1, SKeiroNo = Store<DtaTRList>().KeiroNo, DepartEki = "東京", ArrivalEki = "仙台", departEkiCd = "1001", ArrivalEkiCd = "1007",
+                        DepartYYMMDD = day, departTHHMM = from, ArrivalTHHMM = to, RequiredTMM = items.TimeRequired, StrainCnt = 1, EkTei = items.ExTickets[0].EkTei,
+                        Sections = new[]
+                        {
+                            new RSRuteSection
+                            {
+                                RosenNo = 1, FromStationName = "東京", ToStationName = "仙台", DepartYYMMDD = day, DepartTHHMM = from, ArrivalTHHMM = to, JEkiCd = "1001", KEkiCd = "1007", TrainKbn = section.TrainKbn,
+                                HcTrain = new RSRuteHcTrain { Train = new RSRuteTrain { TrainNo = section.TrainNo ?? 0, TrainName = section.TrainName, Joge = section.Joge }, SeatRequest = new SeatRequest { Facility = new RSRuteFacility { SetsubiSbt = "3" } } },
+                            },
+                        },
+                        Tickets = new[] { new RSRuteTicket { RosenNoB = 1, RosenNoE = 1, JEkiCd = "1001", KEkiCd = "1007", DepartGuideDsp = "東京", ArriveGuideDsp = "仙台", JoshaSbt = "1" } },
+                        ExTickets = new[] { new RSRuteExTicket { RosenNoB = 1, RosenNoE = 1, EkTei = items.ExTickets[0].EkTei, HakkenKbn = "4", RyoWB = "020" } },
+                    },
+                },
+            });
+            var screen = Store<DtaScrStt>();
+            (screen.TransitionParent, screen.TicketType) = ("DSAJS108", "4");
+        });
+    }
+
+    /// <summary>Buys the QR ticket on 172 and returns 173 as it shows the completion.</summary>
+    private QRReservationCompletePageViewModel BuyOn172()
+    {
+        SearchAsTheQrTabLeavesIt();
+        SeatAsTheSeatMapLeavesIt();
+        Open<QRConfirmSubscriptionPageViewModel>();
+        var confirm = Shown<QRConfirmSubscriptionPageViewModel>();
+        Assert.True(_phone.WaitFor(() => confirm.ChildView?.BindingContext is ZALTETOR.SPApp.MOBILE.Models.DSAJS172.NormalApply.NormalApplyViewModel, TimeSpan.FromSeconds(30)), _phone.Look().Text);
+        // The member's card, its security code, then 「この内容で確定する」 and the caution's 「はい」.
+        var apply = (ZALTETOR.SPApp.MOBILE.Models.DSAJS172.NormalApply.NormalApplyViewModel)confirm.ChildView.BindingContext;
+        Tap(apply.NormalApplyEntity.PaymentWayList[0].CreditNoText);
+        Assert.Null(_phone.Do("type セキュリティコード 123"));
+        Tap("この内容で確定する");
+        Assert.True(_phone.WaitFor(() => MopupService.Instance.PopupStack.Count > 0, TimeSpan.FromSeconds(10)));
+        Tap("はい");
+        var complete = Shown<QRReservationCompletePageViewModel>();
+        Assert.True(_phone.WaitFor(() => complete.ChildView != null, TimeSpan.FromSeconds(30)), _phone.Look().Text);
+        return complete;
+    }
+
+    [Fact]
+    public void ProductScreenOffersTheQrSeatAndGoesOnToTheSeatMap()
+    {
+        SearchAsTheQrTabLeavesIt();
+        Open<QREquipmentCommodityPageViewModel>();
+        var vm = Shown<QREquipmentCommodityPageViewModel>();
+        Assert.True(_phone.WaitFor(() => vm.EntScreenData?.RouteInformationAreaInfo?.Count > 0, TimeSpan.FromSeconds(30)), _phone.Look().Text);
+
+        // The reserved-seat product of the route (AI-301's QR price), picked as a finger would.
+        var route = vm.EntScreenData.RouteInformationAreaInfo[0];
+        var frame = route.HazaFacility.Waku1;
+        Assert.NotNull(frame.WakuCommand);
+        Assert.EndsWith("円", frame.TextForFeeLable);
+        _phone.Ui.Invoke(() => frame.WakuCommand.Execute(frame));
+        Assert.True(_phone.WaitFor(() => frame.IsSelected, TimeSpan.FromSeconds(10)));
+
+        Tap("btnSeatSelection");
+        // 「QRチケットのお席指定」の案内を閉じると座席表（108）へ。
+        Assert.True(_phone.WaitFor(() => MopupService.Instance.PopupStack.Count > 0, TimeSpan.FromSeconds(10)));
+        Tap("OK");
+        Shown<ZALTETOR.SPApp.MOBILE.Models.DSAJS108.SeatMapPageViewModel>();
+        Assert.Equal("DSAJS167", Store<DtaScrStt>().TransitionParent);
+    }
+
+    [Fact]
+    public void ConfirmationBuysTheQrTicketAndTheServerHoldsItPaid()
+    {
+        var complete = BuyOn172();
+
+        Assert.Contains("申込が完了しました", _phone.Look().Text);
+        string pnr = Store<DtaRLInfo>().ReceiptInfo[0].PnrReference;
+        // The server's own record of the booking (AI-421): paid, a QR ticket, for two.
+        _phone.Ui.Invoke(() =>
+        {
+            _app.localDataStore.SetDataStore(new DtaRLInfo { ReceiptInfo = new[] { new ReceiptInfo { PnrReference = pnr } } });
+            Call("AI-421");
+        });
+        var detail = Store<DtaNadtil>();
+        Assert.Equal(pnr, detail.PnrRef);
+        Assert.True(detail.Reservations[0].KippuQr);
+        Assert.All(detail.QrNinshoKanri, q => Assert.Equal("1", q.QrStatus));
+        Assert.Equal(2, detail.QrNinshoKanri.Select(q => q.JininNo).Distinct().Count());
+    }
+
+    [Fact]
+    public void DistributionSharesTheFellowPassengersQrTicket()
+    {
+        BuyOn172();
+        Tap("BtnDistributionQRTicket");
+        var vm = Shown<QRDistributionPageViewModel>();
+        Assert.True(_phone.WaitFor(() => vm.EntScreenData?.FellowDistributionEntity?.Count > 0, TimeSpan.FromSeconds(30)), _phone.Look().Text);
+
+        // One entry for the one fellow passenger; 「スマホへ転送」 gets that passenger's QR ticket (AI-429).
+        var fellow = Assert.Single(vm.EntScreenData.FellowDistributionEntity);
+        _phone.Ui.Invoke(() => vm.ShareOnClickedCommand.Execute(fellow.ListIndex));
+        Assert.True(_phone.WaitFor(() => !string.IsNullOrEmpty(Store<DtaQrChrst>().PdfData), TimeSpan.FromSeconds(30)));
+        Assert.StartsWith("%PDF", System.Text.Encoding.ASCII.GetString(Convert.FromBase64String(Store<DtaQrChrst>().PdfData)).Substring(0, 4));
+    }
+
+    [Fact]
+    public void RefundOfTheBoughtTicketRunsToItsCompletionView()
+    {
+        BuyOn172();
+        // As the QR ticket details (262) start a refund of the booking just bought.
+        _phone.Ui.Invoke(() =>
+        {
+            string pnr = Store<DtaRLInfo>().ReceiptInfo[0].PnrReference;
+            _app.localDataStore.SetDataStore(new DtaRLInfo { ReceiptInfo = new[] { new ReceiptInfo { PnrReference = pnr } } });
+            Call("AI-421");
+            var screen = Store<DtaScrStt>();
+            (screen.TransitionParent, screen.OperationMode, screen.BusinessKbn, screen.ReservationKbn, screen.TicketType) = ("DSAJS262", "5", "5", "0", "1");
+        });
+        Open<QRConfirmSubscriptionPageViewModel>();
+        var confirm = Shown<QRConfirmSubscriptionPageViewModel>();
+        Assert.True(_phone.WaitFor(() => confirm.ChildView?.BindingContext is ZALTETOR.SPApp.MOBILE.Models.DSAJS172.Refund.RefundViewModel, TimeSpan.FromSeconds(30)), _phone.Look().Text);
+
+        Tap("ConfirmApplicationClicked");
+        if (_phone.WaitFor(() => MopupService.Instance.PopupStack.Count > 0, TimeSpan.FromSeconds(3)))
+        {
+            Tap("はい");
+        }
+        var complete = Shown<QRReservationCompletePageViewModel>();
+        Assert.True(_phone.WaitFor(() => complete.ChildView?.BindingContext is ZALTETOR.SPApp.MOBILE.Models.DSAJS173.RefundView.RefundViewModel, TimeSpan.FromSeconds(30)), _phone.Look().Text);
+        Assert.Contains("払戻が完了しました", _phone.Look().Text);
+    }
+
+    [Fact]
+    public void ARouteWithoutAQrProductStopsWithTheAppsMessage()
+    {
+        SearchAsTheQrTabLeavesIt();
+        _phone.Ui.Invoke(() => Store<DtaTRList>().QrReserveFlg = false);
+        Open<QREquipmentCommodityPageViewModel>();
+        // 167 checks AI-301's answer for a QR product and, finding none, shows the common error dialog.
+        Assert.True(_phone.WaitFor(() => MopupService.Instance.PopupStack.LastOrDefault() is ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS001.CommonErrorConfirmationPage, TimeSpan.FromSeconds(30)), _phone.Look().Text);
+    }
+}
