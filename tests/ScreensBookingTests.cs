@@ -6,6 +6,7 @@ using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.Main;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.WebCommunication.Controller;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS105;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS108;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS112;
@@ -61,63 +62,226 @@ public class ScreensBookingTests : IDisposable
     }
 
     /// <summary>
-    /// The state DSAJS105 leaves when a train of its results is chosen: the search conditions (DTA-PHCOND),
-    /// the search result (AI-202, kept as the outbound result DTA-OBRSLT), the chosen train (DTA-TRLIST) and the
-    /// screen state of a new one-way application; then DSAJS105 opens DSAJS107.
+    /// DSAJS102's search (東京 → 仙台 tomorrow from 5:00, a new one-way application) shown on DSAJS105, whose
+    /// 「きっぷ・座席の種類選択へ進む」 of the first route opens DSAJS107; waits until 107 shows its products.
     /// </summary>
-    private void ChooseFirstTrain(App aApp, int aAdults)
+    private EquipmentCommodityPageViewModel ChooseFirstTrain(App aApp, int aAdults)
     {
         // Home finishes its own start (it resets the screen state) before the user goes on.
         _phone.Settle(1500);
         var store = aApp.localDataStore;
+        store.SetDataStore(new DtaPHCond
+        {
+            Adult = aAdults, Child = 0, JEkiCd = "1001", JEkiMei = "東京", KEkiCd = "1007", KEkiMei = "仙台", HcKbn = "0",
+            JousyaTimeOfUse = DateTime.Today.AddDays(1).ToString("yyyyMMdd") + "050000", KansenFlg = true, ZairaiFlg = true, TicketOnlyFlg = false, KiboCnt = 3,
+        });
         var screen = store.GetDataStore<DtaScrStt>();
+        // 新規申し込み (Home) of a one-way ride (DSAJS102).
         screen.BusinessKbn = "1";
         screen.ReservationKbn = "0";
         screen.OperationMode = "1";
-        screen.RoundTripKbn = "1";
-        screen.TransitionParent = "DSAJS105";
-        var condition = new DtaPHCond
-        {
-            Adult = aAdults, Child = 0, JEkiCd = "1001", JEkiMei = "東京", KEkiCd = "1007", KEkiMei = "仙台",
-            JousyaTimeOfUse = DateTime.Today.AddDays(1).ToString("yyyyMMdd") + "050000", SerchKbn = "1", KansenFlg = true, ZairaiFlg = true, KiboCnt = 1,
-        };
-        store.SetDataStore(condition);
-        store.SetDataStore(new DtcIfdata());
-        Assert.Equal(0, new WebCommunicationControler(store).CallWebApiToResponseAsync(Constant.WebApiIdCollection["AI-202"]).result);
-        var result = store.GetDataStore<DtaPHRslt>();
-        store.SetDataStore(new DtaOBRslt { Obrslt = result });
-        var path = result.Paths[0];
-        store.SetDataStore(new DtaTRList
-        {
-            Adult = aAdults, Child = 0, KeiroNo = path.KeiroNo, STrainCnt = path.Sections.Length, MochiInf = path.MochiInf,
-            Sections = path.Sections.Select(x => new TRListSection
-            {
-                RosenNo = x.SectionNumber, TrainNo = int.Parse(x.StrainTrainNumber), TrainName = x.StrainTrainName, Joge = x.StrainIsInbound,
-                DateTimeOfUse = x.DateTimeOfUse, DateTimeOfArrival = x.DateTimeOfArrival, JEkiCd = x.StrainFromStationId, KEkiCd = x.StrainToStationId,
-            }).ToArray(),
-        });
-        screen.RosenNo = path.Sections[0].SectionNumber;
-        _phone.Ui.Invoke(() => aApp.NavigationService.NavigateModalViewAsync<EquipmentCommodityPageViewModel>());
+        // screen.RoundTripKbn = "1"; (see NEED g09)
+        screen.TransitionParent = "DSAJS102";
+        _phone.Ui.Invoke(() => aApp.NavigationService.NavigateModalViewAsync<RouteSearchResultPageViewModel>());
+        Assert.True(_phone.WaitFor(() => Top.BindingContext is RouteSearchResultPageViewModel { EntityResultData.EntityPaths.Count: > 0 }, Wait));
+        var routes = (RouteSearchResultPageViewModel)Top.BindingContext;
+        _phone.Ui.Invoke(() => routes.TicketCommand.Execute(routes.EntityResultData.EntityPaths.First(path => path.IsVisiableTicket)));
+        Assert.True(_phone.WaitFor(() => Top.BindingContext is EquipmentCommodityPageViewModel { EntScreenData.RouteInformationAreaInfo: not null }, Wait));
         _phone.Settle();
-    }
-
-    [Fact]
-    public void Explore()
-    {
-        var app = StartToTabs();
-        ChooseFirstTrain(app, 2);
-        var items = app.localDataStore.GetDataStore<DtaItems>();
-        _out.WriteLine($"mode={app.localDataStore.GetDataStore<DtaScrStt>().OperationMode} sections={items.Sections?.Length} fac={items.Sections?[0].Facilities?.Length} ex={items.ExTickets?.Length}");
-        Step("show");
-        var vm = (EquipmentCommodityPageViewModel)Top.BindingContext;
-        var waku = FirstWaku(vm);
-        _out.WriteLine($"waku {waku?.seShubetu} {waku?.WakuNo} {waku?.WakuIsEnabled}");
-        _phone.Ui.Invoke(() => vm.WakuCommand.Execute(waku));
-        Step("show");
-        Step("tap 座席指定へ進む");
+        return (EquipmentCommodityPageViewModel)Top.BindingContext;
     }
 
     private Page Top => _phone.App.MainPage.Navigation.NavigationStack.Last();
+
+    /// <summary>Whether the button (by CommandParameter, name or text) is on the screen and can be tapped.</summary>
+    private bool CanTap(string aKey)
+    {
+        return _phone.Ui.Invoke(() => _phone.Look().Find(aKey)?.Element is VisualElement { IsEnabled: true });
+    }
+
+    /// <summary>DSAJS107: the first product frame that can be chosen, chosen as a finger does (WakuCommand).</summary>
+    private void ChooseFirstProduct(EquipmentCommodityPageViewModel aVm)
+    {
+        var waku = FirstWaku(aVm);
+        Assert.NotNull(waku);
+        _phone.Ui.Invoke(() => aVm.WakuCommand.Execute(waku));
+        Assert.True(_phone.WaitFor(() => CanTap("btnSeatSelection"), Wait));
+    }
+
+    /// <summary>DSAJS107 → 「座席を選択する」 → DSAJS108 with the car's seats from the server.</summary>
+    private SeatMapPageViewModel OpenSeatMap()
+    {
+        Assert.Null(_phone.Do("tap btnSeatSelection"));
+        Assert.True(_phone.WaitFor(() => Top.BindingContext is SeatMapPageViewModel { EntScreenData.SeatMapEntity.cSeatss.Count: > 0 }, Wait));
+        _phone.Settle();
+        return (SeatMapPageViewModel)Top.BindingContext;
+    }
+
+    private static List<SeatMapEntity.cSeats.Seki> SeatsOf(SeatMapPageViewModel aMap)
+    {
+        return aMap.EntScreenData.SeatMapEntity.cSeatss.SelectMany(b => new[] { b.aSeki, b.bSeki, b.cSeki, b.dSeki, b.eSeki, b.fSeki }).ToList();
+    }
+
+    /// <summary>DSAJS108: taps the first aCount vacant seats (strSeki "2"; "1" is taken) and returns their texts ("1A"...).</summary>
+    private List<string> ChooseVacantSeats(SeatMapPageViewModel aMap, int aCount)
+    {
+        var seats = SeatsOf(aMap).Where(x => x.strSeki == "2").Take(aCount).ToList();
+        Assert.Equal(aCount, seats.Count);
+        foreach (var seki in seats)
+        {
+            _phone.Ui.Invoke(() => aMap.BtnSeatCommand.Execute(seki));
+            _phone.Settle(300);
+        }
+        return seats.Select(x => x.strSeatText).ToList();
+    }
+
+    /// <summary>DSAJS108 「決定」 → DSAJS112 showing the booking that AI-401 made.</summary>
+    private ConfirmSubscriptionPageViewModel Decide()
+    {
+        Assert.True(CanTap("btnNextOrDecision"));
+        Assert.Null(_phone.Do("tap btnNextOrDecision"));
+        Assert.True(_phone.WaitFor(() => Top.BindingContext is ConfirmSubscriptionPageViewModel { EntScreenData.ConfirmSubscriptionList.Count: > 0 }, Wait));
+        _phone.Settle();
+        return (ConfirmSubscriptionPageViewModel)Top.BindingContext;
+    }
+
+    /// <summary>From the tabs to DSAJS112 with two adults on two chosen seats; returns the seats' texts.</summary>
+    private List<string> BookTwoSeatsUpToTheConfirmation(App aApp)
+    {
+        var products = ChooseFirstTrain(aApp, 2);
+        ChooseFirstProduct(products);
+        var seats = ChooseVacantSeats(OpenSeatMap(), 2);
+        Decide();
+        return seats;
+    }
+
+    /// <summary>DSAJS112 「この内容で確定する」 with the card's security code → DSAJS113.</summary>
+    private ReservationCompletePageViewModel ConfirmWithSecurityCode()
+    {
+        Assert.Null(_phone.Do("type セキュリティコード 123"));
+        Assert.Null(_phone.Do("tap この内容で確定する"));
+        Assert.True(_phone.WaitFor(() => Top.BindingContext is ReservationCompletePageViewModel { EntScreenData.IsNormalView: true }, Wait));
+        _phone.Settle();
+        return (ReservationCompletePageViewModel)Top.BindingContext;
+    }
+
+    #region DSAJS107 設備・商品選択
+
+    [Fact]
+    public void ProductSelectionPricesTheChosenTrainAndOffersTheSeatMapOnceAProductIsChosen()
+    {
+        var app = StartToTabs();
+        var vm = ChooseFirstTrain(app, 2);
+        string shown = _phone.Look().Text;
+        Assert.Contains("東京", shown);
+        Assert.Contains("仙台", shown);
+        Assert.Contains("大人2名", shown);
+        // Nothing chosen yet: no total, and the seat selection cannot be opened.
+        Assert.DoesNotContain("合計", shown);
+        Assert.False(CanTap("btnSeatSelection"));
+
+        ChooseFirstProduct(vm);
+        Assert.Matches(@"合計[0-9,]+円", _phone.Look().Text);
+    }
+
+    #endregion
+
+    #region DSAJS108 座席表
+
+    [Fact]
+    public void SeatMapShowsTheServersSeatsAndTakesAsManySeatsAsPassengers()
+    {
+        var app = StartToTabs();
+        ChooseFirstProduct(ChooseFirstTrain(app, 2));
+        var map = OpenSeatMap();
+        string shown = _phone.Look().Text;
+        Assert.Contains("指定が必要な座席数：2", shown);
+        // The server's car: some seats taken ("1"), most vacant ("2").
+        var seats = SeatsOf(map);
+        Assert.Contains(seats, x => x.strSeki == "1");
+        Assert.Contains(seats, x => x.strSeki == "2");
+        Assert.False(CanTap("btnNextOrDecision"));
+
+        ChooseVacantSeats(map, 2);
+        // Two passengers, two seats: a third one is not taken.
+        var third = SeatsOf(map).First(x => x.strSeki == "2" && !x.IsSelected);
+        _phone.Ui.Invoke(() => map.BtnSeatCommand.Execute(third));
+        _phone.Settle(300);
+        Assert.False(third.IsSelected);
+        Assert.Equal(2, SeatsOf(map).Count(x => x.IsSelected));
+        Assert.True(CanTap("btnNextOrDecision"));
+    }
+
+    #endregion
+
+    #region DSAJS112 申込内容確認
+
+    [Fact]
+    public void ConfirmationShowsTheChosenSeatsAndTheTotalToPay()
+    {
+        var app = StartToTabs();
+        var seats = BookTwoSeatsUpToTheConfirmation(app);
+        string shown = _phone.Look().Text;
+        Assert.Contains("大人2名", shown);
+        Assert.Contains("はやぶさ", shown);
+        foreach (string seat in seats)
+        {
+            // "1A" is shown as 「1番」「A席」.
+            Assert.Matches($"{seat[..^1]}番\s+{seat[^1]}席", shown);
+        }
+        Assert.Contains("合計", shown);
+        Assert.True(CanTap("この内容で確定する"));
+    }
+
+    [Fact]
+    public void ConfirmingWithoutTheSecurityCodeShowsTheAppsMessageAndStays()
+    {
+        var app = StartToTabs();
+        BookTwoSeatsUpToTheConfirmation(app);
+        Assert.Null(_phone.Do("tap この内容で確定する"));
+        _phone.Settle();
+        string message = app.localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018049");
+        Assert.False(string.IsNullOrEmpty(message));
+        Assert.DoesNotContain("[018049]", message);
+        Assert.Contains(message, _phone.Look().Text);
+        Assert.IsType<ConfirmSubscriptionPageViewModel>(Top.BindingContext);
+        Assert.True(CanTap("この内容で確定する"));
+    }
+
+    #endregion
+
+    #region DSAJS113 予約完了
+
+    [Fact]
+    public void CompletionShowsTheServersReservationNumberAndTheRide()
+    {
+        var app = StartToTabs();
+        var seats = BookTwoSeatsUpToTheConfirmation(app);
+        ConfirmWithSecurityCode();
+        string shown = _phone.Look().Text;
+        Assert.Contains("予約が完了しました", shown);
+        Assert.Matches("予約番号：[A-Z]{2}[0-9]+", shown);
+        Assert.Contains("東京", shown);
+        Assert.Contains("仙台", shown);
+        Assert.Matches($"{seats[0][..^1]}番\\s+{seats[0][^1]}席", shown);
+    }
+
+    [Fact]
+    public void TwoSeatsChosenAreThenTakenOnTheServer()
+    {
+        var app = StartToTabs();
+        var seats = BookTwoSeatsUpToTheConfirmation(app);
+        ConfirmWithSecurityCode();
+        Assert.Null(_phone.Do("tap ホームに戻る"));
+        _phone.Settle();
+
+        // The same train again: the seat map the server gives now has both seats taken.
+        ChooseFirstProduct(ChooseFirstTrain(app, 1));
+        var map = OpenSeatMap();
+        Assert.All(seats, seat => Assert.Equal("1", SeatsOf(map).Single(x => x.strSeatText == seat).strSeki));
+    }
+
+    #endregion
 
     /// <summary>The first frame (seat kind and product) that can be chosen on DSAJS107.</summary>
     private static RouteInformationAreaEntity.FacilityInfo.WakuInfo FirstWaku(EquipmentCommodityPageViewModel aVm)

@@ -33,10 +33,12 @@ public class ScreensQrTests : IDisposable
             .Select(l => l.StartsWith("LoginURL=") ? "LoginURL=" + _root : l));
         _phone.Start(MauiProgram.CreateMauiApp, app => ((App)app).localDataStore.SetDataStore(new EkinetSetting(ini)));
         // A new phone is asked once about biometric sign-in.
-        Assert.True(_phone.WaitFor(() => MopupService.Instance.PopupStack.Count > 0, TimeSpan.FromSeconds(30)));
+        Assert.True(_phone.WaitFor(() => Screen.Read(_phone.App).Find("いいえ") != null, TimeSpan.FromSeconds(30)));
         Assert.Null(_phone.Do("tap いいえ"));
         Assert.True(_phone.WaitFor(() => _phone.App.MainPage is NavigationPage { RootPage: ZALTETOR.SPApp.MOBILE.Main.Views.MainPage }, TimeSpan.FromSeconds(60)));
         _app = (App)_phone.App;
+        // The Home tab's own start-up calls are done before a screen is opened over it.
+        _phone.Settle(1000);
     }
 
     public void Dispose()
@@ -58,6 +60,10 @@ public class ScreensQrTests : IDisposable
             "shown: " + _phone.Look().Top?.GetType().Name + " " + _phone.Look().Text);
         return vm;
     }
+
+    /// <summary>Waits for a dialog of the app (not the busy indicator) that offers <paramref name="aButton"/>.</summary>
+    private bool DialogOffers(string aButton, int aSeconds = 10)
+        => _phone.WaitFor(() => MopupService.Instance.PopupStack.LastOrDefault() is ZALTETOR.SPApp.MOBILE.Common.PopUp.PopUpAlertDlog && Screen.Read(_phone.App).Find(aButton) != null, TimeSpan.FromSeconds(aSeconds));
 
     private void Tap(string aTarget) => Assert.True(_phone.Do("tap " + aTarget) == null, aTarget + " on: " + _phone.Look().Text);
 
@@ -154,7 +160,7 @@ public class ScreensQrTests : IDisposable
         Tap(apply.NormalApplyEntity.PaymentWayList[0].CreditNoText);
         Assert.Null(_phone.Do("type セキュリティコード 123"));
         Tap("この内容で確定する");
-        Assert.True(_phone.WaitFor(() => MopupService.Instance.PopupStack.Count > 0, TimeSpan.FromSeconds(10)));
+        Assert.True(DialogOffers("はい"), _phone.Look().Text);
         Tap("はい");
         var complete = Shown<QRReservationCompletePageViewModel>();
         Assert.True(_phone.WaitFor(() => complete.ChildView != null, TimeSpan.FromSeconds(30)), _phone.Look().Text);
@@ -176,10 +182,16 @@ public class ScreensQrTests : IDisposable
         Assert.EndsWith("円", frame.TextForFeeLable);
         _phone.Ui.Invoke(() => frame.WakuCommand.Execute(frame));
         Assert.True(_phone.WaitFor(() => frame.IsSelected, TimeSpan.FromSeconds(10)));
+        // The discount notice of the QR product (ご注意事項) is confirmed, then the button to go on is shown.
+        if (DialogOffers("OK", 3))
+        {
+            Tap("OK");
+        }
+        Assert.True(_phone.WaitFor(() => vm.EntScreenData.IsVisiableBtnSeatSelection, TimeSpan.FromSeconds(10)), _phone.Look().Text);
 
         Tap("btnSeatSelection");
         // 「QRチケットのお席指定」の案内を閉じると座席表（108）へ。
-        Assert.True(_phone.WaitFor(() => MopupService.Instance.PopupStack.Count > 0, TimeSpan.FromSeconds(10)));
+        Assert.True(DialogOffers("OK"), _phone.Look().Text);
         Tap("OK");
         Shown<ZALTETOR.SPApp.MOBILE.Models.DSAJS108.SeatMapPageViewModel>();
         Assert.Equal("DSAJS167", Store<DtaScrStt>().TransitionParent);
@@ -238,7 +250,7 @@ public class ScreensQrTests : IDisposable
         Assert.True(_phone.WaitFor(() => confirm.ChildView?.BindingContext is ZALTETOR.SPApp.MOBILE.Models.DSAJS172.Refund.RefundViewModel, TimeSpan.FromSeconds(30)), _phone.Look().Text);
 
         Tap("ConfirmApplicationClicked");
-        if (_phone.WaitFor(() => MopupService.Instance.PopupStack.Count > 0, TimeSpan.FromSeconds(3)))
+        if (DialogOffers("はい", 3))
         {
             Tap("はい");
         }

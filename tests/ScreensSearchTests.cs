@@ -1,6 +1,5 @@
 using System.Reflection;
 using System.Runtime.Serialization;
-using Microsoft.Maui.Controls.Xaml;
 using Microsoft.Maui.Dispatching;
 using Xunit;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.LocalDB;
@@ -16,16 +15,26 @@ using ZALTETOR.SPApp.MOBILE.Common.Services;
 using ZALTETOR.SPApp.MOBILE.Common.WebCommunication.Controller;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS007;
 using ZALTETOR.SPApp.MOBILE.Common.Forms.CustomControls.CustomCalendar;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS102;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS103;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS104;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS105;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS106;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS109;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS110;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS111;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS114;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS007;
+using ZALTETOR.SPApp.MOBILE.Views.DSAJS102;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS103;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS104;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS105;
+using ZALTETOR.SPApp.MOBILE.Views.DSAJS106;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS107;
+using ZALTETOR.SPApp.MOBILE.Views.DSAJS109;
+using ZALTETOR.SPApp.MOBILE.Views.DSAJS110;
+using ZALTETOR.SPApp.MOBILE.Views.DSAJS111;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS114;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
@@ -65,10 +74,15 @@ public class ScreensSearchTests : IDisposable
             Db = new LocalDataBase(_dbPath);
             var locator = new ViewModelLocator();
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS007", PageName = typeof(BasicConditionSettingPage), ViewModelName = typeof(BasicConditionSettingPageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS102-2", PageName = typeof(DateTimeChangePage), ViewModelName = typeof(DateTimeChangePageViewModel), subId = 1 });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS103", PageName = typeof(StationNameSearchPage), ViewModelName = typeof(StationNameSearchPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS104", PageName = typeof(DateSettingPage), ViewModelName = typeof(DateSettingPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS105", PageName = typeof(RouteSearchResultPage), ViewModelName = typeof(RouteSearchResultPageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS109", PageName = typeof(SelectCarPage), ViewModelName = typeof(SelectCarPageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS110", PageName = typeof(SeatTypeSelectionPage), ViewModelName = typeof(SeatTypeSelectionPageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS111", PageName = typeof(InputAdultHolidayClubMembershipNumberPage), ViewModelName = typeof(InputAdultHolidayClubMembershipNumberPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS114", PageName = typeof(EarlyReservationPage), ViewModelName = typeof(EarlyReservationGuidePageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS106", PageName = typeof(AdvanceSubscriptionGuidePage), ViewModelName = typeof(AdvanceSubscriptionGuidePageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS107", PageName = typeof(EquipmentCommodityPage), ViewModelName = typeof(EquipmentCommodityPageViewModel) });
             Navigation = new NavigationService(locator);
             Navigation.SetService<ILocalDataStore>(Store);
@@ -80,8 +94,9 @@ public class ScreensSearchTests : IDisposable
             DispatcherProvider.SetCurrent(Ui);
             PhoneHost.DeviceEssentials.Install(_dataFolder, Ui, _ => { });
             PhoneHost.DeviceServices.Register(_dataFolder, _ => { });
-            // The app's own resources (colours, styles) from its App.xaml.
-            Application.Current = new Application().LoadFromXaml(File.ReadAllText(AppXamlPath()));
+            // The app's own resources (colours, styles), as its App.xaml merges them.
+            Application.Current = new Application();
+            Application.Current.Resources.MergedDictionaries.Add(new ZALTETOR.SPApp.MOBILE.Main.AppResources());
             // The app's tab container, as the splash leaves it: screens are pushed above it. The
             // window the phone opens for the app: a pushed screen starts its work when it appears.
             var tabs = new TabbedPage();
@@ -119,9 +134,6 @@ public class ScreensSearchTests : IDisposable
             Db.LocaMasterDateSync<DaterelationData, Daterelation>(Store.GetDataStore<DtmDaterelation>().DataList.ToList());
             Db.LocaMasterDateSync<KiwaridispData, Kiwaridisp>(Store.GetDataStore<DtmKiwaridisp>().DataList.ToList());
         }
-
-        private static string AppXamlPath([System.Runtime.CompilerServices.CallerFilePath] string aThisFile = "")
-            => System.IO.Path.Combine(System.IO.Path.GetDirectoryName(aThisFile), "..", "004_ZALTETORSPAppMOBILEMain", "src", "App.xaml");
 
         /// <summary>
         /// Opens the screen of TViewModel and waits until it has shown its data.
@@ -290,6 +302,11 @@ public class ScreensSearchTests : IDisposable
             vm.TicketCommand.Execute(picked);
             await WaitUntilAsync(() => { lock (received) return received.Any(l => l.Contains("AI-301")); });
             Assert.Equal(picked.Sections[0].StrainTrainNumber, phone.Store.GetDataStore<DtaTRList>().Sections[0].TrainNo.ToString());
+            // A one-way ride hands its search over as the outbound leg (what 107 and 108 read).
+            Assert.Equal("1001", phone.Store.GetDataStore<DtaOBCond>().Obcond?.JEkiCd);
+            Assert.NotNull(phone.Store.GetDataStore<DtaOBRslt>().Obrslt);
+            // and DSAJS107 opens on them.
+            await WaitUntilAsync(() => phone.Top.BindingContext is EquipmentCommodityPageViewModel);
         }
         finally
         {
@@ -337,6 +354,154 @@ public class ScreensSearchTests : IDisposable
 
         await WaitUntilAsync(() => screen.TransitionParent == "DSAJS104");
         Assert.Equal(day.Date.ToString("yyyyMMdd"), screen.SelectRideDate);
+    }
+
+    #endregion
+
+    #region DSAJS102 日時変更
+
+    [Fact]
+    public async Task DateTimeChangeSearchesTheBookedSectionAgainAtTheNewTime()
+    {
+        var phone = StartPhone();
+        // The booked reservation DSAJS203 changes: 東京 → 仙台, 1 adult, tomorrow 8:00.
+        string day = DateTime.Today.AddDays(1).ToString("yyyyMMdd");
+        phone.Store.GetDataStore<DtaNadtil>().Reservations = new[]
+        {
+            new NADtilReservation { KiboNo = 1, OfukuKbn = "1", DepartEki = "東京", DepartEkiCd = "1001", ArrivalEki = "仙台", ArrivalEkiCd = "1007",
+                DateTimeOfUse = day + "080000", NumOfPassengers = new NumOfPassengers { AdultCnt = 1 } },
+        };
+        var screen = phone.Store.GetDataStore<DtaScrStt>();
+        screen.OperationMode = "5";
+        screen.TransitionParent = "DSAJS203";
+        var vm = await phone.OpenAsync<DateTimeChangePageViewModel>(v => !string.IsNullOrEmpty(v.BindingEntity.RideDateAndMode));
+        Assert.Equal(("東京", "仙台"), (vm.BindingEntity.OneWayRoundTripDepartureStation, vm.BindingEntity.OneWayRoundTripDestinationStation));
+
+        vm.BindingEntity.RideTimePicker = new TimeSpan(10, 0, 0);
+        await TapAsync(vm, "btnSearchTrain");
+        await WaitUntilAsync(() => phone.Top.BindingContext is RouteSearchResultPageViewModel);
+        var condition = phone.Store.GetDataStore<DtaPHCond>();
+        Assert.Equal(("1001", "1007", day + "100000", 1), (condition.JEkiCd, condition.KEkiCd, condition.JousyaTimeOfUse, condition.Adult));
+    }
+
+    #endregion
+
+    #region DSAJS111 大人の休日倶楽部会員番号入力
+
+    [Fact]
+    public async Task HolidayClubNumberOfTheWrongLengthShowsTheAppsMessageAndAGoodOneIsKeptForTheCheck()
+    {
+        var phone = StartPhone();
+        // A new application of 2 adults, reached from the confirmation screen.
+        var screen = phone.Store.GetDataStore<DtaScrStt>();
+        screen.OperationMode = "1";
+        screen.ReservationKbn = "0";
+        screen.TransitionParent = "DSAJS112";
+        var booking = phone.Store.GetDataStore<DtaRSRslt>();
+        booking.NumOfPassengers = new NumOfPassengers { AdultCnt = 2 };
+        booking.RouteInfos = new[] { new RSRsltRouteInfo { OfukuKbn = "1", Sections = new[] { new RSRsltSection { DepartYYMMDD = DateTime.Today.AddDays(1).ToString("yyyyMMdd") } } } };
+        var vm = await phone.OpenAsync<InputAdultHolidayClubMembershipNumberPageViewModel>(v => v.PageIsVisible);
+        Assert.True(vm.BindingEntity.IsVisibleTwo);
+
+        vm.BindingEntity.EntryFieldTextOne = "1234567";
+        vm.BindingEntity.EntryFieldTextTwo = "12345";
+        await TapAsync(vm, "AdvanceToNext");
+        Assert.True(vm.BindingEntity.IsVisibleErrorTwo);
+        Assert.False(vm.BindingEntity.IsVisibleErrorOne);
+        Assert.Equal(string.Format(phone.Store.GetDataStore<CommentSetting>().GetCommentStore("010079"), "2人目"), vm.BindingEntity.TextErrorTwo);
+
+        // Good numbers go on to the membership check with the confirmation screen (AI-306 there).
+        vm.BindingEntity.EntryFieldTextTwo = "7654321";
+        await TapAsync(vm, "AdvanceToNext");
+        await WaitUntilAsync(() => screen.TransitionParent == "DSAJS111");
+        Assert.False(vm.BindingEntity.IsVisibleErrorTwo);
+        Assert.Equal(new[] { "1234567", "7654321" }, phone.Store.GetDataStore<DtaOKKchk>().OtokyuKaiinNos.Select(x => x.OtokyuKaiinNo));
+    }
+
+    #endregion
+
+    #region DSAJS106 事前受付・夜間受付のご案内
+
+    [Fact]
+    public async Task SubscriptionGuideShowsTheNightReceptionGuideAndContinuesToTheTicketChoice()
+    {
+        var phone = StartPhone();
+        // A route picked at night on DSAJS105: a night reservation of an e-ticket.
+        var screen = phone.Store.GetDataStore<DtaScrStt>();
+        screen.OperationMode = "1";
+        screen.ReservationKbn = EnumProccessor.EnumToString(eReservationKbn.NightReservation);
+        screen.TicketType = "0";
+        screen.TransitionParent = "DSAJS105";
+        var vm = await phone.OpenAsync<AdvanceSubscriptionGuidePageViewModel>(v => v.GuideView != null);
+        Assert.IsType<NightReceptionPage>(vm.GuideView);
+
+        await TapAsync(vm, "ContinueApply");
+        await WaitUntilAsync(() => screen.TransitionParent == "DSAJS106");
+    }
+
+    #endregion
+
+    #region DSAJS109 号車の変更
+
+    [Fact]
+    public async Task CarChoiceListsTheTrainsCarsAndKeepsThePickedCarForTheSeatMap()
+    {
+        var phone = StartPhone();
+        // As the seat map (DSAJS108) opens it: はやぶさ100 from 東京 tomorrow, reserved seats.
+        var screen = phone.Store.GetDataStore<DtaScrStt>();
+        screen.OperationMode = "1";
+        screen.TransitionParent = "DSAJS108";
+        phone.Store.GetDataStore<DtaIQStmp>().Trains = new[]
+        {
+            new IQStmpTrain { TrainNo = 100, TrainName = "はやぶさ", Joge = "1", JekiCd = "1001", KekiCd = "1007", Josha = DateTime.Today.AddDays(1).ToString("yyyyMMdd") + "0600", SetsubiSbt = "3", GoshaNo = 1 },
+        };
+        var vm = await phone.OpenAsync<SelectCarPageViewModel>(v => v.EntScreenData?.RouteTrains?.Count > 0);
+
+        var car = vm.EntScreenData.RouteTrains.Last(c => c.STMapList != null && c.IsEnabledCarSelection);
+        Assert.NotEqual(1, car.STMapList.GoshaNo);
+        vm.CarSelectionCommand.Execute(car);
+        await WaitUntilAsync(() => screen.TransitionParent == "DSAJS109");
+        Assert.Equal(car.STMapList.GoshaNo, phone.Store.GetDataStore<DtaIQStmp>().Trains[0].GoshaNo);
+    }
+
+    #endregion
+
+    #region DSAJS110 座席種別の選択
+
+    [Fact]
+    public async Task SeatTypeChoiceOffersOnePassengerTheSeatOptionsOfTheTrain()
+    {
+        var phone = StartPhone();
+        // As DSAJS107 leaves it for an early reservation: one adult, はやぶさ100 東京→仙台 tomorrow, reserved seats.
+        phone.Db.SetDataTable(new List<Lastsearchcond> { new Lastsearchcond { Opmode = "1", Adultcnt = "1", Childcnt = "0" } });
+        var screen = phone.Store.GetDataStore<DtaScrStt>();
+        screen.OperationMode = "1";
+        screen.ReservationKbn = "3";
+        screen.RoundTripKbn = "1";
+        screen.OrderHope = "1";
+        screen.TransitionParent = "DSAJS107";
+        phone.Store.GetDataStore<DtaFOBTlt>().Fobtlt = new DtaTRList { Adult = 1, Child = 0 };
+        phone.Store.GetDataStore<DtaFOBItm>().Fobitm = new DtaItems
+        {
+            Sections = new[]
+            {
+                new ItemsSection
+                {
+                    JEkkiCd = "1001", KEkiCd = "1007", Joge = "1", TrainName = "はやぶさ", TrainNo = 100,
+                    DateTimeOfUse = DateTime.Today.AddDays(1).ToString("yyyyMMdd") + "0600",
+                    Facilities = new[] { new ItemsFacility { SeShubetu = "3" } },
+                },
+            },
+        };
+        var vm = await phone.OpenAsync<SeatTypeSelectionPageViewModel>(v => v.EntScreenData?.BoundingRosenArea1 != null);
+
+        // The seat request (AI-305) names the train, and one passenger is offered 「おまかせ」 (chosen),
+        // window or aisle, not the group options.
+        Assert.Equal(100, phone.Store.GetDataStore<DtaIQStmp>().Trains.Single().TrainNo);
+        var area = vm.EntScreenData.BoundingRosenArea1;
+        Assert.True(area.LeaveItButtonIsVisible && area.LeaveItButtonIsSelected);
+        Assert.True(area.WindowSideButtonIsVisible && area.PassageSideButtonIsVisible);
+        Assert.False(area.LimitedAdjacentButtonIsVisible);
     }
 
     #endregion

@@ -21,6 +21,7 @@ using ZALTETOR.SPApp.MOBILE.Models.DSAJS302;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS402;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS403;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS501;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS611;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS502;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS202;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS301;
@@ -28,6 +29,7 @@ using ZALTETOR.SPApp.MOBILE.Views.DSAJS302;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS402;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS403;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS501;
+using ZALTETOR.SPApp.MOBILE.Views.DSAJS611;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS502;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
@@ -75,6 +77,7 @@ public class ScreensTicketTests : IDisposable
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS302", PageName = typeof(IDiInformationLinkPage), ViewModelName = typeof(IDiInformationLinkPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS402", PageName = typeof(FavoriteDetailPage), ViewModelName = typeof(FavoriteDetailPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS403", PageName = typeof(FavoriteConditionEditPage), ViewModelName = typeof(FavoriteConditionEditPageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS611", PageName = typeof(ShowQRTicketPage), ViewModelName = typeof(ShowQRTicketPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS501", PageName = typeof(ReceiptAddressInputPage), ViewModelName = typeof(ReceiptAddressInputPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS502", PageName = typeof(ReceiptIssuePage), ViewModelName = typeof(ReceiptIssuePageViewModel) });
             Navigation = new NavigationService(locator);
@@ -86,6 +89,7 @@ public class ScreensTicketTests : IDisposable
             DispatcherProvider.SetCurrent(Ui);
             PhoneHost.DeviceEssentials.Install(_dataFolder, Ui, _ => { });
             PhoneHost.DeviceServices.Register(_dataFolder, _ => { });
+            DependencyService.Register<ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Pdf.IPdfService, ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Pdf.PdfService>();
             // The app's resources (App.xaml: colours, styles and converters the screens look up).
             Application.Current = new Application { Resources = new ZALTETOR.SPApp.MOBILE.Main.AppResources() };
             // The tab host the app shows after the splash (MainPage in a NavigationPage); screens are pushed on it.
@@ -137,6 +141,19 @@ public class ScreensTicketTests : IDisposable
             return vm;
         }
 
+        /// <summary>
+        /// Opens the screen of TViewModel as a screen that replaces the current one does, and waits until it shows.
+        /// </summary>
+        public async Task<TViewModel> OpenInsteadAsync<TViewModel>(Func<TViewModel, bool> aShown) where TViewModel : ViewModelBase
+        {
+            ((IApplication)Application.Current).CreateWindow(null);
+            // The screen it replaces.
+            await ((NavigationPage)Application.Current.MainPage).PushAsync(new ContentPageBase());
+            await Navigation.NavigateChangeModalViewAsync<TViewModel>();
+            await WaitUntilAsync(() => Top is TViewModel vm && aShown(vm));
+            return (TViewModel)Top;
+        }
+
         /// <summary>The view model of the page on top.</summary>
         public object Top => ((NavigationPage)Application.Current.MainPage).CurrentPage.BindingContext;
 
@@ -182,7 +199,7 @@ public class ScreensTicketTests : IDisposable
     /// <summary>
     /// A paid booking of one adult 東京→仙台 tomorrow, made before the test (the booking screens' job).
     /// </summary>
-    private string Book(string aHhmm)
+    private string Book(string aHhmm, bool aQr = false)
     {
         var path = Read<DtaPHRslt>(Call("AI-202", new DtaPHCond
         {
@@ -217,7 +234,7 @@ public class ScreensTicketTests : IDisposable
                 },
             },
         }));
-        Assert.Equal("0", Call("WEB-002", receipt, new DtaPYDtil { AdditionalInfo = new AdditionalInfo { CardCnt = "1" } }).Ans);
+        Assert.Equal("0", Call(aQr ? "WEB-002_Q" : "WEB-002", receipt, new DtaPYDtil { AdditionalInfo = new AdditionalInfo { CardCnt = "1" } }).Ans);
         return receipt.ReceiptInfo[0].PnrReference;
     }
 
@@ -339,6 +356,7 @@ public class ScreensTicketTests : IDisposable
         var vm = await OpenICCardInputAsync(phone, Book("1200"));
 
         var card = vm.EntScreenData.IDiInfomationList[0];
+        card.SelectedICCardItem = card.ICCardList.First(i => i.IsNewRegistItem);
         card.ICCardNo = string.Empty;
         await TapAsync(vm, "btnNextRelation");
 
@@ -355,8 +373,9 @@ public class ScreensTicketTests : IDisposable
         string idi = MemberICCard();
         var vm = await OpenICCardInputAsync(phone, pnr);
 
+        // The member's registered card, picked from the list of the row.
         var card = vm.EntScreenData.IDiInfomationList[0];
-        card.ICCardNo = idi;
+        card.SelectedICCardItem = card.ICCardList.Single(i => i.ICCardNo == idi);
         await TapAsync(vm, "btnNextRelation");
 
         await WaitUntilAsync(() => phone.Top is IDiInformationLinkPageViewModel link && link.PageIsVisible);
@@ -433,6 +452,34 @@ public class ScreensTicketTests : IDisposable
         await WaitUntilAsync(() => Mopups.Services.MopupService.Instance.PopupStack.Any());
         ((IButtonController)Mopups.Services.MopupService.Instance.PopupStack.Last().FindByName<Button>("OkButton")).SendClicked();
         await WaitUntilAsync(() => Favorites().Single(f => f.Id == id).FavoriteName == "出張");
+    }
+
+    #endregion
+
+    #region DSAJS611 乗車券QR表示
+
+    [Fact]
+    public async Task TheQRTicketOfABookingIsShownAsTheQRCodeOfItsData()
+    {
+        var phone = StartPhone();
+        string pnr = Book("1400", aQr: true);
+
+        // What Home (DSAJS005) sets when its QR button is tapped.
+        var screen = phone.Store.GetDataStore<DtaScrStt>();
+        screen.OperationMode = "0";
+        screen.TransitionParent = "DSAJS005";
+        screen.SyosaiSeniId = "DSAJS005";
+        phone.Store.SetDataStore(new DtaRLInfo { ReceiptInfo = new[] { new ReceiptInfo { PnrReference = pnr } } });
+        var vm = await phone.OpenInsteadAsync<ShowQRTicketPageViewModel>(v => v.PageIsVisible && !string.IsNullOrEmpty(v.EntScreenData?.DispReservationtInfo?.QrCode));
+
+        // The QR code the page draws reads back as the ticket's qrData (AI-428).
+        string qrData = vm.EntScreenData.DispReservationtInfo.QrCode;
+        Assert.Contains(Read<DtaQrTicketInfo>(Call("AI-428", new DtaRLInfo { ReceiptInfo = new[] { new ReceiptInfo { PnrReference = pnr } } })).QrTicketInfo, q => q.QrData == qrData);
+        using var bitmap = SkiaSharp.SKBitmap.Decode(ZALTETOR.SPApp.MOBILE.Views.DSAJS611.DataTemplate.TrainTicketTemplate.QrCodeImageConverter.ToPng(qrData));
+        byte[] luminance = bitmap.Pixels.Select(p => p.Red).ToArray();
+        var read = new ZXing.QrCode.QRCodeReader().decode(new ZXing.BinaryBitmap(new ZXing.Common.HybridBinarizer(
+            new ZXing.RGBLuminanceSource(luminance, bitmap.Width, bitmap.Height, ZXing.RGBLuminanceSource.BitmapFormat.Gray8))));
+        Assert.Equal(qrData, read.Text);
     }
 
     #endregion

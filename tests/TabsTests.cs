@@ -8,6 +8,7 @@ using ZALTETOR.SPApp.MOBILE.Main;
 using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS005;
 using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS006;
 using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS008;
+using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102;
 using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS201;
 using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS401;
 using ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS008;
@@ -115,6 +116,23 @@ public class TabsTests : IClassFixture<TabsServer>, IDisposable
         var names = favorites.EntScreeData.TrainList.Select(t => t.FavoriteName).ToList();
         Assert.True(names.IndexOf("通勤") < names.IndexOf("帰省"));
         Assert.Equal("東京→新潟", favorites.EntScreeData.TrainList.First(t => t.FavoriteName == "帰省").StationName);
+    }
+
+    [Fact]
+    public void NewApplicationSearchesTrainsFromTheMembersDefaultStations()
+    {
+        StartToTabs();
+        Assert.True(_phone.WaitFor(() => _phone.Look().Targets.Any(t => t.Parameter == "RegularReservation"), Wait));
+
+        Assert.Equal((string)null, _phone.Do("tap RegularReservation"));
+        var reservation = Tab<ReservationPageViewModel>(2);
+        Assert.True(_phone.WaitFor(() => reservation?.DisplayedView is ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS102.ReservationNewView
+            && reservation.PageIsVisible && reservation.BindingEntity.DepartureStationButtonText == "東京", Wait));         // basic settings (AI-115)
+        Assert.Equal("仙台", reservation.BindingEntity.DestinationStationButtonText);
+
+        Thread.Sleep(700);
+        Assert.Equal((string)null, _phone.Do("tap btnSearchTrain"));
+        Assert.True(_phone.WaitFor(() => _phone.Look().Top is ZALTETOR.SPApp.MOBILE.Views.DSAJS105.RouteSearchResultPage, Wait), _phone.Look().Text);
     }
 
     [Fact]

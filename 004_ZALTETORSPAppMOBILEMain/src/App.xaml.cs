@@ -93,6 +93,14 @@ public partial class App : Application
         // 画面・タブ・ポップアップ登録
         RegisterViews();
 
+        // アプリ同梱の設定と、共通情報取得（AI-001）で設定する設定（共通データ領域の初期化では消さない）
+        localDataStore.AddDataStore<EkinetSetting>(new EkinetSetting());
+        localDataStore.AddDataStore<CommentSetting>(new CommentSetting());
+        localDataStore.AddDataStore<AppSettings>(new AppSettings());
+        localDataStore.AddDataStore<UrlSetting>(new UrlSetting());
+        localDataStore.AddDataStore<AppState>(new AppState());
+        localDataStore.AddDataStore<AppLocalData>(new AppLocalData());
+
         // 共通データ領域の設定
         DataSettingsProcess();
 
@@ -101,7 +109,7 @@ public partial class App : Application
     }
 
     /// <summary>
-    /// 共通データ領域の初期化：通信で使うデータの型を登録し、設定ファイル・端末情報を設定する
+    /// 共通データ領域の初期化：通信で使うデータ（会員・画面の情報）を空にして型を登録し、端末情報を設定する
     /// </summary>
     public void DataSettingsProcess()
     {
@@ -113,14 +121,6 @@ public partial class App : Application
         {
             addDataAndKeyStore.MakeGenericMethod(type).Invoke(localDataStore, new[] { Activator.CreateInstance(type) });
         }
-
-        // アプリ同梱の設定と、共通情報取得（AI-001）で設定し直す設定
-        localDataStore.AddDataStore<EkinetSetting>(new EkinetSetting());
-        localDataStore.AddDataStore<CommentSetting>(new CommentSetting());
-        localDataStore.AddDataStore<AppSettings>(new AppSettings());
-        localDataStore.AddDataStore<UrlSetting>(new UrlSetting());
-        localDataStore.AddDataStore<AppState>(new AppState());
-        localDataStore.AddDataStore<AppLocalData>(new AppLocalData());
 
         // 端末情報
         localDataStore.SetDataStore<DtdDvInfo>(new DtdDvInfo()

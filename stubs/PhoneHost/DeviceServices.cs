@@ -2,7 +2,7 @@
 // named font sizes, which the platform supplies) (on a phone these
 // live in the Android/iOS project): biometry, screen brightness, push/local notifications and their
 // permission, geofence and location permission, screen recording, device permissions and the app's
-// user folders, and its keystore; the fraud-detection SDK (Calrabex) is a plain stand-in. This phone has no fingerprint reader, no GPS fix and no screen recorder. Not part of
+// user folders, its keystore, and the browser sign-out of logout; the fraud-detection SDK (Calrabex) is a plain stand-in. This phone has no fingerprint reader, no GPS fix and no screen recorder. Not part of
 // the app.
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Calrabex;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.DeviceControl;
@@ -31,6 +31,7 @@ public static class DeviceServices
         DependencyService.RegisterSingleton<IUserFiles>(new UserFolders());
         DependencyService.RegisterSingleton<INotificationsInterface>(new NotificationsAllowed());
         DependencyService.RegisterSingleton<Microsoft.Maui.Controls.Internals.IFontNamedSizeService>(new FontSizes());
+        DependencyService.RegisterSingleton<ILogoutProcess>(new LogoutProcess(notice));
         DependencyService.RegisterSingleton<ICalrabexService>(new Calrabex(Path.Combine(dataFolder, "calrabex-uid.txt")));
         DependencyService.RegisterSingleton<ICrypto>(new KeyStore(Path.Combine(dataFolder, "keystore.bin")));
     }
@@ -108,6 +109,38 @@ public static class DeviceServices
             _ => 14,
         };
 #pragma warning restore CS0612, CS0618
+    }
+
+    /// <summary>
+    /// Logout as the platform does it: the sign-out page opens in the browser (the app goes to the
+    /// background), the page sends the browser back to the app (the callback), and the app comes to
+    /// the front again; and the app's own restart at its splash screen.
+    /// </summary>
+    private sealed class LogoutProcess : ILogoutProcess
+    {
+        private readonly Action<string> _notice;
+        public LogoutProcess(Action<string> notice) => _notice = notice;
+
+        public void LogOutJreId(string url, Action callback)
+        {
+            _notice("browser opens " + url + " (sign-out) and returns to the app");
+            var window = Application.Current?.Windows.FirstOrDefault() as IWindow;
+            window?.Stopped();
+            Application.Current?.Dispatcher.DispatchDelayed(TimeSpan.FromSeconds(1), () =>
+            {
+                callback?.Invoke();
+                window?.Resumed();
+            });
+        }
+
+        public void DataSettingsAndGoToSplashProcess()
+        {
+            if (Application.Current is ZALTETOR.SPApp.MOBILE.Main.App app)
+            {
+                app.DataSettingsProcess();
+                app.GoToSplashProcess();
+            }
+        }
     }
 
     /// <summary>Plain stand-in for the fraud-detection SDK: a device id made once; nothing is sent.</summary>

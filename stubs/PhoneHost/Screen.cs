@@ -163,9 +163,16 @@ public static class Screen
                 case Button or Label or Entry or Editor or SearchBar or Picker or DatePicker or TimePicker or CheckBox or Switch:
                     return;
             }
+            // A tap area's caption is already on its line: its children are listed only when a finger
+            // can reach one of them.
+            int mark = _sb.Length, targets = Shot.Targets.Count;
             foreach (var child in ((IVisualTreeElement)element).GetVisualChildren().OfType<Element>())
             {
                 Walk(child, depth + (line != null ? 1 : 0));
+            }
+            if (target?.Tap != null && line.Contains("(tap area)") && Shot.Targets.Count == targets)
+            {
+                _sb.Length = mark;
             }
         }
 

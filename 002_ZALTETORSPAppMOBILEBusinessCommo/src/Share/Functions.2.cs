@@ -18,8 +18,8 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
         private const string SHIHARAI_KBN_CREDIT = "1";
         /// <summary>設備種別：自由席</summary>
         private const string SETSUBI_SBT_FREE = "9";
-        /// <summary>アプリで扱えない券種（きっぷ区分のビット）</summary>
-        private const int KIPPU_KBN_NOT_AVAILABLE = 33;
+        /// <summary>きっぷ区分：紙のきっぷ（アプリで扱えない。2 えきねっとeチケット、3 チケットレス、4 QRチケット）</summary>
+        private const string KIPPU_KBN_PAPER = "1";
         /// <summary>輸送障害なし</summary>
         private const string YUSO_STATUS_NORMAL = "0";
         #endregion
@@ -164,7 +164,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
             }
             bool notAvailableTicket = aDtaNadtil.Reservations
                 .SelectMany(x => x.Sections ?? Array.Empty<NADtilSection>())
-                .Any(x => (x.KippuKbn.ToInt() & KIPPU_KBN_NOT_AVAILABLE) != 0);
+                .Any(x => x.KippuKbn == KIPPU_KBN_PAPER);
             bool notCredit = aDtaNadtil.Payments?.Any(x => x.KessaiFlg && !string.IsNullOrEmpty(x.ShiharaiKbn) && x.ShiharaiKbn != SHIHARAI_KBN_CREDIT) == true;
             return notAvailableTicket || notCredit ? "1" : "0";
         }

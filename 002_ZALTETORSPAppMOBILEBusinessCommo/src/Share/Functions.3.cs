@@ -42,10 +42,10 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
         /// <summary>設備種別 → 名称</summary>
         private static readonly Dictionary<string, string> SETSUBI_SBT_NAMES = new Dictionary<string, string>
         {
-            { "1", "普通車指定席" },
-            { "2", "グリーン車" },
-            { "3", "グランクラス" },
-            { "4", "個室" },
+            { "1", "グリーン車" },
+            { "3", "普通車指定席" },
+            { "6", "寝台" },
+            { "7", "グランクラス" },
             { "9", "自由席" },
         };
         #endregion
@@ -88,15 +88,35 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
             public string TextName { get; set; } = string.Empty;
             public string SubText { get; set; } = string.Empty;
 
+            /// <param name="aTravelClassType">座席種別（1 グリーン、3 指定席、7 グランクラス、9 自由席）</param>
+            /// <param name="aGranClassType">グランクラス種別（1 グランクラス、2 飲料・軽食なし、3 プレミアムグリーン）</param>
+            /// <param name="aExtraFacilityType">その他設備（TRAIN DESK など）</param>
             public ResultFacilityIconFileNameAndTextName(string aTravelClassType, string aGranClassType, string aExtraFacilityType)
             {
-                TextName = GetSetsubiSbtName(aTravelClassType);
-                IconFileName = string.IsNullOrEmpty(aTravelClassType) ? string.Empty : "seattype_" + aTravelClassType + ".png";
-                if (!string.IsNullOrEmpty(aGranClassType) && aGranClassType != "0")
+                switch (aTravelClassType)
                 {
-                    SubText = aGranClassType == "1" ? AppMessage.MSG0334 : string.Empty;
+                    case "1":
+                        TextName = "グリーン";
+                        IconFileName = "icon.png";
+                        break;
+                    case "3":
+                        TextName = "指定席";
+                        IconFileName = "equipment_type.png";
+                        break;
+                    case "7":
+                        TextName = aGranClassType == "3" ? "プレミアムグリーン" : "グランクラス";
+                        IconFileName = aGranClassType == "3" ? "ts_resulttrainseatspec_pgreen_icon.png" : "granclass.png";
+                        if (aGranClassType == "2")
+                        {
+                            SubText = "飲料・軽食なし";
+                        }
+                        break;
+                    case "9":
+                        TextName = "自由席";
+                        IconFileName = "jibun.png";
+                        break;
                 }
-                else if (!string.IsNullOrEmpty(aExtraFacilityType) && aExtraFacilityType != "0")
+                if (string.IsNullOrEmpty(SubText) && !string.IsNullOrEmpty(aExtraFacilityType) && aExtraFacilityType != "0")
                 {
                     SubText = AppMessage.MSG0333;
                 }

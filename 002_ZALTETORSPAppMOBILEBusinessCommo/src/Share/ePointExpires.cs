@@ -11,5 +11,9 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		CanNotAvailabletPoint = 4,
 		// 呼び出し側の別名（同じコード）
 		CountUp = 4,
+		Has_points_for_over_two_years = CanNotRetry,
+		Has_points_within_two_years = CanRetry,
+		Expired_points = CanNotReferencedPoint,
+		No_point_expiration_date = CanNotAvailabletPoint,
 	}
 }

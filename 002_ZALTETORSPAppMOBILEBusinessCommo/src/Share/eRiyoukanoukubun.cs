@@ -14,5 +14,12 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		SoukiTarget = 5,
 		// 呼び出し側の別名（同じコード）
 		Souki = SoukiTarget,
+		MobileOnly = FreePointETicket,
+		MobileAndTicket = AllIncludingFreePoint,
+		MachineMadeTicket = QrTarget,
+		AVM_AFC_S = SoukiTarget,
+		Ippanwariate = FreePointETicket,
+		Haaisyacalender = FreePointConventionalLine,
+		TokuteiS = AllIncludingFreePoint,
 	}
 }

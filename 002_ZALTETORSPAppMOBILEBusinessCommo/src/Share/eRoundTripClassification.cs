@@ -32,5 +32,6 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		PartialTransferOneWayTrip = 1,
 		NormalOneWayTrip = 1,
 		Ofuku = RoundTripOutbound,
+		cancel = RoundTripReturn,
 	}
 }

@@ -13,5 +13,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		FinalRow = 2,
 		往路 = RoundTripOutbound,
 		復路 = RoundTripReturn,
+		往復 = RoundTripOutbound,
+		往路_性質上り復路 = RoundTripReturn,
 	}
 }

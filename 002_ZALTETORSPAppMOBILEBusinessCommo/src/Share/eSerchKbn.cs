@@ -10,5 +10,6 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		SpecifyViaStation = 3,
 		// 呼び出し側の別名（同じコード）
 		経由地指定検索 = SpecifyViaStation,
+		他検索条件指定検索 = SpecifyDirectSection,
 	}
 }

@@ -11,6 +11,9 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		/// <summary> View旅行社</summary>
 		View = 3,
 		/// <summary> ルミネ旅行社</summary>
-		Lumine = 4
+		Lumine = 4,
+		// 呼び出し側の別名（同じコード）
+		CreditCardRegistrationErrase = Jipangu,
+		FixedPaymentAvailableWafError = Middle,
 	}
 }

@@ -9,5 +9,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		ShareholderDiscount = 2, 
 		EmployeeDiscount = 3,
 		StudentDiscount = 4,
+		// 呼び出し側の別名（同じコード）
+		クレジットカード = 1,
 	}
 }

@@ -14,5 +14,6 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		PreviousSave_SoukiApplication = 9,
 		// 呼び出し側の別名（同じコード）
 		SOUKI = PreviousSave_SoukiApplication,
+		上り復路 = SOUKI,
 	}
 }

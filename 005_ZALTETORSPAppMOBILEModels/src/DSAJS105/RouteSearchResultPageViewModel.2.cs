@@ -141,8 +141,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 // DtaScRsttをセットする
                 SetDtaScRstt(CREATE_VIEW_ROUTE_SEARCH_RESULT, detailData);
 
-                // 往復券区分が「3：往路」かつ変更後使用開始フラグが「1：変更後使用開始する」の場合
-                if (dtaScRstt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.OneWay) && dtaScRstt.ChangeAfterStartUseFlg == "1")
+                // 往復券区分が「3：往復・復路」かつ変更後使用開始フラグが「1：変更後使用開始する」の場合
+                if (dtaScRstt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.RoundTripReturn) && dtaScRstt.ChangeAfterStartUseFlg == "1")
                 {
                     // 往路検索条件を復路検索条件にコピー
                     SetDtaRTCondFromDtaPHCond();
@@ -510,8 +510,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             // メッセージ表示チェック
             string message = MessagesModally(data);
 
-            // 往復券区分が「3：往路」の場合
-            if (dtaScRstt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.OneWay))
+            // 往復券区分が「3：往復・復路」の場合
+            if (dtaScRstt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.RoundTripReturn))
             {
                 // 往路検索条件を復路検索条件にコピー
                 SetDtaRTCondFromDtaPHCond();

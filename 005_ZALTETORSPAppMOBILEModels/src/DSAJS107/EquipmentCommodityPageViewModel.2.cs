@@ -109,7 +109,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
     {
         // discountLst is a deferred LINQ query. It is re-run at the latch lookup and at the
         // completion check below, so both see the current RouteInformationAreaInfo.
-        var discountLst = EntScreenData.RouteInformationAreaInfo.Where(x => x.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.NormalTrain));
+        var discountLst = EntScreenData.RouteInformationAreaInfo.Where(x => x.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.HcTrain));
         foreach (var item in discountLst)
         {
             if (item.Discounts != null)

@@ -104,8 +104,8 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 			// Runs only once every CANT9 leg in the route is latched and all of them are reserved.
 			// Any unlatched or unreserved CANT9 leg skips the holiday-discount conflict check
 			// entirely.
-			if (_entity.RouteInformationAreaInfo.Where((RouteInformationAreaEntity x) => x.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.CANT9)).Where((RouteInformationAreaEntity x) => !x.LatchFlag)
-				.Count() == 0 && _entity.RouteInformationAreaInfo.Where((RouteInformationAreaEntity x) => x.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.CANT9)).All((RouteInformationAreaEntity x) => x.ReservedFlag))
+			if (_entity.RouteInformationAreaInfo.Where((RouteInformationAreaEntity x) => x.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.HcTrain)).Where((RouteInformationAreaEntity x) => !x.LatchFlag)
+				.Count() == 0 && _entity.RouteInformationAreaInfo.Where((RouteInformationAreaEntity x) => x.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.HcTrain)).All((RouteInformationAreaEntity x) => x.ReservedFlag))
 			{
 				if (fobExTickets != null && fobExTickets.Length != 0)
 				{
@@ -438,7 +438,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 			kiwariKbn = "6";
 			break;
 		default:
-			ConsoleLog.WriteLine("TrainSbt not covered is " + trainSbt);
+			System.Console.Error.WriteLine(/*g10dbg*/"TrainSbt not covered is " + trainSbt);
 			break;
 		}
 		return kiwariKbn;

@@ -338,7 +338,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             {
                 // In the 変発 flow, facility selection is delegated entirely to
                 // FacilitySelectedSoki, so the guards and flags below do not apply to it.
-                if (localDataStore.GetDataStore<DtaScrStt>().ReservationKbn == EnumProccessor.EnumToString(eReservationKbn.変発))
+                if (localDataStore.GetDataStore<DtaScrStt>().ReservationKbn == EnumProccessor.EnumToString(eReservationKbn.EarlyReservation))
                 {
                     //20230626 変発対応
                     FacilitySelectedSoki(arg);
@@ -359,7 +359,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                 IsSelectedFacilityFlg = true;
 
                 RouteInformationAreaEntity selectedFacilityInfo = _entScreenData.RouteInformationAreaInfo!.Where(item => item.RosenNo == arg.RosenNo &&
-                item.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.Train)).FirstOrDefault();
+                item.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.HcTrain)).FirstOrDefault();
 
                 List<RouteInformationAreaEntity.FacilityInfo?> facilityInfoList = [];
                 facilityInfoList.Add(selectedFacilityInfo.HazaFacility);
@@ -462,7 +462,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             }
             catch (System.Exception ex)
             {
-                ConsoleLog.WriteLine("BtnWaku_OnClicked : " + ex.ToString());
+                System.Console.Error.WriteLine(/*g10dbg*/"BtnWaku_OnClicked : " + ex.ToString());
 
                 ShowSystemAlertDialog();
             }
@@ -501,7 +501,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             }
             catch (System.Exception ex)
             {
-                ConsoleLog.WriteLine("BtnShowCalculate_OnClicked : " + ex.ToString());
+                System.Console.Error.WriteLine(/*g10dbg*/"BtnShowCalculate_OnClicked : " + ex.ToString());
 
                 ShowSystemAlertDialog();
             }
@@ -537,7 +537,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             }
             catch (System.Exception ex)
             {
-                ConsoleLog.WriteLine("RadioButtonDiscount_OnChecked : " + ex.ToString());
+                System.Console.Error.WriteLine(/*g10dbg*/"RadioButtonDiscount_OnChecked : " + ex.ToString());
 
                 ShowSystemAlertDialog();
             }
@@ -555,7 +555,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             //バックアップ更新
             localDataStore.BackupDataStore();
 
-            if (localDataStore.GetDataStore<DtaScrStt>().ReservationKbn == EnumProccessor.EnumToString(eReservationKbn.変発))
+            if (localDataStore.GetDataStore<DtaScrStt>().ReservationKbn == EnumProccessor.EnumToString(eReservationKbn.EarlyReservation))
             {
                 // In the 変発 flow, the back handling is done entirely by CancelButtonProccessSoki
                 // without any navigation here.
@@ -584,7 +584,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         /// </summary>
         private async Task BtnChangeConditions_OnClicked()
         {
-            if (localDataStore.GetDataStore<DtaScrStt>().ReservationKbn == EnumProccessor.EnumToString(eReservationKbn.変発))
+            if (localDataStore.GetDataStore<DtaScrStt>().ReservationKbn == EnumProccessor.EnumToString(eReservationKbn.EarlyReservation))
             {
                 ChangeConditionButtonClickedSoki();
             }
@@ -624,7 +624,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             }
             IsSelectedSeatFlg = true;
 
-            if (localDataStore.GetDataStore<DtaScrStt>().ReservationKbn == EnumProccessor.EnumToString(eReservationKbn.変発))
+            if (localDataStore.GetDataStore<DtaScrStt>().ReservationKbn == EnumProccessor.EnumToString(eReservationKbn.EarlyReservation))
             {
                 //20230626 変発対応
                 await OnClickedbtnSeatSelectionSoki();

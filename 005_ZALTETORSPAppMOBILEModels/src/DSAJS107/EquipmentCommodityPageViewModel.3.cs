@@ -109,7 +109,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
                 {
                     // Facilities[0] is read without a count check, so every Normal section is
                     // expected to carry at least one facility.
-                    if (item.StrainSkbt == eStrainIsHcTrain.Normal.EnumToString() &&
+                    if (item.StrainSkbt == eStrainIsHcTrain.HcTrain.EnumToString() &&
                         item.Facilities[0].SeShubetu != eFacilityType.FreeSeat.EnumToString())
                     {
                         if (hrnMinusValue == null)
@@ -144,7 +144,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
                 foreach (var item in
                          localDataStore.GetDataStore<DtaFRTItm>().Frtitm.Sections)
                 {
-                    if (item.StrainSkbt == eStrainIsHcTrain.Normal.EnumToString() &&
+                    if (item.StrainSkbt == eStrainIsHcTrain.HcTrain.EnumToString() &&
                         item.Facilities[0].SeShubetu != eFacilityType.FreeSeat.EnumToString())
                     {
                         if (hrnMinusValue == null)
@@ -177,7 +177,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
                 foreach (var item in
                          localDataStore.GetDataStore<DtaFOBItm>().Fobitm.Sections)
                 {
-                    if (item.StrainSkbt == eStrainIsHcTrain.Normal.EnumToString() &&
+                    if (item.StrainSkbt == eStrainIsHcTrain.HcTrain.EnumToString() &&
                         item.Facilities[0].SeShubetu != eFacilityType.FreeSeat.EnumToString())
                     {
                         if (hrnMinusValue == null)

@@ -24,7 +24,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
         public async Task FacilitySelected(WakuInfo arg,EquipmentCommodityPageEntity _entScreenData)
         {
             IEnumerable<RouteInformationAreaEntity> filteredList;
-            filteredList = _entScreenData.RouteInformationAreaInfo.Where(x => x.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.TrainRosen));
+            filteredList = _entScreenData.RouteInformationAreaInfo.Where(x => x.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.HcTrain));
             // Only when there are exactly three train routes and all of them are latched are the
             // discount icons reset to the disabled calculate state.
             if (filteredList.Count() == 3 && filteredList.Count(item => !item.LatchFlag) == 0)
@@ -195,7 +195,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
                 {
                     // Only other selected train routes count: the route being changed is excluded,
                     // so re-choosing on the same route never conflicts with itself.
-                    IEnumerable<RouteInformationAreaEntity> filteredList = EntScreenData.RouteInformationAreaInfo.Where(item => item.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.TrainRosen) && item.RosenNo != arg.RosenNo && item.RosenIsSelected);
+                    IEnumerable<RouteInformationAreaEntity> filteredList = EntScreenData.RouteInformationAreaInfo.Where(item => item.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.HcTrain) && item.RosenNo != arg.RosenNo && item.RosenIsSelected);
                     // With no other route selected, the stored kind is reset to this choice's
                     // kind, or cleared when this choice is neither discount nor comfort seat, so a
                     // stale kind from a deselected route stops blocking.
@@ -321,7 +321,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
             {
                 // Same rule as ChoiceTestTwo, but the route being checked comes from rosenEntity,
                 // and the kind comes from the vacant-seat row instead of a facility slot.
-                IEnumerable<RouteInformationAreaEntity> filteredList = EntScreenData.RouteInformationAreaInfo.Where(item => item.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.TrainRosen) && item.RosenNo != rosenEntity.RosenNo && item.RosenIsSelected);
+                IEnumerable<RouteInformationAreaEntity> filteredList = EntScreenData.RouteInformationAreaInfo.Where(item => item.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.HcTrain) && item.RosenNo != rosenEntity.RosenNo && item.RosenIsSelected);
                 if (filteredList.Count() == 0)
                 {
                     // 割引快適選択されていない場合

@@ -102,7 +102,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             // 機器の経路選択情報
             var datas = entity.RouteInformationAreaInfo;
             // ラッチエリアのみ
-            var latchList = datas.Where(x => x.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.Train)).ToList();
+            var latchList = datas.Where(x => x.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.HcTrain)).ToList();
             // 選択済フラグ
             var isRosenAllSelected = latchList.Where(rosenArea => rosenArea.RosenIsSelected).Count() == latchList.Count();
             // 希望申込ボタン
@@ -408,7 +408,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             int Count2 = 0;
             // The loop returns as soon as any latch section is unselected, so nothing is redrawn
             // until all latch sections are chosen.
-            var latchList = aEntity.RouteInformationAreaInfo.Where(x => x.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.Train));
+            var latchList = aEntity.RouteInformationAreaInfo.Where(x => x.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.HcTrain));
             foreach (var item in latchList)
             {
                 if (item.LatchFlag)
@@ -518,7 +518,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         /// <param name="screenData"></param>
         private void setBottomArea(EquipmentCommodityPageEntity screenData)
         {
-            var latchList = screenData.RouteInformationAreaInfo.Where(x => x.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.Train));
+            var latchList = screenData.RouteInformationAreaInfo.Where(x => x.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.HcTrain));
             // 0:総額 1:利用ポイント 2:予定付与ポイント
             var result = CalculateTotalWaribikiPrice(latchList.ToList());
             // The used-point totals are reset before they are recalculated, so a value from an

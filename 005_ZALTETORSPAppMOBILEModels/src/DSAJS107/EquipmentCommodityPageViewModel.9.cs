@@ -113,7 +113,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
     {
         // Only standard-seat routes take part. The check stops at the first route that needs a
         // discount area but cannot build one.
-        var pageEntity = entity.RouteInformationAreaInfo.Where(x => x.StrainSkbt == eStrainIsHcTrain.StandardSeat.EnumToString());
+        var pageEntity = entity.RouteInformationAreaInfo.Where(x => x.StrainSkbt == eStrainIsHcTrain.HcTrain.EnumToString());
         foreach (var rs in pageEntity)
         {
             // CreateWaribikiArea is called only when DiscountAreaFlag is set, because the &&
@@ -203,8 +203,8 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 
                     // Totals and buttons turn on only when every standard-seat route is selected.
                     // For example, with 2 of 3 selected they stay hidden.
-                    if (entity.RouteInformationAreaInfo.Where(x => x.RosenIsSelected && x.StrainSkbt == eStrainIsHcTrain.StandardSeat.EnumToString()).Count()
-                        == entity.RouteInformationAreaInfo.Where(x => x.StrainSkbt == eStrainIsHcTrain.StandardSeat.EnumToString()).Count())
+                    if (entity.RouteInformationAreaInfo.Where(x => x.RosenIsSelected && x.StrainSkbt == eStrainIsHcTrain.HcTrain.EnumToString()).Count()
+                        == entity.RouteInformationAreaInfo.Where(x => x.StrainSkbt == eStrainIsHcTrain.HcTrain.EnumToString()).Count())
                     {
                         entity.IsVisiableGridAmountAndPointScheduled = true;
 
@@ -272,7 +272,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
         // Frame totals are added on top of the discount totals only when at least one unlatched
         // standard-seat route exists.
         bool isNormalSeat = rosenArea.Where(item => (item.LatchFlag == false)
-        && item.StrainSkbt == eStrainIsHcTrain.StandardSeat.EnumToString()).Count() != 0;
+        && item.StrainSkbt == eStrainIsHcTrain.HcTrain.EnumToString()).Count() != 0;
 
         // The tuple holds price, used points and earned points, in that order.
         var receiveData = CalculateWaribikiAreaTotalPrice(rosenArea);
@@ -323,10 +323,10 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
     {
         #region get routeEntity
         var entityJ = aEntity.RouteInformationAreaInfo.Where(item => item.RosenNo == rosenArea.RosenNo - 1
-        && item.StrainSkbt == eStrainIsHcTrain.StandardSeat.EnumToString()).FirstOrDefault();
+        && item.StrainSkbt == eStrainIsHcTrain.HcTrain.EnumToString()).FirstOrDefault();
 
         var entityK = aEntity.RouteInformationAreaInfo.Where(item => item.RosenNo == rosenArea.RosenNo
-        && item.StrainSkbt == eStrainIsHcTrain.StandardSeat.EnumToString()).FirstOrDefault();
+        && item.StrainSkbt == eStrainIsHcTrain.HcTrain.EnumToString()).FirstOrDefault();
 
         string shubetuFirst = GetWakuCollection(entityJ);
         string shubetuSecond = GetWakuCollection(entityK);

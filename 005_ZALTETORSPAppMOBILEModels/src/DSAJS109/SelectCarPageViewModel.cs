@@ -1,4 +1,4 @@
-using System;
+﻿using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Threading.Tasks;
@@ -981,7 +981,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS109
                 {
                     // Only the first entry of the chosen class is used. It replaces STMapList,
                     // which later feeds the selection saved to DtaIQStmp and the operation log.
-                    var stMapList = item.STMapLists.Where(i => i.GoshaSkbt == condition).FirstOrDefault();
+                    var stMapList = item.STMapLists.Where(i => string.IsNullOrEmpty(condition) ? string.IsNullOrEmpty(i.GoshaSkbt) : i.GoshaSkbt == condition).FirstOrDefault();
                     if (stMapList != null)
                     {
                         item.STMapList = stMapList;
@@ -989,7 +989,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS109
 
                         // Cars with equipment type "9" or no equipment type never become
                         // selectable under any filter.
-                        if (item.STMapList != null && item.STMapList.GoshaSkbt == condition && item.STMapList.SetsubiSbt != FACILITY_9 && !string.IsNullOrEmpty(item.STMapList.SetsubiSbt))
+                        if (item.STMapList != null && item.STMapList.SetsubiSbt != FACILITY_9 && !string.IsNullOrEmpty(item.STMapList.SetsubiSbt))
                         {
                             // Free-seat status "1" or "2" makes the car both visible and tappable.
                             // Status "3" only shows the icon, and any other status leaves the car
@@ -1316,8 +1316,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS109
             operationLog.Param06 = dataStatus.RoundTripKbn;
             operationLog.Param07 = data.TrainName;
             // Only the digits of the car label are logged. For example, a label reading 増3号車 logs
-            // "3".
-            operationLog.Param08 = Regex.Replace(data.CarNumText, @"[^0-9]", "");
+            // "3". A car whose Zohyoji is neither "0" nor "1" has no label, and logs "".
+            operationLog.Param08 = Regex.Replace(data.CarNumText ?? string.Empty, @"[^0-9]", "");
             dtcIfdata.OperationLog = operationLog;
 
             localDataStore.SetDataStore(dtcIfdata);

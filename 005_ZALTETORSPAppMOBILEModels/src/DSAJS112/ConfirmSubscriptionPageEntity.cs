@@ -12,7 +12,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
         private ObservableCollection<PaymentWayEntity> _paymentWayList;
         private int _selectedHopeTabNo;
         private string _topCautionText;
-        private bool _isEnabledConfirmButton;
+        private bool _isEnabledConfirmButton = true; // 確定ボタンは押せる状態で始まる（押下中だけ VM が不活性にする）
 
         /// <summary>
         /// 「この内容で確定する」ボタンの活性を設定する

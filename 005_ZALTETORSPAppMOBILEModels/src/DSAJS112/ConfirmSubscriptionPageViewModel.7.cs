@@ -45,7 +45,11 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
                 // 画面の選択クレジットカード情報
                 selectedPaymentWayEntity = EntScreenData.PaymentWayList?.FirstOrDefault(x => x.IsChecked);
                 // 決済結果.受付番号 = 早期押さえ済み状況取得データ.受付番号関連情報[0].受付番号
-                receipt.UkeNo = dtaSokiRsRst.UketsukeBangoKanrenInfoArray![0].UkeNo!;
+                // (g10) 早期押さえのない新規申込（通常入場など、AI-401 で予約）は早期押さえ済み取得データを持たないため、
+                // 乗車変更（"2"/"2"）と同じく R列車Load情報.受付番号関連情報[0] の受付番号を使う
+                receipt.UkeNo = dtaSokiRsRst?.UketsukeBangoKanrenInfoArray?.Length > 0
+                    ? dtaSokiRsRst.UketsukeBangoKanrenInfoArray[0].UkeNo!
+                    : localDataStore.GetDataStore<DtaRLInfo>()?.ReceiptInfo?.FirstOrDefault()?.ReceiptNumber;
                 // 支払情報.追加情報.カード番号 = 画面で選択したカード番号
                 dtaPYDtil.AdditionalInfo!.CardCnt = selectedPaymentWayEntity?.CreditNo;
 
@@ -517,7 +521,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
         // The business date comes from the app settings, not the device clock.
         dtaScrStt.TemporaryReservationTableTime = Functions.GetBusinessDate(localDataStore.GetDataStore<AppSettings>());
         // Logged so the stored time can be traced.
-        ConsoleLog.WriteLine("dtaScrStt.TemporaryReservationTableTime : " + dtaScrStt.TemporaryReservationTableTime);
+        System.Console.Error.WriteLine(/*g10dbg*/"dtaScrStt.TemporaryReservationTableTime : " + dtaScrStt.TemporaryReservationTableTime);
         // The new time is only visible to other screens after this save.
         localDataStore.SetDataStore(dtaScrStt);
     }
@@ -532,7 +536,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
         // An empty string, not null, marks the time as cleared.
         dtaScrStt.TemporaryReservationTableTime = string.Empty;
         // Logged so the cleared time can be traced.
-        ConsoleLog.WriteLine("ClearDtaScrSttTemporaryReservationTableTime : " + dtaScrStt.TemporaryReservationTableTime);
+        System.Console.Error.WriteLine(/*g10dbg*/"ClearDtaScrSttTemporaryReservationTableTime : " + dtaScrStt.TemporaryReservationTableTime);
         // The cleared time is only visible to other screens after this save.
         localDataStore.SetDataStore(dtaScrStt);
     }

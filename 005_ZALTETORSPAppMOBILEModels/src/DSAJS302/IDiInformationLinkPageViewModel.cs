@@ -115,7 +115,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS302
         private const int SUICA_ID_ITEM_COUNT = 6;
 
         /// <summary>ひもづけ結果：正常</summary>
-        private const string ATTACH_STATUS_OK = "0";
+        private const string ATTACH_STATUS_OK = "1";
 
         #endregion
 

@@ -1,5 +1,6 @@
 using System.Collections.ObjectModel;
 using System.Windows.Input;
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Notice;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
 using ZALTETOR.SPApp.MOBILE.Common.Log;
@@ -279,7 +280,7 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS006
                 list.Add(new NotificationPageEntity.PushNoticeTabEntity
                 {
                     Unread = notice.ReadFlg == READ_FLG_UNREAD,
-                    NoticeDate = notice.LastUpdateTime,
+                    NoticeDate = string.IsNullOrEmpty(notice.LastUpdateTime) ? string.Empty : notice.LastUpdateTime.StringToDateTime().ToString("yyyy/MM/dd HH:mm"),
                     NoticeContent = message.Length > READ_MORE_LENGTH ? message.Substring(0, READ_MORE_LENGTH) + "…" : message,
                     NoticeContentReadMore = message,
                     IsVisibleReadMore = message.Length > READ_MORE_LENGTH,

@@ -351,10 +351,10 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102
             operationLog.Param06 = scrStt.RoundTripKbn;
 
             // 経路名
-            if (scrStt.OperationMode != EnumProccessor.EnumToString(eOperationMode.Ticketless))
+            if (scrStt.OperationMode != EnumProccessor.EnumToString(eOperationMode.Ticketless) && !_bindingEntity.RouteSelectedIndex.Equals(-1))
             {
-                // RouteSelectedIndex is used unchecked, so outside Ticketless mode a route must be
-                // selected or indexing throws.
+                // Only a selected route has a name; the station-based search (no route list) logs
+                // an empty route name, like the station checks below.
                 operationLog.Param07 = _bindingEntity.RouteItem[_bindingEntity.RouteSelectedIndex].RouteName;
             }
             else
