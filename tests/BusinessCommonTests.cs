@@ -204,4 +204,13 @@ public class BusinessCommonTests
         Assert.Equal(eOperationMode.RideChange, EnumProccessor.GetEnumType<eOperationMode>("5"));
         Assert.Equal(eOperationMode.Top, EnumProccessor.GetEnumType<eOperationMode>(null));
     }
+
+    [Fact]
+    public void CommentTextsComeFromTheShippedFileAndAnUnknownCodeIsEmpty()
+    {
+        var comments = new CommentSetting();
+        Assert.Equal("ログアウトしますか？", comments.GetCommentStore("018042"));
+        // DSAJS105 falls back to 018999 when a route comment's own code ("0189" + comment) has no text.
+        Assert.Equal(string.Empty, comments.GetCommentStore("018905"));
+    }
 }

@@ -1,17 +1,14 @@
 using Mopups.Services;
 using PhoneHost;
 using Xunit;
-using Xunit.Abstractions;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.Main;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
-using ZALTETOR.SPApp.MOBILE.Common.WebCommunication.Controller;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS105;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS108;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS112;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS113;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using Path = System.IO.Path;
 
@@ -25,13 +22,6 @@ public class ScreensBookingTests : IDisposable
     private static readonly TimeSpan Wait = TimeSpan.FromSeconds(60);
     private readonly Phone _phone = new Phone(Path.Combine(Path.GetTempPath(), "booking-" + Guid.NewGuid()));
     private readonly string _root = ApiServer.ApiHost.Start(0);
-    private readonly ITestOutputHelper _out;
-
-    public ScreensBookingTests(ITestOutputHelper aOut)
-    {
-        _out = aOut;
-    }
-
     public void Dispose()
     {
         MopupService.Instance.PopAllAsync();
@@ -49,16 +39,6 @@ public class ScreensBookingTests : IDisposable
         Assert.Null(_phone.Do("tap いいえ"));
         Assert.True(_phone.WaitFor(() => _phone.App.MainPage is NavigationPage { RootPage: ZALTETOR.SPApp.MOBILE.Main.Views.MainPage }, Wait));
         return (App)_phone.App;
-    }
-
-    private void Step(string aCommand)
-    {
-        _phone.Settle();
-        _out.WriteLine("> " + aCommand);
-        string answer = _phone.Do(aCommand);
-        _phone.Settle();
-        _out.WriteLine(answer ?? "");
-        _out.WriteLine(_phone.Look().Text);
     }
 
     /// <summary>
@@ -80,7 +60,7 @@ public class ScreensBookingTests : IDisposable
         screen.BusinessKbn = "1";
         screen.ReservationKbn = "0";
         screen.OperationMode = "1";
-        // screen.RoundTripKbn = "1"; (see NEED g09)
+        screen.RoundTripKbn = "1";
         screen.TransitionParent = "DSAJS102";
         _phone.Ui.Invoke(() => aApp.NavigationService.NavigateModalViewAsync<RouteSearchResultPageViewModel>());
         Assert.True(_phone.WaitFor(() => Top.BindingContext is RouteSearchResultPageViewModel { EntityResultData.EntityPaths.Count: > 0 }, Wait));
@@ -99,12 +79,12 @@ public class ScreensBookingTests : IDisposable
         return _phone.Ui.Invoke(() => _phone.Look().Find(aKey)?.Element is VisualElement { IsEnabled: true });
     }
 
-    /// <summary>DSAJS107: the first product frame that can be chosen, chosen as a finger does (WakuCommand).</summary>
+    /// <summary>DSAJS107: taps the first product frame (its price) that can be chosen.</summary>
     private void ChooseFirstProduct(EquipmentCommodityPageViewModel aVm)
     {
-        var waku = FirstWaku(aVm);
-        Assert.NotNull(waku);
-        _phone.Ui.Invoke(() => aVm.WakuCommand.Execute(waku));
+        int number = _phone.Ui.Invoke(() => _phone.Look().Targets
+            .First(t => t.Element is Button { IsEnabled: true, BindingContext: RouteInformationAreaEntity.FacilityInfo.WakuInfo }).Number);
+        Assert.Null(_phone.Do("tap " + number));
         Assert.True(_phone.WaitFor(() => CanTap("btnSeatSelection"), Wait));
     }
 
@@ -129,7 +109,8 @@ public class ScreensBookingTests : IDisposable
         Assert.Equal(aCount, seats.Count);
         foreach (var seki in seats)
         {
-            _phone.Ui.Invoke(() => aMap.BtnSeatCommand.Execute(seki));
+            // The seat's button shows its number and letter, e.g. 「1A」.
+            Assert.Null(_phone.Do("tap " + seki.strSeatText));
             _phone.Settle(300);
         }
         return seats.Select(x => x.strSeatText).ToList();
@@ -176,6 +157,10 @@ public class ScreensBookingTests : IDisposable
         Assert.Contains("東京", shown);
         Assert.Contains("仙台", shown);
         Assert.Contains("大人2名", shown);
+        // The chosen train with its seat kinds and their prices (AI-301).
+        Assert.Contains("はやぶさ", shown);
+        Assert.Contains("指定席", shown);
+        Assert.Matches(@"[0-9,]+円", shown);
         // Nothing chosen yet: no total, and the seat selection cannot be opened.
         Assert.DoesNotContain("合計", shown);
         Assert.False(CanTap("btnSeatSelection"));
@@ -200,12 +185,14 @@ public class ScreensBookingTests : IDisposable
         var seats = SeatsOf(map);
         Assert.Contains(seats, x => x.strSeki == "1");
         Assert.Contains(seats, x => x.strSeki == "2");
+        Assert.False(CanTap(seats.First(x => x.strSeki == "1").strSeatText));
+        Assert.True(CanTap(seats.First(x => x.strSeki == "2").strSeatText));
         Assert.False(CanTap("btnNextOrDecision"));
 
         ChooseVacantSeats(map, 2);
         // Two passengers, two seats: a third one is not taken.
         var third = SeatsOf(map).First(x => x.strSeki == "2" && !x.IsSelected);
-        _phone.Ui.Invoke(() => map.BtnSeatCommand.Execute(third));
+        Assert.Null(_phone.Do("tap " + third.strSeatText));
         _phone.Settle(300);
         Assert.False(third.IsSelected);
         Assert.Equal(2, SeatsOf(map).Count(x => x.IsSelected));
@@ -227,7 +214,7 @@ public class ScreensBookingTests : IDisposable
         foreach (string seat in seats)
         {
             // "1A" is shown as 「1番」「A席」.
-            Assert.Matches($"{seat[..^1]}番\s+{seat[^1]}席", shown);
+            Assert.Matches($"{seat[..^1]}番\\s+{seat[^1]}席", shown);
         }
         Assert.Contains("合計", shown);
         Assert.True(CanTap("この内容で確定する"));
@@ -282,18 +269,4 @@ public class ScreensBookingTests : IDisposable
     }
 
     #endregion
-
-    /// <summary>The first frame (seat kind and product) that can be chosen on DSAJS107.</summary>
-    private static RouteInformationAreaEntity.FacilityInfo.WakuInfo FirstWaku(EquipmentCommodityPageViewModel aVm)
-    {
-        var area = aVm.EntScreenData.RouteInformationAreaInfo.First(x => x.RozaFacility != null || x.HazaFacility != null);
-        foreach (var facility in new[] { area.RozaFacility, area.HazaFacility, area.AzaFacility, area.FreeFacility })
-        {
-            if (facility == null) continue;
-            var wakus = new[] { facility.WakuForHorizontal, facility.Waku1, facility.Waku2, facility.Waku3, facility.Waku4, facility.Waku5, facility.Waku6, facility.Waku7 };
-            var waku = wakus.FirstOrDefault(w => w != null && w.WakuIsEnabled);
-            if (waku != null) return waku;
-        }
-        return null;
-    }
 }

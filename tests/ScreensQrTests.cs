@@ -180,7 +180,7 @@ public class ScreensQrTests : IDisposable
         var frame = route.HazaFacility.Waku1;
         Assert.NotNull(frame.WakuCommand);
         Assert.EndsWith("円", frame.TextForFeeLable);
-        _phone.Ui.Invoke(() => frame.WakuCommand.Execute(frame));
+        Tap(_phone.Ui.Invoke(() => Screen.Read(_phone.App).Targets.First(t => (t.Element as BindableObject)?.BindingContext == frame).Number.ToString()));
         Assert.True(_phone.WaitFor(() => frame.IsSelected, TimeSpan.FromSeconds(10)));
         // The discount notice of the QR product (ご注意事項) is confirmed, then the button to go on is shown.
         if (DialogOffers("OK", 3))

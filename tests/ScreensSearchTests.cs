@@ -298,7 +298,8 @@ public class ScreensSearchTests : IDisposable
         ApiServer.ApiHost.Log = line => { lock (received) received.Add(line); };
         try
         {
-            var picked = vm.EntityResultData.EntityPaths.First(path => path.IsVisiableTicket);
+            // The button sits in the card's route area, which a guidance message replaces.
+            var picked = vm.EntityResultData.EntityPaths.First(path => path.IsVisiableRouteInformationArea && path.IsVisiableTicket);
             vm.TicketCommand.Execute(picked);
             await WaitUntilAsync(() => { lock (received) return received.Any(l => l.Contains("AI-301")); });
             Assert.Equal(picked.Sections[0].StrainTrainNumber, phone.Store.GetDataStore<DtaTRList>().Sections[0].TrainNo.ToString());
@@ -472,23 +473,36 @@ public class ScreensSearchTests : IDisposable
     public async Task SeatTypeChoiceOffersOnePassengerTheSeatOptionsOfTheTrain()
     {
         var phone = StartPhone();
-        // As DSAJS107 leaves it for an early reservation: one adult, はやぶさ100 東京→仙台 tomorrow, reserved seats.
-        phone.Db.SetDataTable(new List<Lastsearchcond> { new Lastsearchcond { Opmode = "1", Adultcnt = "1", Childcnt = "0" } });
+        // As DSAJS105 and DSAJS107 leave it for an advance application (事前申込, ReservationKbn 1):
+        // one adult, はやぶさ100 東京→仙台 tomorrow, reserved seats.
+        var last = new Lastsearchcond();
+        foreach (var column in typeof(Lastsearchcond).GetProperties().Where(p => p.PropertyType == typeof(string)))
+        {
+            column.SetValue(last, "");
+        }
+        (last.Opmode, last.Adultcnt, last.Childcnt) = ("1", "1", "0");
+        phone.Db.SetDataTable(new List<Lastsearchcond> { last });
         var screen = phone.Store.GetDataStore<DtaScrStt>();
         screen.OperationMode = "1";
-        screen.ReservationKbn = "3";
+        screen.ReservationKbn = "1";
         screen.RoundTripKbn = "1";
         screen.OrderHope = "1";
         screen.TransitionParent = "DSAJS107";
         phone.Store.GetDataStore<DtaFOBTlt>().Fobtlt = new DtaTRList { Adult = 1, Child = 0 };
+        string ride = DateTime.Today.AddDays(1).ToString("yyyyMMdd");
+        phone.Store.GetDataStore<DtaOBCond>().Obcond = new DtaPHCond { JEkiMei = "東京", KEkiMei = "仙台", JEkiCd = "1001", KEkiCd = "1007" };
+        phone.Store.GetDataStore<DtaOBRslt>().Obrslt = new DtaPHRslt();
         phone.Store.GetDataStore<DtaFOBItm>().Fobitm = new DtaItems
         {
+            DateTimeOfUse = ride + "0600",
+            DateTimeOfArrival = ride + "0731",
+            ExTickets = new[] { new ItemsExTicket() },
             Sections = new[]
             {
                 new ItemsSection
                 {
                     JEkkiCd = "1001", KEkiCd = "1007", Joge = "1", TrainName = "はやぶさ", TrainNo = 100,
-                    DateTimeOfUse = DateTime.Today.AddDays(1).ToString("yyyyMMdd") + "0600",
+                    DateTimeOfUse = ride + "0600", DateTimeOfArrival = ride + "0731",
                     Facilities = new[] { new ItemsFacility { SeShubetu = "3" } },
                 },
             },
@@ -502,6 +516,14 @@ public class ScreensSearchTests : IDisposable
         Assert.True(area.LeaveItButtonIsVisible && area.LeaveItButtonIsSelected);
         Assert.True(area.WindowSideButtonIsVisible && area.PassageSideButtonIsVisible);
         Assert.False(area.LimitedAdjacentButtonIsVisible);
+
+        // 「申込内容を確認する」 writes the seat request of the booking (DtaRSRute) for the confirmation (DSAJS112;
+        // that screen is not in this test's phone, so the app stops at opening it).
+        await TapAsync(vm, SeatTypeSelectionPageViewModel.EVENT_PARAMETER_BTN_CONFIRM);
+        await WaitUntilAsync(() => screen.TransitionParent == "DSAJS110");
+        var request = phone.Store.GetDataStore<DtaRSRute>();
+        Assert.Equal(1, request.NumOfPassengers.AdultCnt);
+        Assert.Equal(("1001", "1007"), (request.RouteInfos.Single().departEkiCd, request.RouteInfos.Single().ArrivalEkiCd));
     }
 
     #endregion

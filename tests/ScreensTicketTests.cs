@@ -21,7 +21,6 @@ using ZALTETOR.SPApp.MOBILE.Models.DSAJS302;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS402;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS403;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS501;
-using ZALTETOR.SPApp.MOBILE.Models.DSAJS611;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS502;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS202;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS301;
@@ -29,7 +28,6 @@ using ZALTETOR.SPApp.MOBILE.Views.DSAJS302;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS402;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS403;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS501;
-using ZALTETOR.SPApp.MOBILE.Views.DSAJS611;
 using ZALTETOR.SPApp.MOBILE.Views.DSAJS502;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
@@ -46,8 +44,6 @@ public class ScreensTicketTests : IDisposable
 {
     private static readonly HttpClient http = new HttpClient();
     private readonly string _root = ApiServer.ApiHost.Start(0);
-    static StringWriter DEBUGERR = new StringWriter();
-    public ScreensTicketTests() { Console.SetError(DEBUGERR); ApiServer.ApiHost.Log = l => { lock (DEBUGLOG) DEBUGLOG.Add(l.Length > 120 ? l.Substring(0, 120) : l); }; }
     private readonly List<Phone> _phones = new List<Phone>();
 
     public void Dispose()
@@ -77,7 +73,6 @@ public class ScreensTicketTests : IDisposable
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS302", PageName = typeof(IDiInformationLinkPage), ViewModelName = typeof(IDiInformationLinkPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS402", PageName = typeof(FavoriteDetailPage), ViewModelName = typeof(FavoriteDetailPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS403", PageName = typeof(FavoriteConditionEditPage), ViewModelName = typeof(FavoriteConditionEditPageViewModel) });
-            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS611", PageName = typeof(ShowQRTicketPage), ViewModelName = typeof(ShowQRTicketPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS501", PageName = typeof(ReceiptAddressInputPage), ViewModelName = typeof(ReceiptAddressInputPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS502", PageName = typeof(ReceiptIssuePage), ViewModelName = typeof(ReceiptIssuePageViewModel) });
             Navigation = new NavigationService(locator);
@@ -141,19 +136,6 @@ public class ScreensTicketTests : IDisposable
             return vm;
         }
 
-        /// <summary>
-        /// Opens the screen of TViewModel as a screen that replaces the current one does, and waits until it shows.
-        /// </summary>
-        public async Task<TViewModel> OpenInsteadAsync<TViewModel>(Func<TViewModel, bool> aShown) where TViewModel : ViewModelBase
-        {
-            ((IApplication)Application.Current).CreateWindow(null);
-            // The screen it replaces.
-            await ((NavigationPage)Application.Current.MainPage).PushAsync(new ContentPageBase());
-            await Navigation.NavigateChangeModalViewAsync<TViewModel>();
-            await WaitUntilAsync(() => Top is TViewModel vm && aShown(vm));
-            return (TViewModel)Top;
-        }
-
         /// <summary>The view model of the page on top.</summary>
         public object Top => ((NavigationPage)Application.Current.MainPage).CurrentPage.BindingContext;
 
@@ -183,13 +165,7 @@ public class ScreensTicketTests : IDisposable
         {
             await Task.Delay(50);
         }
-        Assert.True(aCondition(), DEBUGSTATE());
-    }
-    static List<string> DEBUGLOG = new List<string>();
-    static string DEBUGSTATE()
-    {
-        var popups = Mopups.Services.MopupService.Instance.PopupStack.Select(p => p.GetType().Name + ":" + string.Join("|", p.GetVisualTreeDescendants().OfType<Label>().Select(l => l.Text)));
-        lock (DEBUGLOG) return "API: " + string.Join(", ", DEBUGLOG) + " POPUPS: " + string.Join(" / ", popups) + " ERR: " + DEBUGERR.ToString();
+        Assert.True(aCondition());
     }
 
     #region 予約（前もって取ったもの）
@@ -199,7 +175,7 @@ public class ScreensTicketTests : IDisposable
     /// <summary>
     /// A paid booking of one adult 東京→仙台 tomorrow, made before the test (the booking screens' job).
     /// </summary>
-    private string Book(string aHhmm, bool aQr = false)
+    private string Book(string aHhmm)
     {
         var path = Read<DtaPHRslt>(Call("AI-202", new DtaPHCond
         {
@@ -234,7 +210,7 @@ public class ScreensTicketTests : IDisposable
                 },
             },
         }));
-        Assert.Equal("0", Call(aQr ? "WEB-002_Q" : "WEB-002", receipt, new DtaPYDtil { AdditionalInfo = new AdditionalInfo { CardCnt = "1" } }).Ans);
+        Assert.Equal("0", Call("WEB-002", receipt, new DtaPYDtil { AdditionalInfo = new AdditionalInfo { CardCnt = "1" } }).Ans);
         return receipt.ReceiptInfo[0].PnrReference;
     }
 
@@ -452,34 +428,6 @@ public class ScreensTicketTests : IDisposable
         await WaitUntilAsync(() => Mopups.Services.MopupService.Instance.PopupStack.Any());
         ((IButtonController)Mopups.Services.MopupService.Instance.PopupStack.Last().FindByName<Button>("OkButton")).SendClicked();
         await WaitUntilAsync(() => Favorites().Single(f => f.Id == id).FavoriteName == "出張");
-    }
-
-    #endregion
-
-    #region DSAJS611 乗車券QR表示
-
-    [Fact]
-    public async Task TheQRTicketOfABookingIsShownAsTheQRCodeOfItsData()
-    {
-        var phone = StartPhone();
-        string pnr = Book("1400", aQr: true);
-
-        // What Home (DSAJS005) sets when its QR button is tapped.
-        var screen = phone.Store.GetDataStore<DtaScrStt>();
-        screen.OperationMode = "0";
-        screen.TransitionParent = "DSAJS005";
-        screen.SyosaiSeniId = "DSAJS005";
-        phone.Store.SetDataStore(new DtaRLInfo { ReceiptInfo = new[] { new ReceiptInfo { PnrReference = pnr } } });
-        var vm = await phone.OpenInsteadAsync<ShowQRTicketPageViewModel>(v => v.PageIsVisible && !string.IsNullOrEmpty(v.EntScreenData?.DispReservationtInfo?.QrCode));
-
-        // The QR code the page draws reads back as the ticket's qrData (AI-428).
-        string qrData = vm.EntScreenData.DispReservationtInfo.QrCode;
-        Assert.Contains(Read<DtaQrTicketInfo>(Call("AI-428", new DtaRLInfo { ReceiptInfo = new[] { new ReceiptInfo { PnrReference = pnr } } })).QrTicketInfo, q => q.QrData == qrData);
-        using var bitmap = SkiaSharp.SKBitmap.Decode(ZALTETOR.SPApp.MOBILE.Views.DSAJS611.DataTemplate.TrainTicketTemplate.QrCodeImageConverter.ToPng(qrData));
-        byte[] luminance = bitmap.Pixels.Select(p => p.Red).ToArray();
-        var read = new ZXing.QrCode.QRCodeReader().decode(new ZXing.BinaryBitmap(new ZXing.Common.HybridBinarizer(
-            new ZXing.RGBLuminanceSource(luminance, bitmap.Width, bitmap.Height, ZXing.RGBLuminanceSource.BitmapFormat.Gray8))));
-        Assert.Equal(qrData, read.Text);
     }
 
     #endregion

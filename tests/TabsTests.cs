@@ -170,10 +170,11 @@ public class TabsTests : IClassFixture<TabsServer>, IDisposable
     }
 
     [Fact]
-    public void MenuButtonOpensTheMainMenuAndItsLicencePanel()
+    public void MenuButtonOpensTheMainMenuItsLicenceAndLogsOutBackToTheSplash()
     {
         StartToTabs();
-        Assert.True(_phone.WaitFor(() => _phone.Look().Targets.Any(t => t.Parameter == "MenuButton"), Wait));
+        var home = Tab<HomePageViewModel>(0);
+        Assert.True(_phone.WaitFor(() => _phone.Look().Targets.Any(t => t.Parameter == "MenuButton"), Wait), _phone.Look().Text);
 
         Assert.Equal((string)null, _phone.Do("tap MenuButton"));
         Assert.True(_phone.WaitFor(() => _phone.Look().Top is MainMenuPage, Wait));
@@ -181,9 +182,17 @@ public class TabsTests : IClassFixture<TabsServer>, IDisposable
         Assert.Equal((string)null, _phone.Do("tap btnlicense"));
         Assert.True(menu.VisibleLicense);
         Assert.Contains("MIT License", menu.BindingEntity.licensetext);
-
         Assert.Equal((string)null, _phone.Do("tap btnBackPage"));
         Assert.True(menu.visibleMenu);
+
+        // Logout (AI-005/AI-152, the member ID sign-out) ends in the splash, which builds the tabs anew.
+        Assert.Equal((string)null, _phone.Do("tap btnLogOut"));
+        Assert.True(_phone.WaitFor(() => _phone.Look().Find("はい") != null, Wait));
+        Assert.Equal((string)null, _phone.Do("tap はい"));
+        Assert.True(_phone.WaitFor(() => _phone.Look().Text.Contains("ログアウトしました"), Wait), _phone.Look().Text);
+        Assert.Equal((string)null, _phone.Do("tap OK"));
+        Assert.True(_phone.WaitFor(() => Tab<HomePageViewModel>(0) is { } again && again != home
+            && _phone.App.MainPage is NavigationPage { RootPage: ZALTETOR.SPApp.MOBILE.Main.Views.MainPage }, Wait), _phone.Look().Text);
     }
 
     // ---- the rules the tabs rest on ----
@@ -202,5 +211,25 @@ public class TabsTests : IClassFixture<TabsServer>, IDisposable
 
         // The refund (KippuKbn bit 0) and the prior purchase (UkeJt 01) are dropped; the rest is in use-date order.
         Assert.Equal(new[] { "4", "3" }, edit.GetReservationsList(false).Select(r => r.YoyakuNo));
+    }
+
+    [Fact]
+    public void HomeShowsTheFirstReservationThatIsNeitherRefundedNorAnUnfinishedApplication()
+    {
+        var store = new ZALTETOR.SPApp.MOBILE.Common.DataStore.LocalDataStore();
+        var home = new HomePageViewModel(null) { localDataStore = store };
+        Reservation Make(int kippuKbn, string ukeJt) => new Reservation { KippuKbn = kippuKbn, UkeJt = ukeJt };
+
+        store.SetDataStore(new ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaNAHtry { Reservations = Array.Empty<Reservation>() });
+        Assert.Equal(-1, home.ExclusionSetReservationHistoryInformation());          // none: "ご予約はありません"
+
+        // A refund (KippuKbn bit 0) and applications in state 01/02 are marked deleted and skipped.
+        var reservations = new[] { Make(1, ""), Make(0, "02"), Make(0, "01"), Make(0, "03") };
+        store.SetDataStore(new ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaNAHtry { Reservations = reservations });
+        Assert.Equal(3, home.ExclusionSetReservationHistoryInformation());
+        Assert.Equal(new bool?[] { true, true, true, null }, reservations.Select(r => r.DelFlg));
+
+        store.SetDataStore(new ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaNAHtry { Reservations = new[] { Make(1, "") } });
+        Assert.Equal(-2, home.ExclusionSetReservationHistoryInformation());          // nothing left to show
     }
 }

@@ -246,7 +246,7 @@ namespace ApiServer
                             RosenNoS = i + 1,
                             RosenNoE = i + 1,
                             TrainSbt = TrainKbn(data.LineOf(l.Train)),
-                            ZoHyoji = l.Car.ToString(),
+                            ZoHyoji = NORMAL_CAR,
                             Train = new RSRsltTrain { Joge = l.Train.Joge, TrainName = l.Train.Name, TrainNo = l.Train.No.ToString() },
                             Facility = new RSRsltFacility { SetsubiSbt = l.Facility, Kinkitu = "1", GoshaSkbt = "", KosituFutai = "" },
                             GsNo = l.Car,
@@ -728,6 +728,10 @@ namespace ApiServer
         private static DateTime? YearMonth(string text) =>
             text != null && text.Length == 6 && DateTime.TryParseExact(text, "yyyyMM", null, System.Globalization.DateTimeStyles.None, out var t) ? t : null;
 
+        /// <summary>きっぷ区分（"2" えきねっとeチケット、"4" QRチケット）</summary>
+        private const string KIPPU_KBN_ETICKET = "2";
+        private const string KIPPU_KBN_QR = "4";
+
         /// <summary>AI-421 予約詳細</summary>
         private DtaNadtil Detail(Booking b)
         {
@@ -797,7 +801,7 @@ namespace ApiServer
                             Price = new NADtilRyokin { AdultKin = l.AdultRyokin, ChildKin = data.Child(l.AdultRyokin) },
                             GetPoint = new NADtilGetPoint { GetpAdult = (int)(l.AdultPrice * data.Fare.PointRate), GetpChild = (int)(l.ChildPrice * data.Fare.PointRate) },
                             TrainIcon = TrainKbn(data.LineOf(l.Train)),
-                            KippuKbn = b.Qr ? "2" : "1",
+                            KippuKbn = b.Qr ? KIPPU_KBN_QR : KIPPU_KBN_ETICKET,
                             DepartEki = data.Station(l.From).Name,
                             ArrivalEki = data.Station(l.To).Name,
                             DateTimeOfUse = Stamp(l.Departure),
@@ -810,7 +814,7 @@ namespace ApiServer
                             Train = new NADtilTrain { Joge = l.Train.Joge, TrainNo = l.Train.No, TrainName = l.Train.Name },
                             Facility = new NADtilFacility { SetsubiSbt = l.Facility, KinKitu = "1", GoshaSkbt = "", KosituFutai = null, GcSkbt = "", SeetmapKahi = "1" },
                             Frame = new NADtilFrame { WkSyu = "1", WakuNo = 1 },
-                            ZoHyoji = l.Car.ToString(),
+                            ZoHyoji = NORMAL_CAR,
                             Seats = l.Seats.Select((s, n) => new NADtilSeat { JininNo = n + 1, GsNo = l.Car, Retsu = s.Letter.ToString(), BlockNo = s.Row, Facility = l.Facility }).ToArray(),
                         }).ToArray(),
                         Tickets = new[]
@@ -824,7 +828,7 @@ namespace ApiServer
                                 WaribikiBunrui = "", UntinWaribiki = "", UntinWaribikiMei = "", UntinKikakuCd = "", JoushaKenSbt = "1",
                                 DepartEki = data.Station(legs[0].From).Name, ArrivalEki = data.Station(legs[^1].To).Name,
                                 ValidFrom = legs[0].Departure.ToString("yyyyMMdd"), ValidTo = legs[0].Departure.ToString("yyyyMMdd"),
-                                KippuKbn = b.Qr ? "2" : "1",
+                                KippuKbn = b.Qr ? KIPPU_KBN_QR : KIPPU_KBN_ETICKET,
                             },
                         },
                     };

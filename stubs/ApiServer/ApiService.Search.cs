@@ -288,6 +288,9 @@ namespace ApiServer
             });
         }
 
+        /// <summary>増結表示（"0" 通常の号車、"1" 増結の号車）：同梱の編成に増結はない</summary>
+        private const string NORMAL_CAR = "0";
+
         /// <summary>料金の料金割引種別と、通常のきっぷ・QR料金の企割区分・企画コード（マスタ KIWARIDISP の行）</summary>
         private const string RYO_WB_SBT = "020";
         private const string STANDARD_KIWARI_KBN = "5";
@@ -341,12 +344,12 @@ namespace ApiServer
                 List = train.Cars.Select(c =>
                 {
                     int n = FreeSeats(date, train, c);
-                    return new STMapList { GoshaNo = c.No, GoshaSkbt = "", Zohyoji = c.No.ToString(), GcSkbt = "", SetsubiSbt = c.Facility, VacantSeatStat = n == 0 ? "3" : n < 10 ? "2" : "1" };
+                    return new STMapList { GoshaNo = c.No, GoshaSkbt = "", Zohyoji = NORMAL_CAR, GcSkbt = "", SetsubiSbt = c.Facility, VacantSeatStat = n == 0 ? "3" : n < 10 ? "2" : "1" };
                 }).ToArray(),
                 CoachFacilities = train.Cars.Select(c => new STMapCoachFacility
                 {
                     GoshaNo = c.No,
-                    Zohyoji = c.No.ToString(),
+                    Zohyoji = NORMAL_CAR,
                     DanretsuGyaku = "0",
                     BlockGyaku = "0",
                     FrontFacilities = c.No % 2 == 1 ? new[] { new STMapFacility { Shisetsu = "1" } } : Array.Empty<STMapFacility>(),
@@ -354,7 +357,7 @@ namespace ApiServer
                     BoxSbt = "0",
                 }).ToArray(),
                 RTrainName = train.FullName,
-                Zohyoji = car.No.ToString(),
+                Zohyoji = NORMAL_CAR,
                 // 座席形式は一列の席数（二桁）、座席配列は通路の位置（ABC|DE=06、AB|CD=04、A|CD=03）
                 ZasekiKeishiki = car.Seats.Length == 5 ? "05" : "04",
                 ZasekiHairetsu = car.Seats.Length == 5 ? "06" : car.Seats.Length == 4 ? "04" : "03",

@@ -1,5 +1,5 @@
 // Stand-in for what the phone's operating system gives MAUI Essentials: preferences, secure storage,
-// the app's file-system folders, the main thread, the browser and the share sheet. Values are kept in files under
+// the app's file-system folders, the main thread, the browser, the share sheet and the device info. Values are kept in files under
 // the phone's data folder so that they survive a restart, as on a phone. Not part of the app.
 using System.Globalization;
 using System.Reflection;
@@ -19,6 +19,7 @@ public static class DeviceEssentials
         SetInternal(typeof(FileSystem), "SetCurrent", new PhoneFileSystem(dataFolder));
         SetInternal(typeof(Browser), "SetDefault", new PhoneBrowser(notice));
         SetInternal(typeof(Share), "SetDefault", new PhoneShareSheet(notice));
+        SetInternal(typeof(DeviceInfo), "SetCurrent", new PhoneDeviceInfo());
         typeof(MainThread).GetMethod("SetCustomImplementation", BindingFlags.Static | BindingFlags.NonPublic)
             .Invoke(null, new object[] { (Func<bool>)(() => ui.IsUiThread), (Action<Action>)ui.Enqueue });
     }
@@ -107,6 +108,19 @@ public static class DeviceEssentials
         private static string PackagePath(string filename) => Path.Combine(AppContext.BaseDirectory, filename);
         public Task<Stream> OpenAppPackageFileAsync(string filename) => Task.FromResult<Stream>(File.OpenRead(PackagePath(filename)));
         public Task<bool> AppPackageFileExistsAsync(string filename) => Task.FromResult(File.Exists(PackagePath(filename)));
+    }
+
+    /// <summary>The phone itself: an Android phone (the OS level DevicePermission reports is 34).</summary>
+    private sealed class PhoneDeviceInfo : IDeviceInfo
+    {
+        public string Model => "PhoneHost";
+        public string Manufacturer => "PhoneHost";
+        public string Name => "PhoneHost";
+        public string VersionString => "14";
+        public Version Version => new Version(14, 0);
+        public DevicePlatform Platform => DevicePlatform.Android;
+        public DeviceIdiom Idiom => DeviceIdiom.Phone;
+        public DeviceType DeviceType => DeviceType.Virtual;
     }
 
     /// <summary>What the app last handed to the share sheet (tests read it).</summary>

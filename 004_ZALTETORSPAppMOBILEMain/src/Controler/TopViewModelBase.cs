@@ -179,23 +179,29 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Controler
     /// <summary>
     /// タブ画面のタイトルバー表示内容
     /// </summary>
-    public class TabTitleEntity
+    public class TabTitleEntity : BaseEntity
     {
         // タイトル
-        public string TitleName { get; set; } = string.Empty;
+        private string _titleName = string.Empty;
+        public string TitleName { get => _titleName; set { _titleName = value; OnPropertyChanged(); } }
 
         // デバッグ表示
-        public string DebugTitleLabel { get; set; } = string.Empty;
+        private string _debugTitleLabel = string.Empty;
+        public string DebugTitleLabel { get => _debugTitleLabel; set { _debugTitleLabel = value; OnPropertyChanged(); } }
 
-        public bool IsVisibleDebugLabel { get; set; }
+        private bool _isVisibleDebugLabel;
+        public bool IsVisibleDebugLabel { get => _isVisibleDebugLabel; set { _isVisibleDebugLabel = value; OnPropertyChanged(); } }
 
         // 並び替え（選択可）
-        public bool IsVisibleTitleRightActiveSortLabel { get; set; }
+        private bool _isVisibleTitleRightActiveSortLabel;
+        public bool IsVisibleTitleRightActiveSortLabel { get => _isVisibleTitleRightActiveSortLabel; set { _isVisibleTitleRightActiveSortLabel = value; OnPropertyChanged(); } }
 
         // 並び替え（選択不可）
-        public bool IsVisibleTitleRightInactiveSortLabel { get; set; }
+        private bool _isVisibleTitleRightInactiveSortLabel;
+        public bool IsVisibleTitleRightInactiveSortLabel { get => _isVisibleTitleRightInactiveSortLabel; set { _isVisibleTitleRightInactiveSortLabel = value; OnPropertyChanged(); } }
 
         // 完了
-        public bool IsVisibleTitleRightInactiveCompleteLabel { get; set; }
+        private bool _isVisibleTitleRightInactiveCompleteLabel;
+        public bool IsVisibleTitleRightInactiveCompleteLabel { get => _isVisibleTitleRightInactiveCompleteLabel; set { _isVisibleTitleRightInactiveCompleteLabel = value; OnPropertyChanged(); } }
     }
 }

@@ -603,7 +603,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             }
 
             // Reached only when all seven slots are already set.
-            System.Console.Error.WriteLine(/*g10dbg*/"Error=AddWaku == " + aWaku);
+            ConsoleLog.WriteLine("Error=AddWaku == " + aWaku);
             throw new FacilityException(FacilityException.WAKU_NUM_IS_ABNORMAL);
         }
 

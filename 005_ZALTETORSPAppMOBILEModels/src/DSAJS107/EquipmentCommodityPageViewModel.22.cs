@@ -438,7 +438,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 			kiwariKbn = "6";
 			break;
 		default:
-			System.Console.Error.WriteLine(/*g10dbg*/"TrainSbt not covered is " + trainSbt);
+			ConsoleLog.WriteLine("TrainSbt not covered is " + trainSbt);
 			break;
 		}
 		return kiwariKbn;

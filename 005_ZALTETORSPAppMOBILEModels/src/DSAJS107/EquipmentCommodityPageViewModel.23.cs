@@ -462,7 +462,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             }
             catch (System.Exception ex)
             {
-                System.Console.Error.WriteLine(/*g10dbg*/"BtnWaku_OnClicked : " + ex.ToString());
+                ConsoleLog.WriteLine("BtnWaku_OnClicked : " + ex.ToString());
 
                 ShowSystemAlertDialog();
             }
@@ -501,7 +501,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             }
             catch (System.Exception ex)
             {
-                System.Console.Error.WriteLine(/*g10dbg*/"BtnShowCalculate_OnClicked : " + ex.ToString());
+                ConsoleLog.WriteLine("BtnShowCalculate_OnClicked : " + ex.ToString());
 
                 ShowSystemAlertDialog();
             }
@@ -537,7 +537,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             }
             catch (System.Exception ex)
             {
-                System.Console.Error.WriteLine(/*g10dbg*/"RadioButtonDiscount_OnChecked : " + ex.ToString());
+                ConsoleLog.WriteLine("RadioButtonDiscount_OnChecked : " + ex.ToString());
 
                 ShowSystemAlertDialog();
             }

@@ -17,7 +17,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
     /// <param name="pos">ポジション</param>
     public async Task SuspendOrDelayCautionDialogResult(int pos)
     {
-        System.Console.Error.WriteLine(/*g10dbg*/"DialogResult PosID[" + pos + "]");
+        ConsoleLog.WriteLine("DialogResult PosID[" + pos + "]");
         // Whatever position the dialog returns, the flow always moves on to the seat map; pos is
         // only logged.
         await this.navigationService.NavigateChangeModalViewAsync<ZALTETOR.SPApp.MOBILE.Models.DSAJS108.SeatMapPageViewModel>();

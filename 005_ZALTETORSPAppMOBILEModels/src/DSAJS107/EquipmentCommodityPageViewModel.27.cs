@@ -258,7 +258,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                         lst.AzaFacility = facilityInfo;
                         break;
                     default:
-                        System.Console.Error.WriteLine(/*g10dbg*/"SetsubiSbt not covered is " + section.StrainInfo.SetsubiSbt);
+                        ConsoleLog.WriteLine("SetsubiSbt not covered is " + section.StrainInfo.SetsubiSbt);
                         break;
 
                 }

@@ -583,7 +583,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                         {
                             //予約あり かつ満席の場合だけ座席指定へ。
                             //なので、ここでは業務エラー画面を表示しない。
-                            System.Console.Error.WriteLine(/*g10dbg*/"not display business error screen");
+                            ConsoleLog.WriteLine("not display business error screen");
                         }
                         else if (enabledState == 0)
                         {

@@ -287,7 +287,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 			// A reserved route whose reserved plan is in inKikaku keeps that option, so the error
 			// is not shown.
 			if (rosenArea.ReservedFlag && inKikaku.Contains(rosenArea.ReservedKikakuCode))
-				System.Console.Error.WriteLine(/*g10dbg*/$"not display business error screen");
+				ConsoleLog.WriteLine($"not display business error screen");
 			else
 			{
 				// countChecked only counts items seen while checkResult was 1, so zero means no

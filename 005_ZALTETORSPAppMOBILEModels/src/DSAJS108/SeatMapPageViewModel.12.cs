@@ -389,7 +389,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             {
                 // Any exception from seat selection is logged and shown as a system alert instead
                 // of propagating out of the command.
-                System.Console.Error.WriteLine(/*g10dbg*/"OnBtnSeatClicked : " + ex.ToString());
+                ConsoleLog.WriteLine("OnBtnSeatClicked : " + ex.ToString());
                 ShowSystemAlertDialog();
                 return;
             }

@@ -27,14 +27,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 // error and stops the transition, after logging the call stack.
                 if (this.localDataStore.GetDataStore<DtaSTMap>().SeatMaps == null) 
                 {
-                    System.Console.Error.WriteLine(/*g10dbg*/"DtaSTMapSeatMaps are null. ScreenID: DSAJS108");
-                    System.Console.Error.WriteLine(/*g10dbg*/Environment.StackTrace);
+                    ConsoleLog.WriteLine("DtaSTMapSeatMaps are null. ScreenID: DSAJS108");
+                    ConsoleLog.WriteLine(Environment.StackTrace);
                     throw new InvalidOperationException();
                 }
                 else if (this.localDataStore.GetDataStore<DtaSTMap>().SeatMaps.Length == 0)
                 {
-                    System.Console.Error.WriteLine(/*g10dbg*/"DtaSTMapSeatMaps are empty. ScreenID: DSAJS108");
-                    System.Console.Error.WriteLine(/*g10dbg*/Environment.StackTrace);
+                    ConsoleLog.WriteLine("DtaSTMapSeatMaps are empty. ScreenID: DSAJS108");
+                    ConsoleLog.WriteLine(Environment.StackTrace);
                     throw new InvalidOperationException();
                 }
                 else

@@ -1316,8 +1316,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS109
             operationLog.Param06 = dataStatus.RoundTripKbn;
             operationLog.Param07 = data.TrainName;
             // Only the digits of the car label are logged. For example, a label reading 増3号車 logs
-            // "3". A car whose Zohyoji is neither "0" nor "1" has no label, and logs "".
-            operationLog.Param08 = Regex.Replace(data.CarNumText ?? string.Empty, @"[^0-9]", "");
+            // "3".
+            operationLog.Param08 = Regex.Replace(data.CarNumText, @"[^0-9]", "");
             dtcIfdata.OperationLog = operationLog;
 
             localDataStore.SetDataStore(dtcIfdata);

@@ -670,7 +670,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             {
                 // Any failure is logged and shown as a system alert instead of being allowed to
                 // fail the tap handler.
-                System.Console.Error.WriteLine(/*g10dbg*/"CallBvHopeTabTappedEvent : " + e.ToString());
+                ConsoleLog.WriteLine("CallBvHopeTabTappedEvent : " + e.ToString());
 
                 //システムエラーアラート表示処理
                 ShowSystemAlertDialog();

@@ -47,7 +47,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             }
             catch (Exception ex)
             {
-                System.Console.Error.WriteLine(/*g10dbg*/"BtnChangeSeet_OnClicked : " + ex.ToString());
+                ConsoleLog.WriteLine("BtnChangeSeet_OnClicked : " + ex.ToString());
                 ShowSystemAlertDialog();
             }
         }
@@ -78,7 +78,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             }
             catch (Exception ex)
             {
-                System.Console.Error.WriteLine(/*g10dbg*/"TxtSecurityCode_Unfocused : " + ex.ToString());
+                ConsoleLog.WriteLine("TxtSecurityCode_Unfocused : " + ex.ToString());
                 ShowSystemAlertDialog();
             }
         }
@@ -177,7 +177,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             if (CheckDeleteTable())
             {
                 // 削除時間を過ぎているため、確認エラー画面の予約完了確認メッセージ文言遷移する
-                System.Console.Error.WriteLine(/*g10dbg*/"【NextConfirmContentProcess】仮予約テーブル時間削除時間を過ぎている");
+                ConsoleLog.WriteLine("【NextConfirmContentProcess】仮予約テーブル時間削除時間を過ぎている");
 
                 // バックアップデータをクリアする
                 localDataStore.BackUpDataClear();
@@ -279,7 +279,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             if (CheckDeleteTable())
             {
                 // 削除時間を過ぎているため、何も処理せず後続処理を実施
-                System.Console.Error.WriteLine(/*g10dbg*/"【NextCancelApplicationProcess】仮予約テーブル時間削除時間を過ぎている");
+                ConsoleLog.WriteLine("【NextCancelApplicationProcess】仮予約テーブル時間削除時間を過ぎている");
 
                 // バックアップデータをクリアする
                 localDataStore.BackUpDataClear();

@@ -521,7 +521,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
         // The business date comes from the app settings, not the device clock.
         dtaScrStt.TemporaryReservationTableTime = Functions.GetBusinessDate(localDataStore.GetDataStore<AppSettings>());
         // Logged so the stored time can be traced.
-        System.Console.Error.WriteLine(/*g10dbg*/"dtaScrStt.TemporaryReservationTableTime : " + dtaScrStt.TemporaryReservationTableTime);
+        ConsoleLog.WriteLine("dtaScrStt.TemporaryReservationTableTime : " + dtaScrStt.TemporaryReservationTableTime);
         // The new time is only visible to other screens after this save.
         localDataStore.SetDataStore(dtaScrStt);
     }
@@ -536,7 +536,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
         // An empty string, not null, marks the time as cleared.
         dtaScrStt.TemporaryReservationTableTime = string.Empty;
         // Logged so the cleared time can be traced.
-        System.Console.Error.WriteLine(/*g10dbg*/"ClearDtaScrSttTemporaryReservationTableTime : " + dtaScrStt.TemporaryReservationTableTime);
+        ConsoleLog.WriteLine("ClearDtaScrSttTemporaryReservationTableTime : " + dtaScrStt.TemporaryReservationTableTime);
         // The cleared time is only visible to other screens after this save.
         localDataStore.SetDataStore(dtaScrStt);
     }

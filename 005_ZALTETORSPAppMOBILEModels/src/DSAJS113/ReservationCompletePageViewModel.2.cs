@@ -191,8 +191,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
                             }
                             else
                             {
-                                System.Console.Error.WriteLine(/*g10dbg*/"The contents of DTA-SCRSTT are invalid. ScreenID: DSAJS113");
-                                System.Console.Error.WriteLine(/*g10dbg*/Environment.StackTrace);
+                                ConsoleLog.WriteLine("The contents of DTA-SCRSTT are invalid. ScreenID: DSAJS113");
+                                ConsoleLog.WriteLine(Environment.StackTrace);
                                 throw new InvalidOperationException();
                             }
                             #endregion
@@ -340,15 +340,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
                                 }
                                 else
                                 {
-                                    System.Console.Error.WriteLine(/*g10dbg*/"The contents of DTA-SCRSTT are invalid. ScreenID: DSAJS113");
-                                    System.Console.Error.WriteLine(/*g10dbg*/Environment.StackTrace);
+                                    ConsoleLog.WriteLine("The contents of DTA-SCRSTT are invalid. ScreenID: DSAJS113");
+                                    ConsoleLog.WriteLine(Environment.StackTrace);
                                     throw new InvalidOperationException();
                                 }
                             }
                             else
                             {
-                                System.Console.Error.WriteLine(/*g10dbg*/"The contents of DTA-SCRSTT are invalid. ScreenID: DSAJS113");
-                                System.Console.Error.WriteLine(/*g10dbg*/Environment.StackTrace);
+                                ConsoleLog.WriteLine("The contents of DTA-SCRSTT are invalid. ScreenID: DSAJS113");
+                                ConsoleLog.WriteLine(Environment.StackTrace);
                                 throw new InvalidOperationException();
                             }
                             #endregion

@@ -39,8 +39,8 @@ public partial class ReservationCompletePageViewModel : BusinessViewModel
 					// data; it is logged with the stack and throws.
 					if (!(localScreenData.OperationMode == "5"))
 					{
-						System.Console.Error.WriteLine(/*g10dbg*/"The contents of DTA-SCRSTT are invalid. ScreenID: DSAJS113");
-						System.Console.Error.WriteLine(/*g10dbg*/Environment.StackTrace);
+						ConsoleLog.WriteLine("The contents of DTA-SCRSTT are invalid. ScreenID: DSAJS113");
+						ConsoleLog.WriteLine(Environment.StackTrace);
 						throw new InvalidOperationException();
 					}
 					// In mode "5", a null seat info array means there is nothing to link, so the

@@ -69,8 +69,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
                                 // An unexpected reservation kind is logged with the stack trace
                                 // and ends in an exception rather than leaving a stale key in
                                 // place.
-                                System.Console.Error.WriteLine(/*g10dbg*/"The contents of DTA-SCRSTT are invalid. ScreenID: DSAJS113");
-                                System.Console.Error.WriteLine(/*g10dbg*/Environment.StackTrace);
+                                ConsoleLog.WriteLine("The contents of DTA-SCRSTT are invalid. ScreenID: DSAJS113");
+                                ConsoleLog.WriteLine(Environment.StackTrace);
                                 //異常終了
                                 throw new InvalidOperationException();
                             }
@@ -140,8 +140,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
                             }
                             else
                             {
-                                System.Console.Error.WriteLine(/*g10dbg*/"The contents of DTA-SCRSTT are invalid. ScreenID: DSAJS113");
-                                System.Console.Error.WriteLine(/*g10dbg*/Environment.StackTrace);
+                                ConsoleLog.WriteLine("The contents of DTA-SCRSTT are invalid. ScreenID: DSAJS113");
+                                ConsoleLog.WriteLine(Environment.StackTrace);
                                 //異常終了
                                 throw new InvalidOperationException();
                             }

@@ -148,6 +148,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             // The view entity is built from the lists that are current at this point, so in mode
             // "5" it holds only the reservation-matched items.
             _entity = CreateShowViewData();
+            // 設備商品エリア1（座席の枠）を表示する区間を決める
+            _entity.RouteInformationAreaInfo.ToList().ForEach(SetEquipmentProductArea1);
             var operationMode = localDataStore.GetDataStore<DtaScrStt>().OperationMode;
             // In modes "5" and "8" the boarding-change and reserved data are applied; a
             // FacilityException sets error "8021" and sends the user home.

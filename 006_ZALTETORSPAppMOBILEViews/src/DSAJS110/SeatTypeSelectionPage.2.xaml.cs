@@ -32,6 +32,19 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS110
             resources.Add("stringToBool", stringToBool);
             resources.Add("objectToBool", objectToBool);
             resources.Add("intToBool", intToBool);
+            // The page's own style (no other screen defines it): the green band behind 「第n希望」 and
+            // behind each seat-class name, read below and by the seat-class template (.3).
+            resources.Add("110GreenFrame", new Style(typeof(Microsoft.Maui.Controls.Frame))
+            {
+                Setters =
+                {
+                    new Setter { Property = VisualElement.BackgroundColorProperty, Value = Color.FromArgb("#007F5A") },
+                    new Setter { Property = Microsoft.Maui.Controls.Frame.BorderColorProperty, Value = Colors.Transparent },
+                    new Setter { Property = Microsoft.Maui.Controls.Frame.HasShadowProperty, Value = false },
+                    new Setter { Property = Microsoft.Maui.Controls.Frame.CornerRadiusProperty, Value = 2f },
+                    new Setter { Property = Microsoft.Maui.Controls.Layout.PaddingProperty, Value = new Thickness(8, 4) },
+                },
+            });
             resources.Add("lblGreenBg", lblGreenBg);
             resources.Add("TrainNameTimeEquipmentView", trainNameTimeEquipmentView);
             resources.Add("buttomView", buttomView);

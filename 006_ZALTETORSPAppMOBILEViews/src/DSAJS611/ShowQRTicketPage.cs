@@ -358,7 +358,12 @@ public partial class ShowQRTicketPage : ContentPageBase
         ticketListView.SetValue(VisualElement.BackgroundColorProperty, GetStaticResource("colorTransparent"));
         ticketListView.SetBinding(SfListView.ItemsSourceProperty, "EntScreenData.DispReservationtInfo.TicketAreaEntityList");
         ticketListView.SetValue(SfListView.SelectionBackgroundProperty, GetStaticResource("colorTransparent"));
-        ticketListView.ItemTemplate = new Microsoft.Maui.Controls.DataTemplate(new DataTemplate.ExpressTicketTemplate().LoadTicketAreaTemplate);
+        // 行のテンプレートは rootView（この画面）を名前で引く
+        var ticketTemplate = new DataTemplate.ExpressTicketTemplate();
+        var ticketTemplateScope = new Microsoft.Maui.Controls.Internals.NameScope();
+        Microsoft.Maui.Controls.Internals.NameScope.SetNameScope(ticketTemplate, ticketTemplateScope);
+        ((Microsoft.Maui.Controls.Internals.INameScope)ticketTemplateScope).RegisterName("rootView", rootView);
+        ticketListView.ItemTemplate = new Microsoft.Maui.Controls.DataTemplate(ticketTemplate.LoadTicketAreaTemplate);
         ticketListStackLayout.Children.Add(ticketListView);
         ticketAreaInnerStackLayout.Children.Add(ticketListStackLayout);
         ticketAreaStackLayout.Children.Add(ticketAreaInnerStackLayout);

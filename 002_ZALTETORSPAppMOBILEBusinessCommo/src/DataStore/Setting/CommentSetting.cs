@@ -29,7 +29,7 @@ namespace ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting
         }
 
         /// <summary>
-        /// コメントコードの文言を取得する（未定義のコードはコードをそのまま表示する）
+        /// コメントコードの文言を取得する（未定義のコードは空文字：呼出し元は空文字で代わりの文言を選ぶ）
         /// </summary>
         public string GetCommentStore(string aCommentCode)
         {
@@ -37,7 +37,7 @@ namespace ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting
             {
                 return string.Empty;
             }
-            return _comments.TryGetValue(aCommentCode, out string text) ? text.Replace("\\n", "\n") : "[" + aCommentCode + "]";
+            return _comments.TryGetValue(aCommentCode, out string text) ? text.Replace("\\n", "\n") : string.Empty;
         }
 
         /// <summary>

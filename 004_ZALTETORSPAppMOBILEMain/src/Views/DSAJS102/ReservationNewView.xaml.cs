@@ -23,4 +23,12 @@ public partial class ReservationNewView : ContentView
 	{
 		ReservationViewSelection.Notify(this, ReservationPageViewModel.DSAJS102_STRING_PEOPLE_ITEM, sender);
 	}
+
+	/// <summary>
+	/// タイムピッカーのOK・キャンセル：ピッカーを閉じる
+	/// </summary>
+	private void OnTimePickerClosed(object sender, EventArgs e)
+	{
+		ReservationViewSelection.CloseTimePicker(this);
+	}
 }

@@ -46,4 +46,12 @@ public partial class ReservationSoukiView : ContentView
 	{
 		ReservationViewSelection.Notify(this, ReservationPageViewModel.DSAJS102_STRING_ARRIVE_STATION_ITEM, sender);
 	}
+
+	/// <summary>
+	/// タイムピッカーのOK・キャンセル：ピッカーを閉じる
+	/// </summary>
+	private void OnTimePickerClosed(object sender, EventArgs e)
+	{
+		ReservationViewSelection.CloseTimePicker(this);
+	}
 }

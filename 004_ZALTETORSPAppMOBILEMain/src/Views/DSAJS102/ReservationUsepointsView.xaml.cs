@@ -22,4 +22,36 @@ public partial class ReservationUsepointsView : ContentView
 	{
 		ReservationViewSelection.Notify(this, ReservationPageViewModel.DSAJS102_STRING_PEOPLE_ITEM, sender);
 	}
+
+
+	/// <summary>
+	/// 線区コンボボックス変更
+	/// </summary>
+	private void OnRouteSelectionChanged(object sender, EventArgs e)
+	{
+		ReservationViewSelection.Notify(this, ReservationPageViewModel.DSAJS102_STRING_ROUTE_ITEM, sender);
+	}
+
+	/// <summary>
+	/// 発駅コンボボックス変更
+	/// </summary>
+	private void OnDepartureSelectionChanged(object sender, EventArgs e)
+	{
+		ReservationViewSelection.Notify(this, ReservationPageViewModel.DSAJS102_STRING_DEPARTURE_STATION_ITEM, sender);
+	}
+
+	/// <summary>
+	/// 着駅コンボボックス変更
+	/// </summary>
+	private void OnArrivalSelectionChanged(object sender, EventArgs e)
+	{
+		ReservationViewSelection.Notify(this, ReservationPageViewModel.DSAJS102_STRING_ARRIVE_STATION_ITEM, sender);
+	}
+	/// <summary>
+	/// タイムピッカーのOK・キャンセル：ピッカーを閉じる
+	/// </summary>
+	private void OnTimePickerClosed(object sender, EventArgs e)
+	{
+		ReservationViewSelection.CloseTimePicker(this);
+	}
 }

@@ -23,4 +23,18 @@ internal static class ReservationViewSelection
             command.Execute(result);
         }
     }
+
+    /// <summary>
+    /// タイムピッカー（往路・復路）を閉じる
+    /// </summary>
+    /// <param name="aView">検索条件ビュー（BindingContext は ReservationPageViewModel）</param>
+    internal static void CloseTimePicker(BindableObject aView)
+    {
+        var entity = (aView.BindingContext as ReservationPageViewModel)?.BindingEntity;
+        if (entity != null)
+        {
+            entity.IsOpenTimePicker = false;
+            entity.IsOpenTimePickerReturn = false;
+        }
+    }
 }

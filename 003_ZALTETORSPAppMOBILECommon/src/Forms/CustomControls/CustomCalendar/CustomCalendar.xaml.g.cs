@@ -75,7 +75,8 @@ namespace ZALTETOR.SPApp.MOBILE.Common.Forms.CustomControls.CustomCalendar {
         }
 
         private object LookupStaticResource(string key) {
-            Element element = this;
+            // The calendar's styles and converter are in calendarArea's resources: start there.
+            Element element = (Element)calendarArea ?? this;
             while (element != null) {
                 if (element is VisualElement visualElement && visualElement.Resources.TryGetValue(key, out var value)) {
                     return value;
