@@ -53,7 +53,7 @@ public class ApiServerTests : IDisposable
         var path = Search("0900").Paths[1];
         int row = SeatMap(path).Seats.First(s => s.ASeki == "2").BlockNo;
         var receipt = Read<DtaRLInfo>(Call("AI-400", Route(path, row)));
-        Assert.Equal("0", Call("WEB-002", receipt, new DtaPYDtil { AdditionalInfo = new AdditionalInfo { CardCnt = "1" } }).Ans);
+        Assert.Equal("0", Call("WEB-002", receipt, new DtaPYDtil { AdditionalInfo = new AdditionalInfo { CardCnt = "CARD000000001234" } }).Ans);
 
         string pnr = receipt.ReceiptInfo[0].PnrReference;
         var listed = Assert.Single(Read<DtaNAHtry>(Call("AI-426")).Reservations, r => r.PnrRef == pnr);
@@ -72,7 +72,7 @@ public class ApiServerTests : IDisposable
         var paths = Search("0900").Paths;
         string earlier = Read<DtaRLInfo>(Call("AI-401", Route(paths[2], SeatMap(paths[2]).Seats.First(s => s.ASeki == "2").BlockNo))).ReceiptInfo[0].PnrReference;
         var named = Read<DtaRLInfo>(Call("AI-400", Route(paths[3], SeatMap(paths[3]).Seats.First(s => s.ASeki == "2").BlockNo)));
-        Assert.Equal("0", Call("WEB-002", named, new DtaPYDtil { AdditionalInfo = new AdditionalInfo { CardCnt = "1" } }).Ans);
+        Assert.Equal("0", Call("WEB-002", named, new DtaPYDtil { AdditionalInfo = new AdditionalInfo { CardCnt = "CARD000000001234" } }).Ans);
 
         // the data store still holds the earlier receipt; the refund screen puts the reservation in reservationInfo
         var refund = Call("AI-423", new DtaRLInfo { ReceiptInfo = new[] { new ReceiptInfo { PnrReference = earlier } }, ReservationInfo = named.ReservationInfo });

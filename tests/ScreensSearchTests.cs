@@ -283,6 +283,7 @@ public class ScreensSearchTests : IDisposable
         phone.Store.SetDataStore(new DtaPHCond { Adult = 1, Child = 0, JEkiCd = "1001", JEkiMei = "東京", KEkiCd = "1007", KEkiMei = "仙台", JousyaTimeOfUse = from, HcKbn = "0", KansenFlg = true, ZairaiFlg = true, TicketOnlyFlg = false, KiboCnt = 3 });
         var screen = phone.Store.GetDataStore<DtaScrStt>();
         screen.OperationMode = "1";
+        screen.RoundTripKbn = "1";
         screen.TransitionParent = "DSAJS102";
 
         var vm = await phone.OpenAsync<RouteSearchResultPageViewModel>(v => v.EntityResultData?.EntityPaths?.Count > 0);
@@ -300,6 +301,7 @@ public class ScreensSearchTests : IDisposable
         {
             // The button sits in the card's route area, which a guidance message replaces.
             var picked = vm.EntityResultData.EntityPaths.First(path => path.IsVisiableRouteInformationArea && path.IsVisiableTicket);
+            Assert.Equal("きっぷ・座席の種類選択へ進む", picked.ProceedToTicketText);
             vm.TicketCommand.Execute(picked);
             await WaitUntilAsync(() => { lock (received) return received.Any(l => l.Contains("AI-301")); });
             Assert.Equal(picked.Sections[0].StrainTrainNumber, phone.Store.GetDataStore<DtaTRList>().Sections[0].TrainNo.ToString());

@@ -210,7 +210,8 @@ public class ScreensTicketTests : IDisposable
                 },
             },
         }));
-        Assert.Equal("0", Call("WEB-002", receipt, new DtaPYDtil { AdditionalInfo = new AdditionalInfo { CardCnt = "1" } }).Ans);
+        string card = Read<DtuCredit>(Call("AI-114")).CreditCards[0].CardCnt;
+        Assert.Equal("0", Call("WEB-002", receipt, new DtaPYDtil { AdditionalInfo = new AdditionalInfo { CardCnt = card } }).Ans);
         return receipt.ReceiptInfo[0].PnrReference;
     }
 
@@ -302,10 +303,10 @@ public class ScreensTicketTests : IDisposable
         screen.TransitionParent = "DSAJS201";
         screen.SyosaiSeniId = "DSAJS201";
         phone.Store.SetDataStore(new DtaRLInfo { ReceiptInfo = new[] { new ReceiptInfo { PnrReference = pnr } } });
-        var vm = await phone.OpenAsync<UnusedTicketDetailsPageViewModel>(v => v.PageIsVisible && v.EntScreenData?.RouteList != null);
+        var vm = await phone.OpenAsync<UnusedTicketDetailsPageViewModel>(v => v.PageIsVisible && v.EntScreenData?.SelectedUnusedTicketDetailsSubscription?.RouteList != null);
 
         Assert.Contains(booked.YoyakuNo, vm.EntScreenData.ReservationOrReceptionNumText);
-        var section = vm.EntScreenData.RouteList.Single().SectionList.Single();
+        var section = vm.EntScreenData.SelectedUnusedTicketDetailsSubscription.RouteList.Single().SectionList.Single();
         Assert.Equal(("東京", "仙台"), (section.DepartEkiName, section.ArrivalEkiName));
     }
 

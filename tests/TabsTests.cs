@@ -78,7 +78,18 @@ public class TabsTests : IClassFixture<TabsServer>, IDisposable
         return (App)_phone.App;
     }
 
-    private T Tab<T>(int index) where T : class => _phone.Ui.Invoke(() => ((App)_phone.App).NavigationService.GetTabPageObject(index) as T);
+    /// <summary>The view model of tab <paramref name="index"/>, or null while the tabs are being made anew.</summary>
+    private T Tab<T>(int index) where T : class => _phone.Ui.Invoke(() =>
+    {
+        try
+        {
+            return ((App)_phone.App).NavigationService.GetTabPageObject(index) as T;
+        }
+        catch (Exception)
+        {
+            return null;
+        }
+    });
 
     private void ShowTab(int index)
     {

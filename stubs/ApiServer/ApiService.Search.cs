@@ -76,7 +76,8 @@ namespace ApiServer
                         RefPoint = (int)(adult * data.Fare.PointRate),
                         SalesKm = km,
                         ReservedInAdvanceFlg = false,
-                        Comment = "",
+                        // 経路の案内（"00" 案内なし）
+                        Comment = "00",
                         Sections = legs.Select((leg, n) => PathSection(leg, n + 1)).ToArray(),
                         TotalStartSectionNumber = 1,
                         TotalEndSectionNumber = legs.Count,
