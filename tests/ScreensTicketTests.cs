@@ -69,6 +69,7 @@ public class ScreensTicketTests : IDisposable
             Db = new LocalDataBase(System.IO.Path.Combine(_dataFolder, "g12.db3"));
             var locator = new ViewModelLocator();
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS202", PageName = typeof(UnusedTicketDetailsPage), ViewModelName = typeof(UnusedTicketDetailsPageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS203", PageName = typeof(ZALTETOR.SPApp.MOBILE.Views.DSAJS203.SelectChangeContentPage), ViewModelName = typeof(ZALTETOR.SPApp.MOBILE.Models.DSAJS203.SelectChangeContentPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS301", PageName = typeof(IDiInformationInputPage), ViewModelName = typeof(IDiInformationInputPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS302", PageName = typeof(IDiInformationLinkPage), ViewModelName = typeof(IDiInformationLinkPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS402", PageName = typeof(FavoriteDetailPage), ViewModelName = typeof(FavoriteDetailPageViewModel) });
@@ -291,7 +292,7 @@ public class ScreensTicketTests : IDisposable
     #region DSAJS202 申込内容詳細
 
     [Fact]
-    public async Task ABookingMadeEarlierOpensFromTheApplicationListWithItsDetails()
+    public async Task ABookingMadeEarlierOpensFromTheApplicationListWithItsDetailsAndItsChangeChoice()
     {
         var phone = StartPhone();
         string pnr = Book("1100");
@@ -308,6 +309,10 @@ public class ScreensTicketTests : IDisposable
         Assert.Contains(booked.YoyakuNo, vm.EntScreenData.ReservationOrReceptionNumText);
         var section = vm.EntScreenData.SelectedUnusedTicketDetailsSubscription.RouteList.Single().SectionList.Single();
         Assert.Equal(("東京", "仙台"), (section.DepartEkiName, section.ArrivalEkiName));
+
+        // Change: the choice of what to change (DSAJS203) opens for it.
+        await TapAsync(vm, "ChangeReservationDetails");
+        await WaitUntilAsync(() => phone.Top is ZALTETOR.SPApp.MOBILE.Models.DSAJS203.SelectChangeContentPageViewModel change && change.PageIsVisible);
     }
 
     #endregion

@@ -30,6 +30,10 @@ namespace ApiServer
         public string Name { get; set; }
         public bool Shinkansen { get; set; }
         public string TrainGroupNo { get; set; }
+        /// <summary>利用可能区分（"1" モバイルのみ、"3" 通常、"5" 早期予約）</summary>
+        public string RiyouKanouKubun { get; set; }
+        /// <summary>QRチケットを売る線区か</summary>
+        public bool Qr { get; set; }
         public List<LineStationRow> Stations { get; set; }
     }
 

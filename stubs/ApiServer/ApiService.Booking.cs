@@ -760,8 +760,8 @@ namespace ApiServer
                 YusoJhohenKahi = true,
                 ZawarikokaiFlg = false,
                 YoyakuStatus = b.Status == "reserved" ? "1" : b.Status == "refunded" ? "3" : "9",
-                // 予約状態区分（"0" 通常の予約、"2" 支払い済み）
-                YoyakujtKbn = b.Paid ? "2" : "0",
+                // 予約状態区分（申込の種類："0" 通常の予約。支払いは payments[].kessaiFlg）
+                YoyakujtKbn = "0",
                 Reservations = b.Legs.GroupBy(l => l.OfukuKbn).Select(g =>
                 {
                     var legs = g.ToList();

@@ -153,7 +153,7 @@ namespace ApiServer
                     HyojiJun = i + 1,
                     JouiRsnCd = l.Code,
                     KaiRsnFlg = "0",
-                    RiyouKanouKubun = "3",
+                    RiyouKanouKubun = l.RiyouKanouKubun,
                     ShinFlg = l.Shinkansen ? "1" : "0",
                     ZaiFlg = l.Shinkansen ? "0" : "1",
                     UpdateTime = MASTER_UPDATE_TIME,

@@ -87,7 +87,8 @@ namespace ApiServer
                         StartUriDay = legs[0].Departure.ToString("yyyyMMdd"),
                         Reservable = legs[0].Departure < now ? "0" : "1",
                         MochiInf = string.Join(";", legs.Select(MochiInf)),
-                        QrCtl = "0",
+                        // QRチケットで乗れる経路（"1"）か（"2"）：QRチケットを売る線区だけを通るか
+                        QrCtl = legs.All(l => data.LineOf(l.Train).Qr) ? "1" : "2",
                     };
                 }).ToArray(),
             });

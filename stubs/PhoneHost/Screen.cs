@@ -338,7 +338,8 @@ public static class Screen
             void Collect(Element e)
             {
                 if (e is VisualElement ve && !ve.IsVisible) return;
-                if (e is Label l && !string.IsNullOrWhiteSpace(l.Text)) texts.Add(l.Text.Replace("\n", " "));
+                var lt = e is Label l ? (l.FormattedText is { } ft ? string.Concat(ft.Spans.Select(s => s.Text)) : l.Text) : null;
+                if (!string.IsNullOrWhiteSpace(lt)) texts.Add(lt.Replace("\n", " "));
                 if (e is Button b && !string.IsNullOrWhiteSpace(b.Text)) texts.Add(b.Text);
                 foreach (var c in ((IVisualTreeElement)e).GetVisualChildren().OfType<Element>()) Collect(c);
             }
