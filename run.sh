@@ -1,11 +1,19 @@
 #!/usr/bin/env bash
 # Starts the ApiServer stand-in and the app on the PhoneHost stand-in together.
 #   ./run.sh               the app talks to the ApiServer (127.0.0.1:5080, as EkinetSetting.ini says)
-#   ./run.sh --no-server   the app alone: its communication error dialog appears
+#   ./run.sh --no-server   the app alone: its communication error dialog appears (or it talks to
+#                          an ApiServer left running by ./run.sh --server in another terminal)
+#   ./run.sh --server      the ApiServer alone, in the foreground: the app can then be restarted
+#                          without losing what the server keeps in memory (settings, bookings)
 # The PhoneHost prints the page on top and reads: show | tap N|name|text | type N TEXT | back | tab N | quit
 # The phone keeps its data (preferences, files, local DB) in $PHONEHOST_DATA (default ~/.local/share/PhoneHost).
 set -euo pipefail
 cd "$(dirname "$0")"
+
+if [ "${1:-}" = "--server" ]; then
+  dotnet build stubs/ApiServer/ApiServer.csproj -v q -nologo -clp:NoSummary
+  exec dotnet "$(dotnet msbuild stubs/ApiServer/ApiServer.csproj -getProperty:TargetPath)" --port 5080
+fi
 
 dotnet build stubs/PhoneHost/PhoneHost.csproj -v q -nologo -clp:NoSummary
 phone=$(dotnet msbuild stubs/PhoneHost/PhoneHost.csproj -getProperty:TargetPath)

@@ -98,6 +98,14 @@ namespace ApiServer
         public string Start { get; set; }
     }
 
+    public class OtokyuKaiinRow
+    {
+        /// <summary>おトク会員番号（7桁）</summary>
+        public string No { get; set; }
+        /// <summary>判定区分（"0" 有効、"2" 券種が合わない、"3" 有効期限切れ）</summary>
+        public string HanteiKbn { get; set; }
+    }
+
     /// <summary>
     /// 同梱データ
     /// </summary>
@@ -113,6 +121,8 @@ namespace ApiServer
         public DtaBaifst BasicSettings { get; set; }
         public List<AppSettingDto> AppSettings { get; set; }
         public List<UrlSettingDto> UrlSettings { get; set; }
+        /// <summary>おトク会員（AI-306）</summary>
+        public List<OtokyuKaiinRow> OtokyuKaiin { get; set; }
         /// <summary>ICカードのBIN表（AI-117）</summary>
         public List<IcCardCode> IcCardCodes { get; set; }
 

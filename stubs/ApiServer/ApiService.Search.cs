@@ -367,15 +367,17 @@ namespace ApiServer
             };
         }
 
-        /// <summary>AI-306 おトク会員番号の確認（10桁の数字を有効とする）</summary>
+        /// <summary>
+        /// AI-306 おトク会員番号の確認：同梱の会員の判定区分（なければ "1" 登録なし）と、番号の署名（SHA-256 の16進）
+        /// </summary>
         private void MemberNumberCheck(ApiCall call)
         {
             var check = call.Need<DtaOKKchk>();
             var numbers = (check.OtokyuKaiinNos ?? Array.Empty<OKKchkOtokyuKaiinNo>()).Select(n => new OKKrstOtokyuKaiinNo
             {
                 OtokyuKaiinNo = n.OtokyuKaiinNo,
-                HanteiKbn = !string.IsNullOrEmpty(n.OtokyuKaiinNo) && n.OtokyuKaiinNo.Length == 10 && n.OtokyuKaiinNo.All(char.IsDigit) ? "0" : "1",
-                OtokyuKaiinNoSign = "",
+                HanteiKbn = data.OtokyuKaiin.FirstOrDefault(k => k.No == n.OtokyuKaiinNo)?.HanteiKbn ?? "1",
+                OtokyuKaiinNoSign = Convert.ToHexString(System.Security.Cryptography.SHA256.HashData(System.Text.Encoding.UTF8.GetBytes(n.OtokyuKaiinNo ?? ""))).ToLowerInvariant(),
             }).ToArray();
             call.Put(new DtaOKKrst { OtokyuKaiinNoCnt = numbers.Length, OtokyuKaiinNos = numbers });
         }

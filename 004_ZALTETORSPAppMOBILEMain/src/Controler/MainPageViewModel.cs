@@ -1,5 +1,7 @@
+using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
 
 namespace ZALTETOR.SPApp.MOBILE.Main.Controler
@@ -12,6 +14,9 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Controler
         // お知らせタブのアイコン（未読なし／未読あり）
         private const string NOTIFICATION_ICON_READ = "toolba_notice_off.png";
         private const string NOTIFICATION_ICON_UNREAD = "toolba_notice_on.png";
+
+        // 新規申込タブのタブ番号
+        private const int TAB_INDEX_RESERVATION = 2;
 
         /// <summary>
         /// 選択中のタブ番号
@@ -72,6 +77,13 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Controler
         public void OnTapTabEvent(int aIndex, bool aTabEventFlag)
         {
             NowIndex = aIndex;
+            // 新規申込タブを直接選んだ（表示する子画面は "0"）：ホームの「新幹線・特急列車の予約」と同じ操作モードにする
+            if (aIndex == TAB_INDEX_RESERVATION && !aTabEventFlag && localDataStore != null)
+            {
+                DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
+                dtaScrStt.OperationMode = EnumProccessor.EnumToString(eOperationMode.TicketlessReservationTicketType);
+                localDataStore.SetDataStore(dtaScrStt);
+            }
             // 表示中のタブの画面IDを持つ（同じ画面への移動は NavigationService が初期化しない）
             ViewModelScreenId = (navigationService.GetTabPageObject(aIndex) as ViewModelBase)?.ViewModelScreenId;
             OnUpdateTabIcon();
