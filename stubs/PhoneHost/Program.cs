@@ -4,7 +4,11 @@
 // Not part of the app.
 //   dotnet run --project stubs/PhoneHost [-- --data FOLDER]
 // FOLDER keeps the phone's app data (preferences, files, local DB); default ~/.local/share/PhoneHost.
+using System.Globalization;
 using PhoneHost;
+
+// The phone is set to Japanese, as the app's users' phones are (dates read "(火)", not "(Tue)").
+CultureInfo.DefaultThreadCurrentCulture = CultureInfo.DefaultThreadCurrentUICulture = CultureInfo.CurrentCulture = CultureInfo.CurrentUICulture = new CultureInfo("ja-JP");
 
 var dataFolder = Environment.GetEnvironmentVariable("PHONEHOST_DATA")
     ?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "PhoneHost");
