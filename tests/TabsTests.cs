@@ -206,23 +206,6 @@ public class TabsTests : IClassFixture<TabsServer>, IDisposable
             && _phone.App.MainPage is NavigationPage { RootPage: ZALTETOR.SPApp.MOBILE.Main.Views.MainPage }, Wait), _phone.Look().Text);
     }
 
-    [Fact]
-    public void ProbeFixtabs()
-    {
-        var app = StartToTabs();
-        ShowTab(2);
-        var reservation = Tab<ReservationPageViewModel>(2);
-        Assert.True(_phone.WaitFor(() => reservation.PageIsVisible && reservation.BindingEntity.DepartureStationButtonText == "東京", Wait));
-        Thread.Sleep(1000);
-        Assert.Equal((string)null, _phone.Do("tap btnBoardingDate"));
-        Assert.True(_phone.WaitFor(() => _phone.Look().Top is not ZALTETOR.SPApp.MOBILE.Main.Views.MainPage, Wait));
-        Thread.Sleep(1000);
-        string mid = _phone.Look().Text;
-        Assert.Equal((string)null, _phone.Do("tap BtnDecision_Clicked"));
-        Thread.Sleep(2000);
-        Assert.Fail("\nMODE=" + app.localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaScrStt>().OperationMode + " flag=" + reservation.TabEventFlag + " text=" + _phone.Look().Text);
-    }
-
     // ---- the rules the tabs rest on ----
 
     [Fact]

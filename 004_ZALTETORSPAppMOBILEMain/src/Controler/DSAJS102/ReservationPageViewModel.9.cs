@@ -194,11 +194,11 @@ public partial class ReservationPageViewModel : TopViewModelBase
     if (DeviceInfo.Platform == DevicePlatform.Android)
     {
       // 切換え前の表示Viewのイベントを切断
-      if (DisplayedView != null)
+      if (DisplayedView != null && DisplayedView != _viewList.GetValueOrDefault(pos))
       {
         // On Android only, the outgoing tab's whole visual tree has its handlers disconnected
         // before the new view is assigned. DisplayedView is set to null first so the binding drops
-        // the old view.
+        // the old view. The view already shown stays: dropping it resets its pickers' selection.
         Disconnect(DisplayedView);
         DisplayedView = null;
       }
