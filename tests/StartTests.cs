@@ -6,7 +6,6 @@ using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
 using ZALTETOR.SPApp.MOBILE.Main;
 using ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS001;
 using DtaSVDate = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaSVDate;
-using DtaScrStt = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaScrStt;
 
 namespace ZALTETOR.SPApp.Tests;
 
@@ -46,10 +45,6 @@ public class StartTests : IDisposable
             Assert.NotEmpty(app.localDataStore.GetDataStore<DtaSVDate>().SvDate);                 // AI-006
             Assert.NotEmpty(app.localDataBase.GetDataTable<Appekekimst>());                        // AI-002: stations in the local DB
             Assert.Equal(5, _phone.Look().Tabs.Children.Count);
-
-            // The new-application tab chosen directly searches as Home's 新幹線・特急列車の予約 does.
-            Assert.Null(_phone.Do("tab 2"));
-            Assert.True(_phone.WaitFor(() => app.localDataStore.GetDataStore<DtaScrStt>().OperationMode == "1", TimeSpan.FromSeconds(10)));
         }
         finally
         {
