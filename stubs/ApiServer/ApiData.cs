@@ -157,6 +157,9 @@ namespace ApiServer
             return Math.Abs(a - b);
         }
 
+        /// <summary>電文の営業キロ（EkTei、SalesKm など）は100m単位</summary>
+        public static int Tenths(int km) => km * 10;
+
         /// <summary>大人の運賃</summary>
         public int Unchin(int km) => (int)(Math.Ceiling(km * Fare.UnchinPerKm / 10) * 10) + 150;
 

@@ -21,6 +21,11 @@ namespace ApiServer
         public static string BaseUrl { get; private set; }
 
         /// <summary>
+        /// サーバの時計（営業日 AI-006、乗車日の判定などはこの時刻による。試験では決まった時刻に差し替えられる）
+        /// </summary>
+        public static Func<DateTime> Clock { get; set; } = () => DateTime.Now;
+
+        /// <summary>
         /// 受信の記録先（nullなら記録しない）
         /// </summary>
         public static Action<string> Log { get; set; }

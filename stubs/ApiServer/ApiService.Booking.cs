@@ -63,7 +63,7 @@ namespace ApiServer
                     PaidWith(booking, card);
                 }
             });
-            On("AI-428", call => call.Put(QrTickets(BookingOf(call))));
+            On("AI-428", call => call.Put(IssueQrTickets(BookingOf(call))));
             On("AI-429", QrPdf);
             On("AI-520", CheckInOut);
         }
@@ -86,7 +86,7 @@ namespace ApiServer
                 JiukeNo = "J" + seq.ToString("D7"),
                 Adults = adults,
                 Children = children,
-                CreatedAt = DateTime.Now,
+                CreatedAt = Now,
             };
             return booking;
         }
@@ -188,6 +188,19 @@ namespace ApiServer
                 throw ApiError.BadRequest("予約する列車がありません");
             }
             booking.Qr = route.QrTicketFlg == "1";
+            // 乗車変更（202 → 203 → 112）：送られた DtaRLInfo が指す予約の、変更前の金額と手数料も答える
+            var named = call.Get<DtaRLInfo>();
+            string changing = Or(named?.ReceiptInfo?.FirstOrDefault(r => !string.IsNullOrEmpty(r?.PnrReference))?.PnrReference, named?.ReservationInfo?.PnrReference);
+            var before = bookings.FirstOrDefault(b => b.Active && b.PnrRef == changing);
+            if (before != null)
+            {
+                call.Put(ChangeResult(before));
+                // 112 が AI-400 を呼ぶのは乗車変更のときだけ（新しい申込は AI-401）：支払いで変更前の予約を取り消す
+                if (apiId == "AI-400")
+                {
+                    booking.Replaces = before;
+                }
+            }
             bookings.Add(booking);
             var result = ReservationResult(booking);
             if (apiId == "AI-402")
@@ -268,8 +281,9 @@ namespace ApiServer
                             new RSRsltTicket
                             {
                                 RosenNoB = 1, RosenNoE = legs.Count, DepartEki = data.Station(legs[0].From).Name, ArrivalEki = data.Station(legs[^1].To).Name,
-                                Unchin = new Unchin { AdultUnchin = legs.Sum(l => l.AdultUnchin), ChildUnchin = legs.Sum(l => data.Child(l.AdultUnchin)) },
-                                YuKikan = 1, EkTei = legs.Sum(l => l.Km), OfukuWB = "",
+                                // 運賃・料金は人数分の合計（画面が人数で割って1人分を出す）
+                                Unchin = new Unchin { AdultUnchin = legs.Sum(l => l.AdultUnchin) * booking.Adults, ChildUnchin = legs.Sum(l => data.Child(l.AdultUnchin)) * booking.Children },
+                                YuKikan = 1, EkTei = ApiData.Tenths(legs.Sum(l => l.Km)), OfukuWB = "",
                             },
                         },
                         ExTickets = legs.Select((l, i) => new RSRsltExTicket
@@ -277,7 +291,7 @@ namespace ApiServer
                             RosenNoB = i + 1,
                             RosenNoE = i + 1,
                             StrainKbn = "1",
-                            Ryokin = new RSRsltRyokin { AdultRyokin = l.AdultRyokin, ChildRyokin = data.Child(l.AdultRyokin) },
+                            Ryokin = new RSRsltRyokin { AdultRyokin = l.AdultRyokin * booking.Adults, ChildRyokin = data.Child(l.AdultRyokin) * booking.Children },
                         }).ToArray(),
                     };
                 }).ToArray(),
@@ -365,7 +379,7 @@ namespace ApiServer
             {
                 throw ApiError.Refused("0410", "この予約は取り消し済みです");
             }
-            if (booking.NyujoEki != null)
+            if (booking.Entered)
             {
                 throw ApiError.Refused("0411", "入場済みの予約は取り消せません");
             }
@@ -381,6 +395,7 @@ namespace ApiServer
         {
             var info = call.Need<DtaSokiRsInfo>();
             var booking = NewBooking(info.Adult, info.Child);
+            booking.Early = true;
             foreach (var kukan in info.RyokinKukanArray ?? Array.Empty<RsRyokinKukanArray>())
             {
                 var leg = FindLeg(kukan.TrainNo, kukan.JekiCd, kukan.KekiCd, new DateTime(kukan.JousyaYy, kukan.JousyaMm, kukan.JousyaDd));
@@ -511,7 +526,7 @@ namespace ApiServer
             var booking = BookingOf(call);
             var payment = call.Get<DtaPYDtil>();
             var card = CardOf(payment) ?? throw ApiError.Refused("0700", "このクレジットカードは登録されていません");
-            var now = DateTime.Now;
+            var now = Now;
             if (2000 + card.YY < now.Year || 2000 + card.YY == now.Year && card.MM < now.Month)
             {
                 throw ApiError.Refused("0701", "クレジットカードの有効期限が切れています");
@@ -527,6 +542,11 @@ namespace ApiServer
             }
             booking.Paid = true;
             PaidWith(booking, card);
+            // 乗車変更：変更前の予約を取り消して席を戻す（手数料なし）
+            if (booking.Replaces?.Active == true)
+            {
+                booking.Replaces.Status = "cancelled";
+            }
             booking.Qr |= call.ApiId.Equals("WEB-002_Q", StringComparison.OrdinalIgnoreCase);
             var receipt = ReceiptOf(booking);
             call.Put(receipt);
@@ -542,7 +562,13 @@ namespace ApiServer
             {
                 throw ApiError.Refused("0410", "この予約は取り消し済みです");
             }
-            int before = booking.Total;
+            var before = ChangeResult(booking);
+            // 操作コード "3101"/"3102" は列車・時刻の変更：新しい列車は直前の座席表の照会（AI-302）の列車。ほかは同じ列車で席だけ取り直す
+            bool trainChange = TRAIN_CHANGE_OPCODES.Contains(Or(call.Get<DtaRLInfo>()?.OpCode, call.Request.OpCode));
+            if (trainChange && lastSeatQuery == null)
+            {
+                throw ApiError.BadRequest("変更後の列車（AI-302 の座席表）がありません");
+            }
             foreach (var route in change.RouteInfos ?? Array.Empty<RCSeatRouteInfo>())
             {
                 var legs = booking.Legs.Where(l => l.OfukuKbn == Or(route.OfukuKbn, "1")).ToList();
@@ -560,8 +586,10 @@ namespace ApiServer
                     target.Seats = new List<(int, char)>();
                     try
                     {
-                        var leg = new Leg { Train = target.Train, From = target.From, To = target.To, Departure = target.Departure, Arrival = target.Arrival };
-                        var car = target.Train.Cars.FirstOrDefault(c => c.No == section.HcTrain.GoshaNo);
+                        var leg = trainChange
+                            ? FindLeg(lastSeatQuery.TrainNo, Or(lastSeatQuery.From, target.From), Or(lastSeatQuery.To, target.To), lastSeatQuery.Date)
+                            : new Leg { Train = target.Train, From = target.From, To = target.To, Departure = target.Departure, Arrival = target.Arrival };
+                        var car = leg.Train.Cars.FirstOrDefault(c => c.No == section.HcTrain.GoshaNo);
                         var renewed = Seat(booking, leg, target.OfukuKbn, car?.Facility ?? target.Facility, section.HcTrain.GoshaNo, chosen);
                         booking.Legs[booking.Legs.IndexOf(target)] = renewed;
                     }
@@ -572,13 +600,33 @@ namespace ApiServer
                     }
                 }
             }
-            call.Put(new DtaRCRslt
-            {
-                TotalPriceOfBefore = new TotalPriceOfBefore(),
-                BeforeInfos = Array.Empty<BeforeInfo>(),
-            });
+            call.Put(before);
             call.Put(ReceiptOf(booking));
         }
+
+        /// <summary>予約変更の操作コードのうち、列車・時刻の変更（"3103"/"3104" は席の変更）</summary>
+        private static readonly string[] TRAIN_CHANGE_OPCODES = { "3101", "3102" };
+
+        /// <summary>乗車変更の手数料（1人あたり。変更前の乗車変更は無料）</summary>
+        private const int CHANGE_FEE = 0;
+
+        /// <summary>変更前の予約の金額・人数と変更の手数料（AI-422、乗車変更の AI-400）</summary>
+        private DtaRCRslt ChangeResult(Booking before)
+        {
+            int adult = before.Legs.Sum(l => l.AdultPrice), child = before.Legs.Sum(l => l.ChildPrice);
+            return new DtaRCRslt
+            {
+                UnitPriceOfBefore = new UnitPriceOfBefore { BefAdultTnk = adult, BefChildTnk = child },
+                TotalPriceOfBefore = new TotalPriceOfBefore { BefAdultTotal = adult * before.Adults, BefChildTotal = child * before.Children, BefTotal = before.Total },
+                RefundNumber = new RefundNumber { RefundAdult = before.Adults, RefundChild = before.Children },
+                UnitFee = new UnitFee { TesuAdult = CHANGE_FEE, TesuChild = CHANGE_FEE },
+                HaraiPoint = new HaraiPoint { HaraiPointTnk = 0, HaraiPointSu = 0, HaraiPointGk = 0 },
+                BeforeInfos = Array.Empty<BeforeInfo>(),
+            };
+        }
+
+        /// <summary>払戻手数料（1人あたり）</summary>
+        private const int REFUND_FEE = 340;
 
         /// <summary>払戻の操作コード "1501"：払戻額の照会だけ（確認画面）。ほかは払い戻す</summary>
         private const string OPCODE_REFUND_QUOTE = "1501";
@@ -603,17 +651,21 @@ namespace ApiServer
                 Cancel(booking, "refunded");
             }
             int passengers = booking.Adults + booking.Children;
-            int fee = 340 * passengers;
+            int fee = REFUND_FEE * passengers;
+            // 払戻区分（"1" おとなの払戻額、"2" こどもの払戻額、"4" おとなの手数料、"5" こどもの手数料。金額は1人分、人数つき）
+            var sections = new List<RefundSection>
+            {
+                new RefundSection { HaraimodoshiKbn = "1", KingakuPoint = booking.Legs.Sum(l => l.AdultPrice), Ninzu = booking.Adults },
+                new RefundSection { HaraimodoshiKbn = "2", KingakuPoint = booking.Legs.Sum(l => l.ChildPrice), Ninzu = booking.Children },
+                new RefundSection { HaraimodoshiKbn = "4", KingakuPoint = REFUND_FEE, Ninzu = booking.Adults },
+                new RefundSection { HaraimodoshiKbn = "5", KingakuPoint = REFUND_FEE, Ninzu = booking.Children },
+            };
             call.Put(new DtaRfrslt
             {
-                TotalGaku = new TotalGaku { TotalUri = booking.Total, TotalModoshi = booking.Total - fee, TotalTesu = fee, Sashihiki = booking.Total - fee, Total = booking.Total - fee },
+                TotalGaku = new TotalGaku { TotalUri = booking.Total, TotalModoshi = booking.Total, TotalTesu = fee, Sashihiki = booking.Total - fee, Total = booking.Total - fee },
                 IchibuharaiFlg = "0",
                 Processes = Array.Empty<RFRsltProcess>(),
-                RefundSections = new[]
-                {
-                    new RefundSection { HaraimodoshiKbn = "1", KingakuPoint = booking.Total, Ninzu = passengers },
-                    new RefundSection { HaraimodoshiKbn = "2", KingakuPoint = fee, Ninzu = passengers },
-                },
+                RefundSections = sections.Where(x => x.Ninzu > 0).ToArray(),
             });
             call.Put(new DtaRRInfo { Rrinfo = ReceiptOf(booking) });
         }
@@ -644,7 +696,7 @@ namespace ApiServer
         #region 一覧・詳細
 
         /// <summary>未使用の予約（取り消されておらず、まだ着いていない）</summary>
-        private static bool Unused(Booking booking) => booking.Active && booking.ShutsujoEki == null && booking.Legs[^1].Arrival >= DateTime.Now;
+        private static bool Unused(Booking booking) => booking.Active && !booking.Used && booking.Legs[^1].Arrival >= Now;
 
         /// <summary>一覧の1件（DtaNAHtry.reservations）</summary>
         private DtaReservation Summary(Booking b)
@@ -670,15 +722,19 @@ namespace ApiServer
                 DateTimeOfArrival = Stamp(last.Arrival),
                 TimeRequired = (int)(last.Arrival - first.Departure).TotalMinutes,
                 ChangeCnt = b.Legs.Count(l => l.OfukuKbn == first.OfukuKbn) - 1,
-                EkTei = b.Legs.Where(l => l.OfukuKbn == first.OfukuKbn).Sum(l => l.Km),
+                EkTei = ApiData.Tenths(b.Legs.Where(l => l.OfukuKbn == first.OfukuKbn).Sum(l => l.Km)),
                 ShiharaiKin = b.Total,
                 RiyoPoint = 0,
                 GetyPoint = (int)(b.Total * data.Fare.PointRate),
                 KessaiFlg = b.Paid,
+                // 領収書フラグ（支払い済みなら領収書を出せる：AI-425）
+                RyoFlg = b.Paid,
                 PaymentDeadline = Stamp(first.Departure),
                 ShiharaiHouhou = "1",
-                IdiTorokuJtKbn = b.IcCard != null ? "1" : "0",
-                HakkenQrFlg = b.Qr && b.Paid,
+                // ICカードの登録（"3" 登録済、"1" eチケットで未登録＝要ICカード、QRチケットは要らない "0"）
+                IdiTorokuJtKbn = b.IcCard != null ? "3" : b.Qr ? "0" : "1",
+                // QRチケットをまだ発行していない（ホームは「未発券」を出す）
+                HakkenQrFlg = b.Qr && !b.QrIssued,
                 UkeJt = "00",
                 TokkiMei = "",
                 YukoKikan = 1,
@@ -689,10 +745,12 @@ namespace ApiServer
                 FstPnrRef = b.PnrRef,
                 FstJiukeNo = b.JiukeNo,
                 DelFlg = false,
-                YusoStatus = "0",
-                SokiyoyakuStatus = "0",
-                ZawarikokaiFlg = false,
-                YusoJhohenKahi = true,
+                // 輸送障害の情報なし（"1"/"2" は遅延・運休。アプリは null 以外を障害ありとして見せる）
+                YusoStatus = null,
+                SokiyoyakuStatus = SokiyoyakuStatus(b),
+                ZawarikokaiFlg = b.Early,
+                // 輸送障害による変更の可否（障害はないので送らない。アプリは true だけを見る）
+                YusoJhohenKahi = null,
             };
         }
 
@@ -716,14 +774,17 @@ namespace ApiServer
                         KippuKbn = s.KippuKbn, YoyakuNo = s.YoyakuNo, PnrRef = s.PnrRef, YoyakujyunNo = s.YoyakujyunNo, JiukeNo = s.JiukeNo, YaukeNo = s.YaukeNo,
                         NumOfPassengers = s.NumOfPassengers, DepartEki = s.DepartEki, ArrivalEki = s.ArrivalEki, TimeRequired = s.TimeRequired ?? 0,
                         ChangeCnt = s.ChangeCnt ?? 0, EkTei = s.EkTei ?? 0, ShiharaiKin = s.ShiharaiKin, RiyoPoint = 0, Getpoint = s.GetyPoint, TokkiMei = "",
-                        HaraiFlg = b.Status == "refunded", YukoKikan = 1, YoyakuJt = b.Status == "reserved" ? (Unused(b) ? "01" : "02") : b.Status == "refunded" ? "03" : "04",
+                        HaraiFlg = b.Status == "refunded", RyoFlg = b.Paid, YukoKikan = 1, YoyakuJt = b.Status == "reserved" ? (Unused(b) ? "01" : "02") : b.Status == "refunded" ? "03" : "04",
                         ReqUkeNo = s.ReqUkeNo, QrReserveFlg = s.QrReserveFlg, BeforeBuyingPnrRef = "", RoundTripFlg = s.RoundTripFlg, FstPnrRef = s.FstPnrRef,
-                        FstJiukeNo = s.FstJiukeNo, DelFlg = !b.Active, SokiyoyakuStatus = "0", DateTimeOfUse = s.DateTimeOfUse, DateOfUse = s.DateOfUse,
+                        FstJiukeNo = s.FstJiukeNo, DelFlg = !b.Active, SokiyoyakuStatus = s.SokiyoyakuStatus, DateTimeOfUse = s.DateTimeOfUse, DateOfUse = s.DateOfUse,
                         TimeOfUse = s.TimeOfUse, DateTimeOfArrival = s.DateTimeOfArrival, TimeOfArrival = s.TimeOfArrival,
                     };
                 }).ToArray(),
             });
         }
+
+        /// <summary>早期予約の状態（通常の予約は null。早期予約は "1"、取り消したら "4"）</summary>
+        private static string SokiyoyakuStatus(Booking b) => !b.Early ? null : b.Active ? "1" : "4";
 
         private static DateTime? YearMonth(string text) =>
             text != null && text.Length == 6 && DateTime.TryParseExact(text, "yyyyMM", null, System.Globalization.DateTimeStyles.None, out var t) ? t : null;
@@ -754,11 +815,13 @@ namespace ApiServer
                 YoyakuDate = Stamp(b.CreatedAt),
                 PointSyutokuJyoutai = "0",
                 BeforeBuyingPnrRef = "",
-                UsedTicketFlg = b.ShutsujoEki != null,
-                SokiyoyakuStatus = "0",
-                YusoStatus = "0",
-                YusoJhohenKahi = true,
-                ZawarikokaiFlg = false,
+                UsedTicketFlg = b.Used,
+                SokiyoyakuStatus = SokiyoyakuStatus(b),
+                // 輸送障害の情報なし（"1"/"2" は遅延・運休。アプリは null 以外を障害ありとして見せる）
+                YusoStatus = null,
+                // 輸送障害による変更の可否（障害はないので送らない。アプリは true だけを見る）
+                YusoJhohenKahi = null,
+                ZawarikokaiFlg = b.Early,
                 YoyakuStatus = b.Status == "reserved" ? "1" : b.Status == "refunded" ? "3" : "9",
                 // 予約状態区分（申込の種類："0" 通常の予約。支払いは payments[].kessaiFlg）
                 YoyakujtKbn = "0",
@@ -777,14 +840,15 @@ namespace ApiServer
                         ArrivalEkiCd = legs[^1].To,
                         DateTimeOfUse = Stamp(legs[0].Departure),
                         DateTimeOfArrival = Stamp(legs[^1].Arrival),
-                        EkTei = legs.Sum(l => l.Km),
+                        EkTei = ApiData.Tenths(legs.Sum(l => l.Km)),
                         NumOfPassengers = new DtaNumOfPassengers { AdultCnt = b.Adults, ChildCnt = b.Children },
                         ViaStations = Array.Empty<NADtilViaStation>(),
                         KippuTikeresu = !b.Qr,
                         KippuQr = b.Qr,
                         StartUriDay = legs[0].Departure.ToString("yyyyMMdd"),
                         TrainGroupNo = data.LineOf(legs[0].Train).TrainGroupNo,
-                        IcKbn = b.IcCard != null ? "1" : "0",
+                        // IC利用可否区分（"3" ICカード登録済、"4" ICカード未登録）
+                        IcKbn = b.IcCard != null ? "3" : "4",
                         RsnCd = legs[0].Train.Line,
                         Sections = legs.Select((l, i) => new NADtilSection
                         {
@@ -845,7 +909,10 @@ namespace ApiServer
                         GetPoint = (int)(b.Total * data.Fare.PointRate),
                         GetPointTotal = (int)(b.Total * data.Fare.PointRate),
                         KessaiFlg = b.Paid,
-                        HakkenQrFlg = b.Qr && b.Paid,
+                        // 領収書フラグ（支払い済みなら領収書を出せる：AI-425）
+                        RyoFlg = b.Paid,
+                        // QRチケットをまだ発行していない（ホームは「未発券」を出す）
+                        HakkenQrFlg = b.Qr && !b.QrIssued,
                         PaymentDeadline = Stamp(b.Legs[0].Departure),
                         StartUriDay = b.DateOfUse,
                         CardBrand = b.CardBrand ?? "",
@@ -856,32 +923,30 @@ namespace ApiServer
                         WbSbt = "",
                     },
                 },
-                Passengers = passengerNos.Select(n => new NADtilPassenger { JininKbn = n <= b.Adults ? "1" : "2", JininNo = n, Idi = n == 1 ? b.IcCard ?? "" : "" }).ToArray(),
+                // QRチケットの番号（往路・復路、支払い済みのQRチケットの予約。画面は乗車日の発券時刻から見せる）
+                Passengers = passengerNos.Select(n => new NADtilPassenger
+                {
+                    JininKbn = n <= b.Adults ? "1" : "2",
+                    JininNo = n,
+                    Idi = n == 1 ? b.IcCard ?? "" : "",
+                    OuroTicketNo = b.Qr && b.Paid && b.Legs.Any(l => l.OfukuKbn == "1") ? QrTicketNo(b, "1", n) : null,
+                    FukuroTicketNo = b.Qr && b.Paid && b.Legs.Any(l => l.OfukuKbn == "2") ? QrTicketNo(b, "2", n) : null,
+                    // 区間ごとの入出場（"00" 入場前、"01" 入場、"02" 出場）
+                    Eachpassenger = b.Legs.GroupBy(l => l.OfukuKbn).SelectMany(g => g.Select((l, i) => new EachPassenger
+                    {
+                        RosenNo = i + 1,
+                        OfukuKbn = g.Key,
+                        NyuStatus = NyuStatus(b.Gate(g.Key)),
+                        Status = "",
+                    })).ToArray(),
+                }).ToArray(),
                 BonusPoints = Array.Empty<NADtilBonusPoints>(),
                 TokuTickets = Array.Empty<NADtilTokuTicket>(),
                 HolidayClub = Array.Empty<NADtilHolidayClub>(),
                 ShiharaiShosai = Array.Empty<ShiharaiShosai>(),
                 HaraimodoshiShosai = Array.Empty<HaraimodoshiShosai>(),
-                QrNinshoKanri = !b.Qr ? Array.Empty<QrNinshoKanri>() : b.Legs.Select(l => l.OfukuKbn).Distinct().SelectMany(ofuku => passengerNos.Select(n => new QrNinshoKanri
-                {
-                    JininNo = n,
-                    PnrNo = 1,
-                    KoteiSbt = 1,
-                    OfukuKbn = ofuku,
-                    UsedStatus = b.ShutsujoEki != null ? "1" : "0",
-                    MoshideStatus = "0",
-                    NyuStatus = b.NyujoEki != null ? "1" : "0",
-                    QrStatus = b.Paid ? "1" : "0",
-                    NyujoTime = b.NyujoTime ?? "",
-                    NyujoEki = b.NyujoEki ?? "",
-                    ShutsujoTime = b.ShutsujoTime ?? "",
-                    ShutsujoEki = b.ShutsujoEki ?? "",
-                    RosenNoB = 1,
-                    RosenNoE = b.Legs.Count(l => l.OfukuKbn == ofuku),
-                    SetsubiSbt = b.Legs.First(l => l.OfukuKbn == ofuku).Facility,
-                    KeiyuJoho = "",
-                    Ttyeku = "",
-                })).ToArray(),
+                // QR認証管理：QRチケットを発行する（AI-428、乗車日）までは無い（262 は無ければ発行を求め、変更を受け付ける）
+                QrNinshoKanri = !b.Qr ? Array.Empty<QrNinshoKanri>() : b.QrIssued ? QrNinshoKanriOf(b, passengerNos) : null,
             };
         }
 
@@ -889,16 +954,24 @@ namespace ApiServer
 
         #region QRチケット
 
-        private static string QrTicketNo(Booking b, string ofuku, int jininNo) => "Q" + b.Seq.ToString("D7") + ofuku + jininNo.ToString("D2");
+        /// <summary>
+        /// QRチケット番号（22桁：乗車日8桁・予約の通番11桁・往復区分1桁・お客様連番2桁）
+        /// </summary>
+        private static string QrTicketNo(Booking b, string ofuku, int jininNo) =>
+            b.Legs.First(l => l.OfukuKbn == ofuku).Departure.ToString("yyyyMMdd") + b.Seq.ToString("D11") + ofuku + jininNo.ToString("D2");
 
-        /// <summary>QRに入れる文字列（チケット番号・予約・区間・列車・席）</summary>
+        /// <summary>QRに入れるデータ（チケット番号・予約・区間・列車・席を、アプリが読む16進の文字列で）</summary>
         private static string QrData(Booking b, BookedLeg l, int jininNo)
         {
             var seat = l.Seats.Count >= jininNo ? l.Seats[jininNo - 1] : default;
-            return string.Join("|", QrTicketNo(b, l.OfukuKbn, jininNo), b.PnrRef, l.From, l.To, Stamp(l.Departure), l.Train.No, l.Car, seat.Row + seat.Letter.ToString());
+            string text = string.Join("|", QrTicketNo(b, l.OfukuKbn, jininNo), b.PnrRef, l.From, l.To, Stamp(l.Departure), l.Train.No, l.Car, seat.Row + seat.Letter.ToString());
+            return Convert.ToHexString(Encoding.ASCII.GetBytes(text));
         }
 
-        /// <summary>AI-428 QRチケットの発行（支払い済みの予約の、乗る人ごと）</summary>
+        /// <summary>アプリ設定（同梱データ）の値</summary>
+        private string AppSetting(string name) => data.AppSettings.First(a => a.Name == name).Value;
+
+        /// <summary>QRチケット（支払い済みの予約の、乗る人ごと）。QRの有効期限は今から DynamicQrValidityPeriod 分</summary>
         private DtaQrTicketInfo QrTickets(Booking b)
         {
             if (!b.Active || !b.Paid)
@@ -906,6 +979,7 @@ namespace ApiServer
                 throw ApiError.Refused("0428", "支払いが済んでいない予約のQRチケットは発行できません");
             }
             int passengers = b.Adults + b.Children;
+            string validTerm = Stamp(Now.AddMinutes(int.Parse(AppSetting("DynamicQrValidityPeriod"))));
             return new DtaQrTicketInfo
             {
                 QrTicketInfo = b.Legs.GroupBy(l => l.OfukuKbn).SelectMany(g => Enumerable.Range(1, passengers).Select(n => new QrTicketInfo
@@ -915,9 +989,72 @@ namespace ApiServer
                     QrTicketNo = QrTicketNo(b, g.Key, n),
                     QrData = QrData(b, g.First(), n),
                     SelfFlg = n == 1,
-                    ValidTerm = g.First().Departure.ToString("yyyyMMdd") + "2359",
+                    ValidTerm = validTerm,
                 })).ToArray(),
             };
+        }
+
+        /// <summary>
+        /// AI-428 QRチケットの発行：乗車日の発券時刻（アプリ設定 QrTicketIssueTime）から
+        /// </summary>
+        private DtaQrTicketInfo IssueQrTickets(Booking b)
+        {
+            string issueTime = AppSetting("QrTicketIssueTime");
+            DateTime from = b.Legs[0].Departure.Date.AddHours(int.Parse(issueTime.Substring(0, 2))).AddMinutes(int.Parse(issueTime.Substring(2, 2)));
+            if (Now < from)
+            {
+                throw ApiError.Refused("0428", "QRチケットは乗車日の " + issueTime.Insert(2, ":") + " から発行します");
+            }
+            var tickets = QrTickets(b);
+            b.QrIssued = true;
+            return tickets;
+        }
+
+        /// <summary>入場状態（"00" 入場前、"01" 入場、"02" 出場）</summary>
+        private static string NyuStatus(GatePass gate) => gate == null ? "00" : gate.ShutsujoEki == null ? "01" : "02";
+
+        /// <summary>
+        /// QR認証管理：お客様ごと、往復区分ごとに、改札（工程種別 3）と特急券（新幹線 1、在来線 2）の行。
+        /// 入場状態 "00" 入場前、"01" 入場、"02" 出場。利用状態 "00" 未使用、"10" 使用中、"20" 使用済
+        /// </summary>
+        private QrNinshoKanri[] QrNinshoKanriOf(Booking b, List<int> passengerNos)
+        {
+            var rows = new List<QrNinshoKanri>();
+            foreach (var g in b.Legs.GroupBy(l => l.OfukuKbn))
+            {
+                var legs = g.ToList();
+                var gate = b.Gate(g.Key);
+                string nyuStatus = NyuStatus(gate);
+                string usedStatus = gate == null ? "00" : gate.ShutsujoEki == null ? "10" : "20";
+                foreach (int n in passengerNos)
+                {
+                    QrNinshoKanri Row(int koteiSbt, int rosenNoB, int rosenNoE, string setsubiSbt) => new QrNinshoKanri
+                    {
+                        JininNo = n,
+                        PnrNo = 1,
+                        KoteiSbt = koteiSbt,
+                        OfukuKbn = g.Key,
+                        UsedStatus = usedStatus,
+                        MoshideStatus = "0",
+                        NyuStatus = nyuStatus,
+                        // 開始判定結果（入場したら "1"：利用開始後）
+                        KaishiFlg = gate != null ? "1" : null,
+                        QrStatus = b.Paid ? "1" : "0",
+                        NyujoTime = gate?.NyujoTime ?? "",
+                        NyujoEki = gate?.NyujoEki ?? "",
+                        ShutsujoTime = gate?.ShutsujoTime ?? "",
+                        ShutsujoEki = gate?.ShutsujoEki ?? "",
+                        RosenNoB = rosenNoB,
+                        RosenNoE = rosenNoE,
+                        SetsubiSbt = setsubiSbt,
+                        KeiyuJoho = "",
+                        Ttyeku = "",
+                    };
+                    rows.Add(Row(3, 1, legs.Count, legs[0].Facility));
+                    rows.AddRange(legs.Select((l, i) => Row(data.LineOf(l.Train).Shinkansen ? 1 : 2, i + 1, i + 1, l.Facility)));
+                }
+            }
+            return rows.ToArray();
         }
 
         /// <summary>AI-429 QRチケットの印刷用PDF</summary>
@@ -983,61 +1120,74 @@ namespace ApiServer
             return Encoding.ASCII.GetBytes(pdf.ToString());
         }
 
+        /// <summary>処理種別（"01" 入場、"02" 出場）</summary>
+        private const string SHORI_SHUBETSU_EXIT = "02";
+
+        /// <summary>入出場できる速さの上限（km/h）</summary>
+        private const float MAX_GATE_SPEED = 30;
+
         /// <summary>
-        /// AI-520 駅での入場（shoriShubetsu "1"）・出場（"2"）。入場は乗車駅、出場は降車駅でだけ受け付ける
+        /// AI-520 駅での入場（shoriShubetsu "01"）・出場（"02"）。発行済みのQRチケットで、
+        /// 入場はその往復区分の乗車駅、出場は降車駅でだけ受け付ける（駅名で記録する）
         /// </summary>
         private void CheckInOut(ApiCall call)
         {
             var request = call.Need<DtaWebCheckinOut>();
             var b = BookingOf(call);
-            if (request.Speed > 30)
+            if (request.Speed > MAX_GATE_SPEED)
             {
-                throw new ApiError("3", "0580", "移動中は入出場できません", APIStatusCode.BussinesErrorWebCheckInSpeedOver);
+                // アプリは status -580 をそのまま結果コードとして受け取る
+                throw new ApiError("3", "0580", "移動中は入出場できません", (APIStatusCode)(-580));
+            }
+            if (!b.QrIssued)
+            {
+                throw ApiError.Refused("0520", "QRチケットが発行されていません");
             }
             var tickets = QrTickets(b).QrTicketInfo;
             var wanted = (request.QrDatas ?? Array.Empty<QrDataInfo>()).Select(q => q.QrTicketNo).Where(n => !string.IsNullOrEmpty(n)).ToList();
-            if (wanted.Any(n => tickets.All(t => t.QrTicketNo != n)))
+            var chosen = tickets.Where(t => wanted.Contains(t.QrTicketNo)).ToList();
+            if (wanted.Count == 0 || chosen.Count != wanted.Count || chosen.Select(t => t.RoundTripType).Distinct().Count() != 1)
             {
                 throw ApiError.Refused("0520", "QRチケットがこの予約のものではありません");
             }
-            var first = b.Legs[0];
-            var last = b.Legs.Where(l => l.OfukuKbn == first.OfukuKbn).Last();
-            string station = request.ShoriEkiCd;
-            string now = Stamp(DateTime.Now);
-            if (request.ShoriShubetsu == "2")
+            string ofuku = chosen[0].RoundTripType;
+            var legs = b.Legs.Where(l => l.OfukuKbn == ofuku).ToList();
+            var gate = b.Gate(ofuku);
+            string station = data.Station(request.ShoriEkiCd)?.Name;
+            string now = Stamp(Now);
+            if (request.ShoriShubetsu == SHORI_SHUBETSU_EXIT)
             {
-                if (b.NyujoEki == null || b.ShutsujoEki != null || station != last.To)
+                if (gate == null || gate.ShutsujoEki != null || request.ShoriEkiCd != legs[^1].To)
                 {
                     throw ApiError.Refused("0522", "この駅では出場できません");
                 }
-                b.ShutsujoEki = station;
-                b.ShutsujoTime = now;
+                gate.ShutsujoEki = station;
+                gate.ShutsujoTime = now;
             }
             else
             {
-                if (b.NyujoEki != null || station != first.From)
+                if (gate != null || request.ShoriEkiCd != legs[0].From)
                 {
                     throw ApiError.Refused("0521", "この駅では入場できません");
                 }
-                b.NyujoEki = station;
-                b.NyujoTime = now;
+                gate = b.Gates[ofuku] = new GatePass { NyujoEki = station, NyujoTime = now };
             }
-            var numbers = wanted.Count > 0 ? wanted : tickets.Select(t => t.QrTicketNo).ToList();
+            bool used = gate.ShutsujoEki != null;
             call.Put(new DtaWebCheckinOutResult
             {
-                Tickets = numbers.Select(n => new CheckInOutTicket { QrTicketNo = n, QrHakkoStatus = "1", QrYukoMukoStatus = b.ShutsujoEki == null ? "1" : "0" }).ToArray(),
-                Processes = numbers.Select(n => new CheckInOutProcess
+                Tickets = chosen.Select(t => new CheckInOutTicket { QrTicketNo = t.QrTicketNo, QrHakkoStatus = "1", QrYukoMukoStatus = used ? "0" : "1" }).ToArray(),
+                Processes = chosen.Select(t => new CheckInOutProcess
                 {
-                    QrTicketNo = n,
+                    QrTicketNo = t.QrTicketNo,
                     QrKoteiId = b.PnrRef,
-                    NyushutsujoStatus = b.ShutsujoEki != null ? "2" : "1",
+                    NyushutsujoStatus = used ? "02" : "01",
                     TokushushoriStatus = "0",
                     SaishinKishu = request.ShoriKishu,
-                    NyujoNichiji = b.NyujoTime,
-                    NyujoEki = b.NyujoEki,
-                    ShutsujoNichiji = b.ShutsujoTime,
-                    ShutsujoEki = b.ShutsujoEki,
-                    ShiyoStatus = b.ShutsujoEki != null ? "1" : "0",
+                    NyujoNichiji = gate.NyujoTime,
+                    NyujoEki = gate.NyujoEki,
+                    ShutsujoNichiji = gate.ShutsujoTime,
+                    ShutsujoEki = gate.ShutsujoEki,
+                    ShiyoStatus = used ? "20" : "10",
                 }).ToArray(),
             });
         }

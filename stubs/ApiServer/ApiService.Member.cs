@@ -35,13 +35,13 @@ namespace ApiServer
             On("AI-005", call => call.Get<DtdDvInfo>());
             On("AI-152", call => call.Put(new DtsIwlgtrst { Type = Or(call.Get<DtsIwlgtInfo>()?.Type, "LOGOUT"), Result = 0 }));
             // AI-006 サーバ営業日：この機械の現在時刻
-            On("AI-006", call => call.Put(new DtaSVDate { SvDate = Stamp(DateTime.Now) }));
+            On("AI-006", call => call.Put(new DtaSVDate { SvDate = Stamp(Now) }));
             On("AI-007", Encrypt);
             On("AI-102", call => call.Put(new DtsOtioinfo { JrTicketGuide = consentDate }));
             On("AI-110", call =>
             {
                 string date = Or(call.Get<DtsOtioinfo>()?.JrTicketGuide, call.Get<DtuUser>()?.JRTicketGuide);
-                consentDate = string.IsNullOrEmpty(date) ? DateTime.Now.ToString("yyyyMMdd") : date;
+                consentDate = string.IsNullOrEmpty(date) ? Now.ToString("yyyyMMdd") : date;
             });
             On("AI-111", IcCardRegistration);
             On("AI-114", Member);
@@ -118,7 +118,7 @@ namespace ApiServer
         private void Masters(ApiCall call)
         {
             var check = call.Get<DtcMaktck>();
-            string today = DateTime.Today.ToString("yyyyMMdd") + "000000";
+            string today = Now.Date.ToString("yyyyMMdd") + "000000";
             T[] Rows<T>(string table, string updateTime, Func<T[]> rows)
             {
                 var result = rows();
@@ -168,7 +168,7 @@ namespace ApiServer
             // 営業日の表は今日の前後の日付なので、日ごとに更新する
             call.Put(new DtmDaterelation
             {
-                DataList = Rows("DATERELATION", today, () => Enumerable.Range(-31, 400).Select(d => DateTime.Today.AddDays(d)).Select(d => new DaterelationData
+                DataList = Rows("DATERELATION", today, () => Enumerable.Range(-31, 400).Select(d => Now.Date.AddDays(d)).Select(d => new DaterelationData
                 {
                     Date = d.ToString("yyyyMMdd"),
                     KansankiKubun = d.Month == 8 || d.Month == 12 && d.Day > 25 ? "1" : d.Month == 1 && d.Day > 15 || d.Month == 2 ? "2" : "0",
@@ -206,7 +206,8 @@ namespace ApiServer
                     EkRadiusGeoFence = 500,
                     EkFlTemprePlace = "0",
                     EkCdTemprePlace = "",
-                    UseDate = "20260101",
+                    // 使用開始日：サーバの営業日より前（611 は営業日より後の駅を候補にしない）
+                    UseDate = Now.Date.AddYears(-1).ToString("yyyyMMdd"),
                     UpdateTime = MASTER_UPDATE_TIME,
                 }).ToArray()),
             });
@@ -252,7 +253,7 @@ namespace ApiServer
                 }
                 else
                 {
-                    cards.Add(new SuicaCard { IDi = card.Idi, Aisho = card.Aisho, IDiKbn = card.JininKbn == "2" ? 2 : 1, IDiHenDate = DateTime.Now.ToString("yyyyMMdd") });
+                    cards.Add(new SuicaCard { IDi = card.Idi, Aisho = card.Aisho, IDiKbn = card.JininKbn == "2" ? 2 : 1, IDiHenDate = Now.ToString("yyyyMMdd") });
                     status = "1";
                 }
                 answer.Add(new ICEtrsSuicaCard { Idi = card.Idi, Status = status });
@@ -293,7 +294,7 @@ namespace ApiServer
             {
                 throw new ApiError("3", "0057", "基本設定は他の端末で更新されています", APIStatusCode.BussinesErrorBasicCon);
             }
-            settings.UpdateTime = Stamp(DateTime.Now);
+            settings.UpdateTime = Stamp(Now);
             basicSettings = settings;
             call.Put(basicSettings);
         }
@@ -343,7 +344,7 @@ namespace ApiServer
                 {
                     throw ApiError.BadRequest("お気に入りの乗車駅がありません");
                 }
-                item.UpdateTime = Stamp(DateTime.Now);
+                item.UpdateTime = Stamp(Now);
                 int index = favorites.FindIndex(f => f.Id == item.Id);
                 if (add || index < 0)
                 {

@@ -42,9 +42,13 @@ namespace ApiServer
             DateTime time = ParseTime(cond.JousyaTimeOfUse, "jousyaTimeOfUse");
             int max = int.Parse(data.AppSettings.First(a => a.Name == "RootReqNum").Value);
             var routes = Routes(from.Code, to.Code, time);
-            if (cond.SpecifyTrains?.Length > 0)
+            // 列車の指定（specifyTrains、直通区間 directSections の列車：お気に入りのかんたん購入）があれば、その列車に乗る経路だけ
+            var trainNos = (cond.SpecifyTrains ?? Array.Empty<PHCondTrain>())
+                .Concat((cond.DirectSections ?? Array.Empty<DirectSection>()).SelectMany(d => d?.Trains ?? Array.Empty<PHCondTrain>()))
+                .Where(t => t?.TrainNo != null).Select(t => t.TrainNo.Value).ToList();
+            if (trainNos.Count > 0)
             {
-                routes = routes.Where(r => r.Any(l => cond.SpecifyTrains.Any(t => t.TrainNo == l.Train.No))).ToList();
+                routes = routes.Where(r => r.Any(l => trainNos.Contains(l.Train.No))).ToList();
             }
             List<List<Leg>> chosen = cond.HcKbn == "1"
                 ? routes.Where(r => r[^1].Arrival <= time).OrderByDescending(r => r[^1].Arrival).Take(max).OrderBy(r => r[0].Departure).ToList()
@@ -54,7 +58,7 @@ namespace ApiServer
                 throw ApiError.Refused("0200", from.Name + "から" + to.Name + "へ、指定の時刻で乗れる列車はありません");
             }
             int adults = cond.Adult ?? 1, children = cond.Child ?? 0;
-            DateTime now = DateTime.Now;
+            DateTime now = Now;
             call.Put(new DtaPHRslt
             {
                 KeiroCnt = chosen.Count,
@@ -74,7 +78,7 @@ namespace ApiServer
                         StrainCnt = legs.Count,
                         RefKakaku = adult * adults + data.Child(adult) * children,
                         RefPoint = (int)(adult * data.Fare.PointRate),
-                        SalesKm = km,
+                        SalesKm = ApiData.Tenths(km),
                         ReservedInAdvanceFlg = false,
                         // 経路の案内（"00" 案内なし）
                         Comment = "00",
@@ -151,7 +155,8 @@ namespace ApiServer
                 StrainIcTicketType = "0",
                 StrainFacilitiesCnt = leg.Train.Cars.Select(c => c.Facility).Distinct().Count(),
                 StrainKiwariCnt = 0,
-                StrainSeatNumInput = "1",
+                // 変更前の予約の席を引き継ぐ区間ではない（"1"/"2" は乗車変更で席を引き継ぐ区間）
+                StrainSeatNumInput = "0",
                 StrainDtKknJsHnkFlg = false,
                 YoyakuWkShu = "1",
                 YoyakuWakuNo = 1,
@@ -166,7 +171,8 @@ namespace ApiServer
                     // 付帯設備なし（"02" は TRAIN DESK）
                     Incidental = null,
                 }).ToArray(),
-                YusoStatus = "0",
+                // 輸送障害の情報なし（"1"/"2" は遅延・運休。アプリは null 以外を障害ありとして見せる）
+                YusoStatus = null,
                 StrainIsHcTrain = "1",
                 StartUriDay = leg.Departure.ToString("yyyyMMdd"),
             };
@@ -248,10 +254,11 @@ namespace ApiServer
                 }).ToArray(),
                 DiscountFareTickets = new[]
                 {
+                    // 普通乗車券（乗車券類の小分類 "0"：片道。QRの申込では QR で発券できる乗車券）
                     new ItemsDiscountFareTicket
                     {
-                        RosenNoB = 1, RosenNoE = legs.Count, TicketType = "1", DiscountType = "0", ScreenDisplayType = "1", Hyoujijun = 1,
-                        AdultUnchin = unchin, ChildUnchin = data.Child(unchin), YuKikan = 1, SalesKm = totalKm, JrKm = totalKm,
+                        RosenNoB = 1, RosenNoE = legs.Count, TicketType = "0", DiscountType = "0", ScreenDisplayType = "1", Hyoujijun = 1,
+                        AdultUnchin = unchin, ChildUnchin = data.Child(unchin), YuKikan = 1, SalesKm = ApiData.Tenths(totalKm), JrKm = ApiData.Tenths(totalKm),
                         JEkiCd = legs[0].From, KekiCd = legs[^1].To, DepartGuideDsp = data.Station(legs[0].From).Name,
                         ArriveGuideDsp = data.Station(legs[^1].To).Name, JoshaSbt = "1", TicketQrFlg = qr,
                     },
@@ -265,7 +272,7 @@ namespace ApiServer
                         KEkiCd = leg.To,
                         RosenB = i + 1,
                         RosennE = i + 1,
-                        EkTei = km,
+                        EkTei = ApiData.Tenths(km),
                         Noritsugi = "0",
                         LatchFlg = false,
                         SeShoCnt = leg.Train.Cars.Select(c => c.Facility).Distinct().Count(),
@@ -312,8 +319,16 @@ namespace ApiServer
             var car = train.Cars.FirstOrDefault(c => c.No == want.GoshaNo)
                 ?? train.Cars.FirstOrDefault(c => c.Facility == want.SetsubiSbt)
                 ?? train.Cars[0];
+            // 列車・時刻の変更（AI-422）は、この照会の列車に席を取り直す
+            lastSeatQuery = new SeatQuery(train.No, date, want.JekiCd, want.KekiCd);
             call.Put(new DtaSTMap { SeatMaps = new[] { SeatMapOf(train, car, date) } });
         }
+
+        /// <summary>座席表を照会した列車・乗車日・区間</summary>
+        private record SeatQuery(int TrainNo, DateTime Date, string From, string To);
+
+        /// <summary>最後に座席表を照会した列車（会員は1人）</summary>
+        private SeatQuery lastSeatQuery;
 
         private SeatMap SeatMapOf(TrainRow train, CarRow car, DateTime date)
         {
@@ -453,7 +468,8 @@ namespace ApiServer
                         JoGe = l.Train.Joge,
                         TrainKanjiName = l.Train.Name,
                         SetsubiCount = facilities.Count,
-                        YusoStatus = "0",
+                        // 輸送障害の情報なし（"1"/"2" は遅延・運休。アプリは null 以外を障害ありとして見せる）
+                        YusoStatus = null,
                         KaitoCmnt = "",
                         TrainSbtName = l.Train.Type,
                         LTrainName = l.Train.FullName,
@@ -522,12 +538,12 @@ namespace ApiServer
                         {
                             JoshakenKukanNo = x.k.KukanSeqNo, JekiName = data.Station(x.leg.From).Name, KekiName = data.Station(x.leg.To).Name,
                             JekiSbt = "0", KekiSbt = "0", HatsuAnnaiEki = data.Station(x.leg.From).Name, ChakuAnnaiEki = data.Station(x.leg.To).Name,
-                            AdultUn = unchin, ChildUn = data.Child(unchin), YuKikan = 1, Ektei = km, UKaishaKbn = "1", WbCode = "", WbName = "",
+                            AdultUn = unchin, ChildUn = data.Child(unchin), YuKikan = 1, Ektei = ApiData.Tenths(km), UKaishaKbn = "1", WbCode = "", WbName = "",
                             KkCode = "", KiwariHyoji = "", JohobuGroupno = "",
                         },
                         RyokinInfo = new RyokinInfo
                         {
-                            KukanSeqNo = x.k.KukanSeqNo, STrainKbn = "1", Adult = ryokin, Child = data.Child(ryokin), Ektei = km, RKaishaKbn = "1",
+                            KukanSeqNo = x.k.KukanSeqNo, STrainKbn = "1", Adult = ryokin, Child = data.Child(ryokin), Ektei = ApiData.Tenths(km), RKaishaKbn = "1",
                             OtonaKakutokuYoteiPoint = (int)(adult * data.Fare.PointRate), KodomoKakutokuYoteiPoint = (int)(child * data.Fare.PointRate), JohobuGroupNo = "",
                         },
                         StrainInfo = new StrainInfo

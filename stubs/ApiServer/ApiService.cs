@@ -20,6 +20,10 @@ namespace ApiServer
         public List<BookedLeg> Legs { get; set; } = new List<BookedLeg>();
         public bool Paid { get; set; }
         public bool Qr { get; set; }
+        /// <summary>乗車変更で置き換える予約（支払いで取り消す）</summary>
+        public Booking Replaces { get; set; }
+        /// <summary>早期予約（AI-411）で取った予約（席は確定済み）</summary>
+        public bool Early { get; set; }
         /// <summary>"reserved"、"cancelled"、"refunded"</summary>
         public string Status { get; set; } = "reserved";
         public DateTime CreatedAt { get; set; }
@@ -28,15 +32,31 @@ namespace ApiServer
         public string CardCnt { get; set; }
         public int? CardYY { get; set; }
         public int? CardMM { get; set; }
-        public string NyujoEki { get; set; }
-        public string NyujoTime { get; set; }
-        public string ShutsujoEki { get; set; }
-        public string ShutsujoTime { get; set; }
         public string IcCard { get; set; }
+        /// <summary>QRチケットを発行済みか（AI-428、乗車日から）</summary>
+        public bool QrIssued { get; set; }
+        /// <summary>往復区分ごとの入出場（AI-520）</summary>
+        public Dictionary<string, GatePass> Gates { get; } = new Dictionary<string, GatePass>();
 
         public bool Active => Status == "reserved";
         public int Total => Legs.Sum(l => l.AdultPrice * Adults + l.ChildPrice * Children);
         public string DateOfUse => Legs[0].Departure.ToString("yyyyMMdd");
+        public GatePass Gate(string ofukuKbn) => Gates.TryGetValue(ofukuKbn, out var gate) ? gate : null;
+        /// <summary>どこかで入場した</summary>
+        public bool Entered => Gates.Count > 0;
+        /// <summary>すべての往復区分で出場した（使用済み）</summary>
+        public bool Used => Legs.Select(l => l.OfukuKbn).Distinct().All(o => Gate(o)?.ShutsujoEki != null);
+    }
+
+    /// <summary>
+    /// 1方向の入出場（駅名と日時 yyyyMMddHHmmss）
+    /// </summary>
+    public class GatePass
+    {
+        public string NyujoEki { get; set; }
+        public string NyujoTime { get; set; }
+        public string ShutsujoEki { get; set; }
+        public string ShutsujoTime { get; set; }
     }
 
     /// <summary>
@@ -193,6 +213,9 @@ namespace ApiServer
         }
 
         #region 共通
+
+        /// <summary>サーバの現在時刻（ApiHost.Clock）</summary>
+        private static DateTime Now => ApiHost.Clock();
 
         /// <summary>空でない最初の値</summary>
         private static string Or(params string[] values) => values.FirstOrDefault(v => !string.IsNullOrEmpty(v));
