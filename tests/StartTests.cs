@@ -6,6 +6,7 @@ using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
 using ZALTETOR.SPApp.MOBILE.Main;
 using ZALTETOR.SPApp.MOBILE.Main.Views.DSAJS001;
 using DtaSVDate = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaSVDate;
+using DtaScrStt = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaScrStt;
 
 namespace ZALTETOR.SPApp.Tests;
 
@@ -45,6 +46,15 @@ public class StartTests : IDisposable
             Assert.NotEmpty(app.localDataStore.GetDataStore<DtaSVDate>().SvDate);                 // AI-006
             Assert.NotEmpty(app.localDataBase.GetDataTable<Appekekimst>());                        // AI-002: stations in the local DB
             Assert.Equal(5, _phone.Look().Tabs.Children.Count);
+
+            // The new-application tab chosen directly searches as Home's 新幹線・特急列車の予約 does. A finger reaches the
+            // tab bar once Home's start-up calls are done (they set the normal mode "0" under a covering indicator).
+            var scrStt = () => app.localDataStore.GetDataStore<DtaScrStt>();
+            Assert.True(_phone.WaitFor(() => scrStt().OperationMode == "0" && MopupService.Instance.PopupStack.Count == 0 && _phone.Look().Tabs.IsEnabled, TimeSpan.FromSeconds(30)));
+            Assert.Null(_phone.Do("tab 2"));
+            var reservation = _phone.Ui.Invoke(() => (ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102.ReservationPageViewModel)app.NavigationService.GetTabPageObject(2));
+            Assert.True(_phone.WaitFor(() => MopupService.Instance.PopupStack.Count == 0 && reservation.PageIsVisible && reservation.BindingEntity.IsEnableSearchButton, TimeSpan.FromSeconds(30)));
+            Assert.Equal("1", scrStt().OperationMode);
         }
         finally
         {

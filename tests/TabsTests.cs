@@ -93,7 +93,8 @@ public class TabsTests : IClassFixture<TabsServer>, IDisposable
 
     private void ShowTab(int index)
     {
-        Assert.True(_phone.WaitFor(() => _phone.Look().Tabs.IsEnabled, Wait));
+        // A pop-up (the activity indicator of Home's start-up calls) covers the tab bar.
+        Assert.True(_phone.WaitFor(() => _phone.Look().Tabs.IsEnabled && MopupService.Instance.PopupStack.Count == 0, Wait));
         Assert.Equal((string)null, _phone.Do("tab " + index));
         // The tab bar stays disabled for half a second after a change.
         Thread.Sleep(700);

@@ -1,5 +1,5 @@
 // Stand-in for what the phone's operating system gives MAUI Essentials: preferences, secure storage,
-// the app's file-system folders, the main thread, the browser, the share sheet and the device info. Values are kept in files under
+// the app's file-system folders, the main thread, the browser, the share sheet, the device info and the location (the finger's position). Values are kept in files under
 // the phone's data folder so that they survive a restart, as on a phone. Not part of the app.
 using System.Globalization;
 using System.Reflection;
@@ -20,6 +20,7 @@ public static class DeviceEssentials
         SetInternal(typeof(Browser), "SetDefault", new PhoneBrowser(notice));
         SetInternal(typeof(Share), "SetDefault", new PhoneShareSheet(notice));
         SetInternal(typeof(DeviceInfo), "SetCurrent", new PhoneDeviceInfo());
+        SetInternal(typeof(Geolocation), "SetDefault", new PhoneGeolocation());
         typeof(MainThread).GetMethod("SetCustomImplementation", BindingFlags.Static | BindingFlags.NonPublic)
             .Invoke(null, new object[] { (Func<bool>)(() => ui.IsUiThread), (Action<Action>)ui.Enqueue });
     }
@@ -153,6 +154,22 @@ public static class DeviceEssentials
             }
             return Task.CompletedTask;
         }
+    }
+
+    /// <summary>The phone's location: the finger's position (DeviceServices.Position); without one, location services are off.</summary>
+    private sealed class PhoneGeolocation : IGeolocation
+    {
+        private static Location Fix() => DeviceServices.Position is { } p
+            ? new Location(p.Latitude, p.Longitude, DateTimeOffset.UtcNow)
+            : throw new FeatureNotEnabledException("location services are off");
+        public Task<Location> GetLastKnownLocationAsync() => Task.FromResult(DeviceServices.Position is null ? null : Fix());
+        public Task<Location> GetLocationAsync(GeolocationRequest request, CancellationToken cancelToken) => Task.FromResult(Fix());
+        public bool IsEnabled => DeviceServices.Position != null;
+        public bool IsListeningForeground => false;
+        public event EventHandler<GeolocationLocationChangedEventArgs> LocationChanged { add { } remove { } }
+        public event EventHandler<GeolocationListeningFailedEventArgs> ListeningFailed { add { } remove { } }
+        public Task<bool> StartListeningForegroundAsync(GeolocationListeningRequest request) => Task.FromResult(false);
+        public void StopListeningForeground() { }
     }
 
     /// <summary>The phone's browser: the host shows the address that would open.</summary>

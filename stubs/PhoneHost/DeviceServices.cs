@@ -2,8 +2,8 @@
 // named font sizes, which the platform supplies) (on a phone these
 // live in the Android/iOS project): biometry, screen brightness, push/local notifications and their
 // permission, geofence and location permission, screen recording, device permissions and the app's
-// user folders, its keystore, and the browser sign-out of logout; the fraud-detection SDK (Calrabex) is a plain stand-in. This phone has no fingerprint reader, no GPS fix and no screen recorder. Not part of
-// the app.
+// user folders, its keystore, and the browser sign-out of logout; the fraud-detection SDK (Calrabex) is a plain stand-in. This phone has no fingerprint reader and no screen recorder; it has a
+// position only while the finger gives it one (`location LAT LON`; until then location services are off). Not part of the app.
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Calrabex;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.DeviceControl;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Geofence;
@@ -18,8 +18,12 @@ namespace PhoneHost;
 
 public static class DeviceServices
 {
+    /// <summary>The phone's position as the finger set it (`location LAT LON`); null: location services are off.</summary>
+    public static Location Position { get; set; }
+
     public static void Register(string dataFolder, Action<string> notice)
     {
+        Position = null;
         DependencyService.RegisterSingleton<IDeviceBiometry>(new Biometry());
         DependencyService.RegisterSingleton<IScreenBrightness>(new Brightness());
         DependencyService.RegisterSingleton<INotificationService>(new Notifications(notice));
@@ -58,7 +62,22 @@ public static class DeviceServices
         private int _badge;
         public Notifications(Action<string> notice) => _notice = notice;
 
-        public Task Initialize() => Task.CompletedTask;
+        /// <summary>Push registration: the phone's push service gives the app its device token (made once, kept in the app's user file and its data store, as the platform's new-token callback does).</summary>
+        public Task Initialize()
+        {
+            if (string.IsNullOrEmpty(UserFiles.ReadUserFiles(UserFiles.PUSHDEVICETOKEN_TEXT_NAME)))
+            {
+                UserFiles.SaveOrCreateUserFiles(UserFiles.PUSHDEVICETOKEN_TEXT_NAME, Convert.ToHexString(RandomNumberGenerator.GetBytes(32)).ToLowerInvariant());
+            }
+            var store = (Application.Current as ZALTETOR.SPApp.MOBILE.Main.App)?.localDataStore;
+            var device = store?.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTD.DtdDvInfo>();
+            if (device != null && string.IsNullOrEmpty(device.DeviceToken))
+            {
+                device.DeviceToken = UserFiles.ReadUserFiles(UserFiles.PUSHDEVICETOKEN_TEXT_NAME);
+                store.SetDataStore(device);
+            }
+            return Task.CompletedTask;
+        }
         public Task InitializeCloseQR() => Task.CompletedTask;
 
         public void SetBoardingInfoNotification(string title, string message, string pnrRef, string hckbn, string requestIdKey = null, long addTime = -1)
@@ -189,7 +208,7 @@ public static class DeviceServices
         }
     }
 
-    /// <summary>Geofences are kept but never entered: this phone has no location fix.</summary>
+    /// <summary>Geofences are kept but never entered (the finger's position is not watched); the last known location is the finger's position.</summary>
     private sealed class Geofences : IGeofenceService
     {
         private readonly List<GeofenceRegion> _regions = new();
@@ -206,16 +225,16 @@ public static class DeviceServices
         }
         public void StartMonitorLocation() { }
         public void StopMonitorLocation() { }
-        public Task<Location> GetLastKnownLocation() => Task.FromResult<Location>(null);
+        public Task<Location> GetLastKnownLocation() => Task.FromResult(Position);
     }
 
-    /// <summary>Location services are off and the user has not allowed location.</summary>
+    /// <summary>While the phone has a position, location services are on and the user allows location always; else off and refused.</summary>
     private sealed class LocationPermission : ILocationPermission
     {
-        public void RequestLocationPermission(Action<LocationPermissionStatus> callback) => callback?.Invoke(LocationPermissionStatus.PERMISSION_DENIED);
+        public void RequestLocationPermission(Action<LocationPermissionStatus> callback) => callback?.Invoke(Position != null ? LocationPermissionStatus.PERMISSION_AUTHORIZED : LocationPermissionStatus.PERMISSION_DENIED);
         public bool IsLocationAuthorityDetermined() => true;
-        public bool AllowedBackgroundLocationPermission() => false;
-        public bool IsLocationServiceEnabled() => false;
+        public bool AllowedBackgroundLocationPermission() => Position != null;
+        public bool IsLocationServiceEnabled() => Position != null;
     }
 
     /// <summary>Nobody records the screen.</summary>

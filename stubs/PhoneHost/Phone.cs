@@ -56,7 +56,7 @@ public sealed class Phone
 
     public event Action AppEnded;
 
-    public ScreenShot Look() => Ui.Invoke(() => Screen.Read(App));
+    public ScreenShot Look() => Ui.Read(() => Screen.Read(App));
 
     /// <summary>Waits until the UI thread has been idle for <paramref name="quietMs"/>.</summary>
     public void Settle(int quietMs = 700, int maxMs = 30000)
@@ -107,7 +107,16 @@ public sealed class Phone
                     if (shot.Tabs is null) return "no tabs on this screen";
                     if (!int.TryParse(arg, out var n) || n < 0 || n >= shot.Tabs.Children.Count) return $"no tab {arg}";
                     if (!shot.Tabs.IsEnabled) return "the tab bar is disabled";
+                    if (MopupService.Instance.PopupStack.Count > 0) return "a pop-up covers the tab bar";
                     shot.Tabs.CurrentPage = shot.Tabs.Children[n];
+                    return null;
+                case "location":
+                    var ll = arg.Split(' ', StringSplitOptions.RemoveEmptyEntries);
+                    if (arg == "off") DeviceServices.Position = null;
+                    else if (ll.Length == 2 && double.TryParse(ll[0], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var lat)
+                        && double.TryParse(ll[1], System.Globalization.NumberStyles.Float, System.Globalization.CultureInfo.InvariantCulture, out var lon))
+                        DeviceServices.Position = new Microsoft.Maui.Devices.Sensors.Location(lat, lon);
+                    else return "location LAT LON | location off";
                     return null;
                 case "sleep":
                     ((IWindow)App.Windows[0]).Stopped();
@@ -116,7 +125,7 @@ public sealed class Phone
                     ((IWindow)App.Windows[0]).Resumed();
                     return null;
                 default:
-                    return "commands: show | tap N|name|param|text | type N|name TEXT | back | tab N | sleep | resume | quit";
+                    return "commands: show | tap N|name|param|text | type N|name TEXT | back | tab N | location LAT LON|off | sleep | resume | quit";
             }
         });
     }

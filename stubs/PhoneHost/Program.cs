@@ -1,6 +1,6 @@
 // PhoneHost: the phone's part, as a console program. It starts the app (ZALTETOR.SPApp.MOBILE.Main
 // MauiProgram.CreateMauiApp()), prints the page on top whenever it changes, and reads the finger's
-// commands from standard input: show, tap N|name|text, type N TEXT, back, tab N, sleep, resume, quit.
+// commands from standard input: show, tap N|name|text, type N TEXT, back, tab N, location LAT LON|off, sleep, resume, quit.
 // Not part of the app.
 //   dotnet run --project stubs/PhoneHost [-- --data FOLDER]
 // FOLDER keeps the phone's app data (preferences, files, local DB); default ~/.local/share/PhoneHost.

@@ -13,6 +13,7 @@ public sealed class UiThread : SynchronizationContext, IDispatcher, IDispatcherP
     private readonly Thread _thread;
     private long _lastWork = Environment.TickCount64;
     private int _pending;
+    private bool _hostRead;
 
     /// <summary>Raised on the UI thread for an exception that escaped queued work (a crash on a phone).</summary>
     public event Action<Exception> Unhandled;
@@ -37,7 +38,8 @@ public sealed class UiThread : SynchronizationContext, IDispatcher, IDispatcherP
             catch (Exception e) { Unhandled?.Invoke(e); }
             finally
             {
-                Interlocked.Exchange(ref _lastWork, Environment.TickCount64);
+                if (!_hostRead) Interlocked.Exchange(ref _lastWork, Environment.TickCount64);
+                _hostRead = false;
                 Interlocked.Decrement(ref _pending);
             }
         }
@@ -59,6 +61,9 @@ public sealed class UiThread : SynchronizationContext, IDispatcher, IDispatcherP
     }
 
     public void Invoke(Action action) => Invoke(() => { action(); return 0; });
+
+    /// <summary>Like Invoke, for the phone's own reads (the screen reader): they don't count as the app's work in IdleMs.</summary>
+    public T Read<T>(Func<T> func) => IsUiThread ? func() : Invoke(() => { _hostRead = true; return func(); });
 
     // SynchronizationContext
     public override void Post(SendOrPostCallback d, object state) => Enqueue(() => d(state));

@@ -532,6 +532,11 @@ public class NavigationService : INavigationService
                     }
                 }
             }
+            // 最後のモーダルを閉じる場合は、ナビゲーションスタックの最前面の画面に通知する
+            else if (mainPage.Navigation.ModalStack.Count == 1 && mainPage.Navigation.NavigationStack.Count > 1)
+            {
+                (mainPage.Navigation.NavigationStack.Last().BindingContext as ViewModelBase)?.OnFocusedHanldeError();
+            }
         }
 
         await mainPage.Navigation.PopModalAsync(animated);
