@@ -167,6 +167,10 @@ public class ScreensBookingTests : IDisposable
 
         ChooseFirstProduct(vm);
         Assert.Matches(@"合計[0-9,]+円", _phone.Look().Text);
+
+        // 「戻る」 goes back to the search result (DSAJS105), which shows its routes again.
+        Assert.Null(_phone.Do("tap btnBack"));
+        Assert.True(_phone.WaitFor(() => Top.BindingContext is RouteSearchResultPageViewModel { EntityResultData.EntityPaths.Count: > 0 }, Wait));
     }
 
     #endregion

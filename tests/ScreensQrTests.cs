@@ -95,6 +95,32 @@ public class ScreensQrTests : IDisposable
         });
     }
 
+    /// <summary>
+    /// DSAJS102's search (東京 → 仙台 tomorrow from 9:00, two adults, a new one-way application) shown on
+    /// DSAJS105, whose QRチケット tab is chosen and then 「きっぷ・座席の種類選択へ進む」 of the first route.
+    /// </summary>
+    private void ChooseFirstTrainOnTheQrTab()
+    {
+        _phone.Ui.Invoke(() =>
+        {
+            _app.localDataStore.SetDataStore(new DtaPHCond
+            {
+                Adult = 2, Child = 0, JEkiCd = "1001", JEkiMei = "東京", KEkiCd = "1007", KEkiMei = "仙台", HcKbn = "0",
+                JousyaTimeOfUse = DateTime.Today.AddDays(1).ToString("yyyyMMdd") + "090000", KansenFlg = true, ZairaiFlg = true, TicketOnlyFlg = false, KiboCnt = 3,
+            });
+            var screen = Store<DtaScrStt>();
+            (screen.TransitionParent, screen.OperationMode, screen.BusinessKbn, screen.ReservationKbn, screen.RoundTripKbn) = ("DSAJS102", "1", "1", "0", "1");
+        });
+        Open<ZALTETOR.SPApp.MOBILE.Models.DSAJS105.RouteSearchResultPageViewModel>();
+        var routes = Shown<ZALTETOR.SPApp.MOBILE.Models.DSAJS105.RouteSearchResultPageViewModel>();
+        Assert.True(_phone.WaitFor(() => routes.EntityResultData?.EntityPaths?.Count > 0, TimeSpan.FromSeconds(30)), _phone.Look().Text);
+        Tap("btnSelectQRTicketTabImage");
+        Assert.True(_phone.WaitFor(() => routes.EntityQRData.IsSelectQRTab, TimeSpan.FromSeconds(10)));
+        // The app ignores a tap while the previous one still counts.
+        _phone.Settle(1000);
+        Tap("きっぷ・座席の種類選択へ進む");
+    }
+
     /// <summary>Opens a screen as the screen before it does (it replaces the page the user was on).</summary>
     private void Open<TViewModel>() where TViewModel : class
     {
@@ -170,8 +196,8 @@ public class ScreensQrTests : IDisposable
     [Fact]
     public void ProductScreenOffersTheQrSeatAndGoesOnToTheSeatMap()
     {
-        SearchAsTheQrTabLeavesIt();
-        Open<QREquipmentCommodityPageViewModel>();
+        // A new application for a train on sale opens 167 itself (no advance-reception guide, 106).
+        ChooseFirstTrainOnTheQrTab();
         var vm = Shown<QREquipmentCommodityPageViewModel>();
         Assert.True(_phone.WaitFor(() => vm.EntScreenData?.RouteInformationAreaInfo?.Count > 0, TimeSpan.FromSeconds(30)), _phone.Look().Text);
 
@@ -213,8 +239,10 @@ public class ScreensQrTests : IDisposable
         var detail = Store<DtaNadtil>();
         Assert.Equal(pnr, detail.PnrRef);
         Assert.True(detail.Reservations[0].KippuQr);
-        Assert.All(detail.QrNinshoKanri, q => Assert.Equal("1", q.QrStatus));
-        Assert.Equal(2, detail.QrNinshoKanri.Select(q => q.JininNo).Distinct().Count());
+        Assert.True(detail.Payments[0].KessaiFlg);
+        Assert.Equal(2, detail.Passengers.Length);
+        // The QR tickets themselves are issued on the ride day only (AI-428).
+        Assert.Null(detail.QrNinshoKanri);
     }
 
     [Fact]

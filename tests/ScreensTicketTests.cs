@@ -16,6 +16,10 @@ using ZALTETOR.SPApp.MOBILE.Common.Service.Navigation;
 using ZALTETOR.SPApp.MOBILE.Common.Services;
 using ZALTETOR.SPApp.MOBILE.Common.WebCommunication.Controller;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS202;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS262;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS264;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS265;
+using ZALTETOR.SPApp.MOBILE.Models.DSAJS611;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS301;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS302;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS402;
@@ -49,6 +53,8 @@ public class ScreensTicketTests : IDisposable
     public void Dispose()
     {
         _phones.ForEach(p => p.Dispose());
+        Mopups.Services.MopupService.Instance.PopAllAsync();
+        ApiServer.ApiHost.Clock = () => DateTime.Now;
         ApiServer.ApiHost.Stop();
     }
 
@@ -70,6 +76,13 @@ public class ScreensTicketTests : IDisposable
             var locator = new ViewModelLocator();
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS202", PageName = typeof(UnusedTicketDetailsPage), ViewModelName = typeof(UnusedTicketDetailsPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS203", PageName = typeof(ZALTETOR.SPApp.MOBILE.Views.DSAJS203.SelectChangeContentPage), ViewModelName = typeof(ZALTETOR.SPApp.MOBILE.Models.DSAJS203.SelectChangeContentPageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS262", PageName = typeof(ZALTETOR.SPApp.MOBILE.Views.DSAJS262.QRTicketDetailsPage), ViewModelName = typeof(QRTicketDetailsPageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS264", PageName = typeof(ZALTETOR.SPApp.MOBILE.Views.DSAJS264.QrTrainChangePage), ViewModelName = typeof(QrTrainChangePageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS265", PageName = typeof(ZALTETOR.SPApp.MOBILE.Views.DSAJS265.QrChangeTrainListPage), ViewModelName = typeof(QrChangeTrainListPageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS611", PageName = typeof(ZALTETOR.SPApp.MOBILE.Views.DSAJS611.ShowQRTicketPage), ViewModelName = typeof(ShowQRTicketPageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS611-008", subId = 8, PageName = typeof(ZALTETOR.SPApp.MOBILE.Views.DSAJS611.ShowQRTicketPermissionPage), ViewModelName = typeof(ShowQRTicketPermissionPageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS167", PageName = typeof(ZALTETOR.SPApp.MOBILE.Views.DSAJS167.QREquipmentCommodityPage), ViewModelName = typeof(ZALTETOR.SPApp.MOBILE.Models.DSAJS167.QREquipmentCommodityPageViewModel) });
+            locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS105", PageName = typeof(ZALTETOR.SPApp.MOBILE.Views.DSAJS105.RouteSearchResultPage), ViewModelName = typeof(ZALTETOR.SPApp.MOBILE.Models.DSAJS105.RouteSearchResultPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS301", PageName = typeof(IDiInformationInputPage), ViewModelName = typeof(IDiInformationInputPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS302", PageName = typeof(IDiInformationLinkPage), ViewModelName = typeof(IDiInformationLinkPageViewModel) });
             locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "DSAJS402", PageName = typeof(FavoriteDetailPage), ViewModelName = typeof(FavoriteDetailPageViewModel) });
@@ -85,11 +98,13 @@ public class ScreensTicketTests : IDisposable
             DispatcherProvider.SetCurrent(Ui);
             PhoneHost.DeviceEssentials.Install(_dataFolder, Ui, _ => { });
             PhoneHost.DeviceServices.Register(_dataFolder, _ => { });
+            Navigation.SetService<ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GeoLocation.IGeolocationController>(
+                new ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GeoLocation.GeolocationController(Navigation, Db, Store, new LogService()));
             DependencyService.Register<ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Pdf.IPdfService, ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Pdf.PdfService>();
             // The app's resources (App.xaml: colours, styles and converters the screens look up).
             Application.Current = new Application { Resources = new ZALTETOR.SPApp.MOBILE.Main.AppResources() };
             // The tab host the app shows after the splash (MainPage in a NavigationPage); screens are pushed on it.
-            Application.Current.MainPage = new NavigationPage(new TabbedPage());
+            Application.Current.MainPage = new NavigationPage(new TabbedPage { Children = { new ContentPage { Title = "ホーム" } } });
 
             // The answer types the app keeps by key (as App.DataSettingsProcess registers them).
             MethodInfo add = typeof(ILocalDataStore).GetMethod(nameof(ILocalDataStore.AddDataAndKeyStore));
@@ -176,20 +191,26 @@ public class ScreensTicketTests : IDisposable
     /// <summary>
     /// A paid booking of one adult 東京→仙台 tomorrow, made before the test (the booking screens' job).
     /// </summary>
-    private string Book(string aHhmm)
+    private string Book(string aHhmm) => Book(_day, aHhmm, false);
+
+    /// <summary>
+    /// A paid booking of one adult 東京→仙台 on aDay, a QR ticket booking when aQr.
+    /// </summary>
+    private string Book(string aDay, string aHhmm, bool aQr)
     {
         var path = Read<DtaPHRslt>(Call("AI-202", new DtaPHCond
         {
-            JEkiCd = "1001", KEkiCd = "1007", JousyaTimeOfUse = _day + aHhmm, Adult = 1, Child = 0, HcKbn = "0",
+            JEkiCd = "1001", KEkiCd = "1007", JousyaTimeOfUse = aDay + aHhmm, Adult = 1, Child = 0, HcKbn = "0",
         })).Paths[0];
         int trainNo = int.Parse(path.Sections[0].StrainTrainNumber);
         var seatMap = Read<DtaSTMap>(Call("AI-302", new DtaIQStmp
         {
-            Trains = new[] { new IQStmpTrain { JekiCd = "1001", KekiCd = "1007", TrainNo = trainNo, Josha = _day, GoshaNo = 3 } },
+            Trains = new[] { new IQStmpTrain { JekiCd = "1001", KekiCd = "1007", TrainNo = trainNo, Josha = aDay, GoshaNo = 3 } },
         })).SeatMaps[0];
         int row = seatMap.Seats.First(s => s.ASeki == "2").BlockNo;
         var receipt = Read<DtaRLInfo>(Call("AI-400", new DtaRSRute
         {
+            QrTicketFlg = aQr ? "1" : null,
             NumOfPassengers = new NumOfPassengers { AdultCnt = 1 },
             RouteInfos = new[]
             {
@@ -200,7 +221,7 @@ public class ScreensTicketTests : IDisposable
                     {
                         new RSRuteSection
                         {
-                            DepartYYMMDD = _day, JEkiCd = "1001", KEkiCd = "1007",
+                            DepartYYMMDD = aDay, JEkiCd = "1001", KEkiCd = "1007",
                             HcTrain = new RSRuteHcTrain
                             {
                                 Train = new RSRuteTrain { TrainNo = trainNo },
@@ -298,12 +319,7 @@ public class ScreensTicketTests : IDisposable
         string pnr = Book("1100");
         var booked = Read<DtaNAHtry>(Call("AI-426")).Reservations.Single(r => r.PnrRef == pnr);
 
-        // What the application list (DSAJS201) sets when its row is tapped.
-        var screen = phone.Store.GetDataStore<DtaScrStt>();
-        screen.OperationMode = "1";
-        screen.TransitionParent = "DSAJS201";
-        screen.SyosaiSeniId = "DSAJS201";
-        phone.Store.SetDataStore(new DtaRLInfo { ReceiptInfo = new[] { new ReceiptInfo { PnrReference = pnr } } });
+        RowOfTheApplicationListTapped(phone, pnr, _day);
         var vm = await phone.OpenAsync<UnusedTicketDetailsPageViewModel>(v => v.PageIsVisible && v.EntScreenData?.SelectedUnusedTicketDetailsSubscription?.RouteList != null);
 
         Assert.Contains(booked.YoyakuNo, vm.EntScreenData.ReservationOrReceptionNumText);
@@ -315,18 +331,203 @@ public class ScreensTicketTests : IDisposable
         await WaitUntilAsync(() => phone.Top is ZALTETOR.SPApp.MOBILE.Models.DSAJS203.SelectChangeContentPageViewModel change && change.PageIsVisible);
     }
 
+    /// <summary>
+    /// What the application list (DSAJS201 ReservationListPageViewModel.SelectApplicationHistory_OnClicked) sets
+    /// when the row of a booking is tapped, before it opens 202 (or 262 for a QR booking).
+    /// </summary>
+    private static void RowOfTheApplicationListTapped(Phone aPhone, string aPnr, string aDay)
+    {
+        var screen = aPhone.Store.GetDataStore<DtaScrStt>();
+        screen.OperationMode = "0";
+        screen.TransitionParent = "DSAJS201";
+        screen.SyosaiSeniId = "DSAJS201";
+        aPhone.Store.SetDataStore(new DtaRLInfo { ReceiptInfo = new[] { new ReceiptInfo { PnrReference = aPnr, DateOfUse = aDay } } });
+    }
+
+    #endregion
+
+    #region DSAJS262 QRチケット詳細 / DSAJS611 QRチケット表示 / DSAJS264・265 列車変更
+
+    /// <summary>
+    /// The QR tests run on the ride day (a QR ticket is issued on that day only) while today's trains are still
+    /// to come: the server's clock stands at noon (outside the night reception hours).
+    /// </summary>
+    private readonly string _today = DateTime.Today.ToString("yyyyMMdd");
+
+    private string BookQrForToday()
+    {
+        ApiServer.ApiHost.Clock = () => DateTime.Today.AddHours(12);
+        return Book(_today, "1300", true);
+    }
+
+    private static Task<QRTicketDetailsPageViewModel> OpenQrBookingAsync(Phone aPhone)
+        => aPhone.OpenAsync<QRTicketDetailsPageViewModel>(v => v.PageIsVisible && v.EntScreenData?.SelectedQRTicketDetailsSubscription?.SelectedQRTicketRouteEntity != null);
+
+    [Fact]
+    public async Task AQrBookingOpensFromTheApplicationListWithItsTrainAndSeat()
+    {
+        var phone = StartPhone();
+        string pnr = BookQrForToday();
+        RowOfTheApplicationListTapped(phone, pnr, _today);
+        var vm = await OpenQrBookingAsync(phone);
+
+        var booked = Read<DtaNAHtry>(Call("AI-426")).Reservations.Single(r => r.PnrRef == pnr);
+        Assert.Contains(booked.YoyakuNo, vm.EntScreenData.ReservationOrReceptionNumText);
+        var section = vm.EntScreenData.SelectedQRTicketDetailsSubscription.SelectedQRTicketRouteEntity.SectionList.Single();
+        Assert.Equal(("東京", "仙台"), (section.DepartEkiName, section.ArrivalEkiName));
+        Assert.Equal(3, section.SeatList.Single().GoshaNo);
+    }
+
+    /// <summary>
+    /// Opens the QR ticket of a booking as Home's 「QRチケットを表示」 does (HomePageViewModel.ShowQRTicketButton), past the
+    /// notice about self check-in that the screen shows first.
+    /// </summary>
+    private static async Task<ShowQRTicketPageViewModel> ShowQrTicketAsync(Phone aPhone, string aPnr)
+    {
+        var screen = aPhone.Store.GetDataStore<DtaScrStt>();
+        screen.OperationMode = "0";
+        screen.TransitionParent = "DSAJS005";
+        screen.SyosaiSeniId = "DSAJS005";
+        aPhone.Store.SetDataStore(new DtaRLInfo { ReceiptInfo = new[] { new ReceiptInfo { PnrReference = aPnr } } });
+        await aPhone.Navigation.NavigateChangeModalViewAsync<ShowQRTicketPageViewModel>();
+        ((IApplication)Application.Current).CreateWindow(null);
+
+        // A phone that has not turned the notice off sees it first, over the ticket.
+        await WaitUntilAsync(() => ModalTop(aPhone) is ShowQRTicketPermissionPageViewModel || aPhone.Top is ShowQRTicketPageViewModel);
+        if (ModalTop(aPhone) is ShowQRTicketPermissionPageViewModel notice)
+        {
+            await TapAsync(notice, ShowQRTicketPermissionPageViewModel.EVENT_PARAMETER_BTN_CLOSE);
+        }
+        await WaitUntilAsync(() => aPhone.Top is ShowQRTicketPageViewModel qr && !string.IsNullOrEmpty(qr.EntScreenData?.DispReservationtInfo?.QrCode));
+        return (ShowQRTicketPageViewModel)aPhone.Top;
+    }
+
+    private static object ModalTop(Phone aPhone) => Application.Current.MainPage.Navigation.ModalStack.LastOrDefault()?.BindingContext;
+
+    [Fact]
+    public async Task TheQrTicketOfTodaysBookingIsShownAsTheQrCodeOfItsQrData()
+    {
+        var phone = StartPhone();
+        var vm = await ShowQrTicketAsync(phone, BookQrForToday());
+
+        var shown = vm.EntScreenData.DispReservationtInfo;
+        Assert.True(shown.IsVisibleQRTicket);
+        // The image on the screen (ZXing.Net) reads back as the ticket's QR data.
+        var png = ZALTETOR.SPApp.MOBILE.Views.DSAJS611.DataTemplate.TrainTicketTemplate.QrCodeImageConverter.ToPng(shown.QrCode);
+        using var bitmap = SkiaSharp.SKBitmap.Decode(png);
+        var pixels = bitmap.Pixels.Select(p => p.Red).ToArray();
+        var read = new ZXing.QrCode.QRCodeReader().decode(new ZXing.BinaryBitmap(new ZXing.Common.HybridBinarizer(
+            new ZXing.PlanarYUVLuminanceSource(pixels, bitmap.Width, bitmap.Height, 0, 0, bitmap.Width, bitmap.Height, false))),
+            new Dictionary<ZXing.DecodeHintType, object> { { ZXing.DecodeHintType.CHARACTER_SET, "ISO-8859-1" } });
+        Assert.Equal(shown.QrCode, read.Text);
+    }
+
+    [Fact]
+    public async Task TheQrTicketChecksInAtTheStationWhereThePhoneIsAndOutAtTheArrival()
+    {
+        await Mopups.Services.MopupService.Instance.PopAllAsync();
+        string pnr = BookQrForToday();
+        // The app as a new user starts it on the phone (PhoneHost), Home shows today's booking.
+        var phone = new PhoneHost.Phone(Directory.CreateTempSubdirectory("g12-app-").FullName);
+        string ini = System.IO.Path.GetTempFileName();
+        File.WriteAllLines(ini, File.ReadAllLines(System.IO.Path.Combine(AppContext.BaseDirectory, EkinetSetting.SETTING_FILE_NAME))
+            .Select(l => l.StartsWith("LoginURL=") ? "LoginURL=" + _root : l));
+        phone.Start(ZALTETOR.SPApp.MOBILE.Main.MauiProgram.CreateMauiApp, app => ((ZALTETOR.SPApp.MOBILE.Main.App)app).localDataStore.SetDataStore(new EkinetSetting(ini)));
+        bool Shows(params string[] aTexts) => phone.WaitFor(() => aTexts.Any(PhoneHost.Screen.Read(phone.App).Text.Contains), TimeSpan.FromSeconds(30));
+        void Tap(string aTarget) => Assert.True(phone.WaitFor(() => PhoneHost.Screen.Read(phone.App).Find(aTarget) != null, TimeSpan.FromSeconds(30))
+            && phone.Do("tap " + aTarget) == null, aTarget + " on: " + phone.Look().Text);
+        Tap("いいえ");
+        Tap("QRチケットを表示");
+        Assert.True(Shows("入場・出場する", "ご乗車の前に"), phone.Look().Text);
+        if (phone.Look().Text.Contains("ご乗車の前に"))
+        {
+            Tap("閉じる");
+        }
+
+        // At 東京 the app proposes entry there (AI-520 入場)…
+        PhoneHost.DeviceServices.Position = new Microsoft.Maui.Devices.Sensors.Location(35.6812, 139.7671);
+        Tap("入場・出場する");
+        Assert.True(Shows("乗車しますか？") && Shows("東京駅"), phone.Look().Text);
+        Tap("はい");
+        Assert.True(Shows("入場"), phone.Look().Text);
+        Tap("閉じる");
+        // …and back on the QR ticket (which reads the booking again), at 仙台 exit there (AI-520 出場).
+        Assert.True(Shows("入場・出場する"), phone.Look().Text);
+        phone.Settle(1000);
+        PhoneHost.DeviceServices.Position = new Microsoft.Maui.Devices.Sensors.Location(38.2601, 140.8822);
+        Tap("入場・出場する");
+        Assert.True(Shows("降車しますか？") && Shows("仙台駅"), phone.Look().Text);
+        Tap("はい");
+        Assert.True(Shows("出場"), phone.Look().Text);
+
+        var gate = Read<DtaNadtil>(Call("AI-421", new DtaRLInfo { ReceiptInfo = new[] { new ReceiptInfo { PnrReference = pnr } } })).QrNinshoKanri.First(q => q.KoteiSbt == 3);
+        Assert.Equal(("02", "東京", "仙台"), (gate.NyuStatus, gate.NyujoEki, gate.ShutsujoEki));
+        Mopups.Services.MopupService.Instance.PopAllAsync();
+    }
+
+    [Fact]
+    public async Task TheQrTicketScreenClosesAndOpensTheBookingsDetails()
+    {
+        var phone = StartPhone();
+        var vm = await ShowQrTicketAsync(phone, BookQrForToday());
+
+        await TapAsync(vm, ShowQRTicketPageViewModel.EVENT_PARAMETER_BTN_DETAIL);
+        await WaitUntilAsync(() => phone.Top is QRTicketDetailsPageViewModel detail && detail.PageIsVisible);
+    }
+
+    [Fact]
+    public async Task TheTrainOfAQrBookingInUseIsChangedToALaterTrain()
+    {
+        var phone = StartPhone();
+        string pnr = BookQrForToday();
+        // The ticket was shown (AI-428) and passed the gate of 東京 (AI-520) before the change.
+        var receipt = new DtaRLInfo { ReceiptInfo = new[] { new ReceiptInfo { PnrReference = pnr } } };
+        string ticketNo = Read<DtaQrTicketInfo>(Call("AI-428", receipt)).QrTicketInfo.First().QrTicketNo;
+        Read<DtaWebCheckinOutResult>(Call("AI-520", new DtaWebCheckinOut
+        {
+            PnrReference = pnr, ShoriShubetsu = "01", ShoriEkiCd = "1001", QrDatas = new[] { new QrDataInfo { QrTicketNo = ticketNo } },
+        }));
+        RowOfTheApplicationListTapped(phone, pnr, _today);
+        var detail = await OpenQrBookingAsync(phone);
+
+        // 予約内容を変更する (the app asks first, for a booking in use) → 203 日時を変更 → the train change of 264.
+        await TapAsync(detail, QRTicketDetailsPageViewModel.EVT_PARAM_BTN_CHANGERESERVATIONDETAILS);
+        await WaitUntilAsync(() => Mopups.Services.MopupService.Instance.PopupStack.Any());
+        var yes = Mopups.Services.MopupService.Instance.PopupStack.Last().FindByName<Button>("CancelButton");
+        Assert.Equal("はい", yes.Text);
+        ((IButtonController)yes).SendClicked();
+        await WaitUntilAsync(() => phone.Top is ZALTETOR.SPApp.MOBILE.Models.DSAJS203.SelectChangeContentPageViewModel c && c.PageIsVisible);
+        await TapAsync((ViewModelBase)phone.Top, "btnChangeDateAndTime");
+        await WaitUntilAsync(() => phone.Top is QrTrainChangePageViewModel c && c.PageIsVisible && c.EntScreenData?.Any() == true);
+        var change = (QrTrainChangePageViewModel)phone.Top;
+        var booked = change.EntScreenData.First(e => e.IsVisibleSelectButton);
+        change.SelectButtonCommand.Execute(booked);
+
+        // 265 lists the trains of the section (AI-307); a later one is picked and taken back to 264.
+        await WaitUntilAsync(() => phone.Top is QrChangeTrainListPageViewModel l && l.PageIsVisible && l.EntScreenData?.TrainItemListEntScreenData?.Any() == true);
+        var list = (QrChangeTrainListPageViewModel)phone.Top;
+        var later = list.EntScreenData.TrainItemListEntScreenData.First(t => !t.IsDisabledTrainItem && t.HatsujikokuDateTime > booked.HatsujikokuDateTime);
+        list.TrainSelectButtonCommand.Execute(later);
+        await TapAsync(list, QrChangeTrainListPageViewModel.NEXT_BUTTON_CLICKED_PARAMETER);
+        await WaitUntilAsync(() => phone.Top is QrTrainChangePageViewModel c && c.PageIsVisible && c.EntScreenData?.Any(e => e.TrainMei == later.TrainMei) == true);
+        // 次へ: the change searches that train (105) and goes on to its QR product (167).
+        await TapAsync((ViewModelBase)phone.Top, QrTrainChangePageViewModel.NEXT_BUTTON_CLICKED_PARAMETER);
+        await WaitUntilAsync(() => phone.Top is ZALTETOR.SPApp.MOBILE.Models.DSAJS167.QREquipmentCommodityPageViewModel q && q.PageIsVisible);
+        Assert.Contains(later.TrainNo.ToString(), phone.Store.GetDataStore<DtaPHRslt>().Paths[0].Sections.Select(s => s.StrainTrainNumber));
+    }
+
     #endregion
 
     #region DSAJS301 ICカード情報入力 / DSAJS302 ICカードと座席紐づけ
 
     /// <summary>
-    /// Opens the IC card input for a booking just made, as the booking's completion screen does.
+    /// Opens the IC card input for a booking opened from the application list, as 202 「ICカードを変更する」 does.
     /// </summary>
     private static async Task<IDiInformationInputPageViewModel> OpenICCardInputAsync(Phone aPhone, string aPnr)
     {
         aPhone.OpenBooking(aPnr);
         var screen = aPhone.Store.GetDataStore<DtaScrStt>();
-        screen.OperationMode = "1";
+        screen.OperationMode = "0";
         screen.TransitionParent = "DSAJS202";
         return await aPhone.OpenAsync<IDiInformationInputPageViewModel>(v => v.PageIsVisible && v.EntScreenData?.IDiInfomationList?.Count > 0);
     }
@@ -355,9 +556,9 @@ public class ScreensTicketTests : IDisposable
         string idi = MemberICCard();
         var vm = await OpenICCardInputAsync(phone, pnr);
 
-        // The member's registered card, picked from the list of the row.
+        // The member's registered card, preselected by the row's picker.
         var card = vm.EntScreenData.IDiInfomationList[0];
-        card.SelectedICCardItem = card.ICCardList.Single(i => i.ICCardNo == idi);
+        Assert.Equal(idi, card.SelectedICCardItem?.ICCardNo);
         await TapAsync(vm, "btnNextRelation");
 
         await WaitUntilAsync(() => phone.Top is IDiInformationLinkPageViewModel link && link.PageIsVisible);
@@ -366,8 +567,8 @@ public class ScreensTicketTests : IDisposable
         Assert.Equal(idi, seat.SelectedICCardItemValue.ICCardNo);
         await TapAsync(linkVm, "btnConfirm");
 
-        // The booking now carries the card (AI-421 of the server).
-        await WaitUntilAsync(() => Read<DtaNAHtry>(Call("AI-426")).Reservations.Single(r => r.PnrRef == pnr).IdiTorokuJtKbn == "1");
+        // The booking now carries the card (AI-426 of the server: "3" IC card registered).
+        await WaitUntilAsync(() => Read<DtaNAHtry>(Call("AI-426")).Reservations.Single(r => r.PnrRef == pnr).IdiTorokuJtKbn == "3");
     }
 
     /// <summary>The member's registered IC card (AI-114 of the server).</summary>

@@ -369,10 +369,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                         }
                     }
 
-                    // Guidance defaults to shown. It is turned off only for night or genuine-seat
-                    // reservations that are not re-routes and not in preference processing "0" to
-                    // "2".
-                    dataStatus.JizenYakanDspFlg = EnumProccessor.EnumToString(eAdvanceNightGuidance.Show);
+                    // Guidance defaults to hidden. It is shown (DSAJS167 → DSAJS106) only for night or
+                    // advance reservations that are not the return leg and not in preference processing
+                    // "0" to "2".
+                    dataStatus.JizenYakanDspFlg = EnumProccessor.EnumToString(eAdvanceNightGuidance.Hiddon);
                     //夜間早朝特急与否を設定する
                     eReservationKbn temp = EnumProccessor.GetEnumType<eReservationKbn>(dataStatus.ReservationKbn);
                     // GetEnumType runs after ReservationKbn has its final value for this case,
@@ -386,7 +386,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                             {
                                 if (dataStatus.DesiredProcessing != "0" && dataStatus.DesiredProcessing != "1" && dataStatus.DesiredProcessing != "2")
                                 {
-                                    dataStatus.JizenYakanDspFlg = EnumProccessor.EnumToString(eAdvanceNightGuidance.Hiddon);
+                                    dataStatus.JizenYakanDspFlg = EnumProccessor.EnumToString(eAdvanceNightGuidance.Show);
                                 }
                             }
                             break;

@@ -159,6 +159,8 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
     /// </summary>
     private string CancelButtonProccess()
     {
+        // 戻り先（DSAJS105）は遷移元が当画面のときに再表示する
+        SetDtaScrSttTransitionParent();
         localDataStore.SetDataStore(new DtaTRList());
         localDataStore.SetDataStore(new DtaItems());
         SeatSelectionCleanHistory();

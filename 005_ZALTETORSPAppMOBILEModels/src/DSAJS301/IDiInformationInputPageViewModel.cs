@@ -1110,6 +1110,7 @@ public class IDiInformationInputPageViewModel : BusinessViewModel
 		DateTime retDate = new DateTime();
 		switch (operationMode)
 		{
+			case eOperationMode.Top:
 			case eOperationMode.NomalApplication:
 				// The return leg ("2") sorts first, so its date wins when present. The first 8
 				// characters of DateTimeOfUse are parsed. First throws if there is no detail.
@@ -2803,6 +2804,7 @@ public class IDiInformationInputPageViewModel : BusinessViewModel
 
 		switch (operationMode)
 		{
+			case eOperationMode.Top:
 			case eOperationMode.NomalApplication:
 			case eOperationMode.RideChangeReturnTripOnly:
 				opeType = OperationType.Type1;

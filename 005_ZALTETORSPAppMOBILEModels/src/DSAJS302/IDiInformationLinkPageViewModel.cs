@@ -154,7 +154,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS302
             ViewModelScreenId = "DSAJS302";
             AddCommandFunctionTableBtn(EVENT_PARAM_BTN_BACK, ExecButtonFunction(BtnBack_OnClicked));
             AddCommandFunctionTableBtn(EVENT_PARAM_BTN_CONFIRM, ExecButtonFunction(BtnConfirm_OnClicked));
-            AddCommandFunctionTableBtn(EVENT_PARAM_LBL_USE_ICCARD_CHANGE, ExecButtonFunction(BtnBack_OnClicked));
+            AddCommandFunctionTableBtn(EVENT_PARAM_LBL_USE_ICCARD_CHANGE, ExecButtonFunction(LblUseICCardChange_OnClicked));
             AddCommandFunctionTable(EVENT_PARAM_CALL_BUSINESS_INITIALIZATION, CallBusinessInitializationProcessing);
             AddCommandFunctionTable(EVENT_PARAM_CALL_RESERVE_DETAIL, CallReserveDetailProcessing);
             AddCommandFunctionTable(EVENT_PARAM_CALL_IDI_RELATION, CallIDiRelationProcessing);
@@ -291,7 +291,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS302
                 {
                     ICCardNo = idi,
                     Aisho = scrStt.GetSuicaIDNoName(i),
-                    JininKbn = scrStt.GetChildFlag(i) == "1" ? "2" : "1",
+                    JininKbn = scrStt.GetChildFlag(i) == IDiInformationInputPageViewModel.DTASCRSTT_CHILDFLAG_CHILD ? "2" : "1",
                 });
             }
             return cards;
@@ -328,6 +328,23 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS302
             // ICカード情報入力画面に戻す（画面遷移前の状態に戻す）
             localDataStore.RollBackDataStore();
             await navigationService.PopModalAsync(true);
+        }
+
+        private async Task LblUseICCardChange_OnClicked()
+        {
+            // ICカード情報入力画面（DSAJS301）を開き直す（遷移元は DSAJS302：紐づけ済みでも入力画面を表示する）
+            SetDtaScrSttOfTransitionParent();
+            await navigationService.NavigateChangeModalViewAsync<IDiInformationInputPageViewModel>();
+        }
+
+        /// <summary>
+        /// 画面状態の遷移元をこの画面にする（戻り先の DSAJS202 は予約詳細を取り直す）
+        /// </summary>
+        private void SetDtaScrSttOfTransitionParent()
+        {
+            DtaScrStt scrStt = localDataStore.GetDataStore<DtaScrStt>();
+            scrStt.TransitionParent = ViewModelScreenId;
+            localDataStore.SetDataStore(scrStt);
         }
 
         private async Task BtnConfirm_OnClicked()
@@ -388,6 +405,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS302
             }
             ConsoleLog.WriteLine("[DSAJS302] ICカードひもづけ完了");
             localDataStore.BackUpDataClear();
+            SetDtaScrSttOfTransitionParent();
             await navigationService.PopModalAsync(true);
         }
 

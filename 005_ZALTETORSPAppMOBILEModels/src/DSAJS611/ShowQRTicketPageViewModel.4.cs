@@ -388,7 +388,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
                 // 位置情報取得終了
                 _geolocationController.StopMonitorLocationSelfCheckInOut();
             }
-            await navigationService.PopPageAsync(true, true);
+            await navigationService.PopModalAsync();
         }
 
         /// <summary>
@@ -485,9 +485,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
                 // 位置情報取得終了
                 _geolocationController.StopMonitorLocationSelfCheckInOut();
             }
-            // This page is popped before the details view opens, so returning from details does
-            // not land back here.
-            await navigationService.PopPageAsync(true, true);
+            // This page (pushed on the navigation stack by Home and DSAJS601) is popped before the details
+            // view opens, so returning from details does not land back here.
+            await navigationService.PopModalAsync();
 
 
             await navigationService.NavigateModalViewAsync<QRTicketDetailsPageViewModel>();
