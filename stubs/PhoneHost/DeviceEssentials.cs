@@ -124,9 +124,6 @@ public static class DeviceEssentials
         public DeviceType DeviceType => DeviceType.Virtual;
     }
 
-    /// <summary>What the app last handed to the share sheet (tests read it).</summary>
-    public static ShareRequestBase LastShare { get; private set; }
-
     /// <summary>The phone's share sheet: the host shows what is shared.</summary>
     private sealed class PhoneShareSheet : IShare
     {
@@ -135,18 +132,16 @@ public static class DeviceEssentials
 
         public Task RequestAsync(ShareTextRequest request)
         {
-            LastShare = request;
             _notice($"shared text \"{request.Title}\": {request.Text} {request.Uri}");
             return Task.CompletedTask;
         }
 
-        public Task RequestAsync(ShareFileRequest request) => Files(request, new[] { request.File });
+        public Task RequestAsync(ShareFileRequest request) => Files(new[] { request.File });
 
-        public Task RequestAsync(ShareMultipleFilesRequest request) => Files(request, request.Files);
+        public Task RequestAsync(ShareMultipleFilesRequest request) => Files(request.Files);
 
-        private Task Files(ShareRequestBase request, IEnumerable<ShareFile> files)
+        private Task Files(IEnumerable<ShareFile> files)
         {
-            LastShare = request;
             foreach (var file in files)
             {
                 var size = File.Exists(file.FullPath) ? new FileInfo(file.FullPath).Length : 0;
