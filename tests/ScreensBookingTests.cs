@@ -24,6 +24,7 @@ public class ScreensBookingTests : IDisposable
     private readonly string _root = ApiServer.ApiHost.Start(0);
     public void Dispose()
     {
+        _phone.Dispose();
         MopupService.Instance.PopAllAsync();
         ApiServer.ApiHost.Stop();
     }
@@ -35,9 +36,11 @@ public class ScreensBookingTests : IDisposable
         File.WriteAllLines(ini, File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, EkinetSetting.SETTING_FILE_NAME))
             .Select(l => l.StartsWith("LoginURL=") ? "LoginURL=" + _root : l));
         _phone.Start(MauiProgram.CreateMauiApp, app => ((App)app).localDataStore.SetDataStore(new EkinetSetting(ini)));
-        Assert.True(_phone.WaitFor(() => MopupService.Instance.PopupStack.Count > 0, Wait));
+        Assert.True(_phone.WaitFor(() => _phone.Look().Find("いいえ") != null, Wait));
         Assert.Null(_phone.Do("tap いいえ"));
         Assert.True(_phone.WaitFor(() => _phone.App.MainPage is NavigationPage { RootPage: ZALTETOR.SPApp.MOBILE.Main.Views.MainPage }, Wait));
+        // Home's start-up calls (they set the normal mode under a covering indicator) are done before the user goes on.
+        Assert.True(_phone.WaitFor(() => ((App)_phone.App).localDataStore.GetDataStore<DtaScrStt>().OperationMode == "0" && MopupService.Instance.PopupStack.Count == 0 && _phone.Look().Tabs.IsEnabled, Wait));
         return (App)_phone.App;
     }
 
@@ -47,7 +50,6 @@ public class ScreensBookingTests : IDisposable
     /// </summary>
     private EquipmentCommodityPageViewModel ChooseFirstTrain(App aApp, int aAdults)
     {
-        // Home finishes its own start (it resets the screen state) before the user goes on.
         _phone.Settle(1500);
         var store = aApp.localDataStore;
         store.SetDataStore(new DtaPHCond

@@ -26,6 +26,7 @@ public class ScreensCardsTests : IDisposable
 
     public void Dispose()
     {
+        _phone.Dispose();
         MopupService.Instance.PopAllAsync();
         ApiServer.ApiHost.Stop();
     }

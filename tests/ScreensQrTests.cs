@@ -37,12 +37,14 @@ public class ScreensQrTests : IDisposable
         Assert.Null(_phone.Do("tap いいえ"));
         Assert.True(_phone.WaitFor(() => _phone.App.MainPage is NavigationPage { RootPage: ZALTETOR.SPApp.MOBILE.Main.Views.MainPage }, TimeSpan.FromSeconds(60)));
         _app = (App)_phone.App;
-        // The Home tab's own start-up calls are done before a screen is opened over it.
+        // The Home tab's own start-up calls (they set the normal mode under a covering indicator) are done before a screen is opened over it.
+        Assert.True(_phone.WaitFor(() => Store<DtaScrStt>().OperationMode == "0" && MopupService.Instance.PopupStack.Count == 0 && _phone.Look().Tabs.IsEnabled, TimeSpan.FromSeconds(60)));
         _phone.Settle(1000);
     }
 
     public void Dispose()
     {
+        _phone.Dispose();
         MopupService.Instance.PopAllAsync();
         ApiServer.ApiHost.Stop();
     }

@@ -428,7 +428,7 @@ public class ScreensTicketTests : IDisposable
         await Mopups.Services.MopupService.Instance.PopAllAsync();
         string pnr = BookQrForToday();
         // The app as a new user starts it on the phone (PhoneHost), Home shows today's booking.
-        var phone = new PhoneHost.Phone(Directory.CreateTempSubdirectory("g12-app-").FullName);
+        using var phone = new PhoneHost.Phone(Directory.CreateTempSubdirectory("g12-app-").FullName);
         string ini = System.IO.Path.GetTempFileName();
         File.WriteAllLines(ini, File.ReadAllLines(System.IO.Path.Combine(AppContext.BaseDirectory, EkinetSetting.SETTING_FILE_NAME))
             .Select(l => l.StartsWith("LoginURL=") ? "LoginURL=" + _root : l));

@@ -19,6 +19,7 @@ public class StartTests : IDisposable
 
     public void Dispose()
     {
+        _phone.Dispose();
         MopupService.Instance.PopAllAsync();
     }
 
@@ -38,7 +39,7 @@ public class StartTests : IDisposable
         try
         {
             // A new phone has not chosen biometric sign-in yet: the app asks once.
-            Assert.True(_phone.WaitFor(() => MopupService.Instance.PopupStack.Count > 0, TimeSpan.FromSeconds(30)));
+            Assert.True(_phone.WaitFor(() => _phone.Look().Find("いいえ") != null, TimeSpan.FromSeconds(30)));
             Assert.Null(_phone.Do("tap いいえ"));
 
             Assert.True(_phone.WaitFor(() => _phone.App.MainPage is NavigationPage { RootPage: ZALTETOR.SPApp.MOBILE.Main.Views.MainPage }, TimeSpan.FromSeconds(60)));

@@ -61,6 +61,7 @@ public class TabsTests : IClassFixture<TabsServer>, IDisposable
 
     public void Dispose()
     {
+        _phone.Dispose();
         MopupService.Instance.PopAllAsync();
     }
 

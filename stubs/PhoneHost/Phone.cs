@@ -7,7 +7,7 @@ using Mopups.Services;
 
 namespace PhoneHost;
 
-public sealed class Phone
+public sealed class Phone : IDisposable
 {
     public UiThread Ui { get; }
     public Application App { get; private set; }
@@ -55,6 +55,9 @@ public sealed class Phone
     public bool Ended { get; private set; }
 
     public event Action AppEnded;
+
+    /// <summary>Switches the phone off: nothing of its app runs any more (tests end with it).</summary>
+    public void Dispose() => Ui.Stop();
 
     public ScreenShot Look() => Ui.Read(() => Screen.Read(App));
 

@@ -47,14 +47,25 @@ public sealed class UiThread : SynchronizationContext, IDispatcher, IDispatcherP
 
     public void Enqueue(Action work)
     {
+        // Once the phone is switched off (Stop), the app's late work (awaits, timers) is dropped.
+        if (_queue.IsAddingCompleted) return;
         Interlocked.Increment(ref _pending);
-        _queue.Add(work);
+        try { _queue.Add(work); }
+        catch (InvalidOperationException) { Interlocked.Decrement(ref _pending); }
+    }
+
+    /// <summary>Switches the phone off: the queued and later work of its app is not run.</summary>
+    public void Stop()
+    {
+        _queue.CompleteAdding();
+        while (_queue.TryTake(out _)) Interlocked.Decrement(ref _pending);
     }
 
     /// <summary>Runs <paramref name="func"/> on the UI thread and waits for its result.</summary>
     public T Invoke<T>(Func<T> func)
     {
         if (IsUiThread) return func();
+        ObjectDisposedException.ThrowIf(_queue.IsAddingCompleted, this);
         var tcs = new TaskCompletionSource<T>(TaskCreationOptions.RunContinuationsAsynchronously);
         Enqueue(() => { try { tcs.SetResult(func()); } catch (Exception e) { tcs.SetException(e); } });
         return tcs.Task.GetAwaiter().GetResult();
