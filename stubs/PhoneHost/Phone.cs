@@ -56,8 +56,13 @@ public sealed class Phone : IDisposable
 
     public event Action AppEnded;
 
-    /// <summary>Switches the phone off: nothing of its app runs any more (tests end with it).</summary>
-    public void Dispose() => Ui.Stop();
+    /// <summary>Switches the phone off: nothing of its app runs any more, and its app and UI thread are no longer the current ones (tests end with it).</summary>
+    public void Dispose()
+    {
+        Ui.Stop();
+        if (Application.Current == App) Application.Current = null;
+        if (DispatcherProvider.Current == Ui) DispatcherProvider.SetCurrent(null);
+    }
 
     public ScreenShot Look() => Ui.Read(() => Screen.Read(App));
 
