@@ -253,7 +253,7 @@ public class ScreensBookingTests : IDisposable
         ConfirmWithSecurityCode();
         string shown = _phone.Look().Text;
         Assert.Contains("予約が完了しました", shown);
-        Assert.Matches("予約番号：[A-Z]{2}[0-9]+", shown);
+        Assert.Matches("予約番号：E[0-9]+", shown);
         Assert.Contains("東京", shown);
         Assert.Contains("仙台", shown);
         Assert.Matches($"{seats[0][..^1]}番\\s+{seats[0][^1]}席", shown);

@@ -81,7 +81,7 @@ namespace ApiServer
             {
                 Seq = seq,
                 PnrRef = "PNR" + seq.ToString("D8"),
-                YoyakuNo = "E" + (100000 + seq),
+                YoyakuNo = (100000 + seq).ToString(),
                 ReqUkeNo = "R" + seq.ToString("D8"),
                 JiukeNo = "J" + seq.ToString("D7"),
                 Adults = adults,
