@@ -1085,14 +1085,16 @@ namespace ApiServer
             call.Put(request);
         }
 
-        /// <summary>文字だけの1ページのPDF（ASCII）</summary>
+        /// <summary>
+        /// 文字だけの1ページのPDF。日本語も書けるよう、埋め込みのいらない標準の日本語CIDフォント（HeiseiKakuGo-W5）を
+        /// Unicode の CMap（UniJIS-UTF16-H）で使い、各行を UTF-16BE の16進文字列で書く
+        /// </summary>
         private static byte[] Pdf(IEnumerable<string> lines)
         {
             var text = new StringBuilder("BT /F1 11 Tf 50 800 Td 14 TL");
             foreach (var line in lines)
             {
-                string ascii = new string(line.Select(c => c < 128 && c != '(' && c != ')' && c != '\\' ? c : '?').ToArray());
-                text.Append(" (").Append(ascii).Append(") '");
+                text.Append(" <").Append(Convert.ToHexString(Encoding.BigEndianUnicode.GetBytes(line))).Append("> '");
             }
             text.Append(" ET");
             string[] objects =
@@ -1101,9 +1103,12 @@ namespace ApiServer
                 "<< /Type /Pages /Kids [3 0 R] /Count 1 >>",
                 "<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Contents 4 0 R /Resources << /Font << /F1 5 0 R >> >> >>",
                 "<< /Length " + text.Length + " >>\nstream\n" + text + "\nendstream",
-                "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>",
+                "<< /Type /Font /Subtype /Type0 /BaseFont /HeiseiKakuGo-W5 /Encoding /UniJIS-UTF16-H /DescendantFonts [6 0 R] >>",
+                // 英数字（CID 1～95）は半角の幅、ほかは全角
+                "<< /Type /Font /Subtype /CIDFontType0 /BaseFont /HeiseiKakuGo-W5 /CIDSystemInfo << /Registry (Adobe) /Ordering (Japan1) /Supplement 5 >> /FontDescriptor 7 0 R /DW 1000 /W [1 95 500] >>",
+                "<< /Type /FontDescriptor /FontName /HeiseiKakuGo-W5 /Flags 4 /FontBBox [-92 -250 1010 922] /ItalicAngle 0 /Ascent 880 /Descent -120 /CapHeight 737 /StemV 114 >>",
             };
-            var pdf = new StringBuilder("%PDF-1.4\n");
+            var pdf = new StringBuilder("%PDF-1.5\n");
             var offsets = new List<int>();
             for (int i = 0; i < objects.Length; i++)
             {
