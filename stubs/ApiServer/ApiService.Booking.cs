@@ -1057,14 +1057,17 @@ namespace ApiServer
             return rows.ToArray();
         }
 
-        /// <summary>AI-429 QRチケットの印刷用PDF</summary>
+        /// <summary>
+        /// AI-429 QRチケットの印刷用PDF：同行者（dokoshaJininJoho のビット。1ビット目がお客様連番 2、本人を除いて連番順）のチケットだけ
+        /// </summary>
         private void QrPdf(ApiCall call)
         {
             var check = call.Get<DtaQrChhk>();
             var b = BookingOf(call);
-            var tickets = QrTickets(b).QrTicketInfo;
+            int dokosha = check?.DokoshaJininJoho ?? 0;
+            var tickets = QrTickets(b).QrTicketInfo.Where(t => t.JininNo >= 2 && (dokosha >> (t.JininNo - 2) & 1) == 1);
             var lines = new List<string> { "QR Ticket " + b.PnrRef, "Size " + (check?.PdfSize ?? "A4") };
-            lines.AddRange(tickets.Select(t => t.QrTicketNo + "  " + t.QrData));
+            lines.AddRange(tickets.Select(t => "お客様 " + t.JininNo + "  " + t.QrTicketNo + "  " + t.QrData));
             call.Put(new DtaQrChrst { PdfData = Convert.ToBase64String(Pdf(lines)), DokoshaJininJoho = check?.DokoshaJininJoho ?? 0 });
         }
 
