@@ -798,11 +798,13 @@ namespace ApiServer
         {
             int passengers = b.Adults + b.Children;
             var passengerNos = Enumerable.Range(1, passengers).ToList();
+            // 支払い済みの予約は希望番号 0。支払いが済んでいない申込（決済が断られたなど）は、第1希望で席が取れて
+            // 決済を待つ申込（予約状態区分 "3"）：画面はこの希望番号の予約・支払いを読み、取消（172 の未精算の取消）もこれによる
+            int kiboNo = b.Paid ? 0 : 1;
             return new DtaNadtil
             {
-                // 通常の予約は希望番号 0（1～3 は事前申込の希望）
-                KiboNo = 0,
-                SansyKiboNo = 0,
+                KiboNo = kiboNo,
+                SansyKiboNo = kiboNo,
                 YoyakuNo = b.YoyakuNo,
                 PnrRef = b.PnrRef,
                 YoyakujyunNo = 1,
@@ -823,14 +825,14 @@ namespace ApiServer
                 YusoJhohenKahi = null,
                 ZawarikokaiFlg = b.Early,
                 YoyakuStatus = b.Status == "reserved" ? "1" : b.Status == "refunded" ? "3" : "9",
-                // 予約状態区分（申込の種類："0" 通常の予約。支払いは payments[].kessaiFlg）
-                YoyakujtKbn = "0",
+                // 予約状態区分（"0" 支払い済みの通常の予約、"3" 席が取れて決済を待つ申込。支払いは payments[].kessaiFlg）
+                YoyakujtKbn = b.Paid ? "0" : "3",
                 Reservations = b.Legs.GroupBy(l => l.OfukuKbn).Select(g =>
                 {
                     var legs = g.ToList();
                     return new NADtilReservation
                     {
-                        KiboNo = 0,
+                        KiboNo = kiboNo,
                         OfukuKbn = g.Key,
                         TimeRequired = (int)(legs[^1].Arrival - legs[0].Departure).TotalMinutes,
                         ChangeCnt = legs.Count - 1,
@@ -901,7 +903,7 @@ namespace ApiServer
                 {
                     new NADtilPayment
                     {
-                        KiboNo = 0,
+                        KiboNo = kiboNo,
                         NumOfPassengers = new DtaNumOfPassengers { AdultCnt = b.Adults, ChildCnt = b.Children },
                         Price = new NADtilRyokin { AdultKin = b.Legs.Sum(l => l.AdultPrice), ChildKin = b.Legs.Sum(l => l.ChildPrice) },
                         TotalPrice = new NADtilTotalRyokin { AdultTotal = b.Legs.Sum(l => l.AdultPrice) * b.Adults, ChildTotal = b.Legs.Sum(l => l.ChildPrice) * b.Children },
