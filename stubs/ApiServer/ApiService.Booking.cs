@@ -761,7 +761,8 @@ namespace ApiServer
             var list = bookings.AsEnumerable();
             DateTime? from = YearMonth(prod?.PeriodUsedTicket?.FromYearMonth), to = YearMonth(prod?.PeriodUsedTicket?.ToYearMonth)?.AddMonths(1);
             var history = list.Where(b => (from == null || b.Legs[0].Departure >= from) && (to == null || b.Legs[0].Departure < to))
-                .Where(b => prod?.RiyozumiKbn != "0" || Unused(b))
+                // 利用済区分 "0" は未使用の予約、"1" は乗車済（出場した・乗車日を過ぎた）と取消・払戻の予約
+                .Where(b => prod?.RiyozumiKbn == "0" ? Unused(b) : prod?.RiyozumiKbn != "1" || !Unused(b))
                 .OrderByDescending(b => b.Legs[0].Departure).Take(prod?.RiyozumiMaxCnt > 0 ? prod.RiyozumiMaxCnt : int.MaxValue);
             call.Put(new DtaNAHtry { Reservations = bookings.Where(Unused).Select(Summary).ToArray() });
             call.Put(new DtaTKHtry
