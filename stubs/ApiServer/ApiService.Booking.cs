@@ -923,6 +923,8 @@ namespace ApiServer
                         CardKigenYY = b.CardYY,
                         CardKigenMM = b.CardMM,
                         ShiharaiKbn = "1",
+                        // ポイント利用（"0" 使っていない。"1"～"3" はポイントでの購入で、この代わりは扱わない）
+                        PriyoFlg = "0",
                         WbSbt = "",
                     },
                 },
