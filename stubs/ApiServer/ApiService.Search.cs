@@ -59,6 +59,9 @@ namespace ApiServer
             }
             int adults = cond.Adult ?? 1, children = cond.Child ?? 0;
             DateTime now = Now;
+            // 発売は営業日（AI-006）からアプリ設定 ReserveRangeByMonth か月 ReserveRangeByDay 日先の乗車日まで（アプリの受付期間と同じ）。
+            // それより先の乗車日の経路は事前受付
+            DateTime lastSaleDay = now.Date.AddMonths(int.Parse(AppSetting("ReserveRangeByMonth"))).AddDays(int.Parse(AppSetting("ReserveRangeByDay")));
             call.Put(new DtaPHRslt
             {
                 KeiroCnt = chosen.Count,
@@ -79,7 +82,7 @@ namespace ApiServer
                         RefKakaku = adult * adults + data.Child(adult) * children,
                         RefPoint = (int)(adult * data.Fare.PointRate),
                         SalesKm = ApiData.Tenths(km),
-                        ReservedInAdvanceFlg = false,
+                        ReservedInAdvanceFlg = legs[0].Departure.Date > lastSaleDay,
                         // 経路の案内（"00" 案内なし）
                         Comment = "00",
                         Sections = legs.Select((leg, n) => PathSection(leg, n + 1)).ToArray(),
