@@ -345,6 +345,8 @@ namespace ApiServer
                     throw ApiError.BadRequest("お気に入りの乗車駅がありません");
                 }
                 item.UpdateTime = Stamp(Now);
+                // 列車名は号数のない名前（同梱の時刻表の列車名。ホームは号数を TrainNo から足す）
+                item.TrainName = data.Train(item.TrainNo ?? 0)?.Name ?? item.TrainName;
                 int index = favorites.FindIndex(f => f.Id == item.Id);
                 if (add || index < 0)
                 {
