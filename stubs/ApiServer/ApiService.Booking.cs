@@ -81,7 +81,7 @@ namespace ApiServer
             {
                 Seq = seq,
                 PnrRef = "PNR" + seq.ToString("D8"),
-                YoyakuNo = "E" + (100000 + seq),
+                YoyakuNo = (100000 + seq).ToString(),
                 ReqUkeNo = "R" + seq.ToString("D8"),
                 JiukeNo = "J" + seq.ToString("D7"),
                 Adults = adults,
@@ -761,7 +761,8 @@ namespace ApiServer
             var list = bookings.AsEnumerable();
             DateTime? from = YearMonth(prod?.PeriodUsedTicket?.FromYearMonth), to = YearMonth(prod?.PeriodUsedTicket?.ToYearMonth)?.AddMonths(1);
             var history = list.Where(b => (from == null || b.Legs[0].Departure >= from) && (to == null || b.Legs[0].Departure < to))
-                .Where(b => prod?.RiyozumiKbn != "0" || Unused(b))
+                // 利用済区分 "0" は未使用の予約、"1" は乗車済（出場した・乗車日を過ぎた）と取消・払戻の予約
+                .Where(b => prod?.RiyozumiKbn == "0" ? Unused(b) : prod?.RiyozumiKbn != "1" || !Unused(b))
                 .OrderByDescending(b => b.Legs[0].Departure).Take(prod?.RiyozumiMaxCnt > 0 ? prod.RiyozumiMaxCnt : int.MaxValue);
             call.Put(new DtaNAHtry { Reservations = bookings.Where(Unused).Select(Summary).ToArray() });
             call.Put(new DtaTKHtry
@@ -798,11 +799,13 @@ namespace ApiServer
         {
             int passengers = b.Adults + b.Children;
             var passengerNos = Enumerable.Range(1, passengers).ToList();
+            // 支払い済みの予約は希望番号 0。支払いが済んでいない申込（決済が断られたなど）は、第1希望で席が取れて
+            // 決済を待つ申込（予約状態区分 "3"）：画面はこの希望番号の予約・支払いを読み、取消（172 の未精算の取消）もこれによる
+            int kiboNo = b.Paid ? 0 : 1;
             return new DtaNadtil
             {
-                // 通常の予約は希望番号 0（1～3 は事前申込の希望）
-                KiboNo = 0,
-                SansyKiboNo = 0,
+                KiboNo = kiboNo,
+                SansyKiboNo = kiboNo,
                 YoyakuNo = b.YoyakuNo,
                 PnrRef = b.PnrRef,
                 YoyakujyunNo = 1,
@@ -823,14 +826,14 @@ namespace ApiServer
                 YusoJhohenKahi = null,
                 ZawarikokaiFlg = b.Early,
                 YoyakuStatus = b.Status == "reserved" ? "1" : b.Status == "refunded" ? "3" : "9",
-                // 予約状態区分（申込の種類："0" 通常の予約。支払いは payments[].kessaiFlg）
-                YoyakujtKbn = "0",
+                // 予約状態区分（"0" 支払い済みの通常の予約、"3" 席が取れて決済を待つ申込。支払いは payments[].kessaiFlg）
+                YoyakujtKbn = b.Paid ? "0" : "3",
                 Reservations = b.Legs.GroupBy(l => l.OfukuKbn).Select(g =>
                 {
                     var legs = g.ToList();
                     return new NADtilReservation
                     {
-                        KiboNo = 0,
+                        KiboNo = kiboNo,
                         OfukuKbn = g.Key,
                         TimeRequired = (int)(legs[^1].Arrival - legs[0].Departure).TotalMinutes,
                         ChangeCnt = legs.Count - 1,
@@ -901,7 +904,7 @@ namespace ApiServer
                 {
                     new NADtilPayment
                     {
-                        KiboNo = 0,
+                        KiboNo = kiboNo,
                         NumOfPassengers = new DtaNumOfPassengers { AdultCnt = b.Adults, ChildCnt = b.Children },
                         Price = new NADtilRyokin { AdultKin = b.Legs.Sum(l => l.AdultPrice), ChildKin = b.Legs.Sum(l => l.ChildPrice) },
                         TotalPrice = new NADtilTotalRyokin { AdultTotal = b.Legs.Sum(l => l.AdultPrice) * b.Adults, ChildTotal = b.Legs.Sum(l => l.ChildPrice) * b.Children },
@@ -920,6 +923,8 @@ namespace ApiServer
                         CardKigenYY = b.CardYY,
                         CardKigenMM = b.CardMM,
                         ShiharaiKbn = "1",
+                        // ポイント利用（"0" 使っていない。"1"～"3" はポイントでの購入で、この代わりは扱わない）
+                        PriyoFlg = "0",
                         WbSbt = "",
                     },
                 },
@@ -1057,14 +1062,17 @@ namespace ApiServer
             return rows.ToArray();
         }
 
-        /// <summary>AI-429 QRチケットの印刷用PDF</summary>
+        /// <summary>
+        /// AI-429 QRチケットの印刷用PDF：同行者（dokoshaJininJoho のビット。1ビット目がお客様連番 2、本人を除いて連番順）のチケットだけ
+        /// </summary>
         private void QrPdf(ApiCall call)
         {
             var check = call.Get<DtaQrChhk>();
             var b = BookingOf(call);
-            var tickets = QrTickets(b).QrTicketInfo;
+            int dokosha = check?.DokoshaJininJoho ?? 0;
+            var tickets = QrTickets(b).QrTicketInfo.Where(t => t.JininNo >= 2 && (dokosha >> (t.JininNo - 2) & 1) == 1);
             var lines = new List<string> { "QR Ticket " + b.PnrRef, "Size " + (check?.PdfSize ?? "A4") };
-            lines.AddRange(tickets.Select(t => t.QrTicketNo + "  " + t.QrData));
+            lines.AddRange(tickets.Select(t => "お客様 " + t.JininNo + "  " + t.QrTicketNo + "  " + t.QrData));
             call.Put(new DtaQrChrst { PdfData = Convert.ToBase64String(Pdf(lines)), DokoshaJininJoho = check?.DokoshaJininJoho ?? 0 });
         }
 
@@ -1085,14 +1093,16 @@ namespace ApiServer
             call.Put(request);
         }
 
-        /// <summary>文字だけの1ページのPDF（ASCII）</summary>
+        /// <summary>
+        /// 文字だけの1ページのPDF。日本語も書けるよう、埋め込みのいらない標準の日本語CIDフォント（HeiseiKakuGo-W5）を
+        /// Unicode の CMap（UniJIS-UTF16-H）で使い、各行を UTF-16BE の16進文字列で書く
+        /// </summary>
         private static byte[] Pdf(IEnumerable<string> lines)
         {
             var text = new StringBuilder("BT /F1 11 Tf 50 800 Td 14 TL");
             foreach (var line in lines)
             {
-                string ascii = new string(line.Select(c => c < 128 && c != '(' && c != ')' && c != '\\' ? c : '?').ToArray());
-                text.Append(" (").Append(ascii).Append(") '");
+                text.Append(" <").Append(Convert.ToHexString(Encoding.BigEndianUnicode.GetBytes(line))).Append("> '");
             }
             text.Append(" ET");
             string[] objects =
@@ -1101,9 +1111,12 @@ namespace ApiServer
                 "<< /Type /Pages /Kids [3 0 R] /Count 1 >>",
                 "<< /Type /Page /Parent 2 0 R /MediaBox [0 0 595 842] /Contents 4 0 R /Resources << /Font << /F1 5 0 R >> >> >>",
                 "<< /Length " + text.Length + " >>\nstream\n" + text + "\nendstream",
-                "<< /Type /Font /Subtype /Type1 /BaseFont /Helvetica >>",
+                "<< /Type /Font /Subtype /Type0 /BaseFont /HeiseiKakuGo-W5 /Encoding /UniJIS-UTF16-H /DescendantFonts [6 0 R] >>",
+                // 英数字（CID 1～95）は半角の幅、ほかは全角
+                "<< /Type /Font /Subtype /CIDFontType0 /BaseFont /HeiseiKakuGo-W5 /CIDSystemInfo << /Registry (Adobe) /Ordering (Japan1) /Supplement 5 >> /FontDescriptor 7 0 R /DW 1000 /W [1 95 500] >>",
+                "<< /Type /FontDescriptor /FontName /HeiseiKakuGo-W5 /Flags 4 /FontBBox [-92 -250 1010 922] /ItalicAngle 0 /Ascent 880 /Descent -120 /CapHeight 737 /StemV 114 >>",
             };
-            var pdf = new StringBuilder("%PDF-1.4\n");
+            var pdf = new StringBuilder("%PDF-1.5\n");
             var offsets = new List<int>();
             for (int i = 0; i < objects.Length; i++)
             {
