@@ -1,3 +1,4 @@
+using System.Text.RegularExpressions;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 
@@ -54,7 +55,9 @@ namespace ZALTETOR.SPApp.MOBILE.Common.Message
 
         private static string[] Split(string aMessageId)
         {
-            return string.IsNullOrEmpty(aMessageId) ? Array.Empty<string>() : aMessageId.Split(SEPARATOR, 3);
+            // 子画面の画面ID（DSAJS611-001 など）は区切りを含むため、子画面番号（3桁）までを画面IDとする
+            Match match = Regex.Match(aMessageId ?? string.Empty, @"^([^-]*(?:-\d{3})?)-([^-]*)(?:-(.*))?$");
+            return match.Groups.Values.Skip(1).Where(g => g.Success).Select(g => g.Value).ToArray();
         }
     }
 }
