@@ -1789,6 +1789,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
             EntScreenData.IsVisiableBtnFavorites = false;
             EntScreenData.IsVisiableFavorited = true;
             OnPropertyChanged(nameof(EntScreenData));
+            ModelInstance.ClosePopUpActivityIndicator();
             ScreenUpDateCommunicationCompleted();
             await Task.Delay(1);
         }
