@@ -279,9 +279,9 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS201
 
             if (aRideCancelled)
             {
-                // 乗車済か取消済か（払戻・取消は赤字）
+                // 乗車済か取消済か（払戻・取消は赤字。乗車済は予約状態 "02" だけで、まだ乗車していない予約は申込済）
                 bool cancelled = aItem.HaraiFlg == true || aItem.YoyakuJt == "03" || aItem.YoyakuJt == "04";
-                row.ApplicationHistoryStatus = cancelled ? DSAJS201_STATUS_CANCELLED : DSAJS201_STATUS_USED;
+                row.ApplicationHistoryStatus = cancelled ? DSAJS201_STATUS_CANCELLED : aItem.YoyakuJt == "02" ? DSAJS201_STATUS_USED : DSAJS201_STATUS_APPLYING;
                 row.ApplicationHistoryStatussColor_Red = cancelled;
                 row.ApplicationHistoryStatusColor_Black = !cancelled;
                 row.TicketingStatus_IsVisible = false;
