@@ -212,8 +212,8 @@ public class BusinessCommonTests
         Assert.Equal("ログアウトしますか？", comments.GetCommentStore("018042"));
         // DSAJS105 falls back to 018999 when a route comment's own code ("0189" + comment) has no text.
         Assert.Equal(string.Empty, comments.GetCommentStore("018905"));
-        // A server refusal (here the ApiServer's unregistered card) reaches its text through [MessageKey], as the error dialogs look it up.
-        string messageId = ZALTETOR.SPApp.MOBILE.Common.Message.MessageIdGenerator.Generate(new DtaScrStt { ErrCodeRenban = "0001" }, new DtcIfdata { Ans = "3", Cupid = "", Moid = "", AnsCode = "0700" }, "DSAJS112");
+        // A server refusal (here the ApiServer's unregistered card) on a child screen, whose ID holds a "-", reaches its text through [MessageKey], as the error dialogs look it up.
+        string messageId = ZALTETOR.SPApp.MOBILE.Common.Message.MessageIdGenerator.Generate(new DtaScrStt { ErrCodeRenban = "0001" }, new DtcIfdata { Ans = "3", Cupid = "", Moid = "", AnsCode = "0700" }, "DSAJS172-006");
         string code = comments.GetCommentCodeStore(ZALTETOR.SPApp.MOBILE.Common.Message.MessageIdGenerator.GenerateKey(messageId));
         Assert.StartsWith("このクレジットカードは", comments.GetCommentStore(code));
     }
