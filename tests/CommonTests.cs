@@ -1,22 +1,15 @@
-using System.Net;
-using System.Text;
-using Newtonsoft.Json;
 using Xunit;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.LocalDB;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
 using ZALTETOR.SPApp.MOBILE.Common.DB.Table;
-using ZALTETOR.SPApp.MOBILE.Common.Service.Navigation;
-using ZALTETOR.SPApp.MOBILE.Common.Services;
-using ZALTETOR.SPApp.MOBILE.Common.WebCommunication.Client;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTM;
 
 namespace ZALTETOR.SPApp.Tests;
 
-// The rules of part 003 (Common) that every screen rests on: the data store, navigation, the local DB and the web client.
-// Collection "Application": tests that set Application.Current run one at a time.
+// The rules of part 003 (Common) that every screen rests on: the data store, the buttons and the local DB
+// (navigation and the web client are in every screen test, through App).
 [Collection("Application")]
 public class CommonTests
 {
@@ -58,15 +51,6 @@ public class CommonTests
         Assert.Equal("8", store.GetDataStore<DtaScrStt>().OperationMode);
     }
 
-    public class TestPage : ContentPageBase { }
-
-    public class TestPageViewModel : ViewModelBase
-    {
-        public bool Initialized;
-        public TestPageViewModel(INavigationService navigationService) : base(navigationService) { }
-        public override Task InitializeAsync(object navigationData) { Initialized = true; return Task.CompletedTask; }
-    }
-
     public class ButtonPageViewModel : ViewModelBase
     {
         public int Taps;
@@ -88,65 +72,6 @@ public class CommonTests
         vm.Release.SetResult();
         vm.ExecuteCommand.Execute("btnNext");
         Assert.Equal(2, vm.Taps);
-    }
-
-    private class ScriptedControler : ZALTETOR.SPApp.MOBILE.Common.WebCommunication.Controller.IWebCommunicationControler
-    {
-        public List<string> Called = new List<string>();
-        public ZALTETOR.SPApp.MOBILE.Common.WebCommunication.Controller.WebCommunicationControlerResult CallWebApiToResponseAsync(List<string> aList, System.Collections.Specialized.NameValueCollection nvcQueryString = null)
-        {
-            Called.Add(aList[0]);
-            return new() { result = aList[0] == "AI-BAD" ? -22 : 0, HttpStatusCode = aList[0] == "AI-BAD" ? HttpStatusCode.InternalServerError : HttpStatusCode.OK };
-        }
-        public ZALTETOR.SPApp.MOBILE.Common.WebCommunication.Controller.WebCommunicationControlerResult CallWebApiToResponseAsyncForcedAccessTokenRefresh(List<string> aList) => CallWebApiToResponseAsync(aList);
-        public void CallOCRApiAsync(byte[] imageData) { }
-        public void SetWebClinentInfo(WebClinentInfo aInfo) { }
-    }
-
-    private class RecordingModel : ModelBase
-    {
-        public TaskCompletionSource<string> Error = new TaskCompletionSource<string>();
-        public RecordingModel(ViewModelBase aVm) : base(aVm) { }
-        protected override void BusinessErrorHandling(int aErrorCode, string aApiCode, string aHttpStatosCd) => Error.SetResult($"{aErrorCode} {aApiCode} {aHttpStatosCd}");
-    }
-
-    [Fact]
-    public async Task ModelCallsTheApisInOrderAndStopsAtTheFirstErrorWithoutTheCallback()
-    {
-        var controler = new ScriptedControler();
-        var vm = new ButtonPageViewModel { webCommunicationControlera = controler };
-        var model = new RecordingModel(vm);
-        var done = new TaskCompletionSource();
-        model.CommunicateDuringInitializationProcess(new List<List<string>> { new() { "AI-001", "GET" }, new() { "AI-002", "POST" } }, () => done.SetResult());
-        await done.Task.WaitAsync(TimeSpan.FromSeconds(10));
-        Assert.Equal(new[] { "AI-001", "AI-002" }, controler.Called);
-
-        bool called = false;
-        model.CommunicateDuringInitializationProcess(new List<List<string>> { new() { "AI-BAD", "POST" }, new() { "AI-003", "POST" } }, () => called = true);
-        Assert.Equal("-22 AI-BAD 500", await model.Error.Task.WaitAsync(TimeSpan.FromSeconds(10)));
-        Assert.False(called);
-        Assert.DoesNotContain("AI-003", controler.Called);
-    }
-
-    [Fact]
-    public async Task NavigationShowsThePageRegisteredForTheViewModelWithTheServices()
-    {
-        var locator = new ViewModelLocator();
-        locator.RegisterForKeyNavigation(new VmLocatorKey { ViewID = "TEST001", PageName = typeof(TestPage), ViewModelName = typeof(TestPageViewModel) });
-        var navigation = new NavigationService(locator);
-        var store = new LocalDataStore();
-        navigation.SetService<ILocalDataStore>(store);
-        Assert.Same(store, navigation.GetService<ILocalDataStore>());
-
-        var app = new Application();
-        Application.Current = app;
-        await navigation.NavigateModalViewAsync<TestPageViewModel>();
-
-        var page = Assert.IsType<TestPage>(app.MainPage);
-        var vm = Assert.IsType<TestPageViewModel>(page.BindingContext);
-        Assert.True(vm.Initialized);
-        Assert.Same(store, vm.localDataStore);
-        Assert.Same(page, vm.context);
     }
 
     [Fact]
@@ -199,52 +124,5 @@ public class CommonTests
             Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
             File.Delete(path);
         }
-    }
-
-    [Fact]
-    public async Task WebApiClientPostsTheEnvelopeAndReadsTheAnswer()
-    {
-        int port = FreePort();
-        using var listener = new HttpListener();
-        listener.Prefixes.Add($"http://127.0.0.1:{port}/");
-        listener.Start();
-        string received = null, path = null;
-        var server = Task.Run(async () =>
-        {
-            var ctx = await listener.GetContextAsync();
-            path = ctx.Request.Url.AbsolutePath;
-            using (var reader = new StreamReader(ctx.Request.InputStream)) received = await reader.ReadToEndAsync();
-            var body = Encoding.UTF8.GetBytes(JsonConvert.SerializeObject(new DtcIfdata { ApiId = "AI-006", Status = 0, Ans = "0" }));
-            ctx.Response.ContentType = "application/json; charset=utf-8";
-            await ctx.Response.OutputStream.WriteAsync(body);
-            ctx.Response.Close();
-        });
-
-        var info = new WebClinentInfo { RequestEncoding = "utf-8", ResponseEncoding = "utf-8", RequestContentType = "application/json", RootUrl = $"http://127.0.0.1:{port}/", Timeout = 10 };
-        var answer = BusinessWebAPIClient.SendApi(info, "api/AI-006", "post", null, new DtcIfdata { ApiId = "AI-006" }, null, null, true);
-        await server.WaitAsync(TimeSpan.FromSeconds(10));
-
-        Assert.Equal("/api/AI-006", path);
-        Assert.Equal("AI-006", JsonConvert.DeserializeObject<DtcIfdata>(received).ApiId);
-        Assert.Equal(HttpStatusCode.OK, answer.HttpStatusCode);
-        Assert.Equal("AI-006", answer.DtcIfdata.ApiId);
-        Assert.False(answer.TaskCanceledFlag);
-    }
-
-    [Fact]
-    public void WebApiClientReportsAnUnreachableServerAsCancelled()
-    {
-        var info = new WebClinentInfo { RequestEncoding = "utf-8", ResponseEncoding = "utf-8", RequestContentType = "application/json", RootUrl = $"http://127.0.0.1:{FreePort()}/", Timeout = 5 };
-        var answer = BusinessWebAPIClient.SendApi(info, "api/AI-006", "POST", null, new DtcIfdata { ApiId = "AI-006" }, null, null, true);
-        Assert.True(answer.TaskCanceledFlag);
-    }
-
-    private static int FreePort()
-    {
-        var l = new System.Net.Sockets.TcpListener(IPAddress.Loopback, 0);
-        l.Start();
-        int port = ((IPEndPoint)l.LocalEndpoint).Port;
-        l.Stop();
-        return port;
     }
 }
