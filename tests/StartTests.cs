@@ -23,6 +23,7 @@ public abstract class AppOnThePhone : IDisposable
     protected static readonly TimeSpan Wait = TimeSpan.FromSeconds(60);
     protected readonly Phone _phone = new Phone(Path.Combine(Path.GetTempPath(), "app-" + Guid.NewGuid()));
     protected readonly string _root = ApiServer.ApiHost.Start(0);
+    private static readonly HttpClient http = new HttpClient();
 
     public void Dispose()
     {
@@ -33,8 +34,6 @@ public abstract class AppOnThePhone : IDisposable
         ApiServer.ApiHost.Clock = () => DateTime.Now;
         ApiServer.ApiHost.Stop();
     }
-
-    private static readonly HttpClient http = new HttpClient();
 
     protected App App => (App)_phone.App;
 
@@ -120,7 +119,7 @@ public abstract class AppOnThePhone : IDisposable
         StartApp(_root);
         Tap("いいえ");
         Assert.True(_phone.WaitFor(() => App.MainPage is NavigationPage { RootPage: ZALTETOR.SPApp.MOBILE.Main.Views.MainPage }
-            && Store<DtaScrStt>().OperationMode == "0" && MopupService.Instance.PopupStack.Count == 0 && _phone.Look().Tabs.IsEnabled, Wait), string.Join(",", MopupService.Instance.PopupStack.Select(p => p.GetType().Name)) + _phone.Look().Text);
+            && Store<DtaScrStt>().OperationMode == "0" && MopupService.Instance.PopupStack.Count == 0 && _phone.Look().Tabs.IsEnabled, Wait), _phone.Look().Text);
     }
 
     /// <summary>
