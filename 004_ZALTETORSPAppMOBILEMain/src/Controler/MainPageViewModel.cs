@@ -77,11 +77,13 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Controler
         public void OnTapTabEvent(int aIndex, bool aTabEventFlag)
         {
             NowIndex = aIndex;
-            // 新規申込タブを直接選んだ（表示する子画面は "0"）：ホームの「新幹線・特急列車の予約」と同じ操作モードにする
+            // 新規申込タブを直接選んだ（表示する子画面は "0"）：ホームの「新幹線・特急列車の予約」と同じ操作モード・遷移元にする
             if (aIndex == TAB_INDEX_RESERVATION && !aTabEventFlag && localDataStore != null)
             {
                 DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
                 dtaScrStt.OperationMode = EnumProccessor.EnumToString(eOperationMode.TicketlessReservationTicketType);
+                // 遷移元画面名：表示していたタブの画面
+                dtaScrStt.TransitionParent = ViewModelScreenId;
                 localDataStore.SetDataStore(dtaScrStt);
             }
             // 表示中のタブの画面IDを持つ（同じ画面への移動は NavigationService が初期化しない）
