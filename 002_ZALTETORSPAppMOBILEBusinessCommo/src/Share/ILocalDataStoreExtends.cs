@@ -1,4 +1,5 @@
 using ZALTETOR.SPApp.MOBILE.Common.DataStore;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 
 namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
@@ -15,6 +16,20 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
         {
             OperationLog operationLog = aLocalDataStore.GetDataStore<DtcIfdata>()?.OperationLog;
             aLocalDataStore.SetDataStore(new DtcIfdata { OperationLog = operationLog });
+        }
+
+        /// <summary>
+        /// 申込を終えてタブに戻る：申込の区分（検索条件入力画面がお気に入り申込の後に戻すもの）と
+        /// 予約結果（申込の取消で初期化するもの）をクリアする
+        /// </summary>
+        public static void ClearApplicationData(this ILocalDataStore aLocalDataStore)
+        {
+            DtaScrStt dtaScrStt = aLocalDataStore.GetDataStore<DtaScrStt>();
+            dtaScrStt.ReservationKbn = string.Empty;    //予約区分
+            dtaScrStt.RoundTripKbn = string.Empty;      //片道・往復区分
+            dtaScrStt.BusinessKbn = string.Empty;       //業務区分
+            aLocalDataStore.SetDataStore<DtaScrStt>(dtaScrStt);
+            aLocalDataStore.SetDataStore<DtaRSRslt>(new DtaRSRslt());
         }
     }
 }

@@ -1809,7 +1809,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
         private async Task OnConfirmClicked()
         {
             SetDtaScrStt11(1);
-            ClearApplicationData();
+            localDataStore.ClearApplicationData();
             // 申込一覧タブに移動
             navigationService.TabPageMove(3);
             await navigationService.PopToRootModalAsync();
@@ -1848,25 +1848,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
         }
 
         /// <summary>
-        /// 申込を終えてタブに戻る：申込の区分（検索条件入力画面がお気に入り申込の後に戻すもの）と
-        /// 予約結果（申込の取消で初期化するもの）をクリアする
-        /// </summary>
-        private void ClearApplicationData()
-        {
-            DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
-            dtaScrStt.ReservationKbn = string.Empty;    //予約区分
-            dtaScrStt.RoundTripKbn = string.Empty;      //片道・往復区分
-            dtaScrStt.BusinessKbn = string.Empty;       //業務区分
-            localDataStore.SetDataStore<DtaScrStt>(dtaScrStt);
-            localDataStore.SetDataStore<DtaRSRslt>(new DtaRSRslt());
-        }
-
-        /// <summary>
         /// 005 ホーム画面に遷移する
         /// </summary>
         private async Task GoTo005()
         {
-            ClearApplicationData();
+            localDataStore.ClearApplicationData();
             // タブをホームに移動
             navigationService.TabPageMove(0);
             await navigationService.PopToRootModalAsync();

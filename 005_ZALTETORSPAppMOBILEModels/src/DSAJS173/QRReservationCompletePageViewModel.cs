@@ -1955,7 +1955,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS173
 
             // 画面状態の設定
             SetDtaScrSttConfirmProcessing();
-            ClearApplicationData();
+            localDataStore.ClearApplicationData();
 
             // 201画面に遷移する
             await GoTo201();
@@ -1971,7 +1971,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS173
 
             // 画面状態の設定
             SetDtaScrSttBackToHomeProcessing();
-            ClearApplicationData();
+            localDataStore.ClearApplicationData();
 
             // ホーム画面に遷移する
             await GoTo005();
@@ -2502,20 +2502,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS173
             dtaScrStt.TransitionParent = "DSAJS173";
 
             localDataStore.SetDataStore<DtaScrStt>(dtaScrStt);
-        }
-
-        /// <summary>
-        /// 申込を終えてタブに戻る：申込の区分（検索条件入力画面がお気に入り申込の後に戻すもの）と
-        /// 予約結果（申込の取消で初期化するもの）をクリアする
-        /// </summary>
-        private void ClearApplicationData()
-        {
-            DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
-            dtaScrStt.ReservationKbn = string.Empty;    //予約区分
-            dtaScrStt.RoundTripKbn = string.Empty;      //片道・往復区分
-            dtaScrStt.BusinessKbn = string.Empty;       //業務区分
-            localDataStore.SetDataStore<DtaScrStt>(dtaScrStt);
-            localDataStore.SetDataStore<DtaRSRslt>(new DtaRSRslt());
         }
 
         /// <summary>
