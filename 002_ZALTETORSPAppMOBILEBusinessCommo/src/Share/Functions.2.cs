@@ -67,14 +67,14 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
         }
 
         /// <summary>
-        /// 決済状態："1" 未決済、"2" 決済済（クレジットカード）、"3" 決済済（その他）
+        /// 決済状態："0" 未決済（支払期限内）、"1" 未決済（支払期限切れ）、"2" 決済済（クレジットカード）、"3" 決済済（その他）
         /// </summary>
         public static string GetSettlementStatus(DtaNadtil aDtaNadtil, int aKiboNo)
         {
             var payment = GetPayment(aDtaNadtil, aKiboNo);
             if (payment == null || !payment.KessaiFlg)
             {
-                return "1";
+                return payment != null && payment.KigenTyokaFlg ? "1" : "0";
             }
             return payment.ShiharaiKbn == SHIHARAI_KBN_CREDIT ? "2" : "3";
         }
@@ -84,7 +84,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
         /// </summary>
         public static string CheckRefund(DtaNadtil aDtaNadtil, string aBusinessDate, int aKiboNo, DtaTAMilt aDtaTAMilt)
         {
-            if (GetSettlementStatus(aDtaNadtil, aKiboNo) == "1" || aDtaNadtil.YoyakuStatus == YOYAKU_STATUS_CANCELED)
+            if (GetSettlementStatus(aDtaNadtil, aKiboNo) is "0" or "1" || aDtaNadtil.YoyakuStatus == YOYAKU_STATUS_CANCELED)
             {
                 return "0";
             }
@@ -96,7 +96,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
         /// </summary>
         public static string CheckCancel(ILocalDataStore aLocalDataStore, DtaNadtil aDtaNadtil, string aBusinessDate, int aKiboNo, DtaTAMilt aDtaTAMilt)
         {
-            if (GetSettlementStatus(aDtaNadtil, aKiboNo) != "1" || aDtaNadtil.YoyakuStatus == YOYAKU_STATUS_CANCELED)
+            if (GetSettlementStatus(aDtaNadtil, aKiboNo) is "2" or "3" || aDtaNadtil.YoyakuStatus == YOYAKU_STATUS_CANCELED)
             {
                 return "0";
             }
