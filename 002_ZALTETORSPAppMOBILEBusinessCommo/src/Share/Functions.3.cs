@@ -303,7 +303,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
                 ConsoleLog.WriteLine("RegisterCheckinoutmanage skipped [" + aRow.Identificationid + "]");
                 return;
             }
-            localDataBase.DelInsert(new List<Checkinoutmanage> { aRow });
+            localDataBase.SetDataTable(new List<Checkinoutmanage> { aRow });
         }
 
         /// <summary>
