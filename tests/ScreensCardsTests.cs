@@ -9,8 +9,8 @@ using ZALTETOR.SPApp.MOBILE.Main;
 
 namespace ZALTETOR.SPApp.Tests;
 
-// Screens DSAJS402/403 and the IC card pop-up (issue 12), tried by finger on the app as the phone starts it
-// (PhoneHost), against the ApiServer on a loopback port.
+// Screens DSAJS402/403 and the IC card pop-up (issue 12), and the seat change of 108 (issue 19), tried by finger
+// on the app as the phone starts it (PhoneHost), against the ApiServer on a loopback port.
 [Collection("Application")]
 public class ScreensCardsTests : IDisposable
 {
@@ -22,12 +22,15 @@ public class ScreensCardsTests : IDisposable
     public ScreensCardsTests()
     {
         MopupService.Instance.PopAllAsync().Wait();
+        // Noon, outside the night reception hours.
+        ApiServer.ApiHost.Clock = () => DateTime.Today.AddHours(12);
     }
 
     public void Dispose()
     {
         _phone.Dispose();
         MopupService.Instance.PopAllAsync();
+        ApiServer.ApiHost.Clock = () => DateTime.Now;
         ApiServer.ApiHost.Stop();
     }
 
@@ -41,18 +44,62 @@ public class ScreensCardsTests : IDisposable
 
     private bool Shows(string aText) => _phone.Look().Text.Contains(aText);
 
-    /// <summary>Taps <paramref name="aKey"/> as soon as it is shown and enabled.</summary>
-    private void Tap(string aKey)
+    /// <summary>The match of aPattern on the screen, once it is shown.</summary>
+    private Match Shown(string aPattern)
+    {
+        Match match = null;
+        Assert.True(_phone.WaitFor(() => (match = Regex.Match(_phone.Look().Text, aPattern)).Success, Wait), aPattern);
+        return match;
+    }
+
+    /// <summary>Runs the finger command as soon as its target is shown and enabled, and the app is quiet.</summary>
+    private void Do(string aCommand)
     {
         string answer = null;
         for (var end = DateTime.UtcNow + Wait; DateTime.UtcNow < end; Thread.Sleep(200))
         {
-            if ((answer = _phone.Do("tap " + aKey)) == null)
+            _phone.Settle();
+            if ((answer = _phone.Do(aCommand)) == null)
             {
                 return;
             }
         }
         Assert.Fail(answer);
+    }
+
+    /// <summary>Starts the app against the ApiServer and waits for Home's start-up.</summary>
+    private void StartApp()
+    {
+        string ini = Path.GetTempFileName();
+        File.WriteAllLines(ini, File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, EkinetSetting.SETTING_FILE_NAME))
+            .Select(l => l.StartsWith("LoginURL=") ? "LoginURL=" + _root : l));
+        _phone.Start(MauiProgram.CreateMauiApp, app => ((App)app).localDataStore.SetDataStore(new EkinetSetting(ini)));
+        Do("tap いいえ");
+        Assert.True(_phone.WaitFor(() => MopupService.Instance.PopupStack.Count == 0 && _phone.Look().Tabs?.IsEnabled == true, Wait));
+    }
+
+    /// <summary>
+    /// A paid booking (AI-400, WEB-002) 東京→仙台 of aAdults on train aTrainNo, aDays from today, opened from the
+    /// application list (DSAJS201) of the started app.
+    /// </summary>
+    private void OpenBooking(int aAdults, int aDays, int aTrainNo, bool aQr)
+    {
+        var info = Call("AI-400", "[{\"type\":\"ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaRSRute\",\"data\":{\"qrTicketFlg\":\"" + (aQr ? 1 : 0)
+            + "\",\"numOfPassengers\":{\"adultCnt\":" + aAdults + "},\"routeInfos\":[{\"ofukuKbn\":\"1\",\"sections\":[{\"rosenNo\":1,\"departYYMMDD\":\""
+            + DateTime.Today.AddDays(aDays).ToString("yyyyMMdd") + "\",\"jEkiCd\":\"1001\",\"kEkiCd\":\"1007\",\"hcTrain\":{\"train\":{\"trainNo\":" + aTrainNo + "}}}]}]}}]")
+            ["params"].Single(p => ((string)p["type"]).EndsWith(".DtaRLInfo"));
+        Call("WEB-002", "[" + info + "]");
+        StartApp();
+        Do("tab 3");
+        Do("tap " + info["data"]["reservationInfo"]["reservedNumber"]);
+    }
+
+    /// <summary>DSAJS108: taps the last vacant seat of the car and returns it as 202 and 262 write it (「16番E席」).</summary>
+    private string ChooseLastVacantSeat()
+    {
+        var seat = Shown(@"(?s).*\[(\d+)\] \(button\) (\d+)([A-E])  \(\S+Seki\)\r?\n");
+        Do("tap " + seat.Groups[1].Value);
+        return seat.Groups[2].Value + "番" + seat.Groups[3].Value + "席";
     }
 
     [Fact]
@@ -64,29 +111,39 @@ public class ScreensCardsTests : IDisposable
             + "\"trainName\":\"はやぶさ112号\",\"trainNo\":112,\"departureTime\":\"1800\",\"arrivalTime\":\"1955\",\"travelClassType\":\"3\",\"kippuKbn\":\"2\"}]}}]");
         var card = Call("AI-114")["params"].Single(p => ((string)p["type"]).EndsWith(".DtuUser"))["data"]["suicaCards"][0];
 
-        string ini = Path.GetTempFileName();
-        File.WriteAllLines(ini, File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, EkinetSetting.SETTING_FILE_NAME))
-            .Select(l => l.StartsWith("LoginURL=") ? "LoginURL=" + _root : l));
-        _phone.Start(MauiProgram.CreateMauiApp, app => ((App)app).localDataStore.SetDataStore(new EkinetSetting(ini)));
-        Tap("いいえ");
-        Assert.True(_phone.WaitFor(() => MopupService.Instance.PopupStack.Count == 0 && _phone.Look().Tabs?.IsEnabled == true, Wait));
-        Assert.Null(_phone.Do("tab 1"));
+        StartApp();
+        Do("tab 1");
 
         // お気に入り → 詳細確認 of that favourite (DSAJS402) → 編集 (DSAJS403): its IC card row is empty.
         Assert.True(_phone.WaitFor(() => Shows("IC通勤"), Wait));
         var text = _phone.Look().Text;
-        Tap(Regex.Match(text.Substring(text.IndexOf("IC通勤")), @"\[(\d+)\] \(tap area\) 詳細確認").Groups[1].Value);
-        Tap("BtnEdit");
+        Do("tap " + Regex.Match(text.Substring(text.IndexOf("IC通勤")), @"\[(\d+)\] \(tap area\) 詳細確認").Groups[1].Value);
+        Do("tap BtnEdit");
         Assert.True(_phone.WaitFor(() => Shows("IDi情報を選択"), Wait));
 
         // The row opens the member's cards (SelectFromIDiListPopUpPage); the card picked shows in the row.
-        Tap("IDi情報を選択");
+        Do("tap IDi情報を選択");
         Assert.True(_phone.WaitFor(() => MopupService.Instance.PopupStack.Count > 0, Wait));
-        Tap((string)card["aisho"]);
+        Do("tap " + card["aisho"]);
         Assert.True(_phone.WaitFor(() => Shows((string)card["aisho"] + " | JE"), Wait));
 
-        Tap("BtnConfirm");
+        Do("tap BtnConfirm");
         Assert.True(_phone.WaitFor(() => Call("AI-801")["params"][0]["data"]["favoriteDatas"]
             .Any(f => (string)f["favoriteName"] == "IC通勤" && (string)f["idi"] == (string)card["idi"]), Wait));
+    }
+
+    [Fact]
+    public void ASeatChosenOn108ForASeatChangeIsBookedAnd202ShowsIt()
+    {
+        OpenBooking(1, 1, 102, false);
+        Do("tap ChangeReservationDetails");
+        Do("tap btnChangeSeatPosition");
+        string seat = ChooseLastVacantSeat();
+        Do("tap btnNextOrDecision");
+        Do("tap BtnConfirmContent_OnClicked");
+        Assert.True(_phone.WaitFor(() => Shows("予約が完了しました"), Wait));
+        Do("tap BtnConfirm");
+        Do("tap 予約番号");
+        Assert.True(_phone.WaitFor(() => Shows(seat), Wait));
     }
 }

@@ -109,7 +109,9 @@ namespace ApiServer
                     {
                         throw ApiError.BadRequest("席 " + seat.Row + seat.Letter + " はありません");
                     }
-                    if (IsTaken(leg.Departure, leg.Train, car.No, seat.Row, seat.Letter))
+                    // 乗車変更では、変更前の予約の席は選び直せる
+                    if (IsTaken(leg.Departure, leg.Train, car.No, seat.Row, seat.Letter) && booking.Replaces?.Legs.Any(l => l.Train.No == leg.Train.No
+                        && l.Departure.Date == leg.Departure.Date && l.Car == car.No && l.Seats.Contains((seat.Row, seat.Letter))) != true)
                     {
                         throw ApiError.Refused("0301", car.No + "号車 " + seat.Row + seat.Letter + " は予約済みです");
                     }
@@ -162,44 +164,69 @@ namespace ApiServer
             return seats;
         }
 
+        private static List<(int, int, char)> Chosen(IEnumerable<RCSeatSeatSelection> selections) =>
+            Chosen(selections?.Select(s => new SeatSelection { GoshaNo = s.GoshaNo, BlockNo = s.BlockNo, ASeki = s.ASeki, BSeki = s.BSeki, CSeki = s.CSeki, DSeki = s.DSeki, ESeki = s.ESeki, FSeki = s.FSeki }));
+
+        /// <summary>経路の1区間の列車に席を取る（指定がなければ空席から）</summary>
+        private BookedLeg SeatSection(Booking booking, RouteInfo info, RSRuteSection section)
+        {
+            var train = section.HcTrain?.Train ?? throw ApiError.BadRequest("hcTrain.train がありません");
+            DateTime date = ParseTime(Or(section.DepartYYMMDD, info.DepartYYMMDD), "departYYMMDD");
+            var leg = FindLeg(train.TrainNo, Or(section.JEkiCd, info.departEkiCd), Or(section.KEkiCd, info.ArrivalEkiCd), date);
+            var request = section.HcTrain.SeatRequest;
+            string facility = Or(request?.Facility?.SetsubiSbt, section.HcTrain.SeatSelection?.FirstOrDefault()?.Facility?.SetsubiSbt);
+            return Seat(booking, leg, Or(info.OfukuKbn, "1"), facility, request?.CoachNumber, Chosen(section.HcTrain.SeatSelection));
+        }
+
         /// <summary>AI-400 / 402 / 403 指定席の予約</summary>
         private void Reserve(ApiCall call, string apiId)
         {
             var route = call.Need<DtaRSRute>();
-            if (route.RouteInfos == null || route.RouteInfos.Length == 0)
+            // 乗車変更（202 → 203 → 112）：送られた DtaRLInfo が指す予約の、変更前の金額と手数料も答える
+            var named = call.Get<DtaRLInfo>();
+            string changing = Or(named?.ReceiptInfo?.FirstOrDefault(r => !string.IsNullOrEmpty(r?.PnrReference))?.PnrReference, named?.ReservationInfo?.PnrReference);
+            var before = bookings.FirstOrDefault(b => b.Active && b.PnrRef == changing);
+            // 112 が AI-400 を呼ぶのは乗車変更のときだけ（新しい申込は AI-401）。座席位置の変更は、座席表（108）で選び直した席を
+            // DtaRCSeat で送ってくる：変更する予約の列車に、その席（選び直さなかった列車は元の席）を取る
+            var reseats = before == null || apiId != "AI-400" ? null : call.Get<DtaRCSeat>()?.RouteInfos?
+                .Where(r => r?.Sections?.Any(x => Chosen(x?.HcTrain?.SeatSelections).Count > 0) == true).ToList();
+            bool reseat = reseats?.Count > 0;
+            if (!reseat && (route.RouteInfos == null || route.RouteInfos.Length == 0))
             {
                 throw ApiError.BadRequest("routeInfos がありません");
             }
-            var booking = NewBooking(route.NumOfPassengers?.AdultCnt ?? 0, route.NumOfPassengers?.ChildCnt ?? 0);
-            foreach (var info in route.RouteInfos)
+            var booking = reseat ? NewBooking(before.Adults, before.Children) : NewBooking(route.NumOfPassengers?.AdultCnt ?? 0, route.NumOfPassengers?.ChildCnt ?? 0);
+            // 支払いで変更前の予約を取り消す（その席は選び直せる）
+            booking.Replaces = apiId == "AI-400" ? before : null;
+            if (reseat)
             {
-                foreach (var section in info.Sections ?? Array.Empty<RSRuteSection>())
+                foreach (var leg in before.Legs)
                 {
-                    var train = section.HcTrain?.Train ?? throw ApiError.BadRequest("hcTrain.train がありません");
-                    DateTime date = ParseTime(Or(section.DepartYYMMDD, info.DepartYYMMDD), "departYYMMDD");
-                    var leg = FindLeg(train.TrainNo, Or(section.JEkiCd, info.departEkiCd), Or(section.KEkiCd, info.ArrivalEkiCd), date);
-                    var request = section.HcTrain.SeatRequest;
-                    string facility = Or(request?.Facility?.SetsubiSbt, section.HcTrain.SeatSelection?.FirstOrDefault()?.Facility?.SetsubiSbt);
-                    booking.Legs.Add(Seat(booking, leg, Or(info.OfukuKbn, "1"), facility, request?.CoachNumber, Chosen(section.HcTrain.SeatSelection)));
+                    int rosenNo = before.Legs.Where(l => l.OfukuKbn == leg.OfukuKbn).ToList().IndexOf(leg) + 1;
+                    var chosen = Chosen(reseats.Where(r => Or(r.OfukuKbn, "1") == leg.OfukuKbn).SelectMany(r => r.Sections)
+                        .FirstOrDefault(x => x?.RosenNo == rosenNo)?.HcTrain?.SeatSelections);
+                    booking.Legs.Add(Seat(booking, new Leg { Train = leg.Train, From = leg.From, To = leg.To, Departure = leg.Departure, Arrival = leg.Arrival },
+                        leg.OfukuKbn, leg.Facility, leg.Car, chosen.Count > 0 ? chosen : leg.Seats.Select(x => (leg.Car, x.Row, x.Letter)).ToList()));
+                }
+            }
+            else
+            {
+                foreach (var info in route.RouteInfos)
+                {
+                    foreach (var section in info.Sections ?? Array.Empty<RSRuteSection>())
+                    {
+                        booking.Legs.Add(SeatSection(booking, info, section));
+                    }
                 }
             }
             if (booking.Legs.Count == 0)
             {
                 throw ApiError.BadRequest("予約する列車がありません");
             }
-            booking.Qr = route.QrTicketFlg == "1";
-            // 乗車変更（202 → 203 → 112）：送られた DtaRLInfo が指す予約の、変更前の金額と手数料も答える
-            var named = call.Get<DtaRLInfo>();
-            string changing = Or(named?.ReceiptInfo?.FirstOrDefault(r => !string.IsNullOrEmpty(r?.PnrReference))?.PnrReference, named?.ReservationInfo?.PnrReference);
-            var before = bookings.FirstOrDefault(b => b.Active && b.PnrRef == changing);
+            booking.Qr = reseat ? before.Qr : route.QrTicketFlg == "1";
             if (before != null)
             {
                 call.Put(ChangeResult(before));
-                // 112 が AI-400 を呼ぶのは乗車変更のときだけ（新しい申込は AI-401）：支払いで変更前の予約を取り消す
-                if (apiId == "AI-400")
-                {
-                    booking.Replaces = before;
-                }
             }
             bookings.Add(booking);
             var result = ReservationResult(booking);

@@ -181,7 +181,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
             { "AI-311", Api("AI-311", POST, K<DtaSokiTrList>(), K<DtaSokiItems>()) },
             { "AI-311_C", Api("AI-311_C", POST, K<DtaSokiTrList>(), K<DtaSokiItems>()) },
             // 予約登録
-            { "AI-400", Api("AI-400", POST, K<DtaRSRute>(), K<DtaOKKchk>(), K<DtaScreen>(), K<DtaRSRslt>(), K<DtaRLInfo>()) },
+            { "AI-400", Api("AI-400", POST, K<DtaRSRute>(), K<DtaRCSeat>(), K<DtaOKKchk>(), K<DtaScreen>(), K<DtaRSRslt>(), K<DtaRLInfo>()) },
             { "AI-401", Api("AI-401", POST, K<DtaRLInfo>(), K<DtaScreen>(), K<DtaRSRute>(), K<DtaRFInfo>(), K<DtaRSRslt>()) },
             { "AI-402", Api("AI-402", POST, K<DtaRSRute>(), K<DtaRNRslt>()) },
             { "AI-403", Api("AI-403", POST, K<DtaRSRute>(), K<DtaScrStt>(), K<DtaRARslt>(), K<DtaRLInfo>(), K<DtaPYDtil>()) },
