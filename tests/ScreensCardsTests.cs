@@ -9,7 +9,7 @@ using ZALTETOR.SPApp.MOBILE.Main;
 
 namespace ZALTETOR.SPApp.Tests;
 
-// Screens DSAJS402/403 and the IC card pop-up (issue 12), and the seat change of 108 (issue 19), tried by finger
+// Screens DSAJS402/403 and the IC card pop-up (issue 12), and the seat and train changes of 108/172 (issue 19), tried by finger
 // on the app as the phone starts it (PhoneHost), against the ApiServer on a loopback port.
 [Collection("Application")]
 public class ScreensCardsTests : IDisposable
@@ -145,5 +145,27 @@ public class ScreensCardsTests : IDisposable
         Do("tap BtnConfirm");
         Do("tap 予約番号");
         Assert.True(_phone.WaitFor(() => Shows(seat), Wait));
+    }
+
+    [Fact]
+    public void AQrTicketsTrainChangeMovesTheBookingToTheTrainAndSeatOf108()
+    {
+        OpenBooking(1, 1, 106, true);
+        Do("tap ChangeReservationDetails_Clicked");
+        Do("tap btnChangeDateAndTime");
+        Do("type " + Shown(@"\[(\d+)\] <time").Groups[1].Value + " 14:00");
+        Do("tap btnSearchTrain");
+        Do("tap btnSelectQRTicketTabImage");
+        Do("tap " + Shown(@"\[(\d+)\] \(button\) .*\(\S+RouteInformationDetailAreaViewEntity\)").Groups[1].Value);
+        Do("tap " + Shown(@"\[(\d+)\] \(tap area\) +\(\S+WakuInfo\)").Groups[1].Value);
+        Do("tap btnSeatSelection");
+        Do("tap OK");
+        string seat = ChooseLastVacantSeat();
+        Do("tap btnNextOrDecision");
+        Do("type セキュリティコード 123");
+        Do("tap ConfirmApplicationClicked");
+        Do("tap BtnConfirm");
+        Do("tap 予約番号");
+        Assert.True(_phone.WaitFor(() => Shows("はやぶさ108号") && Shows(seat), Wait));
     }
 }

@@ -580,7 +580,7 @@ namespace ApiServer
             call.Put(new DtaRRInfo { Rrinfo = receipt });
         }
 
-        /// <summary>AI-422 予約変更：DtaRCSeat の席指定で席を取り直す</summary>
+        /// <summary>AI-422 予約変更：列車・時刻の変更は DtaRSRute の列車と席に移し、席の変更は DtaRCSeat の席指定で席を取り直す</summary>
         private void ChangeSeats(ApiCall call)
         {
             var booking = BookingOf(call);
@@ -590,13 +590,44 @@ namespace ApiServer
                 throw ApiError.Refused("0410", "この予約は取り消し済みです");
             }
             var before = ChangeResult(booking);
-            // 操作コード "3101"/"3102" は列車・時刻の変更：新しい列車は直前の座席表の照会（AI-302）の列車。ほかは同じ列車で席だけ取り直す
+            // 操作コード "3101"/"3102" は列車・時刻の変更：新しい列車と席は座席表（108）が DtaRSRute に置いた経路
+            // （経路がなく席の指定だけなら直前の座席表の照会（AI-302）の列車）。ほかは同じ列車で席だけ取り直す
             bool trainChange = TRAIN_CHANGE_OPCODES.Contains(Or(call.Get<DtaRLInfo>()?.OpCode, call.Request.OpCode));
-            if (trainChange && lastSeatQuery == null)
+            var routes = (trainChange ? call.Get<DtaRSRute>()?.RouteInfos : null)?.Where(r => r?.Sections?.Any(x => x?.HcTrain?.Train != null) == true).ToList() ?? new List<RouteInfo>();
+            if (routes.Count == 0 && change.RouteInfos?.Any(r => r?.Sections?.Length > 0) != true)
+            {
+                throw ApiError.Refused("0303", "変更する列車・座席がありません");
+            }
+            foreach (var info in routes)
+            {
+                var legs = booking.Legs.Where(l => l.OfukuKbn == Or(info.OfukuKbn, "1")).ToList();
+                if (legs.Count == 0)
+                {
+                    throw ApiError.BadRequest("変更する往復区分 " + info.OfukuKbn + " の列車はありません");
+                }
+                // 変更前の席は空けてから取り直す（同じ列車の別の席にも移れる）
+                var seats = legs.Select(l => l.Seats).ToList();
+                legs.ForEach(l => l.Seats = new List<(int, char)>());
+                try
+                {
+                    var moved = info.Sections.Select(section => SeatSection(booking, info, section)).ToList();
+                    booking.Legs.InsertRange(booking.Legs.IndexOf(legs[0]), moved);
+                    booking.Legs.RemoveAll(legs.Contains);
+                }
+                catch
+                {
+                    for (int i = 0; i < legs.Count; i++)
+                    {
+                        legs[i].Seats = seats[i];
+                    }
+                    throw;
+                }
+            }
+            if (routes.Count == 0 && trainChange && lastSeatQuery == null)
             {
                 throw ApiError.BadRequest("変更後の列車（AI-302 の座席表）がありません");
             }
-            foreach (var route in change.RouteInfos ?? Array.Empty<RCSeatRouteInfo>())
+            foreach (var route in routes.Count > 0 ? Array.Empty<RCSeatRouteInfo>() : change.RouteInfos ?? Array.Empty<RCSeatRouteInfo>())
             {
                 var legs = booking.Legs.Where(l => l.OfukuKbn == Or(route.OfukuKbn, "1")).ToList();
                 foreach (var section in route.Sections ?? Array.Empty<RCSeatSection>())
@@ -606,9 +637,7 @@ namespace ApiServer
                         throw ApiError.BadRequest("変更する区間 " + section.RosenNo + " はありません");
                     }
                     var target = legs[section.RosenNo - 1];
-                    var chosen = (section.HcTrain.SeatSelections ?? Array.Empty<RCSeatSeatSelection>())
-                        .SelectMany(s => new[] { s.ASeki, s.BSeki, s.CSeki, s.DSeki, s.ESeki, s.FSeki }.Select((f, i) => (f, i)).Where(x => x.f == true)
-                            .Select(x => (s.GoshaNo, s.BlockNo ?? 0, "ABCDEF"[x.i]))).ToList();
+                    var chosen = Chosen(section.HcTrain.SeatSelections);
                     var seats = target.Seats;
                     target.Seats = new List<(int, char)>();
                     try
@@ -628,6 +657,11 @@ namespace ApiServer
                 }
             }
             call.Put(before);
+            // 列車・時刻の変更は、移した予約の内容（最終確認 172 が新しい列車と席を見せる）も答える
+            if (routes.Count > 0)
+            {
+                call.Put(ReservationResult(booking));
+            }
             call.Put(ReceiptOf(booking));
         }
 

@@ -200,7 +200,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
             // 予約詳細照会
             { "AI-421", Api("AI-421", POST, K<DtaRLInfo>(), K<DtaNadtil>()) },
             // 予約変更
-            { "AI-422", Api("AI-422", POST, K<DtaRLInfo>(), K<DtaRCSeat>(), K<DtaRCRslt>()) },
+            { "AI-422", Api("AI-422", POST, K<DtaRLInfo>(), K<DtaRCSeat>(), K<DtaRSRute>(), K<DtaRCRslt>()) },
             // 払戻
             { "AI-423", Api("AI-423", POST, K<DtaRLInfo>(), K<DtaRFInfo>(), K<DtaRfrslt>(), K<DtaRRInfo>()) },
             // 予約取消
