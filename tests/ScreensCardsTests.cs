@@ -9,7 +9,7 @@ using ZALTETOR.SPApp.MOBILE.Main;
 
 namespace ZALTETOR.SPApp.Tests;
 
-// Screens DSAJS402/403 and the IC card pop-up (issue 12), and the seat and train changes of 108/172 (issue 19), tried by finger
+// Screens DSAJS402/403 and the IC card pop-up (issue 12), and the changes of 108/172/302 (issue 19), tried by finger
 // on the app as the phone starts it (PhoneHost), against the ApiServer on a loopback port.
 [Collection("Application")]
 public class ScreensCardsTests : IDisposable
@@ -167,5 +167,18 @@ public class ScreensCardsTests : IDisposable
         Do("tap BtnConfirm");
         Do("tap 予約番号");
         Assert.True(_phone.WaitFor(() => Shows("はやぶさ108号") && Shows(seat), Wait));
+    }
+
+    [Fact]
+    public void TwoSeatsKeepTheirOwnICCardsWhen302IsOpenedAgain()
+    {
+        OpenBooking(2, 1, 102, false);
+        Do("tap CheckChangeICCard");
+        // The member's card is on the first row; the second passenger's card is typed on the second.
+        Do("type " + Shown(@"(?s).*\[(\d+)\] <entry """">  #txtICCardNo").Groups[1].Value + " JE33A524040100123");
+        Do("tap btnNextRelation");
+        Do("tap btnConfirm");
+        Do("tap CheckChangeICCard");
+        Assert.True(_phone.WaitFor(() => Regex.Matches(_phone.Look().Text, @"<picker : ""(.+?)"".*#CmdICCardList").Select(m => m.Groups[1].Value).Distinct().Count() == 2, Wait));
     }
 }

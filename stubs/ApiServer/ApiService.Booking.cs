@@ -746,7 +746,17 @@ namespace ApiServer
                 statuses.Add(new ICAtrsAttachStatusInfo { IdI = passenger.Idi, Status = known ? "1" : "2" });
                 if (known && attach.HimozukeKbn && booking != null)
                 {
-                    booking.IcCard = passenger.Idi;
+                    // 座席ごとにひもづける：お客様の番号は各列車の席の並び順（席が送られなければ乗車人員の番号）
+                    var numbers = new List<int> { passenger.JininNo };
+                    if (passenger.Seats?.Length > 0)
+                    {
+                        numbers = passenger.Seats.Select(seat => booking.Legs.FirstOrDefault(l => l.OfukuKbn == Or(seat.OfukuKbn, "1") && l.Train.No == seat.TrainNo && l.Car == seat.GoshaNo)
+                            ?.Seats.IndexOf((seat.BlockNo, Or(seat.ZasekiIchi, " ")[0])) ?? -1).Where(i => i >= 0).Select(i => i + 1).ToList();
+                    }
+                    foreach (int jininNo in numbers)
+                    {
+                        booking.IcCards[jininNo] = passenger.Idi;
+                    }
                 }
             }
             call.Put(new DtaICAtrs { AttachStatusInfos = statuses.ToArray() });
@@ -989,7 +999,7 @@ namespace ApiServer
                 {
                     JininKbn = n <= b.Adults ? "1" : "2",
                     JininNo = n,
-                    Idi = n == 1 ? b.IcCard ?? "" : "",
+                    Idi = b.IcCards.GetValueOrDefault(n, ""),
                     OuroTicketNo = b.Qr && b.Paid && b.Legs.Any(l => l.OfukuKbn == "1") ? QrTicketNo(b, "1", n) : null,
                     FukuroTicketNo = b.Qr && b.Paid && b.Legs.Any(l => l.OfukuKbn == "2") ? QrTicketNo(b, "2", n) : null,
                     // 区間ごとの入出場（"00" 入場前、"01" 入場、"02" 出場）

@@ -32,7 +32,9 @@ namespace ApiServer
         public string CardCnt { get; set; }
         public int? CardYY { get; set; }
         public int? CardMM { get; set; }
-        public string IcCard { get; set; }
+        /// <summary>お客様（乗車人員の番号＝各列車の席の並び順）ごとにひもづけたICカード</summary>
+        public Dictionary<int, string> IcCards { get; } = new Dictionary<int, string>();
+        public string IcCard => IcCards.Values.FirstOrDefault();
         /// <summary>QRチケットを発行済みか（AI-428、乗車日から）</summary>
         public bool QrIssued { get; set; }
         /// <summary>往復区分ごとの入出場（AI-520）</summary>

@@ -362,19 +362,29 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS302
             DtaNadtil nadtil = localDataStore.GetDataStore<DtaNadtil>();
             var passengers = new List<ICAtchPassenger>();
             int jininNo = 1;
-            foreach (var card in EntScreenData.ReservationList
-                .SelectMany(r => r.TrainTicketList.SelectMany(t => t.SeatList))
-                .Select(s => s.SelectedICCardItemValue)
-                .Where(c => c != null)
-                .GroupBy(c => c.ICCardNo)
-                .Select(g => g.First()))
+            // ICカードごとに、そのカードを選んだ座席（往復区分・列車・号車・番・席）を送る
+            foreach (var seats in EntScreenData.ReservationList
+                .SelectMany(r => r.TrainTicketList.SelectMany(t => t.SeatList.Select(s => (Reservation: r, Ticket: t, Seat: s))))
+                .Where(x => x.Seat.SelectedICCardItemValue != null)
+                .GroupBy(x => x.Seat.SelectedICCardItemValue.ICCardNo))
             {
+                var card = seats.First().Seat.SelectedICCardItemValue;
                 passengers.Add(new ICAtchPassenger
                 {
                     JininKbn = card.JininKbn,
                     Idi = card.ICCardNo,
                     JininNo = jininNo++,
-                    Seats = new ICAtchSeat[0],
+                    Seats = seats.Select(x => new ICAtchSeat
+                    {
+                        TrainName = x.Ticket.TrainName,
+                        Joge = x.Ticket.JogeKbn,
+                        TrainNo = x.Ticket.TrainNo,
+                        GoshaNo = x.Seat.GoshaNo,
+                        BlockNo = x.Seat.BlockNo,
+                        ZasekiIchi = x.Seat.Retsu,
+                        OfukuKbn = ((int)x.Reservation.OfukuKbn).ToString(),
+                        TrainBan = x.Reservation.TrainTicketList.IndexOf(x.Ticket) + 1,
+                    }).ToArray(),
                 });
             }
             localDataStore.SetDataStore(new DtaICAtch
