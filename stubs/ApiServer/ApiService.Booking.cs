@@ -109,7 +109,9 @@ namespace ApiServer
                     {
                         throw ApiError.BadRequest("席 " + seat.Row + seat.Letter + " はありません");
                     }
-                    if (IsTaken(leg.Departure, leg.Train, car.No, seat.Row, seat.Letter))
+                    // 乗車変更では、変更前の予約の席は選び直せる
+                    if (IsTaken(leg.Departure, leg.Train, car.No, seat.Row, seat.Letter) && booking.Replaces?.Legs.Any(l => l.Train.No == leg.Train.No
+                        && l.Departure.Date == leg.Departure.Date && l.Car == car.No && l.Seats.Contains((seat.Row, seat.Letter))) != true)
                     {
                         throw ApiError.Refused("0301", car.No + "号車 " + seat.Row + seat.Letter + " は予約済みです");
                     }
@@ -162,44 +164,69 @@ namespace ApiServer
             return seats;
         }
 
+        private static List<(int, int, char)> Chosen(IEnumerable<RCSeatSeatSelection> selections) =>
+            Chosen(selections?.Select(s => new SeatSelection { GoshaNo = s.GoshaNo, BlockNo = s.BlockNo, ASeki = s.ASeki, BSeki = s.BSeki, CSeki = s.CSeki, DSeki = s.DSeki, ESeki = s.ESeki, FSeki = s.FSeki }));
+
+        /// <summary>経路の1区間の列車に席を取る（指定がなければ空席から）</summary>
+        private BookedLeg SeatSection(Booking booking, RouteInfo info, RSRuteSection section)
+        {
+            var train = section.HcTrain?.Train ?? throw ApiError.BadRequest("hcTrain.train がありません");
+            DateTime date = ParseTime(Or(section.DepartYYMMDD, info.DepartYYMMDD), "departYYMMDD");
+            var leg = FindLeg(train.TrainNo, Or(section.JEkiCd, info.departEkiCd), Or(section.KEkiCd, info.ArrivalEkiCd), date);
+            var request = section.HcTrain.SeatRequest;
+            string facility = Or(request?.Facility?.SetsubiSbt, section.HcTrain.SeatSelection?.FirstOrDefault()?.Facility?.SetsubiSbt);
+            return Seat(booking, leg, Or(info.OfukuKbn, "1"), facility, request?.CoachNumber, Chosen(section.HcTrain.SeatSelection));
+        }
+
         /// <summary>AI-400 / 402 / 403 指定席の予約</summary>
         private void Reserve(ApiCall call, string apiId)
         {
             var route = call.Need<DtaRSRute>();
-            if (route.RouteInfos == null || route.RouteInfos.Length == 0)
+            // 乗車変更（202 → 203 → 112）：送られた DtaRLInfo が指す予約の、変更前の金額と手数料も答える
+            var named = call.Get<DtaRLInfo>();
+            string changing = Or(named?.ReceiptInfo?.FirstOrDefault(r => !string.IsNullOrEmpty(r?.PnrReference))?.PnrReference, named?.ReservationInfo?.PnrReference);
+            var before = bookings.FirstOrDefault(b => b.Active && b.PnrRef == changing);
+            // 112 が AI-400 を呼ぶのは乗車変更のときだけ（新しい申込は AI-401）。座席位置の変更は、座席表（108）で選び直した席を
+            // DtaRCSeat で送ってくる：変更する予約の列車に、その席（選び直さなかった列車は元の席）を取る
+            var reseats = before == null || apiId != "AI-400" ? null : call.Get<DtaRCSeat>()?.RouteInfos?
+                .Where(r => r?.Sections?.Any(x => Chosen(x?.HcTrain?.SeatSelections).Count > 0) == true).ToList();
+            bool reseat = reseats?.Count > 0;
+            if (!reseat && (route.RouteInfos == null || route.RouteInfos.Length == 0))
             {
                 throw ApiError.BadRequest("routeInfos がありません");
             }
-            var booking = NewBooking(route.NumOfPassengers?.AdultCnt ?? 0, route.NumOfPassengers?.ChildCnt ?? 0);
-            foreach (var info in route.RouteInfos)
+            var booking = reseat ? NewBooking(before.Adults, before.Children) : NewBooking(route.NumOfPassengers?.AdultCnt ?? 0, route.NumOfPassengers?.ChildCnt ?? 0);
+            // 支払いで変更前の予約を取り消す（その席は選び直せる）
+            booking.Replaces = apiId == "AI-400" ? before : null;
+            if (reseat)
             {
-                foreach (var section in info.Sections ?? Array.Empty<RSRuteSection>())
+                foreach (var leg in before.Legs)
                 {
-                    var train = section.HcTrain?.Train ?? throw ApiError.BadRequest("hcTrain.train がありません");
-                    DateTime date = ParseTime(Or(section.DepartYYMMDD, info.DepartYYMMDD), "departYYMMDD");
-                    var leg = FindLeg(train.TrainNo, Or(section.JEkiCd, info.departEkiCd), Or(section.KEkiCd, info.ArrivalEkiCd), date);
-                    var request = section.HcTrain.SeatRequest;
-                    string facility = Or(request?.Facility?.SetsubiSbt, section.HcTrain.SeatSelection?.FirstOrDefault()?.Facility?.SetsubiSbt);
-                    booking.Legs.Add(Seat(booking, leg, Or(info.OfukuKbn, "1"), facility, request?.CoachNumber, Chosen(section.HcTrain.SeatSelection)));
+                    int rosenNo = before.Legs.Where(l => l.OfukuKbn == leg.OfukuKbn).ToList().IndexOf(leg) + 1;
+                    var chosen = Chosen(reseats.Where(r => Or(r.OfukuKbn, "1") == leg.OfukuKbn).SelectMany(r => r.Sections)
+                        .FirstOrDefault(x => x?.RosenNo == rosenNo)?.HcTrain?.SeatSelections);
+                    booking.Legs.Add(Seat(booking, new Leg { Train = leg.Train, From = leg.From, To = leg.To, Departure = leg.Departure, Arrival = leg.Arrival },
+                        leg.OfukuKbn, leg.Facility, leg.Car, chosen.Count > 0 ? chosen : leg.Seats.Select(x => (leg.Car, x.Row, x.Letter)).ToList()));
+                }
+            }
+            else
+            {
+                foreach (var info in route.RouteInfos)
+                {
+                    foreach (var section in info.Sections ?? Array.Empty<RSRuteSection>())
+                    {
+                        booking.Legs.Add(SeatSection(booking, info, section));
+                    }
                 }
             }
             if (booking.Legs.Count == 0)
             {
                 throw ApiError.BadRequest("予約する列車がありません");
             }
-            booking.Qr = route.QrTicketFlg == "1";
-            // 乗車変更（202 → 203 → 112）：送られた DtaRLInfo が指す予約の、変更前の金額と手数料も答える
-            var named = call.Get<DtaRLInfo>();
-            string changing = Or(named?.ReceiptInfo?.FirstOrDefault(r => !string.IsNullOrEmpty(r?.PnrReference))?.PnrReference, named?.ReservationInfo?.PnrReference);
-            var before = bookings.FirstOrDefault(b => b.Active && b.PnrRef == changing);
+            booking.Qr = reseat ? before.Qr : route.QrTicketFlg == "1";
             if (before != null)
             {
                 call.Put(ChangeResult(before));
-                // 112 が AI-400 を呼ぶのは乗車変更のときだけ（新しい申込は AI-401）：支払いで変更前の予約を取り消す
-                if (apiId == "AI-400")
-                {
-                    booking.Replaces = before;
-                }
             }
             bookings.Add(booking);
             var result = ReservationResult(booking);
@@ -553,7 +580,7 @@ namespace ApiServer
             call.Put(new DtaRRInfo { Rrinfo = receipt });
         }
 
-        /// <summary>AI-422 予約変更：DtaRCSeat の席指定で席を取り直す</summary>
+        /// <summary>AI-422 予約変更：列車・時刻の変更は DtaRSRute の列車と席に移し、席の変更は DtaRCSeat の席指定で席を取り直す</summary>
         private void ChangeSeats(ApiCall call)
         {
             var booking = BookingOf(call);
@@ -563,13 +590,44 @@ namespace ApiServer
                 throw ApiError.Refused("0410", "この予約は取り消し済みです");
             }
             var before = ChangeResult(booking);
-            // 操作コード "3101"/"3102" は列車・時刻の変更：新しい列車は直前の座席表の照会（AI-302）の列車。ほかは同じ列車で席だけ取り直す
+            // 操作コード "3101"/"3102" は列車・時刻の変更：新しい列車と席は座席表（108）が DtaRSRute に置いた経路
+            // （経路がなく席の指定だけなら直前の座席表の照会（AI-302）の列車）。ほかは同じ列車で席だけ取り直す
             bool trainChange = TRAIN_CHANGE_OPCODES.Contains(Or(call.Get<DtaRLInfo>()?.OpCode, call.Request.OpCode));
-            if (trainChange && lastSeatQuery == null)
+            var routes = (trainChange ? call.Get<DtaRSRute>()?.RouteInfos : null)?.Where(r => r?.Sections?.Any(x => x?.HcTrain?.Train != null) == true).ToList() ?? new List<RouteInfo>();
+            if (routes.Count == 0 && change.RouteInfos?.Any(r => r?.Sections?.Length > 0) != true)
+            {
+                throw ApiError.Refused("0303", "変更する列車・座席がありません");
+            }
+            foreach (var info in routes)
+            {
+                var legs = booking.Legs.Where(l => l.OfukuKbn == Or(info.OfukuKbn, "1")).ToList();
+                if (legs.Count == 0)
+                {
+                    throw ApiError.BadRequest("変更する往復区分 " + info.OfukuKbn + " の列車はありません");
+                }
+                // 変更前の席は空けてから取り直す（同じ列車の別の席にも移れる）
+                var seats = legs.Select(l => l.Seats).ToList();
+                legs.ForEach(l => l.Seats = new List<(int, char)>());
+                try
+                {
+                    var moved = info.Sections.Select(section => SeatSection(booking, info, section)).ToList();
+                    booking.Legs.InsertRange(booking.Legs.IndexOf(legs[0]), moved);
+                    booking.Legs.RemoveAll(legs.Contains);
+                }
+                catch
+                {
+                    for (int i = 0; i < legs.Count; i++)
+                    {
+                        legs[i].Seats = seats[i];
+                    }
+                    throw;
+                }
+            }
+            if (routes.Count == 0 && trainChange && lastSeatQuery == null)
             {
                 throw ApiError.BadRequest("変更後の列車（AI-302 の座席表）がありません");
             }
-            foreach (var route in change.RouteInfos ?? Array.Empty<RCSeatRouteInfo>())
+            foreach (var route in routes.Count > 0 ? Array.Empty<RCSeatRouteInfo>() : change.RouteInfos ?? Array.Empty<RCSeatRouteInfo>())
             {
                 var legs = booking.Legs.Where(l => l.OfukuKbn == Or(route.OfukuKbn, "1")).ToList();
                 foreach (var section in route.Sections ?? Array.Empty<RCSeatSection>())
@@ -579,9 +637,7 @@ namespace ApiServer
                         throw ApiError.BadRequest("変更する区間 " + section.RosenNo + " はありません");
                     }
                     var target = legs[section.RosenNo - 1];
-                    var chosen = (section.HcTrain.SeatSelections ?? Array.Empty<RCSeatSeatSelection>())
-                        .SelectMany(s => new[] { s.ASeki, s.BSeki, s.CSeki, s.DSeki, s.ESeki, s.FSeki }.Select((f, i) => (f, i)).Where(x => x.f == true)
-                            .Select(x => (s.GoshaNo, s.BlockNo ?? 0, "ABCDEF"[x.i]))).ToList();
+                    var chosen = Chosen(section.HcTrain.SeatSelections);
                     var seats = target.Seats;
                     target.Seats = new List<(int, char)>();
                     try
@@ -601,6 +657,11 @@ namespace ApiServer
                 }
             }
             call.Put(before);
+            // 列車・時刻の変更は、移した予約の内容（最終確認 172 が新しい列車と席を見せる）も答える
+            if (routes.Count > 0)
+            {
+                call.Put(ReservationResult(booking));
+            }
             call.Put(ReceiptOf(booking));
         }
 
@@ -685,7 +746,17 @@ namespace ApiServer
                 statuses.Add(new ICAtrsAttachStatusInfo { IdI = passenger.Idi, Status = known ? "1" : "2" });
                 if (known && attach.HimozukeKbn && booking != null)
                 {
-                    booking.IcCard = passenger.Idi;
+                    // 座席ごとにひもづける：お客様の番号は各列車の席の並び順（席が送られなければ乗車人員の番号）
+                    var numbers = new List<int> { passenger.JininNo };
+                    if (passenger.Seats?.Length > 0)
+                    {
+                        numbers = passenger.Seats.Select(seat => booking.Legs.FirstOrDefault(l => l.OfukuKbn == Or(seat.OfukuKbn, "1") && l.Train.No == seat.TrainNo && l.Car == seat.GoshaNo)
+                            ?.Seats.IndexOf((seat.BlockNo, Or(seat.ZasekiIchi, " ")[0])) ?? -1).Where(i => i >= 0).Select(i => i + 1).ToList();
+                    }
+                    foreach (int jininNo in numbers)
+                    {
+                        booking.IcCards[jininNo] = passenger.Idi;
+                    }
                 }
             }
             call.Put(new DtaICAtrs { AttachStatusInfos = statuses.ToArray() });
@@ -933,7 +1004,7 @@ namespace ApiServer
                 {
                     JininKbn = n <= b.Adults ? "1" : "2",
                     JininNo = n,
-                    Idi = n == 1 ? b.IcCard ?? "" : "",
+                    Idi = b.IcCards.GetValueOrDefault(n, ""),
                     OuroTicketNo = b.Qr && b.Paid && b.Legs.Any(l => l.OfukuKbn == "1") ? QrTicketNo(b, "1", n) : null,
                     FukuroTicketNo = b.Qr && b.Paid && b.Legs.Any(l => l.OfukuKbn == "2") ? QrTicketNo(b, "2", n) : null,
                     // 区間ごとの入出場（"00" 入場前、"01" 入場、"02" 出場）

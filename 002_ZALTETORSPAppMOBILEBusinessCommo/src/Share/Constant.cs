@@ -181,7 +181,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
             { "AI-311", Api("AI-311", POST, K<DtaSokiTrList>(), K<DtaSokiItems>()) },
             { "AI-311_C", Api("AI-311_C", POST, K<DtaSokiTrList>(), K<DtaSokiItems>()) },
             // 予約登録
-            { "AI-400", Api("AI-400", POST, K<DtaRSRute>(), K<DtaOKKchk>(), K<DtaScreen>(), K<DtaRSRslt>(), K<DtaRLInfo>()) },
+            { "AI-400", Api("AI-400", POST, K<DtaRSRute>(), K<DtaRCSeat>(), K<DtaOKKchk>(), K<DtaScreen>(), K<DtaRSRslt>(), K<DtaRLInfo>()) },
             { "AI-401", Api("AI-401", POST, K<DtaRLInfo>(), K<DtaScreen>(), K<DtaRSRute>(), K<DtaRFInfo>(), K<DtaRSRslt>()) },
             { "AI-402", Api("AI-402", POST, K<DtaRSRute>(), K<DtaRNRslt>()) },
             { "AI-403", Api("AI-403", POST, K<DtaRSRute>(), K<DtaScrStt>(), K<DtaRARslt>(), K<DtaRLInfo>(), K<DtaPYDtil>()) },
@@ -200,7 +200,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
             // 予約詳細照会
             { "AI-421", Api("AI-421", POST, K<DtaRLInfo>(), K<DtaNadtil>()) },
             // 予約変更
-            { "AI-422", Api("AI-422", POST, K<DtaRLInfo>(), K<DtaRCSeat>(), K<DtaRCRslt>()) },
+            { "AI-422", Api("AI-422", POST, K<DtaRLInfo>(), K<DtaRCSeat>(), K<DtaRSRute>(), K<DtaRCRslt>()) },
             // 払戻
             { "AI-423", Api("AI-423", POST, K<DtaRLInfo>(), K<DtaRFInfo>(), K<DtaRfrslt>(), K<DtaRRInfo>()) },
             // 予約取消
