@@ -243,12 +243,12 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
         }
 
         /// <summary>
-        /// 通知の予約がOSに登録済みか
+        /// 通知の予約がOSに登録済みか（出発直前の登録は通知日時なしで監視する）
         /// </summary>
         public static bool isOSNotificationReservationRegistration(INavigationService aNavigationService, string aPnrRef, string aEkiCd, string aHckbn)
         {
             string id = GetIdentificationId(aPnrRef, aEkiCd, aHckbn);
-            return GetLocalDataBase(aNavigationService)?.GetDataTable<Checkinoutmanage>().Any(x => x.Identificationid == id && !string.IsNullOrEmpty(x.ArmDate)) == true;
+            return GetLocalDataBase(aNavigationService)?.GetDataTable<Checkinoutmanage>().Any(x => x.Identificationid == id) == true;
         }
 
         /// <summary>
