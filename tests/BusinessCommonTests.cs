@@ -197,25 +197,27 @@ public class BusinessCommonTests
 
     #endregion
 
-    [Fact]
-    public void AQrBookingWhosePaymentWasRefusedIsCancelledFromItsDetails()
+    [Theory]
+    [InlineData("1", "ConfirmApplicationClicked")]
+    [InlineData(null, "BtnConfirmContent_OnClicked")]
+    public void ABookingWhosePaymentWasRefusedIsCancelledFromItsDetails(string aQr, string aConfirm)
     {
-        // A QR booking for tomorrow whose payment the server refused (wrong security code): unpaid, within its deadline.
+        // A QR or e-ticket booking for tomorrow whose payment the server refused (wrong security code): unpaid, within its deadline.
         string root = ApiServer.ApiHost.Start(0), day = DateTime.Today.AddDays(1).ToString("yyyyMMdd");
         ApiServer.ApiHost.Clock = () => DateTime.Today.AddHours(12);
         var phone = new PhoneHost.Phone(System.IO.Path.Combine(System.IO.Path.GetTempPath(), "pay-" + Guid.NewGuid()));
         try
         {
             var section = new RSRuteSection { DepartYYMMDD = day, JEkiCd = "1001", KEkiCd = "1007", HcTrain = new RSRuteHcTrain { Train = new RSRuteTrain { TrainNo = 110 } } };
-            var receipt = Post(root, "AI-400", new DtaRSRute { QrTicketFlg = "1", NumOfPassengers = new() { AdultCnt = 1 }, RouteInfos = new[] { new RouteInfo { Sections = new[] { section } } } })
+            var receipt = Post(root, "AI-400", new DtaRSRute { QrTicketFlg = aQr, NumOfPassengers = new() { AdultCnt = 1 }, RouteInfos = new[] { new RouteInfo { Sections = new[] { section } } } })
                 .Params.Single(p => p.Type == typeof(DtaRLInfo).FullName);
             Assert.NotEqual("0", Post(root, "WEB-002", receipt, new DtaPYDtil { AdditionalInfo = new AdditionalInfo { SecCode = "999" } }).Ans);
 
             string ini = System.IO.Path.GetTempFileName();
             File.WriteAllLines(ini, File.ReadAllLines(System.IO.Path.Combine(AppContext.BaseDirectory, EkinetSetting.SETTING_FILE_NAME)).Select(l => l.StartsWith("LoginURL=") ? "LoginURL=" + root : l));
             phone.Start(ZALTETOR.SPApp.MOBILE.Main.MauiProgram.CreateMauiApp, app => ((ZALTETOR.SPApp.MOBILE.Main.App)app).localDataStore.SetDataStore(new EkinetSetting(ini)));
-            // 申込一覧 → the booking (262) → 「申込を取消する」 → 172's cancel → 「この内容で確定する」.
-            foreach (string tap in new[] { "いいえ", "tab 3", "予約番号", "申込を取消する", "ConfirmApplicationClicked" })
+            // 申込一覧 → the booking (262, 202) → 「申込を取消する」 → 172's (112's) cancel → 「この内容で確定する」.
+            foreach (string tap in new[] { "いいえ", "tab 3", "予約番号", "申込を取消する", aConfirm })
             {
                 Assert.True(phone.WaitFor(() => tap.StartsWith("tab") ? phone.Look().Tabs?.IsEnabled == true && Mopups.Services.MopupService.Instance.PopupStack.Count == 0 : phone.Look().Find(tap) != null, TimeSpan.FromSeconds(60)), tap + ": " + phone.Look().Text);
                 phone.Settle(1000);

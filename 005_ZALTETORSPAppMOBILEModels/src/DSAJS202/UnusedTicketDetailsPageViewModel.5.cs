@@ -180,7 +180,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                             || lDtaNadtil.YoyakujtKbn == "3"
                             || lDtaNadtil.YoyakujtKbn == "4")
                         {
-                            lDtaScrStt.PriyoFlg = lDtaNadtil.Payments.FirstOrDefault(x => x.KiboNo == _kiboNo).PriyoFlg;
+                            lDtaScrStt.PriyoFlg = lDtaNadtil.Payments.FirstOrDefault(x => x.KiboNo == lDtaNadtil.KiboNo).PriyoFlg;
                         }
                         else
                         {
@@ -197,7 +197,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                             || lDtaNadtil.YoyakujtKbn == "4")
                         {
                             // KessaiFlg is compared with true, so both false and null give "0".
-                            lDtaScrStt.KessaiKbn = lDtaNadtil.Payments.FirstOrDefault(x => x.KiboNo == _kiboNo).KessaiFlg == true ? "1" : "0";
+                            lDtaScrStt.KessaiKbn = lDtaNadtil.Payments.FirstOrDefault(x => x.KiboNo == lDtaNadtil.KiboNo).KessaiFlg == true ? "1" : "0";
                         }
                         else
                         {
@@ -207,7 +207,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                             || lDtaNadtil.YoyakujtKbn == "3"
                             || lDtaNadtil.YoyakujtKbn == "4")
                         {
-                            lDtaScrStt.StartUriDay = lDtaNadtil.Payments.FirstOrDefault(x => x.KiboNo == _kiboNo).StartUriDay;
+                            lDtaScrStt.StartUriDay = lDtaNadtil.Payments.FirstOrDefault(x => x.KiboNo == lDtaNadtil.KiboNo).StartUriDay;
                         }
                         else
                         {
