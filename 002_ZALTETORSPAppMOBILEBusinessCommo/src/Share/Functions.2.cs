@@ -104,7 +104,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
         }
 
         /// <summary>
-        /// 変更できるか："1" 往路出発前（全体を変更）、"2" 往路出発後で復路出発前（復路のみ変更）、"0" 変更不可
+        /// 変更できるか："1" 往路出発前（全体を変更）、"2" 往路出発後で復路出発前（復路のみ変更）、"3" 未決済で出発前（変更には決済が要る）、"0" 変更不可
         /// </summary>
         public static string CheckChangeable(ILocalDataStore aLocalDataStore, DtaNadtil aDtaNadtil, string aBusinessDate, int aKiboNo, DtaTAMilt aDtaTAMilt)
         {
@@ -113,6 +113,10 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
                 return "0";
             }
             var reservations = GetReservations(aDtaNadtil, aKiboNo).ToList();
+            if (GetSettlementStatus(aDtaNadtil, aKiboNo) is "0" or "1" && reservations.Any(x => IsBeforeDeparture(x, aBusinessDate)))
+            {
+                return "3";
+            }
             if (IsBeforeDeparture(reservations.FirstOrDefault(x => x.OfukuKbn == Constant.TEXT_1), aBusinessDate))
             {
                 return "1";
