@@ -91,7 +91,8 @@ public class ScreensCardsTests : IDisposable
         Call("WEB-002", "[" + info + "]");
         StartApp();
         Do("tab 3");
-        Do("tap " + info["data"]["reservationInfo"]["reservedNumber"]);
+        // The application list shows the number with the "E" that the app puts in front of it.
+        Do("tap E" + info["data"]["reservationInfo"]["reservedNumber"]);
     }
 
     /// <summary>DSAJS108: taps the last vacant seat of the car and returns it as 202 and 262 write it (「16番E席」).</summary>
