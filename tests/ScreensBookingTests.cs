@@ -1,76 +1,45 @@
-using Mopups.Services;
-using PhoneHost;
 using Xunit;
 using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
-using ZALTETOR.SPApp.MOBILE.Main;
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS105;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS108;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS112;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS113;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using Path = System.IO.Path;
 
 namespace ZALTETOR.SPApp.Tests;
 
 // Screens DSAJS107, 108, 112, 113 (issue 10): the booking, the app started as the phone starts it (PhoneHost),
 // talking to the ApiServer on a loopback port; then the rules the booking rests on.
 [Collection("Application")]
-public class ScreensBookingTests : IDisposable
+public class ScreensBookingTests : AppOnThePhone
 {
-    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(60);
-    private readonly Phone _phone = new Phone(Path.Combine(Path.GetTempPath(), "booking-" + Guid.NewGuid()));
-    private readonly string _root = ApiServer.ApiHost.Start(0);
-    public void Dispose()
-    {
-        _phone.Dispose();
-        MopupService.Instance.PopAllAsync();
-        ApiServer.ApiHost.Stop();
-    }
-
-    /// <summary>Starts the app against the ApiServer and waits for the main tabs.</summary>
-    private App StartToTabs()
-    {
-        string ini = Path.GetTempFileName();
-        File.WriteAllLines(ini, File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, EkinetSetting.SETTING_FILE_NAME))
-            .Select(l => l.StartsWith("LoginURL=") ? "LoginURL=" + _root : l));
-        _phone.Start(MauiProgram.CreateMauiApp, app => ((App)app).localDataStore.SetDataStore(new EkinetSetting(ini)));
-        Assert.True(_phone.WaitFor(() => _phone.Look().Find("いいえ") != null, Wait));
-        Assert.Null(_phone.Do("tap いいえ"));
-        Assert.True(_phone.WaitFor(() => _phone.App.MainPage is NavigationPage { RootPage: ZALTETOR.SPApp.MOBILE.Main.Views.MainPage }, Wait));
-        // Home's start-up calls (they set the normal mode under a covering indicator) are done before the user goes on.
-        Assert.True(_phone.WaitFor(() => ((App)_phone.App).localDataStore.GetDataStore<DtaScrStt>().OperationMode == "0" && MopupService.Instance.PopupStack.Count == 0 && _phone.Look().Tabs.IsEnabled, Wait));
-        return (App)_phone.App;
-    }
-
     /// <summary>
     /// DSAJS102's search (東京 → 仙台 tomorrow from 5:00, a new one-way application) shown on DSAJS105, whose
     /// 「きっぷ・座席の種類選択へ進む」 of the first route opens DSAJS107; waits until 107 shows its products.
     /// </summary>
-    private EquipmentCommodityPageViewModel ChooseFirstTrain(App aApp, int aAdults)
+    private EquipmentCommodityPageViewModel ChooseFirstTrain(int aAdults)
     {
         _phone.Settle(1500);
-        var store = aApp.localDataStore;
-        store.SetDataStore(new DtaPHCond
+        var routes = Open<RouteSearchResultPageViewModel>(() =>
         {
-            Adult = aAdults, Child = 0, JEkiCd = "1001", JEkiMei = "東京", KEkiCd = "1007", KEkiMei = "仙台", HcKbn = "0",
-            JousyaTimeOfUse = DateTime.Today.AddDays(1).ToString("yyyyMMdd") + "050000", KansenFlg = true, ZairaiFlg = true, TicketOnlyFlg = false, KiboCnt = 3,
-        });
-        var screen = store.GetDataStore<DtaScrStt>();
-        // 新規申し込み (Home) of a one-way ride (DSAJS102).
-        screen.BusinessKbn = "1";
-        screen.ReservationKbn = "0";
-        screen.OperationMode = "1";
-        screen.RoundTripKbn = "1";
-        screen.TransitionParent = "DSAJS102";
-        _phone.Ui.Invoke(() => aApp.NavigationService.NavigateModalViewAsync<RouteSearchResultPageViewModel>());
-        Assert.True(_phone.WaitFor(() => Top.BindingContext is RouteSearchResultPageViewModel { EntityResultData.EntityPaths.Count: > 0 }, Wait));
-        var routes = (RouteSearchResultPageViewModel)Top.BindingContext;
+            App.localDataStore.SetDataStore(new DtaPHCond
+            {
+                Adult = aAdults, Child = 0, JEkiCd = "1001", JEkiMei = "東京", KEkiCd = "1007", KEkiMei = "仙台", HcKbn = "0",
+                JousyaTimeOfUse = DateTime.Today.AddDays(1).ToString("yyyyMMdd") + "050000", KansenFlg = true, ZairaiFlg = true, TicketOnlyFlg = false, KiboCnt = 3,
+            });
+            var screen = Store<DtaScrStt>();
+            // 新規申し込み (Home) of a one-way ride (DSAJS102).
+            screen.BusinessKbn = "1";
+            screen.ReservationKbn = "0";
+            screen.OperationMode = "1";
+            screen.RoundTripKbn = "1";
+            screen.TransitionParent = "DSAJS102";
+        }, v => v.EntityResultData?.EntityPaths?.Count > 0);
         _phone.Ui.Invoke(() => routes.TicketCommand.Execute(routes.EntityResultData.EntityPaths.First(path => path.IsVisiableTicket)));
-        Assert.True(_phone.WaitFor(() => Top.BindingContext is EquipmentCommodityPageViewModel { EntScreenData.RouteInformationAreaInfo: not null }, Wait));
+        var products = Shown<EquipmentCommodityPageViewModel>(v => v.EntScreenData?.RouteInformationAreaInfo != null);
         _phone.Settle();
-        return (EquipmentCommodityPageViewModel)Top.BindingContext;
+        return products;
     }
 
     private Page Top => _phone.App.MainPage.Navigation.NavigationStack.Last();
@@ -84,19 +53,17 @@ public class ScreensBookingTests : IDisposable
     /// <summary>DSAJS107: taps the first product frame (its price) that can be chosen.</summary>
     private void ChooseFirstProduct(EquipmentCommodityPageViewModel aVm)
     {
-        int number = _phone.Ui.Invoke(() => _phone.Look().Targets
-            .First(t => t.Element is Button { IsEnabled: true, BindingContext: RouteInformationAreaEntity.FacilityInfo.WakuInfo }).Number);
-        Assert.Null(_phone.Do("tap " + number));
+        Tap(TargetNumber(t => t.Element is Button { IsEnabled: true, BindingContext: RouteInformationAreaEntity.FacilityInfo.WakuInfo }));
         Assert.True(_phone.WaitFor(() => CanTap("btnSeatSelection"), Wait));
     }
 
     /// <summary>DSAJS107 → 「座席を選択する」 → DSAJS108 with the car's seats from the server.</summary>
     private SeatMapPageViewModel OpenSeatMap()
     {
-        Assert.Null(_phone.Do("tap btnSeatSelection"));
-        Assert.True(_phone.WaitFor(() => Top.BindingContext is SeatMapPageViewModel { EntScreenData.SeatMapEntity.cSeatss.Count: > 0 }, Wait));
+        Tap("btnSeatSelection");
+        var map = Shown<SeatMapPageViewModel>(v => v.EntScreenData?.SeatMapEntity?.cSeatss?.Count > 0);
         _phone.Settle();
-        return (SeatMapPageViewModel)Top.BindingContext;
+        return map;
     }
 
     private static List<SeatMapEntity.cSeats.Seki> SeatsOf(SeatMapPageViewModel aMap)
@@ -122,16 +89,16 @@ public class ScreensBookingTests : IDisposable
     private ConfirmSubscriptionPageViewModel Decide()
     {
         Assert.True(CanTap("btnNextOrDecision"));
-        Assert.Null(_phone.Do("tap btnNextOrDecision"));
-        Assert.True(_phone.WaitFor(() => Top.BindingContext is ConfirmSubscriptionPageViewModel { EntScreenData.ConfirmSubscriptionList.Count: > 0 }, Wait));
+        Tap("btnNextOrDecision");
+        var confirmation = Shown<ConfirmSubscriptionPageViewModel>(v => v.EntScreenData?.ConfirmSubscriptionList?.Count > 0);
         _phone.Settle();
-        return (ConfirmSubscriptionPageViewModel)Top.BindingContext;
+        return confirmation;
     }
 
     /// <summary>From the tabs to DSAJS112 with two adults on two chosen seats; returns the seats' texts.</summary>
-    private List<string> BookTwoSeatsUpToTheConfirmation(App aApp)
+    private List<string> BookTwoSeatsUpToTheConfirmation()
     {
-        var products = ChooseFirstTrain(aApp, 2);
+        var products = ChooseFirstTrain(2);
         ChooseFirstProduct(products);
         var seats = ChooseVacantSeats(OpenSeatMap(), 2);
         Decide();
@@ -142,10 +109,10 @@ public class ScreensBookingTests : IDisposable
     private ReservationCompletePageViewModel ConfirmWithSecurityCode()
     {
         Assert.Null(_phone.Do("type セキュリティコード 123"));
-        Assert.Null(_phone.Do("tap この内容で確定する"));
-        Assert.True(_phone.WaitFor(() => Top.BindingContext is ReservationCompletePageViewModel { EntScreenData.IsNormalView: true }, Wait));
+        Tap("この内容で確定する");
+        var completion = Shown<ReservationCompletePageViewModel>(v => v.EntScreenData?.IsNormalView == true);
         _phone.Settle();
-        return (ReservationCompletePageViewModel)Top.BindingContext;
+        return completion;
     }
 
     #region DSAJS107 設備・商品選択
@@ -153,8 +120,8 @@ public class ScreensBookingTests : IDisposable
     [Fact]
     public void ProductSelectionPricesTheChosenTrainAndOffersTheSeatMapOnceAProductIsChosen()
     {
-        var app = StartToTabs();
-        var vm = ChooseFirstTrain(app, 2);
+        StartToTabs();
+        var vm = ChooseFirstTrain(2);
         string shown = _phone.Look().Text;
         Assert.Contains("東京", shown);
         Assert.Contains("仙台", shown);
@@ -171,8 +138,8 @@ public class ScreensBookingTests : IDisposable
         Assert.Matches(@"合計[0-9,]+円", _phone.Look().Text);
 
         // 「戻る」 goes back to the search result (DSAJS105), which shows its routes again.
-        Assert.Null(_phone.Do("tap btnBack"));
-        Assert.True(_phone.WaitFor(() => Top.BindingContext is RouteSearchResultPageViewModel { EntityResultData.EntityPaths.Count: > 0 }, Wait));
+        Tap("btnBack");
+        Shown<RouteSearchResultPageViewModel>(v => v.EntityResultData?.EntityPaths?.Count > 0);
     }
 
     #endregion
@@ -182,8 +149,8 @@ public class ScreensBookingTests : IDisposable
     [Fact]
     public void SeatMapShowsTheServersSeatsAndTakesAsManySeatsAsPassengers()
     {
-        var app = StartToTabs();
-        ChooseFirstProduct(ChooseFirstTrain(app, 2));
+        StartToTabs();
+        ChooseFirstProduct(ChooseFirstTrain(2));
         var map = OpenSeatMap();
         string shown = _phone.Look().Text;
         Assert.Contains("指定が必要な座席数：2", shown);
@@ -212,8 +179,8 @@ public class ScreensBookingTests : IDisposable
     [Fact]
     public void ConfirmationShowsTheChosenSeatsAndTheTotalToPay()
     {
-        var app = StartToTabs();
-        var seats = BookTwoSeatsUpToTheConfirmation(app);
+        StartToTabs();
+        var seats = BookTwoSeatsUpToTheConfirmation();
         string shown = _phone.Look().Text;
         Assert.Contains("大人2名", shown);
         Assert.Contains("はやぶさ", shown);
@@ -229,11 +196,11 @@ public class ScreensBookingTests : IDisposable
     [Fact]
     public void ConfirmingWithoutTheSecurityCodeShowsTheAppsMessageAndStays()
     {
-        var app = StartToTabs();
-        BookTwoSeatsUpToTheConfirmation(app);
-        Assert.Null(_phone.Do("tap この内容で確定する"));
+        StartToTabs();
+        BookTwoSeatsUpToTheConfirmation();
+        Tap("この内容で確定する");
         _phone.Settle();
-        string message = app.localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018049");
+        string message = Store<CommentSetting>().GetCommentStore("018049");
         Assert.False(string.IsNullOrEmpty(message));
         Assert.DoesNotContain("[018049]", message);
         Assert.Contains(message, _phone.Look().Text);
@@ -248,8 +215,8 @@ public class ScreensBookingTests : IDisposable
     [Fact]
     public void CompletionShowsTheServersReservationNumberAndTheRide()
     {
-        var app = StartToTabs();
-        var seats = BookTwoSeatsUpToTheConfirmation(app);
+        StartToTabs();
+        var seats = BookTwoSeatsUpToTheConfirmation();
         ConfirmWithSecurityCode();
         string shown = _phone.Look().Text;
         Assert.Contains("予約が完了しました", shown);
@@ -262,14 +229,13 @@ public class ScreensBookingTests : IDisposable
     [Fact]
     public void TwoSeatsChosenAreThenTakenOnTheServer()
     {
-        var app = StartToTabs();
-        var seats = BookTwoSeatsUpToTheConfirmation(app);
+        StartToTabs();
+        var seats = BookTwoSeatsUpToTheConfirmation();
         ConfirmWithSecurityCode();
-        Assert.Null(_phone.Do("tap ホームに戻る"));
-        _phone.Settle();
+        Tap("ホームに戻る");
 
         // The same train again: the seat map the server gives now has both seats taken.
-        ChooseFirstProduct(ChooseFirstTrain(app, 1));
+        ChooseFirstProduct(ChooseFirstTrain(1));
         var map = OpenSeatMap();
         Assert.All(seats, seat => Assert.Equal("1", SeatsOf(map).Single(x => x.strSeatText == seat).strSeki));
     }

@@ -1,45 +1,22 @@
-using System.Text;
 using System.Text.RegularExpressions;
 using Mopups.Services;
-using Newtonsoft.Json.Linq;
-using PhoneHost;
 using Xunit;
-using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
-using ZALTETOR.SPApp.MOBILE.Main;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
+using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
+using NumOfPassengers = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.NumOfPassengers;
 
 namespace ZALTETOR.SPApp.Tests;
 
 // Screens DSAJS402/403 and the IC card pop-up (issue 12), and the changes of 108/172/302 (issue 19), tried by finger
 // on the app as the phone starts it (PhoneHost), against the ApiServer on a loopback port.
 [Collection("Application")]
-public class ScreensCardsTests : IDisposable
+public class ScreensCardsTests : AppOnThePhone
 {
-    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(60);
-    private static readonly HttpClient http = new HttpClient();
-    private readonly string _root = ApiServer.ApiHost.Start(0);
-    private readonly Phone _phone = new Phone(Path.Combine(Path.GetTempPath(), "cards-" + Guid.NewGuid()));
-
     public ScreensCardsTests()
     {
         MopupService.Instance.PopAllAsync().Wait();
         // Noon, outside the night reception hours.
         ApiServer.ApiHost.Clock = () => DateTime.Today.AddHours(12);
-    }
-
-    public void Dispose()
-    {
-        _phone.Dispose();
-        MopupService.Instance.PopAllAsync();
-        ApiServer.ApiHost.Clock = () => DateTime.Now;
-        ApiServer.ApiHost.Stop();
-    }
-
-    private JObject Call(string apiId, string paramsJson = "[]")
-    {
-        var body = new StringContent("{\"apiId\":\"" + apiId + "\",\"params\":" + paramsJson + "}", Encoding.UTF8, "application/json");
-        var answer = JObject.Parse(http.PostAsync(_root + "api/" + apiId, body).Result.Content.ReadAsStringAsync().Result);
-        Assert.Equal(0, (int)answer["status"]);
-        return answer;
     }
 
     private bool Shows(string aText) => _phone.Look().Text.Contains(aText);
@@ -67,31 +44,30 @@ public class ScreensCardsTests : IDisposable
         Assert.Fail(answer);
     }
 
-    /// <summary>Starts the app against the ApiServer and waits for Home's start-up.</summary>
-    private void StartApp()
-    {
-        string ini = Path.GetTempFileName();
-        File.WriteAllLines(ini, File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, EkinetSetting.SETTING_FILE_NAME))
-            .Select(l => l.StartsWith("LoginURL=") ? "LoginURL=" + _root : l));
-        _phone.Start(MauiProgram.CreateMauiApp, app => ((App)app).localDataStore.SetDataStore(new EkinetSetting(ini)));
-        Do("tap いいえ");
-        Assert.True(_phone.WaitFor(() => MopupService.Instance.PopupStack.Count == 0 && _phone.Look().Tabs?.IsEnabled == true, Wait));
-    }
-
     /// <summary>
     /// A paid booking (AI-400, WEB-002) 東京→仙台 of aAdults on train aTrainNo, aDays from today, opened from the
     /// application list (DSAJS201) of the started app.
     /// </summary>
     private void OpenBooking(int aAdults, int aDays, int aTrainNo, bool aQr)
     {
-        var info = Call("AI-400", "[{\"type\":\"ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaRSRute\",\"data\":{\"qrTicketFlg\":\"" + (aQr ? 1 : 0)
-            + "\",\"numOfPassengers\":{\"adultCnt\":" + aAdults + "},\"routeInfos\":[{\"ofukuKbn\":\"1\",\"sections\":[{\"rosenNo\":1,\"departYYMMDD\":\""
-            + DateTime.Today.AddDays(aDays).ToString("yyyyMMdd") + "\",\"jEkiCd\":\"1001\",\"kEkiCd\":\"1007\",\"hcTrain\":{\"train\":{\"trainNo\":" + aTrainNo + "}}}]}]}}]")
-            ["params"].Single(p => ((string)p["type"]).EndsWith(".DtaRLInfo"));
-        Call("WEB-002", "[" + info + "]");
-        StartApp();
+        var info = Read<DtaRLInfo>(Call("AI-400", new DtaRSRute
+        {
+            QrTicketFlg = aQr ? "1" : "0",
+            NumOfPassengers = new NumOfPassengers { AdultCnt = aAdults },
+            RouteInfos = new[]
+            {
+                new RouteInfo
+                {
+                    OfukuKbn = "1",
+                    Sections = new[] { new RSRuteSection { RosenNo = 1, DepartYYMMDD = DateTime.Today.AddDays(aDays).ToString("yyyyMMdd"), JEkiCd = "1001", KEkiCd = "1007", HcTrain = new RSRuteHcTrain { Train = new RSRuteTrain { TrainNo = aTrainNo } } } },
+                },
+            },
+        }));
+        Assert.Equal(0, Call("WEB-002", info).Status);
+        StartToTabs();
         Do("tab 3");
-        Do("tap " + info["data"]["reservationInfo"]["reservedNumber"]);
+        // The list writes the number as 「予約番号：E100001」.
+        Do("tap 予約番号：E" + info.ReservationInfo.ReservedNumber);
     }
 
     /// <summary>DSAJS108: taps the last vacant seat of the car and returns it as 202 and 262 write it (「16番E席」).</summary>
@@ -106,12 +82,17 @@ public class ScreensCardsTests : IDisposable
     public void AFavouritesICCardIsPickedFromTheMembersCardsOn403AndSaved()
     {
         // An e-ticket favourite without IC card (AI-802), and the member's registered card (AI-114).
-        Call("AI-802", "[{\"type\":\"ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU.DtuSdfvrt\",\"data\":{\"favoriteDatas\":[{"
-            + "\"favoriteName\":\"IC通勤\",\"adults\":1,\"childs\":0,\"jEkiCd\":\"1001\",\"jEkiMei\":\"東京\",\"kEkiCd\":\"1007\",\"kEkiMei\":\"仙台\","
-            + "\"trainName\":\"はやぶさ112号\",\"trainNo\":112,\"departureTime\":\"1800\",\"arrivalTime\":\"1955\",\"travelClassType\":\"3\",\"kippuKbn\":\"2\"}]}}]");
-        var card = Call("AI-114")["params"].Single(p => ((string)p["type"]).EndsWith(".DtuUser"))["data"]["suicaCards"][0];
+        Assert.Equal(0, Call("AI-802", new DtuSdfvrt
+        {
+            FavoriteDatas = new[]
+            {
+                new FavoriteData { FavoriteName = "IC通勤", Adults = 1, Childs = 0, JEkiCd = "1001", JEkiMei = "東京", KEkiCd = "1007", KEkiMei = "仙台",
+                    TrainName = "はやぶさ112号", TrainNo = 112, DepartureTime = "1800", ArrivalTime = "1955", TravelClassType = "3", KippuKbn = "2" },
+            },
+        }).Status);
+        var card = Read<DtuUser>(Call("AI-114")).SuicaCards[0];
 
-        StartApp();
+        StartToTabs();
         Do("tab 1");
 
         // お気に入り → 詳細確認 of that favourite (DSAJS402) → 編集 (DSAJS403): its IC card row is empty.
@@ -124,12 +105,11 @@ public class ScreensCardsTests : IDisposable
         // The row opens the member's cards (SelectFromIDiListPopUpPage); the card picked shows in the row.
         Do("tap IDi情報を選択");
         Assert.True(_phone.WaitFor(() => MopupService.Instance.PopupStack.Count > 0, Wait));
-        Do("tap " + card["aisho"]);
-        Assert.True(_phone.WaitFor(() => Shows((string)card["aisho"] + " | JE"), Wait));
+        Do("tap " + card.Aisho);
+        Assert.True(_phone.WaitFor(() => Shows(card.Aisho + " | JE"), Wait));
 
         Do("tap BtnConfirm");
-        Assert.True(_phone.WaitFor(() => Call("AI-801")["params"][0]["data"]["favoriteDatas"]
-            .Any(f => (string)f["favoriteName"] == "IC通勤" && (string)f["idi"] == (string)card["idi"]), Wait));
+        Assert.True(_phone.WaitFor(() => Read<DtuSdfvrt>(Call("AI-801")).FavoriteDatas.Any(f => f.FavoriteName == "IC通勤" && f.Idi == card.IDi), Wait));
     }
 
     [Fact]

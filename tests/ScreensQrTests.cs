@@ -1,18 +1,13 @@
-using Path = System.IO.Path;
 using Mopups.Services;
-using PhoneHost;
 using Xunit;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.Share;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
-using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
 using ZALTETOR.SPApp.MOBILE.Common.WebCommunication.Controller;
-using ZALTETOR.SPApp.MOBILE.Main;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS167;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS172;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS173;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS601;
 using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC;
 
 namespace ZALTETOR.SPApp.Tests;
 
@@ -20,54 +15,15 @@ namespace ZALTETOR.SPApp.Tests;
 // (distribution), each through its view model in the app as MauiProgram and App start it on the phone
 // (PhoneHost), against the ApiServer started in-process on a loopback port.
 [Collection("Application")]
-public class ScreensQrTests : IDisposable
+public class ScreensQrTests : AppOnThePhone
 {
-    private readonly Phone _phone = new Phone(Path.Combine(Path.GetTempPath(), "g11-" + Guid.NewGuid()));
-    private readonly string _root = ApiServer.ApiHost.Start(0);
-    private App _app;
-
-    public ScreensQrTests()
-    {
-        string ini = Path.GetTempFileName();
-        File.WriteAllLines(ini, File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, EkinetSetting.SETTING_FILE_NAME))
-            .Select(l => l.StartsWith("LoginURL=") ? "LoginURL=" + _root : l));
-        _phone.Start(MauiProgram.CreateMauiApp, app => ((App)app).localDataStore.SetDataStore(new EkinetSetting(ini)));
-        // A new phone is asked once about biometric sign-in.
-        Assert.True(_phone.WaitFor(() => Screen.Read(_phone.App).Find("いいえ") != null, TimeSpan.FromSeconds(30)));
-        Assert.Null(_phone.Do("tap いいえ"));
-        Assert.True(_phone.WaitFor(() => _phone.App.MainPage is NavigationPage { RootPage: ZALTETOR.SPApp.MOBILE.Main.Views.MainPage }, TimeSpan.FromSeconds(60)));
-        _app = (App)_phone.App;
-        // The Home tab's own start-up calls (they set the normal mode under a covering indicator) are done before a screen is opened over it.
-        Assert.True(_phone.WaitFor(() => Store<DtaScrStt>().OperationMode == "0" && MopupService.Instance.PopupStack.Count == 0 && _phone.Look().Tabs.IsEnabled, TimeSpan.FromSeconds(60)));
-        _phone.Settle(1000);
-    }
-
-    public void Dispose()
-    {
-        _phone.Dispose();
-        MopupService.Instance.PopAllAsync();
-        ApiServer.ApiHost.Stop();
-    }
-
-    private T Store<T>() where T : class => _app.localDataStore.GetDataStore<T>();
-
     /// <summary>An API call the way the app's screens make it (the app's own controller and data store).</summary>
     private void Call(string aApiKey)
-        => Assert.Equal(0, new WebCommunicationControler(_app.localDataStore).CallWebApiToResponseAsync(Constant.WebApiIdCollection[aApiKey]).result);
-
-    private T Shown<T>(int aSeconds = 30) where T : class
-    {
-        T vm = null;
-        Assert.True(_phone.WaitFor(() => (vm = _phone.Look().Top?.BindingContext as T) != null, TimeSpan.FromSeconds(aSeconds)),
-            "shown: " + _phone.Look().Top?.GetType().Name + " " + _phone.Look().Text);
-        return vm;
-    }
+        => Assert.Equal(0, new WebCommunicationControler(App.localDataStore).CallWebApiToResponseAsync(Constant.WebApiIdCollection[aApiKey]).result);
 
     /// <summary>Waits for a dialog of the app (not the busy indicator) that offers <paramref name="aButton"/>.</summary>
     private bool DialogOffers(string aButton, int aSeconds = 10)
-        => _phone.WaitFor(() => MopupService.Instance.PopupStack.LastOrDefault() is ZALTETOR.SPApp.MOBILE.Common.PopUp.PopUpAlertDlog && Screen.Read(_phone.App).Find(aButton) != null, TimeSpan.FromSeconds(aSeconds));
-
-    private void Tap(string aTarget) => Assert.True(_phone.Do("tap " + aTarget) == null, aTarget + " on: " + _phone.Look().Text);
+        => _phone.WaitFor(() => MopupService.Instance.PopupStack.LastOrDefault() is ZALTETOR.SPApp.MOBILE.Common.PopUp.PopUpAlertDlog && _phone.Look().Find(aButton) != null, TimeSpan.FromSeconds(aSeconds));
 
     /// <summary>
     /// What the route search result (105) leaves for its QR tab: the search (AI-202) for two adults, the
@@ -78,12 +34,12 @@ public class ScreensQrTests : IDisposable
         _phone.Ui.Invoke(() =>
         {
             var cond = new DtaPHCond { JEkiCd = "1001", JEkiMei = "東京", KEkiCd = "1007", KEkiMei = "仙台", JousyaTimeOfUse = DateTime.Today.AddDays(1).ToString("yyyyMMdd") + "0900", Adult = 2, Child = 0, HcKbn = "0" };
-            _app.localDataStore.SetDataStore(cond);
+            App.localDataStore.SetDataStore(cond);
             Call("AI-202");
             var path = Store<DtaPHRslt>().Paths[0];
-            _app.localDataStore.SetDataStore(new DtaOBCond { Obcond = cond });
-            _app.localDataStore.SetDataStore(new DtaOBRslt { Obrslt = Store<DtaPHRslt>() });
-            _app.localDataStore.SetDataStore(new DtaTRList
+            App.localDataStore.SetDataStore(new DtaOBCond { Obcond = cond });
+            App.localDataStore.SetDataStore(new DtaOBRslt { Obrslt = Store<DtaPHRslt>() });
+            App.localDataStore.SetDataStore(new DtaTRList
             {
                 Adult = 2, Child = 0, KeiroNo = path.KeiroNo, STrainCnt = path.Sections.Length, TicketOnlyFlg = false, QrReserveFlg = true, KaishiFlg = true,
                 Sections = path.Sections.Select((s, i) => new TRListSection
@@ -105,7 +61,7 @@ public class ScreensQrTests : IDisposable
     {
         _phone.Ui.Invoke(() =>
         {
-            _app.localDataStore.SetDataStore(new DtaPHCond
+            App.localDataStore.SetDataStore(new DtaPHCond
             {
                 Adult = 2, Child = 0, JEkiCd = "1001", JEkiMei = "東京", KEkiCd = "1007", KEkiMei = "仙台", HcKbn = "0",
                 JousyaTimeOfUse = DateTime.Today.AddDays(1).ToString("yyyyMMdd") + "090000", KansenFlg = true, ZairaiFlg = true, TicketOnlyFlg = false, KiboCnt = 3,
@@ -114,8 +70,7 @@ public class ScreensQrTests : IDisposable
             (screen.TransitionParent, screen.OperationMode, screen.BusinessKbn, screen.ReservationKbn, screen.RoundTripKbn) = ("DSAJS102", "1", "1", "0", "1");
         });
         Open<ZALTETOR.SPApp.MOBILE.Models.DSAJS105.RouteSearchResultPageViewModel>();
-        var routes = Shown<ZALTETOR.SPApp.MOBILE.Models.DSAJS105.RouteSearchResultPageViewModel>();
-        Assert.True(_phone.WaitFor(() => routes.EntityResultData?.EntityPaths?.Count > 0, TimeSpan.FromSeconds(30)), _phone.Look().Text);
+        var routes = Shown<ZALTETOR.SPApp.MOBILE.Models.DSAJS105.RouteSearchResultPageViewModel>(v => v.EntityResultData?.EntityPaths?.Count > 0);
         Tap("btnSelectQRTicketTabImage");
         Assert.True(_phone.WaitFor(() => routes.EntityQRData.IsSelectQRTab, TimeSpan.FromSeconds(10)));
         // The app ignores a tap while the previous one still counts.
@@ -129,9 +84,9 @@ public class ScreensQrTests : IDisposable
         _phone.Ui.Invoke(() =>
         {
             // The page the user came from, on the tab the new application runs in.
-            var tabs = (TabbedPage)((NavigationPage)_app.MainPage).RootPage;
+            var tabs = (TabbedPage)((NavigationPage)App.MainPage).RootPage;
             tabs.Navigation.PushAsync(new ContentPageBase(), false);
-            _ = _app.NavigationService.NavigateChangeModalViewAsync<TViewModel>();
+            _ = App.NavigationService.NavigateChangeModalViewAsync<TViewModel>();
         });
     }
 
@@ -147,7 +102,7 @@ public class ScreensQrTests : IDisposable
             var items = Store<DtaItems>();
             var section = items.Sections[0];
             string day = items.DateTimeOfUse.Substring(0, 8), from = items.DateTimeOfUse.Substring(8, 4), to = items.DateTimeOfArrival.Substring(8, 4);
-            _app.localDataStore.SetDataStore(new DtaRSRute
+            App.localDataStore.SetDataStore(new DtaRSRute
             {
                 QrTicketFlg = "1",
                 NumOfPassengers = new NumOfPassengers { AdultCnt = 2, ChildCnt = 0 },
@@ -181,8 +136,7 @@ public class ScreensQrTests : IDisposable
         SearchAsTheQrTabLeavesIt();
         SeatAsTheSeatMapLeavesIt();
         Open<QRConfirmSubscriptionPageViewModel>();
-        var confirm = Shown<QRConfirmSubscriptionPageViewModel>();
-        Assert.True(_phone.WaitFor(() => confirm.ChildView?.BindingContext is ZALTETOR.SPApp.MOBILE.Models.DSAJS172.NormalApply.NormalApplyViewModel, TimeSpan.FromSeconds(30)), _phone.Look().Text);
+        var confirm = Shown<QRConfirmSubscriptionPageViewModel>(v => v.ChildView?.BindingContext is ZALTETOR.SPApp.MOBILE.Models.DSAJS172.NormalApply.NormalApplyViewModel);
         // The member's card, its security code, then 「この内容で確定する」 and the caution's 「はい」.
         var apply = (ZALTETOR.SPApp.MOBILE.Models.DSAJS172.NormalApply.NormalApplyViewModel)confirm.ChildView.BindingContext;
         Tap(apply.NormalApplyEntity.PaymentWayList[0].CreditNoText);
@@ -190,25 +144,23 @@ public class ScreensQrTests : IDisposable
         Tap("この内容で確定する");
         Assert.True(DialogOffers("はい"), _phone.Look().Text);
         Tap("はい");
-        var complete = Shown<QRReservationCompletePageViewModel>();
-        Assert.True(_phone.WaitFor(() => complete.ChildView != null, TimeSpan.FromSeconds(30)), _phone.Look().Text);
-        return complete;
+        return Shown<QRReservationCompletePageViewModel>(v => v.ChildView != null);
     }
 
     [Fact]
     public void ProductScreenOffersTheQrSeatAndGoesOnToTheSeatMap()
     {
+        StartToTabs();
         // A new application for a train on sale opens 167 itself (no advance-reception guide, 106).
         ChooseFirstTrainOnTheQrTab();
-        var vm = Shown<QREquipmentCommodityPageViewModel>();
-        Assert.True(_phone.WaitFor(() => vm.EntScreenData?.RouteInformationAreaInfo?.Count > 0, TimeSpan.FromSeconds(30)), _phone.Look().Text);
+        var vm = Shown<QREquipmentCommodityPageViewModel>(v => v.EntScreenData?.RouteInformationAreaInfo?.Count > 0);
 
         // The reserved-seat product of the route (AI-301's QR price), picked as a finger would.
         var route = vm.EntScreenData.RouteInformationAreaInfo[0];
         var frame = route.HazaFacility.Waku1;
         Assert.NotNull(frame.WakuCommand);
         Assert.EndsWith("円", frame.TextForFeeLable);
-        Tap(_phone.Ui.Invoke(() => Screen.Read(_phone.App).Targets.First(t => (t.Element as BindableObject)?.BindingContext == frame).Number.ToString()));
+        Tap(TargetNumber(t => (t.Element as BindableObject)?.BindingContext == frame));
         Assert.True(_phone.WaitFor(() => frame.IsSelected, TimeSpan.FromSeconds(10)));
         // The discount notice of the QR product (ご注意事項) is confirmed, then the button to go on is shown.
         if (DialogOffers("OK", 3))
@@ -228,6 +180,7 @@ public class ScreensQrTests : IDisposable
     [Fact]
     public void ConfirmationBuysTheQrTicketAndTheServerHoldsItPaid()
     {
+        StartToTabs();
         var complete = BuyOn172();
 
         Assert.Contains("申込が完了しました", _phone.Look().Text);
@@ -235,7 +188,7 @@ public class ScreensQrTests : IDisposable
         // The server's own record of the booking (AI-421): paid, a QR ticket, for two.
         _phone.Ui.Invoke(() =>
         {
-            _app.localDataStore.SetDataStore(new DtaRLInfo { ReceiptInfo = new[] { new ReceiptInfo { PnrReference = pnr } } });
+            App.localDataStore.SetDataStore(new DtaRLInfo { ReceiptInfo = new[] { new ReceiptInfo { PnrReference = pnr } } });
             Call("AI-421");
         });
         var detail = Store<DtaNadtil>();
@@ -250,10 +203,10 @@ public class ScreensQrTests : IDisposable
     [Fact]
     public void DistributionSharesTheFellowPassengersQrTicket()
     {
+        StartToTabs();
         BuyOn172();
         Tap("BtnDistributionQRTicket");
-        var vm = Shown<QRDistributionPageViewModel>();
-        Assert.True(_phone.WaitFor(() => vm.EntScreenData?.FellowDistributionEntity?.Count > 0, TimeSpan.FromSeconds(30)), _phone.Look().Text);
+        var vm = Shown<QRDistributionPageViewModel>(v => v.EntScreenData?.FellowDistributionEntity?.Count > 0);
 
         // One entry for the one fellow passenger; 「スマホへ転送」 gets that passenger's QR ticket (AI-429).
         var fellow = Assert.Single(vm.EntScreenData.FellowDistributionEntity);
@@ -265,33 +218,33 @@ public class ScreensQrTests : IDisposable
     [Fact]
     public void RefundOfTheBoughtTicketRunsToItsCompletionView()
     {
+        StartToTabs();
         BuyOn172();
         // As the QR ticket details (262) start a refund of the booking just bought.
         _phone.Ui.Invoke(() =>
         {
             string pnr = Store<DtaRLInfo>().ReceiptInfo[0].PnrReference;
-            _app.localDataStore.SetDataStore(new DtaRLInfo { ReceiptInfo = new[] { new ReceiptInfo { PnrReference = pnr } } });
+            App.localDataStore.SetDataStore(new DtaRLInfo { ReceiptInfo = new[] { new ReceiptInfo { PnrReference = pnr } } });
             Call("AI-421");
             var screen = Store<DtaScrStt>();
             (screen.TransitionParent, screen.OperationMode, screen.BusinessKbn, screen.ReservationKbn, screen.TicketType) = ("DSAJS262", "5", "5", "0", "1");
         });
         Open<QRConfirmSubscriptionPageViewModel>();
-        var confirm = Shown<QRConfirmSubscriptionPageViewModel>();
-        Assert.True(_phone.WaitFor(() => confirm.ChildView?.BindingContext is ZALTETOR.SPApp.MOBILE.Models.DSAJS172.Refund.RefundViewModel, TimeSpan.FromSeconds(30)), _phone.Look().Text);
+        Shown<QRConfirmSubscriptionPageViewModel>(v => v.ChildView?.BindingContext is ZALTETOR.SPApp.MOBILE.Models.DSAJS172.Refund.RefundViewModel);
 
         Tap("ConfirmApplicationClicked");
         if (DialogOffers("はい", 3))
         {
             Tap("はい");
         }
-        var complete = Shown<QRReservationCompletePageViewModel>();
-        Assert.True(_phone.WaitFor(() => complete.ChildView?.BindingContext is ZALTETOR.SPApp.MOBILE.Models.DSAJS173.RefundView.RefundViewModel, TimeSpan.FromSeconds(30)), _phone.Look().Text);
+        Shown<QRReservationCompletePageViewModel>(v => v.ChildView?.BindingContext is ZALTETOR.SPApp.MOBILE.Models.DSAJS173.RefundView.RefundViewModel);
         Assert.Contains("払戻が完了しました", _phone.Look().Text);
     }
 
     [Fact]
     public void ARouteWithoutAQrProductStopsWithTheAppsMessage()
     {
+        StartToTabs();
         SearchAsTheQrTabLeavesIt();
         _phone.Ui.Invoke(() => Store<DtaTRList>().QrReserveFlg = false);
         Open<QREquipmentCommodityPageViewModel>();

@@ -1,64 +1,31 @@
 using Mopups.Services;
-using PhoneHost;
 using Xunit;
-using ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting;
-using ZALTETOR.SPApp.MOBILE.Main;
 using ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS102;
 using ZALTETOR.SPApp.MOBILE.Models.DSAJS108;
-using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
-using Path = System.IO.Path;
 
 namespace ZALTETOR.SPApp.Tests;
 
 // Issue 16: a booking, a refund or a date change, then a new application on the same phone (PhoneHost).
 [Collection("Application")]
-public class ScreensStateTests : IDisposable
+public class ScreensStateTests : AppOnThePhone
 {
     private const string Route = "RouteInformationDetailAreaViewEntity";
-    private static readonly TimeSpan Wait = TimeSpan.FromSeconds(60);
-    private readonly Phone _phone = new Phone(Path.Combine(Path.GetTempPath(), "state-" + Guid.NewGuid()));
-    private readonly string _root = ApiServer.ApiHost.Start(0);
-
-    public ScreensStateTests()
-    {
-        string ini = Path.GetTempFileName();
-        File.WriteAllLines(ini, File.ReadAllLines(Path.Combine(AppContext.BaseDirectory, EkinetSetting.SETTING_FILE_NAME))
-            .Select(l => l.StartsWith("LoginURL=") ? "LoginURL=" + _root : l));
-        _phone.Start(MauiProgram.CreateMauiApp, app => ((App)app).localDataStore.SetDataStore(new EkinetSetting(ini)));
-        Assert.True(_phone.WaitFor(() => _phone.Look().Find("いいえ") != null, Wait));
-        Assert.Null(_phone.Do("tap いいえ"));
-        // Home's start-up calls (they set the normal mode under a covering indicator) are done.
-        Assert.True(_phone.WaitFor(() => _phone.App is App { MainPage: NavigationPage { RootPage: ZALTETOR.SPApp.MOBILE.Main.Views.MainPage } } app && app.localDataStore.GetDataStore<DtaScrStt>().OperationMode == "0" && MopupService.Instance.PopupStack.Count == 0, Wait));
-    }
-
-    public void Dispose()
-    {
-        _phone.Dispose();
-        MopupService.Instance.PopAllAsync();
-        ApiServer.ApiHost.Stop();
-    }
 
     /// <summary>Taps aKey as soon as the screen takes it, then waits until the screen shows aShown.</summary>
     private void Go(string aKey, string aShown)
     {
-        _phone.Settle();
-        Assert.True(_phone.WaitFor(() => _phone.Do("tap " + aKey) == null, Wait), aKey + " on: " + _phone.Look().Text);
+        Tap(aKey);
         Assert.True(_phone.WaitFor(() => _phone.Look().Text.Contains(aShown), Wait), aShown + " on: " + _phone.Look().Text);
     }
 
     /// <summary>The number of the first route or product (by its parameter's end) that can be tapped.</summary>
-    private string First(string aKind)
-    {
-        Target target = null;
-        Assert.True(_phone.WaitFor(() => (target = _phone.Look().Targets.FirstOrDefault(t => t.Parameter?.EndsWith(aKind) == true && t.Element is VisualElement { IsEnabled: true })) != null, Wait));
-        return target.Number.ToString();
-    }
+    private string First(string aKind) => TargetNumber(t => t.Parameter?.EndsWith(aKind) == true && t.Element is VisualElement { IsEnabled: true });
 
     /// <summary>DSAJS102: 東京 → 仙台 tomorrow from 5:00; DSAJS105 (its QR tab): the first train; 107 (167): its first product and seat map (108).</summary>
     private void SearchToSeatMap(bool aQr = false)
     {
-        var form = _phone.Ui.Invoke(() => (ReservationPageViewModel)((App)_phone.App).NavigationService.GetTabPageObject(2));
+        var form = _phone.Ui.Invoke(() => (ReservationPageViewModel)App.NavigationService.GetTabPageObject(2));
         _phone.Settle(1000);
         Assert.True(_phone.WaitFor(() => form.PageIsVisible && form.BindingEntity.IsEnableSearchButton && MopupService.Instance.PopupStack.Count == 0, Wait), _phone.Look().Text);
         _phone.Ui.Invoke(() => (form.BindingEntity.RideDateTimeAndMode, form.BindingEntity.RideTime) = (DateTime.Today.AddDays(1), TimeSpan.FromHours(5)));
@@ -101,6 +68,7 @@ public class ScreensStateTests : IDisposable
     [Fact]
     public void AfterABookingAndTheApplicationListTheNewApplicationTabBooksAgain()
     {
+        StartToTabs();
         BookFromHome();
         Go("BtnConfirm", "[DSAJS201]");
         Assert.True(_phone.WaitFor(() => _phone.Do("tab 2") == null, Wait));
@@ -111,6 +79,7 @@ public class ScreensStateTests : IDisposable
     [Fact]
     public void AfterAQrRefundANewBookingIsCompleted()
     {
+        StartToTabs();
         BookFromHome(true);
         Go("BtnConfirm", "[DSAJS201]");
         Go("予約番号", "Refund_Clicked");
@@ -123,6 +92,7 @@ public class ScreensStateTests : IDisposable
     [Fact]
     public void AfterADateChangeAQrTicketIsBought()
     {
+        StartToTabs();
         BookFromHome();
         Go("BtnConfirm", "[DSAJS201]");
         Go("予約番号", "ChangeReservationDetails");
@@ -141,6 +111,7 @@ public class ScreensStateTests : IDisposable
     [Fact]
     public void TheSeatBookedFirstIsTakenOnTheSeatMapOfTheNextBooking()
     {
+        StartToTabs();
         string seat = BookFromHome();
         Go("BtnBackToHome", "RegularReservation");
         Go("RegularReservation", "[DSAJS102]");
