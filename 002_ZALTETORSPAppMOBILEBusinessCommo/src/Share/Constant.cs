@@ -85,8 +85,8 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
         /// </summary>
         public static readonly Dictionary<CalendarLinkErrorType, string> CALENDAR_LINK_ERROR_TYPE_COMMENT_ID_LIST = new Dictionary<CalendarLinkErrorType, string>
         {
-            { CalendarLinkErrorType.AccessDenied, "018150" },
-            { CalendarLinkErrorType.NotInstalled, "018151" },
+            { CalendarLinkErrorType.AccessDenied, "018012" },
+            { CalendarLinkErrorType.NotInstalled, "018013" },
         };
         #endregion
 
