@@ -99,7 +99,7 @@ public class ScreensStateTests : AppOnThePhone
         Go("ChangeReservationDetails", "btnChangeDateAndTime");
         Go("btnChangeDateAndTime", "btnSearchTrain");
         _phone.Ui.Invoke(() => ((DateTimeChangePageViewModel)_phone.Look().Top.BindingContext).BindingEntity.RideDateAndModeDateTime = DateTime.Today.AddDays(2));
-        Go("btnSearchTrain", Route);
+        Go("btnSearchTrain", "きっぷ・座席の種類選択へ進む");
         Go(First(Route), "DSAJS107.");
         Go(First("+WakuInfo"), "btnSeatSelection");
         Go("btnSeatSelection", "+Seki");

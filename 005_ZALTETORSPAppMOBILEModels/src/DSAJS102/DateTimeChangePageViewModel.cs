@@ -295,6 +295,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS102
 
             DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
             dtaScrStt.TransitionParent = DSAJS102_SCREEN_ID;
+            dtaScrStt.RoundTripKbn = _bindingEntity.RoundTripKbn;   //片道・往復区分
             localDataStore.SetDataStore(dtaScrStt);
 
             await navigationService.NavigateModalViewAsync<RouteSearchResultPageViewModel>();
