@@ -6,7 +6,7 @@ using ZALTETOR.SPApp.MOBILE.Models.DSAJS108;
 
 namespace ZALTETOR.SPApp.Tests;
 
-// Issue 16: a booking, a refund or a date change, then a new application on the same phone (PhoneHost).
+// Issues 16, 24: a booking, a refund, a date change or a seat change, then a new application on the same phone (PhoneHost).
 [Collection("Application")]
 public class ScreensStateTests : AppOnThePhone
 {
@@ -43,10 +43,13 @@ public class ScreensStateTests : AppOnThePhone
         }
     }
 
+    /// <summary>DSAJS108: the first seat the server has vacant.</summary>
+    private string Vacant() => _phone.Ui.Invoke(() => _phone.Look().Targets.First(t => t.Element.BindingContext is SeatMapEntity.cSeats.Seki { strSeki: "2" }).Text);
+
     /// <summary>DSAJS108: a seat the server has vacant, then 112 (172) confirmed with the security code; returns the seat.</summary>
     private string TakeASeatAndConfirm(bool aQr = false)
     {
-        string seat = _phone.Ui.Invoke(() => _phone.Look().Targets.First(t => t.Element.BindingContext is SeatMapEntity.cSeats.Seki { strSeki: "2" }).Text);
+        string seat = Vacant();
         Go(seat, "btnNextOrDecision");
         Go("btnNextOrDecision", "セキュリティコード");
         Assert.Null(_phone.Do("type セキュリティコード 123"));
@@ -104,6 +107,22 @@ public class ScreensStateTests : AppOnThePhone
         Go(First("+WakuInfo"), "btnSeatSelection");
         Go("btnSeatSelection", "+Seki");
         TakeASeatAndConfirm();
+        Go("BtnBackToHome", "RegularReservation");
+        BookFromHome(true);
+    }
+
+    [Fact]
+    public void AfterASeatChangeAQrTicketIsBought()
+    {
+        StartToTabs();
+        BookFromHome();
+        Go("BtnConfirm", "[DSAJS201]");
+        Go("予約番号", "ChangeReservationDetails");
+        Go("ChangeReservationDetails", "btnChangeSeatPosition");
+        Go("btnChangeSeatPosition", "+Seki");
+        Go(Vacant(), "btnNextOrDecision");
+        Go("btnNextOrDecision", "この内容で確定する");
+        Go("この内容で確定する", "BtnBackToHome");
         Go("BtnBackToHome", "RegularReservation");
         BookFromHome(true);
     }

@@ -20,7 +20,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 
         /// <summary>
         /// 申込を終えてタブに戻る：申込の区分（検索条件入力画面がお気に入り申込の後に戻すもの）と
-        /// 予約結果（申込の取消で初期化するもの）をクリアする
+        /// 予約結果と座席の指定（申込の取消で初期化するもの）をクリアし、座席変更区分を既定の「2」（変更なし）に戻す
         /// </summary>
         public static void ClearApplicationData(this ILocalDataStore aLocalDataStore)
         {
@@ -28,8 +28,10 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
             dtaScrStt.ReservationKbn = string.Empty;    //予約区分
             dtaScrStt.RoundTripKbn = string.Empty;      //片道・往復区分
             dtaScrStt.BusinessKbn = string.Empty;       //業務区分
+            dtaScrStt.SeetChangeKbn = "2";              //座席変更区分（変更なし）
             aLocalDataStore.SetDataStore<DtaScrStt>(dtaScrStt);
             aLocalDataStore.SetDataStore<DtaRSRslt>(new DtaRSRslt());
+            aLocalDataStore.SetDataStore<DtaRCSeat>(new DtaRCSeat());
         }
     }
 }
