@@ -158,6 +158,10 @@ public class ScreensCardsTests : AppOnThePhone
         Do("type " + Shown(@"(?s).*\[(\d+)\] <entry """">  #txtICCardNo").Groups[1].Value + " JE33A524040100123");
         Do("tap btnNextRelation");
         Do("tap btnConfirm");
+        // Back on 202, each seat shows its card under it: the member's card with its 愛称, the typed one by its number.
+        var card = Read<DtuUser>(Call("AI-114")).SuicaCards[0];
+        Shown(@"(?s)\[DSAJS202\].*席\s+" + card.Aisho + @"\s+" + card.IDi + @"\s");
+        Shown(@"(?s)\[DSAJS202\].*席\s+JE33A524040100123\s");
         Do("tap CheckChangeICCard");
         Assert.True(_phone.WaitFor(() => Regex.Matches(_phone.Look().Text, @"<picker : ""(.+?)"".*#CmdICCardList").Select(m => m.Groups[1].Value).Distinct().Count() == 2, Wait));
     }
