@@ -150,6 +150,32 @@ public class ScreensCardsTests : AppOnThePhone
     }
 
     [Fact]
+    public void ANewQrApplicationsSeatChangedOn172IsTheSeatBooked()
+    {
+        StartToTabs();
+        Do("tab 2");
+        Do("tap btnSearchTrain");
+        Do("tap btnSelectQRTicketTabImage");
+        Do("tap " + Shown(@"\[(\d+)\] \(button\) .*\(\S+RouteInformationDetailAreaViewEntity\)").Groups[1].Value);
+        Do("tap " + Shown(@"\[(\d+)\] \(tap area\) +\(\S+WakuInfo\)").Groups[1].Value);
+        Do("tap btnSeatSelection");
+        Do("tap OK");
+        // The first vacant seat, then 172's 「座席を変更」 opens 108 again to change it for the last one.
+        Do("tap " + Shown(@"\[(\d+)\] \(button\) \d+[A-E]  \(\S+Seki\)\r?\n").Groups[1].Value);
+        Do("tap btnNextOrDecision");
+        Do("tap 座席を変更");
+        Assert.True(_phone.WaitFor(() => Shows("btnUnchangeSeat"), Wait), _phone.Look().Text);
+        string seat = ChooseLastVacantSeat();
+        Do("tap btnNextOrDecision");
+        Do("type セキュリティコード 123");
+        Do("tap ConfirmApplicationClicked");
+        Do("tap はい");
+        Do("tap BtnConfirm");
+        Do("tap 予約番号");
+        Assert.True(_phone.WaitFor(() => Shows(seat), Wait));
+    }
+
+    [Fact]
     public void TwoSeatsKeepTheirOwnICCardsWhen302IsOpenedAgain()
     {
         OpenBooking(2, 1, 102, false);

@@ -178,11 +178,11 @@ namespace ZALTETOR.SPApp.MOBILE.Common.Base
         }
 
         /// <summary>
-        /// 自己イベントを実行する（最初のawaitまでは呼び出し元のスレッドで同期的に動く）
+        /// 自己イベントを実行する（自己イベントテーブル、無ければボタン用テーブルを引く。最初のawaitまでは呼び出し元のスレッドで同期的に動く）
         /// </summary>
         public void ViewModelSelfEvent(string aKey)
         {
-            if (aKey != null && _commandFunctionTable.TryGetValue(aKey, out var function))
+            if (aKey != null && (_commandFunctionTable.TryGetValue(aKey, out var function) || _commandFunctionTableBtn.TryGetValue(aKey, out function)))
             {
                 Run(aKey, function);
             }
