@@ -70,6 +70,17 @@ public class ScreensCardsTests : AppOnThePhone
         Do("tap 予約番号：E" + info.ReservationInfo.ReservedNumber);
     }
 
+    /// <summary>DSAJS102's search, 105's QR tab and its first train, 167's first product, then its seat map (108).</summary>
+    private void SearchToTheQrSeatMap()
+    {
+        Do("tap btnSearchTrain");
+        Do("tap btnSelectQRTicketTabImage");
+        Do("tap " + Shown(@"\[(\d+)\] \(button\) .*\(\S+RouteInformationDetailAreaViewEntity\)").Groups[1].Value);
+        Do("tap " + Shown(@"\[(\d+)\] \(tap area\) +\(\S+WakuInfo\)").Groups[1].Value);
+        Do("tap btnSeatSelection");
+        Do("tap OK");
+    }
+
     /// <summary>DSAJS108: taps the last vacant seat of the car and returns it as 202 and 262 write it (「16番E席」).</summary>
     private string ChooseLastVacantSeat()
     {
@@ -134,12 +145,7 @@ public class ScreensCardsTests : AppOnThePhone
         Do("tap ChangeReservationDetails_Clicked");
         Do("tap btnChangeDateAndTime");
         Do("type " + Shown(@"\[(\d+)\] <time").Groups[1].Value + " 14:00");
-        Do("tap btnSearchTrain");
-        Do("tap btnSelectQRTicketTabImage");
-        Do("tap " + Shown(@"\[(\d+)\] \(button\) .*\(\S+RouteInformationDetailAreaViewEntity\)").Groups[1].Value);
-        Do("tap " + Shown(@"\[(\d+)\] \(tap area\) +\(\S+WakuInfo\)").Groups[1].Value);
-        Do("tap btnSeatSelection");
-        Do("tap OK");
+        SearchToTheQrSeatMap();
         string seat = ChooseLastVacantSeat();
         Do("tap btnNextOrDecision");
         Do("type セキュリティコード 123");
@@ -154,12 +160,7 @@ public class ScreensCardsTests : AppOnThePhone
     {
         StartToTabs();
         Do("tab 2");
-        Do("tap btnSearchTrain");
-        Do("tap btnSelectQRTicketTabImage");
-        Do("tap " + Shown(@"\[(\d+)\] \(button\) .*\(\S+RouteInformationDetailAreaViewEntity\)").Groups[1].Value);
-        Do("tap " + Shown(@"\[(\d+)\] \(tap area\) +\(\S+WakuInfo\)").Groups[1].Value);
-        Do("tap btnSeatSelection");
-        Do("tap OK");
+        SearchToTheQrSeatMap();
         // The first vacant seat, then 172's 「座席を変更」 opens 108 again to change it for the last one.
         Do("tap " + Shown(@"\[(\d+)\] \(button\) \d+[A-E]  \(\S+Seki\)\r?\n").Groups[1].Value);
         Do("tap btnNextOrDecision");
