@@ -57,6 +57,11 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GeoLocation
         private AutomaticCheckInModel automaticCheckInModel { get; set; }
 
         /// <summary>
+        /// Runs one check-in at a time on the shared model
+        /// </summary>
+        private readonly SemaphoreSlim _checkInLock = new SemaphoreSlim(1, 1);
+
+        /// <summary>
         /// IsCheckInWebCommunicationStatus
         /// </summary>
         public bool IsCheckInWebCommunicationStatus { get; set; }
@@ -78,8 +83,8 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GeoLocation
             // Default entries are registered before the model is built, so every type the model
             // and WebControllerInitialization read already has a slot in the store.
             MakeLocalDataStore();
-            // One model instance serves every region entry. Two region entries close together
-            // share its fields and its CancelFlag.
+            // One model instance serves every region entry. Region entries close together share
+            // its fields and its CancelFlag, so they are handled one at a time.
             automaticCheckInModel = new AutomaticCheckInModel(_navigationService, _backcommunicationcontroler, _localDataStore);
             ConsoleLog.WriteLine("new AutomaticCheckInController ");
         }
@@ -132,6 +137,9 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GeoLocation
                     return;
                 }
 
+                await _checkInLock.WaitAsync();
+                try
+                {
                 //WebControllerInitialization
                 WebControllerInitialization();
                 //Appekekimst DBData
@@ -198,6 +206,11 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GeoLocation
                     //Local Push(Notification) Automatic
                     automaticCheckInModel.AddPushSelfCheckOut();
                     Console.WriteLine($"CheckInWebCommunicationStart 4 thread id : {Thread.CurrentThread.ManagedThreadId}");
+                }
+                }
+                finally
+                {
+                    _checkInLock.Release();
                 }
             }
         }
