@@ -681,6 +681,11 @@ public class AutomaticCheckInModel
             return;
         }
 
+        if (reservation == null)
+        {
+            ConsoleLog.WriteLine("Reservation information is null");
+            return;
+        }
         // Ekcd is matched with Contains, so it is a substring match on the station code, not an
         // equality test.
         var station = AppekekiqrinfoData.FirstOrDefault(x => x.Ekcd.Contains(reservation.ArrivalEkiCd));
