@@ -510,9 +510,8 @@ public class GeolocationController : IGeolocationController
       throw new ArgumentException("ID[" + aIdentificationid + "] is Null or Empty.");
     }
 
-    // The lookup uses Contains, so an ID that is a substring of another entry's ID can match that
-    // other entry. The same applies in the other lookups.
-    Checkinoutmanage? info = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Contains(aIdentificationid));
+    // The lookup compares the whole ID, so only the entry with exactly this ID matches.
+    Checkinoutmanage? info = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Equals(aIdentificationid));
     if (info is null)
     {
       //対象エントリーがない場合は既にGeolocation(位置情報を使用した自動チェックイン/アウト)が設定されており機能している。
@@ -799,7 +798,7 @@ public class GeolocationController : IGeolocationController
     CancelCurrentLocation();
     _cts = new CancellationTokenSource();
     DateTime startDt = DateTime.Now;
-    _location = await GetLocations(locationTimeOut);
+    _location = await GetLocations(locationTimeOut) ?? _location;
     DateTime endDt = DateTime.Now;
     TimeSpan ts = endDt - startDt;
 
