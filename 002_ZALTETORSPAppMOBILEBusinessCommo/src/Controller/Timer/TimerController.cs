@@ -52,6 +52,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.Timer
 
                     _timer.AutoReset = true; // タイマーを繰り返すか
                     _timer.Interval = TIMER_INTERVAL; // タイマーイベントの発火間隔
+                    _timer.Elapsed -= OnTimerEvent;
                     _timer.Elapsed += OnTimerEvent; // タイマーイベントの登録
 
                     _timerEvent = callBack;
