@@ -105,7 +105,7 @@ namespace ZALTETOR.SPApp.MOBILE.Common.WebCommunication.Client
                     }
 
                     // リクエストボディ作成
-                    if (method != HttpMethod.Get)
+                    if (method != HttpMethod.Get && !((method == HttpMethod.Delete || method == HttpMethod.Head) && requestData.Content == null))
                     {
                         if (byteContentFlag)
                         {
