@@ -1522,11 +1522,11 @@ public class HomePageViewModel : TopViewModelBase
         {
             //東日本時情報より乗車日取得
             string strJousyaYYYY =
-                dtaEastPr.EastParms.FirstOrDefault(x => x.Name == DTA_EASTPR_PARAMETER_JOUSYAYYYY).Value;
+                dtaEastPr.EastParms.FirstOrDefault(x => x.Name == DTA_EASTPR_PARAMETER_JOUSYAYYYY)?.Value;
             string strJousyaMM =
-                dtaEastPr.EastParms.FirstOrDefault(x => x.Name == DTA_EASTPR_PARAMETER_JOUSYAMM).Value;
+                dtaEastPr.EastParms.FirstOrDefault(x => x.Name == DTA_EASTPR_PARAMETER_JOUSYAMM)?.Value;
             string strJousyaDD =
-                dtaEastPr.EastParms.FirstOrDefault(x => x.Name == DTA_EASTPR_PARAMETER_JOUSYADD).Value;
+                dtaEastPr.EastParms.FirstOrDefault(x => x.Name == DTA_EASTPR_PARAMETER_JOUSYADD)?.Value;
 
             //東日本時情報よりnull or 空文字判定
             if (string.IsNullOrEmpty(strJousyaYYYY) ||
@@ -1537,13 +1537,21 @@ public class HomePageViewModel : TopViewModelBase
             }
             else
             {
-                // For example YYYY 2024, MM 3, DD 9 give 20240309. Values out of range make the
-                // DateTime constructor throw.
-                DateTime dtmJousyaYMD = new DateTime(
-                    Functions.ToInt(strJousyaYYYY),
-                    Functions.ToInt(strJousyaMM),
-                    Functions.ToInt(strJousyaDD)
-                );
+                // For example YYYY 2024, MM 3, DD 9 give 20240309. Values out of range mean the
+                // route search is not opened.
+                DateTime dtmJousyaYMD;
+                try
+                {
+                    dtmJousyaYMD = new DateTime(
+                        Functions.ToInt(strJousyaYYYY),
+                        Functions.ToInt(strJousyaMM),
+                        Functions.ToInt(strJousyaDD)
+                    );
+                }
+                catch (ArgumentOutOfRangeException)
+                {
+                    return false;
+                }
 
                 //取得した乗車日より利用開始日取得、業務日の範囲内か
                 if (Functions.AdvanceReceptionPeriodJudgment(localDataStore, dtmJousyaYMD.ToString("yyyyMMdd"), strBusinessDate))
