@@ -80,14 +80,13 @@ public class ReservationListPageListEntity
     public int AddListCount_ItineraryBeingApplied(int aNowIndex)
     {
         // Starts from the extra-link count plus the current index, e.g. 10 + 20 = 30, and keeps
-        // that only when the index has reached or passed the total.
+        // that while it does not exceed the total.
         int rtn = ItineraryBeingApplied_AdditionsReservedListNum + aNowIndex;
-        // When more items exist than the current index, the total wins instead: with a total of 25
-        // and an index of 20 the result is 25, whatever the extra-link count is.
-        if (ItineraryBeingApplied_AllCount > aNowIndex)
+        // When the sum exceeds the total, the total wins instead: with a total of 25 and an index
+        // of 20 the result is 25.
+        if (ItineraryBeingApplied_AllCount < rtn)
         {
-            // The result is never capped at the total, so when the index is at or past the total
-            // the sum can exceed it.
+            // The result is capped at the total, so it never exceeds it.
             rtn = ItineraryBeingApplied_AllCount;
         }
         return rtn;
@@ -169,11 +168,11 @@ public class ReservationListPageListEntity
     public int AddListCount_RideCancelledItinerary(int aNowIndex)
     {
         // Same rule as the list before boarding: the used-reservations extra count plus the index,
-        // e.g. 10 + 20 = 30, while the index is at or past the total.
+        // e.g. 10 + 20 = 30, while that does not exceed the total.
         int rtn = RideCancelledItinerary_AdditionsUsedReservationsListNum + aNowIndex;
-        // A total larger than the index replaces the sum, e.g. a total of 25 with an index of 20
+        // A total smaller than the sum replaces it, e.g. a total of 25 with an index of 20
         // gives 25.
-        if (RideCancelledItinerary_AllCount > aNowIndex)
+        if (RideCancelledItinerary_AllCount < rtn)
         {
             rtn = RideCancelledItinerary_AllCount;
         }
