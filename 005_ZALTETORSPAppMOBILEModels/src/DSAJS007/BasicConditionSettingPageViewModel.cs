@@ -1682,9 +1682,18 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS007
                 return;
             }
 
-            // The cards are built before ShowScreenItem, which may rebuild them again through
+            // The cards are rebuilt from the stored data, and a card chosen before station search
+            // is checked again. ShowScreenItem rebuilds them once more through
             // SetBasicConditionSetting when the screen was not opened from station search.
+            var checkedCreditNo = _entScreenData.PaymentWayList?.FirstOrDefault(x => x.IsChecked)?.CreditNo;
             ShowCreditCardInfo(_entScreenData);
+            if (checkedCreditNo != null && _entScreenData.PaymentWayList.Any(x => x.CreditNo == checkedCreditNo))
+            {
+                foreach (var paymentWay in _entScreenData.PaymentWayList)
+                {
+                    paymentWay.IsChecked = paymentWay.CreditNo == checkedCreditNo;
+                }
+            }
 
             //初期表示の処理(提供)
             ShowScreenItem(_entScreenData);
