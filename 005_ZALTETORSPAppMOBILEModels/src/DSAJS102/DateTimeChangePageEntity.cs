@@ -355,11 +355,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS102
             {
                 if (_outboundOnly != value)
                 {
-                    // The outbound date colour and its edit flag are both computed from this
-                    // field, so both are raised here.
+                    // The outbound date colour, its edit flag and the return date colour are all
+                    // computed from this field, so all are raised here.
                     _outboundOnly = value;
                     OnPropertyChanged(nameof(OutboundOnly));
                     OnPropertyChanged(nameof(RideDateBGColor));
+                    OnPropertyChanged(nameof(RideDateReturnBGColor));
                     OnPropertyChanged(nameof(IsEnableRideDateAndMode)); 
                 }
             }
@@ -1172,6 +1173,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS102
                 {
                     _stationNameItem = value;
                     OnPropertyChanged(nameof(StationNameItem));
+                    OnPropertyChanged(nameof(StationNameICollectionHeight));
                 }
             }
         }
@@ -1180,10 +1182,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS102
         {
             get
             {
-                // Only a negative index counts as "no selection". For any index of 0 or more,
-                // StationNameItem must be non-null and must hold that index, or the indexer
-                // throws.
-                if (DepartureStationSelectedIndex >= 0)
+                // A negative index counts as "no selection". An index past the end, or a null
+                // StationNameItem, also gives an empty string.
+                if (DepartureStationSelectedIndex >= 0 && DepartureStationSelectedIndex < StationNameItem?.Count)
                 {
                     return StationNameItem[DepartureStationSelectedIndex]?.StationName;
                 }
@@ -1275,6 +1276,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS102
                 {
                     _IsEnabledSoukiCombBox = value;
                     OnPropertyChanged(nameof(IsEnabledSoukiCombBox));
+                    OnPropertyChanged(nameof(RideDateBGColor));
                 }
             }
         }
