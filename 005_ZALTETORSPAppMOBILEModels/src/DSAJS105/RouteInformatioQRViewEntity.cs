@@ -146,7 +146,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                     }
                     else
                     {
-                        SetQRTicketTabImage = DEF_IMAGE_QR_QRTICKETTAB_NOTSELECT;
+                        SetETicketTabImage = DEF_IMAGE_QR_ETICKETTAB_NOTSELECT;
                     }
                     OnPropertyChanged(nameof(SetQRTicketTabImage));
                     OnPropertyChanged(nameof(SetETicketTabImage));
