@@ -124,11 +124,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 trainInfoArray.FacilityInfoArray = GetDiscountTransferEarlyReservation(trainInfoArray).ToArray();
 
                 // 利用料金割引情報リストのセットとともに返却区間の利用料金割引区分、利用料金企画商品コードを格納しておく
-                ryoukinWaribiki = localDataStore.GetDataStore<DtaNadtil>().Reservations?[0]?.Sections?[0]?.RyoukinWaribiki;
+                ryoukinWaribiki = localDataStore.GetDataStore<DtaNadtil>().Reservations?.FirstOrDefault()?.Sections?[0]?.RyoukinWaribiki;
                 // Both values come from the first section of the first existing reservation; any
-                // null link in the chain leaves them null, and an empty Reservations array throws
-                // on index 0 rather than yielding null.
-                ryoukinKikakucd = localDataStore.GetDataStore<DtaNadtil>().Reservations?[0]?.Sections?[0]?.RyoukinKikakucd;
+                // null link in the chain, or an empty Reservations array, leaves them null.
+                ryoukinKikakucd = localDataStore.GetDataStore<DtaNadtil>().Reservations?.FirstOrDefault()?.Sections?[0]?.RyoukinKikakucd;
             }
             List<RyokinKukanArray> listRyokinkukanP = new List<RyokinKukanArray>();
             List<RyokinKukanArray> listRyokinkukanS = new List<RyokinKukanArray>();
