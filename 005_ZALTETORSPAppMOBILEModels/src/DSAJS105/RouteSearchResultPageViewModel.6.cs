@@ -663,9 +663,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             var nADtilSections = localDataStore.GetDataStore<DtaNadtil>().Reservations?[0]?.Sections?.ToList();
             var discountTransfers = new List<PHRsltFacility>();
 
-            // First throws when Sections contains no section with StrainIsHcTrain "1". The ?.
-            // operator only guards against Sections itself being null.
-            var resultSection = data.Sections?.First((x) => x?.StrainIsHcTrain == "1");
+            // Null when Sections is null or contains no section with StrainIsHcTrain "1"; the check
+            // below then returns the empty list.
+            var resultSection = data.Sections?.FirstOrDefault((x) => x?.StrainIsHcTrain == "1");
 
             // Returns an empty list before nADtilSections is checked, so missing reservation data
             // only throws when the section has facilities.
