@@ -111,8 +111,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
 
             // Start, middle and end slots are matched on discount category, plan code, slot type
             // and slot number, so only a slot present in all three sections becomes an offer. A
-            // slot missing from any one section is dropped. The vacancy flag looks only at the
-            // start and end sections, never the middle one.
+            // slot missing from any one section is dropped. The vacancy flag looks at the
+            // start, middle and end sections.
             var allWakus = startWakus.Join(middleWakus,
                 start => new {
                     start.exFacility.RyoKiwariKbn,
@@ -148,7 +148,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     StartExFacility = a.start.exFacility,
                     MiddleExFacility = a.middle.exFacility,
                     EndExFacility = end.exFacility,
-                    blnvacantSeat = (!resevFlg && (a.start.vacantSeat == eSeatsVctType.隣り合せ不可.EnumToString() || end.vacantSeat == eSeatsVctType.隣り合せ不可.EnumToString()))
+                    blnvacantSeat = (!resevFlg && (a.start.vacantSeat == eSeatsVctType.隣り合せ不可.EnumToString() || a.middle.vacantSeat == eSeatsVctType.隣り合せ不可.EnumToString() || end.vacantSeat == eSeatsVctType.隣り合せ不可.EnumToString()))
                 }).ToList();
 
             // Offers keep only entries whose category and plan code have a display row in
