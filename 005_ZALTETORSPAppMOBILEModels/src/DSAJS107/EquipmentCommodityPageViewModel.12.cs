@@ -39,9 +39,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                 
                 string incidentalFirst = GetIncidentalFirstOfTowtrain(aEntity, rosenArea);
                 
-                // startSection is used without a null check. If no section matches RosenB, or no
-                // facility matches the type and the incidental value, the join below throws.
-                ItemsFacility? startFacility = startSection.Facilities.Where(item => item.SeShubetu == startShubetu1 && item.Incidental == incidentalFirst)
+                // If no section matches RosenB, or no facility matches the type and the
+                // incidental value, no options are returned.
+                ItemsFacility? startFacility = startSection?.Facilities.Where(item => item.SeShubetu == startShubetu1 && item.Incidental == incidentalFirst)
                                                                       .FirstOrDefault();
 
                 foreach (ItemsExFacility exFacility in targetItem.ExFacilities)
@@ -53,6 +53,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     {
                         exFacility.RyoKiwariKbn = "0";
                     }
+                }
+
+                if (startFacility == null)
+                {
+                    return new List<VacantSeatDataType>();
                 }
 
                 var startWakus = (from ex in targetItem.ExFacilities
@@ -75,10 +80,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                 
                 string incidentalSecond = GetIncidentalSecondOfTowtrain(aEntity, rosenArea);
                 // Mirrors the start lookup, using RosennE, SeSyubetu2 and the second incidental
-                // value. A missing section or facility throws at the join below.
-                ItemsFacility? endFacility = endSection.Facilities.Where(item => item.SeShubetu == endShubetu1 && item.Incidental == incidentalSecond)
+                // value. A missing section or facility yields no options.
+                ItemsFacility? endFacility = endSection?.Facilities.Where(item => item.SeShubetu == endShubetu1 && item.Incidental == incidentalSecond)
                                                                   .FirstOrDefault();
 
+
+                if (endFacility == null)
+                {
+                    return new List<VacantSeatDataType>();
+                }
 
                 var endWakus = (from ex in targetItem.ExFacilities
                                 join vac in endFacility.Wakus
@@ -212,8 +222,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                             // When every row in the category is vacant, the row with the best
                             // discount is shown under the category's "999" entry instead of its
                             // own plan code, so its name, short name and discount come from that
-                            // entry. If the table has no "999" row for the category,
-                            // kiwariDiscount is null and the member reads below throw.
+                            // entry. If the table has no "999" row for the category, the row's
+                            // own values are used.
                             var kiwariDiscount = localDataBase.GetDataTable<Kiwaridisp>()
                                                               .Where(data => data.Kiwarikbn == nameType && data.Kikakucd == "999")
                                                               .FirstOrDefault();
@@ -227,12 +237,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                                 StrainSkbt = line14.StrainSkbt,
                                 Hyojijun = line14.StartExFacility.Hyoujijun,
                                 OtokyuSyoKbn = line14.StartExFacility.OtokyuSyoKbn,
-                                KiwariKubun = kiwariDiscount.Kiwarikbn,
-                                KikakuCode = kiwariDiscount.Kikakucd,
+                                KiwariKubun = kiwariDiscount?.Kiwarikbn ?? line14.KiwariKubun,
+                                KikakuCode = kiwariDiscount?.Kikakucd ?? line14.KikakuCode,
                                 VacantSeat = line14.VacantSeat,
-                                Waribikiritsugaku = kiwariDiscount.Waribikiritsugaku,
-                                WaribikiName = kiwariDiscount.Kiwaridispname,
-                                ShortName = kiwariDiscount.Kiwaridispshortname,
+                                Waribikiritsugaku = kiwariDiscount != null ? kiwariDiscount.Waribikiritsugaku : line14.Waribikiritsugaku,
+                                WaribikiName = kiwariDiscount?.Kiwaridispname ?? line14.WaribikiName,
+                                ShortName = kiwariDiscount?.Kiwaridispshortname ?? line14.ShortName,
                                 UsePoint = line14.StartExFacility.UsePAdult + line14.StartExFacility.UsePChild + "",
                                 GetPoint = line14.StartExFacility.GetPAdult + line14.StartExFacility.GetPChild,
                                 IsCheckedEnabled = true
