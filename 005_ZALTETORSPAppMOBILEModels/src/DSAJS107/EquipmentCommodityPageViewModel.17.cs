@@ -196,7 +196,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             foreach (ItemsExTicket exTicket in InnerData.tickets)
             {
                 List<ItemsExFacility> exFacAll = new List<ItemsExFacility>();
-                foreach (ItemsExFacility exFac in exTicket.ExFacilities)
+                foreach (ItemsExFacility exFac in exTicket.ExFacilities ?? Enumerable.Empty<ItemsExFacility>())
                 {
                     //大人休日区分の「大人」の場合
                     if (exFac.RyoKiwariKbn == Category.OtokyuKiwari.EnumToString())
