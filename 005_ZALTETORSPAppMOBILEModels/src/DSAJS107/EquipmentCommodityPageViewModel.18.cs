@@ -126,9 +126,9 @@ ICommonErrorDialog
             else
             {
                 // 区間単位
-                ItemsFacility[] facilities = InnerData.sections.Where(x => x.RosenNo == ticket.RosenB || x.RosenNo == ticket.RosennE).FirstOrDefault()!.Facilities;
-                // The FirstOrDefault result is dereferenced unconditionally, so a ticket whose
-                // RosenB and RosennE match no section throws here.
+                ItemsFacility[] facilities = InnerData.sections.Where(x => x.RosenNo == ticket.RosenB || x.RosenNo == ticket.RosennE).FirstOrDefault()?.Facilities ?? [];
+                // A ticket whose RosenB and RosennE match no section contributes no facilities
+                // here.
                 foreach (ItemsFacility fac in facilities)
                 {
                     var exFacilities = ticket.ExFacilities.Where(x => x.SeSyubetu1 == fac.SeShubetu);
