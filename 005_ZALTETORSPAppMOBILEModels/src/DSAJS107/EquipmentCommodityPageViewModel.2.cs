@@ -39,18 +39,18 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
             {
                 case eDesireOrder.No1:
                     //行程表意図有り座席情報（業務トランザクション）
-                    localDataStore.SetDataStore(new DtaFOBItm());
-                    localDataStore.SetDataStore(new DtaFOBItm());
+                    localDataStore.SetDataStore(new DtaFRTItm());
+                    localDataStore.SetDataStore(new DtaFRTItm());
                     break;
                 case eDesireOrder.No2:
                     //行程表意図有り座席情報（業務トランザクション）
-                    localDataStore.SetDataStore(new DtaSOBItm());
-                    localDataStore.SetDataStore(new DtaSOBItm());
+                    localDataStore.SetDataStore(new DtaSRTItm());
+                    localDataStore.SetDataStore(new DtaSRTItm());
                     break;
                 case eDesireOrder.No3:
                     //行程表意図有り座席情報（業務トランザクション）
-                    localDataStore.SetDataStore(new DtaTOBItm());
-                    localDataStore.SetDataStore(new DtaTOBItm());
+                    localDataStore.SetDataStore(new DtaTRTItm());
+                    localDataStore.SetDataStore(new DtaTRTItm());
                     break;
             }
         }
