@@ -321,7 +321,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 		}
 		else if (entFacilityInfo.Exists((RouteInformationAreaEntity.FacilityInfo item) => item?.Waku1?.IsSelected ?? false))
 		{
-			RouteInformationAreaEntity.FacilityInfo.WakuInfo temp = entFacilityInfo.Find((RouteInformationAreaEntity.FacilityInfo item) => item.Waku1.IsSelected).Waku1;
+			RouteInformationAreaEntity.FacilityInfo.WakuInfo temp = entFacilityInfo.Find((RouteInformationAreaEntity.FacilityInfo item) => item?.Waku1?.IsSelected ?? false).Waku1;
 			temp.IsSelected = false;
 			GetNotSelectIcon(temp);
 			arg.IsSelected = true;
