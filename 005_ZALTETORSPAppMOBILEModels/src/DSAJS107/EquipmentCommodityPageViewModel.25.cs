@@ -136,8 +136,8 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 
 
                         // For these two KikakuCode values, a KiwariKubun of "0" is cleared to null
-                        // so it compares equal to the ExFacilities entries, which are normalised
-                        // the same way further down. This changes the discount object held in
+                        // so it compares equal to the ExFacilities entries, whose "0" is read as
+                        // null in the match below. This changes the discount object held in
                         // _entity.
                         if (isGrant?.KikakuCode == "298" || isGrant?.KikakuCode == "282")
                         {
@@ -181,7 +181,8 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
                         }
                         else
                         {
-                            retTicFac = exFac.Where(tic => tic.RyoKikakuCd == isGrant?.KikakuCode && tic.RyoKiwariKbn == isGrant?.KiwariKubun).FirstOrDefault();
+                            retTicFac = exFac.Where(tic => tic.RyoKikakuCd == isGrant?.KikakuCode
+                                                           && ((tic.RyoKiwariKbn == "0" && (tic.RyoKikakuCd == "298" || tic.RyoKikakuCd == "282")) ? null : tic.RyoKiwariKbn) == isGrant?.KiwariKubun).FirstOrDefault();
                         }
 
                         // The section facility is narrowed to the single Waku matching the chosen
