@@ -313,14 +313,14 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
 
                         // A missing fee discount class defaults to "0" so the comparison below has
                         // a value.
-                        if (dtaitem?.RyoKiwariKbn == null)
+                        if (dtaitem != null && dtaitem.RyoKiwariKbn == null)
                         {
                             dtaitem.RyoKiwariKbn = "0";
                         }
 
                         //発駅のみ特定の料金割引区分が設定されている場合の対応（２枚目主券で割引区分は1円ビジネス選択時）
                         var checkedDisCountViewModel = this._entity.RouteInformationAreaInfo.Where(rosenArea => rosenArea.ReservedFlag == false).FirstOrDefault()?.Discounts?.ViewDisCountBindingContext?
-                            .Where(disCountRouteArea => disCountRouteArea.OtokyuSyoKbn == dtaitem.RyoKiwariKbn &&
+                            .Where(disCountRouteArea => disCountRouteArea.OtokyuSyoKbn == (dtaitem?.RyoKiwariKbn ?? "0") &&
                             disCountRouteArea.WakuKbn == EnumProccessor.EnumToString(eTicketType.MainTicket2))
                             .FirstOrDefault();
                         if (checkedDisCountViewModel != null)
