@@ -21,15 +21,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             if (EntScreenData.ChoiceOtoKyuKbn == eRyowari.Outbound.EnumToString() || EntScreenData.ChoiceOtoKyuKbn == eRyowari.Return.EnumToString())
             {
                 localDataStore.GetDataStore<DtaScrStt>().SelectOtokyuSyoKbn = EntScreenData.ChoiceOtoKyuKbn;
-                // On first use the array is created with a single FishingBoat entry, whatever
-                // OrderHope currently holds.
+                // On first use the array is created with a single entry for the current channel,
+                // with a missing channel counted as FishingBoat.
                 if (localDataStore.GetDataStore<DtaScrStt>().OtokyuSyoKbnSelectInfos == null)
                 {
                     localDataStore.GetDataStore<DtaScrStt>().OtokyuSyoKbnSelectInfos = new OtokyuSyoKbnSelectInfo[]
                     {
                         new OtokyuSyoKbnSelectInfo()
                         {
-                            OrderHope = eDesireOrder.FishingBoat.EnumToString(),
+                            OrderHope = string.IsNullOrEmpty(localDataStore.GetDataStore<DtaScrStt>().OrderHope) ? eDesireOrder.FishingBoat.EnumToString() : localDataStore.GetDataStore<DtaScrStt>().OrderHope,
                         },
                     };
                 }
