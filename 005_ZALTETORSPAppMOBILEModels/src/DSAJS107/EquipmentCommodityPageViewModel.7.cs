@@ -54,7 +54,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 				{
 					isNotAvailable = true;
 				}
-				else if (dta.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eDesireOrder.片道) || dta.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eDesireOrder.往復))
+				else if (dta.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.社員) || dta.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.他業界))
 					isNotAvailable = true;
 				else if (localDataStore.GetDataStore<DtaFOBItm>()?.Fobitm?.ExTickets != null)
 					isNotAvailable = !string.IsNullOrEmpty(SearchOtokyu(localDataStore.GetDataStore<DtaFOBItm>().Fobitm));
