@@ -339,6 +339,15 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
                           data.KEkiCd == entityK.KCode)
            .FirstOrDefault();
 
+        if (item == null)
+        {
+            var noTicketCell = new PopUpAlertDlog(null,
+                localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018040"),
+                "OK", null, ShowSystemAlertDialog);
+            _ = MopupService.Instance.PushAsync(noTicketCell);
+            return null;
+        }
+
         ItemsExTicket itemCopy = item.DeepCopy();
         // The copy keeps only rows whose RyoKiwariKbn is in inKiwari. Rows with a null
         // RyoKiwariKbn are added back below only if their RyoKikakuCd is in inKikaku, so the final
