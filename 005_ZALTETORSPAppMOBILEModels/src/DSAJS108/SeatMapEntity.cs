@@ -102,12 +102,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     {
                         return _isReleasedSeat;
                     }
-                    // IsNoSeat reads IsReleasedSeat but no change event is raised for it here, so
-                    // controls bound to IsNoSeat are not refreshed when this value changes.
+                    // IsNoSeat reads IsReleasedSeat, so its change event is raised here as well and
+                    // controls bound to IsNoSeat are refreshed when this value changes.
                     set
                     {
                         _isReleasedSeat = value;
                         OnPropertyChanged(nameof(IsReleasedSeat));
+                        OnPropertyChanged(nameof(IsNoSeat));
                     }
                 }
 
