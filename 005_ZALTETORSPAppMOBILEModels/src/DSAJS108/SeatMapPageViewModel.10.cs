@@ -623,7 +623,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             DtaScrStt? dtaScreen = localDataStore.GetDataStore<DtaScrStt>();
 
             // 号車
-            dtaPageEnt.SeatMapEntity.iGoshaNo = Functions.Toint(dtaSokiRsChgInfo.RyokinKukanInfoArray[0].GoshanoShitei);
+            if (dtaPageEnt.SeatMapEntity != null && dtaSokiRsChgInfo?.RyokinKukanInfoArray?.Any() == true)
+            {
+                dtaPageEnt.SeatMapEntity.iGoshaNo = Functions.Toint(dtaSokiRsChgInfo.RyokinKukanInfoArray[0].GoshanoShitei);
+            }
 
             // 車両座席表情報
             if(dtaSokiRsChgInfo != null && dtaSokiRsChgInfo.RyokinkenZasekiInfoArray != null)
