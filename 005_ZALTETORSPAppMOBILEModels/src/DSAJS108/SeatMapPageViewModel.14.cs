@@ -371,7 +371,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 {
                     foreach (RouteInfo route in dtaRSRute.RouteInfos)
                     {
-                        if (route.OfukuKbn == ofukuKbn)
+                        if (route.OfukuKbn == ofukuKbn && route.Sections != null)
                         {
                             foreach (RSRuteSection rsRuteSec in route.Sections)
                             {
