@@ -265,7 +265,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                     SetsubiSbt = naDtilSection.Facility?.SetsubiSbt,
                     Kinkitu = naDtilSection.Facility?.KinKitu,
                     GoshaSkbt = naDtilSection.Facility?.GoshaSkbt,
-                    Kositufutai = naDtilSection.Facility.KosituFutai == "02" ? naDtilSection.Facility.KosituFutai : null,
+                    Kositufutai = naDtilSection.Facility?.KosituFutai == "02" ? naDtilSection.Facility.KosituFutai : null,
                     Zohyoji = zohyoji,
                     GoshaNo = goshaNo,
                     WkShu = naDtilSection.Frame?.WkSyu,
