@@ -254,9 +254,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                             // The row-reversal, block-reversal and box type settings come from the
                             // first CoachFacilities entry, the same one used for the facility
                             // lists.
-                            dtaPageEnt.SeatMapEntity.strdanretsuGyaku = seatMap.CoachFacilities[0].DanretsuGyaku;
-                            dtaPageEnt.SeatMapEntity.strblockGyaku = seatMap.CoachFacilities[0].BlockGyaku;
-                            dtaPageEnt.SeatMapEntity.strBoxSbt = seatMap.CoachFacilities[0].BoxSbt;
+                            if (seatMap.CoachFacilities != null && seatMap.CoachFacilities.Length > 0)
+                            {
+                                dtaPageEnt.SeatMapEntity.strdanretsuGyaku = seatMap.CoachFacilities[0].DanretsuGyaku;
+                                dtaPageEnt.SeatMapEntity.strblockGyaku = seatMap.CoachFacilities[0].BlockGyaku;
+                                dtaPageEnt.SeatMapEntity.strBoxSbt = seatMap.CoachFacilities[0].BoxSbt;
+                            }
 
                             // SC19 指定席選択結果情報（DTA-010）から決定済みの席番情報を表示に再設定する
                             dtaPageEnt = SetReservedSeatByRSRslt(dtaPageEnt, dtaRSRslt);
@@ -373,9 +376,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 }
                             }
                             dtaPageEnt.SeatMapEntity.strSinkohoko = seatMap.Sinkohoko;
-                            dtaPageEnt.SeatMapEntity.strdanretsuGyaku = seatMap.CoachFacilities[0].DanretsuGyaku;
-                            dtaPageEnt.SeatMapEntity.strblockGyaku = seatMap.CoachFacilities[0].BlockGyaku;
-                            dtaPageEnt.SeatMapEntity.strBoxSbt = seatMap.CoachFacilities[0].BoxSbt;
+                            if (seatMap.CoachFacilities != null && seatMap.CoachFacilities.Length > 0)
+                            {
+                                dtaPageEnt.SeatMapEntity.strdanretsuGyaku = seatMap.CoachFacilities[0].DanretsuGyaku;
+                                dtaPageEnt.SeatMapEntity.strblockGyaku = seatMap.CoachFacilities[0].BlockGyaku;
+                                dtaPageEnt.SeatMapEntity.strBoxSbt = seatMap.CoachFacilities[0].BoxSbt;
+                            }
 
                             // SC19 予約（確保済）区間情報から決定済みの席番情報を表示に再設定する
                             dtaPageEnt = SetReservedSeatByNadtil(dtaPageEnt, nadtilSection);
