@@ -218,8 +218,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     }
                     if (neDtilSection != null)
                     {
-                        // Assumes the section has at least one seat. Line 205 uses neDtilSection
-                        // without the null check made here.
+                        // Assumes the section has at least one seat. The selection below makes
+                        // the same null check.
                         seatHcTrain.GoshaNo = neDtilSection.Seats[0].GsNo;
                     }
                     seatHcTrain.Zohyoji = null;
@@ -233,7 +233,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     seatSelections.Add(
                         new RCSeatSeatSelection
                         {
-                            GoshaNo = neDtilSection.Seats[0].GsNo,
+                            GoshaNo = neDtilSection != null ? neDtilSection.Seats[0].GsNo : 0,
                             // 禁煙席 or 喫煙席の場合は座席Noがnull
                             BlockNo = null,
                             ASeki = null,
@@ -363,7 +363,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     string strPNR = localDataStore.GetDataStore<DtaRLInfo>().ReceiptInfo[0].PnrReference;
                     if (htry != null
                         && htry.Reservations != null
-                        && htry.Reservations.Where(res => res.PnrRef == strPNR).FirstOrDefault().SksEtlFlg == true)
+                        && htry.Reservations.Where(res => res.PnrRef == strPNR).FirstOrDefault()?.SksEtlFlg == true)
                     {
                         dtaRPRute.UtKasan = "1";
                     }
