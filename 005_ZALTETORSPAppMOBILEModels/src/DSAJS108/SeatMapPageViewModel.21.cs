@@ -237,16 +237,16 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     string strPNR = dtaRLInfo.ReceiptInfo != null && dtaRLInfo.ReceiptInfo.Length > 0 ? dtaRLInfo.ReceiptInfo[0].PnrReference : null;
                     if (dtaNAHtry.Reservations != null)
                     {
-                        // FirstOrDefault returns null when no reservation has this PNR, and the
-                        // flag reads on the next lines need a match.
+                        // FirstOrDefault returns null when no reservation has this PNR; then
+                        // neither flag is read and Hakkenhoshiki stays unset.
                         Reservation reservationInfo = dtaNAHtry.Reservations.Where(res => res.PnrRef == strPNR).FirstOrDefault();
-                        if (reservationInfo.SksEtlFlg)
+                        if (reservationInfo != null && reservationInfo.SksEtlFlg)
                         {
                             rpRuteSection.HcTrain.Hakkenhoshiki = "2";
                         }
                         // When both flags are set, "3" overwrites "2". When neither is set,
                         // Hakkenhoshiki stays unset.
-                        if (reservationInfo.ZrsTlFlg)
+                        if (reservationInfo != null && reservationInfo.ZrsTlFlg)
                         {
                             rpRuteSection.HcTrain.Hakkenhoshiki = "3";
                         }
@@ -270,9 +270,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                             break;
                     }
                     rpRuteSection.HcTrain.RyoKikakuCd = aNADtilReservation.Sections[0].RyoukinKikakucd;
-                    // The guard checks Passengers, but the value is read from Payments[0], so an
-                    // empty Payments array still throws here.
-                    rpRuteSection.HcTrain.OtokyuSyoKbn = dtaNadtil.Passengers != null && dtaNadtil.Passengers.Length > 0 ? dtaNadtil.Payments[0].OtokyusyoFlg : null;
+                    // The value is read from Payments[0], and is null when there are no payments.
+                    rpRuteSection.HcTrain.OtokyuSyoKbn = dtaNadtil.Payments != null && dtaNadtil.Payments.Length > 0 ? dtaNadtil.Payments[0].OtokyusyoFlg : null;
                     if (aNADtilReservation.Sections[0].Facility != null)
                     {
                         // In a seat change only facility type "9" gives a SeatRequest; the
