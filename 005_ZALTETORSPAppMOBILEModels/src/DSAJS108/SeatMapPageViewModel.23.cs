@@ -182,11 +182,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 }
 
                 dtaPageEnt.SeatMapEntity.strSinkohoko = stMap.SeatMaps[0].Sinkohoko;
-                // CoachFacilities[0] is read here without the null and length checks used for the
-                // facility lists, so this line needs at least one coach facility entry.
-                dtaPageEnt.SeatMapEntity.strdanretsuGyaku = stMap.SeatMaps[0].CoachFacilities[0].DanretsuGyaku;
-                dtaPageEnt.SeatMapEntity.strblockGyaku = stMap.SeatMaps[0].CoachFacilities[0].BlockGyaku;
-                dtaPageEnt.SeatMapEntity.strBoxSbt = stMap.SeatMaps[0].CoachFacilities[0].BoxSbt;
+                // CoachFacilities[0] is read here with the same null and length checks used for the
+                // facility lists.
+                if (stMap.SeatMaps[0].CoachFacilities is not null &&
+                    stMap.SeatMaps[0].CoachFacilities.Length > 0)
+                {
+                    dtaPageEnt.SeatMapEntity.strdanretsuGyaku = stMap.SeatMaps[0].CoachFacilities[0].DanretsuGyaku;
+                    dtaPageEnt.SeatMapEntity.strblockGyaku = stMap.SeatMaps[0].CoachFacilities[0].BlockGyaku;
+                    dtaPageEnt.SeatMapEntity.strBoxSbt = stMap.SeatMaps[0].CoachFacilities[0].BoxSbt;
+                }
 
                 // 席情報設定
                 dtaPageEnt = RestoreSeatSelectedByDtaSokiRsChgInfo(dtaPageEnt, rchginfo);
