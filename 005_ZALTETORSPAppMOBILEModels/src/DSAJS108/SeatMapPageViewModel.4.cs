@@ -23,9 +23,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         :
                             localDataStore.GetDataStore<DtaOBRslt>().Obrslt.Paths[0].Sections.FirstOrDefault(x => x.SectionNumber == nowRosenNo);
 
-            // phrsltSec can be null when no section number matches, and the name comparison below
-            // would then throw.
-            if (sections == null)
+            // phrsltSec can be null when no section number matches, and no reserved section is
+            // matched then.
+            if (sections == null || phrsltSec == null)
             {
                 return null;
             }
