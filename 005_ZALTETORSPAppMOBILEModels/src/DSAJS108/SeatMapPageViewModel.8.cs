@@ -82,6 +82,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                                 break;
                                             }
                                         }
+                                        if (seatSelection.DSeki != null)
+                                        {
+                                            if ((bool)seatSelection.DSeki!)
+                                            {
+                                                bRet = true;
+                                                break;
+                                            }
+                                        }
                                         if (seatSelection.ESeki != null)
                                         {
                                             if ((bool)seatSelection.ESeki!)
