@@ -284,7 +284,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             // The result is true or null, never false, so callers must treat null as "not
             // selected".
             bool? blRetVal = null;
-            if (i == 0 || i != selected.Count)
+            if (i < selected.Count)
             {
                 if (selected[i].strSeki == strSeat && selected[i].bCheckStatus == true)
                 {
