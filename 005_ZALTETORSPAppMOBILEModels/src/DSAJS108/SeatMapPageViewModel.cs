@@ -1077,7 +1077,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                     //「ホーム画面に戻る」ボタンを表示するケースの条件
                                     // ・增結変更、かつ利用開始後変更
                                     if (
-                                          localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == JOSHA_HENKO_KBN_1 &&
+                                          localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == JOSHA_HENKO_KBN_2 &&
                                           localDataStore.GetDataStore<DtaScrStt>().ChangeAfterStartUseFlg == "1"
                                     )
                                     {
