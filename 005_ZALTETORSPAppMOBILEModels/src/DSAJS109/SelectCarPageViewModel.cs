@@ -252,6 +252,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS109
                     break;
                 case CODE_BACK_TO_BACK_DSAJS108:
                     localDataStore.BackUpDataClear();
+                    GoTo108();
                     break;
                 case 0:
                     // DataStoreを復元
