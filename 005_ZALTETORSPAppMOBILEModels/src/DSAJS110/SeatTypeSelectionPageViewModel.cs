@@ -669,9 +669,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS110
                     }
 
                     break;
-                // Any AI-305 error code not listed here shows nothing.
+                // Any AI-305 error code not listed here uses the base handling.
                 case (int)ERROR_TYPE.TIME_OUT:
                     BusinessErrornDialog_TimeOut("設備・商品選択画面に戻る", "ホーム画面に戻る", 0, 1);
+                    break;
+                default:
+                    base.BusinessErrorHandlingProcess(aWebApiErrorCode, aApiKey);
                     break;
                 }
 
@@ -1768,7 +1771,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS110
                 if ((dtaRSRute.NumOfPassengers.AdultCnt + dtaRSRute.NumOfPassengers.ChildCnt == 1) &&
                     string.IsNullOrEmpty(data.HcTrain?.SeatRequest?.Danretsu) &&
                     string.IsNullOrEmpty(data.HcTrain?.SeatRequest?.Disperse) &&
-                    data.HcTrain?.SeatRequest?.SideRequest == SIDE_REQUEST_1 &&
+                    (data.HcTrain?.SeatRequest?.SideRequest == SIDE_REQUEST_1 || data.HcTrain?.SeatRequest?.SideRequest == "01") &&
                     data.HcTrain?.SeatRequest?.LimitTo2RSt == false)
                 {
                     //画面情報の「窓側に限定」を押下
@@ -1779,7 +1782,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS110
                 if ((dtaRSRute.NumOfPassengers.AdultCnt + dtaRSRute.NumOfPassengers.ChildCnt == 1) &&
                 string.IsNullOrEmpty(data.HcTrain?.SeatRequest?.Danretsu) &&
                 string.IsNullOrEmpty(data.HcTrain?.SeatRequest?.Disperse) &&
-                data.HcTrain?.SeatRequest?.SideRequest == SIDE_REQUEST_2 &&
+                (data.HcTrain?.SeatRequest?.SideRequest == SIDE_REQUEST_2 || data.HcTrain?.SeatRequest?.SideRequest == "02") &&
                 data.HcTrain?.SeatRequest?.LimitTo2RSt == false)
                 {
                     //画面情報の「通路側に限定」を押下
@@ -2987,8 +2990,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS110
             // 窓側に限定
             if (entData.WindowSideButtonIsSelected)
             {
-                // These side codes are two-digit values ("01", "02"), while the SIDE_REQUEST
-                // constants that CheckSelected compares against are one digit ("1", "2").
+                // These side codes are two-digit values ("01", "02"). CheckSelected accepts them
+                // as well as the one-digit SIDE_REQUEST constants ("1", "2").
                 sd.windowOrPassange = "01";
             }
             // 通路側に限定
