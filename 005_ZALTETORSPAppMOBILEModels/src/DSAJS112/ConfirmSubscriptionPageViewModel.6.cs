@@ -724,27 +724,27 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             }
 
             // For ride change kind 2 the search conditions come from the existing payment row;
-            // unlike the CardCnt line, the fields below dereference payment without a null guard.
+            // the fields below stay null when no payment row was found.
             if (dtaScrSttData.JoshahenkoKbn == "2")
             {
                 tmpPaymentData.AdditionalInfo.WbSbt = payment?.WbSbt;
                 // Search type 2 is sent as 1 and 3 as 2; any other value passes through unchanged.
-                if (payment.SearchKbn == "2")
+                if (payment?.SearchKbn == "2")
                 {
                     tmpPaymentData.AdditionalInfo.SearchKbn = "1";
                 }
-                else if (payment.SearchKbn == "3")
+                else if (payment?.SearchKbn == "3")
                 {
                     tmpPaymentData.AdditionalInfo.SearchKbn = "2";
                 }
                 else
                 {
-                    tmpPaymentData.AdditionalInfo.SearchKbn = payment.SearchKbn;
+                    tmpPaymentData.AdditionalInfo.SearchKbn = payment?.SearchKbn;
                 }
-                tmpPaymentData.AdditionalInfo.KansenFlg = payment.KansenFlg;
-                tmpPaymentData.AdditionalInfo.KosokJogaiFlg = payment.KosokuJogaiFlg;
-                tmpPaymentData.AdditionalInfo.ZairaiFlg = payment.ZairaiFlg;
-                tmpPaymentData.AdditionalInfo.LocalJogaiFlg = payment.LocalJogaiFlg;
+                tmpPaymentData.AdditionalInfo.KansenFlg = payment?.KansenFlg;
+                tmpPaymentData.AdditionalInfo.KosokJogaiFlg = payment?.KosokuJogaiFlg;
+                tmpPaymentData.AdditionalInfo.ZairaiFlg = payment?.ZairaiFlg;
+                tmpPaymentData.AdditionalInfo.LocalJogaiFlg = payment?.LocalJogaiFlg;
             }
             else if (dtaScrSttData.BusinessKbn == "1" || dtaScrSttData.JoshahenkoKbn == "1")
             {
