@@ -60,7 +60,7 @@ public partial class ReservationCompletePageViewModel : BusinessViewModel
         {
             dtaRsRuteHcTrainFacility = dtaRsRuteSection.HcTrain.SeatRequest.Facility;
         }
-        else if (dtaRsRuteSection?.HcTrain?.SeatSelection != null && dtaRsRuteSection?.HcTrain?.SeatSelection[0].Facility != null && !string.IsNullOrEmpty(dtaRsRuteSection.HcTrain.SeatSelection[0].Facility.SetsubiSbt))
+        else if (dtaRsRuteSection?.HcTrain?.SeatSelection != null && dtaRsRuteSection.HcTrain.SeatSelection.Length > 0 && dtaRsRuteSection?.HcTrain?.SeatSelection[0].Facility != null && !string.IsNullOrEmpty(dtaRsRuteSection.HcTrain.SeatSelection[0].Facility.SetsubiSbt))
         {
             dtaRsRuteHcTrainFacility = dtaRsRuteSection?.HcTrain?.SeatSelection[0].Facility;
         }
@@ -152,9 +152,9 @@ public partial class ReservationCompletePageViewModel : BusinessViewModel
         // DtaRSRsltの経路情報のハイグレード列車
         if (dtaRsRsltHcTrain?.Train != null)
         {
-            // A missing or empty train number gives 0; any other text goes to int.Parse, which
-            // throws on a non-numeric value and ends the method before the store is written.
-            favoriteData.TrainNo = string.IsNullOrEmpty(dtaRsRsltHcTrain.Train.TrainNo) ? 0 : int.Parse(dtaRsRsltHcTrain.Train.TrainNo);
+            // A missing or empty train number gives 0; any other text goes through the same
+            // tolerant conversion used for Joge below.
+            favoriteData.TrainNo = string.IsNullOrEmpty(dtaRsRsltHcTrain.Train.TrainNo) ? 0 : dtaRsRsltHcTrain.Train.TrainNo.ToInt();
         }
         // DtaRSRsltの経路情報の区間情報
         if (dtaRsRsltSection != null)
