@@ -85,7 +85,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
                                     {
                                         this.API_TYPE = "4";
                                         localDataStore.SetDataStore(new DtcIfdata());
-                                        SetDtaRLInfo("3103", "AI-422");
+                                        SetDtaRLInfo("3104", "AI-422");
                                         ModelInstance.ReservationChangeProcessing(SelfCallBackTheFirstTimeFor31Processing);
                                         return;
                                     }
