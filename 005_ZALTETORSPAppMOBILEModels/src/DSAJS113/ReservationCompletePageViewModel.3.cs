@@ -251,10 +251,9 @@ public partial class ReservationCompletePageViewModel : BusinessViewModel
 				routeInfo = dtaRSRute.RouteInfos.Where((RouteInfo item) => (item.OfukuKbn == "1" || item.OfukuKbn == "2") && item.DesiredOrder==1).FirstOrDefault();
 			}
 			bool value2 = false;
-			if (routeInfo != null && routeInfo.Sections != null)
+			if (routeInfo != null && routeInfo.Sections != null && routeInfo.ExTickets != null)
 			{
-				// Guarded by Sections but reads ExTickets, so a route with Sections and null
-				// ExTickets throws here.
+				// Guarded by Sections and ExTickets; a route without ExTickets leaves this false.
 				value2 = routeInfo.ExTickets.Where((RSRuteExTicket item) => item.HakkenKbn == "2").Count() != 0;
 			}
 			bool flag3 = false;
@@ -302,13 +301,13 @@ public partial class ReservationCompletePageViewModel : BusinessViewModel
 			routeInfo = dtaRSRute.RouteInfos.Where((RouteInfo item) => (item.OfukuKbn == "1" || item.OfukuKbn == "2") && item.DesiredOrder==1).FirstOrDefault();
 		}
 		bool value = false;
-		if (routeInfo != null && routeInfo.Sections != null)
+		if (routeInfo != null && routeInfo.Sections != null && routeInfo.ExTickets != null)
 		{
-			// A route with Sections and null ExTickets throws here, as in ConditionForChange.
+			// A route with Sections and null ExTickets leaves this false, as in ConditionForChange.
 			value = routeInfo.ExTickets.Where((RSRuteExTicket item) => item.HakkenKbn == "2").Count() != 0;
 		}
 		bool value2 = false;
-		if (routeInfo != null && routeInfo.Sections != null)
+		if (routeInfo != null && routeInfo.Sections != null && routeInfo.ExTickets != null)
 		{
 			// True only when every ticket has HakkenKbn "3"; an empty ExTickets array also counts
 			// as true. It is checked before the linking branch, so an all-"3" route never links.
