@@ -549,10 +549,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
             data.IsVisiableEndStationName = true;
             // とき条件.始発レス情報用紙フラグ == 対象外
             DtaTAMilt dtaTAMilt = this.localDataStore.GetDataStore<DtaTAMilt>();
-            // With ReservationKbn "1", any non-null Reservations array hides the boarding date,
-            // including an empty array. The date is shown only when that array is null or
-            // ReservationKbn is not "1".
-            if (screenData.ReservationKbn == "1" && dtaTAMilt.Reservations != null && dtaTAMilt.Reservations.Length >= 0)
+            // With ReservationKbn "1", a non-empty Reservations array hides the boarding date.
+            // The date is shown when that array is null or empty, or ReservationKbn is not
+            // "1".
+            if (screenData.ReservationKbn == "1" && dtaTAMilt.Reservations != null && dtaTAMilt.Reservations.Length > 0)
             {
                 data.IsVisiableBoardingDate = false;
             }
@@ -566,7 +566,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
             data.IsVisiableTypeSeat = true;
             // Display 座席指定条件
             if (screenData.ReservationKbn == "2"
-                || (screenData.ReservationKbn == "1" && dtaTAMilt.Reservations != null && dtaTAMilt.Reservations.Length >= 0))
+                || (screenData.ReservationKbn == "1" && dtaTAMilt.Reservations != null && dtaTAMilt.Reservations.Length > 0))
             {
                 // [設備種別]!=9.非指定席以外
                 if (sectionNADtil6 != null && sectionNADtil6.Facility != null && sectionNADtil6.Facility.SetsubiSbt != "9")
