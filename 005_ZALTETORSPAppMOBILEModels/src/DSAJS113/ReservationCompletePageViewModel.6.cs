@@ -183,10 +183,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
                 {
                     if (apInformation.DelFlg == "0")
                     {
-                        // A row is added for every second visible item after the first two. This
-                        // is not enough for the placement below: item n goes into row n, so rows
-                        // beyond this count are left to the Grid's own handling.
-                        if (count > 0 && count % 2 == 0)
+                        // A row is added for each visible item after the first two, because the
+                        // placement below puts item n into row n.
+                        if (count > 1)
                         {
                             stackMain.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
                         }
