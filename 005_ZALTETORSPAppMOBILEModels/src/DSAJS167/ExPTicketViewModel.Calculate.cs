@@ -197,6 +197,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             && data.JEkico == entityJ.JCode
                             && data.KEkiCd == entityK.KCode).FirstOrDefault();
 
+            if (items == null)
+            {
+                return null;
+            }
+
             ItemsExTicket itemTemp = items.DeepCopy<ItemsExTicket>();
 
             // Facilities must match the seat kinds picked on both routes, in order. They must also
@@ -277,6 +282,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             && data.RosennE == entityK.RosenNo
                             && data.JEkico == entityJ.JCode
                             && data.KEkiCd == entityK.KCode).FirstOrDefault();
+            if (items == null)
+            {
+                return null;
+            }
             // The seat-kind filter is applied before the copy. The copy is then narrowed to the
             // discount fare type and QR-enabled rows.
             items.ExFacilities = items.ExFacilities.Where(data => data.SeSyubetu1 == shubetuFirst
