@@ -92,10 +92,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     if (i != 0)//1行目でなかったら
                     {
                         info.PreviousDirectionsColor = GetDirectionsColor(InnerData.sections[i - 1].TrainKbn, InnerData.sections[i - 1].StrainSkbt);
-                        // Unlike the current leg, the previous leg's arrival is not checked for
-                        // empty here, so an express leg that follows a leg with no arrival time
-                        // throws.
-                        info.PreviousDateTimeOfArrival = InnerData.sections[i - 1].DateTimeOfArrival.Substring(8, 2) + ":" + InnerData.sections[i - 1].DateTimeOfArrival.Substring(10, 2);
+                        // As for the current leg, an empty or null previous arrival shows as a
+                        // blank time.
+                        info.PreviousDateTimeOfArrival = !string.IsNullOrEmpty(InnerData.sections[i - 1].DateTimeOfArrival) ? InnerData.sections[i - 1].DateTimeOfArrival.Substring(8, 2) + ":" + InnerData.sections[i - 1].DateTimeOfArrival.Substring(10, 2) : string.Empty;
                     }
 
                     var ticketOnlyFlg = localDataStore.GetDataStore<DtaPHCond>().TicketOnlyFlg;
