@@ -369,8 +369,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 viewData.TextOufukuKubun = "往復 ";
             }
             // Substring(0, 8) requires JousyaTimeOfUse to be non-null and at least 8 characters
-            // (yyyyMMdd). The null check on the next line comes too late to protect this call.
-            viewData.BoardingDate = BusinessCommon.Share.Functions.EditDateWordingWeekdayHoliday(localDataBase.GetDataTable<Daterelation>(), phCond.JousyaTimeOfUse.Substring(0, 8));
+            // (yyyyMMdd). A null JousyaTimeOfUse leaves the boarding date unset.
+            viewData.BoardingDate = phCond.JousyaTimeOfUse != null ? BusinessCommon.Share.Functions.EditDateWordingWeekdayHoliday(localDataBase.GetDataTable<Daterelation>(), phCond.JousyaTimeOfUse.Substring(0, 8)) : null;
             // The time is parsed as yyyyMMddHHmmss and shown as HH:mm. For example, 20240105093000
             // is shown as 09:30.
             viewData.BoardingTime = phCond.JousyaTimeOfUse != null ? BusinessCommon.Share.Functions.StringToDateTime(phCond.JousyaTimeOfUse, "yyyyMMddHHmmss").ToString("HH\\:mm") : null;
@@ -501,7 +501,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                 && favoritData.SmokingSeatType == fac.Kinkitu
                                 && favoritData.ExtraFacilityType == fac.Incidental
                                 && favoritData.GranClassType == fac.GcSkbt
-                            ).FirstOrDefault()?.Wakus.ToList();
+                            ).FirstOrDefault()?.Wakus?.ToList();
                             if(favoritysetfac != null)
                             {
                                 var aa = favoritysetfac.Where(waku =>
@@ -527,7 +527,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     // InnerData.sections[0] itself.
                     Items.Sections = InnerData.sections.ToArray();
                     // Only the first section is narrowed to the favourite's facilities.
-                    // Facilities[0] below assumes at least one match.
+                    // Facilities[0] below is used only when at least one facility matches.
                     Items.Sections[0].Facilities = InnerData.sections[0].Facilities.Where(fac =>
                         //お気に入りデータと座席情報サービスの設備の運賃を比較
                         favoritData.TravelClassType == fac.SeShubetu
@@ -536,7 +536,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         && favoritData.GranClassType == fac.GcSkbt
                     ).ToArray();
                     // 取り出したWakusの中をfavoritDataで取り出して、Itemsを返す
-                    if (Items.Sections[0].Facilities[0].Wakus != null)
+                    if (Items.Sections[0].Facilities.Length > 0 && Items.Sections[0].Facilities[0].Wakus != null)
                     {
                         // Wakus is reduced to the single favourite frame. If no frame matches, it
                         // becomes an array holding one null.
