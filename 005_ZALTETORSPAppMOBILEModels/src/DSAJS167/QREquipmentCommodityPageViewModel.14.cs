@@ -218,7 +218,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             foreach (ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.ItemsExTicket item in InnerData.tickets)
             {
                 List<ItemsExFacility> tmpFacility = new List<ItemsExFacility>();
-                foreach (ItemsExFacility fac in item.ExFacilities)
+                foreach (ItemsExFacility fac in item.ExFacilities ?? Enumerable.Empty<ItemsExFacility>())
                 {
                     // Facilities of kind "10" need at least one counted ticket. They are also
                     // dropped whenever the party includes a non-zero Child count. The facility's
