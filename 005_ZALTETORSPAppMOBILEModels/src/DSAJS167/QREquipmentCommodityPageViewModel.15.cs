@@ -166,7 +166,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
                     // The lookup takes the first section whose route number is RosenB or RosennE,
                     // whichever appears first in InnerData.sections. If neither number has a
-                    // section, data is null and this loop throws.
+                    // section, data is null and this loop is skipped.
+                    if (data != null)
                     foreach (var fac in data.Facilities)
                     {
                         IEnumerable<ItemsExFacility> exFacilities = ticket.ExFacilities.Where(x => x.SeSyubetu1 == fac.SeShubetu);
