@@ -280,7 +280,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                         if (trainInfo.Facility.KosituFutai == TrainDesk)
                                         {
                                             entitySetInfo.EquipmentNameComment = AppMessage.MSG0333;
-                                            entityRouteSelectedInfo.HazaFacility.WakuForHorizontal.IsSelected = true;
+                                            entityRouteSelectedInfo.HazaTrainDeskFacility.WakuForHorizontal.IsSelected = true;
                                         }
                                         else
                                         {
