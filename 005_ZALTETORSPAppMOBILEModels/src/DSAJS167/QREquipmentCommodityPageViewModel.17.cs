@@ -340,7 +340,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             {
                 if (dtaItems.ExTickets == null
                     || dtaItems.ExTickets.Length == 0
-                    || dtaItems.ExTickets.All(x => x.ExFacilities.All(y => y.FacilityQrFlg == false)))
+                    || dtaItems.ExTickets.All(x => x.ExFacilities == null || x.ExFacilities.All(y => y.FacilityQrFlg == false)))
                 {
                     // Raises the not-handled error before returning false, so callers only need to
                     // stop.
