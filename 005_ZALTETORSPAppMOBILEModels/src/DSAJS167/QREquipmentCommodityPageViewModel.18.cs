@@ -30,10 +30,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             // またはカードが一枚もない場合、大人割引はカード事業者優待の設定なし
             var child = localDataStore.GetDataStore<DtaPHCond>().Child;
             // Card-holder options are added only for an adult selection. A null DtuCredit or
-            // CreditCards also yields a non-zero comparison, so the branch is entered and the
-            // Where below is reached with no cards object.
+            // CreditCards counts as no cards, so the branch is skipped.
             if ((child == null || child == 0)
-                && (localDataStore.GetDataStore<DtuCredit>()?.CreditCards?.Count() != 0))
+                && ((localDataStore.GetDataStore<DtuCredit>()?.CreditCards?.Count() ?? 0) != 0))
             {
                 // 利用クレジットカード
                 var viewSbtShosaiDic = localDataStore.GetDataStore<DtuCredit>()
