@@ -37,9 +37,9 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
             exceptionCondition = true;
         }
 
-        // The && binds tighter than ||, so the exception condition alone lets this block run even
-        // when no target ticket was found.
-        if (ticketTarget is not null && localDataStore.GetDataStore<DtaTRList>().KaishiFlg == true || exceptionCondition)
+        // The block runs only when a target ticket was found, either after use has started or
+        // in the exception case.
+        if (ticketTarget is not null && (localDataStore.GetDataStore<DtaTRList>().KaishiFlg == true || exceptionCondition))
         {
             if (ticketTarget.WaribikiBunrui == "1")
             {
@@ -349,10 +349,12 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
             return;
         }
 
-        // This overload expects a checked option in the list; with none, selectItem is null.
+        // The first checked option gives the discount kind; when none is checked, the kind saved
+        // on the screen state is used.
         DiscountRateInformationAreaEntity selectItem = discountRateInfoList.Where(x => x.CheckFlag).FirstOrDefault();
+        string ticketDiscountKbn = selectItem == null ? localDataStore.GetDataStore<DtaScrStt>().SelectTicketDiscountKbn : selectItem.TicketDiscountKbn;
 
-        if (selectItem.TicketDiscountKbn == "2")
+        if (ticketDiscountKbn == "2")
         {
             if (item.KiwariKubun == "10" && _discountCodeMiddleList.Contains(item.KikakuCode))
             {
@@ -382,7 +384,7 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
                 }
             }
         }
-        else if (selectItem.TicketDiscountKbn == "1")
+        else if (ticketDiscountKbn == "1")
         {
             if (item.KiwariKubun == "10" && _discountCodeZipanguList.Contains(item.KikakuCode))
             {
