@@ -147,24 +147,24 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 			localDataStore.SetDataStore(new DtaItems());
 
 			DtaScrStt dataStt = localDataStore.GetDataStore<DtaScrStt>();
-			// Round-trip kind "3" with an order of 1, 2 or 3 resets that leg's one-way item store.
+			// Round-trip kind "3" with an order of 1, 2 or 3 resets that leg's round-trip item store.
 			// Any other order value leaves the leg stores untouched.
 			if (dataStt.RoundTripKbn == "3" && !string.IsNullOrEmpty(dataStt.OrderHope))
 			{
 				if (dataStt.OrderHope == "1")
 				{
-					localDataStore.SetDataStore(new DtaFOBItm());
-					localDataStore.SetDataStore(new DtaFOBItm());
+					localDataStore.SetDataStore(new DtaFRTItm());
+					localDataStore.SetDataStore(new DtaFRTItm());
 				}
 				else if (dataStt.OrderHope == "2")
 				{
-					localDataStore.SetDataStore(new DtaSOBItm());
-					localDataStore.SetDataStore(new DtaSOBItm());
+					localDataStore.SetDataStore(new DtaSRTItm());
+					localDataStore.SetDataStore(new DtaSRTItm());
 				}
 				else if (dataStt.OrderHope == "3")
 				{
-					localDataStore.SetDataStore(new DtaTOBItm());
-					localDataStore.SetDataStore(new DtaTOBItm());
+					localDataStore.SetDataStore(new DtaTRTItm());
+					localDataStore.SetDataStore(new DtaTRTItm());
 				}
 			}
 
