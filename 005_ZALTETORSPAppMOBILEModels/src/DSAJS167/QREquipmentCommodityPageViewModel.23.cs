@@ -129,7 +129,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             {
                 // Once a route's index reaches the number of TRLIST sections, the remaining routes
                 // have no section, so the whole method stops there.
-                if (localDataStore.GetDataStore<DtaTRList>().Sections != null && localDataStore.GetDataStore<DtaTRList>().Sections!.Count() <= route.sectionIndex) { return; }
+                if (localDataStore.GetDataStore<DtaTRList>().Sections == null || localDataStore.GetDataStore<DtaTRList>().Sections!.Count() <= route.sectionIndex) { return; }
                 // Without the latch flag, facility groups are searched in this fixed order: Haza,
                 // HazaTrainDesk, Roza, RozaTrainDesk, Aza, Free. Within a group, Waku1 to Waku7
                 // are checked in turn. The first selected frame found sets the section code, and
@@ -399,6 +399,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
         private void SetDtaScrSttStopSpecifyingClicked()
         {
             // 処理希望の値を変更する前に来ているかをチェック
+            var roundTripKbn = localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn;
             // 往復区分
             localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn = string.Empty;
             // For desired processing "0" or "1", OrderHope is stepped back by one, for example "3"
@@ -419,7 +420,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             localDataStore.GetDataStore<DtaScrStt>().DesiredProcessing = string.Empty;
 
             SetDtaScrSttTransitionParent();
-            if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "1" || localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "2")
+            if (roundTripKbn == "1" || roundTripKbn == "2")
             {
                 localDataStore.GetDataStore<DtaScrStt>().SelectTicketDiscountKbn = null;
             }
