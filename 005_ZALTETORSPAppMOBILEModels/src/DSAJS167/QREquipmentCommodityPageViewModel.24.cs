@@ -69,10 +69,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
                 var tic = new ItemsExTicket();
                 var section = tSection.Where(x => x.RosenNo == rosen.RosenNo).FirstOrDefault()!;
+                var sectionFacilities = section?.Facilities;
                 // Ticket whose RosenB..RosennE span covers this route. The span width decides how
                 // many seat-type slots are compared below.
                 var tick = exTicket.Where(x => x.RosenB <= rosen.RosenNo && x.RosennE >= rosen.RosenNo).FirstOrDefault()!;// 不一致時の後段の判定のため保持しておく
                 #region tri038 tick.SeSyubetu applies to multiple sections
+                seShubetu1 = string.Empty;
+                seShubetu2 = string.Empty;
+                seShubetu3 = string.Empty;
                 // Three-route span: the route's position in the span decides which neighbours fill
                 // slots 1 to 3. For example, with RosenB 1 and RosennE 3, route 1 fills slot 1 and
                 // routes 2 and 3 fill slots 2 and 3, while route 3 fills slot 3 and sets notFirst.
@@ -145,14 +149,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             if (fac == rosen.HazaTrainDeskFacility || fac == rosen.RozaTrainDeskFacility)
                             {
                                 // 指定席用をいけてみる
-                                tickItem = section.Facilities.Where(x => x.SeShubetu == fac.WakuForHorizontal.seShubetu
+                                tickItem = sectionFacilities.Where(x => x.SeShubetu == fac.WakuForHorizontal.seShubetu
                                     && x.Incidental == TrainDesk).FirstOrDefault();
                             }
                             else
                             {
                                 // Every facility except the train-desk ones is matched against
                                 // non-TrainDesk entries.
-                                tickItem = section.Facilities.Where(x => x.SeShubetu == fac.WakuForHorizontal.seShubetu
+                                tickItem = sectionFacilities.Where(x => x.SeShubetu == fac.WakuForHorizontal.seShubetu
                                     && x.Incidental != TrainDesk).FirstOrDefault();
                             }
 
