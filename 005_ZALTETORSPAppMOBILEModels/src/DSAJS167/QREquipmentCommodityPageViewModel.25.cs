@@ -53,10 +53,9 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
             var ticketList = _itemsDiscountFareTicket.Where(x => _discountCodeMiddleList.Any(y => y == x.DiscountCode))
                 .ToArray();
 
-            // ticketList[0] throws when no ticket matches the code list, so at least one match is
-            // needed here.
+            // When no ticket matches the code list, the empty array is returned as is.
             if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "3" &&
-                ticketList[0].JoshaSbt == "2")
+                ticketList.FirstOrDefault()?.JoshaSbt == "2")
             {
                 if (IsFukuroBoardingChange())
                 {
@@ -77,7 +76,7 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
                 .ToArray();
 
             if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "3" &&
-                ticketList[0].JoshaSbt == "2")
+                ticketList.FirstOrDefault()?.JoshaSbt == "2")
             {
                 if (IsFukuroBoardingChange())
                 {
