@@ -172,12 +172,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         else
                         {
                             ShowDiscountProductView(entity, 0);
-                            // rosenInfo[1].Discounts must already exist here.
+                            // rosenInfo[1].Discounts may be null here.
                             // ShowDiscountProductView can set it to null when no discount area can
-                            // be built, and the next line would then throw.
-                            rosenInfo[1].Discounts.IsShowCalculate = false;
-                            rosenInfo[1].Discounts.IsShowDisableCalculate = false;
-                            rosenInfo[1].Discounts.IsShowDisCountContent = true;
+                            // be built, so it is checked first.
+                            if (rosenInfo[1].Discounts != null)
+                            {
+                                rosenInfo[1].Discounts.IsShowCalculate = false;
+                                rosenInfo[1].Discounts.IsShowDisableCalculate = false;
+                                rosenInfo[1].Discounts.IsShowDisCountContent = true;
+                            }
                         }
                         return false;
                     }
