@@ -88,7 +88,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                StartExFacility = a.start.exFacility,
                                MiddleExFacility = a.middle.exFacility,
                                EndExFacility = end.exFacility,
-                               blnvacantSeat = !resevFlg && (a.start.vacantSeat == "3" || end.vacantSeat == "3"),
+                               blnvacantSeat = !resevFlg && (a.start.vacantSeat == "3" || a.middle.vacantSeat == "3" || end.vacantSeat == "3"),
                            }).ToList();
             // Each surviving option is paired with its discount definition by class and plan code;
             // options with no definition row are dropped. Only rows whose discount type equals
