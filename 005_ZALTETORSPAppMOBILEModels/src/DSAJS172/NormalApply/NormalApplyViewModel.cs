@@ -512,7 +512,7 @@ public class NormalApplyViewModel : BusinessViewModel
             var sectionEntity = new SectionEntity();
 
             // 指定した区間がqrチケットの区間の場合、行ごとqrチケットの情報が返却されるので、処理を分岐する
-            var qrTicket = routeInfo.ExTickets?.First(x => x.RosenNoB <= sectionInfo.RosenNo && x.RosenNoE >= sectionInfo.RosenNo);
+            var qrTicket = routeInfo.ExTickets?.FirstOrDefault(x => x.RosenNoB <= sectionInfo.RosenNo && x.RosenNoE >= sectionInfo.RosenNo);
             if (qrTicket != null)
             {
                 sectionEntity.IsQrTicket = false;
@@ -741,7 +741,7 @@ public class NormalApplyViewModel : BusinessViewModel
             DepartEkiName = qrTicket!.DepartGuideDsp,
             DepartEkiCode = qrTicket!.JEkiCd,
             ArrivalEkiName = qrTicket!.ArriveGuideDsp,
-            ArrivalEkiCode = qrTicket!.JEkiCd,
+            ArrivalEkiCode = qrTicket!.KEkiCd,
         };
 
         // Outbound routes read the validity start from the outbound search result and return
