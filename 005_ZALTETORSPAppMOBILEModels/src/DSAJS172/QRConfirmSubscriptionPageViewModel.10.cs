@@ -135,8 +135,8 @@ public partial class QRConfirmSubscriptionPageViewModel : BusinessViewModel
         var payment = localDataStore.GetDataStore<DtaScrStt>();
         dtaYoyakuInfo.PnrReference = dtaRLInfo.ReservationInfo?.PnrReference;
         dtaYoyakuInfo.YoyakuJyunNo = dtaRLInfo.ReservationInfo?.OrderOfReserved;
-        dtaYoyakuInfo.JiukeNo = dtaRLInfo.ReceiptInfo?.FirstOrDefault().ReservedInAdvanceNumber;
-        dtaYoyakuInfo.YaukeNo = dtaRLInfo.ReceiptInfo?.FirstOrDefault().ReservedInNightyNumber;
+        dtaYoyakuInfo.JiukeNo = dtaRLInfo.ReceiptInfo?.FirstOrDefault()?.ReservedInAdvanceNumber;
+        dtaYoyakuInfo.YaukeNo = dtaRLInfo.ReceiptInfo?.FirstOrDefault()?.ReservedInNightyNumber;
 
         if (Functions.IsKessai(payment))
         {
@@ -146,7 +146,7 @@ public partial class QRConfirmSubscriptionPageViewModel : BusinessViewModel
         }
         else
         {
-            dtaYoyakuInfo.UkeNo = dtaRLInfo.ReceiptInfo?.FirstOrDefault().ReceiptNumber;
+            dtaYoyakuInfo.UkeNo = dtaRLInfo.ReceiptInfo?.FirstOrDefault()?.ReceiptNumber;
         }
 
         //Set value DtaYoyakuInfo
