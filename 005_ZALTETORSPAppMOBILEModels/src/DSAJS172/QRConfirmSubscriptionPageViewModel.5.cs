@@ -213,9 +213,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
 
             if (!isNotExTicket)
             {
-                // SelectMany on Tickets throws if a route's Tickets is null, even though the loop
-                // above tolerates null. Ryowari ends up null when no ticket has kind "1" or "2".
+                // Routes whose Tickets is null are skipped here, as in the loop
+                // above. Ryowari ends up null when no ticket has kind "1" or "2".
                 var tickets = dtaRSRute.RouteInfos
+                    .Where(x => x.Tickets != null)
                     .SelectMany(x => x.Tickets)
                     .FirstOrDefault(x => x.OtokyuSyoKbn == "1" || x.OtokyuSyoKbn == "2");
                 dtaOKKchk.Ryowari = tickets?.OtokyuSyoKbn; // 旅割フラグ
