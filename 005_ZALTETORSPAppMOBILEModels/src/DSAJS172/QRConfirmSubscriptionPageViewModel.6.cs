@@ -362,17 +362,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             operationLog.Param07 = string.Empty;
             // UkeNo1 to UkeNo3 fill the same slots that the other handlers fill from preferences 1
             // to 3. Here the values are copied as they are, with no empty-string fallback.
-            operationLog.Param08 = dataStore1.UkeNo1;
-            operationLog.Param09 = dataStore1.UkeNo2;
-            operationLog.Param10 = dataStore1.UkeNo3;
-            operationLog.Param11 = dataStore1.YoyakuNo;
-            operationLog.Param12 = dataStore1.PnrRef;
+            operationLog.Param08 = dataStore1?.UkeNo1;
+            operationLog.Param09 = dataStore1?.UkeNo2;
+            operationLog.Param10 = dataStore1?.UkeNo3;
+            operationLog.Param11 = dataStore1?.YoyakuNo;
+            operationLog.Param12 = dataStore1?.PnrRef;
             // Gives null when YoyakujyunNo is null.
-            operationLog.Param13 = dataStore1.YoyakujyunNo?.ToString();
+            operationLog.Param13 = dataStore1?.YoyakujyunNo?.ToString();
             // Param14 and Param15 come from JiukeNo and YaukeNo. In the other handlers these slots
             // hold the advance and night reservation numbers from the receipt info.
-            operationLog.Param14 = dataStore1.JiukeNo;
-            operationLog.Param15 = dataStore1.YaukeNo;
+            operationLog.Param14 = dataStore1?.JiukeNo;
+            operationLog.Param15 = dataStore1?.YaukeNo;
             operationLog.Param16 = dtaScrStt.JoshahenkoKbn; //ローカルデータ（00021）
             operationLog.Param17 = dtaScrStt.ChangeAfterStartUseFlg; //ローカルデータ（00022）
             operationLog.Param18 = dtaScrStt.AdditionalTicketsFlg; //ローカルデータ（00023）
