@@ -39,7 +39,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             operationLog.Param10 = dtaNadtil.UkeNo3;
             operationLog.Param11 = dtaNadtil.YoyakuNo;
             operationLog.Param12 = dtaNadtil.PnrRef;
-            operationLog.Param13 = dtaNadtil.YoyakujyunNo.Value.ToString();
+            operationLog.Param13 = dtaNadtil.YoyakujyunNo?.ToString();
             operationLog.Param14 = dtaNadtil.JiukeNo;
             operationLog.Param15 = dtaNadtil.YaukeNo;
             operationLog.Param16 = dataScrStt.JoshahenkoKbn;
@@ -282,7 +282,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
                     // hours, formatted as a date. For example, a use time of 10:00 with YuKikan 24
                     // gives 09:00 the next day, so the stored date is the following day. A null
                     // Obrslt or a null first path gives a null date.
-                    dtaQrticketdeviceinfo.ValidDate = localDataStore.GetDataStore<DtaOBRslt>().Obrslt?.Paths[0]?.DateTimeOfUse.StringToDateTime().AddHours(rsRuteTicket.YuKikan - 1).ToString("yyyyMMdd");
+                    dtaQrticketdeviceinfo.ValidDate = rsRuteTicket == null ? null : localDataStore.GetDataStore<DtaOBRslt>().Obrslt?.Paths[0]?.DateTimeOfUse.StringToDateTime().AddHours(rsRuteTicket.YuKikan - 1).ToString("yyyyMMdd");
                 }
 
                 localDataStore.SetDataStore<DtaQrTicketDeviceInfo>(dtaQrticketdeviceinfo);
