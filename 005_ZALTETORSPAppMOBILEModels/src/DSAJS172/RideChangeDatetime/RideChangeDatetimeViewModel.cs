@@ -910,7 +910,7 @@ BusinessViewModel
         sectionEntity.DepartEkiName = bigestLargestDiffRosenNoTicket.DepartGuideDsp;
         sectionEntity.DepartEkiCode = bigestLargestDiffRosenNoTicket.JEkiCd;
         sectionEntity.ArrivalEkiName = bigestLargestDiffRosenNoTicket.ArriveGuideDsp;
-        sectionEntity.ArrivalEkiCode = bigestLargestDiffRosenNoTicket.JEkiCd;
+        sectionEntity.ArrivalEkiCode = bigestLargestDiffRosenNoTicket.KEkiCd;
         var dtaNaparch = routeInfo.OfukuKbn == "1" ? localDataStore.GetDataStore<DtaOBRslt>().Obrslt : localDataStore.GetDataStore<DtaRTRslt>().Rtrslt;
         sectionEntity.TicketPeriodStartDateTime = dtaNaparch.Paths[0].DateTimeOfUse.StringToDateTime();
         // The end of the validity period is inclusive, hence YuKikan minus 1. Example: a start on
