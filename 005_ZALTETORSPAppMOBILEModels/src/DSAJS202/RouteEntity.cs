@@ -205,8 +205,7 @@ public class RouteEntity : INotifyPropertyChanged
 
     /// <summary>
     /// Computed on each read. It is true when any individual detail under any detail of any section
-    /// has PointErrorFlg. A null SectionList or DetailList counts as false. IndividualDetailList is
-    /// not null-guarded, so every DetailEntity reached here needs one.
+    /// has PointErrorFlg. A null SectionList, DetailList or IndividualDetailList counts as false.
     /// </summary>
-    public bool PointErrorFlg => SectionList?.Any(x => x.DetailList?.Any(y => y.IndividualDetailList.Any(z => z.PointErrorFlg)) ?? false) ?? false;
+    public bool PointErrorFlg => SectionList?.Any(x => x.DetailList?.Any(y => y.IndividualDetailList?.Any(z => z.PointErrorFlg) ?? false) ?? false) ?? false;
 }
