@@ -175,8 +175,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             };
 
             // The first condition code takes priority, then window or aisle. Only when neither is
-            // a known key does the seat letter decide. An unknown DanRetsu there throws
-            // KeyNotFoundException.
+            // a known key does the seat letter decide. An unknown DanRetsu there leaves the
+            // condition as it was on the passed entity.
             if (!string.IsNullOrEmpty(aSection.SeatCondition1) && seatConditions1.ContainsKey(aSection.SeatCondition1))
             {
                 aSeatInfo.SeatAssignConditionType = seatConditions1[aSection.SeatCondition1];
@@ -185,7 +185,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             {
                 aSeatInfo.SeatAssignConditionType = seatConditions2[aSection.MadoTsu];
             }
-            else
+            else if (!string.IsNullOrEmpty(aSection.DanRetsu) && danRetsu.ContainsKey(aSection.DanRetsu))
             {
                 aSeatInfo.SeatAssignConditionType = danRetsu[aSection.DanRetsu];
             }
@@ -226,9 +226,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             ObservableCollection<DetailEntity> detailList = new ObservableCollection<DetailEntity>();
 
             // The fare row is built only when PriyoFlg is neither "2" nor "3". The use-point row
-            // below is built for "1", "2" and "3", so "1" shows both rows. FirstOrDefault can
-            // yield null here when no payment has this KiboNo.
-            if (payment.PriyoFlg != "2" && payment.PriyoFlg != "3")
+            // below is built for "1", "2" and "3", so "1" shows both rows. When no payment has
+            // this KiboNo, PriyoFlg reads as null and only the fare row is built.
+            if (payment?.PriyoFlg != "2" && payment?.PriyoFlg != "3")
             {
                 (NADtilRyokin nADtilRyokin, NADtilGetPoint nADtilGetPoint) = this.GetRyoukinPoint(aOfukuKbn, dtaNadtil, aSectionInfo);
 
@@ -253,7 +253,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                 }
             }
 
-            if (payment.PriyoFlg == "1" || payment.PriyoFlg == "2" || payment.PriyoFlg == "3")
+            if (payment?.PriyoFlg == "1" || payment?.PriyoFlg == "2" || payment?.PriyoFlg == "3")
             {
                 DetailEntity detail = new DetailEntity() { DetailType = DetailType.UsePoint };
 
