@@ -148,10 +148,10 @@ public partial class UnusedTicketDetailsPageViewModel : BusinessViewModel
 					{
 						continue;
 					}
-					// Every second visible button adds a row after the first two preset rows. With
-					// four visible entries, num reaches 2 and adds a third row, then num 3 adds
-					// nothing, leaving four rows.
-					if (num > 0 && num % 2 == 0)
+					// Every visible button after the first two adds a row beyond the two preset
+					// rows. With four visible entries, num 2 and num 3 each add a row, leaving
+					// four rows.
+					if (num >= 2)
 					{
 						grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1.0, GridUnitType.Auto) });
 					}
