@@ -142,12 +142,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             operationLog.Param10 = DtaNadtil.YaukeNo;
             // When the history work store holds reservations, ReqUkeNo comes from the entry with
             // the same JiukeNo. Otherwise it comes from the ticket list screen state. If the list
-            // is not empty but no entry matches, FirstOrDefault returns null and the dereference
-            // throws.
+            // is not empty but no entry matches, Param11 is left null.
             if (localDataStore.GetDataStore<DtaWkHtry>().Reservations?.Length > 0)
             {
                 operationLog.Param11 = localDataStore.GetDataStore<DtaWkHtry>().Reservations
-                .FirstOrDefault(x => x.JiukeNo == DtaNadtil.JiukeNo).ReqUkeNo;
+                .FirstOrDefault(x => x.JiukeNo == DtaNadtil.JiukeNo)?.ReqUkeNo;
             }
             else
             {
