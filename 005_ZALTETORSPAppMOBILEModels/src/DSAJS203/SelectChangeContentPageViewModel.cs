@@ -750,7 +750,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS203
                 var targetSection = TicketInf.Reservations
                     .FirstOrDefault(x => x.OfukuKbn == ONE_WAY);
 
-                var targetStartUseTime = targetSection.DateTimeOfUse;
+                var targetStartUseTime = targetSection?.DateTimeOfUse;
 
                 if (!(targetStartUseTime is null))
                 {
