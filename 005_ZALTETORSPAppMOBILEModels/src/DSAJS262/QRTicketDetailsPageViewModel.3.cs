@@ -611,7 +611,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
 			localDataStore.BackupDataStore();
 			// 【外部認証】DtaScrSttの外部認証状態が制限中の場合は、ブラウザ起動を行う。
 			if (CheckShareholderSpecialBenefitTicketDiscountOrEmployeeDiscount()) {
-				CreateBrowserURL(EVT_PARAM_BTN_CHANGERESERVATIONDETAILS);
+				CreateBrowserURL(EVT_PARAM_BTN_REFUND);
 				return;
 			}
 
