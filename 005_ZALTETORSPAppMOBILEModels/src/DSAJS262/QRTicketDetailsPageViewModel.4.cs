@@ -241,9 +241,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
                 // When the first ticket of the OfukuKbn "1" reservation has JoushaKenSbt "2", that
                 // reservation's tickets are used for the "2" entry instead of its own. The flag
                 // then reverses the stations in the built section.
-                if (localDataStore.GetDataStore<ONPRE.Common.API.Model.DTA.DtaNadtil>().Reservations.FirstOrDefault(x => x.OfukuKbn == "1").Tickets?.FirstOrDefault().JoushaKenSbt == "2")
+                if (localDataStore.GetDataStore<ONPRE.Common.API.Model.DTA.DtaNadtil>().Reservations.FirstOrDefault(x => x.KiboNo == dtaNadtil.KiboNo && x.OfukuKbn == "1")?.Tickets?.FirstOrDefault()?.JoushaKenSbt == "2")
                 {
-                    Tickets = localDataStore.GetDataStore<ONPRE.Common.API.Model.DTA.DtaNadtil>().Reservations.FirstOrDefault(x => x.OfukuKbn == "1").Tickets;
+                    Tickets = localDataStore.GetDataStore<ONPRE.Common.API.Model.DTA.DtaNadtil>().Reservations.FirstOrDefault(x => x.KiboNo == dtaNadtil.KiboNo && x.OfukuKbn == "1").Tickets;
                     bolIsOfukuTicket = true;
                 }
                 else
