@@ -495,7 +495,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
             {
                 aTicketDetail.PointErrorFlg = true;
             }
-            else
+            else if (aPayment != null)
             {
                 //ポイント
                 aTicketDetail.MaxAcquisitionEstimatePoint = aPayment.GetPointTotal;
