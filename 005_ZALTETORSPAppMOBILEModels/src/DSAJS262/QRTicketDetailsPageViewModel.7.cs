@@ -492,7 +492,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
                             // AnnaiBun1 to AnnaiBun4 are read by name through reflection, so
                             // renaming those properties only shows up at run time. Empty lines are
                             // skipped and the rest are joined with newlines.
-                            var str = Convert.ToString(typeof(QrNinshoKanri).GetProperty($"AnnaiBun{i}").GetValue(dtaQrNinshoKanriInfo));
+                            var str = dtaQrNinshoKanriInfo == null ? string.Empty : Convert.ToString(typeof(QrNinshoKanri).GetProperty($"AnnaiBun{i}").GetValue(dtaQrNinshoKanriInfo));
 
                             if (!string.IsNullOrEmpty(str))
                             {
