@@ -421,8 +421,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS265
 
             // The departure and arrival names are taken from the first train only, as all
             // candidates are shown under one station pair.
-            res.HatsuekiName = trains.FirstOrDefault().DepartEki;
-            res.ChakuekiName = trains.FirstOrDefault().ArrivalEki;
+            res.HatsuekiName = trains.FirstOrDefault()?.DepartEki;
+            res.ChakuekiName = trains.FirstOrDefault()?.ArrivalEki;
 
             foreach (TrainInfo item in trains)
             {
