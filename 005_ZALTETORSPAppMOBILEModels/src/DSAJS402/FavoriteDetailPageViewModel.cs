@@ -1218,10 +1218,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS402
                 if (!string.IsNullOrEmpty(lstICCard[0].iDi))
                 {
                     data.ICCardNumber1 = lstICCard[0].iDi;
-                    // The nickname is picked by display slot, not by the card's original field.
-                    // After the descending sort in GetListIdiKbn, slot 1 may hold a card that came
-                    // from a later field, while its nickname still comes from IdiAisho.
-                    data.NicknameOfICCard1 = GetNickName((int)DataConstants.PosIdiAisho.IdiAisho_1);
+                    // The nickname is picked by the card's original field, found from its card
+                    // number, so it follows the card through the descending sort in GetListIdiKbn.
+                    data.NicknameOfICCard1 = GetNickNameByIdi(lstICCard[0].iDi);
                     data.ICCardIcon1 = Functions.CheckICCard(localDataStore, lstICCard[0].iDi);
                 }
             }
@@ -1242,7 +1241,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS402
                 if (!string.IsNullOrEmpty(lstICCard[1].iDi))
                 {
                     data.ICCardNumber2 = lstICCard[1].iDi;
-                    data.NicknameOfICCard2 = GetNickName((int)DataConstants.PosIdiAisho.IdiAisho_2);
+                    data.NicknameOfICCard2 = GetNickNameByIdi(lstICCard[1].iDi);
                     data.ICCardIcon2 = Functions.CheckICCard(localDataStore, lstICCard[1].iDi);
                 }
             }
@@ -1263,7 +1262,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS402
                 if (!string.IsNullOrEmpty(lstICCard[2].iDi))
                 {
                     data.ICCardNumber3 = lstICCard[2].iDi;
-                    data.NicknameOfICCard3 = GetNickName((int)DataConstants.PosIdiAisho.IdiAisho_3);
+                    data.NicknameOfICCard3 = GetNickNameByIdi(lstICCard[2].iDi);
                     data.ICCardIcon3 = Functions.CheckICCard(localDataStore, lstICCard[2].iDi);
                 }
             }
@@ -1284,7 +1283,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS402
                 if (!string.IsNullOrEmpty(lstICCard[3].iDi))
                 {
                     data.ICCardNumber4 = lstICCard[3].iDi;
-                    data.NicknameOfICCard4 = GetNickName((int)DataConstants.PosIdiAisho.IdiAisho_4);
+                    data.NicknameOfICCard4 = GetNickNameByIdi(lstICCard[3].iDi);
                     data.ICCardIcon4 = Functions.CheckICCard(localDataStore, lstICCard[3].iDi);
                 }
             }
@@ -1305,7 +1304,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS402
                 if (!string.IsNullOrEmpty(lstICCard[4].iDi))
                 {
                     data.ICCardNumber5 = lstICCard[4].iDi;
-                    data.NicknameOfICCard5 = GetNickName((int)DataConstants.PosIdiAisho.IdiAisho_5);
+                    data.NicknameOfICCard5 = GetNickNameByIdi(lstICCard[4].iDi);
                     data.ICCardIcon5 = Functions.CheckICCard(localDataStore, lstICCard[4].iDi);
                 }
             }
@@ -1325,7 +1324,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS402
                 if (!string.IsNullOrEmpty(lstICCard[5].iDi))
                 {
                     data.ICCardNumber6 = lstICCard[5].iDi;
-                    data.NicknameOfICCard6 = GetNickName((int)DataConstants.PosIdiAisho.IdiAisho_6);
+                    data.NicknameOfICCard6 = GetNickNameByIdi(lstICCard[5].iDi);
                     data.ICCardIcon6 = Functions.CheckICCard(localDataStore, lstICCard[5].iDi);
                 }
             }
@@ -1397,6 +1396,33 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS402
                 default:
                     return string.Empty;
             }
+            return string.Empty;
+        }
+
+        /// <summary>
+        /// ICカード番号に対応するニックネーム取得処理
+        /// </summary>
+        /// <param name="idi">ICカード番号</param>
+        /// <returns>ニックネーム</returns>
+        private string GetNickNameByIdi(string idi)
+        {
+            DtuSdfvrt dtuSdfvrt = localDataStore.GetDataStore<DtuSdfvrt>();
+            DtaScrStt scrData = localDataStore.GetDataStore<DtaScrStt>();
+            FavoriteData f = dtuSdfvrt.FavoriteDatas.Where(x => x.Id == scrData.FavoritNo).FirstOrDefault();
+            if (f == null)
+                return string.Empty;
+            if (f.IdiKbn.HasValue && idi == f.Idi)
+                return GetNickName((int)DataConstants.PosIdiAisho.IdiAisho_1);
+            if (f.IdiKbn1.HasValue && idi == f.Idi1)
+                return GetNickName((int)DataConstants.PosIdiAisho.IdiAisho_2);
+            if (f.IdiKbn2.HasValue && idi == f.Idi2)
+                return GetNickName((int)DataConstants.PosIdiAisho.IdiAisho_3);
+            if (f.IdiKbn3.HasValue && idi == f.Idi3)
+                return GetNickName((int)DataConstants.PosIdiAisho.IdiAisho_4);
+            if (f.IdiKbn4.HasValue && idi == f.Idi4)
+                return GetNickName((int)DataConstants.PosIdiAisho.IdiAisho_5);
+            if (f.IdiKbn5.HasValue && idi == f.Idi5)
+                return GetNickName((int)DataConstants.PosIdiAisho.IdiAisho_6);
             return string.Empty;
         }
 
