@@ -477,12 +477,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
             // Auto check-out is chained only when NyuStatus is "00" and the selected station is
             // the outbound reservation's arrival station. Otherwise the completion screen is shown
             // after the first check-in/out.
-            if (qrNinshoKanri.NyuStatus == "00")
+            if (qrNinshoKanri != null && qrNinshoKanri.NyuStatus == "00")
             {
                 // Only the first QrNinshoKanri row with the lowest JininNo, a matching
-                // RoundTripType and KoteiSbt 3 is checked. A null row or reservation throws here.
-                // YesButtonProcess guards the null row, this path does not.
-                if (reservation.ArrivalEkiCd == dtaChkSta.SurroundEkiInfos[(int)dtaChkSta.SurroundEkiSelectIndex].EkiCd)
+                // RoundTripType and KoteiSbt 3 is checked. A null row or reservation goes to the completion screen.
+                // YesButtonProcess guards the null row as well.
+                if (reservation != null && reservation.ArrivalEkiCd == dtaChkSta.SurroundEkiInfos[(int)dtaChkSta.SurroundEkiSelectIndex].EkiCd)
                 {
                     // 自動入退場処理
                     SetDtcIfdataOpeLog();
