@@ -302,8 +302,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 
 			//乗車券きっぷ情報を取得する
 			var dtaQrTicketDeviceInfo = localDataStore.GetDataStore<DtaQrTicketDeviceInfo>();
-			// qrNinshoKanri and targetRsv below are dereferenced without null checks, unlike in
-			// ShowScreenItem, so a missing entry record or reservation throws here.
 			var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
 			var surroundEki = localDataStore.GetDataStore<DtaChkSta>();
 
@@ -326,7 +324,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 				.FirstOrDefault();
 
 			//入場記録が入場中かつ、対象QRチケットに対して降車駅から
-			if (qrNinshoKanri.NyuStatus == "00" && targetRsv.ArrivalEkiCd == surroundEki.SurroundEkiInfos[(int)surroundEki.SurroundEkiSelectIndex].EkiCd)
+			if (qrNinshoKanri != null && qrNinshoKanri.NyuStatus == "00" && targetRsv != null && targetRsv.ArrivalEkiCd == surroundEki.SurroundEkiInfos[(int)surroundEki.SurroundEkiSelectIndex].EkiCd)
 			{
 				//位置情報を取得下限
 				SetDtcIfdataOpeLog();
