@@ -70,9 +70,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 
             }
 
-            _sendCompletelytActionAI006?.Invoke();
-            // Cleared after invoking so a repeated callback cannot run the same action twice.
+            var action = _sendCompletelytActionAI006;
+            // Cleared before invoking so a repeated callback cannot run the same action twice.
             _sendCompletelytActionAI006 = null;
+            action?.Invoke();
         }
 
         /// <summary>
