@@ -27,7 +27,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
             // Only authentication records with KoteiSbt 3 that belong to the lowest JininNo are
             // used. This gives at most one record per trip direction, which is picked later by
             // OfukuKbn.
-            var ninshoList = dtaNadtil.QrNinshoKanri?.Where(v => v.KoteiSbt == 3).Where(v => v.JininNo == minJininNo);
+            var ninshoList = dtaNadtil.QrNinshoKanri?.Where(v => v.KoteiSbt == 3).Where(v => v.JininNo == minJininNo).ToList();
 
             var isRoundToInfo = dtaNadtil.Reservations.Any(x => x.OfukuKbn == "2") ;
             //受付情報（QRチケット認証管理）.往復区分 = 1、予約情報＜往路＞が存在しない場合、オレンジ色のバーを表示する
