@@ -911,12 +911,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
             
             // Clears the collection the entity still holds before swapping in a new instance, so
             // any view bound to the old collection drops its rows. If the shown tab's leg is
-            // missing from the rebuilt list, DispReservationtInfo becomes null. The lookup also
-            // throws when DispReservationtInfo is null before this call.
+            // missing from the rebuilt list, DispReservationtInfo becomes null. When
+            // DispReservationtInfo is null before this call, the lookup finds no entry.
             pageEntity.ReservationInfoList.Clear();
             pageEntity.ReservationInfoList = new ObservableCollection<ReservationInfo>(newReservationInfoList);
             // 表示中の往復区分に合致する予約情報を設定
-            pageEntity.DispReservationtInfo = newReservationInfoList.FirstOrDefault(x => x.OfukuKbn == pageEntity.DispReservationtInfo.OfukuKbn);
+            pageEntity.DispReservationtInfo = newReservationInfoList.FirstOrDefault(x => x.OfukuKbn == pageEntity.DispReservationtInfo?.OfukuKbn);
         }
         #endregion
     }
