@@ -132,11 +132,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
                         && x.OfukuKbn == pageEntity.DispReservationtInfo.OfukuKbn)
                         .FirstOrDefault();
 
-            // The same record rule as the button label, except that NyuStatus "90" is not in this
-            // list, so "90" yields ShoriShubetsu "02" here while the label shows ride.
+            // The same record rule as the button label.
             if (info == null ||
                 info?.NyuStatus == "00" ||
                 info?.NyuStatus == "03" ||
+                info?.NyuStatus == "90" ||
                 (info?.NyuStatus == "02" &&
                 info?.UsedStatus == "10"))
             {
