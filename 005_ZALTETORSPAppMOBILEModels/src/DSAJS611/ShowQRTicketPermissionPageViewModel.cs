@@ -342,6 +342,7 @@ public class ShowQRTicketPermissionPageViewModel : BusinessViewModel
         }
 
         var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>(); // 予約データ
+        var isGeofenceCancelled = false;
         // 予約群件数分設定処理
         foreach (var reservation in dtaNadtil.Reservations)
         {
@@ -370,9 +371,13 @@ public class ShowQRTicketPermissionPageViewModel : BusinessViewModel
                 if (result == 0)    // ジオフェンス
                 {
                     SetCheckInOutManage(dtaNadtil.PnrRef, reservation, ticket ,targetDateString);
-                    // All existing geofences are cancelled before the new one is set, so after the
-                    // loop only the last leg that returned 0 keeps a geofence.
-                    Functions.CancelAllGeofences(navigationService);
+                    // All existing geofences are cancelled once, before the first new one is set,
+                    // so every leg that returned 0 keeps a geofence.
+                    if (!isGeofenceCancelled)
+                    {
+                        Functions.CancelAllGeofences(navigationService);
+                        isGeofenceCancelled = true;
+                    }
                     // The geofence id is booking ref + departure station code + "0", matching the
                     // Identificationid written by SetCheckInOutManage so the two can be joined.
                     Functions.SetGeofence(navigationService, dtaNadtil.PnrRef + reservation.DepartEkiCd + DEPARTURE_CLASS);
