@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Runtime.CompilerServices;
 using Microsoft.Maui.Controls.Shapes;
 
 namespace ApplicationLayout.Common.Extensions // Hoặc namespace khác phù hợp với ApplicationLayout
@@ -10,6 +11,7 @@ namespace ApplicationLayout.Common.Extensions // Hoặc namespace khác phù h�
     /// </summary>
     public static class StackLayoutExtensions
     {
+        private static readonly ConditionalWeakTable<View, StrongBox<Thickness>> HiddenMargins = new();
         /// <summary>
         /// Hiển thị hoặc ẩn một phần tử con trong StackChildren và tự động điều chỉnh margin của phần tử sau nó.
         /// </summary>
@@ -48,6 +50,11 @@ namespace ApplicationLayout.Common.Extensions // Hoặc namespace khác phù h�
                 else
                 {
                     element.IsVisible = true; // Hiển thị phần tử
+                    if (HiddenMargins.TryGetValue(element, out var savedMargin))
+                    {
+                        element.Margin = savedMargin.Value;
+                        HiddenMargins.Remove(element);
+                    }
                     Thickness currentMargin = element.Margin;
 
                     // Xác định lại margin cho phần tử sau nó NẾU NÓ TỒN TẠI
@@ -93,6 +100,7 @@ namespace ApplicationLayout.Common.Extensions // Hoặc namespace khác phù h�
                             nextOriginalMargin.Bottom - elementMargin.Bottom
                         );
                     }
+                    HiddenMargins.AddOrUpdate(element, new StrongBox<Thickness>(elementMargin));
                     element.Margin = new Thickness(
                              0,
                              0,
