@@ -7,7 +7,7 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS107;
 
 public partial class EquipmentCommodityPage : ContentPageBase
 {
-    private View CreateSectionHeaderTemplateContent()
+    private global::Microsoft.Maui.Controls.View CreateSectionHeaderTemplateContent()
     {
         var stringToBool = (IValueConverter)FindStaticResource("stringToBool");
 
@@ -314,8 +314,8 @@ public partial class EquipmentCommodityPage : ContentPageBase
         var productArea3Trigger = CreateProductAreaTrigger("BindingContext.EquipmentProductArea3", "EquipmentProductArea3");
         // Only area 3 gets a top margin of 10 and start alignment; these setters apply only while
         // its flag is true, and the view goes back to its own values once the flag clears.
-        productArea3Trigger.Setters.Add(new Setter { Property = View.MarginProperty, Value = new Thickness(0, 10, 0, 0) });
-        productArea3Trigger.Setters.Add(new Setter { Property = View.VerticalOptionsProperty, Value = LayoutOptions.Start });
+        productArea3Trigger.Setters.Add(new Setter { Property = global::Microsoft.Maui.Controls.View.MarginProperty, Value = new Thickness(0, 10, 0, 0) });
+        productArea3Trigger.Setters.Add(new Setter { Property = global::Microsoft.Maui.Controls.View.VerticalOptionsProperty, Value = LayoutOptions.Start });
         productAreaView.Triggers.Add(productArea3Trigger);
         productGrid.Children.Add(productAreaView);
 
