@@ -18,5 +18,6 @@ public partial class EquipmentCommodityPage : ContentPageBase
     /// </summary>
     public EquipmentCommodityPage()
     {
+        InitializeComponent();
     }
 }
