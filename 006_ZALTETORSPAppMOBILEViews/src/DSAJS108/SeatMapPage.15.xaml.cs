@@ -41,10 +41,12 @@ public partial class SeatMapPage : ContentPageBase
 
         bool isBusiness = string.Equals(seat.ClassNm, "C", StringComparison.OrdinalIgnoreCase);
 
+#if ANDROID
         if (view.Handler?.PlatformView is Android.Views.View native)
         {
             native.PerformClick();
         }
+#endif
 
         // The status checks run before the business-class check and the count limit, so a taken or
         // unavailable seat shows its own message.
