@@ -23,8 +23,8 @@ public partial class SectionConditionAreaTemplate : ContentView
 
         var seatAreaLoader = new SeatAreaTemplateLoader();
         seatAreaLoader.root = this;
-        var seatArea = new Microsoft.Maui.Controls.DataTemplate(seatAreaLoader.LoadDataTemplate);
-        Resources.Add("SeatArea", seatArea);
+        var seatAreaTemplate = new Microsoft.Maui.Controls.DataTemplate(seatAreaLoader.LoadDataTemplate);
+        Resources.Add("SeatArea", seatAreaTemplate);
 
         CustomLabel CreateGridLabel(Grid grid, int column, string styleKey)
         {
@@ -228,7 +228,7 @@ public partial class SectionConditionAreaTemplate : ContentView
         seatAreaLayout.Triggers.Add(seatAreaTrigger);
 
         var seatList = new StackLayout();
-        BindableLayout.SetItemTemplate(seatList, seatArea);
+        BindableLayout.SetItemTemplate(seatList, seatAreaTemplate);
         seatList.SetBinding(BindableLayout.ItemsSourceProperty, new Binding("SeatList"));
         seatList.Spacing = 6d;
         var seatListTrigger = new DataTrigger(typeof(StackLayout));
