@@ -5,7 +5,6 @@ using ZALTETOR.SPApp.MOBILE.Common.Base;
 
 namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS302;
 
-[XamlCompilation(XamlCompilationOptions.Compile)]
 public partial class IDiInformationLinkPage : ContentPageBase
 {
     private ControlTemplate CreateSectionsTemplate()
