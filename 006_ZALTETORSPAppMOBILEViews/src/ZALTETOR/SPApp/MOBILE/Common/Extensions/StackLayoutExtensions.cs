@@ -73,8 +73,6 @@ namespace ZALTETOR.SPApp.MOBILE.Common.Extensions // Hoặc namespace khác phù
                 }
                 else
                 {
-                    // The margin is read before it is reset to zero below; reading it afterwards
-                    // would subtract nothing from the next sibling.
                     Thickness elementMargin = element.Margin;
 
                     // Điều chỉnh margin của phần tử sau nó (nếu nó tồn tại và là View)
@@ -91,13 +89,13 @@ namespace ZALTETOR.SPApp.MOBILE.Common.Extensions // Hoặc namespace khác phù
                             nextOriginalMargin.Bottom - elementMargin.Bottom
                         );
                     }
-                    // The hidden element keeps a zero margin, so showing it later adds zero to the
-                    // next sibling.
+                    // The hidden element keeps its margin, so showing it later adds that margin back
+                    // to the next sibling.
                     element.Margin = new Thickness(
-                             0,
-                             0,
-                             0,
-                             0);
+                             elementMargin.Left,
+                             elementMargin.Top,
+                             elementMargin.Right,
+                             elementMargin.Bottom);
                     element.IsVisible = false; // Ẩn phần tử sau khi xử lý margin
                 }
             }
