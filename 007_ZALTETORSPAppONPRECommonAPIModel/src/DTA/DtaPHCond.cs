@@ -217,7 +217,7 @@ namespace ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA
         /// <summary>
         /// 降車駅名
         /// </summary>
-        [DataMember(Name = "KEkiMei")]
+        [DataMember(Name = "kEkiMei")]
         [Required]
         public string KEkiMei { get; set; } = string.Empty;
 
