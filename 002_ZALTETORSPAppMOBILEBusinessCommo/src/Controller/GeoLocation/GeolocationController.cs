@@ -225,7 +225,7 @@ public class GeolocationController : IGeolocationController
       ConsoleLog.WriteLine("[GeolocationController] Not Registration!  Non ID");
       return;
     }
-    Checkinoutmanage? checkinoutmanage = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Contains(aId));
+    Checkinoutmanage? checkinoutmanage = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Equals(aId));
     if (checkinoutmanage == null)
     {
       ConsoleLog.WriteLine("[GeolocationController] Not Registration! ID[" + aId + "] is Failed. Non DB");
@@ -288,7 +288,7 @@ public class GeolocationController : IGeolocationController
       ConsoleLog.WriteLine("[GeolocationController] Not Registration!  Non ID");
       return;
     }
-    Checkinoutmanage? checkinoutmanage = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Contains(aId));
+    Checkinoutmanage? checkinoutmanage = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Equals(aId));
     Appekekiqrinfo? eqrInfo = localDataBase?.GetDataTable<Appekekiqrinfo>().Find(x => x.Ekcd.Equals(checkinoutmanage?.Ekcd));
     // Both the entry and the station's QR info must exist, because the station's coordinates and
     // radius go into the notification data.
@@ -363,7 +363,7 @@ public class GeolocationController : IGeolocationController
       ConsoleLog.WriteLine("[GeolocationController] Not Registration!  Non ID");
       return;
     }
-    Checkinoutmanage? checkinoutmanage = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Contains(aId));
+    Checkinoutmanage? checkinoutmanage = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Equals(aId));
     if (checkinoutmanage == null)
     {
       ConsoleLog.WriteLine("[GeolocationController] Not Registration! ID[" + aId + "] is Failed. Non DB");
@@ -451,7 +451,7 @@ public class GeolocationController : IGeolocationController
     ConsoleLog.WriteLine("[GeolocationController] UnRegisterReservation　ID:" + aId);
 
     //ローカルDBからnullなら削除せずにreturnする
-    Checkinoutmanage? st = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Contains(aId));
+    Checkinoutmanage? st = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Equals(aId));
     if (st == null)
     {
       ConsoleLog.WriteLine("[GeolocationController] UnRegisterReservation No DB in Identificationid:" + aId);
@@ -595,7 +595,7 @@ public class GeolocationController : IGeolocationController
       ConsoleLog.WriteLine("[GeolocationController] Not RemoveGeolocation! ID[" + aIdentificationid + "] Not Identification. ");
       return;
     }
-    Checkinoutmanage? info = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Contains(aIdentificationid));
+    Checkinoutmanage? info = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Equals(aIdentificationid));
     if (info is null)
     {
       //対象エントリーがない場合は既にGeolocation(位置情報を使用した自動チェックイン/アウト)が設定されており機能している。
