@@ -102,7 +102,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Controller.GeoLocation
             ConsoleLog.WriteLine($"CheckInWebCommunicationStart GeofenceRegion RequestIdKey{region.RequestIdKey}");
             //Checkinoutmanage DBData
             var checkinoutmanageDB = _localDataBase.GetDataTable<Checkinoutmanage>()
-            .Find(x => x.Identificationid.Contains(region.RequestIdKey));
+            .Find(x => x.Identificationid.Equals(region.RequestIdKey));
             // Everything below runs only when a stored record matches the region. Entering a
             // watched area with no matching record does nothing further.
             if (checkinoutmanageDB != null)
