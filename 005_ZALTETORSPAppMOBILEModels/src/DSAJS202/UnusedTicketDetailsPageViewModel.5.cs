@@ -459,7 +459,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                 Param10 = dtaNadtil.YaukeNo,
                 //先頭の乗車券
                 Param11 = (localDataStore.GetDataStore<DtaWkHtry>().Reservations?.Count() > 0
-                        ? localDataStore.GetDataStore<DtaWkHtry>().Reservations.FirstOrDefault(x => x.JiukeNo == dtaNadtil.JiukeNo).ReqUkeNo
+                        ? localDataStore.GetDataStore<DtaWkHtry>().Reservations.FirstOrDefault(x => x.JiukeNo == dtaNadtil.JiukeNo)?.ReqUkeNo
                         : dtaScrStt.TicketListReqUkeNo),
                 Param12 = dtaNadtil.YusoStatus,
                 Param13 = dtaNadtil.SokiyoyakuStatus,
