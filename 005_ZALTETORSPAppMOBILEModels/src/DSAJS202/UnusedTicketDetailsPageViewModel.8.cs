@@ -564,14 +564,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                 }
 
                 DtuCredit dtuCredit = localDataStore.GetDataStore<DtuCredit>();
-                // First throws when no payment has this KiboNo, unlike the FirstOrDefault lookups
-                // elsewhere.
-                NADtilPayment payment = aDtaNadtil.Payments.First(x => x.KiboNo == this._kiboNo);
-                CreditCard credit = dtuCredit.CreditCards?.FirstOrDefault(x => x.CardCnt == payment.CardToken);
+                // As in the other lookups, a missing payment for this KiboNo gives null, and the
+                // card fields are then left without a card.
+                NADtilPayment payment = aDtaNadtil.Payments.FirstOrDefault(x => x.KiboNo == this._kiboNo);
+                CreditCard credit = dtuCredit.CreditCards?.FirstOrDefault(x => x.CardCnt == payment?.CardToken);
 
                 aUnusedTicketDetailsSubscriptionEntity.CardBrandName = string.Empty;
 
-                if (!string.IsNullOrEmpty(payment.CardToken))
+                if (!string.IsNullOrEmpty(payment?.CardToken))
                 {
                     // Shows only the last four characters of the token. A non-empty token shorter
                     // than four characters makes Substring throw.
@@ -597,7 +597,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                     }
                 }
 
-                aUnusedTicketDetailsSubscriptionEntity.CardBrandName = payment.CardBrand;
+                aUnusedTicketDetailsSubscriptionEntity.CardBrandName = payment?.CardBrand;
 
                 return aUnusedTicketDetailsSubscriptionEntity;
             }
