@@ -1088,7 +1088,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS203
                     // && binds tighter than ||, so an advance reservation always qualifies, while
                     // the "sorry" status qualifies only with a non-empty JiukeNo. The date then
                     // comes from the outbound row with KiboNo 1.
-                    hatuDayKitei = dtaNadtil.Reservations.Where(res => res.KiboNo == 1 && res.OfukuKbn == "1").FirstOrDefault().DateTimeOfUse;
+                    hatuDayKitei = dtaNadtil.Reservations.Where(res => res.KiboNo == 1 && res.OfukuKbn == "1").FirstOrDefault()?.DateTimeOfUse;
 
                 }
                 //先行予約完了の場合
@@ -1096,12 +1096,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS203
                 {
                     // For a completed advance reservation, the outbound row whose KiboNo matches
                     // the header's KiboNo gives the date.
-                    hatuDayKitei = dtaNadtil.Reservations.Where(res => res.KiboNo == dtaNadtil.KiboNo && res.OfukuKbn == "1").FirstOrDefault().DateTimeOfUse;
+                    hatuDayKitei = dtaNadtil.Reservations.Where(res => res.KiboNo == dtaNadtil.KiboNo && res.OfukuKbn == "1").FirstOrDefault()?.DateTimeOfUse;
                 }
                 else
                 {
                     //基準番号0を指定
-                    hatuDayKitei = dtaNadtil.Reservations.Where(res => res.KiboNo == 0 && res.OfukuKbn == "1").FirstOrDefault().DateTimeOfUse;
+                    hatuDayKitei = dtaNadtil.Reservations.Where(res => res.KiboNo == 0 && res.OfukuKbn == "1").FirstOrDefault()?.DateTimeOfUse;
                 }
 
                 //年
