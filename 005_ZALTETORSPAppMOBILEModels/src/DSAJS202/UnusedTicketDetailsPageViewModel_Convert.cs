@@ -62,19 +62,19 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             if (DtaNadtil != null)
             {
                 // Kbn "1", and "5" with a JiukeNo, take wish 1. Kbn "3" takes the wish in
-                // DtaNadtil.KiboNo. Every other case takes wish 0. FirstOrDefault throws here if
-                // no outbound reservation matches.
+                // DtaNadtil.KiboNo. Every other case takes wish 0. If no outbound reservation
+                // matches, str_today is null and the date parts below are sent empty.
                 if (DtaNadtil.YoyakujtKbn == "1" || (DtaNadtil.YoyakujtKbn == "5" && !string.IsNullOrEmpty(DtaNadtil.JiukeNo)))
                 {
-                    str_today = DtaNadtil.Reservations.Where(res => res.KiboNo == 1 && res.OfukuKbn == "1").FirstOrDefault().DateTimeOfUse;
+                    str_today = DtaNadtil.Reservations.Where(res => res.KiboNo == 1 && res.OfukuKbn == "1").FirstOrDefault()?.DateTimeOfUse;
                 }
                 else if (DtaNadtil.YoyakujtKbn == "3")
                 {
-                    str_today = DtaNadtil.Reservations.Where(res => res.KiboNo == DtaNadtil.KiboNo && res.OfukuKbn == "1").FirstOrDefault().DateTimeOfUse;
+                    str_today = DtaNadtil.Reservations.Where(res => res.KiboNo == DtaNadtil.KiboNo && res.OfukuKbn == "1").FirstOrDefault()?.DateTimeOfUse;
                 }
                 else
                 {
-                    str_today = DtaNadtil.Reservations.Where(res => res.KiboNo == 0 && res.OfukuKbn == "1").FirstOrDefault().DateTimeOfUse;
+                    str_today = DtaNadtil.Reservations.Where(res => res.KiboNo == 0 && res.OfukuKbn == "1").FirstOrDefault()?.DateTimeOfUse;
                 }
             }
             // The date is split into year, month and day under key slots 3, 4 and 5. For example,
@@ -82,17 +82,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             listEncryptTargets.Add(new()
             {
                 Key = listKeyConvert[3],
-                Value = str_today.Substring(0, 4)
+                Value = str_today?.Substring(0, 4) ?? string.Empty
             });
             listEncryptTargets.Add(new()
             {
                 Key = listKeyConvert[4],
-                Value = str_today.Substring(4, 2)
+                Value = str_today?.Substring(4, 2) ?? string.Empty
             });
             listEncryptTargets.Add(new()
             {
                 Key = listKeyConvert[5],
-                Value = str_today.Substring(6, 2)
+                Value = str_today?.Substring(6, 2) ?? string.Empty
             });
             // The stored targets are replaced, not appended to, so values from an earlier call are
             // not carried over.
