@@ -230,8 +230,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 			{
 				//中間改札アタリで画面表示してまた戻ってきた場合のための対応
 				string attentionString = String.Empty;
-				// FirstOrDefault can return null if no reservation matches the trip direction, and
-				// targetRsv is then dereferenced without a check.
 				var targetRsv = dtaNadtil.Reservations.Where(v => v.OfukuKbn == deviceInfo.RoundTripType).FirstOrDefault();
 
 				//既に押下済みだったらアテンションメッセージを表示する
@@ -246,7 +244,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 				}
 
 				//降車駅の場合のメッセージを最後に追加する
-				if (targetRsv.ArrivalEkiCd == surroundEki.SurroundEkiInfos[(int)surroundEki.SurroundEkiSelectIndex].EkiCd)
+				if (targetRsv != null && targetRsv.ArrivalEkiCd == surroundEki.SurroundEkiInfos[(int)surroundEki.SurroundEkiSelectIndex].EkiCd)
 				{
 					// When both messages apply, the used-ticket message comes first, then a
 					// newline, then the arrival-station message.
