@@ -413,14 +413,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
             var reservation = nadtil.Reservations.FirstOrDefault(v => v.OfukuKbn == deviceInfo.RoundTripType);
             var minJininNo = nadtil.QrNinshoKanri.Min(v => v.JininNo);
             // Looks at the lowest passenger number's row with KoteiSbt 3 for this trip direction;
-            // FirstOrDefault with the null-forgiving operator throws if no such row exists, and
-            // Min throws on an empty QrNinshoKanri.
-            if (nadtil.QrNinshoKanri.Where(v => v.OfukuKbn == deviceInfo.RoundTripType).Where(v => v.KoteiSbt == 3).Where(v => v.JininNo == minJininNo).FirstOrDefault()!.NyuStatus == "00")
+            // a missing row or reservation goes to the completion screen, and Min throws on an
+            // empty QrNinshoKanri.
+            if (nadtil.QrNinshoKanri.Where(v => v.OfukuKbn == deviceInfo.RoundTripType).Where(v => v.KoteiSbt == 3).Where(v => v.JininNo == minJininNo).FirstOrDefault()?.NyuStatus == "00")
             {
                 // When the station just checked in at equals the reservation's arrival station, a
                 // second check-in/out runs straight away with the continuous callback instead of
                 // showing the completion screen.
-                if (reservation!.ArrivalEkiCd == chkSta.SurroundEkiInfos[(int)chkSta.SurroundEkiSelectIndex!].EkiCd)
+                if (reservation != null && reservation.ArrivalEkiCd == chkSta.SurroundEkiInfos[(int)chkSta.SurroundEkiSelectIndex!].EkiCd)
                 {
                     //横取り立ち処理
                     SetDtcIfdataOpeLog();
