@@ -603,7 +603,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
                 // When the ticket is already used, or the selected station is the trip's arrival
                 // station while check-in is pending, the rider is sent to the using-ticket
                 // reminder. No check-in/out call is made.
-                if (usedTicketFlgCheck || reservation.ArrivalEkiCd == dtaChkSta.SurroundEkiInfos[(int)dtaChkSta.SurroundEkiSelectIndex].EkiCd)
+                if (usedTicketFlgCheck || (reservation != null && reservation.ArrivalEkiCd == dtaChkSta.SurroundEkiInfos[(int)dtaChkSta.SurroundEkiSelectIndex].EkiCd))
                 {
                     SetDtaScrstt();
                     await navigationService.PopPageAsync(true, false);
