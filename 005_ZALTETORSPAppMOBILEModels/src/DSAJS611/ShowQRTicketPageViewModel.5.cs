@@ -75,9 +75,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
             pageEntity.ReservationInfoList.Clear();
             pageEntity.ReservationInfoList = new ObservableCollection<ReservationInfo>(newReservationInfoList);
             // The shown ticket is matched again by direction in the new list; if that direction is
-            // gone, DispReservationtInfo becomes null, and the next call here then throws on its
-            // OfukuKbn.
-            pageEntity.DispReservationtInfo = newReservationInfoList.FirstOrDefault(x => x.OfukuKbn == pageEntity.DispReservationtInfo.OfukuKbn);
+            // gone, DispReservationtInfo becomes null, and the next call here then finds no entry.
+            pageEntity.DispReservationtInfo = newReservationInfoList.FirstOrDefault(x => x.OfukuKbn == pageEntity.DispReservationtInfo?.OfukuKbn);
         }
 
         /// <summary>
@@ -122,7 +121,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 
             pageEntity.ReservationInfoList.Clear();
             pageEntity.ReservationInfoList = new ObservableCollection<ReservationInfo>(newReservationInfoList);
-            pageEntity.DispReservationtInfo = newReservationInfoList.FirstOrDefault(x => x.OfukuKbn == pageEntity.DispReservationtInfo.OfukuKbn);
+            pageEntity.DispReservationtInfo = newReservationInfoList.FirstOrDefault(x => x.OfukuKbn == pageEntity.DispReservationtInfo?.OfukuKbn);
         }
 
         /// <summary>
@@ -167,7 +166,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 
             pageEntity.ReservationInfoList.Clear();
             pageEntity.ReservationInfoList = new ObservableCollection<ReservationInfo>(newReservationInfoList);
-            pageEntity.DispReservationtInfo = newReservationInfoList.FirstOrDefault(x => x.OfukuKbn == pageEntity.DispReservationtInfo.OfukuKbn);
+            pageEntity.DispReservationtInfo = newReservationInfoList.FirstOrDefault(x => x.OfukuKbn == pageEntity.DispReservationtInfo?.OfukuKbn);
         }
 
         /// <summary>
@@ -235,7 +234,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 
             pageEntity.ReservationInfoList.Clear();
             pageEntity.ReservationInfoList = new ObservableCollection<ReservationInfo>(newReservationInfoList);
-            pageEntity.DispReservationtInfo = newReservationInfoList.FirstOrDefault(x => x.OfukuKbn == pageEntity.DispReservationtInfo.OfukuKbn);
+            pageEntity.DispReservationtInfo = newReservationInfoList.FirstOrDefault(x => x.OfukuKbn == pageEntity.DispReservationtInfo?.OfukuKbn);
         }
 
         /// <summary>
