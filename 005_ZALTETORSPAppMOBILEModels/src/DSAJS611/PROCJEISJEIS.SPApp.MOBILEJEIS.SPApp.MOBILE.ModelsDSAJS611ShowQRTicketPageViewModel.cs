@@ -324,6 +324,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 
         private void ReadyAutoCheckin(DtaNadtil dtaNadtil, uint unusedTicket)
         {
+            var isGeofenceCancelled = false;
             // 取得したPNR情報を元に、往路・復路で条件判定、GEOフェンスの作成判定
             foreach (var aReservation in dtaNadtil.Reservations)
             {
@@ -369,8 +370,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 
                     // 自動チェックイン開始処理
                     var ret = ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub.SubFunction.CheckStartImmediateMonitoring(navigationService, localDataBase, localDataStore, dtaNadtil.PnrRef, aReservation);
-                    // Result 0 registers a geofence now, after cancelling all existing ones, so
-                    // only the last qualifying reservation's fence stays active. Result 1 only
+                    // Result 0 registers a geofence now; existing ones are cancelled once, before
+                    // the first, so every qualifying reservation keeps its fence. Result 1 only
                     // schedules a check-in notification, using the first ticket's ValidTo as its
                     // end. Any other value does nothing.
                     if (ret == 0)
@@ -379,7 +380,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
                         SetCheckInOutManage(dtaNadtil.PnrRef, aReservation, dtaNadtilTickets, dateOfUse);
 
                         // 既存のGEOフェンスの全停止
-                        Functions.CancelAllGeofences(navigationService);
+                        if (!isGeofenceCancelled)
+                        {
+                            Functions.CancelAllGeofences(navigationService);
+                            isGeofenceCancelled = true;
+                        }
                         // GEOフェンス登録
                         Functions.SetGeofence(navigationService, dtaNadtil.PnrRef + aReservation.DepartEkiCd + "0");
                     }
