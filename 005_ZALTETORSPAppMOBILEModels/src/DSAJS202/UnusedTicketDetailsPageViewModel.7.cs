@@ -149,9 +149,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
 				{
 					aUnusedTicketDetail.PointErrorFlg = true;
 				}
-				else
+				else if (aPayment != null)
 				{
-					// If aPayment is null, this line throws a NullReferenceException.
 					aUnusedTicketDetail.MaxAcquisitionEstimatePoint = aPayment.GetPointTotal;
 					aUnusedTicketDetail.BasePoint = aPayment.GetPoint;
 					aUnusedTicketDetail.BonusPoint = aPayment.GetbPoint;
