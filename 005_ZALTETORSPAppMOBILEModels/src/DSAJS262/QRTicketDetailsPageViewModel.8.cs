@@ -426,7 +426,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
             var aDetailList = new ObservableCollection<DetailEntity>();
 
             // 払戻済みの場合は表示しない
-            if (aPayment.PriyoFlg != "2" && aPayment.PriyoFlg != "3")
+            if (aPayment?.PriyoFlg != "2" && aPayment?.PriyoFlg != "3")
             {
                 var priceAndGetPoint = this.GetRyoukinPoint(aOfukuKbn, aDtaNadtil, aSectionInfo, aKiboNo);
 
