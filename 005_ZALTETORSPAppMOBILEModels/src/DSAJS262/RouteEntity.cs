@@ -272,7 +272,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
         /// <summary>
         /// ポイントエラーの対象かどうかを表すフラグ
         /// </summary>
-        public bool PointErrorFlg => SectionList.Any(x => x.DetailList?.Any(y => y.IndividualDetailList.Any(z => z.PointErrorFlg)) == true);
+        public bool PointErrorFlg => SectionList.Any(x => x.DetailList?.Any(y => y.IndividualDetailList?.Any(z => z.PointErrorFlg) ?? false) == true);
 
         /// <summary>
         /// QR短長距離共通券番
