@@ -306,7 +306,7 @@ public class GpsSettingsPageViewModel : BusinessViewModel
     }
     private Checkinoutmanage getDbInfo(string aID)
     {
-        return localDataBase.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Contains(aID));
+        return localDataBase.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Equals(aID));
     }
     private void setDbInfo(Checkinoutmanage aCm)
     {
