@@ -263,7 +263,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             ShowDiscountProductView(entity, 1);
                             foreach (var fac in rosenInfo)
                             {
-                                if (fac.DiscountAreaFlag)
+                                if (fac.DiscountAreaFlag && fac.Discounts != null)
                                 {
                                     fac.Discounts.IsShowDisCountContent = false;
                                     fac.Discounts.ShowCalculateCommand = ShowCalculateCommand;
