@@ -180,7 +180,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     if (i != 0)//1行目でなかったら
                     {
                         info.PreviousDirectionsColor = GetDirectionsColor(InnerData.sections[i - 1].TrainKbn, InnerData.sections[i - 1].StrainSkbt);
-                        info.PreviousDateTimeOfArrival = InnerData.sections[i - 1].DateTimeOfArrival.Substring(8, 2) + ":" + InnerData.sections[i - 1].DateTimeOfArrival.Substring(10, 2);
+                        info.PreviousDateTimeOfArrival = !string.IsNullOrEmpty(InnerData.sections[i - 1].DateTimeOfArrival) ? InnerData.sections[i - 1].DateTimeOfArrival.Substring(8, 2) + ":" + InnerData.sections[i - 1].DateTimeOfArrival.Substring(10, 2) : string.Empty;
 
                     }
                     // Non-express legs never show facility products.
