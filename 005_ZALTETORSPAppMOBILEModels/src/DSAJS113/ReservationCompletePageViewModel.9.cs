@@ -180,10 +180,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
                                 {
                                     if (hcTrain.Train != null)
                                     {
-                                        // int.Parse throws when TrainNo is null or not numeric,
-                                        // which aborts the whole store update before SetDataStore
-                                        // runs.
-                                        ret.Train.TrainNo = int.Parse(hcTrain.Train?.TrainNo);
+                                        // A null or non-numeric TrainNo gives 0, as in the
+                                        // favourite store.
+                                        ret.Train.TrainNo = hcTrain.Train.TrainNo.ToInt();
                                     }
                                     //設備情報
                                     if (hcTrain.Facility != null)
