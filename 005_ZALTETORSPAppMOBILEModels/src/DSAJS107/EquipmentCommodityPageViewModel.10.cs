@@ -27,8 +27,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
       string shubetuThird = this.GetWakuCollection(entityK);
       // Works on a deep copy of the stored DtaItems, so filtering ExFacilities below leaves the
       // data store untouched. The ticket must start at leg J and end at leg K, including the
-      // station codes. First() semantics are not enforced: a null result fails on the next line.
+      // station codes. No such ticket runs the no-availability handling, as an empty result does.
       ItemsExTicket aDetaileTicketItem = ObjectExtends.DeepCopy<DtaItems>((object) this.localDataStore.GetDataStore<DtaItems>()).ExTickets.Where<ItemsExTicket>((Func<ItemsExTicket, bool>) (data => data.RosenB == entityJ.RosenNo && data.RosennE == entityK.RosenNo && data.JEkico == entityJ.JCode && data.KEkiCd == entityK.KCode)).FirstOrDefault<ItemsExTicket>();
+      if (aDetaileTicketItem == null)
+      {
+        this.JudgeMobileAppNoAvailable2();
+        return (ItemsExTicket) null;
+      }
       aDetaileTicketItem.ExFacilities = aDetaileTicketItem.ExFacilities.Where<ItemsExFacility>((Func<ItemsExFacility, bool>) (data => data.SeSyubetu1 == shubetuFirst && data.SeSyubetu2 == shubetuSecond && data.SeSyubetu3 == shubetuThird)).ToArray<ItemsExFacility>();
       // A separate copy is needed because aDetaileTicketItem.ExFacilities is reassigned below, and
       // the two subsets must both be taken from the same filtered list.
