@@ -45,10 +45,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             string? startShubetu1 = targetItem.ExFacilities.Select(item => item.SeSyubetu1).FirstOrDefault();
             //付随情報取得
             string incidentalFirst = GetIncidentalFirst(aEntity, rosenArea);
-            // This assumes a facility of that type and incidental value exists in the start
-            // section. If none does, startSe is null and the Join on its Wakus below throws. The
-            // same holds for middleSe and endSe.
-            ItemsFacility startSe = startSection.Facilities.Where(item => (item.SeShubetu == startShubetu1) &&
+            // If the start section or a facility of that type and incidental value is missing,
+            // the Join below gets no slots and no options are returned. The same holds for
+            // middleSe and endSe.
+            ItemsFacility startSe = startSection?.Facilities.Where(item => (item.SeShubetu == startShubetu1) &&
                item.Incidental == incidentalFirst).FirstOrDefault();
             
 
@@ -69,7 +69,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             // type and slot number both match. An extra facility with no matching slot in this
             // section drops out.
             var startWakus = targetItem.ExFacilities
-             .Join(startSe.Wakus,
+             .Join(startSe?.Wakus ?? [],
                  ex => new { ex.WkShu, ex.WakuNo },
                  vac => new { vac.WkShu, vac.WakuNo },
                  (ex, vac) => new { Section = startSection,StrainSkbt = startSection.StrainSkbt, exFacility = ex, vacantSeat = vac.VacantSeatStat })
@@ -82,12 +82,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             string? middleShubetu1 = targetItem.ExFacilities.Select(item => item.SeSyubetu2).FirstOrDefault();
             //付随情報取得
             string incidentalSecond = GetIncidentalSecond(aEntity, rosenArea);
-            // Both the middle and end lookups need their section to exist. If middleSection or
-            // endSection is null, .Facilities throws before the null check on the facility.
-            ItemsFacility middleSe = middleSection.Facilities.Where(item => (item.SeShubetu == middleShubetu1) &&
+            ItemsFacility middleSe = middleSection?.Facilities.Where(item => (item.SeShubetu == middleShubetu1) &&
                item.Incidental == incidentalSecond).FirstOrDefault();
             var middleWakus = targetItem.ExFacilities
-             .Join(middleSe.Wakus,
+             .Join(middleSe?.Wakus ?? [],
                  ex => new { ex.WkShu, ex.WakuNo },
                  vac => new { vac.WkShu, vac.WakuNo },
                  (ex, vac) => new { Section = middleSection, StrainSkbt = middleSection.StrainSkbt, exFacility = ex, vacantSeat = vac.VacantSeatStat })
@@ -100,10 +98,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             string? endShubetu1 = targetItem.ExFacilities.Select(item => item.SeSyubetu3).FirstOrDefault();
             //付随情報取得
             string incidentalThrid = GetIncidentalThrid(aEntity, rosenArea);
-            ItemsFacility endSe = endSection.Facilities.Where(item => (item.SeShubetu == endShubetu1) &&
+            ItemsFacility endSe = endSection?.Facilities.Where(item => (item.SeShubetu == endShubetu1) &&
                item.Incidental == incidentalThrid).FirstOrDefault();
             var endWakus = targetItem.ExFacilities
-             .Join(endSe.Wakus,
+             .Join(endSe?.Wakus ?? [],
                  ex => new { ex.WkShu, ex.WakuNo },
                  vac => new { vac.WkShu, vac.WakuNo },
                  (ex, vac) => new { Section = endSection, StrainSkbt = endSection.StrainSkbt, exFacility = ex, vacantSeat = vac.VacantSeatStat })
@@ -247,8 +245,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     {
                         //割引区分取得
                         var dispData2 = localDataBase.GetDataTable<Kiwaridisp>().Where(data => (data.Kiwarikbn == item) && (data.Kikakucd == "999")).FirstOrDefault();
-                        // dispData2 is read without a null check, so a category reaching this
-                        // point needs a "999" row in Kiwaridisp.
+                        // If Kiwaridisp has no "999" row for the category, the offer's own
+                        // values are used.
                         VacancySeatInformationList.Add(new VacantSeatDataType
                         {
                             Section = allDispData.Section,
@@ -260,14 +258,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                             StrainSkbt = allDispData.StrainSkbt,
                             Hyojijun = allDispData.StartExFacility.Hyoujijun,
                             OtokyuSyoKbn = allDispData.StartExFacility.OtokyuSyoKbn,
-                            KiwariKubun = dispData2.Kiwarikbn,
-                            KikakuCode = dispData2.Kikakucd,
+                            KiwariKubun = dispData2?.Kiwarikbn ?? allDispData.RyoKiwariKbn,
+                            KikakuCode = dispData2?.Kikakucd ?? allDispData.RyoKikakuCode,
                             VacantSeat = allDispData.VacantSeat,
                             UsePoint = (allDispData.StartExFacility.UsePAdult + allDispData.StartExFacility.UsePChild).ToString(),
                             GetPoint = allDispData.StartExFacility.GetPAdult + allDispData.StartExFacility.GetPChild,
-                            Waribikiritsugaku = dispData2.Waribikiritsugaku,
-                            WaribikiName = dispData2.Kiwaridispname,
-                            ShortName = dispData2.Kiwaridispshortname,
+                            Waribikiritsugaku = dispData2 != null ? dispData2.Waribikiritsugaku : allDispData.Waribikiritsugaku,
+                            WaribikiName = dispData2?.Kiwaridispname ?? allDispData.WaribikiName,
+                            ShortName = dispData2?.Kiwaridispshortname ?? allDispData.ShortName,
                             IsCheckedEnabled = true,
                         });
                     }                   
