@@ -54,8 +54,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                      facType != eFacilityType.Rzyoyaku)
                 {
                     // The display short name comes from the local Kiwaridisp row with Kikakucd
-                    // "999"; if that row is absent, FirstOrDefault returns null and the next
-                    // property read throws.
+                    // "999"; if that row is absent, the row's own short name is used.
                     Kiwaridisp kikaku999kiwariInfo = localDataBase.GetDataTable<Kiwaridisp>().Where(item => item.Kiwarikbn == kiwariKubun && item.Kikakucd == "999").FirstOrDefault();
                     // The loop key is RyoKiwariKbn but the filters here and in the condition above
                     // match on Kiwarikbn; both fields must hold the same value for a match to be
@@ -65,7 +64,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                             data.SeSyubetu1,
                             data.RosenNoB
                          );
-                    wakuInfo.ShortNameForPercent = kikaku999kiwariInfo.Kiwaridispshortname;
+                    wakuInfo.ShortNameForPercent = kikaku999kiwariInfo?.Kiwaridispshortname ?? data.Kiwaridispshortname;
                     wakuInfo.KiwakiKbn = data.Kiwarikbn;
 
                     wakuInfo.OtoKyuKbn = data.OtokyuSyoKbn != null ? (eRyowari)data.OtokyuSyoKbn.ToInt() : eRyowari.no;
