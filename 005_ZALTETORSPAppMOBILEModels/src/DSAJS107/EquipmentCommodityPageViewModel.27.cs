@@ -347,7 +347,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             OBdos.ObSokiItems = DtaSokiItems.DeepCopy<DtaSokiItems>();
             List<SectionArray> sectarr = new List<SectionArray>();
             var facList = GetFacilityInfoList(_entity.RouteInformationAreaInfo[0]);
-            foreach( var fac in facList.Where(item => item.Waku1.IsSelected == true)){
+            foreach( var fac in facList.Where(item => item.Waku1?.IsSelected == true)){
                 // For each selected slot, the first section with the same equipment type is taken;
                 // First throws if no section has that type.
                 var ex = DtaSokiItems.SectionArray.First(item => item.StrainInfo.SetsubiSbt == fac.Waku1.seShubetu);
@@ -366,8 +366,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             var facList = GetFacilityInfoList(EntScreenData.RouteInformationAreaInfo[0]);
             // At least one slot must be selected, or First throws. Only the first selected slot is
             // logged.
-            var selectedWaku = facList.First(item => item.Waku1.IsSelected).Waku1;
-            var seShubetu = facList.First(item => item.Waku1.IsSelected).Waku1.seShubetu;
+            var selectedWaku = facList.First(item => item.Waku1?.IsSelected == true).Waku1;
+            var seShubetu = facList.First(item => item.Waku1?.IsSelected == true).Waku1.seShubetu;
 
             //操作ログを作成する
             var opeLog = new OperationLog();
