@@ -156,24 +156,24 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                             {
                                 if (sectionIndex == 0)
                                 {
-                                    seShubetu = exticket.ExFacilities?.FirstOrDefault().SeSyubetu1;
+                                    seShubetu = exticket.ExFacilities?.FirstOrDefault()?.SeSyubetu1 ?? string.Empty;
                                 }
                                 else if (sectionIndex == 1)
                                 {
-                                    seShubetu = exticket.ExFacilities?.FirstOrDefault().SeSyubetu2;
+                                    seShubetu = exticket.ExFacilities?.FirstOrDefault()?.SeSyubetu2 ?? string.Empty;
                                 }
                                 else
                                 {
-                                    seShubetu = exticket.ExFacilities?.FirstOrDefault().SeSyubetu3;
+                                    seShubetu = exticket.ExFacilities?.FirstOrDefault()?.SeSyubetu3 ?? string.Empty;
                                 }
                             }
                             else if (exticket.RosenB == item.RosenNo)
                             {
-                                seShubetu = exticket.ExFacilities?.FirstOrDefault().SeSyubetu1;
+                                seShubetu = exticket.ExFacilities?.FirstOrDefault()?.SeSyubetu1 ?? string.Empty;
                             }
                             else if (exticket.RosennE == item.RosenNo)
                             {
-                                seShubetu = exticket.ExFacilities?.FirstOrDefault().SeSyubetu2;
+                                seShubetu = exticket.ExFacilities?.FirstOrDefault()?.SeSyubetu2 ?? string.Empty;
                             }
                         }
 
