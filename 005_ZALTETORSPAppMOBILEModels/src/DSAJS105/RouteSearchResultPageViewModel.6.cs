@@ -658,9 +658,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
         /// <returns>条件に一致した設備情報</returns>
         private List<PHRsltFacility> GetDiscountTransfer(RouteInformationDetailAreaViewEntity data)
         {
-            // Only the first reservation's sections are compared. A null Reservations list gives
-            // null here, but an empty list throws on index 0.
-            var nADtilSections = localDataStore.GetDataStore<DtaNadtil>().Reservations?[0]?.Sections?.ToList();
+            // Only the first reservation's sections are compared. A null or empty Reservations
+            // list gives null here.
+            var nADtilSections = localDataStore.GetDataStore<DtaNadtil>().Reservations?.FirstOrDefault()?.Sections?.ToList();
             var discountTransfers = new List<PHRsltFacility>();
 
             // Null when Sections is null or contains no section with StrainIsHcTrain "1"; the check
