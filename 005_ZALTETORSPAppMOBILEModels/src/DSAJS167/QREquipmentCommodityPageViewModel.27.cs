@@ -414,13 +414,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                 }
                                 // A missing RyoKiwariKbn is read as "0" before it is used to find
                                 // the matching discount row.
-                                if (dtaitem.dtaitem?.RyoKiwariKbn == null)
+                                if (dtaitem.dtaitem != null && dtaitem.dtaitem.RyoKiwariKbn == null)
                                 {
                                     dtaitem.dtaitem.RyoKiwariKbn = "0";
                                 }
                                 var vacateArea = _entity.RouteInformationAreaInfo.Where(_ => _.DiscountAreaFlag).FirstOrDefault();
                                 var vdc = vacateArea?.Discounts?.ViewDisCountBindingContext?.Where
-                                    (vdc => vdc.KiwariKubun == dtaitem.dtaitem.RyoKiwariKbn).FirstOrDefault();
+                                    (vdc => vdc.KiwariKubun == (dtaitem.dtaitem?.RyoKiwariKbn ?? "0")).FirstOrDefault();
                                 if (vdc != null)
                                 {
                                     vdc.CheckFlag = true;
