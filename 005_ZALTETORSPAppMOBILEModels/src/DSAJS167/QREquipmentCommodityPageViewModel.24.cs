@@ -183,10 +183,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             else
                             {
                                 // With a discount, both the code and the KiwariKubun must match. A
-                                // KiwariKubun nulled above only matches entries whose RyoKiwariKbn
-                                // is null.
+                                // KiwariKubun nulled above matches entries whose RyoKiwariKbn is
+                                // "0" for these two codes, read as null in the same way.
                                 retTicFac = tickFac.Where(tic =>
-                                    tic.RyoKikakuCd == discount?.KikakuCode && tic.RyoKiwariKbn == discount?.KiwariKubun).FirstOrDefault()!;
+                                    tic.RyoKikakuCd == discount?.KikakuCode
+                                    && ((tic.RyoKiwariKbn == "0" && (tic.RyoKikakuCd == "298" || tic.RyoKikakuCd == "282")) ? null : tic.RyoKiwariKbn) == discount?.KiwariKubun).FirstOrDefault()!;
                             }
 
                             // 詳細情報：面積
