@@ -154,6 +154,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     // before moving to the parent screen.
                     localDataStore.SetDataStore<DtaRSRute>(new DtaRSRute());
                     SetTransionParent();
+                    MoveTo104();
                     break;
                 //列車変更画面へ
                 case 105:
