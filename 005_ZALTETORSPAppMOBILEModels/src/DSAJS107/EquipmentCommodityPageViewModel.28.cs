@@ -156,24 +156,24 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                             {
                                 if (sectionIndex == 0)
                                 {
-                                    seShubetu = exticket.ExFacilities?.FirstOrDefault().SeSyubetu1;
+                                    seShubetu = exticket.ExFacilities?.FirstOrDefault()?.SeSyubetu1 ?? string.Empty;
                                 }
                                 else if (sectionIndex == 1)
                                 {
-                                    seShubetu = exticket.ExFacilities?.FirstOrDefault().SeSyubetu2;
+                                    seShubetu = exticket.ExFacilities?.FirstOrDefault()?.SeSyubetu2 ?? string.Empty;
                                 }
                                 else
                                 {
-                                    seShubetu = exticket.ExFacilities?.FirstOrDefault().SeSyubetu3;
+                                    seShubetu = exticket.ExFacilities?.FirstOrDefault()?.SeSyubetu3 ?? string.Empty;
                                 }
                             }
                             else if (exticket.RosenB == item.RosenNo)
                             {
-                                seShubetu = exticket.ExFacilities?.FirstOrDefault().SeSyubetu1;
+                                seShubetu = exticket.ExFacilities?.FirstOrDefault()?.SeSyubetu1 ?? string.Empty;
                             }
                             else if (exticket.RosennE == item.RosenNo)
                             {
-                                seShubetu = exticket.ExFacilities?.FirstOrDefault().SeSyubetu2;
+                                seShubetu = exticket.ExFacilities?.FirstOrDefault()?.SeSyubetu2 ?? string.Empty;
                             }
                         }
 
@@ -313,14 +313,14 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
 
                         // A missing fee discount class defaults to "0" so the comparison below has
                         // a value.
-                        if (dtaitem?.RyoKiwariKbn == null)
+                        if (dtaitem != null && dtaitem.RyoKiwariKbn == null)
                         {
                             dtaitem.RyoKiwariKbn = "0";
                         }
 
                         //発駅のみ特定の料金割引区分が設定されている場合の対応（２枚目主券で割引区分は1円ビジネス選択時）
                         var checkedDisCountViewModel = this._entity.RouteInformationAreaInfo.Where(rosenArea => rosenArea.ReservedFlag == false).FirstOrDefault()?.Discounts?.ViewDisCountBindingContext?
-                            .Where(disCountRouteArea => disCountRouteArea.OtokyuSyoKbn == dtaitem.RyoKiwariKbn &&
+                            .Where(disCountRouteArea => disCountRouteArea.OtokyuSyoKbn == (dtaitem?.RyoKiwariKbn ?? "0") &&
                             disCountRouteArea.WakuKbn == EnumProccessor.EnumToString(eTicketType.MainTicket2))
                             .FirstOrDefault();
                         if (checkedDisCountViewModel != null)

@@ -172,12 +172,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         else
                         {
                             ShowDiscountProductView(entity, 0);
-                            // rosenInfo[1].Discounts must already exist here.
+                            // rosenInfo[1].Discounts may be null here.
                             // ShowDiscountProductView can set it to null when no discount area can
-                            // be built, and the next line would then throw.
-                            rosenInfo[1].Discounts.IsShowCalculate = false;
-                            rosenInfo[1].Discounts.IsShowDisableCalculate = false;
-                            rosenInfo[1].Discounts.IsShowDisCountContent = true;
+                            // be built, so it is checked first.
+                            if (rosenInfo[1].Discounts != null)
+                            {
+                                rosenInfo[1].Discounts.IsShowCalculate = false;
+                                rosenInfo[1].Discounts.IsShowDisableCalculate = false;
+                                rosenInfo[1].Discounts.IsShowDisCountContent = true;
+                            }
                         }
                         return false;
                     }
@@ -260,7 +263,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             ShowDiscountProductView(entity, 1);
                             foreach (var fac in rosenInfo)
                             {
-                                if (fac.DiscountAreaFlag)
+                                if (fac.DiscountAreaFlag && fac.Discounts != null)
                                 {
                                     fac.Discounts.IsShowDisCountContent = false;
                                     fac.Discounts.ShowCalculateCommand = ShowCalculateCommand;

@@ -230,8 +230,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 			{
 				//中間改札アタリで画面表示してまた戻ってきた場合のための対応
 				string attentionString = String.Empty;
-				// FirstOrDefault can return null if no reservation matches the trip direction, and
-				// targetRsv is then dereferenced without a check.
 				var targetRsv = dtaNadtil.Reservations.Where(v => v.OfukuKbn == deviceInfo.RoundTripType).FirstOrDefault();
 
 				//既に押下済みだったらアテンションメッセージを表示する
@@ -246,7 +244,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 				}
 
 				//降車駅の場合のメッセージを最後に追加する
-				if (targetRsv.ArrivalEkiCd == surroundEki.SurroundEkiInfos[(int)surroundEki.SurroundEkiSelectIndex].EkiCd)
+				if (targetRsv != null && targetRsv.ArrivalEkiCd == surroundEki.SurroundEkiInfos[(int)surroundEki.SurroundEkiSelectIndex].EkiCd)
 				{
 					// When both messages apply, the used-ticket message comes first, then a
 					// newline, then the arrival-station message.
@@ -302,8 +300,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 
 			//乗車券きっぷ情報を取得する
 			var dtaQrTicketDeviceInfo = localDataStore.GetDataStore<DtaQrTicketDeviceInfo>();
-			// qrNinshoKanri and targetRsv below are dereferenced without null checks, unlike in
-			// ShowScreenItem, so a missing entry record or reservation throws here.
 			var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
 			var surroundEki = localDataStore.GetDataStore<DtaChkSta>();
 
@@ -326,7 +322,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 				.FirstOrDefault();
 
 			//入場記録が入場中かつ、対象QRチケットに対して降車駅から
-			if (qrNinshoKanri.NyuStatus == "00" && targetRsv.ArrivalEkiCd == surroundEki.SurroundEkiInfos[(int)surroundEki.SurroundEkiSelectIndex].EkiCd)
+			if (qrNinshoKanri != null && qrNinshoKanri.NyuStatus == "00" && targetRsv != null && targetRsv.ArrivalEkiCd == surroundEki.SurroundEkiInfos[(int)surroundEki.SurroundEkiSelectIndex].EkiCd)
 			{
 				//位置情報を取得下限
 				SetDtcIfdataOpeLog();

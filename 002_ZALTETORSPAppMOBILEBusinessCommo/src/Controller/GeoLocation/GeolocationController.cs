@@ -225,7 +225,7 @@ public class GeolocationController : IGeolocationController
       ConsoleLog.WriteLine("[GeolocationController] Not Registration!  Non ID");
       return;
     }
-    Checkinoutmanage? checkinoutmanage = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Contains(aId));
+    Checkinoutmanage? checkinoutmanage = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Equals(aId));
     if (checkinoutmanage == null)
     {
       ConsoleLog.WriteLine("[GeolocationController] Not Registration! ID[" + aId + "] is Failed. Non DB");
@@ -288,7 +288,7 @@ public class GeolocationController : IGeolocationController
       ConsoleLog.WriteLine("[GeolocationController] Not Registration!  Non ID");
       return;
     }
-    Checkinoutmanage? checkinoutmanage = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Contains(aId));
+    Checkinoutmanage? checkinoutmanage = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Equals(aId));
     Appekekiqrinfo? eqrInfo = localDataBase?.GetDataTable<Appekekiqrinfo>().Find(x => x.Ekcd.Equals(checkinoutmanage?.Ekcd));
     // Both the entry and the station's QR info must exist, because the station's coordinates and
     // radius go into the notification data.
@@ -363,7 +363,7 @@ public class GeolocationController : IGeolocationController
       ConsoleLog.WriteLine("[GeolocationController] Not Registration!  Non ID");
       return;
     }
-    Checkinoutmanage? checkinoutmanage = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Contains(aId));
+    Checkinoutmanage? checkinoutmanage = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Equals(aId));
     if (checkinoutmanage == null)
     {
       ConsoleLog.WriteLine("[GeolocationController] Not Registration! ID[" + aId + "] is Failed. Non DB");
@@ -451,7 +451,7 @@ public class GeolocationController : IGeolocationController
     ConsoleLog.WriteLine("[GeolocationController] UnRegisterReservation　ID:" + aId);
 
     //ローカルDBからnullなら削除せずにreturnする
-    Checkinoutmanage? st = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Contains(aId));
+    Checkinoutmanage? st = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Equals(aId));
     if (st == null)
     {
       ConsoleLog.WriteLine("[GeolocationController] UnRegisterReservation No DB in Identificationid:" + aId);
@@ -510,9 +510,8 @@ public class GeolocationController : IGeolocationController
       throw new ArgumentException("ID[" + aIdentificationid + "] is Null or Empty.");
     }
 
-    // The lookup uses Contains, so an ID that is a substring of another entry's ID can match that
-    // other entry. The same applies in the other lookups.
-    Checkinoutmanage? info = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Contains(aIdentificationid));
+    // The lookup compares the whole ID, so only the entry with exactly this ID matches.
+    Checkinoutmanage? info = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Equals(aIdentificationid));
     if (info is null)
     {
       //対象エントリーがない場合は既にGeolocation(位置情報を使用した自動チェックイン/アウト)が設定されており機能している。
@@ -596,7 +595,7 @@ public class GeolocationController : IGeolocationController
       ConsoleLog.WriteLine("[GeolocationController] Not RemoveGeolocation! ID[" + aIdentificationid + "] Not Identification. ");
       return;
     }
-    Checkinoutmanage? info = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Contains(aIdentificationid));
+    Checkinoutmanage? info = localDataBase?.GetDataTable<Checkinoutmanage>().Find(x => x.Identificationid.Equals(aIdentificationid));
     if (info is null)
     {
       //対象エントリーがない場合は既にGeolocation(位置情報を使用した自動チェックイン/アウト)が設定されており機能している。
@@ -799,7 +798,7 @@ public class GeolocationController : IGeolocationController
     CancelCurrentLocation();
     _cts = new CancellationTokenSource();
     DateTime startDt = DateTime.Now;
-    _location = await GetLocations(locationTimeOut);
+    _location = await GetLocations(locationTimeOut) ?? _location;
     DateTime endDt = DateTime.Now;
     TimeSpan ts = endDt - startDt;
 
