@@ -9,7 +9,7 @@ using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 
 namespace ZALTETOR.SPApp.Tests;
 
-// Screens DSAJS107, 108, 112, 113 (issue 10): the booking, the app started as the phone starts it (PhoneHost),
+// Screens DSAJS107, 108, 112, 113: the booking, the app started as the phone starts it (PhoneHost),
 // talking to the ApiServer on a loopback port; then the rules the booking rests on.
 [Collection("Application")]
 public class ScreensBookingTests : AppOnThePhone

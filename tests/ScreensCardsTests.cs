@@ -7,7 +7,7 @@ using NumOfPassengers = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.NumOfPassenger
 
 namespace ZALTETOR.SPApp.Tests;
 
-// Screens DSAJS402/403 and the IC card pop-up (issue 12), and the changes of 108/172/302 (issue 19), tried by finger
+// Screens DSAJS402/403 and the IC card pop-up, and the changes of 108/172/302, tried by finger
 // on the app as the phone starts it (PhoneHost), against the ApiServer on a loopback port.
 [Collection("Application")]
 public class ScreensCardsTests : AppOnThePhone

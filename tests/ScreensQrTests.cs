@@ -11,7 +11,7 @@ using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 
 namespace ZALTETOR.SPApp.Tests;
 
-// The QR-ticket screens (issue 11): DSAJS167 (product), 172 (final confirmation), 173 (completion) and 601
+// The QR-ticket screens: DSAJS167 (product), 172 (final confirmation), 173 (completion) and 601
 // (distribution), each through its view model in the app as MauiProgram and App start it on the phone
 // (PhoneHost), against the ApiServer started in-process on a loopback port.
 [Collection("Application")]

@@ -16,7 +16,7 @@ using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 
 namespace ZALTETOR.SPApp.Tests;
 
-// Screens DSAJS007, 102-106, 110, 111, 114 (issue 9; 109 is in ScreensTicketTests' change of a booking): each job in
+// Screens DSAJS007, 102-106, 110, 111, 114 (109 is in ScreensTicketTests' change of a booking): each job in
 // the app as the phone starts it, each screen reached from the app's start, or opened through App's NavigationService
 // as the screen before it opens it.
 [Collection("Application")]

@@ -5,7 +5,7 @@ using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA;
 
 namespace ZALTETOR.SPApp.Tests;
 
-// Texts and totals the screens show (issue 17): the app started as the phone starts it (PhoneHost), against the ApiServer.
+// Texts and totals the screens show: the app started as the phone starts it (PhoneHost), against the ApiServer.
 [Collection("Application")]
 public class ScreensTextTests : AppOnThePhone
 {

@@ -21,7 +21,7 @@ using ZALTETOR.SPApp.ONPRE.Common.API.Model.DTU;
 
 namespace ZALTETOR.SPApp.Tests;
 
-// Screens DSAJS202, 203, 102 (日時変更), 109, 262, 264, 265, 301, 302, 402, 403, 501, 502, 611 (issue 12): each job in the
+// Screens DSAJS202, 203, 102 (日時変更), 109, 262, 264, 265, 301, 302, 402, 403, 501, 502, 611: each job in the
 // app as the phone starts it, for a booking or a favourite the member made before (on the ApiServer).
 [Collection("Application")]
 public class ScreensTicketTests : AppOnThePhone

@@ -172,7 +172,7 @@ public abstract class AppOnThePhone : IDisposable
     }
 }
 
-// The start (issue 7): MauiProgram and App started as the phone starts them (PhoneHost), the splash screen
+// The start: MauiProgram and App started as the phone starts them (PhoneHost), the splash screen
 // running its start-up calls against the ApiServer on a loopback port.
 [Collection("Application")]
 public class StartTests : AppOnThePhone

@@ -12,7 +12,7 @@ using Reservation = ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.Reservation;
 
 namespace ZALTETOR.SPApp.Tests;
 
-// Part 004's five tabs and the menu (issue 8): the app started as the phone starts it, each tab's view model talking
+// Part 004's five tabs and the menu: the app started as the phone starts it, each tab's view model talking
 // to the ApiServer on a loopback port; then a rule the application list rests on.
 [Collection("Application")]
 public class TabsTests : AppOnThePhone
