@@ -124,6 +124,35 @@ public class ScreensCardsTests : AppOnThePhone
     }
 
     [Fact]
+    public void EachICCardOfAFavouriteRegisteredOn202ShowsItsOwnNicknameOn402()
+    {
+        // Another device of the member registers a family card and links the two cards to the second and third of three
+        // seats (AI-111, AI-409); the first seat has no card yet.
+        Assert.Equal(0, Call("AI-111", new DtaICList { SuicaCards = new[] { new ICListSuicaCard { Idi = "JE33A524040100123", Aisho = "家族用", JininKbn = "1" } } }).Status);
+        var card = Read<DtuUser>(Call("AI-114")).SuicaCards[0];
+        OpenBooking(3, 1, 102, false);
+        Shown(@"(?s)\[DSAJS202\].*FavoriteRegister");
+        var booking = Store<DtaNadtil>();
+        Assert.Equal(0, Call("AI-409", new DtaICAtch
+        {
+            HimozukeKbn = true,
+            Passengers = new[] { new ICAtchPassenger { JininKbn = "1", JininNo = 2, Idi = card.IDi }, new ICAtchPassenger { JininKbn = "1", JininNo = 3, Idi = "JE33A524040100123" } },
+        }, new DtaRLInfo { ReservationInfo = new ReservationInfo { PnrReference = booking.PnrRef, ReservedNumber = booking.YoyakuNo } }).Status);
+
+        // The booking opened again is registered as a favourite (202 keeps each seat's card in its own field); 402 shows
+        // each card under its own nickname.
+        Do("back");
+        Do("tap 予約番号");
+        Shown(@"(?s)\[DSAJS202\].*JE33A524040100123");
+        Do("tap FavoriteRegister");
+        Shown("お気に入り登録しました");
+        Do("back");
+        Do("tab 1");
+        Do("tap 詳細確認");
+        Shown(@"(?s)\[DSAJS402\].*\s" + card.Aisho + @"\s+" + card.IDi + @"\s+家族用\s+JE33A524040100123\s");
+    }
+
+    [Fact]
     public void ASeatChosenOn108ForASeatChangeIsBookedAnd202ShowsIt()
     {
         OpenBooking(1, 1, 102, false);
