@@ -1,8 +1,0 @@
-using ZALTETOR.SPApp.MOBILE.BusinessCommon.Model;
-
-namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
-{
-    public partial class SeatMapPageViewModel : BusinessViewModel
-    {
-    }
-}
