@@ -63,7 +63,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             DtaScrStt dtaScrsttData = localDataStore.GetDataStore<DtaScrStt>();
             // Early-booking seat change holds only for ReservationKbn "3" together with
             // JoshahenkoKbn "1"; any other pair, null included, takes the normal path.
-            if ((dtaScrsttData.ReservationKbn == "3") && (dtaScrsttData.JoshahenkoKbn == "1"))
+            if ((dtaScrsttData.ReservationKbn == "3") && (dtaScrsttData.JoshahenkoKbn == JOSHA_HENKO_KBN_1))
             {
                 return true;
             }
@@ -258,14 +258,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             // In operation modes 5 and 8 the route is chosen by JoshahenkoKbn, and an
             // early-booking reservation saves the fare-ticket seat info instead of the route.
             // Other modes are chosen by SeetChangeKbn.
-            if ((dtaScrsttData.OperationMode == "5") || (dtaScrsttData.OperationMode == "8"))
+            if ((dtaScrsttData.OperationMode == OPERATINO_MODE_RIDE_CHANGE) || (dtaScrsttData.OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY))
             {
-                if (dtaScrsttData.JoshahenkoKbn == "2")
+                if (dtaScrsttData.JoshahenkoKbn == JOSHA_HENKO_KBN_2)
                 {
                     //経路変更なしの場合
                     SetDtaRCSeat();
                 }
-                else if (dtaScrsttData.JoshahenkoKbn == "1")
+                else if (dtaScrsttData.JoshahenkoKbn == JOSHA_HENKO_KBN_1)
                 {
                     if (this.localDataStore.GetDataStore<DtaScrStt>().ReservationKbn == "3")
                     {
@@ -274,20 +274,20 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     else
                     {
                         //経路変更ありの場合
-                        bool flg = this.localDataStore.GetDataStore<DtaScrStt>().TicketType == "1" ? true : false;
+                        bool flg = this.localDataStore.GetDataStore<DtaScrStt>().TicketType == RSRUTE_QR_TICKET ? true : false;
                         UpdateDtaRSRute(flg);
                     }
                 }
             }
-            else if ((dtaScrsttData.SeetChangeKbn == "1"))
+            else if ((dtaScrsttData.SeetChangeKbn == SEAT_CHANGED))
             {
                 //変更経路指定なしの場合
                 SetDtaRCSeat();
             }
-            else if ((dtaScrsttData.SeetChangeKbn == "2"))
+            else if ((dtaScrsttData.SeetChangeKbn == NO_SEAT_CHANGED))
             {
                 //変更経路指定ありの場合
-                bool flg = this.localDataStore.GetDataStore<DtaScrStt>().TicketType == "1" ? true : false;
+                bool flg = this.localDataStore.GetDataStore<DtaScrStt>().TicketType == RSRUTE_QR_TICKET ? true : false;
                 UpdateDtaRSRute(flg);
             }
 
@@ -339,25 +339,25 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             }
 
             DtaScrStt dtaSTmpData = localDataStore.GetDataStore<DtaScrStt>();
-            if ((dtaSTmpData.OperationMode == "5") || (dtaSTmpData.OperationMode == "8"))
+            if ((dtaSTmpData.OperationMode == OPERATINO_MODE_RIDE_CHANGE) || (dtaSTmpData.OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY))
             {
-                if (dtaSTmpData.JoshahenkoKbn == "2")
+                if (dtaSTmpData.JoshahenkoKbn == JOSHA_HENKO_KBN_2)
                 {
                     //経路変更なしの場合
                     this.CleanRCSeat();
                 }
-                else if (dtaSTmpData.JoshahenkoKbn == "1")
+                else if (dtaSTmpData.JoshahenkoKbn == JOSHA_HENKO_KBN_1)
                 {
                     //経路変更ありの場合
                     this.CleanRSRute();
                 }
             }
-            else if ((dtaSTmpData.SeetChangeKbn == "1"))
+            else if ((dtaSTmpData.SeetChangeKbn == SEAT_CHANGED))
             {
                 //変更経路指定なしの場合
                 this.CleanRCSeat();
             }
-            else if ((dtaSTmpData.SeetChangeKbn == "2"))
+            else if ((dtaSTmpData.SeetChangeKbn == NO_SEAT_CHANGED))
             {
                 //変更経路指定ありの場合
                 this.CleanRSRute();
@@ -522,8 +522,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 
 
             //決定ボタンで呼ばれるロジック ここから
-            if ((dtaScrsttData.OperationMode != "5") && (dtaScrsttData.OperationMode != "8")
-                && (dtaScrsttData.SeetChangeKbn == "1"))
+            if ((dtaScrsttData.OperationMode != OPERATINO_MODE_RIDE_CHANGE) && (dtaScrsttData.OperationMode != OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY)
+                && (dtaScrsttData.SeetChangeKbn == SEAT_CHANGED))
             {
                 //変更経路指定なしの場合
                 if (opCode == "6701")
@@ -552,7 +552,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             else
             {
                 //経路変更ありの場合
-                bool flg = this.localDataStore.GetDataStore<DtaScrStt>().TicketType == "1" ? true : false;
+                bool flg = this.localDataStore.GetDataStore<DtaScrStt>().TicketType == RSRUTE_QR_TICKET ? true : false;
                 UpdateDtaRSRute(flg);
             }
 
@@ -560,8 +560,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             // SetDtaRcSeat is also called on top of the step above.
             if ((dtaScrsttData.TransitionParent == "DSAJS112") || (dtaScrsttData.TransitionParent == "DSAJS172"))
             {
-                if (dtaScrsttData.OperationMode != "5" && dtaScrsttData.OperationMode != "8"
-                    && (dtaScrsttData.SeetChangeKbn == "1"))
+                if (dtaScrsttData.OperationMode != OPERATINO_MODE_RIDE_CHANGE && dtaScrsttData.OperationMode != OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY
+                    && (dtaScrsttData.SeetChangeKbn == SEAT_CHANGED))
                 {
                     if (opCode != "6701")
                     {
@@ -846,15 +846,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         private ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaItems GetDtaItems()
         {
             ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaItems dtaItem = null;
-            if (this.localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "1" ||
-                this.localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "2")
+            if (this.localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ONE_WAY ||
+                this.localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_OUT_BOUND)
             {
                 if (localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaFOBItm>().Fobitm != null)
                 {
                     dtaItem = localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaFOBItm>().Fobitm.DeepCopy<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaItems>();
                 }
             }
-            else if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "3")
+            else if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_RETURN)
             {
                 if (localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaFRTItm>().Frtitm != null)
                 {
@@ -875,7 +875,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaScrStt dtaScrSTData = localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaScrStt>();
             ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaItems dtaItem = new ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaItems();
             List<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.ItemsSection> ItemsSections = new List<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.ItemsSection>();
-            if (dtaScrSTData.RoundTripKbn == "1" || dtaScrSTData.RoundTripKbn == "2")
+            if (dtaScrSTData.RoundTripKbn == ONE_WAY || dtaScrSTData.RoundTripKbn == ROUND_TRIP_OUT_BOUND)
             {
                 dtaItem = localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaFOBItm>().Fobitm;
                 if (dtaItem != null)
@@ -886,7 +886,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     dtaItem.Sections = ItemsSections.ToArray();
                 }
             }
-            else if (dtaScrSTData.RoundTripKbn == "3")
+            else if (dtaScrSTData.RoundTripKbn == ROUND_TRIP_RETURN)
             {
                 dtaItem = localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaFRTItm>().Frtitm;
                 if (dtaItem != null)
@@ -907,15 +907,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         {
             ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaTRList dtaTrList = null;
 
-            if (this.localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "1" ||
-                this.localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "2")
+            if (this.localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ONE_WAY ||
+                this.localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_OUT_BOUND)
             {
                 if (localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaFOBTlt>().Fobtlt != null)
                 {
                     dtaTrList = localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaFOBTlt>().Fobtlt.DeepCopy<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaTRList>();
                 }
             }
-            else if (this.localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "3")
+            else if (this.localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_RETURN)
             {
                 if (localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaFRTTlt>().Frttlt != null)
                 {
@@ -958,7 +958,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 foreach (ONPRE.Common.API.Model.DTA.ItemsSection sec in this.GetDtaItems().Sections.ToList())
                 {
                     if (sec.RosenNo == localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaScrStt>().RosenNo &&
-                        sec.Facilities != null && sec.Facilities.Length > 0 && sec.Facilities[0].SeShubetu != "9")
+                        sec.Facilities != null && sec.Facilities.Length > 0 && sec.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE)
                     {
                         ItemsSection = sec;
                         break;

@@ -454,7 +454,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             // value of KaitashiOfukuKbn; without additional tickets this returns null.
             if (localDataStore.GetDataStore<DtaScrStt>().AdditionalTicketsFlg == "1")
             {
-                if (localDataStore.GetDataStore<AppLocalData>().KaitashiOfukuKbn == "1")
+                if (localDataStore.GetDataStore<AppLocalData>().KaitashiOfukuKbn == KAITASHI_OFUKUKBN_1)
                 {
                     return "1";
                 }
@@ -473,15 +473,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             // other case returns null.
             if (dtaScrStt.ChangeAfterStartUseFlg == "1")
             {
-                if (dtaScrStt.RoundTripKbn == "1")
+                if (dtaScrStt.RoundTripKbn == ONE_WAY)
                 {
                     return "1";
                 }
-                if (dtaScrStt.RoundTripKbn == "2")
+                if (dtaScrStt.RoundTripKbn == ROUND_TRIP_OUT_BOUND)
                 {
                     return "2";
                 }
-                if (dtaScrStt.RoundTripKbn == "3")
+                if (dtaScrStt.RoundTripKbn == ROUND_TRIP_RETURN)
                 {
                     return "3";
                 }
@@ -494,7 +494,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
             string tmp = null;
             // The handover flag is read only for RoundTripKbn "1"; Obcond must be non-null then.
-            if (dtaScrStt.RoundTripKbn == "1")
+            if (dtaScrStt.RoundTripKbn == ONE_WAY)
             {
                 tmp = localDataStore.GetDataStore<DtaOBCond>().Obcond.HikitsugiHgkSiteiUmu;
             }
@@ -504,7 +504,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         private string GetYusoStatus()
         {
             var roundTrip = localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn;
-            if (roundTrip != "1")
+            if (roundTrip != ONE_WAY)
             {
                 return null;
             }
@@ -536,12 +536,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             // Values "1" and "2" read the outbound condition and result, "3" reads the return
             // ones; any other value keeps the empty new objects, so the station fields below end
             // up null.
-            if (roundTripKbn == "1" || roundTripKbn == "2")
+            if (roundTripKbn == ONE_WAY || roundTripKbn == ROUND_TRIP_OUT_BOUND)
             {
                 dtaPHCond = localDataStore.GetDataStore<DtaOBCond>().Obcond.DeepCopy<DtaPHCond>();
                 dtaPHRslt = localDataStore.GetDataStore<DtaOBRslt>().Obrslt.DeepCopy<DtaPHRslt>();
             }
-            else if (roundTripKbn == "3")
+            else if (roundTripKbn == ROUND_TRIP_RETURN)
             {
                 dtaPHCond = localDataStore.GetDataStore<DtaRTCond>().Rtcond.DeepCopy<DtaPHCond>();
                 dtaPHRslt = localDataStore.GetDataStore<DtaRTRslt>().Rtrslt.DeepCopy<DtaPHRslt>();
@@ -630,11 +630,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 
             // The path result is deep-copied so GetRSRuteHcTrain can read it without changing the
             // stored search result; for any other RoundTripKbn it stays null.
-            if (roundTripKbn == "1" || roundTripKbn == "2")
+            if (roundTripKbn == ONE_WAY || roundTripKbn == ROUND_TRIP_OUT_BOUND)
             {
                 dtaPHRslt = localDataStore.GetDataStore<DtaOBRslt>().Obrslt.DeepCopy<DtaPHRslt>();
             }
-            else if (roundTripKbn == "3")
+            else if (roundTripKbn == ROUND_TRIP_RETURN)
             {
                 dtaPHRslt = localDataStore.GetDataStore<DtaRTRslt>().Rtrslt.DeepCopy<DtaPHRslt>();
             }
@@ -646,7 +646,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             {
                 //RSRuteを更新するには登録済みの行程のセクション情報が必要
                 //往路の場合はDtaOBCond, DtaOBResultから探す
-                if (roundTripKbn == "1" || roundTripKbn == "2")
+                if (roundTripKbn == ONE_WAY || roundTripKbn == ROUND_TRIP_OUT_BOUND)
                 {
                     // Only the first route entry with OfukuKbn "1" is used; its sections are
                     // copied to a new list, so Add in the loop below does not change the stored
@@ -657,7 +657,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         rSRuteSections = rosenRouteInfo.Sections.ToList();
                     }
                 }
-                else if (roundTripKbn == "3")
+                else if (roundTripKbn == ROUND_TRIP_RETURN)
                 {
                     var rosenRouteInfo = rsRute.RouteInfos.Where(rou => rou.OfukuKbn == "2").FirstOrDefault();
                     if (rosenRouteInfo != null && rosenRouteInfo.Sections != null && rosenRouteInfo.Sections.Count() > 0)

@@ -108,7 +108,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 if (stMap.SeatMaps[0].Zohyoji == "1")
                 {
                     // An extra car (Zohyoji "1") gets the "増" prefix before its car number.
-                    dtaPageEnt.strTrainNumber = "増" + stMap.SeatMaps[0].GoshaNo.ToString() + LABEL_TEXT_GOUSYA;
+                    dtaPageEnt.strTrainNumber = LABEL_TEXT_ZOU + stMap.SeatMaps[0].GoshaNo.ToString() + LABEL_TEXT_GOUSYA;
                 }
                 else
                 {
@@ -302,7 +302,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             else
             {
                 // RoundTripKbn "3" keeps the outbound stores and resets only the return-trip ones.
-                if (dta301.RoundTripKbn != "3")
+                if (dta301.RoundTripKbn != ROUND_TRIP_RETURN)
                 {
                     localDataStore.SetDataStore(new DtaOBCond());
 

@@ -204,11 +204,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 
             // Operation modes "5" and "8" take the change route below. All other modes are routed
             // only by the seat change category.
-            if (this.localDataStore.GetDataStore<DtaScrStt>().OperationMode == "5"
-                    || this.localDataStore.GetDataStore<DtaScrStt>().OperationMode == "8")
+            if (this.localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE
+                    || this.localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY)
             {
                 // 乗車変更・再指定対象：〈操作モード＝「5：乗車変更」または「8：指定席変更（変更前経路）」かつ上下区分＝「2：下り」かつ乗車変更開始利用フラグ項目=1〉
-                if (this.localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == "2"
+                if (this.localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == JOSHA_HENKO_KBN_2
                     && this.localDataStore.GetDataStore<DtaScrStt>().ChangeAfterStartUseFlg == "1")
                 {
                     // 復路情報待機を通らずに遷移するよう上下区分を変更し、
@@ -224,7 +224,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     // With category "2" the choice between the purchase check and the booking
                     // check depends on whether the reservations hold a QR entry ticket. Otherwise
                     // it depends on the ticket type.
-                    if (this.localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == "2")
+                    if (this.localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == JOSHA_HENKO_KBN_2)
                     {
                         // QR⼊場券があるか
                         if (SubFunction.IsExistQRTicket(this.localDataStore.GetDataStore<DtaNadtil>().Reservations))
@@ -242,7 +242,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     else
                     {
                         // 券売機タイプ
-                        if (this.localDataStore.GetDataStore<DtaScrStt>().TicketType == "1")
+                        if (this.localDataStore.GetDataStore<DtaScrStt>().TicketType == RSRUTE_QR_TICKET)
                         {
                             // Ticket type "1" goes to the purchase check (DSAJS172).
                             this.MoveTo172();
@@ -268,13 +268,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             else
             {
                 // 座席変更区分＝「1：変更する」の場合
-                if (this.localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == "1")
+                if (this.localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == SEAT_CHANGED)
                 {
                     // 座席情報更新
                     SetScrSttBeforeTransitionTo112(CLICKED_BUTTON_NEXT_TRAIN_OR_DECIDE);
 
                     // 券売機タイプ
-                    if (this.localDataStore.GetDataStore<DtaScrStt>().TicketType == "1")
+                    if (this.localDataStore.GetDataStore<DtaScrStt>().TicketType == RSRUTE_QR_TICKET)
                     {
                         // 購入内容確認(DSAJS172)へ遷移する。
                         this.MoveTo172();
@@ -287,7 +287,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     }
                 }
                 // 座席変更区分＝「2：変更しない」の場合
-                else if (this.localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == "2")
+                else if (this.localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == NO_SEAT_CHANGED)
                 {
                     // 最終列車・唯一の列車からのタップかどうか
                     if (sectionInfoPosition == TRAIN_LAST || sectionInfoPosition == TRAIN_ONLY_ONE)
@@ -295,7 +295,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         //  座席情報更新
                         SetScrSttBeforeTransitionTo112(CLICKED_BUTTON_NEXT_TRAIN_OR_DECIDE);
                         // 券売機タイプ
-                        if (this.localDataStore.GetDataStore<DtaScrStt>().TicketType == "1")
+                        if (this.localDataStore.GetDataStore<DtaScrStt>().TicketType == RSRUTE_QR_TICKET)
                         {
                             // 購入内容確認(DSAJS172)へ遷移する。
                             this.MoveTo172();
@@ -345,7 +345,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 {
                     // Only the first facility of a section is checked. A section whose facilities
                     // are null is counted as a train but never as having the facility.
-                    if (itemsSection1.Facilities != null && itemsSection1.Facilities[0].SeShubetu == "9")
+                    if (itemsSection1.Facilities != null && itemsSection1.Facilities[0].SeShubetu == ITEMS_SESHUBETU_FREE)
                     {
                         withQRTicketCnt++;
                     }
@@ -356,7 +356,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             {
                 foreach (ItemsSection itemsSection2 in fobItm2.Sections.ToList())
                 {
-                    if (itemsSection2.Facilities != null && itemsSection2.Facilities[0].SeShubetu == "9")
+                    if (itemsSection2.Facilities != null && itemsSection2.Facilities[0].SeShubetu == ITEMS_SESHUBETU_FREE)
                     {
                         withQRTicketCnt++;
                     }
@@ -419,7 +419,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             }
 
             // 往復区分＝1で往路が乗車券のみ
-            if (dtaScrStt.RoundTripKbn == "1")
+            if (dtaScrStt.RoundTripKbn == ONE_WAY)
             {
                 // A null title record is treated as not ticket-only, so it never decides.
                 if (this.localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt?.TicketOnlyFlg ?? false)
@@ -429,11 +429,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             }
 
             // 往復区分＝2または3、操作モード＝1で往路・復路とも乗車券のみ
-            if (dtaScrStt.RoundTripKbn == "2" || dtaScrStt.RoundTripKbn == "3")
+            if (dtaScrStt.RoundTripKbn == ROUND_TRIP_OUT_BOUND || dtaScrStt.RoundTripKbn == ROUND_TRIP_RETURN)
             {
                 // For categories "2" and "3" this case needs operation mode "1", and both
                 // directions must be ticket-only.
-                if (dtaScrStt.OperationMode == "1")
+                if (dtaScrStt.OperationMode == OPERATION_MODE_NOMAL_APPLICATION)
                 {
                     if (localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt?.TicketOnlyFlg ?? false)
                     {
@@ -446,7 +446,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             }
 
             /* 乗変決定時 */
-            if (dtaScrStt.OperationMode == "5" && dtaScrStt.ChangeAfterStartUseFlg != "1")
+            if (dtaScrStt.OperationMode == OPERATINO_MODE_RIDE_CHANGE && dtaScrStt.ChangeAfterStartUseFlg != "1")
             {
                 // 往路、復路とも乗車券のみ
                 if (localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt?.TicketOnlyFlg ?? false)
@@ -459,7 +459,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             }
 
             // 往復区分＝2、乗車変更開始利用フラグ＝1で往路が乗車券のみ
-            if (dtaScrStt.RoundTripKbn == "2" && dtaScrStt.ChangeAfterStartUseFlg == "1")
+            if (dtaScrStt.RoundTripKbn == ROUND_TRIP_OUT_BOUND && dtaScrStt.ChangeAfterStartUseFlg == "1")
             {
                 if (localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt?.TicketOnlyFlg ?? false)
                 {
@@ -468,7 +468,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             }
 
             // 往復区分＝3、乗車変更開始利用フラグ＝1で復路が乗車券のみ
-            if (dtaScrStt.RoundTripKbn == "3" && dtaScrStt.ChangeAfterStartUseFlg == "1")
+            if (dtaScrStt.RoundTripKbn == ROUND_TRIP_RETURN && dtaScrStt.ChangeAfterStartUseFlg == "1")
             {
                 if (localDataStore.GetDataStore<DtaFRTTlt>().Frttlt?.TicketOnlyFlg ?? false)
                 {
@@ -477,7 +477,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             }
 
             /* 指定席変更決定時 */
-            if (dtaScrStt.OperationMode == "8" && dtaScrStt.ChangeAfterStartUseFlg != "1")
+            if (dtaScrStt.OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY && dtaScrStt.ChangeAfterStartUseFlg != "1")
             {
                 // 復路が乗車券のみ
                 if (localDataStore.GetDataStore<DtaFRTTlt>().Frttlt?.TicketOnlyFlg ?? false)

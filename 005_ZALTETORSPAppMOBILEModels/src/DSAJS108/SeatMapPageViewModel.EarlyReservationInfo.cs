@@ -34,7 +34,7 @@ public partial class SeatMapPageViewModel : ZALTETOR.SPApp.MOBILE.BusinessCommon
 			// Keeps only routes relevant to the trip type: RoundTripKbn "1" keeps only OfukuKbn
 			// "1" routes; "2" or "3" keeps OfukuKbn "1" and "2" routes. Every other combination,
 			// including any other RoundTripKbn, is skipped.
-			if ((!(localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "1") || !(rSRsltRouteInfo.OfukuKbn == "1")) && ((!(localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "2") && !(localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "3")) || (!(rSRsltRouteInfo.OfukuKbn == "1") && !(rSRsltRouteInfo.OfukuKbn == "2"))))
+			if ((!(localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ONE_WAY) || !(rSRsltRouteInfo.OfukuKbn == "1")) && ((!(localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_OUT_BOUND) && !(localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_RETURN)) || (!(rSRsltRouteInfo.OfukuKbn == "1") && !(rSRsltRouteInfo.OfukuKbn == "2"))))
 			{
 				continue;
 			}

@@ -18,13 +18,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             {
                 nADtilReservation = localDataStore.GetDataStore<DtaNadtil>().Reservations;
 
-                if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "1" || localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "2")
+                if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ONE_WAY || localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_OUT_BOUND)
                 {
                     // FirstOrDefault returns null when nothing matches, so this method can return
                     // null even though result starts as a new object.
                     result = nADtilReservation.Where(res => res.OfukuKbn == "1").FirstOrDefault();
                 }
-                else if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "3")
+                else if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_RETURN)
                 {
                     result = nADtilReservation.Where(res => res.OfukuKbn == "2").FirstOrDefault();
                 }

@@ -216,7 +216,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             dtaPageEnt.IsVisbleInvalidSeatMap = true;
             // Operation mode "5" or "8" selects guidance 5. Every other value, including null,
             // falls through to guidance 3.
-            if (dtaScreen.OperationMode == "5" || dtaScreen.OperationMode == "8")
+            if (dtaScreen.OperationMode == OPERATINO_MODE_RIDE_CHANGE || dtaScreen.OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY)
             {
                 dtaPageEnt.strInvalidSeatMap = Constant.str_Guidance_DSAJS108_5;
             }
@@ -408,12 +408,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                         // A seat is marked only when its strSeki equals "1".
                                         // Nothing here sets IsReleasedSeat back to false, so marks
                                         // from earlier calls remain.
-                                        case "A": if (ent.aSeki.strSeki == "1") { ent.aSeki.IsReleasedSeat = true; } break;
-                                        case "B": if (ent.bSeki.strSeki == "1") { ent.bSeki.IsReleasedSeat = true; } break;
-                                        case "C": if (ent.cSeki.strSeki == "1") { ent.cSeki.IsReleasedSeat = true; } break;
-                                        case "D": if (ent.dSeki.strSeki == "1") { ent.dSeki.IsReleasedSeat = true; } break;
-                                        case "E": if (ent.eSeki.strSeki == "1") { ent.eSeki.IsReleasedSeat = true; } break;
-                                        case "F": if (ent.fSeki.strSeki == "1") { ent.fSeki.IsReleasedSeat = true; } break;
+                                        case "A": if (ent.aSeki.strSeki == SEAT_STATUS_RESERVED) { ent.aSeki.IsReleasedSeat = true; } break;
+                                        case "B": if (ent.bSeki.strSeki == SEAT_STATUS_RESERVED) { ent.bSeki.IsReleasedSeat = true; } break;
+                                        case "C": if (ent.cSeki.strSeki == SEAT_STATUS_RESERVED) { ent.cSeki.IsReleasedSeat = true; } break;
+                                        case "D": if (ent.dSeki.strSeki == SEAT_STATUS_RESERVED) { ent.dSeki.IsReleasedSeat = true; } break;
+                                        case "E": if (ent.eSeki.strSeki == SEAT_STATUS_RESERVED) { ent.eSeki.IsReleasedSeat = true; } break;
+                                        case "F": if (ent.fSeki.strSeki == SEAT_STATUS_RESERVED) { ent.fSeki.IsReleasedSeat = true; } break;
                                         default: break;
                                     }
                                 }
@@ -442,7 +442,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             {
                 // RoundTripKbn "1" or "2" reads the route with OfukuKbn "1", and "3" reads the one
                 // with OfukuKbn "2". Any other value leaves rsrSection null, so no seat is marked.
-                if (dtaScreen.RoundTripKbn == "1" || dtaScreen.RoundTripKbn == "2")
+                if (dtaScreen.RoundTripKbn == ONE_WAY || dtaScreen.RoundTripKbn == ROUND_TRIP_OUT_BOUND)
                 {
                     //往路
 
@@ -455,7 +455,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         rsrSection = dtaRSRut.RouteInfos.Where(route => route.OfukuKbn == "1").FirstOrDefault().Sections.Where(sec => sec.RosenNo == dtaScreen.RosenNo).FirstOrDefault();
                     }
                 }
-                else if (dtaScreen.RoundTripKbn == "3")
+                else if (dtaScreen.RoundTripKbn == ROUND_TRIP_RETURN)
                 {
                     //復路
 

@@ -56,7 +56,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 // RoundTripKbn "1" and "2" read the route whose OfukuKbn is "1" or empty. "3"
                 // reads the OfukuKbn "2" route. Any other value leaves rCSeatHcTrain null, and
                 // everything downstream then treats the seat as not yet fixed.
-                if (dtaScreen.RoundTripKbn == "1" || dtaScreen.RoundTripKbn == "2")
+                if (dtaScreen.RoundTripKbn == ONE_WAY || dtaScreen.RoundTripKbn == ROUND_TRIP_OUT_BOUND)
                 {
                     var select = dtaRCSeat.RouteInfos.Where(rcs => rcs.OfukuKbn == "1" || string.IsNullOrEmpty(rcs.OfukuKbn)).FirstOrDefault();
                     if (select != null && select.Sections != null)
@@ -71,7 +71,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         }
                     }
                 }
-                else if (dtaScreen.RoundTripKbn == "3")
+                else if (dtaScreen.RoundTripKbn == ROUND_TRIP_RETURN)
                 {
                     var select = dtaRCSeat.RouteInfos.Where(rcs => rcs.OfukuKbn == "2").FirstOrDefault();
                     if (select != null && select.Sections != null)
@@ -92,7 +92,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 // This follows the same RoundTripKbn split as the block above, except that only
                 // OfukuKbn "1" counts here. An empty OfukuKbn does not match, so such a route
                 // gives no auto-assign section.
-                if (dtaScreen.RoundTripKbn == "1" || dtaScreen.RoundTripKbn == "2")
+                if (dtaScreen.RoundTripKbn == ONE_WAY || dtaScreen.RoundTripKbn == ROUND_TRIP_OUT_BOUND)
                 {
                     var rSRuteInfo = localDataStore.GetDataStore<DtaRSRute>().RouteInfos.Where(rou => rou.OfukuKbn == "1").FirstOrDefault();
                     if (rSRuteInfo != null && rSRuteInfo.Sections != null && rSRuteInfo.Sections.Count() > 0)
@@ -100,7 +100,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         dataMultiRoute = dtaRSRute.RouteInfos.Where(route => route.OfukuKbn == "1").FirstOrDefault().Sections.Where((sec) => sec.RosenNo == dtaScreen.RosenNo).FirstOrDefault();
                     }
                 }
-                else if (dtaScreen.RoundTripKbn == "3")
+                else if (dtaScreen.RoundTripKbn == ROUND_TRIP_RETURN)
                 {
                     var rSRuteInfo = localDataStore.GetDataStore<DtaRSRute>().RouteInfos.Where(rou => rou.OfukuKbn == "2").FirstOrDefault();
                     if (rSRuteInfo != null && rSRuteInfo.Sections != null && rSRuteInfo.Sections.Count() > 0)
@@ -166,7 +166,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                             {
                                 // An added car gets "増" before its number. For example, GoshaNo 5
                                 // with Zohyoji "1" gives "増5" followed by LABEL_TEXT_GOUSYA.
-                                dtaPageEnt.strTrainNumber = "増" + seatMap.GoshaNo.ToString() + LABEL_TEXT_GOUSYA;
+                                dtaPageEnt.strTrainNumber = LABEL_TEXT_ZOU + seatMap.GoshaNo.ToString() + LABEL_TEXT_GOUSYA;
                             }
                             else
                             {
@@ -216,19 +216,19 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                     if (IsReservedTrain())
                                     { // SC20 予約指定席車両
                                         cSeats.iBlockNo = reserveSeat.BlockNo;
-                                        cSeats.aSeki.strSeki = "1";
+                                        cSeats.aSeki.strSeki = SEAT_STATUS_RESERVED;
                                         // Seat labels are the block number followed by the column
                                         // letter, so block 12 gives "12A" through "12F".
                                         cSeats.aSeki.strSeatText = reserveSeat.BlockNo.ToString() + "A";
-                                        cSeats.bSeki.strSeki = "1";
+                                        cSeats.bSeki.strSeki = SEAT_STATUS_RESERVED;
                                         cSeats.bSeki.strSeatText = reserveSeat.BlockNo.ToString() + "B";
-                                        cSeats.cSeki.strSeki = "1";
+                                        cSeats.cSeki.strSeki = SEAT_STATUS_RESERVED;
                                         cSeats.cSeki.strSeatText = reserveSeat.BlockNo.ToString() + "C";
-                                        cSeats.dSeki.strSeki = "1";
+                                        cSeats.dSeki.strSeki = SEAT_STATUS_RESERVED;
                                         cSeats.dSeki.strSeatText = reserveSeat.BlockNo.ToString() + "D";
-                                        cSeats.eSeki.strSeki = "1";
+                                        cSeats.eSeki.strSeki = SEAT_STATUS_RESERVED;
                                         cSeats.eSeki.strSeatText = reserveSeat.BlockNo.ToString() + "E";
-                                        cSeats.fSeki.strSeki = "1";
+                                        cSeats.fSeki.strSeki = SEAT_STATUS_RESERVED;
                                         cSeats.fSeki.strSeatText = reserveSeat.BlockNo.ToString() + "F";
                                     }
                                     else
@@ -319,7 +319,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         {
                             if (seatMap.Zohyoji == "1")
                             {
-                                dtaPageEnt.strTrainNumber = "増" + seatMap.GoshaNo.ToString() + LABEL_TEXT_GOUSYA;
+                                dtaPageEnt.strTrainNumber = LABEL_TEXT_ZOU + seatMap.GoshaNo.ToString() + LABEL_TEXT_GOUSYA;
                             }
                             else
                             {

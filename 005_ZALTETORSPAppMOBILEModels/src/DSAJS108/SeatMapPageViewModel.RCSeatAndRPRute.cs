@@ -33,19 +33,19 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             string ofukuKbn = null; // ★空き席照会未通過で往復予約なしの場合null
             int rosenNo = 0;
 
-            if (localDataStore.GetDataStore<DtaScrStt>().OperationMode == "1"
-                || localDataStore.GetDataStore<DtaScrStt>().OperationMode == "3"
-                || localDataStore.GetDataStore<DtaScrStt>().OperationMode == "4")
+            if (localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATION_MODE_NOMAL_APPLICATION
+                || localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATION_MODE_FAVORITE
+                || localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATION_MODE_USE_POINT)
             {
-                if (localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == "1")
+                if (localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == SEAT_CHANGED)
                 {
                     DtaRSRslt rsRslt = this.localDataStore.GetDataStore<DtaRSRslt>();
                     if (rsRslt != null)
                     {
                         // RoundTripKbn "1" or "2" selects route OfukuKbn "1"; any other value,
                         // including null, selects "2".
-                        var strRoundTripKbn = localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "1" ||
-                            localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "2"
+                        var strRoundTripKbn = localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ONE_WAY ||
+                            localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_OUT_BOUND
                             ? "1" : "2";
 
                         // FirstOrDefault may return null here, and rouSections and hcTrain are

@@ -69,8 +69,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 
             // Operation modes "5" and "8" never use the previous-seat restore, even when
             // SeetChangeKbn is "1".
-            if ("5" != dtaScrStt.OperationMode && "8" != dtaScrStt.OperationMode
-                   && dtaScrStt.SeetChangeKbn == "1")
+            if (OPERATINO_MODE_RIDE_CHANGE != dtaScrStt.OperationMode && OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY != dtaScrStt.OperationMode
+                   && dtaScrStt.SeetChangeKbn == SEAT_CHANGED)
             {
                 //席を変更できるので前回選択した席をもとに
                 if (dtaNaDtil.OpCode == "6701")
@@ -108,15 +108,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             string? strRCSOfukuKbn = null;
             // RoundTripKbn maps to the stored OfukuKbn: "1" gives null, "2" gives "1", "3" gives
             // "2"; any other value leaves null and matches the "1" entries.
-            if (dtaScrStt.RoundTripKbn == "1")
+            if (dtaScrStt.RoundTripKbn == ONE_WAY)
             {
                 strRCSOfukuKbn = null;
             }
-            else if (dtaScrStt.RoundTripKbn == "2")
+            else if (dtaScrStt.RoundTripKbn == ROUND_TRIP_OUT_BOUND)
             {
                 strRCSOfukuKbn = "1";
             }
-            else if (dtaScrStt.RoundTripKbn == "3")
+            else if (dtaScrStt.RoundTripKbn == ROUND_TRIP_RETURN)
             {
                 strRCSOfukuKbn = "2";
             }

@@ -75,7 +75,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     // Zohyoji is set only when a seat map is loaded, the facility type is not "9"
                     // and at least one seat is chosen, so automatic seating never carries it.
                     if (localDataStore.GetDataStore<DtaSTMap>().SeatMaps != null &&
-                    localDataStore.GetDataStore<DtaSTMap>().SeatMaps.Length > 0 && dtaItems.Facilities[0].SeShubetu != "9" && selected != null && selected.Count > 0)
+                    localDataStore.GetDataStore<DtaSTMap>().SeatMaps.Length > 0 && dtaItems.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE && selected != null && selected.Count > 0)
                     {
                         rpRuteSection.HcTrain.Zohyoji = localDataStore.GetDataStore<DtaSTMap>().SeatMaps[0].Zohyoji;
                     }
@@ -85,7 +85,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         // Type "9" or the auto-select checkbox produces a SeatRequest with no seat
                         // positions. The block at 92 asks for the opposite condition, so each
                         // section gets either SeatRequest or SeatSelection, never both.
-                        if (dtaItems.Facilities[0].SeShubetu == "9" || EntScreenData.IsCheckedAutoSelect)
+                        if (dtaItems.Facilities[0].SeShubetu == ITEMS_SESHUBETU_FREE || EntScreenData.IsCheckedAutoSelect)
                         {
                             rpRuteSection.HcTrain.SeatRequest = new RPRuteSeatRequest();
                             rpRuteSection.HcTrain.SeatRequest.Facility = new RPRuteFacility();
@@ -100,7 +100,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         }
                     }
                     if (dtaItems.Facilities != null &&
-                    dtaItems.Facilities.Length > 0 && dtaItems.Facilities[0].SeShubetu != "9" && !EntScreenData.IsCheckedAutoSelect)
+                    dtaItems.Facilities.Length > 0 && dtaItems.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE && !EntScreenData.IsCheckedAutoSelect)
                     {
                         // If no seats end up in the list, this empty array is replaced by null at
                         // 128.
@@ -171,7 +171,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         rpRuteSection.HcTrain.RyoKikakuCd = GetDtaItems().ExTickets[0].ExFacilities[0].RyoKikakuCd;
                         // Only "1" and "2" pass through; any other value, null included, is sent
                         // as "0".
-                        if (GetDtaItems().ExTickets[0].ExFacilities[0].OtokyuSyoKbn == "1" || GetDtaItems().ExTickets[0].ExFacilities[0].OtokyuSyoKbn == "2")
+                        if (GetDtaItems().ExTickets[0].ExFacilities[0].OtokyuSyoKbn == OTOKYUSYOKBN_MIDDLE || GetDtaItems().ExTickets[0].ExFacilities[0].OtokyuSyoKbn == OTOKYUSYOKBN_ZIPANGU)
                         {
                             rpRuteSection.HcTrain.OtokyuSyoKbn = GetDtaItems().ExTickets[0].ExFacilities[0].OtokyuSyoKbn;
                         }
@@ -438,12 +438,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         {
             string jugdeIJS = JudgeSectionInfoPosition();
             //運行変更の場合
-            if (localDataStore.GetDataStore<DtaScrStt>().OperationMode == "5" ||
-                localDataStore.GetDataStore<DtaScrStt>().OperationMode == "8")
+            if (localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE ||
+                localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY)
             {
                 // A boarding change where use has already started goes to DSAJS264 before any
                 // section-position check.
-                if (localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == "2"
+                if (localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == JOSHA_HENKO_KBN_2
                     && localDataStore.GetDataStore<DtaScrStt>().ChangeAfterStartUseFlg == "1")
                 {
                     return gCommonConst.SCREEN_ID_DSAJS264;
@@ -451,7 +451,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 else if (jugdeIJS == TRAIN_LAST || jugdeIJS == TRAIN_ONLY_ONE)
                 {
                     //乗車変更
-                    if (localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == "2")
+                    if (localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == JOSHA_HENKO_KBN_2)
                     {
                         // For boarding changes, the ticket type is not checked; a QR ticket on the
                         // existing reservations decides between DSAJS172 and DSAJS112.
@@ -461,7 +461,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         }
                         return gCommonConst.SCREEN_ID_DSAJS112;
                     }
-                    else if (localDataStore.GetDataStore<DtaScrStt>().TicketType == "1")
+                    else if (localDataStore.GetDataStore<DtaScrStt>().TicketType == RSRUTE_QR_TICKET)
                     {
                         return gCommonConst.SCREEN_ID_DSAJS172;
                     }
@@ -477,9 +477,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             {
                 // A seat change skips the section-position check and always ends on DSAJS172 or
                 // DSAJS112, decided by ticket type "1".
-                if (localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == "1")
+                if (localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == SEAT_CHANGED)
                 {
-                    if (localDataStore.GetDataStore<DtaScrStt>().TicketType == "1")
+                    if (localDataStore.GetDataStore<DtaScrStt>().TicketType == RSRUTE_QR_TICKET)
                     {
                         return gCommonConst.SCREEN_ID_DSAJS172;
                     }
@@ -488,7 +488,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 
                 if (jugdeIJS == TRAIN_LAST || jugdeIJS == TRAIN_ONLY_ONE)
                 {
-                    if (localDataStore.GetDataStore<DtaScrStt>().TicketType == "1")
+                    if (localDataStore.GetDataStore<DtaScrStt>().TicketType == RSRUTE_QR_TICKET)
                     {
                         return gCommonConst.SCREEN_ID_DSAJS172;
                     }

@@ -44,7 +44,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 
                 // Facility type "9" goes down the seat-request branch below. Seat-map fields,
                 // ZoHyoji and SekiNyu are taken only for other types.
-                if (dtaItemsSec.Facilities[0].SeShubetu != "9")
+                if (dtaItemsSec.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE)
                 {
                     if(localDataStore.GetDataStore<DtaSTMap>() != null && localDataStore.GetDataStore<DtaSTMap>().SeatMaps != null 
                         && localDataStore.GetDataStore<DtaSTMap>().SeatMaps.Length > 0)
@@ -52,8 +52,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         // ZoHyoji comes from the seat map only when seats were picked, or in
                         // operation mode "5"/"8" with JoshahenkoKbn "1" on a reserved train.
                         if((selected != null && selected.Count > 0) 
-                            || ((localDataStore.GetDataStore<DtaScrStt>().OperationMode == "5" || localDataStore.GetDataStore<DtaScrStt>().OperationMode == "8") 
-                                && (localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == "1" && IsReservedTrain())))
+                            || ((localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE || localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY) 
+                                && (localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == JOSHA_HENKO_KBN_1 && IsReservedTrain())))
                         {
                             rsRuteHcTrain.ZoHyoji = localDataStore.GetDataStore<DtaSTMap>().SeatMaps[0].Zohyoji;
                         }
@@ -73,8 +73,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         rsRuteHcTrain.ZoHyoji = nADtilSection.ZoHyoji;
                     }
                     
-                    if((localDataStore.GetDataStore<DtaScrStt>().OperationMode == "5" || localDataStore.GetDataStore<DtaScrStt>().OperationMode == "8") 
-                        && (localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == "1" && IsReservedTrain()))
+                    if((localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE || localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY) 
+                        && (localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == JOSHA_HENKO_KBN_1 && IsReservedTrain()))
                     {
                         if(dtaPHRslt != null && dtaPHRslt.Paths != null 
                             && dtaPHRslt.Paths.Count() > 0 && dtaPHRslt.Paths[0] != null 
@@ -99,7 +99,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 // type "9" or when auto select is checked; the selection is built only when
                 // neither holds.
                 if((dtaItemsSec != null && dtaItemsSec.Facilities != null && dtaItemsSec.Facilities.Length > 0 
-                    && dtaItemsSec.Facilities[0].SeShubetu == "9") || EntScreenData.IsCheckedAutoSelect)
+                    && dtaItemsSec.Facilities[0].SeShubetu == ITEMS_SESHUBETU_FREE) || EntScreenData.IsCheckedAutoSelect)
                 {
                     rsRuteHcTrain.SeatRequest = new SeatRequest();
                     rsRuteHcTrain.SeatRequest.Facility = new RSRuteFacility();
@@ -117,7 +117,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 }
 
                 if((dtaItemsSec != null && dtaItemsSec.Facilities != null && dtaItemsSec.Facilities.Length > 0 &&
-                    dtaItemsSec.Facilities[0].SeShubetu != "9") && !EntScreenData.IsCheckedAutoSelect)
+                    dtaItemsSec.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE) && !EntScreenData.IsCheckedAutoSelect)
                 {
                     // When IsCondition9 holds, the previous section's selection is reused as is
                     // and the current picks are not read.
@@ -260,8 +260,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 
                 // RoundTripKbn "1" or "2" selects the reservation with OfukuKbn "1"; any other
                 // value selects OfukuKbn "2".
-                if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "1" || 
-                    localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "2")
+                if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ONE_WAY || 
+                    localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_OUT_BOUND)
                 {
                     nADtilReservation = localDataStore.GetDataStore<DtaNadtil>().Reservations.Where(i => i.OfukuKbn == "1").FirstOrDefault();
                 }
@@ -291,7 +291,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 // The current item's facility is checked first, then the reserved section's
                 // facility. Either being type "9" gives "1".
                 if (item != null && item.Facilities != null && item.Facilities.Count() > 0 && item.Facilities[0] != null &&
-                    item.Facilities[0].SeShubetu == "9")
+                    item.Facilities[0].SeShubetu == ITEMS_SESHUBETU_FREE)
                 {
                     return "1";
                 }

@@ -144,7 +144,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             string otokyuSyoKbn = "0";
             if (exTicket != null && exTicket.ExFacilities != null && exTicket.ExFacilities.Count() > 0 && exTicket.ExFacilities[0] != null && exTicket.ExFacilities[0] != null)
             {
-                if (exTicket.ExFacilities[0].OtokyuSyoKbn == "1" || exTicket.ExFacilities[0].OtokyuSyoKbn == "2")
+                if (exTicket.ExFacilities[0].OtokyuSyoKbn == OTOKYUSYOKBN_MIDDLE || exTicket.ExFacilities[0].OtokyuSyoKbn == OTOKYUSYOKBN_ZIPANGU)
                 {
                     otokyuSyoKbn = exTicket.ExFacilities[0].OtokyuSyoKbn;
                 }
@@ -167,7 +167,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             string otokyuSyoKbn = "0";
             if (discountFareTicket != null)
             {
-                if (discountFareTicket.OtokyuSyoKbn == "1" || discountFareTicket.OtokyuSyoKbn == "2")
+                if (discountFareTicket.OtokyuSyoKbn == OTOKYUSYOKBN_MIDDLE || discountFareTicket.OtokyuSyoKbn == OTOKYUSYOKBN_ZIPANGU)
                 {
                     otokyuSyoKbn = discountFareTicket.OtokyuSyoKbn;
                 }
@@ -229,7 +229,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 // Outbound ("1") and round-trip start ("2") map to OfukuKbn "1", and return ("3")
                 // maps to "2". With any other RoundTripKbn, ofuku stays empty and isAdd stays
                 // true, so a new route is always appended.
-                if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "1" || localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "2")
+                if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ONE_WAY || localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_OUT_BOUND)
                 {
                     ofuku = "1";
                     if (dtaRSRute.RouteInfos.Where(route => route.OfukuKbn == "1").Count() != 0)
@@ -237,7 +237,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         isAdd = false;
                     }
                 }
-                else if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "3")
+                else if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_RETURN)
                 {
                     ofuku = "2";
                    if( dtaRSRute.RouteInfos.Where(route => route.OfukuKbn == "2").Count() != 0)
@@ -286,9 +286,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         private bool IsCondition9()
         {
             DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
-            if (dtaScrStt.OperationMode == "5" || dtaScrStt.OperationMode == "8")
+            if (dtaScrStt.OperationMode == OPERATINO_MODE_RIDE_CHANGE || dtaScrStt.OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY)
             {
-                if (dtaScrStt.JoshahenkoKbn == "1")
+                if (dtaScrStt.JoshahenkoKbn == JOSHA_HENKO_KBN_1)
                 {
                     if (IsReservedTrain())
                     {
@@ -309,7 +309,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
             // RoundTripKbn "3" means the return leg (OfukuKbn "2"); every other value, including
             // null, is treated as the outbound leg "1".
-            string ofukuKbn = dtaScrStt.RoundTripKbn == "3" ? "2" : "1";
+            string ofukuKbn = dtaScrStt.RoundTripKbn == ROUND_TRIP_RETURN ? "2" : "1";
 
             NADtilSection reservedTrain = GetNADtilSectionReservedTrain();
             if (reservedTrain != null && reservedTrain.Seats != null && reservedTrain.Seats.Length != 0)
@@ -399,7 +399,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 
             // Uses the same direction mapping as UpdateRSRute, so the seats cleared here are the
             // ones it set.
-            string ofukuKbn = dtaScrStt.RoundTripKbn == "3" ? "2" : "1"; 
+            string ofukuKbn = dtaScrStt.RoundTripKbn == ROUND_TRIP_RETURN ? "2" : "1"; 
 
             // Each step of the lookup is checked for null. Only the first matching route and its
             // first section on the current line are cleared.

@@ -26,7 +26,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             if(dtaSTMap != null && dtaSTMap.SeatMaps.Length > 0)
             {
                 // Get Hc
-                if(dtaScreen.RoundTripKbn is "1" or "2")
+                if(dtaScreen.RoundTripKbn is ONE_WAY or ROUND_TRIP_OUT_BOUND)
                 {
                     // Round-trip values "1" and "2" both read the route whose OfukuKbn is "1". If
                     // several routes carry that value, only the first is used.
@@ -38,7 +38,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         hc = route.HcTrain.Where(hc => hc.RosenNoE == dtaScreen.RosenNo && hc.RosenNoS == dtaScreen.RosenNo).FirstOrDefault();
                     }
                 }
-                else if(dtaSTMap != null && dtaSTMap.SeatMaps.Length > 0 && dtaScreen.RoundTripKbn is "3")
+                else if(dtaSTMap != null && dtaSTMap.SeatMaps.Length > 0 && dtaScreen.RoundTripKbn is ROUND_TRIP_RETURN)
                 {
                     // Round-trip value "3" reads the route whose OfukuKbn is "2". Any other value
                     // leaves hc null, and no seat is marked.
@@ -68,27 +68,27 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                     // A letter is marked released only when the response has a
                                     // non-empty value for it and the map shows "1" for that seat.
                                     // A seat with any other map value stays as it is.
-                                    if (!string.IsNullOrEmpty(rsrSeat.ZasekiA) && seatmapEntCSeat.aSeki.strSeki == "1")
+                                    if (!string.IsNullOrEmpty(rsrSeat.ZasekiA) && seatmapEntCSeat.aSeki.strSeki == SEAT_STATUS_RESERVED)
                                     {
                                         seatmapEntCSeat.aSeki.IsReleasedSeat = true;
                                     }
-                                    if (!string.IsNullOrEmpty(rsrSeat.ZasekiB) && seatmapEntCSeat.bSeki.strSeki == "1")
+                                    if (!string.IsNullOrEmpty(rsrSeat.ZasekiB) && seatmapEntCSeat.bSeki.strSeki == SEAT_STATUS_RESERVED)
                                     {
                                         seatmapEntCSeat.bSeki.IsReleasedSeat = true;
                                     }
-                                    if (!string.IsNullOrEmpty(rsrSeat.ZasekiC) && seatmapEntCSeat.cSeki.strSeki == "1")
+                                    if (!string.IsNullOrEmpty(rsrSeat.ZasekiC) && seatmapEntCSeat.cSeki.strSeki == SEAT_STATUS_RESERVED)
                                     {
                                         seatmapEntCSeat.cSeki.IsReleasedSeat = true;
                                     }
-                                    if (!string.IsNullOrEmpty(rsrSeat.ZasekiD) && seatmapEntCSeat.dSeki.strSeki == "1")
+                                    if (!string.IsNullOrEmpty(rsrSeat.ZasekiD) && seatmapEntCSeat.dSeki.strSeki == SEAT_STATUS_RESERVED)
                                     {
                                         seatmapEntCSeat.dSeki.IsReleasedSeat = true;
                                     }
-                                    if (!string.IsNullOrEmpty(rsrSeat.ZasekiE) && seatmapEntCSeat.eSeki.strSeki == "1")
+                                    if (!string.IsNullOrEmpty(rsrSeat.ZasekiE) && seatmapEntCSeat.eSeki.strSeki == SEAT_STATUS_RESERVED)
                                     {
                                         seatmapEntCSeat.eSeki.IsReleasedSeat = true;
                                     }
-                                    if (!string.IsNullOrEmpty(rsrSeat.ZasekiF) && seatmapEntCSeat.fSeki.strSeki == "1")
+                                    if (!string.IsNullOrEmpty(rsrSeat.ZasekiF) && seatmapEntCSeat.fSeki.strSeki == SEAT_STATUS_RESERVED)
                                     {
                                         seatmapEntCSeat.fSeki.IsReleasedSeat = true;
                                     }
@@ -138,27 +138,27 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                             // already checked above.
                             if (seatmapEntCSeat.iBlockNo == rsrSeat.BlockNo)
                             {
-                                if (!string.IsNullOrEmpty(rsrSeat.ZasekiA) && seatmapEntCSeat.aSeki.strSeki == "1")
+                                if (!string.IsNullOrEmpty(rsrSeat.ZasekiA) && seatmapEntCSeat.aSeki.strSeki == SEAT_STATUS_RESERVED)
                                 {
                                     seatmapEntCSeat.aSeki.IsReleasedSeat = true;
                                 }
-                                if (!string.IsNullOrEmpty(rsrSeat.ZasekiB) && seatmapEntCSeat.bSeki.strSeki == "1")
+                                if (!string.IsNullOrEmpty(rsrSeat.ZasekiB) && seatmapEntCSeat.bSeki.strSeki == SEAT_STATUS_RESERVED)
                                 {
                                     seatmapEntCSeat.bSeki.IsReleasedSeat = true;
                                 }
-                                if (!string.IsNullOrEmpty(rsrSeat.ZasekiC) && seatmapEntCSeat.cSeki.strSeki == "1")
+                                if (!string.IsNullOrEmpty(rsrSeat.ZasekiC) && seatmapEntCSeat.cSeki.strSeki == SEAT_STATUS_RESERVED)
                                 {
                                     seatmapEntCSeat.cSeki.IsReleasedSeat = true;
                                 }
-                                if (!string.IsNullOrEmpty(rsrSeat.ZasekiD) && seatmapEntCSeat.dSeki.strSeki == "1")
+                                if (!string.IsNullOrEmpty(rsrSeat.ZasekiD) && seatmapEntCSeat.dSeki.strSeki == SEAT_STATUS_RESERVED)
                                 {
                                     seatmapEntCSeat.dSeki.IsReleasedSeat = true;
                                 }
-                                if (!string.IsNullOrEmpty(rsrSeat.ZasekiE) && seatmapEntCSeat.eSeki.strSeki == "1")
+                                if (!string.IsNullOrEmpty(rsrSeat.ZasekiE) && seatmapEntCSeat.eSeki.strSeki == SEAT_STATUS_RESERVED)
                                 {
                                     seatmapEntCSeat.eSeki.IsReleasedSeat = true;
                                 }
-                                if (!string.IsNullOrEmpty(rsrSeat.ZasekiF) && seatmapEntCSeat.fSeki.strSeki == "1")
+                                if (!string.IsNullOrEmpty(rsrSeat.ZasekiF) && seatmapEntCSeat.fSeki.strSeki == SEAT_STATUS_RESERVED)
                                 {
                                     seatmapEntCSeat.fSeki.IsReleasedSeat = true;
                                 }
@@ -211,7 +211,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 {
                                     // A seat is restored only when the map shows "2" for it, so a
                                     // chosen seat with any other map value is not counted.
-                                    if (rcsSeat.ASeki.Value && entSeat.aSeki.strSeki == "2")
+                                    if (rcsSeat.ASeki.Value && entSeat.aSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.aSeki.IsSelected = true;
@@ -232,7 +232,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 }
                                 if (rcsSeat.BSeki.HasValue)
                                 {
-                                    if (rcsSeat.BSeki.Value && entSeat.bSeki.strSeki == "2")
+                                    if (rcsSeat.BSeki.Value && entSeat.bSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.bSeki.IsSelected = true;
@@ -248,7 +248,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 }
                                 if (rcsSeat.CSeki.HasValue)
                                 {
-                                    if (rcsSeat.CSeki.Value && entSeat.cSeki.strSeki == "2")
+                                    if (rcsSeat.CSeki.Value && entSeat.cSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.cSeki.IsSelected = true;
@@ -264,7 +264,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 }
                                 if (rcsSeat.DSeki.HasValue)
                                 {
-                                    if (rcsSeat.DSeki.Value && entSeat.dSeki.strSeki == "2")
+                                    if (rcsSeat.DSeki.Value && entSeat.dSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.dSeki.IsSelected = true;
@@ -281,7 +281,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 }
                                 if (rcsSeat.ESeki.HasValue)
                                 {
-                                    if (rcsSeat.ESeki.Value && entSeat.eSeki.strSeki == "2")
+                                    if (rcsSeat.ESeki.Value && entSeat.eSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.eSeki.IsSelected = true;
@@ -297,7 +297,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 }
                                 if (rcsSeat.FSeki.HasValue)
                                 {
-                                    if (rcsSeat.FSeki.Value && entSeat.fSeki.strSeki == "2")
+                                    if (rcsSeat.FSeki.Value && entSeat.fSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.fSeki.IsSelected = true;
@@ -358,7 +358,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 {
                                     // A seat is selected only when the flag is true and the map
                                     // shows "2" for it.
-                                    if (rsrSeat.ASeki.Value && entSeat.aSeki.strSeki == "2")
+                                    if (rsrSeat.ASeki.Value && entSeat.aSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.aSeki.IsSelected = true;
@@ -377,7 +377,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 }
                                 if (rsrSeat.BSeki.HasValue)
                                 {
-                                    if (rsrSeat.BSeki.Value && entSeat.bSeki.strSeki == "2")
+                                    if (rsrSeat.BSeki.Value && entSeat.bSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.bSeki.IsSelected = true;
@@ -393,7 +393,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 }
                                 if (rsrSeat.CSeki.HasValue)
                                 {
-                                    if (rsrSeat.CSeki.Value && entSeat.cSeki.strSeki == "2")
+                                    if (rsrSeat.CSeki.Value && entSeat.cSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.cSeki.IsSelected = true;
@@ -409,7 +409,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 }
                                 if (rsrSeat.DSeki.HasValue)
                                 {
-                                    if (rsrSeat.DSeki.Value && entSeat.dSeki.strSeki == "2")
+                                    if (rsrSeat.DSeki.Value && entSeat.dSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.dSeki.IsSelected = true;
@@ -425,7 +425,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 }
                                 if (rsrSeat.ESeki.HasValue)
                                 {
-                                    if (rsrSeat.ESeki.Value && entSeat.eSeki.strSeki == "2")
+                                    if (rsrSeat.ESeki.Value && entSeat.eSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.eSeki.IsSelected = true;
@@ -441,7 +441,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 }
                                 if (rsrSeat.FSeki.HasValue)
                                 {
-                                    if (rsrSeat.FSeki.Value && entSeat.fSeki.strSeki == "2")
+                                    if (rsrSeat.FSeki.Value && entSeat.fSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.fSeki.IsSelected = true;
@@ -500,7 +500,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 {
                                     // A seat is selected only when the flag is true and the map
                                     // shows "2" for it.
-                                    if (rsrSeat.ASeki.Value && entSeat.aSeki.strSeki == "2")
+                                    if (rsrSeat.ASeki.Value && entSeat.aSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.aSeki.IsSelected = true;
@@ -518,7 +518,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 }
                                 if (rsrSeat.BSeki.HasValue)
                                 {
-                                    if (rsrSeat.BSeki.Value && entSeat.bSeki.strSeki == "2")
+                                    if (rsrSeat.BSeki.Value && entSeat.bSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.bSeki.IsSelected = true;
@@ -534,7 +534,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 }
                                 if (rsrSeat.CSeki.HasValue)
                                 {
-                                    if (rsrSeat.CSeki.Value && entSeat.cSeki.strSeki == "2")
+                                    if (rsrSeat.CSeki.Value && entSeat.cSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.cSeki.IsSelected = true;
@@ -550,7 +550,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 }
                                 if (rsrSeat.DSeki.HasValue)
                                 {
-                                    if (rsrSeat.DSeki.Value && entSeat.dSeki.strSeki == "2")
+                                    if (rsrSeat.DSeki.Value && entSeat.dSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.dSeki.IsSelected = true;
@@ -566,7 +566,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 }
                                 if (rsrSeat.ESeki.HasValue)
                                 {
-                                    if (rsrSeat.ESeki.Value && entSeat.eSeki.strSeki == "2")
+                                    if (rsrSeat.ESeki.Value && entSeat.eSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.eSeki.IsSelected = true;
@@ -582,7 +582,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 }
                                 if (rsrSeat.FSeki.HasValue)
                                 {
-                                    if (rsrSeat.FSeki.Value && entSeat.fSeki.strSeki == "2")
+                                    if (rsrSeat.FSeki.Value && entSeat.fSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.fSeki.IsSelected = true;
@@ -648,7 +648,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 {
                                     // The flag must be exactly true, and the map must show "2" for
                                     // that seat.
-                                    if (RyokinkenZasekiInfo.ASeki == true && entSeat.aSeki.strSeki == "2")
+                                    if (RyokinkenZasekiInfo.ASeki == true && entSeat.aSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.aSeki.IsSelected = true;
@@ -667,7 +667,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 }
                                 if (RyokinkenZasekiInfo.BSeki != null)
                                 {
-                                    if (RyokinkenZasekiInfo.BSeki == true && entSeat.bSeki.strSeki == "2")
+                                    if (RyokinkenZasekiInfo.BSeki == true && entSeat.bSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.bSeki.IsSelected = true;
@@ -683,7 +683,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 }
                                 if (RyokinkenZasekiInfo.CSeki != null)
                                 {
-                                    if (RyokinkenZasekiInfo.CSeki == true && entSeat.cSeki.strSeki == "2")
+                                    if (RyokinkenZasekiInfo.CSeki == true && entSeat.cSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.cSeki.IsSelected = true;
@@ -699,7 +699,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 }
                                 if (RyokinkenZasekiInfo.DSeki != null)
                                 {
-                                    if (RyokinkenZasekiInfo.DSeki == true && entSeat.dSeki.strSeki == "2")
+                                    if (RyokinkenZasekiInfo.DSeki == true && entSeat.dSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.dSeki.IsSelected = true;
@@ -715,7 +715,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 }
                                 if (RyokinkenZasekiInfo.ESeki != null)
                                 {
-                                    if (RyokinkenZasekiInfo.ESeki == true && entSeat.eSeki.strSeki == "2")
+                                    if (RyokinkenZasekiInfo.ESeki == true && entSeat.eSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.eSeki.IsSelected = true;
@@ -731,7 +731,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 }
                                 if (RyokinkenZasekiInfo.FSeki != null)
                                 {
-                                    if (RyokinkenZasekiInfo.FSeki == true && entSeat.fSeki.strSeki == "2")
+                                    if (RyokinkenZasekiInfo.FSeki == true && entSeat.fSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.fSeki.IsSelected = true;

@@ -66,9 +66,9 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                 ItemsSection nowTrainInfo = GetDtaItemsSection();
 
                 //変更後利用開始から予約列車の場合
-                if ((localDataStore.GetDataStore<DtaScrStt>().OperationMode == "5" ||
-                    localDataStore.GetDataStore<DtaScrStt>().OperationMode == "8") &&
-                    localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == "1" && IsReservedTrain())
+                if ((localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE ||
+                    localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY) &&
+                    localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == JOSHA_HENKO_KBN_1 && IsReservedTrain())
                 {
                     var naDtilSection = GetNADtilSectionReservedTrain();
                     if (naDtilSection != null)
@@ -103,8 +103,8 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                         // Kbn "1" and "2" both read the route whose OfukuKbn is "1", and "3" reads
                         // OfukuKbn "2". Any other value leaves the section unset, so Zohyoji and
                         // GoshaNo stay null.
-                        if (dtaScreen.RoundTripKbn == "1" ||
-                            dtaScreen.RoundTripKbn == "2")
+                        if (dtaScreen.RoundTripKbn == ONE_WAY ||
+                            dtaScreen.RoundTripKbn == ROUND_TRIP_OUT_BOUND)
                         {
                             RouteInfo ofukuRoute = dtaRute.RouteInfos.Where(route => route.OfukuKbn == "1")
                             .FirstOrDefault();
@@ -115,7 +115,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                                 .FirstOrDefault();
                             }
                         }
-                        else if (dtaScreen.RoundTripKbn == "3")
+                        else if (dtaScreen.RoundTripKbn == ROUND_TRIP_RETURN)
                         {
                             RouteInfo ofukuRoute = dtaRute.RouteInfos.Where(route => route.OfukuKbn == "2")
                             .FirstOrDefault();
@@ -171,7 +171,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                 // For RoundTripKbn "1" with HikitsugiHgkSiteiUmu "1", the frame type and frame
                 // number are cleared from the query, even though they were filled from the
                 // facility above.
-                if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "1" && "1" == localDataStore.GetDataStore<DtaOBCond>().Obcond.HikitsugiHgkSiteiUmu)
+                if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ONE_WAY && "1" == localDataStore.GetDataStore<DtaOBCond>().Obcond.HikitsugiHgkSiteiUmu)
                 {
                     trains[0].WkShu = null;
                     trains[0].WakuNo = null;
@@ -196,7 +196,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                 if (dtaRcSeat.RouteInfos != null)
                 {
 
-                    if (dtaScreen.RoundTripKbn == "1")
+                    if (dtaScreen.RoundTripKbn == ONE_WAY)
                     {
                         // For Kbn "1", the route without a direction is chosen, and both null and
                         // empty OfukuKbn count as that route. Unlike the unchanged branch, "2" and
@@ -209,7 +209,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                                 .FirstOrDefault();
                         }
                     }
-                    else if (dtaScreen.RoundTripKbn == "2")
+                    else if (dtaScreen.RoundTripKbn == ROUND_TRIP_OUT_BOUND)
                     {
                         RCSeatRouteInfo ofukuRoute = dtaRcSeat.RouteInfos.Where(rcs => rcs.OfukuKbn == "1")
                             .FirstOrDefault();
@@ -219,7 +219,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                                 .FirstOrDefault();
                         }
                     }
-                    else if (dtaScreen.RoundTripKbn == "3")
+                    else if (dtaScreen.RoundTripKbn == ROUND_TRIP_RETURN)
                     {
                         RCSeatRouteInfo ofukuRoute = dtaRcSeat.RouteInfos.Where(rcs => rcs.OfukuKbn == "2")
                             .FirstOrDefault();
@@ -294,7 +294,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
         // The parent is set before saving so the next screen knows it was opened from DSAJS108.
         dtaScreen.TransitionParent = "DSAJS108";
 
-        if (dtaScreen.SeetChangeKbn == "1") //変更あり
+        if (dtaScreen.SeetChangeKbn == SEAT_CHANGED) //変更あり
         {
             if (strAction == CLICKED_BUTTON_RETURN ||
                 (strAction == CLICKED_BUTTON_NEXT_TRAIN_OR_DECIDE && EntScreenData.IsCheckedUnchangeSeat))
@@ -302,7 +302,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                 // Returning, or deciding with the unchanged-seat box checked, resets the change
                 // flag to "0", so the next screen treats the seat as unchanged. Any other action
                 // keeps "1".
-                dtaScreen.SeetChangeKbn = "0";
+                dtaScreen.SeetChangeKbn = SEAT_CHANGE_CANEL;
             }
         }
         localDataStore.SetDataStore<DtaScrStt>(dtaScreen);
@@ -334,14 +334,14 @@ public partial class SeatMapPageViewModel : BusinessViewModel
             {
                 // With no round-trip type, RoundTripKbn becomes "1". Types "1" and "2" map to "3",
                 // and any other value leaves RoundTripKbn as it was.
-                dtaScrStt.RoundTripKbn = "1"; //片道乗車券+片道乗車券
+                dtaScrStt.RoundTripKbn = ONE_WAY; //片道乗車券+片道乗車券
             }
             else
             {
                 if (GetDtaTRList().RoundTripType == "1" ||
                     GetDtaTRList().RoundTripType == "2")
                 {
-                    dtaScrStt.RoundTripKbn = "3"; //片道乗車券＋往復乗車券／往復乗車券＋往復乗車券
+                    dtaScrStt.RoundTripKbn = ROUND_TRIP_RETURN; //片道乗車券＋往復乗車券／往復乗車券＋往復乗車券
                 }
             }
         }
@@ -357,12 +357,12 @@ public partial class SeatMapPageViewModel : BusinessViewModel
         DtaScrStt dtaScreen = localDataStore.GetDataStore<DtaScrStt>();
         dtaScreen.TransitionParent = "DSAJS108";
 
-        if (dtaScreen.OperationMode == "5" ||
-            dtaScreen.OperationMode == "8")
+        if (dtaScreen.OperationMode == OPERATINO_MODE_RIDE_CHANGE ||
+            dtaScreen.OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY)
         {
             // Only JoshahenkoKbn "2" in modes "5" and "8" reads state from the reservation detail.
             // Every other case reads from the train list.
-            if (dtaScreen.JoshahenkoKbn == "2")
+            if (dtaScreen.JoshahenkoKbn == JOSHA_HENKO_KBN_2)
             {
                 DtaNadtil dtaNAdtil = localDataStore.GetDataStore<DtaNadtil>();
                 SetDataFromDtaNadtil(dtaNAdtil, strAction, dtaScreen);

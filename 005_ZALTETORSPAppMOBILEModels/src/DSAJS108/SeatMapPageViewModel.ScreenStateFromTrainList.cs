@@ -33,7 +33,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
         TRListSection dataTRSection = null;
         // Kbn "1" and "2" step back only within the current list. Neither crosses into another
         // list, because one-way has none and outbound has nothing before it.
-        if ((strAction == CLICKED_BUTTON_PRIVOUS || strAction == CLICKED_BUTTON_RETURN) && dtaScreen.RoundTripKbn == "1")
+        if ((strAction == CLICKED_BUTTON_PRIVOUS || strAction == CLICKED_BUTTON_RETURN) && dtaScreen.RoundTripKbn == ONE_WAY)
         {
             dataTRList = GetDtaTRList();
             // index is at least 0 here, so this guard only stops at the first leg (index 0), where
@@ -42,7 +42,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
             {
                 for (int d = index - 1; d >= 0; d--)
                 {
-                    if (!string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[d].RosenNo)) && SeShubetuForNormal(GetDtaTRList().Sections[d].RosenNo) != "9")
+                    if (!string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[d].RosenNo)) && SeShubetuForNormal(GetDtaTRList().Sections[d].RosenNo) != ITEMS_SESHUBETU_FREE)
                     {
                         dataTRSection = GetDtaTRList().Sections[d];
                         break;
@@ -50,14 +50,14 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                 }
             }
         }
-        if ((strAction == CLICKED_BUTTON_PRIVOUS || strAction == CLICKED_BUTTON_RETURN) && dtaScreen.RoundTripKbn == "2")
+        if ((strAction == CLICKED_BUTTON_PRIVOUS || strAction == CLICKED_BUTTON_RETURN) && dtaScreen.RoundTripKbn == ROUND_TRIP_OUT_BOUND)
         {
             dataTRList = GetDtaTRList();
             if (index - 1 >= 0 && GetDtaTRList().Sections.Length > index - 1)
             {
                 for (int e = index - 1; e >= 0; e--)
                 {
-                    if (!string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[e].RosenNo)) && SeShubetuForNormal(GetDtaTRList().Sections[e].RosenNo) != "9")
+                    if (!string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[e].RosenNo)) && SeShubetuForNormal(GetDtaTRList().Sections[e].RosenNo) != ITEMS_SESHUBETU_FREE)
                     {
                         dataTRSection = GetDtaTRList().Sections[e];
                         break;
@@ -67,7 +67,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
         }
         // On the return journey, stepping back past the first return leg moves into the outbound
         // list in DtaFOBTlt, searched from its last leg backwards.
-        if ((strAction == CLICKED_BUTTON_PRIVOUS || strAction == CLICKED_BUTTON_RETURN) && dtaScreen.RoundTripKbn == "3")
+        if ((strAction == CLICKED_BUTTON_PRIVOUS || strAction == CLICKED_BUTTON_RETURN) && dtaScreen.RoundTripKbn == ROUND_TRIP_RETURN)
         {
             if (index == 0)
             {
@@ -81,7 +81,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                     {
                         // Outbound legs are checked with the special DtaFOBTlt lookup, not
                         // SeShubetuForNormal, because they belong to a different list.
-                        if (!string.IsNullOrEmpty(SeShubetuForSpecialDtaFOBTlt(sections[i].RosenNo)) && SeShubetuForSpecialDtaFOBTlt(sections[i].RosenNo) != "9")
+                        if (!string.IsNullOrEmpty(SeShubetuForSpecialDtaFOBTlt(sections[i].RosenNo)) && SeShubetuForSpecialDtaFOBTlt(sections[i].RosenNo) != ITEMS_SESHUBETU_FREE)
                         {
                             dataTRSection = sections[i];
                             break;
@@ -93,7 +93,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
             {
                 for (int j = index - 1; j >= 0; j--)
                 {
-                    if (!string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[j].RosenNo)) && SeShubetuForNormal(GetDtaTRList().Sections[j].RosenNo) != "9")
+                    if (!string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[j].RosenNo)) && SeShubetuForNormal(GetDtaTRList().Sections[j].RosenNo) != ITEMS_SESHUBETU_FREE)
                     {
                         dataTRSection = GetDtaTRList().Sections[j];
                         // Here the list is set only together with the section, so if nothing
@@ -109,7 +109,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                     TRListSection[] sections2 = localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt.Sections;
                     for (int k = sections2.Length - 1; k >= 0; k--)
                     {
-                        if (!string.IsNullOrEmpty(SeShubetuForSpecialDtaFOBTlt(sections2[k].RosenNo)) && SeShubetuForSpecialDtaFOBTlt(sections2[k].RosenNo) != "9")
+                        if (!string.IsNullOrEmpty(SeShubetuForSpecialDtaFOBTlt(sections2[k].RosenNo)) && SeShubetuForSpecialDtaFOBTlt(sections2[k].RosenNo) != ITEMS_SESHUBETU_FREE)
                         {
                             dataTRSection = sections2[k];
                             dataTRList = localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt;
@@ -119,7 +119,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                 }
             }
         }
-        if (strAction == CLICKED_BUTTON_NEXT_TRAIN_OR_DECIDE && dtaScreen.RoundTripKbn == "1")
+        if (strAction == CLICKED_BUTTON_NEXT_TRAIN_OR_DECIDE && dtaScreen.RoundTripKbn == ONE_WAY)
         {
             dataTRList = GetDtaTRList();
             // index + 1 >= 0 always holds here; only the length check matters, and it stops at the
@@ -128,7 +128,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
             {
                 for (int l = index + 1; l < GetDtaTRList().Sections.Length; l++)
                 {
-                    if (string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[l].RosenNo)) || !(SeShubetuForNormal(GetDtaTRList().Sections[l].RosenNo) != "9"))
+                    if (string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[l].RosenNo)) || !(SeShubetuForNormal(GetDtaTRList().Sections[l].RosenNo) != ITEMS_SESHUBETU_FREE))
                     {
                         continue;
                     }
@@ -140,7 +140,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
         }
         // On the outbound journey, moving past the last outbound leg continues into the return
         // list in DtaFRTTlt, searched from its first leg forwards.
-        if (strAction == CLICKED_BUTTON_NEXT_TRAIN_OR_DECIDE && dtaScreen.RoundTripKbn == "2")
+        if (strAction == CLICKED_BUTTON_NEXT_TRAIN_OR_DECIDE && dtaScreen.RoundTripKbn == ROUND_TRIP_OUT_BOUND)
         {
             if (index == GetDtaTRList().Sections.Length - 1)
             {
@@ -152,7 +152,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                     TRListSection[] sections3 = localDataStore.GetDataStore<DtaFRTTlt>().Frttlt.Sections;
                     for (int m = 0; m < sections3.Length; m++)
                     {
-                        if (!string.IsNullOrEmpty(SeShubetuForSpecialDtaFRTItm(sections3[m].RosenNo)) && SeShubetuForSpecialDtaFRTItm(sections3[m].RosenNo) != "9")
+                        if (!string.IsNullOrEmpty(SeShubetuForSpecialDtaFRTItm(sections3[m].RosenNo)) && SeShubetuForSpecialDtaFRTItm(sections3[m].RosenNo) != ITEMS_SESHUBETU_FREE)
                         {
                             dataTRSection = sections3[m];
                             break;
@@ -164,7 +164,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
             {
                 for (int n = index + 1; n < GetDtaTRList().Sections.Length; n++)
                 {
-                    if (!string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[n].RosenNo)) && SeShubetuForNormal(GetDtaTRList().Sections[n].RosenNo) != "9")
+                    if (!string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[n].RosenNo)) && SeShubetuForNormal(GetDtaTRList().Sections[n].RosenNo) != ITEMS_SESHUBETU_FREE)
                     {
                         dataTRList = GetDtaTRList();
                         dataTRSection = GetDtaTRList().Sections[n];
@@ -179,7 +179,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                     TRListSection[] sections4 = localDataStore.GetDataStore<DtaFRTTlt>().Frttlt?.Sections;
                     for (int p = 0; sections4 != null && p < sections4.Length; p++)
                     {
-                        if (!string.IsNullOrEmpty(SeShubetuForSpecialDtaFRTItm(sections4[p].RosenNo)) && SeShubetuForSpecialDtaFRTItm(sections4[p].RosenNo) != "9")
+                        if (!string.IsNullOrEmpty(SeShubetuForSpecialDtaFRTItm(sections4[p].RosenNo)) && SeShubetuForSpecialDtaFRTItm(sections4[p].RosenNo) != ITEMS_SESHUBETU_FREE)
                         {
                             dataTRList = localDataStore.GetDataStore<DtaFRTTlt>().Frttlt;
                             dataTRSection = sections4[p];
@@ -190,14 +190,14 @@ public partial class SeatMapPageViewModel : BusinessViewModel
             }
         }
         // Kbn "3" moving forward stays inside the return list, because nothing follows it.
-        if (strAction == CLICKED_BUTTON_NEXT_TRAIN_OR_DECIDE && dtaScreen.RoundTripKbn == "3")
+        if (strAction == CLICKED_BUTTON_NEXT_TRAIN_OR_DECIDE && dtaScreen.RoundTripKbn == ROUND_TRIP_RETURN)
         {
             dataTRList = GetDtaTRList();
             if (index + 1 >= 0 && GetDtaTRList().Sections.Length > index + 1)
             {
                 for (int q = index + 1; q < GetDtaTRList().Sections.Length; q++)
                 {
-                    if (!string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[q].RosenNo)) && SeShubetuForNormal(GetDtaTRList().Sections[q].RosenNo) != "9")
+                    if (!string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[q].RosenNo)) && SeShubetuForNormal(GetDtaTRList().Sections[q].RosenNo) != ITEMS_SESHUBETU_FREE)
                     {
                         dataTRSection = GetDtaTRList().Sections[q];
                         break;
@@ -211,15 +211,15 @@ public partial class SeatMapPageViewModel : BusinessViewModel
         // dataTRList is null, the kbn is kept.
         if (string.IsNullOrEmpty(GetDtaTRList().RoundTripType))
         {
-            dtaScreen.RoundTripKbn = "1";
+            dtaScreen.RoundTripKbn = ONE_WAY;
         }
         else if (dataTRList != null && dataTRList.RoundTripType == "1")
         {
-            dtaScreen.RoundTripKbn = "2";
+            dtaScreen.RoundTripKbn = ROUND_TRIP_OUT_BOUND;
         }
         else if (dataTRList != null && dataTRList.RoundTripType == "2")
         {
-            dtaScreen.RoundTripKbn = "3";
+            dtaScreen.RoundTripKbn = ROUND_TRIP_RETURN;
         }
         if (dataTRSection != null)
         {
@@ -256,7 +256,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
 
         NADtilReservation reservation = null;
         NADtilSection section = null;
-        if ((strAction == CLICKED_BUTTON_PRIVOUS || strAction == CLICKED_BUTTON_RETURN) && dtaScreen.RoundTripKbn == "1")
+        if ((strAction == CLICKED_BUTTON_PRIVOUS || strAction == CLICKED_BUTTON_RETURN) && dtaScreen.RoundTripKbn == ONE_WAY)
         {
             reservation = GetNADtilReservation();
             if (index - 1 >= 0 && GetNADtilReservation().Sections.Length > index - 1)
@@ -271,7 +271,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                 }
             }
         }
-        if ((strAction == CLICKED_BUTTON_PRIVOUS || strAction == CLICKED_BUTTON_RETURN) && dtaScreen.RoundTripKbn == "2")
+        if ((strAction == CLICKED_BUTTON_PRIVOUS || strAction == CLICKED_BUTTON_RETURN) && dtaScreen.RoundTripKbn == ROUND_TRIP_OUT_BOUND)
         {
             reservation = GetNADtilReservation();
             if (index - 1 >= 0 && GetNADtilReservation().Sections.Length > index - 1)
@@ -288,7 +288,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
         }
         // Before the first return leg, the search moves to the last bookable leg of the outbound
         // reservation.
-        if ((strAction == CLICKED_BUTTON_PRIVOUS || strAction == CLICKED_BUTTON_RETURN) && dtaScreen.RoundTripKbn == "3")
+        if ((strAction == CLICKED_BUTTON_PRIVOUS || strAction == CLICKED_BUTTON_RETURN) && dtaScreen.RoundTripKbn == ROUND_TRIP_RETURN)
         {
             if (index == 0)
             {
@@ -341,7 +341,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                 }
             }
         }
-        if (strAction == CLICKED_BUTTON_NEXT_TRAIN_OR_DECIDE && dtaScreen.RoundTripKbn == "1")
+        if (strAction == CLICKED_BUTTON_NEXT_TRAIN_OR_DECIDE && dtaScreen.RoundTripKbn == ONE_WAY)
         {
             reservation = GetNADtilReservation();
             // index + 1 >= 1 always holds for index >= 0, so this matches the ">= 0" form of the
@@ -361,7 +361,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
         // Past the last outbound leg, the search moves to the first bookable leg of the return
         // reservation. Unlike the TR list version, the reservation changes here only when a leg
         // qualifies.
-        if (strAction == CLICKED_BUTTON_NEXT_TRAIN_OR_DECIDE && dtaScreen.RoundTripKbn == "2")
+        if (strAction == CLICKED_BUTTON_NEXT_TRAIN_OR_DECIDE && dtaScreen.RoundTripKbn == ROUND_TRIP_OUT_BOUND)
         {
             if (index == GetNADtilReservation().Sections.Length - 1)
             {
@@ -409,7 +409,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                 }
             }
         }
-        if (strAction == CLICKED_BUTTON_NEXT_TRAIN_OR_DECIDE && dtaScreen.RoundTripKbn == "3")
+        if (strAction == CLICKED_BUTTON_NEXT_TRAIN_OR_DECIDE && dtaScreen.RoundTripKbn == ROUND_TRIP_RETURN)
         {
             reservation = GetNADtilReservation();
             if (index + 1 >= 0 && GetNADtilReservation().Sections.Length > index + 1)
@@ -430,15 +430,15 @@ public partial class SeatMapPageViewModel : BusinessViewModel
         // gives "3". A null reservation keeps the current kbn.
         if (dtaNadtil.Reservations.Where((NADtilReservation data) => data.OfukuKbn == "2").FirstOrDefault() == null)
         {
-            dtaScreen.RoundTripKbn = "1";
+            dtaScreen.RoundTripKbn = ONE_WAY;
         }
         else if (reservation != null && reservation.OfukuKbn == "1")
         {
-            dtaScreen.RoundTripKbn = "2";
+            dtaScreen.RoundTripKbn = ROUND_TRIP_OUT_BOUND;
         }
         else if (reservation != null && reservation.OfukuKbn == "2")
         {
-            dtaScreen.RoundTripKbn = "3";
+            dtaScreen.RoundTripKbn = ROUND_TRIP_RETURN;
         }
         // RosenNo changes only when a bookable leg was found, so at either end of the trip the
         // screen stays on its current leg.

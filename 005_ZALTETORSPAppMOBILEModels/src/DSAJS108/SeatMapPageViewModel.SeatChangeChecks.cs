@@ -39,7 +39,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 if (GetNADtilSection().Facility != null && !string.IsNullOrEmpty(GetNADtilSection().Facility.SetsubiSbt) && GetNADtilSection().Facility.SetsubiSbt != "9")
                 {
                     // One-way trip: only the current reservation's sections decide the position.
-                    if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "1")
+                    if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ONE_WAY)
                     {
                         // 座席図表示可能なのが1件しかないとき
                         if (GetNADtilReservation().Sections.Where(i => i.Facility != null && !string.IsNullOrEmpty(i.Facility.SetsubiSbt) && i.Facility.SetsubiSbt != "9").Count() == 1)
@@ -60,7 +60,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                             strTrainType = TRAIN_LAST;
                         }
                     }
-                    else if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "2") //往復
+                    else if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_OUT_BOUND) //往復
                     {
                         // By the end, outboundCount holds the displayable sections of both legs,
                         // because the return leg is added to it too; returnCount holds the return
@@ -104,7 +104,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                             strTrainType = TRAIN_LAST;        //乗車列車位置　終発
                         }
                     }
-                    else if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "3")//往復（後）
+                    else if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_RETURN)//往復（後）
                     {
                         // Later part of a round trip. Here returnCount counts the outbound leg's
                         // sections, and the outbound leg is counted only when OperationMode is not
@@ -122,7 +122,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                             NADtilReservation ReturnNadtilReservation = dtaNadtil.Reservations.Where(res => res.OfukuKbn == "2").FirstOrDefault();
 
                             //往路都市間の座席図表示可能件数 1リクエスト処理
-                            if (localDataStore.GetDataStore<DtaScrStt>().OperationMode != "8" && OutboundNadtilReservation != null && OutboundNadtilReservation.Sections != null)
+                            if (localDataStore.GetDataStore<DtaScrStt>().OperationMode != OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY && OutboundNadtilReservation != null && OutboundNadtilReservation.Sections != null)
                             {                                
                                 outboundCount += OutboundNadtilReservation.Sections.Where(i => i.Facility != null && !string.IsNullOrEmpty(i.Facility.SetsubiSbt) && i.Facility.SetsubiSbt != "9").Count();
 
@@ -164,9 +164,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         {
             // Modes "5" and "8" take the ride-change path, decided by JoshahenkoKbn. All other
             // modes are decided by SeetChangeKbn.
-            if (localDataStore.GetDataStore<DtaScrStt>().OperationMode == "5" || localDataStore.GetDataStore<DtaScrStt>().OperationMode == "8")
+            if (localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE || localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY)
             {
-                if (localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == "1")                //乗車変更可能区分＝可
+                if (localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == JOSHA_HENKO_KBN_1)                //乗車変更可能区分＝可
                 {
                     // A booking kept from early confirmation with auto-select requested: the user
                     // may not pick again, so keeping the held seat is forced on and locked.
@@ -187,7 +187,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         dtaPageaEnt.IsVisbleUnchangeSeat = false;     //「確保した座席を手配する」非表示
                     }
                 }
-                else if (localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == "2")
+                else if (localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == JOSHA_HENKO_KBN_2)
                 {
                     //　必要情報設定
                     dtaPageaEnt.IsVisbleAutoSelect = false;          //「自動で座席を確保」非表示
@@ -199,7 +199,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             }
             else
             {
-                if (localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == "1")//同じ座席への変更区分＝可
+                if (localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == SEAT_CHANGED)//同じ座席への変更区分＝可
                 {
                     //　必要情報設定
                     dtaPageaEnt.IsVisbleAutoSelect = false;          //「自動で座席を確保」非表示
@@ -235,7 +235,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 
             //■座席図表示対象列車決定
             //座席図表示対象列車の決定を行う。　　◇2．(1)の①を参照
-            if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn != "3")
+            if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn != ROUND_TRIP_RETURN)
             {
                 //該当する乗車区間の取得
                 PHRsltSection seatmapPHRsltSection = localDataStore.GetDataStore<DtaOBRslt>().Obrslt.Paths[0].Sections.Where(
@@ -250,7 +250,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             }
 
             //■往復（後）
-            if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "3")
+            if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_RETURN)
             {
                 // Paths must hold at least one entry, or the index throws. If no section matches
                 // RosenNo, the result stays false.
@@ -279,7 +279,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             bool hasKippu = localDataStore.GetDataStore<DtaNadtil>().Reservations.Any(x => x.KippuQr);
 
             //切符QRの種別
-            if (localDataStore.GetDataStore<DtaScrStt>().TicketType == "1")
+            if (localDataStore.GetDataStore<DtaScrStt>().TicketType == RSRUTE_QR_TICKET)
             {
                 //切符QRがあるの場合↓
                 if (hasKippu)
@@ -317,9 +317,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         {
             bool isChangeSeat = false;
             // True only in mode "5" or "8" with manual ride change ("2").
-            if (localDataStore.GetDataStore<DtaScrStt>().OperationMode == "5" || localDataStore.GetDataStore<DtaScrStt>().OperationMode == "8")
+            if (localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE || localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY)
             {
-                if (localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == "2") // 手動
+                if (localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == JOSHA_HENKO_KBN_2) // 手動
                 {
                     isChangeSeat = true;
                 }
@@ -338,15 +338,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             var scr = localDataStore.GetDataStore<DtaScrStt>();
             // Modes "5" and "8" use the same condition. Either one makes the result true when ride
             // change is allowed and ReservationKbn is "3".
-            if (scr.OperationMode == "5" &&
-                scr.JoshahenkoKbn == "1" &&
+            if (scr.OperationMode == OPERATINO_MODE_RIDE_CHANGE &&
+                scr.JoshahenkoKbn == JOSHA_HENKO_KBN_1 &&
                 scr.ReservationKbn == "3")
             {
                 isChangeSeat = true;
             }
 
-            if (scr.OperationMode == "8" &&
-                scr.JoshahenkoKbn == "1" &&
+            if (scr.OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY &&
+                scr.JoshahenkoKbn == JOSHA_HENKO_KBN_1 &&
                 scr.ReservationKbn == "3")
             {
                 isChangeSeat = true;
@@ -362,10 +362,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         public bool IsNotChangeDateTimeAndReservedTrain()
         {
             // Outside modes "5" and "8", this is always true.
-            if (localDataStore.GetDataStore<DtaScrStt>().OperationMode == "5" || localDataStore.GetDataStore<DtaScrStt>().OperationMode == "8")
+            if (localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE || localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY)
             {
                 //乗車変更可能区分＝可、かつ、予約済みの列車
-                if (localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == "1" && IsReservedTrain())
+                if (localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == JOSHA_HENKO_KBN_1 && IsReservedTrain())
                 {
                     return false;
                 }

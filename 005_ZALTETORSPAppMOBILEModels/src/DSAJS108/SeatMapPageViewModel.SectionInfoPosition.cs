@@ -16,15 +16,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 
             // In operation mode "5" or "8" with JoshahenkoKbn "2", the reservation sections decide
             // the position, ahead of the seat-change kind.
-            if ((localDataStore.GetDataStore<DtaScrStt>().OperationMode == "5" || localDataStore.GetDataStore<DtaScrStt>().OperationMode == "8") && localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == "2")
+            if ((localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE || localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY) && localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == JOSHA_HENKO_KBN_2)
             {
                 result = JudgeNadtilSectionPosition();
             }
-            else if (localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == "2")
+            else if (localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == NO_SEAT_CHANGED)
             {
                 result = JudgeItemSectionPosition();
             }
-            else if (localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == "1")
+            else if (localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == SEAT_CHANGED)
             {
                 // Seat-change kind "1" falls back to the item sections when no reservation section
                 // matches the current RosenNo.
@@ -52,21 +52,21 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             if (GetDtaItems().Sections != null && GetDtaItems().Sections.Length > 0)
             {
                 #region 1 and 2 Common
-                var firstSectionSearched = GetDtaItems().Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && i.Facilities[0] != null && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != "9").FirstOrDefault();
+                var firstSectionSearched = GetDtaItems().Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && i.Facilities[0] != null && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE).FirstOrDefault();
                 // -1 marks "no qualifying section", so it can never equal a real RosenNo.
                 var firstRosenNoSearched = firstSectionSearched is null ? -1 : firstSectionSearched.RosenNo;
-                var lastSectionSearched = GetDtaItems().Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && i.Facilities[0] != null && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != "9").LastOrDefault();
+                var lastSectionSearched = GetDtaItems().Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && i.Facilities[0] != null && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE).LastOrDefault();
                 var lastRosenNoSearched = lastSectionSearched is null ? -1 : lastSectionSearched.RosenNo;
                 #endregion
                 // A current section of kind "9", or one with no facilities, keeps the default
                 // result.
-                if (GetDtaItemsSection().Facilities != null && GetDtaItemsSection().Facilities.Length > 0 && GetDtaItemsSection().Facilities[0].SeShubetu != "9")
+                if (GetDtaItemsSection().Facilities != null && GetDtaItemsSection().Facilities.Length > 0 && GetDtaItemsSection().Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE)
                 {
-                    if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "1")
+                    if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ONE_WAY)
                     {
                         // Here, unlike the first/last search, Facilities[0] is not checked for
                         // null.
-                        var searchedSection = GetDtaItems().Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != "9").Count();
+                        var searchedSection = GetDtaItems().Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE).Count();
                         if (searchedSection == 1)
                         {
                             result = TRAIN_ONLY_ONE;
@@ -82,7 +82,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     }
 
                     // 往復空席照会から遷移してきたかを判断
-                    else if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "2")
+                    else if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_OUT_BOUND)
                     {
                         // Round trip: the outbound (FOB) and return (FRT) qualifying sections are
                         // added together, so "only one" means one train across both legs.
@@ -92,12 +92,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 
                         if (FRTitem != null && FRTitem.Frtitm != null && FRTitem.Frtitm.Sections != null)
                         {
-                            sectionCount += FRTitem.Frtitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && ! String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != "9").Count();
+                            sectionCount += FRTitem.Frtitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && ! String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE).Count();
                         }
 
                         if (FOBitem != null && FOBitem.Fobitm != null && FOBitem.Fobitm.Sections != null)
                         {
-                            sectionCount += FOBitem.Fobitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != "9").Count();
+                            sectionCount += FOBitem.Fobitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE).Count();
                         }
 
                         if (sectionCount == 1)
@@ -113,7 +113,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                             // With ChangeAfterStartUseFlg "1", the last section counts as last
                             // directly; otherwise it counts as last only when the return leg has
                             // no qualifying sections.
-                            var FRTSections = FRTitem?.Frtitm?.Sections?.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != "9")?.Count();
+                            var FRTSections = FRTitem?.Frtitm?.Sections?.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE)?.Count();
                             if (localDataStore.GetDataStore<DtaScrStt>().ChangeAfterStartUseFlg == "1")
                             {
                                 if (GetDtaItemsSection().RosenNo == lastRosenNoSearched)
@@ -134,7 +134,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     }
 
                     // 往復経由空席照会から遷移してきたかを判断
-                    else if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "3")
+                    else if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_RETURN)
                     {
                         var sectionCount = 0;
                         // Despite its name, this holds a count of qualifying outbound sections,
@@ -146,13 +146,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 
                         if (FRTitem != null && FRTitem.Frtitm != null && FRTitem.Frtitm.Sections != null)
                         {
-                            sectionCount = FRTitem.Frtitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != "9").Count();
+                            sectionCount = FRTitem.Frtitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE).Count();
                         }
 
                         if (FOBitem != null && FOBitem.Fobitm != null && FOBitem.Fobitm.Sections != null)
                         {
-                            sectionCount += FOBitem.Fobitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != "9").Count();
-                            firstRoosenNoSearchedObd = FOBitem.Fobitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && i.Facilities[0] != null && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != "9").Count();
+                            sectionCount += FOBitem.Fobitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE).Count();
+                            firstRoosenNoSearchedObd = FOBitem.Fobitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && i.Facilities[0] != null && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE).Count();
                         }
 
                         if (sectionCount == 1)

@@ -112,7 +112,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             }
 
             // QR乗車票かどうか
-            bool qRTicketExists = ((localDataStore.GetDataStore<DtaScrStt>().TicketType == "1") ? true : false);
+            bool qRTicketExists = ((localDataStore.GetDataStore<DtaScrStt>().TicketType == RSRUTE_QR_TICKET) ? true : false);
 
             // 未予約（自由席）情報をDtarsruteに登録
             RegisteUnreservedSeatToDtarstute(qRTicketExists);
@@ -244,7 +244,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 {
                     // Only the first facility's seat type is checked; a section matches when that
                     // type is "9".
-                    if (section.Facilities != null && section.Facilities.Length != 0 && section.Facilities[0].SeShubetu == "9")
+                    if (section.Facilities != null && section.Facilities.Length != 0 && section.Facilities[0].SeShubetu == ITEMS_SESHUBETU_FREE)
                     {
                         sections.Add(section);
                     }
@@ -286,8 +286,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 isDisplaySeatMap = true;
 
                 // ・操作モード=予約変更 AND 乗車開始後変更対象区間の場合
-                if ((localDataStore.GetDataStore<DtaScrStt>().OperationMode == "5" || localDataStore.GetDataStore<DtaScrStt>().OperationMode == "8") &&
-                   localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == "1" && IsReservedTrain())
+                if ((localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE || localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY) &&
+                   localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == JOSHA_HENKO_KBN_1 && IsReservedTrain())
                 {
                     // For a reservation change (mode "5" or "8") after boarding has started on a
                     // reserved train, train-number change and update are hidden.
@@ -317,8 +317,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             {
 
                 // ・操作モード=予約変更 AND 乗車開始後変更対象区間の場合
-                if ((localDataStore.GetDataStore<DtaScrStt>().OperationMode == "5" || localDataStore.GetDataStore<DtaScrStt>().OperationMode == "8") &&
-                   localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == "1")
+                if ((localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE || localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY) &&
+                   localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == JOSHA_HENKO_KBN_1)
                 {
                     // 予約列車判定が「予約列車」の場合
                     if (IsReservedTrain())
@@ -344,29 +344,29 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 {
                                     // Every seat whose value is not "1" is set to "3" so it shows
                                     // the ■ icon; a seat with "1" keeps its value.
-                                    if (cSeats.aSeki.strSeki != "1")
+                                    if (cSeats.aSeki.strSeki != SEAT_STATUS_RESERVED)
                                     {
-                                        cSeats.aSeki.strSeki = "3";
+                                        cSeats.aSeki.strSeki = SEAT_STATUS_NO_SEAT;
                                     }
-                                    if (cSeats.bSeki.strSeki != "1")
+                                    if (cSeats.bSeki.strSeki != SEAT_STATUS_RESERVED)
                                     {
-                                        cSeats.bSeki.strSeki = "3";
+                                        cSeats.bSeki.strSeki = SEAT_STATUS_NO_SEAT;
                                     }
-                                    if (cSeats.cSeki.strSeki != "1")
+                                    if (cSeats.cSeki.strSeki != SEAT_STATUS_RESERVED)
                                     {
-                                        cSeats.cSeki.strSeki = "3";
+                                        cSeats.cSeki.strSeki = SEAT_STATUS_NO_SEAT;
                                     }
-                                    if (cSeats.dSeki.strSeki != "1")
+                                    if (cSeats.dSeki.strSeki != SEAT_STATUS_RESERVED)
                                     {
-                                        cSeats.dSeki.strSeki = "3";
+                                        cSeats.dSeki.strSeki = SEAT_STATUS_NO_SEAT;
                                     }
-                                    if (cSeats.eSeki.strSeki != "1")
+                                    if (cSeats.eSeki.strSeki != SEAT_STATUS_RESERVED)
                                     {
-                                        cSeats.eSeki.strSeki = "3";
+                                        cSeats.eSeki.strSeki = SEAT_STATUS_NO_SEAT;
                                     }
-                                    if (cSeats.fSeki.strSeki != "1")
+                                    if (cSeats.fSeki.strSeki != SEAT_STATUS_RESERVED)
                                     {
-                                        cSeats.fSeki.strSeki = "3";
+                                        cSeats.fSeki.strSeki = SEAT_STATUS_NO_SEAT;
                                     }
                                 }
                             }
@@ -621,9 +621,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         {
             // Page data from the earlier visit is cleared before setup starts again.
             EntScreenData = new SeatMapPageEntity();
-            if (localDataStore.GetDataStore<DtaScrStt>().OperationMode == "5" || localDataStore.GetDataStore<DtaScrStt>().OperationMode == "8")
+            if (localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE || localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY)
             {
-                if (localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == "2")
+                if (localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == JOSHA_HENKO_KBN_2)
                 {
                     // A reservation change in modes "5" and "8" with JoshahenkoKbn "2" follows the
                     // DSAJS203 path.
@@ -633,12 +633,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             }
             // SeetChangeKbn "2" follows the DSAJS107 path and "1" follows DSAJS112; any other
             // value builds nothing.
-            if (localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == "2")//希望座席選択の有無はoff
+            if (localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == NO_SEAT_CHANGED)//希望座席選択の有無はoff
             {
                 AfterSetDtaRSRuteFor107();
                 return;
             }
-            else if (localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == "1")//希望座席選択の有無はon
+            else if (localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == SEAT_CHANGED)//希望座席選択の有無はon
             {
                 TransitionFrom112();
             }
@@ -656,10 +656,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 return;
             }
 
-            if (localDataStore.GetDataStore<DtaScrStt>().OperationMode == "5" || localDataStore.GetDataStore<DtaScrStt>().OperationMode == "8")
+            if (localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE || localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY)
             {
                 //単票画面遷移:DSAJS203の場合
-                if (localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == "2")
+                if (localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == JOSHA_HENKO_KBN_2)
                 {
                     SeatMapPageEntity dtaPageEnt = null;
                     // After the start of use the DSAJS264 layout is built; otherwise the DSAJS203
@@ -677,13 +677,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 }
             }
 
-            if (localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == "2")//希望座席選択の有無はoff
+            if (localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == NO_SEAT_CHANGED)//希望座席選択の有無はoff
             {
                 SeatMapPageEntity dtaPageEnt = SetPageFor107();
                 DisplayPageFor107(dtaPageEnt);
                 return;
             }
-            else if (localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == "1")//希望座席選択の有無はon
+            else if (localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == SEAT_CHANGED)//希望座席選択の有無はon
             {
                 SeatMapPageEntity dtaPageEnt = SetPageFor112();
                 DisplayPageFor112(dtaPageEnt);
@@ -743,7 +743,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         private void EarlyReservationInitialProcessing107or167()
         {
             // ●操作モードが予約変更の場合
-            if (localDataStore.GetDataStore<DtaScrStt>().OperationMode == "5")
+            if (localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE)
             {
                 // 早特変更情報テーブルへ設定
                 SetDtaSokiRsChgInfo();

@@ -866,7 +866,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             {
                 // Operation mode "3" has the same value as OPERATION_MODE_FAVORITE, so favorite
                 // flows return to the boarding-date screen with close code 104.
-                if ("3" == dtaScrStt_voliteBack.OperationMode)
+                if (OPERATION_MODE_FAVORITE == dtaScrStt_voliteBack.OperationMode)
                 {
 
                     strBackBtn_Text = "乗車日選択画面に戻る";
@@ -1066,9 +1066,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 int ErrOnCloseCode_Ex = CODE_BACK_TO_BACK_DSAJS105;
 
                                 //お気に入り、またはクイック遷移からの場合は、設備・商品選択画面に戻るボタンにする。
-                                if (dtaScrStt_voliteBack.OperationMode == "3" || !string.IsNullOrEmpty(dtaScrStt_voliteBack.QuickSeniId))
+                                if (dtaScrStt_voliteBack.OperationMode == OPERATION_MODE_FAVORITE || !string.IsNullOrEmpty(dtaScrStt_voliteBack.QuickSeniId))
                                 {
-                                    dtaScrStt_voliteBack.OperationMode = "3";
+                                    dtaScrStt_voliteBack.OperationMode = OPERATION_MODE_FAVORITE;
                                     strBackBtn_Text_Home = POPUP_BUTTON_STR_BACK_DSAJS107;
                                     ErrOnCloseCode_Ex = CODE_BACK_TO_BACK_DSAJS107;
                                 }
