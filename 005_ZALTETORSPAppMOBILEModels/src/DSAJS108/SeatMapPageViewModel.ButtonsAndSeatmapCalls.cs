@@ -274,8 +274,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     else
                     {
                         //経路変更ありの場合
-                        bool flg = this.localDataStore.GetDataStore<DtaScrStt>().TicketType == RSRUTE_QR_TICKET ? true : false;
-                        UpdateDtaRSRute(flg);
+                        bool ticketTypeIsQR = this.localDataStore.GetDataStore<DtaScrStt>().TicketType == RSRUTE_QR_TICKET;
+                        UpdateDtaRSRute(ticketTypeIsQR);
                     }
                 }
             }
@@ -287,8 +287,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             else if ((dtaScrsttData.SeetChangeKbn == NO_SEAT_CHANGED))
             {
                 //変更経路指定ありの場合
-                bool flg = this.localDataStore.GetDataStore<DtaScrStt>().TicketType == RSRUTE_QR_TICKET ? true : false;
-                UpdateDtaRSRute(flg);
+                bool ticketTypeIsQR = this.localDataStore.GetDataStore<DtaScrStt>().TicketType == RSRUTE_QR_TICKET;
+                UpdateDtaRSRute(ticketTypeIsQR);
             }
 
             //SCRSTT情報の遷移元の遷移情報となる項目を更新
@@ -338,26 +338,26 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 return;
             }
 
-            DtaScrStt dtaSTmpData = localDataStore.GetDataStore<DtaScrStt>();
-            if ((dtaSTmpData.OperationMode == OPERATINO_MODE_RIDE_CHANGE) || (dtaSTmpData.OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY))
+            DtaScrStt dtaScrsttData = localDataStore.GetDataStore<DtaScrStt>();
+            if ((dtaScrsttData.OperationMode == OPERATINO_MODE_RIDE_CHANGE) || (dtaScrsttData.OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY))
             {
-                if (dtaSTmpData.JoshahenkoKbn == JOSHA_HENKO_KBN_2)
+                if (dtaScrsttData.JoshahenkoKbn == JOSHA_HENKO_KBN_2)
                 {
                     //経路変更なしの場合
                     this.CleanRCSeat();
                 }
-                else if (dtaSTmpData.JoshahenkoKbn == JOSHA_HENKO_KBN_1)
+                else if (dtaScrsttData.JoshahenkoKbn == JOSHA_HENKO_KBN_1)
                 {
                     //経路変更ありの場合
                     this.CleanRSRute();
                 }
             }
-            else if ((dtaSTmpData.SeetChangeKbn == SEAT_CHANGED))
+            else if ((dtaScrsttData.SeetChangeKbn == SEAT_CHANGED))
             {
                 //変更経路指定なしの場合
                 this.CleanRCSeat();
             }
-            else if ((dtaSTmpData.SeetChangeKbn == NO_SEAT_CHANGED))
+            else if ((dtaScrsttData.SeetChangeKbn == NO_SEAT_CHANGED))
             {
                 //変更経路指定ありの場合
                 this.CleanRSRute();
@@ -552,8 +552,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             else
             {
                 //経路変更ありの場合
-                bool flg = this.localDataStore.GetDataStore<DtaScrStt>().TicketType == RSRUTE_QR_TICKET ? true : false;
-                UpdateDtaRSRute(flg);
+                bool ticketTypeIsQR = this.localDataStore.GetDataStore<DtaScrStt>().TicketType == RSRUTE_QR_TICKET;
+                UpdateDtaRSRute(ticketTypeIsQR);
             }
 
             // When this screen was reached from DSAJS112 or DSAJS172 under the same conditions,

@@ -33,7 +33,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         /// </summary>
         private Dictionary<string, int> WebApiRetryIdTbl = new()
         {
-            {"AI-302", 108302},
+            {"AI-302", PosID_DSAJS108_Retry_Send_AI_KEY_302},
         };
 
         private List<SelectedSeats> selected = new List<SelectedSeats>();
@@ -144,12 +144,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             {
                 //座席選択画面へ
                 //座席形式切り替え挿入後の対応
-                case 107:
+                case CODE_BACK_TO_BACK_DSAJS107:
                     SetDataStoreDSAJS107();
                     MoveTo107();
                     break;
                 //列車選択画面へ
-                case 104:
+                case CODE_BACK_TO_BACK_DSAJS104:
                     // Going to train selection resets the stored route info to an empty instance
                     // before moving to the parent screen.
                     localDataStore.SetDataStore<DtaRSRute>(new DtaRSRute());
@@ -157,7 +157,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     MoveTo104();
                     break;
                 //列車変更画面へ
-                case 105:
+                case CODE_BACK_TO_BACK_DSAJS105:
                     SetDataStoreDSAJS105();
                     MoveTo105();
                     break;
@@ -191,7 +191,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     ModelInstance.BusinessInitializationProcessing(CallBackBusinessInitializationProcessing);
                     break;
                 // 座席WebApi再取得
-                case 108302:
+                case PosID_DSAJS108_Retry_Send_AI_KEY_302:
                     SeatMapReInitialization();
                     break;
                 //以前の画面に戻る
@@ -441,11 +441,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 
         private NumOfPassengers SetRSRuteNumPassengers(DtaTRList dtaTRList)
         {
-            var numOfPassagers = new NumOfPassengers();
+            var numOfPassengers = new NumOfPassengers();
             // A null passenger list or null counts become 0.
-            numOfPassagers.AdultCnt = dtaTRList?.Adult != null ? (int)dtaTRList.Adult : 0;
-            numOfPassagers.ChildCnt = dtaTRList?.Child != null ? (int)dtaTRList.Child : 0;
-            return numOfPassagers;
+            numOfPassengers.AdultCnt = dtaTRList?.Adult != null ? (int)dtaTRList.Adult : 0;
+            numOfPassengers.ChildCnt = dtaTRList?.Child != null ? (int)dtaTRList.Child : 0;
+            return numOfPassengers;
         }
 
         private string GetRSRuteKaitashiKonyu()
@@ -492,13 +492,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         private string GetHikitsugiHgkSiteiUmu()
         {
             var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
-            string tmp = null;
+            string hikitsugiHgkSiteiUmu = null;
             // The handover flag is read only for RoundTripKbn "1"; Obcond must be non-null then.
             if (dtaScrStt.RoundTripKbn == ONE_WAY)
             {
-                tmp = localDataStore.GetDataStore<DtaOBCond>().Obcond.HikitsugiHgkSiteiUmu;
+                hikitsugiHgkSiteiUmu = localDataStore.GetDataStore<DtaOBCond>().Obcond.HikitsugiHgkSiteiUmu;
             }
-            return tmp;
+            return hikitsugiHgkSiteiUmu;
         }
 
         private string GetYusoStatus()

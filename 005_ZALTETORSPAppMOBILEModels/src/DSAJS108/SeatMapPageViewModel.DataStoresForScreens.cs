@@ -12,39 +12,39 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             var dtaiqstmp = new DtaIQStmp();
 
             //乗客情報
-            var dsa9005 = localDataStore.GetDataStore<DtaObSokiTrList>();
+            var dtaObSokiTrList = localDataStore.GetDataStore<DtaObSokiTrList>();
             dtaiqstmp.NumOfPassengers = new NumOfPassengers
             {
-                AdultCnt = dsa9005.ObSokiTrList.Adult,
-                ChildCnt = dsa9005.ObSokiTrList.Child
+                AdultCnt = dtaObSokiTrList.ObSokiTrList.Adult,
+                ChildCnt = dtaObSokiTrList.ObSokiTrList.Child
             };
 
             dtaiqstmp.KaishiFlg = null;
             dtaiqstmp.JiyoyakuShitei = null;
 
             //列車情報
-            var dsaj101 = localDataStore.GetDataStore<DtaObSokiVacRst>();
-            var dta101 = localDataStore.GetDataStore<DtaObSokiItems>();
+            var dtaObSokiVacRst = localDataStore.GetDataStore<DtaObSokiVacRst>();
+            var dtaObSokiItems = localDataStore.GetDataStore<DtaObSokiItems>();
 
             // The boarding date is built as yyyyMMdd with zero-padded month and day, for example
             // 2025, 3, 7 giving "20250307". The format argument to String.Format has no
             // placeholder, so the concatenated string is passed through unchanged.
-            var year = dta101.ObSokiItems.RosenInfo.JoshaYy.ToString();
-            var month = dta101.ObSokiItems.RosenInfo.JoshaMm.ToString("D2");
-            var day = dta101.ObSokiItems.RosenInfo.JoshaDd.ToString("D2");
-            var Josha = String.Format(year + month + day, "yyyyMMdd");
+            var year = dtaObSokiItems.ObSokiItems.RosenInfo.JoshaYy.ToString();
+            var month = dtaObSokiItems.ObSokiItems.RosenInfo.JoshaMm.ToString("D2");
+            var day = dtaObSokiItems.ObSokiItems.RosenInfo.JoshaDd.ToString("D2");
+            var joshaDate = String.Format(year + month + day, "yyyyMMdd");
 
             dtaiqstmp.Trains = new IQStmpTrain[] {
                 new IQStmpTrain{
-                    JekiCd = dsaj101.ObSokiVacRst.JekiCd,
-                    KekiCd = dsaj101.ObSokiVacRst.KekiCd,
-                    Joge = dta101.ObSokiItems.SectionArray[0].StrainInfo.Joge,
-                    TrainName = dta101.ObSokiItems.SectionArray[0].StrainInfo.TrainName,
-                    TrainNo = dta101.ObSokiItems.SectionArray[0].StrainInfo.TrainNo.ToInt(),
-                    Josha = Josha,
-                    SetsubiSbt = dta101.ObSokiItems.SectionArray[0].StrainInfo.SetsubiSbt,
-                    Kinkitu = dta101.ObSokiItems.SectionArray[0].StrainInfo.Kinkitu,
-                    GoshaSkbt = dta101.ObSokiItems.SectionArray[0].StrainInfo.GoshaSkbt,
+                    JekiCd = dtaObSokiVacRst.ObSokiVacRst.JekiCd,
+                    KekiCd = dtaObSokiVacRst.ObSokiVacRst.KekiCd,
+                    Joge = dtaObSokiItems.ObSokiItems.SectionArray[0].StrainInfo.Joge,
+                    TrainName = dtaObSokiItems.ObSokiItems.SectionArray[0].StrainInfo.TrainName,
+                    TrainNo = dtaObSokiItems.ObSokiItems.SectionArray[0].StrainInfo.TrainNo.ToInt(),
+                    Josha = joshaDate,
+                    SetsubiSbt = dtaObSokiItems.ObSokiItems.SectionArray[0].StrainInfo.SetsubiSbt,
+                    Kinkitu = dtaObSokiItems.ObSokiItems.SectionArray[0].StrainInfo.Kinkitu,
+                    GoshaSkbt = dtaObSokiItems.ObSokiItems.SectionArray[0].StrainInfo.GoshaSkbt,
                     Kositufutai = null,
                     Zohyoji = null,
                     GoshaNo = null,
@@ -63,9 +63,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             // on top of stale ones.
             this.selected.Clear();
             // DSAJ101情報取得
-            var dsaj101 = localDataStore.GetDataStore<DtaObSokiItems>();
-            dtaPageEnt.strRouteTrainName = dsaj101.ObSokiItems.RosenInfo.RosenTrainName;
-            dtaPageEnt.strTrainTypeName = dsaj101.ObSokiItems.RosenInfo.TrainSbtName;
+            var dtaObSokiItems = localDataStore.GetDataStore<DtaObSokiItems>();
+            dtaPageEnt.strRouteTrainName = dtaObSokiItems.ObSokiItems.RosenInfo.RosenTrainName;
+            dtaPageEnt.strTrainTypeName = dtaObSokiItems.ObSokiItems.RosenInfo.TrainSbtName;
 
             dtaPageEnt.IsVisbleAutoSelect = true;
 
@@ -87,15 +87,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 
 
                 // 座席変更情報取得
-                var rchginfo = localDataStore.GetDataStore<DtaSokiRsChgInfo>();
+                var dtaSokiRsChgInfo = localDataStore.GetDataStore<DtaSokiRsChgInfo>();
 
                 // Auto-select starts checked when the change data already holds a seat form or
                 // seat arrangement for the first fare section.
-                if (rchginfo.RyokinKukanInfoArray[0].ZasekiKeishiki is not null)
+                if (dtaSokiRsChgInfo.RyokinKukanInfoArray[0].ZasekiKeishiki is not null)
                 {
                     dtaPageEnt.IsCheckedAutoSelect = true;
                 }
-                else if (rchginfo.RyokinKukanInfoArray[0].ZasekiHairetsu is not null)
+                else if (dtaSokiRsChgInfo.RyokinKukanInfoArray[0].ZasekiHairetsu is not null)
                 {
                     dtaPageEnt.IsCheckedAutoSelect = true;
                 }
@@ -141,7 +141,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 dtaPageEnt.strGetOffStationDirection = string.Empty;
                 if (!string.IsNullOrEmpty(stMap.SeatMaps[0].Sinkohoko))
                 {
-                    dtaPageEnt.strGetOffStationDirection = dsaj101.ObSokiItems.RosenInfo.ArrivalEki + LABEL_TEXT_HOUMEN_YAJIRUSHI;
+                    dtaPageEnt.strGetOffStationDirection = dtaObSokiItems.ObSokiItems.RosenInfo.ArrivalEki + LABEL_TEXT_HOUMEN_YAJIRUSHI;
                 }
 
                 dtaPageEnt.SeatMapEntity = new SeatMapEntity();
@@ -193,14 +193,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 }
 
                 // 席情報設定
-                dtaPageEnt = RestoreSeatSelectedByDtaSokiRsChgInfo(dtaPageEnt, rchginfo);
+                dtaPageEnt = RestoreSeatSelectedByDtaSokiRsChgInfo(dtaPageEnt, dtaSokiRsChgInfo);
 
                 dtaPageEnt.SeatMapEntity.SeatBlockView = SetSeatMap(dtaPageEnt.SeatMapEntity);
 
                 dtaPageEnt.strBoardingStationDirection = string.Empty;
                 if (!string.IsNullOrEmpty(stMap.SeatMaps[0].Sinkohoko))
                 {
-                    dtaPageEnt.strBoardingStationDirection = dsaj101.ObSokiItems.RosenInfo.DepartEki + LABEL_TEXT_HOUMEN;
+                    dtaPageEnt.strBoardingStationDirection = dtaObSokiItems.ObSokiItems.RosenInfo.DepartEki + LABEL_TEXT_HOUMEN;
                 }
 
                 var rearFacilities = new List<string>();
@@ -271,11 +271,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         {
             //作業データストア解放
 
-            var dta301 = localDataStore.GetDataStore<DtaScrStt>();
+            var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
 
             // ReservationKbn "3" resets the seat-change search, vacancy and change-info stores;
             // other kinds reset the route stores instead.
-            if (dta301.ReservationKbn == "3")
+            if (dtaScrStt.ReservationKbn == "3")
             {
                 localDataStore.SetDataStore(new DtaObSokiVacCond());
 
@@ -302,7 +302,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             else
             {
                 // RoundTripKbn "3" keeps the outbound stores and resets only the return-trip ones.
-                if (dta301.RoundTripKbn != ROUND_TRIP_RETURN)
+                if (dtaScrStt.RoundTripKbn != ROUND_TRIP_RETURN)
                 {
                     localDataStore.SetDataStore(new DtaOBCond());
 

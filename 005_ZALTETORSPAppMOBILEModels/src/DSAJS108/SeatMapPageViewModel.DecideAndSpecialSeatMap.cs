@@ -328,7 +328,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             // The outbound item and the return item are both counted, so a round trip is judged
             // over all of its trains together.
             DtaItems fobItm = this.localDataStore.GetDataStore<DtaFOBItm>().Fobitm;
-            DtaItems fobItm2 = this.localDataStore.GetDataStore<DtaFRTItm>().Frtitm;
+            DtaItems frtItm = this.localDataStore.GetDataStore<DtaFRTItm>().Frtitm;
             int withQRTicketCnt = 0;
             int totalTrainCnt = 0;
             // The default is "2", which is what is returned when no section has the facility and
@@ -337,26 +337,26 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 
             // A null item or a null section list counts as zero trains rather than failing.
             totalTrainCnt = (fobItm != null && fobItm.Sections != null) ? fobItm.Sections.Count() : 0;
-            totalTrainCnt = (fobItm2 != null && fobItm2.Sections != null) ? totalTrainCnt + fobItm2.Sections.Count() : totalTrainCnt;
+            totalTrainCnt = (frtItm != null && frtItm.Sections != null) ? totalTrainCnt + frtItm.Sections.Count() : totalTrainCnt;
 
             if (fobItm != null && fobItm.Sections != null)
             {
-                foreach (ItemsSection itemsSection1 in fobItm.Sections.ToList())
+                foreach (ItemsSection itemsSection in fobItm.Sections.ToList())
                 {
                     // Only the first facility of a section is checked. A section whose facilities
                     // are null is counted as a train but never as having the facility.
-                    if (itemsSection1.Facilities != null && itemsSection1.Facilities[0].SeShubetu == ITEMS_SESHUBETU_FREE)
+                    if (itemsSection.Facilities != null && itemsSection.Facilities[0].SeShubetu == ITEMS_SESHUBETU_FREE)
                     {
                         withQRTicketCnt++;
                     }
                 }
             }
 
-            if (fobItm2 != null && fobItm2.Sections != null)
+            if (frtItm != null && frtItm.Sections != null)
             {
-                foreach (ItemsSection itemsSection2 in fobItm2.Sections.ToList())
+                foreach (ItemsSection itemsSection in frtItm.Sections.ToList())
                 {
-                    if (itemsSection2.Facilities != null && itemsSection2.Facilities[0].SeShubetu == ITEMS_SESHUBETU_FREE)
+                    if (itemsSection.Facilities != null && itemsSection.Facilities[0].SeShubetu == ITEMS_SESHUBETU_FREE)
                     {
                         withQRTicketCnt++;
                     }
@@ -501,12 +501,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 // For direction "01" the reverse flags map the other way round from direction
                 // "10". For example, "01" with both flags "0" gives view 8, and "10" needs both
                 // flags "1" to give view 8.
-                if (seatMap.strSinkohoko == "01")
+                if (seatMap.strSinkohoko == JRT_SINKOHOKO_SHINKOHOKORIGHT)
                 {
 
                     if (seatMap.strdanretsuGyaku == "0")
                     {
-                        if (seatMap.strblockGyaku == "0")
+                        if (seatMap.strblockGyaku == BLOCK_GYAKU_0)
                         {
                             // Box type "0" picks the A-B-C-D view and "1" picks the A-D-B-C view
                             // with the same orientation. For example, 8 becomes 12.
@@ -515,7 +515,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                             else if (seatMap.strBoxSbt == "1")
                                 return 12;
                         }
-                        else if (seatMap.strblockGyaku == "1")
+                        else if (seatMap.strblockGyaku == BLOCK_GYAKU_1)
                         {
                             if (seatMap.strBoxSbt == "0")
                                 return 6;
@@ -525,14 +525,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     }
                     else if (seatMap.strdanretsuGyaku == "1")
                     {
-                        if (seatMap.strblockGyaku == "0")
+                        if (seatMap.strblockGyaku == BLOCK_GYAKU_0)
                         {
                             if (seatMap.strBoxSbt == "0")
                                 return 7;
                             else if (seatMap.strBoxSbt == "1")
                                 return 11;
                         }
-                        else if (seatMap.strblockGyaku == "1")
+                        else if (seatMap.strblockGyaku == BLOCK_GYAKU_1)
                         {
                             if (seatMap.strBoxSbt == "0")
                                 return 5;
@@ -541,18 +541,18 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         }
                     }
                 }
-                else if (seatMap.strSinkohoko == "10" || string.IsNullOrEmpty(seatMap.strSinkohoko))
+                else if (seatMap.strSinkohoko == JRT_SINKOHOKO_SHINKOHOKOLEFT || string.IsNullOrEmpty(seatMap.strSinkohoko))
                 {
                     if (seatMap.strdanretsuGyaku == "0")
                     {
-                        if (seatMap.strblockGyaku == "0")
+                        if (seatMap.strblockGyaku == BLOCK_GYAKU_0)
                         {
                             if (seatMap.strBoxSbt == "0")
                                 return 5;
                             else if (seatMap.strBoxSbt == "1")
                                 return 9;
                         }
-                        else if (seatMap.strblockGyaku == "1")
+                        else if (seatMap.strblockGyaku == BLOCK_GYAKU_1)
                         {
                             if (seatMap.strBoxSbt == "0")
                                 return 7;
@@ -563,14 +563,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     }
                     else if (seatMap.strdanretsuGyaku == "1")
                     {
-                        if (seatMap.strblockGyaku == "0")
+                        if (seatMap.strblockGyaku == BLOCK_GYAKU_0)
                         {
                             if (seatMap.strBoxSbt == "0")
                                 return 6;
                             else if (seatMap.strBoxSbt == "1")
                                 return 10;
                         }
-                        else if (seatMap.strblockGyaku == "1")
+                        else if (seatMap.strblockGyaku == BLOCK_GYAKU_1)
                         {
                             if (seatMap.strBoxSbt == "0")
                                 return 8;
@@ -584,37 +584,37 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             {
                 // Ordinary cars ignore the box type and only use direction and the two reverse
                 // flags.
-                if (seatMap.strSinkohoko == "01")
+                if (seatMap.strSinkohoko == JRT_SINKOHOKO_SHINKOHOKORIGHT)
                 {
                     if (seatMap.strdanretsuGyaku == "0")
                     {
-                        if (seatMap.strblockGyaku == "0")
+                        if (seatMap.strblockGyaku == BLOCK_GYAKU_0)
                             return 4;
-                        else if (seatMap.strblockGyaku == "1")
+                        else if (seatMap.strblockGyaku == BLOCK_GYAKU_1)
                             return 2;
                     }
                     else if (seatMap.strdanretsuGyaku == "1")
                     {
-                        if (seatMap.strblockGyaku == "0")
+                        if (seatMap.strblockGyaku == BLOCK_GYAKU_0)
                             return 3;
-                        else if (seatMap.strblockGyaku == "1")
+                        else if (seatMap.strblockGyaku == BLOCK_GYAKU_1)
                             return 1;
                     }
                 }
-                else if (seatMap.strSinkohoko == "10" || string.IsNullOrEmpty(seatMap.strSinkohoko))
+                else if (seatMap.strSinkohoko == JRT_SINKOHOKO_SHINKOHOKOLEFT || string.IsNullOrEmpty(seatMap.strSinkohoko))
                 {
                     if (seatMap.strdanretsuGyaku == "0")
                     {
-                        if (seatMap.strblockGyaku == "0")
+                        if (seatMap.strblockGyaku == BLOCK_GYAKU_0)
                             return 1;
-                        else if (seatMap.strblockGyaku == "1")
+                        else if (seatMap.strblockGyaku == BLOCK_GYAKU_1)
                             return 3;
                     }
                     else if (seatMap.strdanretsuGyaku == "1")
                     {
-                        if (seatMap.strblockGyaku == "0")
+                        if (seatMap.strblockGyaku == BLOCK_GYAKU_0)
                             return 2;
-                        else if (seatMap.strblockGyaku == "1")
+                        else if (seatMap.strblockGyaku == BLOCK_GYAKU_1)
                             return 4;
                     }
                 }

@@ -67,12 +67,12 @@ public partial class SeatMapPageViewModel : ZALTETOR.SPApp.MOBILE.BusinessCommon
 				// RosenNo exists yet, so calling this again adds no duplicates.
 				if (rSRsltHcTrain != null && rSRsltHcTrain.Facility != null && rSRsltHcTrain.Facility.SetsubiSbt != "9" && rCSeatRouteInfo.Sections.Where((RCSeatSection s) => s.RosenNo == sec.RosenNo).Count() == 0)
 				{
-					List<RCSeatSection> list = new List<RCSeatSection>();
-					list.AddRange(rCSeatRouteInfo.Sections.ToList());
-					list.Add(GetNewRCSeatSection(sec, rSRsltHcTrain));
+					List<RCSeatSection> sectionList = new List<RCSeatSection>();
+					sectionList.AddRange(rCSeatRouteInfo.Sections.ToList());
+					sectionList.Add(GetNewRCSeatSection(sec, rSRsltHcTrain));
 					// Sections stay in ascending RosenNo order after each insert.
-					list.Sort((RCSeatSection a, RCSeatSection b) => a.RosenNo - b.RosenNo);
-					rCSeatRouteInfo.Sections = list.ToArray();
+					sectionList.Sort((RCSeatSection a, RCSeatSection b) => a.RosenNo - b.RosenNo);
+					rCSeatRouteInfo.Sections = sectionList.ToArray();
 				}
 			}
 			// A route with no reservable sections is neither added nor updated, so RouteInfos
@@ -90,13 +90,13 @@ public partial class SeatMapPageViewModel : ZALTETOR.SPApp.MOBILE.BusinessCommon
 				dtaRCSeat.RouteInfos.ToList().Sort((RCSeatRouteInfo a, RCSeatRouteInfo b) => ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Functions.ToInt(a.OfukuKbn) - ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Functions.ToInt(b.OfukuKbn));
 				continue;
 			}
-			List<RCSeatRouteInfo> list2 = new List<RCSeatRouteInfo>();
-			list2.AddRange(dtaRCSeat.RouteInfos.ToList());
-			list2.Add(rCSeatRouteInfo);
+			List<RCSeatRouteInfo> routeInfoList = new List<RCSeatRouteInfo>();
+			routeInfoList.AddRange(dtaRCSeat.RouteInfos.ToList());
+			routeInfoList.Add(rCSeatRouteInfo);
 			// New routes are ordered by OfukuKbn as an integer, so a route with OfukuKbn "1" comes
 			// before "2".
-			list2.Sort((RCSeatRouteInfo a, RCSeatRouteInfo b) => ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Functions.ToInt(a.OfukuKbn) - ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Functions.ToInt(b.OfukuKbn));
-			dtaRCSeat.RouteInfos = list2.ToArray();
+			routeInfoList.Sort((RCSeatRouteInfo a, RCSeatRouteInfo b) => ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Functions.ToInt(a.OfukuKbn) - ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Functions.ToInt(b.OfukuKbn));
+			dtaRCSeat.RouteInfos = routeInfoList.ToArray();
 		}
 		localDataStore.SetDataStore(dtaRCSeat);
 	}

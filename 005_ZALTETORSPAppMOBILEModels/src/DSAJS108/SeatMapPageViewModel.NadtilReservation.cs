@@ -12,21 +12,21 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         public NADtilReservation GetNADtilReservation()
         {
             NADtilReservation result = new NADtilReservation();
-            NADtilReservation[] nADtilReservation = new NADtilReservation[] { };
+            NADtilReservation[] reservations = new NADtilReservation[] { };
 
             if (localDataStore.GetDataStore<DtaNadtil>().Reservations != null)
             {
-                nADtilReservation = localDataStore.GetDataStore<DtaNadtil>().Reservations;
+                reservations = localDataStore.GetDataStore<DtaNadtil>().Reservations;
 
                 if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ONE_WAY || localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_OUT_BOUND)
                 {
                     // FirstOrDefault returns null when nothing matches, so this method can return
                     // null even though result starts as a new object.
-                    result = nADtilReservation.Where(res => res.OfukuKbn == "1").FirstOrDefault();
+                    result = reservations.Where(res => res.OfukuKbn == "1").FirstOrDefault();
                 }
                 else if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_RETURN)
                 {
-                    result = nADtilReservation.Where(res => res.OfukuKbn == "2").FirstOrDefault();
+                    result = reservations.Where(res => res.OfukuKbn == "2").FirstOrDefault();
                 }
             }
             // When Reservations is null or RoundTripKbn is any other value, an empty

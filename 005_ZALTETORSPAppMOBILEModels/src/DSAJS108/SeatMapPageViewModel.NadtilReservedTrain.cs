@@ -14,7 +14,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         {
             var nowRosenNo = localDataStore.GetDataStore<DtaScrStt>().RosenNo;
             var sections = GetNADtilReservation().Sections;
-            PHRsltSection phrsltSec = new PHRsltSection();
+            PHRsltSection phrsltSec;
             // Round-trip kind 着往路開始終了駅 reads the round-trip result, and any other kind reads the
             // one-way result; only the first path is used.
             phrsltSec = localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == eRoundTripClassification.RoundTripReturn.EnumToString()

@@ -150,7 +150,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         /// <summary>
         /// 普通な座席マップの内容作成
         /// </summary>
-        private void MakeContentSeatMapNormal(StackLayout seatBlockView, String seatResources1, List<SeatMapEntity.cSeats> cSeats)
+        private void MakeContentSeatMapNormal(StackLayout seatBlockView, String seatResources, List<SeatMapEntity.cSeats> cSeats)
         {
             // 座席配置ごとに定型部品を作成し追加する
             for (int i = 0; i < cSeats.Count; i++)
@@ -161,7 +161,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 seatBlockView.Children.Add
                     (new TemplatedView
                     {
-                        ControlTemplate = this.context.Resources[seatResources1] as ControlTemplate,
+                        ControlTemplate = this.context.Resources[seatResources] as ControlTemplate,
                         BindingContext = cSeats[i]
                     }
                 );
@@ -243,22 +243,22 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         /// <summary>
         /// 全選択座席を取り消す
         /// </summary>
-        /// <param name="dtaPageEnt"></param>
+        /// <param name="seatMap"></param>
         /// <returns></returns>
-        public SeatMapEntity CancelAllSelectedSeats(SeatMapEntity dtaPageEnt)
+        public SeatMapEntity CancelAllSelectedSeats(SeatMapEntity seatMap)
         {
             // A null map returns null and does not clear selected, so the selection list is left
             // as it was.
-            if (dtaPageEnt == null)
+            if (seatMap == null)
             {
                 return null;
             }
             // Every block dereferences all six seat objects, so aSeki through fSeki must be
             // non-null in every entry. After this block, selected is cleared even when cSeatss is
             // null or empty.
-            if (dtaPageEnt.cSeatss != null && dtaPageEnt.cSeatss.Count > 0)
+            if (seatMap.cSeatss != null && seatMap.cSeatss.Count > 0)
             {
-                dtaPageEnt.cSeatss.ForEach(cseat =>
+                seatMap.cSeatss.ForEach(cseat =>
                 {
                     cseat.aSeki.IsSelected = false;
                     cseat.bSeki.IsSelected = false;
@@ -270,7 +270,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             }
             //Delete all selected seats
             selected.Clear();
-            return dtaPageEnt;
+            return seatMap;
         }
 
         /// <summary>
@@ -434,11 +434,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         public SeatMapPageEntity SetReservedSeatByRSRuteSection(SeatMapPageEntity dtaPageEnt)
         {
             DtaScrStt dtaScreen = this.localDataStore.GetDataStore<DtaScrStt>();
-            DtaRSRute dtaRSRut = this.localDataStore.GetDataStore<DtaRSRute>();
+            DtaRSRute dtaRSRute = this.localDataStore.GetDataStore<DtaRSRute>();
             RSRuteSection rsrSection = null; //該当する路線の区間情報
             Boolean seatSelIsNull = true;
             //経路情報がある場合、往路・復路の区間情報を取得する
-            if (dtaRSRut != null && dtaRSRut.RouteInfos != null && dtaRSRut.RouteInfos.Count() > 0)
+            if (dtaRSRute != null && dtaRSRute.RouteInfos != null && dtaRSRute.RouteInfos.Count() > 0)
             {
                 // RoundTripKbn "1" or "2" reads the route with OfukuKbn "1", and "3" reads the one
                 // with OfukuKbn "2". Any other value leaves rsrSection null, so no seat is marked.
@@ -452,7 +452,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     if (routeInfo != null && routeInfo.Sections != null && routeInfo.Sections.Count() > 0)
                     {
                         //該当する路線の区間情報を取得する
-                        rsrSection = dtaRSRut.RouteInfos.Where(route => route.OfukuKbn == "1").FirstOrDefault().Sections.Where(sec => sec.RosenNo == dtaScreen.RosenNo).FirstOrDefault();
+                        rsrSection = dtaRSRute.RouteInfos.Where(route => route.OfukuKbn == "1").FirstOrDefault().Sections.Where(sec => sec.RosenNo == dtaScreen.RosenNo).FirstOrDefault();
                     }
                 }
                 else if (dtaScreen.RoundTripKbn == ROUND_TRIP_RETURN)
@@ -465,7 +465,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     if (routeInfo != null && routeInfo.Sections != null && routeInfo.Sections.Count() > 0)
                     {
                         //該当する路線の区間情報を取得する
-                        rsrSection = dtaRSRut.RouteInfos.Where(route => route.OfukuKbn == "2").FirstOrDefault()
+                        rsrSection = dtaRSRute.RouteInfos.Where(route => route.OfukuKbn == "2").FirstOrDefault()
                                                               .Sections.Where(sec => sec.RosenNo == dtaScreen.RosenNo).FirstOrDefault();
                     }
                 }

@@ -47,7 +47,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 
             RSRuteSection dataMultiRoute = null;
 
-            bool isMutiSeat = true;
+            bool isMultiSeat = true;
 
             bool isSpecSeat = true;
 
@@ -58,29 +58,29 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 // everything downstream then treats the seat as not yet fixed.
                 if (dtaScreen.RoundTripKbn == ONE_WAY || dtaScreen.RoundTripKbn == ROUND_TRIP_OUT_BOUND)
                 {
-                    var select = dtaRCSeat.RouteInfos.Where(rcs => rcs.OfukuKbn == "1" || string.IsNullOrEmpty(rcs.OfukuKbn)).FirstOrDefault();
-                    if (select != null && select.Sections != null)
+                    var rcSeatRouteInfo = dtaRCSeat.RouteInfos.Where(rcs => rcs.OfukuKbn == "1" || string.IsNullOrEmpty(rcs.OfukuKbn)).FirstOrDefault();
+                    if (rcSeatRouteInfo != null && rcSeatRouteInfo.Sections != null)
                     {
-                        RCSeatSection secctionList = null;
+                        RCSeatSection rcSeatSection = null;
                         // Only the first section whose RosenNo matches the current screen is used.
                         // Later matches are ignored.
-                        secctionList = select.Sections.Where((sec) => sec.RosenNo == dtaScreen.RosenNo).FirstOrDefault();
-                        if (secctionList != null)
+                        rcSeatSection = rcSeatRouteInfo.Sections.Where((sec) => sec.RosenNo == dtaScreen.RosenNo).FirstOrDefault();
+                        if (rcSeatSection != null)
                         {
-                            rCSeatHcTrain = secctionList.HcTrain;
+                            rCSeatHcTrain = rcSeatSection.HcTrain;
                         }
                     }
                 }
                 else if (dtaScreen.RoundTripKbn == ROUND_TRIP_RETURN)
                 {
-                    var select = dtaRCSeat.RouteInfos.Where(rcs => rcs.OfukuKbn == "2").FirstOrDefault();
-                    if (select != null && select.Sections != null)
+                    var rcSeatRouteInfo = dtaRCSeat.RouteInfos.Where(rcs => rcs.OfukuKbn == "2").FirstOrDefault();
+                    if (rcSeatRouteInfo != null && rcSeatRouteInfo.Sections != null)
                     {
-                        RCSeatSection secctionList = null;
-                        secctionList = select.Sections.Where((sec) => sec.RosenNo == dtaScreen.RosenNo).FirstOrDefault();
-                        if (secctionList != null)
+                        RCSeatSection rcSeatSection = null;
+                        rcSeatSection = rcSeatRouteInfo.Sections.Where((sec) => sec.RosenNo == dtaScreen.RosenNo).FirstOrDefault();
+                        if (rcSeatSection != null)
                         {
-                            rCSeatHcTrain = secctionList.HcTrain;
+                            rCSeatHcTrain = rcSeatSection.HcTrain;
                         }
                     }
                 }
@@ -110,10 +110,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 }
 
                 // A SeatRequest on the matched auto-assign train means the seat was already
-                // requested. That flips isMutiSeat and later ticks the auto-select box.
+                // requested. That flips isMultiSeat and later ticks the auto-select box.
                 if (dataMultiRoute != null && dataMultiRoute.HcTrain != null && dataMultiRoute.HcTrain.SeatRequest != null)
                 {
-                    isMutiSeat = false;
+                    isMultiSeat = false;
                 }
             }
 
@@ -132,13 +132,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             // change mode they come from the NADtil reservation instead.
             if (!IsChangeSeat())
             {
-                ItemsSection screenData = GetDtaItemsSection();
-                dtaPageEnt.strRouteTrainName = screenData.RosenTrainName;
-                dtaPageEnt.strTrainTypeName = screenData.TarainSbtName;
+                ItemsSection itemsSection = GetDtaItemsSection();
+                dtaPageEnt.strRouteTrainName = itemsSection.RosenTrainName;
+                dtaPageEnt.strTrainTypeName = itemsSection.TarainSbtName;
 
                 // The auto-select box is ticked when either source already carries a SeatRequest.
                 // It is cleared only when neither does.
-                if (!isMutiSeat || !isSpecSeat)
+                if (!isMultiSeat || !isSpecSeat)
                 {
                     dtaPageEnt.IsCheckedAutoSelect = true;
                 }
@@ -173,7 +173,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 dtaPageEnt.strTrainNumber = seatMap.GoshaNo.ToString() + LABEL_TEXT_GOUSYA;
                             }
 
-                            var cShisetsu = new List<string>();
+                            var frontFacilities = new List<string>();
 
                             // CheckConditionFor8 decides which end of the car is shown on top.
                             // When it is true, the top list takes FrontFacilities and the bottom
@@ -184,19 +184,19 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                             {
                                 if (seatMap.CoachFacilities != null && seatMap.CoachFacilities.Length > 0 && seatMap.CoachFacilities[0].FrontFacilities != null)
                                 {
-                                    cShisetsu.AddRange(Functions.GetFacilityImageFileNameList(localDataStore, seatMap.CoachFacilities[0].FrontFacilities.Select(x => x.Shisetsu)));
+                                    frontFacilities.AddRange(Functions.GetFacilityImageFileNameList(localDataStore, seatMap.CoachFacilities[0].FrontFacilities.Select(x => x.Shisetsu)));
                                 }
                             }
                             else if (GetDtaItemsSection().Facilities != null && GetDtaItemsSection().Facilities.Length > 0 && GetDtaItemsSection().Facilities[0].SeatMapKahi == "1" && seatMap.HenseiKahi == "1" && !CheckConditionFor8(seatMap)
                                     && seatMap.CoachFacilities != null && seatMap.CoachFacilities.Length > 0 && seatMap.CoachFacilities[0].RearFacilities != null)
                             {
-                                cShisetsu.AddRange(Functions.GetFacilityImageFileNameList(localDataStore, seatMap.CoachFacilities[0].RearFacilities.Select(x => x.Shisetsu)));
+                                frontFacilities.AddRange(Functions.GetFacilityImageFileNameList(localDataStore, seatMap.CoachFacilities[0].RearFacilities.Select(x => x.Shisetsu)));
                             }
 
-                            dtaPageEnt.FrontFacilities = cShisetsu;
+                            dtaPageEnt.FrontFacilities = frontFacilities;
                             // Both direction labels are empty when Sinkohoko is empty, so no arrow
                             // is shown for a car without a travel direction.
-                            dtaPageEnt.strGetOffStationDirection = !string.IsNullOrEmpty(seatMap.Sinkohoko) ? screenData.ArriveEkiName + LABEL_TEXT_HOUMEN_YAJIRUSHI : string.Empty;
+                            dtaPageEnt.strGetOffStationDirection = !string.IsNullOrEmpty(seatMap.Sinkohoko) ? itemsSection.ArriveEkiName + LABEL_TEXT_HOUMEN_YAJIRUSHI : string.Empty;
                             dtaPageEnt.SeatMapEntity = new SeatMapEntity();
                             dtaPageEnt.SeatMapEntity.strZasekiKeishiki = seatMap.ZasekiKeishiki;
                             dtaPageEnt.SeatMapEntity.strZasekiHairetsu = seatMap.ZasekiHairetsu;
@@ -274,23 +274,23 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 
                             // The boarding label uses LABEL_TEXT_HOUMEN without the arrow, while
                             // the alighting label above uses LABEL_TEXT_HOUMEN_YAJIRUSHI.
-                            dtaPageEnt.strBoardingStationDirection = !string.IsNullOrEmpty(seatMap.Sinkohoko) ? screenData.DepartEkiName + LABEL_TEXT_HOUMEN : string.Empty;
-                            var vShisetsu = new List<string>();
+                            dtaPageEnt.strBoardingStationDirection = !string.IsNullOrEmpty(seatMap.Sinkohoko) ? itemsSection.DepartEkiName + LABEL_TEXT_HOUMEN : string.Empty;
+                            var rearFacilities = new List<string>();
 
                             if (GetDtaItemsSection().Facilities != null && GetDtaItemsSection().Facilities.Length > 0 && GetDtaItemsSection().Facilities[0].SeatMapKahi == "1" && seatMap.HenseiKahi == "1" && CheckConditionFor8(seatMap))
                             {
                                 if (seatMap.CoachFacilities != null && seatMap.CoachFacilities.Length > 0 && seatMap.CoachFacilities[0].RearFacilities != null)
                                 {
-                                    vShisetsu.AddRange(Functions.GetFacilityImageFileNameList(localDataStore, seatMap.CoachFacilities[0].RearFacilities.Select(x => x.Shisetsu)));
+                                    rearFacilities.AddRange(Functions.GetFacilityImageFileNameList(localDataStore, seatMap.CoachFacilities[0].RearFacilities.Select(x => x.Shisetsu)));
                                 }
                             }
                             else if (GetDtaItemsSection().Facilities != null && GetDtaItemsSection().Facilities.Length > 0 && GetDtaItemsSection().Facilities[0].SeatMapKahi == "1" && seatMap.HenseiKahi == "1" && !CheckConditionFor8(seatMap)
                                     && seatMap.CoachFacilities != null && seatMap.CoachFacilities.Length > 0 && seatMap.CoachFacilities[0].FrontFacilities != null)
                             {
-                                vShisetsu.AddRange(Functions.GetFacilityImageFileNameList(localDataStore, seatMap.CoachFacilities[0].FrontFacilities.Select(x => x.Shisetsu)));
+                                rearFacilities.AddRange(Functions.GetFacilityImageFileNameList(localDataStore, seatMap.CoachFacilities[0].FrontFacilities.Select(x => x.Shisetsu)));
                             }
 
-                            dtaPageEnt.RearFacilities = vShisetsu;
+                            dtaPageEnt.RearFacilities = rearFacilities;
                         }
                     }
                 }
@@ -326,7 +326,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 dtaPageEnt.strTrainNumber = seatMap.GoshaNo.ToString() + LABEL_TEXT_GOUSYA;
                             }
 
-                            var cShisetsu = new List<string>();
+                            var frontFacilities = new List<string>();
 
                             // This branch uses the NADtil section's Facility.SeetmapKahi in place
                             // of the items section's first Facilities entry. Otherwise it follows
@@ -335,16 +335,16 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                             {
                                 if (seatMap.CoachFacilities != null && seatMap.CoachFacilities.Length > 0 && seatMap.CoachFacilities[0].FrontFacilities != null)
                                 {
-                                    cShisetsu.AddRange(Functions.GetFacilityImageFileNameList(localDataStore, seatMap.CoachFacilities[0].FrontFacilities.Select(x => x.Shisetsu)));
+                                    frontFacilities.AddRange(Functions.GetFacilityImageFileNameList(localDataStore, seatMap.CoachFacilities[0].FrontFacilities.Select(x => x.Shisetsu)));
                                 }
                             }
                             else if (GetNADtilSection().Facility != null && GetNADtilSection().Facility.SeetmapKahi == "1" && seatMap.HenseiKahi == "1" && !CheckConditionFor8(seatMap)
                                     && seatMap.CoachFacilities != null && seatMap.CoachFacilities.Length > 0 && seatMap.CoachFacilities[0].RearFacilities != null)
                             {
-                                cShisetsu.AddRange(Functions.GetFacilityImageFileNameList(localDataStore, seatMap.CoachFacilities[0].RearFacilities.Select(x => x.Shisetsu)));
+                                frontFacilities.AddRange(Functions.GetFacilityImageFileNameList(localDataStore, seatMap.CoachFacilities[0].RearFacilities.Select(x => x.Shisetsu)));
                             }
 
-                            dtaPageEnt.FrontFacilities = cShisetsu;
+                            dtaPageEnt.FrontFacilities = frontFacilities;
                             dtaPageEnt.strGetOffStationDirection = !string.IsNullOrEmpty(seatMap.Sinkohoko) ? nadtilSection.ArrivalEki + LABEL_TEXT_HOUMEN_YAJIRUSHI : string.Empty;
                             dtaPageEnt.SeatMapEntity = new SeatMapEntity();
                             dtaPageEnt.SeatMapEntity.strZasekiKeishiki = seatMap.ZasekiKeishiki;
@@ -392,22 +392,22 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                             dtaPageEnt.SeatMapEntity.SeatBlockView = SetSeatMap(dtaPageEnt.SeatMapEntity);
 
                             dtaPageEnt.strBoardingStationDirection = !string.IsNullOrEmpty(seatMap.Sinkohoko) ? nadtilSection.DepartEki + LABEL_TEXT_HOUMEN : string.Empty;
-                            var vShisetsubadata = new List<string>();
+                            var rearFacilities = new List<string>();
 
                             if (GetNADtilSection().Facility != null && GetNADtilSection().Facility.SeetmapKahi == "1" && seatMap.HenseiKahi == "1" && CheckConditionFor8(seatMap))
                             {
                                 if (seatMap.CoachFacilities != null && seatMap.CoachFacilities.Length > 0 && seatMap.CoachFacilities[0].RearFacilities != null)
                                 {
-                                    vShisetsubadata.AddRange(Functions.GetFacilityImageFileNameList(localDataStore, seatMap.CoachFacilities[0].RearFacilities.Select(x => x.Shisetsu)));
+                                    rearFacilities.AddRange(Functions.GetFacilityImageFileNameList(localDataStore, seatMap.CoachFacilities[0].RearFacilities.Select(x => x.Shisetsu)));
                                 }
                             }
                             else if (GetNADtilSection().Facility != null && GetNADtilSection().Facility.SeetmapKahi == "1" && seatMap.HenseiKahi == "1" && !CheckConditionFor8(seatMap)
                                     && seatMap.CoachFacilities != null && seatMap.CoachFacilities.Length > 0 && seatMap.CoachFacilities[0].FrontFacilities != null)
                             {
-                                vShisetsubadata.AddRange(Functions.GetFacilityImageFileNameList(localDataStore, seatMap.CoachFacilities[0].FrontFacilities.Select(x => x.Shisetsu)));
+                                rearFacilities.AddRange(Functions.GetFacilityImageFileNameList(localDataStore, seatMap.CoachFacilities[0].FrontFacilities.Select(x => x.Shisetsu)));
                             }
 
-                            dtaPageEnt.RearFacilities = vShisetsubadata;
+                            dtaPageEnt.RearFacilities = rearFacilities;
                         }
                     }
                 }

@@ -44,15 +44,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     {
                         // RoundTripKbn "1" or "2" selects route OfukuKbn "1"; any other value,
                         // including null, selects "2".
-                        var strRoundTripKbn = localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ONE_WAY ||
+                        var rsRsltOfukuKbn = localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ONE_WAY ||
                             localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_OUT_BOUND
                             ? "1" : "2";
 
-                        // FirstOrDefault may return null here, and rouSections and hcTrain are
+                        // FirstOrDefault may return null here, and rsRsltRouteInfo and hcTrain are
                         // dereferenced below without a check, so the stored result must contain a
                         // matching route and train.
-                        var rouSections = rsRslt.RouteInfos.Where(rou => rou.OfukuKbn == strRoundTripKbn).FirstOrDefault();
-                        var hcTrain = rouSections.HcTrain.Where(hc =>
+                        var rsRsltRouteInfo = rsRslt.RouteInfos.Where(rou => rou.OfukuKbn == rsRsltOfukuKbn).FirstOrDefault();
+                        var hcTrain = rsRsltRouteInfo.HcTrain.Where(hc =>
                             hc.RosenNoS == localDataStore.GetDataStore<DtaScrStt>().RosenNo &&
                             hc.RosenNoE == localDataStore.GetDataStore<DtaScrStt>().RosenNo
                         ).FirstOrDefault();
@@ -66,12 +66,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         }
                         else
                         {
-                            ofukuKbn = rouSections.OfukuKbn;
+                            ofukuKbn = rsRsltRouteInfo.OfukuKbn;
                         }
 
                         // This reads back the same RosenNo it filters on, so it only stores the
                         // value when a matching section exists.
-                        rosenNo = rouSections.Sections.Where(sec =>
+                        rosenNo = rsRsltRouteInfo.Sections.Where(sec =>
                             sec.RosenNo == localDataStore.GetDataStore<DtaScrStt>().RosenNo
                         ).FirstOrDefault().RosenNo;
 
@@ -159,9 +159,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     seatSection.RosenNo = rosenNo;
                     // An empty list is sent as null rather than as an empty array.
                     seatHcTrain.SeatSelections = seatSelections.Count > 0 ? seatSelections.ToArray() : null;
-                    // This instance is replaced on the next line, so only seatHcTrain reaches the
-                    // request.
-                    seatSection.HcTrain = new RCSeatHcTrain();
                     seatSection.HcTrain = seatHcTrain;
                     // The return keeps the IsChangeSeat branch below from adding a second section.
                     UpdateRCSeat(ofukuKbn, seatSection);
@@ -173,7 +170,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             // instead of the stored result.
             if (IsChangeSeat())
             {
-                NADtilSection neDtilSection = GetNADtilSection();
+                NADtilSection nadtilSection = GetNADtilSection();
                 if (GetNADtilReservation() != null)
                 {
                     // 往路のみの場合
@@ -186,9 +183,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         ofukuKbn = GetNADtilReservation().OfukuKbn;
                     }
                 }
-                if (neDtilSection != null)
+                if (nadtilSection != null)
                 {
-                    rosenNo = neDtilSection.RosenNo;
+                    rosenNo = nadtilSection.RosenNo;
                 }
 
                 if (EntScreenData.IsCheckedUnchangeSeat)
@@ -202,25 +199,25 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         var dtaRCSeat = localDataStore.GetDataStore<DtaRCSeat>();
                         // If RouteInfos is non-null but empty, FirstOrDefault returns null and the
                         // access to Sections throws; the ?. only covers a null RouteInfos.
-                        List<RCSeatSection> wklist = dtaRCSeat.RouteInfos?.FirstOrDefault().Sections?.ToList() ?? new List<RCSeatSection>(); // ✅ null なら新規リスト
-                        if (wklist != null && wklist.Count > 0)
+                        List<RCSeatSection> rcSeatSections = dtaRCSeat.RouteInfos?.FirstOrDefault().Sections?.ToList() ?? new List<RCSeatSection>(); // ✅ null なら新規リスト
+                        if (rcSeatSections != null && rcSeatSections.Count > 0)
                         {
-                            wklist.RemoveAll(x => x.RosenNo == localDataStore.GetDataStore<DtaScrStt>().RosenNo);
-                            if (wklist.Count < 1)
+                            rcSeatSections.RemoveAll(x => x.RosenNo == localDataStore.GetDataStore<DtaScrStt>().RosenNo);
+                            if (rcSeatSections.Count < 1)
                             { dtaRCSeat.RouteInfos = null; }
                             else
-                            { dtaRCSeat.RouteInfos.FirstOrDefault().Sections = wklist.ToArray(); }
+                            { dtaRCSeat.RouteInfos.FirstOrDefault().Sections = rcSeatSections.ToArray(); }
                             localDataStore.SetDataStore(dtaRCSeat);
                         }
                         // Returns without calling UpdateRCSeat, even when there was nothing to
                         // remove.
                         return;
                     }
-                    if (neDtilSection != null)
+                    if (nadtilSection != null)
                     {
                         // Assumes the section has at least one seat. The selection below makes
                         // the same null check.
-                        seatHcTrain.GoshaNo = neDtilSection.Seats[0].GsNo;
+                        seatHcTrain.GoshaNo = nadtilSection.Seats[0].GsNo;
                     }
                     seatHcTrain.Zohyoji = null;
                     seatHcTrain.ZasekiKeishiki = null;
@@ -233,7 +230,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     seatSelections.Add(
                         new RCSeatSeatSelection
                         {
-                            GoshaNo = neDtilSection != null ? neDtilSection.Seats[0].GsNo : 0,
+                            GoshaNo = nadtilSection != null ? nadtilSection.Seats[0].GsNo : 0,
                             // 禁煙席 or 喫煙席の場合は座席Noがnull
                             BlockNo = null,
                             ASeki = null,
@@ -351,19 +348,19 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 // not return null on this path.
                 dtaRPRute.NumOfPassengers.AdultCnt = GetNADtilReservation().NumOfPassengers.AdultCnt;
                 dtaRPRute.NumOfPassengers.ChildCnt = GetNADtilReservation().NumOfPassengers.ChildCnt;
-                var htry = localDataStore.GetDataStore<DtaNAHtry>();
-                var rlInfo = localDataStore.GetDataStore<DtaRLInfo>();
-                if (rlInfo != null
-                    && rlInfo.ReceiptInfo != null
-                    && rlInfo.ReceiptInfo.Count() > 0
-                    && rlInfo.ReceiptInfo[0] != null)
+                var dtaNAHtry = localDataStore.GetDataStore<DtaNAHtry>();
+                var dtaRLInfo = localDataStore.GetDataStore<DtaRLInfo>();
+                if (dtaRLInfo != null
+                    && dtaRLInfo.ReceiptInfo != null
+                    && dtaRLInfo.ReceiptInfo.Count() > 0
+                    && dtaRLInfo.ReceiptInfo[0] != null)
                 {
                     // The PNR from the first receipt links the receipt to the history reservation
                     // whose SksEtlFlg decides the surcharge.
                     string strPNR = localDataStore.GetDataStore<DtaRLInfo>().ReceiptInfo[0].PnrReference;
-                    if (htry != null
-                        && htry.Reservations != null
-                        && htry.Reservations.Where(res => res.PnrRef == strPNR).FirstOrDefault()?.SksEtlFlg == true)
+                    if (dtaNAHtry != null
+                        && dtaNAHtry.Reservations != null
+                        && dtaNAHtry.Reservations.Where(res => res.PnrRef == strPNR).FirstOrDefault()?.SksEtlFlg == true)
                     {
                         dtaRPRute.UtKasan = "1";
                     }

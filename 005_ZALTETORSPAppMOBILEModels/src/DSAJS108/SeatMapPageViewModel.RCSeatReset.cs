@@ -38,16 +38,16 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         {
             // A Sinkohoko of "10" or empty needs BlockGyaku "0" on the first facility, and "01"
             // needs "1"; any other Sinkohoko, or no facilities, returns false.
-            if (seatMap.Sinkohoko == "10" || string.IsNullOrEmpty(seatMap.Sinkohoko))
+            if (seatMap.Sinkohoko == JRT_SINKOHOKO_SHINKOHOKOLEFT || string.IsNullOrEmpty(seatMap.Sinkohoko))
             {
-                if (seatMap.CoachFacilities != null && seatMap.CoachFacilities.Length > 0 && seatMap.CoachFacilities[0].BlockGyaku == "0")
+                if (seatMap.CoachFacilities != null && seatMap.CoachFacilities.Length > 0 && seatMap.CoachFacilities[0].BlockGyaku == BLOCK_GYAKU_0)
                 {
                     return true;
                 }
             }
-            else if (seatMap.Sinkohoko == "01")
+            else if (seatMap.Sinkohoko == JRT_SINKOHOKO_SHINKOHOKORIGHT)
             {
-                if (seatMap.CoachFacilities != null && seatMap.CoachFacilities.Length > 0 && seatMap.CoachFacilities[0].BlockGyaku == "1")
+                if (seatMap.CoachFacilities != null && seatMap.CoachFacilities.Length > 0 && seatMap.CoachFacilities[0].BlockGyaku == BLOCK_GYAKU_1)
                 {
                     return true;
                 }
@@ -65,7 +65,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             RSRuteSection? dtaRSR = null, RPRuteSection? dtaRPR = null)
         {
             DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
-            DtaNadtil dtaNaDtil = localDataStore.GetDataStore<DtaNadtil>();
+            DtaNadtil dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
 
             // Operation modes "5" and "8" never use the previous-seat restore, even when
             // SeetChangeKbn is "1".
@@ -73,7 +73,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                    && dtaScrStt.SeetChangeKbn == SEAT_CHANGED)
             {
                 //席を変更できるので前回選択した席をもとに
-                if (dtaNaDtil.OpCode == "6701")
+                if (dtaNadtil.OpCode == "6701")
                 {
                     // OpCode "6701" restores from the RP route data; other codes restore from the
                     // stored RC seat data.
@@ -84,7 +84,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             else if (this.IsChangeSeat())
             {
                 //予約座席照会で列車変更した場合は、前回選択した席をもとに
-                if (dtaNaDtil.OpCode == "6701")
+                if (dtaNadtil.OpCode == "6701")
                 {
                     return RestoreSeatSelectedByDtaRPRute(dtaPageEnt, dtaRPR);
                 }

@@ -15,9 +15,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         /// <summary>
         /// RPRuteSectionにデータセット
         /// </summary>
-        /// <param name="dtaItems">DtaIQStmpの明細アイテム</param>
+        /// <param name="itemsSection">DtaIQStmpの明細アイテム</param>
         /// <returns>RPRuteSection</returns>
-        private RPRuteSection SetRPRuteSection(ItemsSection dtaItems = null)
+        private RPRuteSection SetRPRuteSection(ItemsSection itemsSection = null)
         {
             DtaIQStmp dtaIQStmp = localDataStore.GetDataStore<DtaIQStmp>();
             DtaNAHtry dtaNAHtry = localDataStore.GetDataStore<DtaNAHtry>();
@@ -31,23 +31,23 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             //席変更以外の場合
             if (!IsChangeSeat())
             {
-                if (dtaItems == null)
+                if (itemsSection == null)
                 {
-                    dtaItems = GetDtaItemsSection();
+                    itemsSection = GetDtaItemsSection();
                 }
                 // DateTimeOfUse is read as yyyyMMddHHmm: for "202405011432", Jousya gets
                 // "20240501" and DepartTHHMM gets "1432". A value shorter than 12 characters
                 // throws here.
-                rpRuteSection.Jousya = dtaItems.DateTimeOfUse.Substring(0, 8);
-                rpRuteSection.DepartTHHMM = dtaItems.DateTimeOfUse.Substring(8, 4);
+                rpRuteSection.Jousya = itemsSection.DateTimeOfUse.Substring(0, 8);
+                rpRuteSection.DepartTHHMM = itemsSection.DateTimeOfUse.Substring(8, 4);
                 // Only the time part of the arrival is kept, taken from the same fixed offsets as
                 // the departure.
-                rpRuteSection.ArrivalTHHMM = dtaItems.DateTimeOfArrival.Substring(8, 4);
-                rpRuteSection.JekiCd = dtaItems.JEkkiCd;
-                rpRuteSection.KekiCd = dtaItems.KEkiCd;
-                rpRuteSection.FromStationName = dtaItems.DepartEkiName;
-                rpRuteSection.ToStationName = dtaItems.ArriveEkiName;
-                rpRuteSection.RequiredTMM = dtaItems.TimeRequired;
+                rpRuteSection.ArrivalTHHMM = itemsSection.DateTimeOfArrival.Substring(8, 4);
+                rpRuteSection.JekiCd = itemsSection.JEkkiCd;
+                rpRuteSection.KekiCd = itemsSection.KEkiCd;
+                rpRuteSection.FromStationName = itemsSection.DepartEkiName;
+                rpRuteSection.ToStationName = itemsSection.ArriveEkiName;
+                rpRuteSection.RequiredTMM = itemsSection.TimeRequired;
                 // Only element 0 of Paths is null-checked, so an empty or null Paths array still
                 // throws; EkTei stays at its default when the first path is null.
                 if (localDataStore.GetDataStore<DtaOBRslt>().Obrslt.Paths[0] != null)
@@ -56,51 +56,51 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 }
                 rpRuteSection.HcTrain = new RPRuteHcTrain();
                 rpRuteSection.HcTrain.Train = new RPRuteTrain();
-                rpRuteSection.HcTrain.Train.Joge = dtaItems.Joge;
-                rpRuteSection.HcTrain.Train.TrainName = dtaItems.TrainName;
+                rpRuteSection.HcTrain.Train.Joge = itemsSection.Joge;
+                rpRuteSection.HcTrain.Train.TrainName = itemsSection.TrainName;
                 // A null train number is sent as 0 rather than left out.
-                rpRuteSection.HcTrain.Train.TrainNo = dtaItems.TrainNo == null ? 0 : (int)dtaItems.TrainNo;
-                rpRuteSection.HcTrain.Train.TrainSbtName = dtaItems.TarainSbtName;
-                rpRuteSection.HcTrain.Train.LtrainName = dtaItems.RosenTrainName;
+                rpRuteSection.HcTrain.Train.TrainNo = itemsSection.TrainNo == null ? 0 : (int)itemsSection.TrainNo;
+                rpRuteSection.HcTrain.Train.TrainSbtName = itemsSection.TarainSbtName;
+                rpRuteSection.HcTrain.Train.LtrainName = itemsSection.RosenTrainName;
                 // Only the first facility and its first frame feed the request; any other
-                // facilities or frames in dtaItems are ignored.
-                if (dtaItems.Facilities != null && dtaItems.Facilities.Count() > 0 && dtaItems.Facilities[0] != null)
+                // facilities or frames in itemsSection are ignored.
+                if (itemsSection.Facilities != null && itemsSection.Facilities.Count() > 0 && itemsSection.Facilities[0] != null)
                 {
-                    if (dtaItems.Facilities[0].Wakus != null && dtaItems.Facilities[0].Wakus.Count() > 0 && dtaItems.Facilities[0].Wakus[0] != null)
+                    if (itemsSection.Facilities[0].Wakus != null && itemsSection.Facilities[0].Wakus.Count() > 0 && itemsSection.Facilities[0].Wakus[0] != null)
                     {
                         rpRuteSection.HcTrain.Frame = new RPRuteFrame();
-                        rpRuteSection.HcTrain.Frame.WkSyu = dtaItems.Facilities[0].Wakus[0].WkShu;
-                        rpRuteSection.HcTrain.Frame.WakuNo = dtaItems.Facilities[0].Wakus[0].WakuNo;
+                        rpRuteSection.HcTrain.Frame.WkSyu = itemsSection.Facilities[0].Wakus[0].WkShu;
+                        rpRuteSection.HcTrain.Frame.WakuNo = itemsSection.Facilities[0].Wakus[0].WakuNo;
                     }
                     // Zohyoji is set only when a seat map is loaded, the facility type is not "9"
                     // and at least one seat is chosen, so automatic seating never carries it.
                     if (localDataStore.GetDataStore<DtaSTMap>().SeatMaps != null &&
-                    localDataStore.GetDataStore<DtaSTMap>().SeatMaps.Length > 0 && dtaItems.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE && selected != null && selected.Count > 0)
+                    localDataStore.GetDataStore<DtaSTMap>().SeatMaps.Length > 0 && itemsSection.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE && selected != null && selected.Count > 0)
                     {
                         rpRuteSection.HcTrain.Zohyoji = localDataStore.GetDataStore<DtaSTMap>().SeatMaps[0].Zohyoji;
                     }
 
-                    if (dtaItems.Facilities != null && dtaItems.Facilities.Length > 0)
+                    if (itemsSection.Facilities != null && itemsSection.Facilities.Length > 0)
                     {
                         // Type "9" or the auto-select checkbox produces a SeatRequest with no seat
                         // positions. The block at 92 asks for the opposite condition, so each
                         // section gets either SeatRequest or SeatSelection, never both.
-                        if (dtaItems.Facilities[0].SeShubetu == ITEMS_SESHUBETU_FREE || EntScreenData.IsCheckedAutoSelect)
+                        if (itemsSection.Facilities[0].SeShubetu == ITEMS_SESHUBETU_FREE || EntScreenData.IsCheckedAutoSelect)
                         {
                             rpRuteSection.HcTrain.SeatRequest = new RPRuteSeatRequest();
                             rpRuteSection.HcTrain.SeatRequest.Facility = new RPRuteFacility();
-                            rpRuteSection.HcTrain.SeatRequest.Facility.SetsubiSbt = dtaItems.Facilities[0].SeShubetu;
+                            rpRuteSection.HcTrain.SeatRequest.Facility.SetsubiSbt = itemsSection.Facilities[0].SeShubetu;
                             if (iqStmpTrain != null)
                             {
                                 rpRuteSection.HcTrain.SeatRequest.Facility.Kinkitu = iqStmpTrain.Kinkitu;
                                 rpRuteSection.HcTrain.SeatRequest.Facility.GoshaSkbt = iqStmpTrain.GoshaSkbt;
                                 rpRuteSection.HcTrain.SeatRequest.Facility.Kositufutai = iqStmpTrain.Kositufutai;
                             }
-                            rpRuteSection.HcTrain.SeatRequest.Facility.GcSkbt = dtaItems.Facilities[0].GcSkbt;
+                            rpRuteSection.HcTrain.SeatRequest.Facility.GcSkbt = itemsSection.Facilities[0].GcSkbt;
                         }
                     }
-                    if (dtaItems.Facilities != null &&
-                    dtaItems.Facilities.Length > 0 && dtaItems.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE && !EntScreenData.IsCheckedAutoSelect)
+                    if (itemsSection.Facilities != null &&
+                    itemsSection.Facilities.Length > 0 && itemsSection.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE && !EntScreenData.IsCheckedAutoSelect)
                     {
                         // If no seats end up in the list, this empty array is replaced by null at
                         // 128.
@@ -112,14 +112,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         for (int i = 0; i < selected.Count; i++)
                         {
                             RPRuteFacility facility = new RPRuteFacility();
-                            facility.SetsubiSbt = dtaItems.Facilities[0].SeShubetu;
+                            facility.SetsubiSbt = itemsSection.Facilities[0].SeShubetu;
                             if (iqStmpTrain != null)
                             {
                                 facility.Kinkitu = iqStmpTrain.Kinkitu;
                                 facility.GoshaSkbt = iqStmpTrain.GoshaSkbt;
                                 facility.Kositufutai = iqStmpTrain.Kositufutai;
                             }
-                            facility.GcSkbt = dtaItems.Facilities[0].GcSkbt;
+                            facility.GcSkbt = itemsSection.Facilities[0].GcSkbt;
                             // With no seat map loaded, the car number sent here is 0; the
                             // seat-change branch sends null in the same case.
                             int goshaNo = 0;
@@ -160,11 +160,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         // "3".
                         if (GetDtaItems().ExTickets[0].ExFacilities[0].SksEtlFlg)
                         {
-                            rpRuteSection.HcTrain.Hakkenhoshiki = "2";
+                            rpRuteSection.HcTrain.Hakkenhoshiki = BULLET_TRAIN_E_TICKET;
                         }
                         else
                         {
-                            rpRuteSection.HcTrain.Hakkenhoshiki = "3";
+                            rpRuteSection.HcTrain.Hakkenhoshiki = CONVENTIONAL_EXPRESS_TICKETLESS;
                         }
                         rpRuteSection.HcTrain.RyoWbSbt = GetDtaItems().ExTickets[0].ExFacilities[0].RyoWbSbt;
                         rpRuteSection.HcTrain.RyoKiwariKbn = GetDtaItems().ExTickets[0].ExFacilities[0].RyoKiwariKbn;
@@ -200,36 +200,36 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 // Sections is empty, the returned section has only defaults, with no HcTrain at
                 // all.
                 DtaNadtil dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
-                NADtilReservation aNADtilReservation = GetNADtilReservation();
-                if (aNADtilReservation.Sections != null &&
-                    aNADtilReservation.Sections.Count() > 0 && aNADtilReservation.Sections[0] != null)
+                NADtilReservation nadtilReservation = GetNADtilReservation();
+                if (nadtilReservation.Sections != null &&
+                    nadtilReservation.Sections.Count() > 0 && nadtilReservation.Sections[0] != null)
                 {
-                    rpRuteSection.Jousya = aNADtilReservation.Sections[0].DateTimeOfUse.Substring(0, 8);
-                    rpRuteSection.DepartTHHMM = aNADtilReservation.Sections[0].DateTimeOfUse.Substring(8, 4);
-                    rpRuteSection.ArrivalTHHMM = aNADtilReservation.Sections[0].DateTimeOfArrival.Substring(8, 4);
-                    rpRuteSection.JekiCd = aNADtilReservation.Sections[0].JekiCd;
-                    rpRuteSection.KekiCd = aNADtilReservation.Sections[0].KekiCd;
-                    rpRuteSection.FromStationName = aNADtilReservation.Sections[0].DepartEki;
-                    rpRuteSection.ToStationName = aNADtilReservation.Sections[0].ArrivalEki;
+                    rpRuteSection.Jousya = nadtilReservation.Sections[0].DateTimeOfUse.Substring(0, 8);
+                    rpRuteSection.DepartTHHMM = nadtilReservation.Sections[0].DateTimeOfUse.Substring(8, 4);
+                    rpRuteSection.ArrivalTHHMM = nadtilReservation.Sections[0].DateTimeOfArrival.Substring(8, 4);
+                    rpRuteSection.JekiCd = nadtilReservation.Sections[0].JekiCd;
+                    rpRuteSection.KekiCd = nadtilReservation.Sections[0].KekiCd;
+                    rpRuteSection.FromStationName = nadtilReservation.Sections[0].DepartEki;
+                    rpRuteSection.ToStationName = nadtilReservation.Sections[0].ArrivalEki;
                     // Null duration and distance become 0 here. Outside a seat change, a missing
                     // first path leaves EkTei untouched instead.
-                    rpRuteSection.RequiredTMM = aNADtilReservation.TimeRequired == null ? 0 : (int)aNADtilReservation.TimeRequired;
-                    rpRuteSection.EkTei = aNADtilReservation.EkTei == null ? 0 : (int)aNADtilReservation.EkTei;
+                    rpRuteSection.RequiredTMM = nadtilReservation.TimeRequired == null ? 0 : (int)nadtilReservation.TimeRequired;
+                    rpRuteSection.EkTei = nadtilReservation.EkTei == null ? 0 : (int)nadtilReservation.EkTei;
                     rpRuteSection.HcTrain = new RPRuteHcTrain();
                     rpRuteSection.HcTrain.Train = new RPRuteTrain();
-                    rpRuteSection.HcTrain.Train.Joge = aNADtilReservation.Sections[0].Train.Joge;
-                    rpRuteSection.HcTrain.Train.TrainName = aNADtilReservation.Sections[0].Train.TrainName;
-                    rpRuteSection.HcTrain.Train.TrainNo = aNADtilReservation.Sections[0].Train.TrainNo;
-                    rpRuteSection.HcTrain.Train.TrainSbtName = aNADtilReservation.Sections[0].ReshaSbtKanji;
-                    rpRuteSection.HcTrain.Train.LtrainName = aNADtilReservation.Sections[0].TrainMei;
+                    rpRuteSection.HcTrain.Train.Joge = nadtilReservation.Sections[0].Train.Joge;
+                    rpRuteSection.HcTrain.Train.TrainName = nadtilReservation.Sections[0].Train.TrainName;
+                    rpRuteSection.HcTrain.Train.TrainNo = nadtilReservation.Sections[0].Train.TrainNo;
+                    rpRuteSection.HcTrain.Train.TrainSbtName = nadtilReservation.Sections[0].ReshaSbtKanji;
+                    rpRuteSection.HcTrain.Train.LtrainName = nadtilReservation.Sections[0].TrainMei;
                     // Frame is always created in this branch; when the booked section has no
                     // frame, WkSyu and WakuNo are null.
                     rpRuteSection.HcTrain.Frame = new RPRuteFrame();
-                    rpRuteSection.HcTrain.Frame.WkSyu = aNADtilReservation.Sections[0].Frame != null ? aNADtilReservation.Sections[0].Frame.WkSyu : null;
-                    rpRuteSection.HcTrain.Frame.WakuNo = aNADtilReservation.Sections[0].Frame == null ? null : aNADtilReservation.Sections[0].Frame.WakuNo;
-                    if (aNADtilReservation.Sections[0].Facility != null && aNADtilReservation.Sections[0].Facility.SetsubiSbt != "9" && selected != null && selected.Count > 0)
+                    rpRuteSection.HcTrain.Frame.WkSyu = nadtilReservation.Sections[0].Frame != null ? nadtilReservation.Sections[0].Frame.WkSyu : null;
+                    rpRuteSection.HcTrain.Frame.WakuNo = nadtilReservation.Sections[0].Frame == null ? null : nadtilReservation.Sections[0].Frame.WakuNo;
+                    if (nadtilReservation.Sections[0].Facility != null && nadtilReservation.Sections[0].Facility.SetsubiSbt != "9" && selected != null && selected.Count > 0)
                     {
-                        rpRuteSection.HcTrain.Zohyoji = aNADtilReservation.Sections[0].ZoHyoji;
+                        rpRuteSection.HcTrain.Zohyoji = nadtilReservation.Sections[0].ZoHyoji;
                     }
                     DtaRLInfo dtaRLInfo = localDataStore.GetDataStore<DtaRLInfo>();
                     // The reservation is matched by the PNR of the first receipt; when there is no
@@ -242,19 +242,19 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         Reservation reservationInfo = dtaNAHtry.Reservations.Where(res => res.PnrRef == strPNR).FirstOrDefault();
                         if (reservationInfo != null && reservationInfo.SksEtlFlg)
                         {
-                            rpRuteSection.HcTrain.Hakkenhoshiki = "2";
+                            rpRuteSection.HcTrain.Hakkenhoshiki = BULLET_TRAIN_E_TICKET;
                         }
                         // When both flags are set, "3" overwrites "2". When neither is set,
                         // Hakkenhoshiki stays unset.
                         if (reservationInfo != null && reservationInfo.ZrsTlFlg)
                         {
-                            rpRuteSection.HcTrain.Hakkenhoshiki = "3";
+                            rpRuteSection.HcTrain.Hakkenhoshiki = CONVENTIONAL_EXPRESS_TICKETLESS;
                         }
                     }
-                    rpRuteSection.HcTrain.RyoWbSbt = aNADtilReservation.Sections[0].RyoukinWaribiki;
+                    rpRuteSection.HcTrain.RyoWbSbt = nadtilReservation.Sections[0].RyoukinWaribiki;
                     // Maps the booked Tokudane code to the fare kind code: "2" to "1", "4" to "4",
                     // "1" to "3", and anything else to null.
-                    switch (aNADtilReservation.Sections[0].Tokudane)
+                    switch (nadtilReservation.Sections[0].Tokudane)
                     {
                         case "2":
                             rpRuteSection.HcTrain.RyoKiwariKbn = "1";
@@ -269,25 +269,25 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                             rpRuteSection.HcTrain.RyoKiwariKbn = null;
                             break;
                     }
-                    rpRuteSection.HcTrain.RyoKikakuCd = aNADtilReservation.Sections[0].RyoukinKikakucd;
+                    rpRuteSection.HcTrain.RyoKikakuCd = nadtilReservation.Sections[0].RyoukinKikakucd;
                     // The value is read from Payments[0], and is null when there are no payments.
                     rpRuteSection.HcTrain.OtokyuSyoKbn = dtaNadtil.Payments != null && dtaNadtil.Payments.Length > 0 ? dtaNadtil.Payments[0].OtokyusyoFlg : null;
-                    if (aNADtilReservation.Sections[0].Facility != null)
+                    if (nadtilReservation.Sections[0].Facility != null)
                     {
                         // In a seat change only facility type "9" gives a SeatRequest; the
                         // auto-select checkbox plays no part in this branch.
-                        if (aNADtilReservation.Sections[0].Facility.SetsubiSbt == "9")
+                        if (nadtilReservation.Sections[0].Facility.SetsubiSbt == "9")
                         {
                             rpRuteSection.HcTrain.SeatRequest = new RPRuteSeatRequest();
                             rpRuteSection.HcTrain.SeatRequest.Facility = new RPRuteFacility();
-                            rpRuteSection.HcTrain.SeatRequest.Facility.SetsubiSbt = aNADtilReservation.Sections[0].Facility.SetsubiSbt;
+                            rpRuteSection.HcTrain.SeatRequest.Facility.SetsubiSbt = nadtilReservation.Sections[0].Facility.SetsubiSbt;
                             if (iqStmpTrain != null)
                             {
                                 rpRuteSection.HcTrain.SeatRequest.Facility.Kinkitu = iqStmpTrain.Kinkitu;
                                 rpRuteSection.HcTrain.SeatRequest.Facility.GoshaSkbt = iqStmpTrain.GoshaSkbt;
                                 rpRuteSection.HcTrain.SeatRequest.Facility.Kositufutai = iqStmpTrain.Kositufutai;
                             }
-                            rpRuteSection.HcTrain.SeatRequest.Facility.GcSkbt = aNADtilReservation.Sections[0].Facility.GcSkbt;
+                            rpRuteSection.HcTrain.SeatRequest.Facility.GcSkbt = nadtilReservation.Sections[0].Facility.GcSkbt;
                         }
                         else
                         {
@@ -296,14 +296,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                             for (int i = 0; i < selected.Count; i++)
                             {
                                 RPRuteFacility facility = new RPRuteFacility();
-                                facility.SetsubiSbt = aNADtilReservation.Sections[0].Facility.SetsubiSbt;
+                                facility.SetsubiSbt = nadtilReservation.Sections[0].Facility.SetsubiSbt;
                                 if (iqStmpTrain != null)
                                 {
                                     facility.Kinkitu = iqStmpTrain.Kinkitu;
                                     facility.GoshaSkbt = iqStmpTrain.GoshaSkbt;
                                     facility.Kositufutai = iqStmpTrain.Kositufutai;
                                 }
-                                facility.GcSkbt = aNADtilReservation.Sections[0].Facility.GcSkbt;
+                                facility.GcSkbt = nadtilReservation.Sections[0].Facility.GcSkbt;
                                 // Unlike the other branch, the car number stays null when no seat
                                 // map is loaded.
                                 int? goshaNo = null;
@@ -364,13 +364,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 {
                     operationLog.NextScreenName = gCommonConst.SCREEN_ID_DSAJS108;
                     operationLog.OperationName = OPE_LOG_BUTTON_UPDATE;
-                    operationLog.Param01 = "更新";
+                    operationLog.Param01 = LOG_PARA01_UPDATE;
                 }
                 else if (aEventIndex == OPE_LOG_BUTTON_CHANGE_TRAIN)
                 {
                     operationLog.NextScreenName = gCommonConst.SCREEN_ID_DSAJS109;
                     operationLog.OperationName = OPE_LOG_BUTTON_CHANGE_TRAIN;
-                    operationLog.Param01 = "号車変更";
+                    operationLog.Param01 = LOG_PARA01_CHANGE_TRAIN;
                 }
                 else if (aEventIndex == OPE_LOG_BUTTON_DECIDE)
                 {
@@ -436,7 +436,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         /// </summary>
         private string GetNextScreenNameForNextDecideButton()
         {
-            string jugdeIJS = JudgeSectionInfoPosition();
+            string sectionPosition = JudgeSectionInfoPosition();
             //運行変更の場合
             if (localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE ||
                 localDataStore.GetDataStore<DtaScrStt>().OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY)
@@ -448,7 +448,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 {
                     return gCommonConst.SCREEN_ID_DSAJS264;
                 }
-                else if (jugdeIJS == TRAIN_LAST || jugdeIJS == TRAIN_ONLY_ONE)
+                else if (sectionPosition == TRAIN_LAST || sectionPosition == TRAIN_ONLY_ONE)
                 {
                     //乗車変更
                     if (localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == JOSHA_HENKO_KBN_2)
@@ -486,7 +486,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     return gCommonConst.SCREEN_ID_DSAJS112;
                 }
 
-                if (jugdeIJS == TRAIN_LAST || jugdeIJS == TRAIN_ONLY_ONE)
+                if (sectionPosition == TRAIN_LAST || sectionPosition == TRAIN_ONLY_ONE)
                 {
                     if (localDataStore.GetDataStore<DtaScrStt>().TicketType == RSRUTE_QR_TICKET)
                     {

@@ -20,7 +20,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             DtaPHRslt dtaPHRslt, 
             RSRuteSection oldRSRuteSection, 
             bool qRTicketExists, 
-            int jiyuuNum)
+            int sectionIndex)
         { 
             DtaIQStmp dtaIQStmp = localDataStore.GetDataStore<DtaIQStmp>();
 
@@ -241,7 +241,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 
             if (qRTicketExists)
             {
-                rsRuteHcTrain.JiyuHenkoKbn = GetJiyuHenkoKbn(dtaItemsSec, jiyuuNum, dtaPHRslt);
+                rsRuteHcTrain.JiyuHenkoKbn = GetJiyuHenkoKbn(dtaItemsSec, sectionIndex, dtaPHRslt);
             }
 
             return rsRuteHcTrain;
@@ -250,13 +250,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         /// <summary>
         /// Returns "1" or null. It is non-null only when ChangeAfterStartUseFlg is "1".
         /// Precondition: the stored DtaNadtil has a reservation with the chosen OfukuKbn, and its
-        /// Sections has at least jiyuuNum + 1 entries; otherwise this throws.
+        /// Sections has at least sectionIndex + 1 entries; otherwise this throws.
         /// </summary>
-        private string GetJiyuHenkoKbn(ItemsSection item, int jiyuuNum, DtaPHRslt dtaPHRslt)
+        private string GetJiyuHenkoKbn(ItemsSection item, int sectionIndex, DtaPHRslt dtaPHRslt)
         {
             if(localDataStore.GetDataStore<DtaScrStt>().ChangeAfterStartUseFlg == "1")
             {
-                NADtilReservation nADtilReservation = new NADtilReservation();
+                NADtilReservation nADtilReservation;
 
                 // RoundTripKbn "1" or "2" selects the reservation with OfukuKbn "1"; any other
                 // value selects OfukuKbn "2".
@@ -270,7 +270,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     nADtilReservation = localDataStore.GetDataStore<DtaNadtil>().Reservations.Where(i => i.OfukuKbn == "2").FirstOrDefault();
                 }
 
-                NADtilSection section = nADtilReservation.Sections[jiyuuNum];
+                NADtilSection section = nADtilReservation.Sections[sectionIndex];
 
                 // The search section is matched on from station, to station, train name and train
                 // number. The result is null when any level is missing or nothing matches.
@@ -381,7 +381,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         JoshaSbt = ticket.JoshaSbt,
                         RefUnitUnchin = GetQRRefUnitUnchin(ticket),
                         OtokyuSyoKbn = GetQRTicketsOtokyuSyoKbn(ticket),
-                        JoshaHakkenKbn = ticket.TicketQrFlg == true ? "4" : null,
+                        JoshaHakkenKbn = ticket.TicketQrFlg == true ? QR_TICKET : null,
                         KiwariWamei = ticket.KiwariWamei,
                     });
                 }

@@ -24,14 +24,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             {
 
                 List<RSRuteViaStation> rSRuteViaStations = new List<RSRuteViaStation>();
-                foreach (var ViaStation in dtaPHCond.ViaStations)
+                foreach (var viaStation in dtaPHCond.ViaStations)
                 {
                     // Via stations without a code are skipped rather than stored as blank entries.
-                    if (!string.IsNullOrEmpty(ViaStation.KeiyuNamaeCd))
+                    if (!string.IsNullOrEmpty(viaStation.KeiyuNamaeCd))
                     {
                         rSRuteViaStations.Add(new RSRuteViaStation
                         {
-                            KeiyuNameCd = ViaStation.KeiyuNamaeCd,
+                            KeiyuNameCd = viaStation.KeiyuNamaeCd,
                         });
                     }
                 }
@@ -100,15 +100,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 // set gets "4". A null QR flag counts as false.
                 if (exTicket.ExFacilities[0].FacilityQrFlg.GetValueOrDefault(false))
                 {
-                    hakkenKbn = "4";
+                    hakkenKbn = QR_TICKET;
                 }
                 else if (exTicket.ExFacilities[0].SksEtlFlg)
                 {
-                    hakkenKbn = "2";
+                    hakkenKbn = BULLET_TRAIN_E_TICKET;
                 }
                 else
                 {
-                    hakkenKbn = "3";
+                    hakkenKbn = CONVENTIONAL_EXPRESS_TICKETLESS;
                 }
             }
             return hakkenKbn;
@@ -209,7 +209,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             // stored are kept.
             if (dtaRSRute.NumOfPassengers == null)
             {
-                dtaRSRute.NumOfPassengers = new NumOfPassengers();
                 dtaRSRute.NumOfPassengers = SetRSRuteNumPassengers(GetDtaTRList());
             }
 
@@ -224,14 +223,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             }
             else
             {
-                string ofuku = string.Empty;
+                string ofukuKbn = string.Empty;
                 bool isAdd = true ;
                 // Outbound ("1") and round-trip start ("2") map to OfukuKbn "1", and return ("3")
-                // maps to "2". With any other RoundTripKbn, ofuku stays empty and isAdd stays
+                // maps to "2". With any other RoundTripKbn, ofukuKbn stays empty and isAdd stays
                 // true, so a new route is always appended.
                 if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ONE_WAY || localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_OUT_BOUND)
                 {
-                    ofuku = "1";
+                    ofukuKbn = "1";
                     if (dtaRSRute.RouteInfos.Where(route => route.OfukuKbn == "1").Count() != 0)
                     {
                         isAdd = false;
@@ -239,7 +238,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 }
                 else if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_RETURN)
                 {
-                    ofuku = "2";
+                    ofukuKbn = "2";
                    if( dtaRSRute.RouteInfos.Where(route => route.OfukuKbn == "2").Count() != 0)
                     {
                         isAdd = false;
@@ -266,9 +265,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 {
                     // Sections are replaced only on the first route of this direction, and only if
                     // it already has sections; a route with null sections is left untouched.
-                    if (dtaRSRute.RouteInfos != null && dtaRSRute.RouteInfos.Where(route => route.OfukuKbn == ofuku).FirstOrDefault() != null && dtaRSRute.RouteInfos.Where(route => route.OfukuKbn == ofuku).FirstOrDefault().Sections != null)
+                    if (dtaRSRute.RouteInfos != null && dtaRSRute.RouteInfos.Where(route => route.OfukuKbn == ofukuKbn).FirstOrDefault() != null && dtaRSRute.RouteInfos.Where(route => route.OfukuKbn == ofukuKbn).FirstOrDefault().Sections != null)
                     {
-                        dtaRSRute.RouteInfos.Where(route => route.OfukuKbn == ofuku).FirstOrDefault().Sections = GetRSRuteSections(GetItem(), true, localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn, qRTicketExists).ToArray();
+                        dtaRSRute.RouteInfos.Where(route => route.OfukuKbn == ofukuKbn).FirstOrDefault().Sections = GetRSRuteSections(GetItem(), true, localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn, qRTicketExists).ToArray();
                     }
 
                 }

@@ -632,7 +632,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             if(dtaSokiRsChgInfo != null && dtaSokiRsChgInfo.RyokinkenZasekiInfoArray != null)
             {
                 // Set DtaSeat
-                dtaSokiRsChgInfo.RyokinkenZasekiInfoArray.ToList().ForEach(RyokinkenZasekiInfo =>
+                dtaSokiRsChgInfo.RyokinkenZasekiInfoArray.ToList().ForEach(zasekiInfo =>
                 {
                     // No car filter is applied, so every seat entry in the change data is applied
                     // to the map currently shown.
@@ -642,13 +642,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         {
                             // BlockNo arrives as a value converted with Functions.ToInt before it
                             // is compared with the row's integer block number.
-                            if (entSeat.iBlockNo == Functions.ToInt(RyokinkenZasekiInfo.BlockNo))
+                            if (entSeat.iBlockNo == Functions.ToInt(zasekiInfo.BlockNo))
                             {
-                                if(RyokinkenZasekiInfo.ASeki != null)
+                                if(zasekiInfo.ASeki != null)
                                 {
                                     // The flag must be exactly true, and the map must show "2" for
                                     // that seat.
-                                    if (RyokinkenZasekiInfo.ASeki == true && entSeat.aSeki.strSeki == SEAT_STATUS_UNRESERVED)
+                                    if (zasekiInfo.ASeki == true && entSeat.aSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.aSeki.IsSelected = true;
@@ -665,9 +665,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                         });
                                     }
                                 }
-                                if (RyokinkenZasekiInfo.BSeki != null)
+                                if (zasekiInfo.BSeki != null)
                                 {
-                                    if (RyokinkenZasekiInfo.BSeki == true && entSeat.bSeki.strSeki == SEAT_STATUS_UNRESERVED)
+                                    if (zasekiInfo.BSeki == true && entSeat.bSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.bSeki.IsSelected = true;
@@ -681,9 +681,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                         });
                                     }
                                 }
-                                if (RyokinkenZasekiInfo.CSeki != null)
+                                if (zasekiInfo.CSeki != null)
                                 {
-                                    if (RyokinkenZasekiInfo.CSeki == true && entSeat.cSeki.strSeki == SEAT_STATUS_UNRESERVED)
+                                    if (zasekiInfo.CSeki == true && entSeat.cSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.cSeki.IsSelected = true;
@@ -697,9 +697,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                         });
                                     }
                                 }
-                                if (RyokinkenZasekiInfo.DSeki != null)
+                                if (zasekiInfo.DSeki != null)
                                 {
-                                    if (RyokinkenZasekiInfo.DSeki == true && entSeat.dSeki.strSeki == SEAT_STATUS_UNRESERVED)
+                                    if (zasekiInfo.DSeki == true && entSeat.dSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.dSeki.IsSelected = true;
@@ -713,9 +713,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                         });
                                     }
                                 }
-                                if (RyokinkenZasekiInfo.ESeki != null)
+                                if (zasekiInfo.ESeki != null)
                                 {
-                                    if (RyokinkenZasekiInfo.ESeki == true && entSeat.eSeki.strSeki == SEAT_STATUS_UNRESERVED)
+                                    if (zasekiInfo.ESeki == true && entSeat.eSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.eSeki.IsSelected = true;
@@ -729,9 +729,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                         });
                                     }
                                 }
-                                if (RyokinkenZasekiInfo.FSeki != null)
+                                if (zasekiInfo.FSeki != null)
                                 {
-                                    if (RyokinkenZasekiInfo.FSeki == true && entSeat.fSeki.strSeki == SEAT_STATUS_UNRESERVED)
+                                    if (zasekiInfo.FSeki == true && entSeat.fSeki.strSeki == SEAT_STATUS_UNRESERVED)
                                     {
                                         // 受付完了
                                         entSeat.fSeki.IsSelected = true;

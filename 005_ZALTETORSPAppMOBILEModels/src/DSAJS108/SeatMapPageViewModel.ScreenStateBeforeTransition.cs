@@ -44,12 +44,12 @@ public partial class SeatMapPageViewModel : BusinessViewModel
         else
         {
             List<IQStmpTrain> trains = [];
-            string kitu = null; //喫煙不喫煙
-            string gosha = null; //号車種別
+            string kinkitu = null; //喫煙不喫煙
+            string goshaSkbt = null; //号車種別
             string zohyoji = null; //増排字
             int? goshaNo = null;    //号車番号
-            bool isChangeSeatIsNotNull = false; //特定席は指定席の場合True、指定なし場合 False
-            bool goShaNoIsNotNull = false;   //号車番号指定有の場合True、指定なし場合False
+            bool zohyojiIsNotNull = false; //特定席は指定席の場合True、指定なし場合 False
+            bool goshaNoIsNotNull = false;   //号車番号指定有の場合True、指定なし場合False
             // Passenger counts are replaced on every call, so counts left over from a previous
             // screen never carry over.
             dtaIqstmp.NumOfPassengers = new NumOfPassengers();
@@ -73,8 +73,8 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                     var naDtilSection = GetNADtilSectionReservedTrain();
                     if (naDtilSection != null)
                     {
-                        kitu = naDtilSection.Facility.KinKitu;
-                        gosha = naDtilSection.Facility.GoshaSkbt;
+                        kinkitu = naDtilSection.Facility.KinKitu;
+                        goshaSkbt = naDtilSection.Facility.GoshaSkbt;
                         zohyoji = naDtilSection.ZoHyoji;
 
                         // GoshaNo is taken from the first seat only. With no seats it stays null.
@@ -89,15 +89,15 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                     //変更後利用開始から予約列車の場合以外
                     if (nowTrainInfo != null && nowTrainInfo.Facilities != null && nowTrainInfo.Facilities.Length > 0)
                     {
-                        kitu = nowTrainInfo.Facilities[0].Kinkitu;
-                        gosha = nowTrainInfo.Facilities[0].GoshaSkbt;
+                        kinkitu = nowTrainInfo.Facilities[0].Kinkitu;
+                        goshaSkbt = nowTrainInfo.Facilities[0].GoshaSkbt;
                     }
 
-                    DtaRSRute dtaRute = localDataStore.GetDataStore<DtaRSRute>();
+                    DtaRSRute dtaRSRute = localDataStore.GetDataStore<DtaRSRute>();
                     RSRuteSection searchedSection = null;
 
-                    if (dtaRute.RouteInfos != null &&
-                        (dtaRute.RouteInfos.Count() > 0 ))
+                    if (dtaRSRute.RouteInfos != null &&
+                        (dtaRSRute.RouteInfos.Count() > 0 ))
                     {
 
                         // Kbn "1" and "2" both read the route whose OfukuKbn is "1", and "3" reads
@@ -106,7 +106,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                         if (dtaScreen.RoundTripKbn == ONE_WAY ||
                             dtaScreen.RoundTripKbn == ROUND_TRIP_OUT_BOUND)
                         {
-                            RouteInfo ofukuRoute = dtaRute.RouteInfos.Where(route => route.OfukuKbn == "1")
+                            RouteInfo ofukuRoute = dtaRSRute.RouteInfos.Where(route => route.OfukuKbn == "1")
                             .FirstOrDefault();
                             if (ofukuRoute != null && ofukuRoute.Sections != null &&
                             ofukuRoute.Sections.Count() > 0)
@@ -117,7 +117,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                         }
                         else if (dtaScreen.RoundTripKbn == ROUND_TRIP_RETURN)
                         {
-                            RouteInfo ofukuRoute = dtaRute.RouteInfos.Where(route => route.OfukuKbn == "2")
+                            RouteInfo ofukuRoute = dtaRSRute.RouteInfos.Where(route => route.OfukuKbn == "2")
                             .FirstOrDefault();
                             if (ofukuRoute != null && ofukuRoute.Sections != null &&
                              ofukuRoute.Sections.Count() > 0)
@@ -131,18 +131,18 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                         {
                             // Only null counts as unset here, so an empty Zohyoji still qualifies.
                             // The changed-seat branch uses IsNullOrEmpty instead.
-                            isChangeSeatIsNotNull = (searchedSection.HcTrain.ZoHyoji == null) ? false : true;
+                            zohyojiIsNotNull = searchedSection.HcTrain.ZoHyoji != null;
 
                             if (searchedSection.HcTrain.SeatSelection != null &&
                                 searchedSection.HcTrain.SeatSelection.Length > 0 &&
                                 searchedSection.HcTrain.SeatSelection[0] != null)
                             {
-                                goShaNoIsNotNull = searchedSection.HcTrain.SeatSelection[0].GoshaNo == null ? false : true;
+                                goshaNoIsNotNull = searchedSection.HcTrain.SeatSelection[0].GoshaNo != null;
                             }
                         }
                         // Zohyoji and GoshaNo are taken only as a pair. If only one of them is set
                         // on the saved section, both stay null in the query.
-                        if (isChangeSeatIsNotNull && goShaNoIsNotNull)
+                        if (zohyojiIsNotNull && goshaNoIsNotNull)
                         {
                             zohyoji = searchedSection.HcTrain.ZoHyoji;
                             goshaNo = searchedSection.HcTrain.SeatSelection[0].GoshaNo;
@@ -159,8 +159,8 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                     TrainNo = nowTrainInfo.TrainNo ?? 0,
                     Josha = nowTrainInfo.DateTimeOfUse.Substring(0, 8),
                     SetsubiSbt = (nowTrainInfo.Facilities != null && nowTrainInfo.Facilities.Length > 0) ? nowTrainInfo.Facilities[0].SeShubetu : null,
-                    Kinkitu = kitu,
-                    GoshaSkbt = gosha,
+                    Kinkitu = kinkitu,
+                    GoshaSkbt = goshaSkbt,
                     Kositufutai = (nowTrainInfo.Facilities != null && nowTrainInfo.Facilities.Length > 0 && nowTrainInfo.Facilities[0].Incidental == "02") ? nowTrainInfo.Facilities[0].Incidental : null,
                     Zohyoji = zohyoji,
                     GoshaNo = goshaNo,
@@ -188,7 +188,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                 dtaIqstmp.NumOfPassengers.AdultCnt = GetNADtilReservation().NumOfPassengers?.AdultCnt ?? 0;
                 dtaIqstmp.NumOfPassengers.ChildCnt = GetNADtilReservation().NumOfPassengers?.ChildCnt ?? 0;
                 // KaishiFlg is true only for exactly "1". Null or any other value gives false.
-                dtaIqstmp.KaishiFlg = localDataStore.GetDataStore<DtaScrStt>().ChangeAfterStartUseFlg == "1" ? true : false;
+                dtaIqstmp.KaishiFlg = localDataStore.GetDataStore<DtaScrStt>().ChangeAfterStartUseFlg == "1";
                 dtaIqstmp.JiyoyakuShitei = null; // 自由席指定
 
                 RCSeatSection searchedSection = null;
@@ -234,13 +234,13 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                 {
                     // An empty Zohyoji counts as not specified, so the values fall back to the
                     // reservation detail.
-                    isChangeSeatIsNotNull = string.IsNullOrEmpty(searchedSection.HcTrain.Zohyoji) ? false : true;
-                    goShaNoIsNotNull = searchedSection.HcTrain.GoshaNo == null ? false : true;
+                    zohyojiIsNotNull = !string.IsNullOrEmpty(searchedSection.HcTrain.Zohyoji);
+                    goshaNoIsNotNull = searchedSection.HcTrain.GoshaNo != null;
                 }
 
                 // The saved seat choice wins only when both Zohyoji and GoshaNo are present.
                 // Otherwise both values come from the current reservation section.
-                if (isChangeSeatIsNotNull && goShaNoIsNotNull)
+                if (zohyojiIsNotNull && goshaNoIsNotNull)
                 {
                     zohyoji = searchedSection.HcTrain.Zohyoji;
                     goshaNo = searchedSection.HcTrain.GoshaNo;
@@ -364,8 +364,8 @@ public partial class SeatMapPageViewModel : BusinessViewModel
             // Every other case reads from the train list.
             if (dtaScreen.JoshahenkoKbn == JOSHA_HENKO_KBN_2)
             {
-                DtaNadtil dtaNAdtil = localDataStore.GetDataStore<DtaNadtil>();
-                SetDataFromDtaNadtil(dtaNAdtil, strAction, dtaScreen);
+                DtaNadtil dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
+                SetDataFromDtaNadtil(dtaNadtil, strAction, dtaScreen);
             }
             else
             {

@@ -15,8 +15,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         /// </summary>
         private void SetScrSttBeforeTransitionTo109()
         {
-            var ScrSttLocal = this.localDataStore.GetDataStore<DtaScrStt>();
-            var SeatmapKahi = string.Empty;
+            var dtaScrStt = this.localDataStore.GetDataStore<DtaScrStt>();
+            var seatmapKahi = string.Empty;
 
             // Three sources decide whether a seat map is available: the stored seat maps for an
             // early-reservation seat change, the first facility of the item section for a new
@@ -43,7 +43,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     // permitted arrangement; otherwise the value stays empty.
                     if (this.localDataStore.GetDataStore<DtaSTMap>().SeatMaps[0].SeatmapFuka != "1" && this.localDataStore.GetDataStore<DtaSTMap>().SeatMaps[0].HenseiKahi == "1")
                     {
-                        SeatmapKahi = "1";
+                        seatmapKahi = "1";
                     }
                 }
             }
@@ -51,38 +51,38 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             {
                 if(GetDtaItemsSection().Facilities != null && GetDtaItemsSection().Facilities.Length > 0)
                 {
-                    SeatmapKahi = GetDtaItemsSection().Facilities[0].SeatMapKahi;
+                    seatmapKahi = GetDtaItemsSection().Facilities[0].SeatMapKahi;
                 }
             }
             else
             {
                 if(GetNADtilSection().Facility != null)
                 {
-                    SeatmapKahi = GetNADtilSection().Facility.SeetmapKahi;
+                    seatmapKahi = GetNADtilSection().Facility.SeetmapKahi;
                 }
             }
 
             // The last selection is kept only when the chosen branch reported "1" and the first
             // stored seat map allows a car arrangement; any other case clears it so the next
             // screen gets no stale car or arrangement.
-            if (SeatmapKahi == "1" && this.localDataStore.GetDataStore<DtaSTMap>().SeatMaps != null && this.localDataStore.GetDataStore<DtaSTMap>().SeatMaps.Length > 0 && this.localDataStore.GetDataStore<DtaSTMap>().SeatMaps[0].HenseiKahi == "1")
+            if (seatmapKahi == "1" && this.localDataStore.GetDataStore<DtaSTMap>().SeatMaps != null && this.localDataStore.GetDataStore<DtaSTMap>().SeatMaps.Length > 0 && this.localDataStore.GetDataStore<DtaSTMap>().SeatMaps[0].HenseiKahi == "1")
             {
                 //前回指定値の設定
-                ScrSttLocal.LastSelectionCarNo = this.localDataStore.GetDataStore<DtaSTMap>().SeatMaps[0].GoshaNo.ToString();
-                ScrSttLocal.LastSelectionZo = this.localDataStore.GetDataStore<DtaSTMap>().SeatMaps[0].Zohyoji;
+                dtaScrStt.LastSelectionCarNo = this.localDataStore.GetDataStore<DtaSTMap>().SeatMaps[0].GoshaNo.ToString();
+                dtaScrStt.LastSelectionZo = this.localDataStore.GetDataStore<DtaSTMap>().SeatMaps[0].Zohyoji;
             }
             else
             {
                 //前回指定値の再設定
-                ScrSttLocal.LastSelectionCarNo = string.Empty;
-                ScrSttLocal.LastSelectionZo = string.Empty;
+                dtaScrStt.LastSelectionCarNo = string.Empty;
+                dtaScrStt.LastSelectionZo = string.Empty;
             }
 
             //遷移元画面IDを設定する。
-            ScrSttLocal.TransitionParent = "DSAJS108";
+            dtaScrStt.TransitionParent = "DSAJS108";
 
             // Changes reach the next screen only after being written back to the store.
-            this.localDataStore.SetDataStore<DtaScrStt>(ScrSttLocal);
+            this.localDataStore.SetDataStore<DtaScrStt>(dtaScrStt);
         }
 
         /// <summary>
@@ -90,9 +90,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         /// </summary>
         private void SetScrSttTransionDtaTo107()
         {
-            var ScrSttLocal = this.localDataStore.GetDataStore<DtaScrStt>();
-            ScrSttLocal.TransitionParent = "DSAJS108";
-            this.localDataStore.SetDataStore<DtaScrStt>(ScrSttLocal);
+            var dtaScrStt = this.localDataStore.GetDataStore<DtaScrStt>();
+            dtaScrStt.TransitionParent = "DSAJS108";
+            this.localDataStore.SetDataStore<DtaScrStt>(dtaScrStt);
         }
 
         #endregion メソッド

@@ -40,11 +40,11 @@ public partial class SeatMapPageViewModel : BusinessViewModel
             // there is nothing earlier.
             if (index - 1 >= 0 && GetDtaTRList().Sections.Length > index - 1)
             {
-                for (int d = index - 1; d >= 0; d--)
+                for (int i = index - 1; i >= 0; i--)
                 {
-                    if (!string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[d].RosenNo)) && SeShubetuForNormal(GetDtaTRList().Sections[d].RosenNo) != ITEMS_SESHUBETU_FREE)
+                    if (!string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[i].RosenNo)) && SeShubetuForNormal(GetDtaTRList().Sections[i].RosenNo) != ITEMS_SESHUBETU_FREE)
                     {
-                        dataTRSection = GetDtaTRList().Sections[d];
+                        dataTRSection = GetDtaTRList().Sections[i];
                         break;
                     }
                 }
@@ -55,11 +55,11 @@ public partial class SeatMapPageViewModel : BusinessViewModel
             dataTRList = GetDtaTRList();
             if (index - 1 >= 0 && GetDtaTRList().Sections.Length > index - 1)
             {
-                for (int e = index - 1; e >= 0; e--)
+                for (int i = index - 1; i >= 0; i--)
                 {
-                    if (!string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[e].RosenNo)) && SeShubetuForNormal(GetDtaTRList().Sections[e].RosenNo) != ITEMS_SESHUBETU_FREE)
+                    if (!string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[i].RosenNo)) && SeShubetuForNormal(GetDtaTRList().Sections[i].RosenNo) != ITEMS_SESHUBETU_FREE)
                     {
-                        dataTRSection = GetDtaTRList().Sections[e];
+                        dataTRSection = GetDtaTRList().Sections[i];
                         break;
                     }
                 }
@@ -76,14 +76,14 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                 dataTRList = localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt;
                 if (localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt != null && localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt.Sections != null && localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt.Sections.Length != 0)
                 {
-                    TRListSection[] sections = localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt.Sections;
-                    for (int i = sections.Length - 1; i >= 0; i--)
+                    TRListSection[] outboundSections = localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt.Sections;
+                    for (int i = outboundSections.Length - 1; i >= 0; i--)
                     {
                         // Outbound legs are checked with the special DtaFOBTlt lookup, not
                         // SeShubetuForNormal, because they belong to a different list.
-                        if (!string.IsNullOrEmpty(SeShubetuForSpecialDtaFOBTlt(sections[i].RosenNo)) && SeShubetuForSpecialDtaFOBTlt(sections[i].RosenNo) != ITEMS_SESHUBETU_FREE)
+                        if (!string.IsNullOrEmpty(SeShubetuForSpecialDtaFOBTlt(outboundSections[i].RosenNo)) && SeShubetuForSpecialDtaFOBTlt(outboundSections[i].RosenNo) != ITEMS_SESHUBETU_FREE)
                         {
-                            dataTRSection = sections[i];
+                            dataTRSection = outboundSections[i];
                             break;
                         }
                     }
@@ -91,11 +91,11 @@ public partial class SeatMapPageViewModel : BusinessViewModel
             }
             else if(index - 1 >= 0 && GetDtaTRList().Sections.Length > index - 1)
             {
-                for (int j = index - 1; j >= 0; j--)
+                for (int i = index - 1; i >= 0; i--)
                 {
-                    if (!string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[j].RosenNo)) && SeShubetuForNormal(GetDtaTRList().Sections[j].RosenNo) != ITEMS_SESHUBETU_FREE)
+                    if (!string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[i].RosenNo)) && SeShubetuForNormal(GetDtaTRList().Sections[i].RosenNo) != ITEMS_SESHUBETU_FREE)
                     {
-                        dataTRSection = GetDtaTRList().Sections[j];
+                        dataTRSection = GetDtaTRList().Sections[i];
                         // Here the list is set only together with the section, so if nothing
                         // qualifies the fallback can replace both.
                         dataTRList = GetDtaTRList();
@@ -106,12 +106,12 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                 // bookable outbound leg.
                 if (dataTRSection == null && localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt != null && localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt.Sections != null && localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt.Sections.Length != 0)
                 {
-                    TRListSection[] sections2 = localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt.Sections;
-                    for (int k = sections2.Length - 1; k >= 0; k--)
+                    TRListSection[] outboundSections = localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt.Sections;
+                    for (int i = outboundSections.Length - 1; i >= 0; i--)
                     {
-                        if (!string.IsNullOrEmpty(SeShubetuForSpecialDtaFOBTlt(sections2[k].RosenNo)) && SeShubetuForSpecialDtaFOBTlt(sections2[k].RosenNo) != ITEMS_SESHUBETU_FREE)
+                        if (!string.IsNullOrEmpty(SeShubetuForSpecialDtaFOBTlt(outboundSections[i].RosenNo)) && SeShubetuForSpecialDtaFOBTlt(outboundSections[i].RosenNo) != ITEMS_SESHUBETU_FREE)
                         {
-                            dataTRSection = sections2[k];
+                            dataTRSection = outboundSections[i];
                             dataTRList = localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt;
                             break;
                         }
@@ -126,14 +126,14 @@ public partial class SeatMapPageViewModel : BusinessViewModel
             // last leg.
             if (index + 1 >= 0 && GetDtaTRList().Sections.Length > index + 1)
             {
-                for (int l = index + 1; l < GetDtaTRList().Sections.Length; l++)
+                for (int i = index + 1; i < GetDtaTRList().Sections.Length; i++)
                 {
-                    if (string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[l].RosenNo)) || !(SeShubetuForNormal(GetDtaTRList().Sections[l].RosenNo) != ITEMS_SESHUBETU_FREE))
+                    if (string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[i].RosenNo)) || !(SeShubetuForNormal(GetDtaTRList().Sections[i].RosenNo) != ITEMS_SESHUBETU_FREE))
                     {
                         continue;
                     }
 
-                    dataTRSection = GetDtaTRList().Sections[l];
+                    dataTRSection = GetDtaTRList().Sections[i];
                     break;
                 }
             }
@@ -149,12 +149,12 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                 dataTRList = localDataStore.GetDataStore<DtaFRTTlt>().Frttlt;
                 if (localDataStore.GetDataStore<DtaFRTTlt>().Frttlt != null && localDataStore.GetDataStore<DtaFRTTlt>().Frttlt.Sections != null && localDataStore.GetDataStore<DtaFRTTlt>().Frttlt.Sections.Length != 0)
                 {
-                    TRListSection[] sections3 = localDataStore.GetDataStore<DtaFRTTlt>().Frttlt.Sections;
-                    for (int m = 0; m < sections3.Length; m++)
+                    TRListSection[] returnSections = localDataStore.GetDataStore<DtaFRTTlt>().Frttlt.Sections;
+                    for (int i = 0; i < returnSections.Length; i++)
                     {
-                        if (!string.IsNullOrEmpty(SeShubetuForSpecialDtaFRTItm(sections3[m].RosenNo)) && SeShubetuForSpecialDtaFRTItm(sections3[m].RosenNo) != ITEMS_SESHUBETU_FREE)
+                        if (!string.IsNullOrEmpty(SeShubetuForSpecialDtaFRTItm(returnSections[i].RosenNo)) && SeShubetuForSpecialDtaFRTItm(returnSections[i].RosenNo) != ITEMS_SESHUBETU_FREE)
                         {
-                            dataTRSection = sections3[m];
+                            dataTRSection = returnSections[i];
                             break;
                         }
                     }
@@ -162,12 +162,12 @@ public partial class SeatMapPageViewModel : BusinessViewModel
             }
             else if (index + 1 >= 0 && GetDtaTRList().Sections.Length > index + 1)
             {
-                for (int n = index + 1; n < GetDtaTRList().Sections.Length; n++)
+                for (int i = index + 1; i < GetDtaTRList().Sections.Length; i++)
                 {
-                    if (!string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[n].RosenNo)) && SeShubetuForNormal(GetDtaTRList().Sections[n].RosenNo) != ITEMS_SESHUBETU_FREE)
+                    if (!string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[i].RosenNo)) && SeShubetuForNormal(GetDtaTRList().Sections[i].RosenNo) != ITEMS_SESHUBETU_FREE)
                     {
                         dataTRList = GetDtaTRList();
-                        dataTRSection = GetDtaTRList().Sections[n];
+                        dataTRSection = GetDtaTRList().Sections[i];
                         break;
                     }
                 }
@@ -176,13 +176,13 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                 // operator.
                 if (dataTRSection == null)
                 {
-                    TRListSection[] sections4 = localDataStore.GetDataStore<DtaFRTTlt>().Frttlt?.Sections;
-                    for (int p = 0; sections4 != null && p < sections4.Length; p++)
+                    TRListSection[] returnSections = localDataStore.GetDataStore<DtaFRTTlt>().Frttlt?.Sections;
+                    for (int i = 0; returnSections != null && i < returnSections.Length; i++)
                     {
-                        if (!string.IsNullOrEmpty(SeShubetuForSpecialDtaFRTItm(sections4[p].RosenNo)) && SeShubetuForSpecialDtaFRTItm(sections4[p].RosenNo) != ITEMS_SESHUBETU_FREE)
+                        if (!string.IsNullOrEmpty(SeShubetuForSpecialDtaFRTItm(returnSections[i].RosenNo)) && SeShubetuForSpecialDtaFRTItm(returnSections[i].RosenNo) != ITEMS_SESHUBETU_FREE)
                         {
                             dataTRList = localDataStore.GetDataStore<DtaFRTTlt>().Frttlt;
-                            dataTRSection = sections4[p];
+                            dataTRSection = returnSections[i];
                             break;
                         }
                     }
@@ -195,11 +195,11 @@ public partial class SeatMapPageViewModel : BusinessViewModel
             dataTRList = GetDtaTRList();
             if (index + 1 >= 0 && GetDtaTRList().Sections.Length > index + 1)
             {
-                for (int q = index + 1; q < GetDtaTRList().Sections.Length; q++)
+                for (int i = index + 1; i < GetDtaTRList().Sections.Length; i++)
                 {
-                    if (!string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[q].RosenNo)) && SeShubetuForNormal(GetDtaTRList().Sections[q].RosenNo) != ITEMS_SESHUBETU_FREE)
+                    if (!string.IsNullOrEmpty(SeShubetuForNormal(GetDtaTRList().Sections[i].RosenNo)) && SeShubetuForNormal(GetDtaTRList().Sections[i].RosenNo) != ITEMS_SESHUBETU_FREE)
                     {
-                        dataTRSection = GetDtaTRList().Sections[q];
+                        dataTRSection = GetDtaTRList().Sections[i];
                         break;
                     }
                 }
@@ -276,11 +276,11 @@ public partial class SeatMapPageViewModel : BusinessViewModel
             reservation = GetNADtilReservation();
             if (index - 1 >= 0 && GetNADtilReservation().Sections.Length > index - 1)
             {
-                for (int j = index - 1; j >= 0; j--)
+                for (int i = index - 1; i >= 0; i--)
                 {
-                    if (GetNADtilReservation().Sections[j].Facility != null && GetNADtilReservation().Sections[j].Facility.SetsubiSbt != "9")
+                    if (GetNADtilReservation().Sections[i].Facility != null && GetNADtilReservation().Sections[i].Facility.SetsubiSbt != "9")
                     {
-                        section = GetNADtilReservation().Sections[j];
+                        section = GetNADtilReservation().Sections[i];
                         break;
                     }
                 }
@@ -295,12 +295,12 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                 if (dtaNadtil.Reservations != null && dtaNadtil.Reservations.Where((NADtilReservation res) => res.OfukuKbn == "1").FirstOrDefault() != null && dtaNadtil.Reservations.Where((NADtilReservation res) => res.OfukuKbn == "1").FirstOrDefault()
                     .Sections != null)
                 {
-                    NADtilSection[] sections = dtaNadtil.Reservations.Where((NADtilReservation res) => res.OfukuKbn == "1").FirstOrDefault().Sections;
-                    for (int k = sections.Length - 1; k >= 0; k--)
+                    NADtilSection[] outboundSections = dtaNadtil.Reservations.Where((NADtilReservation res) => res.OfukuKbn == "1").FirstOrDefault().Sections;
+                    for (int i = outboundSections.Length - 1; i >= 0; i--)
                     {
-                        if (sections[k].Facility != null && sections[k].Facility.SetsubiSbt != "9")
+                        if (outboundSections[i].Facility != null && outboundSections[i].Facility.SetsubiSbt != "9")
                         {
-                            section = sections[k];
+                            section = outboundSections[i];
                             break;
                         }
                     }
@@ -314,11 +314,11 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                 reservation = GetNADtilReservation();
                 if (index - 1 >= 0 && GetNADtilReservation().Sections.Length > index - 1)
                 {
-                    for (int l = index - 1; l >= 0; l--)
+                    for (int i = index - 1; i >= 0; i--)
                     {
-                        if (GetNADtilReservation().Sections[l].Facility != null && GetNADtilReservation().Sections[l].Facility.SetsubiSbt != "9")
+                        if (GetNADtilReservation().Sections[i].Facility != null && GetNADtilReservation().Sections[i].Facility.SetsubiSbt != "9")
                         {
-                            section = GetNADtilReservation().Sections[l];
+                            section = GetNADtilReservation().Sections[i];
                             break;
                         }
                     }
@@ -327,12 +327,12 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                     if (section == null && dtaNadtil.Reservations != null && dtaNadtil.Reservations.Where((NADtilReservation res) => res.OfukuKbn == "1").FirstOrDefault() != null && dtaNadtil.Reservations.Where((NADtilReservation res) => res.OfukuKbn == "1").FirstOrDefault()
                         .Sections != null)
                     {
-                        NADtilSection[] sections2 = dtaNadtil.Reservations.Where((NADtilReservation res) => res.OfukuKbn == "1").FirstOrDefault().Sections;
-                        for (int m = sections2.Length - 1; m >= 0; m--)
+                        NADtilSection[] outboundSections = dtaNadtil.Reservations.Where((NADtilReservation res) => res.OfukuKbn == "1").FirstOrDefault().Sections;
+                        for (int i = outboundSections.Length - 1; i >= 0; i--)
                         {
-                            if (sections2[m].Facility != null && sections2[m].Facility.SetsubiSbt != "9")
+                            if (outboundSections[i].Facility != null && outboundSections[i].Facility.SetsubiSbt != "9")
                             {
-                                section = sections2[m];
+                                section = outboundSections[i];
                                 reservation = dtaNadtil.Reservations.Where((NADtilReservation res) => res.OfukuKbn == "1").FirstOrDefault();
                                 break;
                             }
@@ -348,11 +348,11 @@ public partial class SeatMapPageViewModel : BusinessViewModel
             // other branches.
             if (index + 1 >= 1 && GetNADtilReservation().Sections.Length > index + 1)
             {
-                for (int n = index + 1; n < GetNADtilReservation().Sections.Length; n++)
+                for (int i = index + 1; i < GetNADtilReservation().Sections.Length; i++)
                 {
-                    if (GetNADtilReservation().Sections[n].Facility != null && GetNADtilReservation().Sections[n].Facility.SetsubiSbt != "9")
+                    if (GetNADtilReservation().Sections[i].Facility != null && GetNADtilReservation().Sections[i].Facility.SetsubiSbt != "9")
                     {
-                        section = GetNADtilReservation().Sections[n];
+                        section = GetNADtilReservation().Sections[i];
                         break;
                     }
                 }
@@ -368,12 +368,12 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                 if (dtaNadtil.Reservations != null && dtaNadtil.Reservations.Where((NADtilReservation res) => res.OfukuKbn == "2").FirstOrDefault() != null && dtaNadtil.Reservations.Where((NADtilReservation res) => res.OfukuKbn == "2").FirstOrDefault()
                     .Sections != null)
                 {
-                    NADtilSection[] sections3 = dtaNadtil.Reservations.Where((NADtilReservation res) => res.OfukuKbn == "2").FirstOrDefault().Sections;
-                    for (int p = 0; p < sections3.Length; p++)
+                    NADtilSection[] returnSections = dtaNadtil.Reservations.Where((NADtilReservation res) => res.OfukuKbn == "2").FirstOrDefault().Sections;
+                    for (int i = 0; i < returnSections.Length; i++)
                     {
-                        if (sections3[p].Facility != null && sections3[p].Facility.SetsubiSbt != "9")
+                        if (returnSections[i].Facility != null && returnSections[i].Facility.SetsubiSbt != "9")
                         {
-                            section = sections3[p];
+                            section = returnSections[i];
                             reservation = dtaNadtil.Reservations.Where((NADtilReservation res) => res.OfukuKbn == "2").FirstOrDefault();
                             break;
                         }
@@ -382,12 +382,12 @@ public partial class SeatMapPageViewModel : BusinessViewModel
             }
             else if (index + 1 >= 0 && GetNADtilReservation().Sections.Length > index + 1)
             {
-                for (int q = index + 1; q < GetNADtilReservation().Sections.Length; q++)
+                for (int i = index + 1; i < GetNADtilReservation().Sections.Length; i++)
                 {
-                    if (GetNADtilReservation().Sections[q].Facility != null && GetNADtilReservation().Sections[q].Facility.SetsubiSbt != "9")
+                    if (GetNADtilReservation().Sections[i].Facility != null && GetNADtilReservation().Sections[i].Facility.SetsubiSbt != "9")
                     {
                         reservation = GetNADtilReservation();
-                        section = GetNADtilReservation().Sections[q];
+                        section = GetNADtilReservation().Sections[i];
                         break;
                     }
                 }
@@ -396,12 +396,12 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                 if (section == null && dtaNadtil.Reservations != null && dtaNadtil.Reservations.Where((NADtilReservation res) => res.OfukuKbn == "2").FirstOrDefault() != null && dtaNadtil.Reservations.Where((NADtilReservation res) => res.OfukuKbn == "2").FirstOrDefault()
                     .Sections != null)
                 {
-                    NADtilSection[] sections4 = dtaNadtil.Reservations.Where((NADtilReservation res) => res.OfukuKbn == "2").FirstOrDefault().Sections;
-                    for (int r = 0; r < sections4.Length; r++)
+                    NADtilSection[] returnSections = dtaNadtil.Reservations.Where((NADtilReservation res) => res.OfukuKbn == "2").FirstOrDefault().Sections;
+                    for (int i = 0; i < returnSections.Length; i++)
                     {
-                        if (sections4[r].Facility != null && sections4[r].Facility.SetsubiSbt != "9")
+                        if (returnSections[i].Facility != null && returnSections[i].Facility.SetsubiSbt != "9")
                         {
-                            section = sections4[r];
+                            section = returnSections[i];
                             reservation = dtaNadtil.Reservations.Where((NADtilReservation res) => res.OfukuKbn == "2").FirstOrDefault();
                             break;
                         }
@@ -414,11 +414,11 @@ public partial class SeatMapPageViewModel : BusinessViewModel
             reservation = GetNADtilReservation();
             if (index + 1 >= 0 && GetNADtilReservation().Sections.Length > index + 1)
             {
-                for (int s = index + 1; s < GetNADtilReservation().Sections.Length; s++)
+                for (int i = index + 1; i < GetNADtilReservation().Sections.Length; i++)
                 {
-                    if (GetNADtilReservation().Sections[s].Facility != null && GetNADtilReservation().Sections[s].Facility.SetsubiSbt != "9")
+                    if (GetNADtilReservation().Sections[i].Facility != null && GetNADtilReservation().Sections[i].Facility.SetsubiSbt != "9")
                     {
-                        section = GetNADtilReservation().Sections[s];
+                        section = GetNADtilReservation().Sections[i];
                         break;
                     }
                 }

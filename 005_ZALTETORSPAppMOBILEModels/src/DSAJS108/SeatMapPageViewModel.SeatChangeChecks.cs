@@ -62,11 +62,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     }
                     else if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_OUT_BOUND) //往復
                     {
-                        // By the end, outboundCount holds the displayable sections of both legs,
-                        // because the return leg is added to it too; returnCount holds the return
+                        // By the end, totalCount holds the displayable sections of both legs,
+                        // because the return leg is added to it too; otherLegCount holds the return
                         // leg only.
-                        var outboundCount = 0;
-                        var returnCount = 0;
+                        var totalCount = 0;
+                        var otherLegCount = 0;
 
                         var nadtil = localDataStore.GetDataStore<DtaNadtil>();
                         if (nadtil != null && nadtil.Reservations != null)
@@ -80,18 +80,18 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                             //往路都市間の座席図表示可能件数
                             if (OutboundNadtilReservation != null && OutboundNadtilReservation.Sections != null)
                             {                             
-                                outboundCount += OutboundNadtilReservation.Sections.Where(i => i.Facility != null && !string.IsNullOrEmpty(i.Facility.SetsubiSbt) && i.Facility.SetsubiSbt != "9").Count();
+                                totalCount += OutboundNadtilReservation.Sections.Where(i => i.Facility != null && !string.IsNullOrEmpty(i.Facility.SetsubiSbt) && i.Facility.SetsubiSbt != "9").Count();
                             }
                             //復路都市間の座席図表示可能件数
                             if (ReturnNadtilReservation != null && ReturnNadtilReservation.Sections != null)
                             {
-                                outboundCount += ReturnNadtilReservation.Sections.Where(i => i.Facility != null && !string.IsNullOrEmpty(i.Facility.SetsubiSbt) && i.Facility.SetsubiSbt != "9").Count();
-                                returnCount += ReturnNadtilReservation.Sections.Where(i => i.Facility != null && !string.IsNullOrEmpty(i.Facility.SetsubiSbt) && i.Facility.SetsubiSbt != "9").Count();
+                                totalCount += ReturnNadtilReservation.Sections.Where(i => i.Facility != null && !string.IsNullOrEmpty(i.Facility.SetsubiSbt) && i.Facility.SetsubiSbt != "9").Count();
+                                otherLegCount += ReturnNadtilReservation.Sections.Where(i => i.Facility != null && !string.IsNullOrEmpty(i.Facility.SetsubiSbt) && i.Facility.SetsubiSbt != "9").Count();
                             }
                         }
 
                         // 座席図表示可能なのが1件しかないとき
-                        if (outboundCount == 1)
+                        if (totalCount == 1)
                         {
                             strTrainType = TRAIN_ONLY_ONE;   //乗車列車位置　そのまま
                         }
@@ -99,18 +99,18 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         {
                             strTrainType = TRAIN_FIRST;       //乗車列車位置　始発
                         }
-                        else if (returnCount == 0 && GetNADtilSection().RosenNo == lastRosen)//	部分区間が最後リストと一致
+                        else if (otherLegCount == 0 && GetNADtilSection().RosenNo == lastRosen)//	部分区間が最後リストと一致
                         {
                             strTrainType = TRAIN_LAST;        //乗車列車位置　終発
                         }
                     }
                     else if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == ROUND_TRIP_RETURN)//往復（後）
                     {
-                        // Later part of a round trip. Here returnCount counts the outbound leg's
+                        // Later part of a round trip. Here otherLegCount counts the outbound leg's
                         // sections, and the outbound leg is counted only when OperationMode is not
                         // "8".
-                        var outboundCount = 0;
-                        var returnCount = 0;
+                        var totalCount = 0;
+                        var otherLegCount = 0;
 
                         var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
                         if (dtaNadtil != null && dtaNadtil.Reservations != null)
@@ -124,23 +124,23 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                             //往路都市間の座席図表示可能件数 1リクエスト処理
                             if (localDataStore.GetDataStore<DtaScrStt>().OperationMode != OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY && OutboundNadtilReservation != null && OutboundNadtilReservation.Sections != null)
                             {                                
-                                outboundCount += OutboundNadtilReservation.Sections.Where(i => i.Facility != null && !string.IsNullOrEmpty(i.Facility.SetsubiSbt) && i.Facility.SetsubiSbt != "9").Count();
+                                totalCount += OutboundNadtilReservation.Sections.Where(i => i.Facility != null && !string.IsNullOrEmpty(i.Facility.SetsubiSbt) && i.Facility.SetsubiSbt != "9").Count();
 
-                                returnCount += OutboundNadtilReservation.Sections.Where(i => i.Facility != null && !string.IsNullOrEmpty(i.Facility.SetsubiSbt) && i.Facility.SetsubiSbt != "9").Count();
+                                otherLegCount += OutboundNadtilReservation.Sections.Where(i => i.Facility != null && !string.IsNullOrEmpty(i.Facility.SetsubiSbt) && i.Facility.SetsubiSbt != "9").Count();
                             }
                             //復路都市間の座席図表示可能件数
                             if (ReturnNadtilReservation != null && ReturnNadtilReservation.Sections != null)
                             {
-                                outboundCount += ReturnNadtilReservation.Sections.Where(i => i.Facility != null && !string.IsNullOrEmpty(i.Facility.SetsubiSbt) && i.Facility.SetsubiSbt != "9").Count();
+                                totalCount += ReturnNadtilReservation.Sections.Where(i => i.Facility != null && !string.IsNullOrEmpty(i.Facility.SetsubiSbt) && i.Facility.SetsubiSbt != "9").Count();
                             }
                         }
 
                         // 座席図表示可能なのが1件しかないとき
-                        if (outboundCount == 1)
+                        if (totalCount == 1)
                         {
                             strTrainType = TRAIN_ONLY_ONE;        //乗車列車位置　そのまま
                         }
-                        else if (returnCount == 0 && GetNADtilSection().RosenNo == firstRosen)//	部分区間の路線番号が最初リストと一致
+                        else if (otherLegCount == 0 && GetNADtilSection().RosenNo == firstRosen)//	部分区間の路線番号が最初リストと一致
                         {
                             strTrainType = TRAIN_FIRST;           //乗車列車位置　始発
                         }
@@ -160,7 +160,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         /// <summary>
         /// API実行後に座席図表示に対し、下記に基づき、座席図に関連する指定情報を設定
         /// </summary>
-        public SeatMapPageEntity ChangeRadioButtonStatus(SeatMapPageEntity dtaPageaEnt)
+        public SeatMapPageEntity ChangeRadioButtonStatus(SeatMapPageEntity dtaPageEnt)
         {
             // Modes "5" and "8" take the ride-change path, decided by JoshahenkoKbn. All other
             // modes are decided by SeetChangeKbn.
@@ -173,28 +173,28 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     if (IsReservedTrain())                                                        //自動席指定可否フラグ＝早期確定座席かつ自動席指定希望が「希望する」で予約されているかを判断
                     {
                         //必要情報設定
-                        dtaPageaEnt.IsVisbleAutoSelect = false;      //「自動で座席を確保」非表示のみ
-                        dtaPageaEnt.IsVisbleUnchangeSeat = true;      //「確保した座席を手配する」表示
-                        dtaPageaEnt.IsCheckedUnchangeSeat = true;     //「確保した座席を手配する」をON
-                        dtaPageaEnt.IsEnableUnchangeSeat = false;     //「確保した座席を手配する」を非活性
+                        dtaPageEnt.IsVisbleAutoSelect = false;      //「自動で座席を確保」非表示のみ
+                        dtaPageEnt.IsVisbleUnchangeSeat = true;      //「確保した座席を手配する」表示
+                        dtaPageEnt.IsCheckedUnchangeSeat = true;     //「確保した座席を手配する」をON
+                        dtaPageEnt.IsEnableUnchangeSeat = false;     //「確保した座席を手配する」を非活性
                     }
                     else                                                                         //自動席指定予約
                     {
                         //必要情報設定
-                        dtaPageaEnt.IsVisbleAutoSelect = true;      //「自動で座席を確保」表示
+                        dtaPageEnt.IsVisbleAutoSelect = true;      //「自動で座席を確保」表示
                         // The checked and enabled flags of the keep-seat option are not set here.
                         // They keep whatever values the passed entity already had.
-                        dtaPageaEnt.IsVisbleUnchangeSeat = false;     //「確保した座席を手配する」非表示
+                        dtaPageEnt.IsVisbleUnchangeSeat = false;     //「確保した座席を手配する」非表示
                     }
                 }
                 else if (localDataStore.GetDataStore<DtaScrStt>().JoshahenkoKbn == JOSHA_HENKO_KBN_2)
                 {
                     //　必要情報設定
-                    dtaPageaEnt.IsVisbleAutoSelect = false;          //「自動で座席を確保」非表示
+                    dtaPageEnt.IsVisbleAutoSelect = false;          //「自動で座席を確保」非表示
                     // With JoshahenkoKbn "2", the keep-seat option is enabled but its checked
                     // state is not set, so the caller's value stays.
-                    dtaPageaEnt.IsVisbleUnchangeSeat = true;          //「確保した座席を手配する」表示
-                    dtaPageaEnt.IsEnableUnchangeSeat = true;          //「確保した座席を手配する」活性
+                    dtaPageEnt.IsVisbleUnchangeSeat = true;          //「確保した座席を手配する」表示
+                    dtaPageEnt.IsEnableUnchangeSeat = true;          //「確保した座席を手配する」活性
                 }
             }
             else
@@ -202,19 +202,19 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 if (localDataStore.GetDataStore<DtaScrStt>().SeetChangeKbn == SEAT_CHANGED)//同じ座席への変更区分＝可
                 {
                     //　必要情報設定
-                    dtaPageaEnt.IsVisbleAutoSelect = false;          //「自動で座席を確保」非表示
-                    dtaPageaEnt.IsVisbleUnchangeSeat = true;          //「確保した座席を手配する」表示
-                    dtaPageaEnt.IsEnableUnchangeSeat = true;          //「確保した座席を手配する」活性
+                    dtaPageEnt.IsVisbleAutoSelect = false;          //「自動で座席を確保」非表示
+                    dtaPageEnt.IsVisbleUnchangeSeat = true;          //「確保した座席を手配する」表示
+                    dtaPageEnt.IsEnableUnchangeSeat = true;          //「確保した座席を手配する」活性
                 }
                 else
                 {
                     //必要情報設定
-                    dtaPageaEnt.IsVisbleAutoSelect = true;          //「自動で座席を確保」表示
-                    dtaPageaEnt.IsVisbleUnchangeSeat = false;          //「確保した座席を手配する」非表示
+                    dtaPageEnt.IsVisbleAutoSelect = true;          //「自動で座席を確保」表示
+                    dtaPageEnt.IsVisbleUnchangeSeat = false;          //「確保した座席を手配する」非表示
                 }
             }
             // The same instance that was passed in is changed and returned.
-            return dtaPageaEnt;
+            return dtaPageEnt;
         }
 
         /// <summary>
@@ -419,48 +419,48 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         {
             // The stack is returned even when no case matches, so an unknown formation gives an
             // empty view, not null.
-            StackLayout _sl2 = new StackLayout();
-            _sl2.HorizontalOptions = LayoutOptions.Fill;
-            _sl2.VerticalOptions = LayoutOptions.Fill;
-            _sl2.Orientation = StackOrientation.Vertical;
-            _sl2.Spacing = 5;
+            StackLayout seatMapLayout = new StackLayout();
+            seatMapLayout.HorizontalOptions = LayoutOptions.Fill;
+            seatMapLayout.VerticalOptions = LayoutOptions.Fill;
+            seatMapLayout.Orientation = StackOrientation.Vertical;
+            seatMapLayout.Spacing = 5;
 
             if (null != seatMap.cSeatss)
             {
                 switch (seatMap.strZasekiKeishiki)
                 {
                     //座席形式：座席１
-                    case "06":
-                        if (seatMap.strZasekiHairetsu == "06")
+                    case SEAT_TYPE_SIX_SEATS:
+                        if (seatMap.strZasekiHairetsu == ZASEKIHAIRETU_CD)
                         {
                             // Each label array lists columns left to right, with "" as an aisle or
                             // gap. The second array is the reversed-direction order, for example A
                             // B C _ D E F becomes F E D _ C B A.
-                            MakeSeatMapForNormal(_sl2, seatMap, "6CDTitleView", "6CDSeatView", "6CDSeatViewReversal", new string[] { "A", "B", "C", "", "D", "E", "F" }, new string[] { "F", "E", "D", "", "C", "B", "A" });
+                            MakeSeatMapForNormal(seatMapLayout, seatMap, "6CDTitleView", "6CDSeatView", "6CDSeatViewReversal", new string[] { "A", "B", "C", "", "D", "E", "F" }, new string[] { "F", "E", "D", "", "C", "B", "A" });
                         }
                         break;
 
                     //座席形式：座席２
-                    case "05":
-                        if (seatMap.strZasekiHairetsu == "06")
+                    case SEAT_TYPE_FIVE_SEATS:
+                        if (seatMap.strZasekiHairetsu == ZASEKIHAIRETU_CD)
                         {
-                            MakeSeatMapForNormal(_sl2, seatMap, "5CDTitleView", "5CDSeatView", "5CDSeatViewReversal", new string[] { "A", "B", "C", "", "D", "E" }, new string[] { "E", "D", "", "C", "B", "A" });
+                            MakeSeatMapForNormal(seatMapLayout, seatMap, "5CDTitleView", "5CDSeatView", "5CDSeatViewReversal", new string[] { "A", "B", "C", "", "D", "E" }, new string[] { "E", "D", "", "C", "B", "A" });
                         }
                         break;
 
                     //座席形式：座席３
-                    case "04":
-                        if (seatMap.strZasekiHairetsu == "03")
+                    case SEAT_TYPE_FOUR_SEATS:
+                        if (seatMap.strZasekiHairetsu == ZASEKIHAIRETU_AC)
                         {
-                            MakeSeatMapForNormal(_sl2, seatMap, "4ACTitleView", "4ACSeatView", "4ACSeatViewReversal", new string[] { "A", "", "", "C", "D" }, new string[] { "D", "C", "", "", "A" });
+                            MakeSeatMapForNormal(seatMapLayout, seatMap, "4ACTitleView", "4ACSeatView", "4ACSeatViewReversal", new string[] { "A", "", "", "C", "D" }, new string[] { "D", "C", "", "", "A" });
                         }
-                        else if (seatMap.strZasekiHairetsu == "05")// ["A","B","","","D"]
+                        else if (seatMap.strZasekiHairetsu == ZASEKIHAIRETU_BD)// ["A","B","","","D"]
                         {
-                            MakeSeatMapForNormal(_sl2, seatMap, "4ACTitleView", "4BDSeatView", "4BDSeatViewReversal", new string[] { "A", "B", "", "", "D" }, new string[] { "D", "", "", "B", "A" });
+                            MakeSeatMapForNormal(seatMapLayout, seatMap, "4ACTitleView", "4BDSeatView", "4BDSeatViewReversal", new string[] { "A", "B", "", "", "D" }, new string[] { "D", "", "", "B", "A" });
                         }
-                        else if (seatMap.strZasekiHairetsu == "04")// ["A", "B", "", "C", "D"]
+                        else if (seatMap.strZasekiHairetsu == ZASEKIHAIRETU_BC)// ["A", "B", "", "C", "D"]
                         {
-                            MakeSeatMapForNormal(_sl2, seatMap, "4ACTitleView", "4BCSeatView", "4BCSeatViewReversal", new string[] { "A", "B", "", "C", "D" }, new string[] { "D", "C", "", "B", "A" });
+                            MakeSeatMapForNormal(seatMapLayout, seatMap, "4ACTitleView", "4BCSeatView", "4BCSeatViewReversal", new string[] { "A", "B", "", "C", "D" }, new string[] { "D", "C", "", "B", "A" });
                         }
                         break;
 
@@ -505,41 +505,41 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         seatMap.cSeatss = seatMap.cSeatss.OrderBy(x => x.iBlockNo).ToList();
 
                         // Blocks are drawn with no gaps between them.
-                        _sl2.Spacing = 0;
-                        MakeSeatMap4Special(_sl2, seatMap);
+                        seatMapLayout.Spacing = 0;
+                        MakeSeatMap4Special(seatMapLayout, seatMap);
                         break;
 
                     //座席形式：座席５
                     case SEAT_TYPE_SPECIAL_THREE_SEATS:
-                            if (seatMap.strZasekiHairetsu == "01") //ABC
+                            if (seatMap.strZasekiHairetsu == ZASEKIHAIRETU_AB) //ABC
                             {
-                                MakeSeatMapForNormal(_sl2, seatMap, "4ACTitleView", "3ABSeatView", "3ABSeatViewReversal", new string[] { "A", "", "", "B", "C" }, new string[] { "C", "B", "", "", "A" });
+                                MakeSeatMapForNormal(seatMapLayout, seatMap, "4ACTitleView", "3ABSeatView", "3ABSeatViewReversal", new string[] { "A", "", "", "B", "C" }, new string[] { "C", "B", "", "", "A" });
                             }
-                            else if (seatMap.strZasekiHairetsu == "04")// ケース４
+                            else if (seatMap.strZasekiHairetsu == ZASEKIHAIRETU_BC)// ケース４
                             {
-                                MakeSeatMapForNormal(_sl2, seatMap, "4ACTitleView", "3BCSeatView", "3BCSeatViewReversal", new string[] { "A", "B", "", "", "C" }, new string[] { "C", "", "", "B", "A" });
+                                MakeSeatMapForNormal(seatMapLayout, seatMap, "4ACTitleView", "3BCSeatView", "3BCSeatViewReversal", new string[] { "A", "B", "", "", "C" }, new string[] { "C", "", "", "B", "A" });
                             }
-                            else if (seatMap.strZasekiHairetsu == "02")// ケース２
+                            else if (seatMap.strZasekiHairetsu == ZASEKIHAIRETU_ABC)// ケース２
                             {
-                                MakeSeatMapForNormal(_sl2, seatMap, "4ACTitleView", "3ABBCSeatView", "3ABBCSeatViewReversal", new string[] { "A", "", "B", "", "C" }, new string[] { "C", "", "B", "", "A" });
+                                MakeSeatMapForNormal(seatMapLayout, seatMap, "4ACTitleView", "3ABBCSeatView", "3ABBCSeatViewReversal", new string[] { "A", "", "B", "", "C" }, new string[] { "C", "", "B", "", "A" });
                             }
                         break;
 
                     //座席形式：座席６
-                    case "02":
-                        if (seatMap.strZasekiHairetsu == "00")
+                    case SEAT_TYPE_TWO_SEATS:
+                        if (seatMap.strZasekiHairetsu == ZASEKIHAIRETU_NONE)
                         {
-                            MakeSeatMapForNormal(_sl2, seatMap, "4ACTitleView", "2SeatView", "2SeatViewReversal", new string[] { "A", "", "", "", "C" }, new string[] { "C", "", "", "", "A" });
+                            MakeSeatMapForNormal(seatMapLayout, seatMap, "4ACTitleView", "2SeatView", "2SeatViewReversal", new string[] { "A", "", "", "", "C" }, new string[] { "C", "", "", "", "A" });
                         }
                         break;
                 }
             }
-            ContentView _contentView = new ContentView
+            ContentView contentView = new ContentView
             {
-                Content = _sl2
+                Content = seatMapLayout
             };
 
-            return _contentView;
+            return contentView;
         }
 
         /// <summary>

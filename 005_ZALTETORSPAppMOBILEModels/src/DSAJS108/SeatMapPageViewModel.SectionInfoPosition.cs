@@ -66,8 +66,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     {
                         // Here, unlike the first/last search, Facilities[0] is not checked for
                         // null.
-                        var searchedSection = GetDtaItems().Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE).Count();
-                        if (searchedSection == 1)
+                        var sectionCount = GetDtaItems().Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE).Count();
+                        if (sectionCount == 1)
                         {
                             result = TRAIN_ONLY_ONE;
                         }
@@ -87,17 +87,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         // Round trip: the outbound (FOB) and return (FRT) qualifying sections are
                         // added together, so "only one" means one train across both legs.
                         var sectionCount = 0;
-                        var FRTitem = localDataStore.GetDataStore<DtaFRTItm>();
-                        var FOBitem = localDataStore.GetDataStore<DtaFOBItm>();
+                        var dtaFRTItm = localDataStore.GetDataStore<DtaFRTItm>();
+                        var dtaFOBItm = localDataStore.GetDataStore<DtaFOBItm>();
 
-                        if (FRTitem != null && FRTitem.Frtitm != null && FRTitem.Frtitm.Sections != null)
+                        if (dtaFRTItm != null && dtaFRTItm.Frtitm != null && dtaFRTItm.Frtitm.Sections != null)
                         {
-                            sectionCount += FRTitem.Frtitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && ! String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE).Count();
+                            sectionCount += dtaFRTItm.Frtitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && ! String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE).Count();
                         }
 
-                        if (FOBitem != null && FOBitem.Fobitm != null && FOBitem.Fobitm.Sections != null)
+                        if (dtaFOBItm != null && dtaFOBItm.Fobitm != null && dtaFOBItm.Fobitm.Sections != null)
                         {
-                            sectionCount += FOBitem.Fobitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE).Count();
+                            sectionCount += dtaFOBItm.Fobitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE).Count();
                         }
 
                         if (sectionCount == 1)
@@ -113,7 +113,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                             // With ChangeAfterStartUseFlg "1", the last section counts as last
                             // directly; otherwise it counts as last only when the return leg has
                             // no qualifying sections.
-                            var FRTSections = FRTitem?.Frtitm?.Sections?.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE)?.Count();
+                            var returnSectionCount = dtaFRTItm?.Frtitm?.Sections?.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE)?.Count();
                             if (localDataStore.GetDataStore<DtaScrStt>().ChangeAfterStartUseFlg == "1")
                             {
                                 if (GetDtaItemsSection().RosenNo == lastRosenNoSearched)
@@ -125,7 +125,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                             {
                                 // A null FRT list gives a null count, which is not equal to 0, so
                                 // the section is not marked last.
-                                if (FRTSections == 0 && GetDtaItemsSection().RosenNo == lastRosenNoSearched)
+                                if (returnSectionCount == 0 && GetDtaItemsSection().RosenNo == lastRosenNoSearched)
                                 {
                                     result = TRAIN_LAST;
                                 }
@@ -139,27 +139,27 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         var sectionCount = 0;
                         // Despite its name, this holds a count of qualifying outbound sections,
                         // not a RosenNo.
-                        var firstRoosenNoSearchedObd = 0;
+                        var outboundSectionCount = 0;
 
-                        var FRTitem = localDataStore.GetDataStore<DtaFRTItm>();
-                        var FOBitem = localDataStore.GetDataStore<DtaFOBItm>();
+                        var dtaFRTItm = localDataStore.GetDataStore<DtaFRTItm>();
+                        var dtaFOBItm = localDataStore.GetDataStore<DtaFOBItm>();
 
-                        if (FRTitem != null && FRTitem.Frtitm != null && FRTitem.Frtitm.Sections != null)
+                        if (dtaFRTItm != null && dtaFRTItm.Frtitm != null && dtaFRTItm.Frtitm.Sections != null)
                         {
-                            sectionCount = FRTitem.Frtitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE).Count();
+                            sectionCount = dtaFRTItm.Frtitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE).Count();
                         }
 
-                        if (FOBitem != null && FOBitem.Fobitm != null && FOBitem.Fobitm.Sections != null)
+                        if (dtaFOBItm != null && dtaFOBItm.Fobitm != null && dtaFOBItm.Fobitm.Sections != null)
                         {
-                            sectionCount += FOBitem.Fobitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE).Count();
-                            firstRoosenNoSearchedObd = FOBitem.Fobitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && i.Facilities[0] != null && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE).Count();
+                            sectionCount += dtaFOBItm.Fobitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE).Count();
+                            outboundSectionCount = dtaFOBItm.Fobitm.Sections.Where(i => i.Facilities != null && i.Facilities.Length > 0 && i.Facilities[0] != null && !String.IsNullOrEmpty(i.Facilities[0].SeShubetu) && i.Facilities[0].SeShubetu != ITEMS_SESHUBETU_FREE).Count();
                         }
 
                         if (sectionCount == 1)
                         {
                             result = TRAIN_ONLY_ONE;
                         }
-                        else if (firstRoosenNoSearchedObd == 0 && GetDtaItemsSection().RosenNo == firstRosenNoSearched)
+                        else if (outboundSectionCount == 0 && GetDtaItemsSection().RosenNo == firstRosenNoSearched)
                         {
                             result = TRAIN_FIRST;
                         }

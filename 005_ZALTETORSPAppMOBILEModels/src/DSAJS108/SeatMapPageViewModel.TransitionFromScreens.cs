@@ -112,7 +112,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             }
 
             // QR乗車票かどうか
-            bool qRTicketExists = ((localDataStore.GetDataStore<DtaScrStt>().TicketType == RSRUTE_QR_TICKET) ? true : false);
+            bool qRTicketExists = localDataStore.GetDataStore<DtaScrStt>().TicketType == RSRUTE_QR_TICKET;
 
             // 未予約（自由席）情報をDtarsruteに登録
             RegisteUnreservedSeatToDtarstute(qRTicketExists);
@@ -192,14 +192,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             DtaRSRute dtaRSRuteInsInfo = localDataStore.GetDataStore<DtaRSRute>();
 
             // 列車情報（往復）
-            List<RouteInfo> rouTeInfoList = new List<RouteInfo>();
+            List<RouteInfo> routeInfoList = new List<RouteInfo>();
 
             // ①往路情報
             if (bkDtaFOBItm != null && bkDtaFOBItm.Sections != null && bkDtaFOBItm.Sections.Count() > 0)
             {
                 // Route type "1" marks the outbound leg; it is added only when it has at least one
                 // section.
-                rouTeInfoList.Add(SetRouteInfo(bkDtaFOBItm, bkDtaFOBTlt, false, "1", qRTicketExists));
+                routeInfoList.Add(SetRouteInfo(bkDtaFOBItm, bkDtaFOBTlt, false, ONE_WAY, qRTicketExists));
 
             }
 
@@ -208,7 +208,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             {
                 // Route type "3" marks the return leg, so a one-way trip yields a single route
                 // entry and none yields an empty array.
-                rouTeInfoList.Add(SetRouteInfo(bkDtaFRTItm, bkDtaFRTTlt, false, "3", qRTicketExists));
+                routeInfoList.Add(SetRouteInfo(bkDtaFRTItm, bkDtaFRTTlt, false, ROUND_TRIP_RETURN, qRTicketExists));
 
             }
 
@@ -216,7 +216,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             dtaRSRuteInsInfo.NumOfPassengers = SetRSRuteNumPassengers(bkDtaFOBTlt ?? bkDtaFRTTlt);
 
             // 　列車情報（往復）
-            dtaRSRuteInsInfo.RouteInfos = rouTeInfoList.ToArray<RouteInfo>();
+            dtaRSRuteInsInfo.RouteInfos = routeInfoList.ToArray<RouteInfo>();
 
             // 決済時列車情報（往復）
             UpdateRSRuteQr(dtaRSRuteInsInfo, qRTicketExists);
@@ -801,12 +801,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 
             // The year is not padded while the month and day are, so an eight-digit string comes
             // out only when the year has four digits; for example 2025, 3 and 7 give "20250307".
-            string YY = dtaSokiItems.RosenInfo.JoshaYy.ToString();
-            string MM = dtaSokiItems.RosenInfo.JoshaMm.ToString("D2");
-            string DD = dtaSokiItems.RosenInfo.JoshaDd.ToString("D2");
+            string year = dtaSokiItems.RosenInfo.JoshaYy.ToString();
+            string month = dtaSokiItems.RosenInfo.JoshaMm.ToString("D2");
+            string day = dtaSokiItems.RosenInfo.JoshaDd.ToString("D2");
             // The whole string is used as the format pattern, so the result is the date digits
             // themselves and "yyyyMMdd" is never used.
-            string destDate = string.Format(YY + MM + DD, "yyyyMMdd");
+            string destDate = string.Format(year + month + day, "yyyyMMdd");
 
             // サーバー日時
             DtaSVDate dtaSVDate = localDataStore.GetDataStore<DtaSVDate>();

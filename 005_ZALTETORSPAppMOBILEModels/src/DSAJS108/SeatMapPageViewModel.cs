@@ -853,7 +853,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         {
 
             // 業務側で指定した、共通スキーマに依存しない付加情報を取り出す
-            DtaScrStt dtaScrStt_voliteBack = localDataStore.GetDataStore<DtaScrStt>();
+            DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
 
             // 戻るボタンのテキスト(ポップアップ押下時)
             string strBackBtn_Text = string.Empty;
@@ -862,11 +862,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 
             // The back button text and close code depend on the screen that opened this one. A
             // parent not listed here keeps an empty text and code 0.
-            if ("DSAJS107" == dtaScrStt_voliteBack.TransitionParent)
+            if ("DSAJS107" == dtaScrStt.TransitionParent)
             {
                 // Operation mode "3" has the same value as OPERATION_MODE_FAVORITE, so favorite
                 // flows return to the boarding-date screen with close code 104.
-                if (OPERATION_MODE_FAVORITE == dtaScrStt_voliteBack.OperationMode)
+                if (OPERATION_MODE_FAVORITE == dtaScrStt.OperationMode)
                 {
 
                     strBackBtn_Text = "乗車日選択画面に戻る";
@@ -878,15 +878,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     strBackBtn_Text = POPUP_BUTTON_STR_BACK_DSAJS107;
                 }
             }
-            else if ("DSAJS167" == dtaScrStt_voliteBack.TransitionParent)
+            else if ("DSAJS167" == dtaScrStt.TransitionParent)
             {
                 strBackBtn_Text = POPUP_BUTTON_STR_BACK_DSAJS107;
             }
-            else if ("DSAJS203" == dtaScrStt_voliteBack.TransitionParent)
+            else if ("DSAJS203" == dtaScrStt.TransitionParent)
             {
                 strBackBtn_Text = "変更内容選択画面に戻る";
             }
-            else if ("DSAJS112" == dtaScrStt_voliteBack.TransitionParent)
+            else if ("DSAJS112" == dtaScrStt.TransitionParent)
             {
                 // 再試行ボタンのテキスト
                 strBackBtn_Text = "再試行";
@@ -901,7 +901,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     ErrOnCloseCode = PosID_DSAJS108_Retry_Send_AI_KEY_302;
                 }
             }
-            else if ("DSAJS172" == dtaScrStt_voliteBack.TransitionParent)
+            else if ("DSAJS172" == dtaScrStt.TransitionParent)
             {
                 // 再試行ボタンのテキスト
                 strBackBtn_Text = "再試行";
@@ -915,11 +915,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 }
 
             }
-            else if ("DSAJS109" == dtaScrStt_voliteBack.TransitionParent)
+            else if ("DSAJS109" == dtaScrStt.TransitionParent)
             {
                 strBackBtn_Text = "号車選択画面に戻る";
             }
-            else if ("DSAJS108" == dtaScrStt_voliteBack.TransitionParent)
+            else if ("DSAJS108" == dtaScrStt.TransitionParent)
             {
                 // When the parent is this screen itself, only AI-302 gets a retry; the other keys
                 // keep an empty text and code 0.
@@ -931,7 +931,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     ErrOnCloseCode = PosID_DSAJS108_Retry_Send_AI_KEY_302;
                 }
             }
-            else if ("DSAJS264" == dtaScrStt_voliteBack.TransitionParent)
+            else if ("DSAJS264" == dtaScrStt.TransitionParent)
             {
                 strBackBtn_Text = "列車変更画面に戻る";
             }
@@ -1010,12 +1010,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 // TransitionParent is rewritten on the local copy, which is
                                 // written back to the store only at the SetDataStore call just
                                 // before the dialog.
-                                dtaScrStt_voliteBack.TransitionParent = "DSAJS108";
+                                dtaScrStt.TransitionParent = "DSAJS108";
 
                                 // On the return leg, the vacancy search condition is replaced by a
                                 // deep copy of the stored outbound-side condition, so later edits
                                 // do not change the source.
-                                if (dtaScrStt_voliteBack.ReservationKbn == ROUND_TRIP_RETURN)
+                                if (dtaScrStt.ReservationKbn == ROUND_TRIP_RETURN)
                                 {
                                     DtaSokiVacCond dtaSokiVacCondTmp;
                                     dtaSokiVacCondTmp = localDataStore.GetDataStore<DtaSokiVacCond>();
@@ -1025,19 +1025,19 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 // The purchase condition is restored only outside favorite mode
                                 // and when the op code is not 6701; in those two cases the current
                                 // DtaPHCond is left as is.
-                                if (OPERATION_MODE_FAVORITE != dtaScrStt_voliteBack.OperationMode && "6701" != dtc.OpCode)
+                                if (OPERATION_MODE_FAVORITE != dtaScrStt.OperationMode && "6701" != dtc.OpCode)
                                 {
                                     DtaPHCond dtaPHCondTmp;
                                     dtaPHCondTmp = localDataStore.GetDataStore<DtaPHCond>();
                                     // One-way and outbound restore from Obcond, and the return leg
                                     // restores from Rtcond. Any other RoundTripKbn writes back the
                                     // condition that was just read, so it stays unchanged.
-                                    if (dtaScrStt_voliteBack.RoundTripKbn == ONE_WAY ||
-                                        dtaScrStt_voliteBack.RoundTripKbn == ROUND_TRIP_OUT_BOUND)//往復判定
+                                    if (dtaScrStt.RoundTripKbn == ONE_WAY ||
+                                        dtaScrStt.RoundTripKbn == ROUND_TRIP_OUT_BOUND)//往復判定
                                     {
                                         dtaPHCondTmp = localDataStore.GetDataStore<DtaOBCond>().Obcond.DeepCopy<DtaPHCond>();
                                     }
-                                    else if (dtaScrStt_voliteBack.RoundTripKbn == ROUND_TRIP_RETURN)
+                                    else if (dtaScrStt.RoundTripKbn == ROUND_TRIP_RETURN)
                                     {
                                         dtaPHCondTmp = localDataStore.GetDataStore<DtaRTCond>().Rtcond.DeepCopy<DtaPHCond>();
                                     }
@@ -1066,9 +1066,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                 int ErrOnCloseCode_Ex = CODE_BACK_TO_BACK_DSAJS105;
 
                                 //お気に入り、またはクイック遷移からの場合は、設備・商品選択画面に戻るボタンにする。
-                                if (dtaScrStt_voliteBack.OperationMode == OPERATION_MODE_FAVORITE || !string.IsNullOrEmpty(dtaScrStt_voliteBack.QuickSeniId))
+                                if (dtaScrStt.OperationMode == OPERATION_MODE_FAVORITE || !string.IsNullOrEmpty(dtaScrStt.QuickSeniId))
                                 {
-                                    dtaScrStt_voliteBack.OperationMode = OPERATION_MODE_FAVORITE;
+                                    dtaScrStt.OperationMode = OPERATION_MODE_FAVORITE;
                                     strBackBtn_Text_Home = POPUP_BUTTON_STR_BACK_DSAJS107;
                                     ErrOnCloseCode_Ex = CODE_BACK_TO_BACK_DSAJS107;
                                 }
@@ -1082,12 +1082,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                     )
                                     {
                                         strBackBtn_Text_Home = POPUP_BUTTON_STR_BACK_MAIN;
-                                        ErrOnCloseCode_Ex = 1;
+                                        ErrOnCloseCode_Ex = DEF_HOME_PAGE;
                                     }
                                 }
 
                                 // 遷移先を退避
-                                localDataStore.SetDataStore<DtaScrStt>(dtaScrStt_voliteBack);
+                                localDataStore.SetDataStore<DtaScrStt>(dtaScrStt);
                                 // エラーポップ
                                 await this.AfteConfirmationReturnToHOMEDialogDisplay(comment_JS108, messageId, strBackBtn_Text_Home, ErrOnCloseCode_Ex);
                             }
@@ -1329,7 +1329,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                             return;
                         }
                         //座席周りの情報はクリア
-                        bool ticketTypeIsQR = localDataStore.GetDataStore<DtaScrStt>().TicketType == RSRUTE_QR_TICKET ? true : false;
+                        bool ticketTypeIsQR = localDataStore.GetDataStore<DtaScrStt>().TicketType == RSRUTE_QR_TICKET;
                         this.UpdateDtaRSRute(ticketTypeIsQR);
                         this.SetScrSttBeforeTransitionTo108(CLICKED_BUTTON_RETURN);
 
