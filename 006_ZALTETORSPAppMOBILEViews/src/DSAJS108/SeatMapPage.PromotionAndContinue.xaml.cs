@@ -52,8 +52,8 @@ public partial class SeatMapPage : ContentPageBase
 		{
 			this.IsVisible = false;
 			await MopupService.Instance.PopAsync(false);
-			var pd = App.AppModel.MainPageMaster.GetCurrentPage() as ContentPageBase;
-			pd.Navigation.RemovePage(this);
+			var currentPage = App.AppModel.MainPageMaster.GetCurrentPage() as ContentPageBase;
+			currentPage.Navigation.RemovePage(this);
 		}
 	}
 
@@ -61,38 +61,38 @@ public partial class SeatMapPage : ContentPageBase
 	{
 		try
 		{
-			var cs = CSSeatMap.GetCSSeatMap();
-			if(!SeatMapProcess.HaveAnySelectedSeats(cs.Seats.Where(x => cs.SelectedSeatIdCollection.Contains(x.Id)).SelectMany(x => x.Seats).ToList()))
+			var seatMap = CSSeatMap.GetCSSeatMap();
+			if(!SeatMapProcess.HaveAnySelectedSeats(seatMap.Seats.Where(x => seatMap.SelectedSeatIdCollection.Contains(x.Id)).SelectMany(x => x.Seats).ToList()))
 			{
 				await UserDialog.Instance.ErrMsgBox("MSEP0012");
 				return;
 			}			
-			var cpr = this.BindingContext as SeatMapViewModel;
+			var viewModel = this.BindingContext as SeatMapViewModel;
 			decimal grdAmount = 0;
 			decimal grdAmountIncTax = 0;
 			decimal taxRate = 0;
 
-			foreach (var ts in cpr.SeatTickets)
+			foreach (var seatTicket in viewModel.SeatTickets)
 			{
-				foreach (var s in ts.SelectedSeatNumbers)
+				foreach (var seatNumber in seatTicket.SelectedSeatNumbers)
 				{
-					IDResponse iD = s as IDResponse;
+					IDResponse idResponse = seatNumber as IDResponse;
 					// Entries that are not IDResponse are skipped and add nothing to the totals.
-					if (iD == null) continue;
-					var seat = cs.GetSeatById(iD.Id);
+					if (idResponse == null) continue;
+					var seat = seatMap.GetSeatById(idResponse.Id);
 					decimal amtIncTax;
-					if (cpr.Promos.SelectedItem == null)
+					if (viewModel.Promos.SelectedItem == null)
 					{
 						// Without a selected promotion, each seat costs the first fare detail's
 						// tax-included amount less that seat's discount, e.g. 1500 - 200 = 1300.
-						amtIncTax = ts.CurrentFare.FareDetails.FirstOrDefault().Amount - seat.TotalDiscount;
+						amtIncTax = seatTicket.CurrentFare.FareDetails.FirstOrDefault().Amount - seat.TotalDiscount;
 					}
 					else
 					{
 						// Records the selected promotion on the view model as a side effect of
 						// pricing, so it is set before the preference step opens.
-						cpr.SelectedPromotionNumber = cpr.Promos.SelectedItem.Value;
-						amtIncTax = ts.CurrentFare.FareDetails.FirstOrDefault().CustomPromotionFare.TotalAmount - seat.TotalDiscount;
+						viewModel.SelectedPromotionNumber = viewModel.Promos.SelectedItem.Value;
+						amtIncTax = seatTicket.CurrentFare.FareDetails.FirstOrDefault().CustomPromotionFare.TotalAmount - seat.TotalDiscount;
 					}					
 					// Each seat's price is converted from tax-included to tax-excluded separately
 					// before summing, so rounding applies per seat, not to the grand total.
@@ -108,22 +108,22 @@ public partial class SeatMapPage : ContentPageBase
 			if (grdAmount >= _maximumTotalBookingLimitAmount)
 			{
 				await UserDialog.Instance.ErrMsgBox("MSEP0015", new string[] { AmountConvert.FormatNumberToString(_maximumTotalBookingLimitAmount) });
-			}else if (cpr.TotalSelectedSeats == 0)
+			}else if (viewModel.TotalSelectedSeats == 0)
 			{
 				await UserDialog.Instance.ErrMsgBox("MSEP0012");
 			}
 			else
 			{
-				var ms = new PreferencesTicketPage();
-				ms.BindingContext = this._model;
-				ms.GroundOrder = grdAmount;
-				ms.GroundOrderWithTax = grdAmountIncTax;
-				ms.TaxRate = taxRate;
-				cpr.OnPreferenceTicketInit();
+				var preferencePage = new PreferencesTicketPage();
+				preferencePage.BindingContext = this._model;
+				preferencePage.GroundOrder = grdAmount;
+				preferencePage.GroundOrderWithTax = grdAmountIncTax;
+				preferencePage.TaxRate = taxRate;
+				viewModel.OnPreferenceTicketInit();
 				App.AppModel.SkeltonPageSeatmap.HavePreferenceTicket = true;
 				// In seat-release mode with no seat locks held, the seats are reacquired instead
 				// of pushing the preference page, and the page mode switches back to booking.
-				if (cpr.ListSeatLockControl.Count == 0 && cpr.PageMode == PageModeEnum.SeatRelease)
+				if (viewModel.ListSeatLockControl.Count == 0 && viewModel.PageMode == PageModeEnum.SeatRelease)
 				{
 					var processAcceptableRes = await this.ProcessExceptTimeAcceptableHander(SeatLockControlInfo.EventId);
 					// If the acceptable-time check fails, nothing further happens, and the
@@ -137,7 +137,7 @@ public partial class SeatMapPage : ContentPageBase
 				}
 				else
 				{
-					await this.Navigation.PushAsync(ms, true);
+					await this.Navigation.PushAsync(preferencePage, true);
 				}
 			}
 		}

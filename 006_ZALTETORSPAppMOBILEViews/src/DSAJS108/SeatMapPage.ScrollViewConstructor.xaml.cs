@@ -31,10 +31,10 @@ public partial class SeatMapPage : ContentPageBase
     }
     private void OnTapGestureRecognizerTapped(object sender, TappedEventArgs e)
     {
-        XFrame fm = (XFrame)sender;
+        XFrame frame = (XFrame)sender;
         // The tapped frame's binding context is taken as the seat, and its string form is passed
         // as the seat ID; a null context throws here.
-        string seatId = fm.BindingContext!.ToString()!;    //좌석ID 설정
+        string seatId = frame.BindingContext!.ToString()!;    //좌석ID 설정
         ((SeatMapPageVM)this.BindingContext).RefreshScrollView(seatId);
     }
 }

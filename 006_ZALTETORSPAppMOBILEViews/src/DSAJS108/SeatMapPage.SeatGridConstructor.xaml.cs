@@ -25,8 +25,8 @@ public partial class SeatMapPage : ContentPageBase
 		InitializeComponent();
         // The grid gets one star row and one star column per entry of Seats, so it is always
         // square.
-        int tempCount = SeatMapViewModel.SeatLayoutModel.Seats.Length;
-        SeatMapViewModel.GridCount = tempCount;
+        int gridSize = SeatMapViewModel.SeatLayoutModel.Seats.Length;
+        SeatMapViewModel.GridCount = gridSize;
         this.SeatContainer.RowDefinitions.Clear();
         this.SeatContainer.ColumnDefinitions.Clear();
         var routeFare = SeatMapViewModel.ItemParameter.StartPoint + "-" + SeatMapViewModel.ItemParameter.EndPoint + " [" + SeatMapViewModel.ItemParameter.TicketPrice + " /" + SeatMapViewModel.ItemParameter.Currency + "]";
@@ -35,17 +35,17 @@ public partial class SeatMapPage : ContentPageBase
         this.InfoLabel.Text = $"{CommonHelper.GetDisplayFormattedDate(SeatMapViewModel.ItemParameter.DepartureTime.Date)}" +
                 $" {SeatMapViewModel.ItemParameter.DepartureTime.Time}-{SeatMapViewModel.ItemParameter.EndTime.Time}({(int)SeatMapViewModel.ItemParameter.Duration.TotalMinutes}分)" +
                 $"\n{routeFare}";
-        for (int i = 0; i < tempCount; i++)
+        for (int i = 0; i < gridSize; i++)
         {
             this.SeatContainer.RowDefinitions.Add(new RowDefinition(GridLength.Star));
             this.SeatContainer.ColumnDefinitions.Add(new ColumnDefinition(GridLength.Star));
         }
-        for (int i = 0; i < tempCount; i++)
+        for (int i = 0; i < gridSize; i++)
         {
-            var rowDatas = SeatMapViewModel.SeatLayoutModel.Seats[i];
-            for (int j = 0; j < rowDatas.Length; j++)
+            var seatRow = SeatMapViewModel.SeatLayoutModel.Seats[i];
+            for (int j = 0; j < seatRow.Length; j++)
             {
-                var seat = rowDatas[j];
+                var seat = seatRow[j];
                 if (seat.Type == "disabled")
                 {
                     // A disabled cell gets the id (row+1)*10+column; row 0, column 3 gives 13.
@@ -53,21 +53,21 @@ public partial class SeatMapPage : ContentPageBase
                     this.SeatContainer.Add(seatView, j, i);
                     continue;
                 }
-                var seatEmmbeded = ServiceHelper.GetTrainSeat(seat);
-                this.SeatContainer.Add(seatEmmbeded, j, i);
+                var trainSeat = ServiceHelper.GetTrainSeat(seat);
+                this.SeatContainer.Add(trainSeat, j, i);
                 // A selection count of zero hides the continue and cancel buttons and marks the
                 // page invalid; any count above zero shows them.
-                seatEmmbeded.OnSelectCountChanged += (target) =>
+                trainSeat.OnSelectCountChanged += (selectCount) =>
                 {
-                    SeatMapViewModel.SelectingSeatCount = target;
-                    var check = target == 0;
-                    this.IsValid = !check;
-                    ContinueBtn.IsVisible = !check;
-                    CancelBtn.IsVisible = !check;
-                    LineArea.IsVisible = !check;
+                    SeatMapViewModel.SelectingSeatCount = selectCount;
+                    var noneSelected = selectCount == 0;
+                    this.IsValid = !noneSelected;
+                    ContinueBtn.IsVisible = !noneSelected;
+                    CancelBtn.IsVisible = !noneSelected;
+                    LineArea.IsVisible = !noneSelected;
                     // ButtonArea is looked up among SeatContainer's own children; if it is not a
                     // direct child, only a debug warning is written.
-                    this.SeatContainer.SetElementVisible(ButtonArea, !check);
+                    this.SeatContainer.SetElementVisible(ButtonArea, !noneSelected);
                 };
             }
         }
