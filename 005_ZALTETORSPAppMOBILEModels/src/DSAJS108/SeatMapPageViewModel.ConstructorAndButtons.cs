@@ -33,7 +33,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         /// </summary>
         private Dictionary<string, int> WebApiRetryIdTbl = new()
         {
-            {"AI-302", 108302},
+            {"AI-302", PosID_DSAJS108_Retry_Send_AI_KEY_302},
         };
 
         private List<SelectedSeats> selected = new List<SelectedSeats>();
@@ -144,12 +144,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             {
                 //座席選択画面へ
                 //座席形式切り替え挿入後の対応
-                case 107:
+                case CODE_BACK_TO_BACK_DSAJS107:
                     SetDataStoreDSAJS107();
                     MoveTo107();
                     break;
                 //列車選択画面へ
-                case 104:
+                case CODE_BACK_TO_BACK_DSAJS104:
                     // Going to train selection resets the stored route info to an empty instance
                     // before moving to the parent screen.
                     localDataStore.SetDataStore<DtaRSRute>(new DtaRSRute());
@@ -157,7 +157,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     MoveTo104();
                     break;
                 //列車変更画面へ
-                case 105:
+                case CODE_BACK_TO_BACK_DSAJS105:
                     SetDataStoreDSAJS105();
                     MoveTo105();
                     break;
@@ -191,7 +191,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     ModelInstance.BusinessInitializationProcessing(CallBackBusinessInitializationProcessing);
                     break;
                 // 座席WebApi再取得
-                case 108302:
+                case PosID_DSAJS108_Retry_Send_AI_KEY_302:
                     SeatMapReInitialization();
                     break;
                 //以前の画面に戻る
@@ -441,11 +441,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 
         private NumOfPassengers SetRSRuteNumPassengers(DtaTRList dtaTRList)
         {
-            var numOfPassagers = new NumOfPassengers();
+            var numOfPassengers = new NumOfPassengers();
             // A null passenger list or null counts become 0.
-            numOfPassagers.AdultCnt = dtaTRList?.Adult != null ? (int)dtaTRList.Adult : 0;
-            numOfPassagers.ChildCnt = dtaTRList?.Child != null ? (int)dtaTRList.Child : 0;
-            return numOfPassagers;
+            numOfPassengers.AdultCnt = dtaTRList?.Adult != null ? (int)dtaTRList.Adult : 0;
+            numOfPassengers.ChildCnt = dtaTRList?.Child != null ? (int)dtaTRList.Child : 0;
+            return numOfPassengers;
         }
 
         private string GetRSRuteKaitashiKonyu()
@@ -454,7 +454,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             // value of KaitashiOfukuKbn; without additional tickets this returns null.
             if (localDataStore.GetDataStore<DtaScrStt>().AdditionalTicketsFlg == "1")
             {
-                if (localDataStore.GetDataStore<AppLocalData>().KaitashiOfukuKbn == "1")
+                if (localDataStore.GetDataStore<AppLocalData>().KaitashiOfukuKbn == KAITASHI_OFUKUKBN_1)
                 {
                     return "1";
                 }
@@ -473,15 +473,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             // other case returns null.
             if (dtaScrStt.ChangeAfterStartUseFlg == "1")
             {
-                if (dtaScrStt.RoundTripKbn == "1")
+                if (dtaScrStt.RoundTripKbn == ONE_WAY)
                 {
                     return "1";
                 }
-                if (dtaScrStt.RoundTripKbn == "2")
+                if (dtaScrStt.RoundTripKbn == ROUND_TRIP_OUT_BOUND)
                 {
                     return "2";
                 }
-                if (dtaScrStt.RoundTripKbn == "3")
+                if (dtaScrStt.RoundTripKbn == ROUND_TRIP_RETURN)
                 {
                     return "3";
                 }
@@ -492,19 +492,19 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         private string GetHikitsugiHgkSiteiUmu()
         {
             var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
-            string tmp = null;
+            string hikitsugiHgkSiteiUmu = null;
             // The handover flag is read only for RoundTripKbn "1"; Obcond must be non-null then.
-            if (dtaScrStt.RoundTripKbn == "1")
+            if (dtaScrStt.RoundTripKbn == ONE_WAY)
             {
-                tmp = localDataStore.GetDataStore<DtaOBCond>().Obcond.HikitsugiHgkSiteiUmu;
+                hikitsugiHgkSiteiUmu = localDataStore.GetDataStore<DtaOBCond>().Obcond.HikitsugiHgkSiteiUmu;
             }
-            return tmp;
+            return hikitsugiHgkSiteiUmu;
         }
 
         private string GetYusoStatus()
         {
             var roundTrip = localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn;
-            if (roundTrip != "1")
+            if (roundTrip != ONE_WAY)
             {
                 return null;
             }
@@ -536,12 +536,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             // Values "1" and "2" read the outbound condition and result, "3" reads the return
             // ones; any other value keeps the empty new objects, so the station fields below end
             // up null.
-            if (roundTripKbn == "1" || roundTripKbn == "2")
+            if (roundTripKbn == ONE_WAY || roundTripKbn == ROUND_TRIP_OUT_BOUND)
             {
                 dtaPHCond = localDataStore.GetDataStore<DtaOBCond>().Obcond.DeepCopy<DtaPHCond>();
                 dtaPHRslt = localDataStore.GetDataStore<DtaOBRslt>().Obrslt.DeepCopy<DtaPHRslt>();
             }
-            else if (roundTripKbn == "3")
+            else if (roundTripKbn == ROUND_TRIP_RETURN)
             {
                 dtaPHCond = localDataStore.GetDataStore<DtaRTCond>().Rtcond.DeepCopy<DtaPHCond>();
                 dtaPHRslt = localDataStore.GetDataStore<DtaRTRslt>().Rtrslt.DeepCopy<DtaPHRslt>();
@@ -630,11 +630,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
 
             // The path result is deep-copied so GetRSRuteHcTrain can read it without changing the
             // stored search result; for any other RoundTripKbn it stays null.
-            if (roundTripKbn == "1" || roundTripKbn == "2")
+            if (roundTripKbn == ONE_WAY || roundTripKbn == ROUND_TRIP_OUT_BOUND)
             {
                 dtaPHRslt = localDataStore.GetDataStore<DtaOBRslt>().Obrslt.DeepCopy<DtaPHRslt>();
             }
-            else if (roundTripKbn == "3")
+            else if (roundTripKbn == ROUND_TRIP_RETURN)
             {
                 dtaPHRslt = localDataStore.GetDataStore<DtaRTRslt>().Rtrslt.DeepCopy<DtaPHRslt>();
             }
@@ -646,7 +646,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             {
                 //RSRuteを更新するには登録済みの行程のセクション情報が必要
                 //往路の場合はDtaOBCond, DtaOBResultから探す
-                if (roundTripKbn == "1" || roundTripKbn == "2")
+                if (roundTripKbn == ONE_WAY || roundTripKbn == ROUND_TRIP_OUT_BOUND)
                 {
                     // Only the first route entry with OfukuKbn "1" is used; its sections are
                     // copied to a new list, so Add in the loop below does not change the stored
@@ -657,7 +657,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                         rSRuteSections = rosenRouteInfo.Sections.ToList();
                     }
                 }
-                else if (roundTripKbn == "3")
+                else if (roundTripKbn == ROUND_TRIP_RETURN)
                 {
                     var rosenRouteInfo = rsRute.RouteInfos.Where(rou => rou.OfukuKbn == "2").FirstOrDefault();
                     if (rosenRouteInfo != null && rosenRouteInfo.Sections != null && rosenRouteInfo.Sections.Count() > 0)

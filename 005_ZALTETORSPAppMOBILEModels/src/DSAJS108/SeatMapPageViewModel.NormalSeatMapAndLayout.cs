@@ -150,7 +150,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         /// <summary>
         /// 普通な座席マップの内容作成
         /// </summary>
-        private void MakeContentSeatMapNormal(StackLayout seatBlockView, String seatResources1, List<SeatMapEntity.cSeats> cSeats)
+        private void MakeContentSeatMapNormal(StackLayout seatBlockView, String seatResources, List<SeatMapEntity.cSeats> cSeats)
         {
             // 座席配置ごとに定型部品を作成し追加する
             for (int i = 0; i < cSeats.Count; i++)
@@ -161,7 +161,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                 seatBlockView.Children.Add
                     (new TemplatedView
                     {
-                        ControlTemplate = this.context.Resources[seatResources1] as ControlTemplate,
+                        ControlTemplate = this.context.Resources[seatResources] as ControlTemplate,
                         BindingContext = cSeats[i]
                     }
                 );
@@ -216,7 +216,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             dtaPageEnt.IsVisbleInvalidSeatMap = true;
             // Operation mode "5" or "8" selects guidance 5. Every other value, including null,
             // falls through to guidance 3.
-            if (dtaScreen.OperationMode == "5" || dtaScreen.OperationMode == "8")
+            if (dtaScreen.OperationMode == OPERATINO_MODE_RIDE_CHANGE || dtaScreen.OperationMode == OPERATINO_MODE_RIDE_CHANGE_RETURN_TRIP_ONLY)
             {
                 dtaPageEnt.strInvalidSeatMap = Constant.str_Guidance_DSAJS108_5;
             }
@@ -243,22 +243,22 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         /// <summary>
         /// 全選択座席を取り消す
         /// </summary>
-        /// <param name="dtaPageEnt"></param>
+        /// <param name="seatMap"></param>
         /// <returns></returns>
-        public SeatMapEntity CancelAllSelectedSeats(SeatMapEntity dtaPageEnt)
+        public SeatMapEntity CancelAllSelectedSeats(SeatMapEntity seatMap)
         {
             // A null map returns null and does not clear selected, so the selection list is left
             // as it was.
-            if (dtaPageEnt == null)
+            if (seatMap == null)
             {
                 return null;
             }
             // Every block dereferences all six seat objects, so aSeki through fSeki must be
             // non-null in every entry. After this block, selected is cleared even when cSeatss is
             // null or empty.
-            if (dtaPageEnt.cSeatss != null && dtaPageEnt.cSeatss.Count > 0)
+            if (seatMap.cSeatss != null && seatMap.cSeatss.Count > 0)
             {
-                dtaPageEnt.cSeatss.ForEach(cseat =>
+                seatMap.cSeatss.ForEach(cseat =>
                 {
                     cseat.aSeki.IsSelected = false;
                     cseat.bSeki.IsSelected = false;
@@ -270,7 +270,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
             }
             //Delete all selected seats
             selected.Clear();
-            return dtaPageEnt;
+            return seatMap;
         }
 
         /// <summary>
@@ -408,12 +408,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                                         // A seat is marked only when its strSeki equals "1".
                                         // Nothing here sets IsReleasedSeat back to false, so marks
                                         // from earlier calls remain.
-                                        case "A": if (ent.aSeki.strSeki == "1") { ent.aSeki.IsReleasedSeat = true; } break;
-                                        case "B": if (ent.bSeki.strSeki == "1") { ent.bSeki.IsReleasedSeat = true; } break;
-                                        case "C": if (ent.cSeki.strSeki == "1") { ent.cSeki.IsReleasedSeat = true; } break;
-                                        case "D": if (ent.dSeki.strSeki == "1") { ent.dSeki.IsReleasedSeat = true; } break;
-                                        case "E": if (ent.eSeki.strSeki == "1") { ent.eSeki.IsReleasedSeat = true; } break;
-                                        case "F": if (ent.fSeki.strSeki == "1") { ent.fSeki.IsReleasedSeat = true; } break;
+                                        case "A": if (ent.aSeki.strSeki == SEAT_STATUS_RESERVED) { ent.aSeki.IsReleasedSeat = true; } break;
+                                        case "B": if (ent.bSeki.strSeki == SEAT_STATUS_RESERVED) { ent.bSeki.IsReleasedSeat = true; } break;
+                                        case "C": if (ent.cSeki.strSeki == SEAT_STATUS_RESERVED) { ent.cSeki.IsReleasedSeat = true; } break;
+                                        case "D": if (ent.dSeki.strSeki == SEAT_STATUS_RESERVED) { ent.dSeki.IsReleasedSeat = true; } break;
+                                        case "E": if (ent.eSeki.strSeki == SEAT_STATUS_RESERVED) { ent.eSeki.IsReleasedSeat = true; } break;
+                                        case "F": if (ent.fSeki.strSeki == SEAT_STATUS_RESERVED) { ent.fSeki.IsReleasedSeat = true; } break;
                                         default: break;
                                     }
                                 }
@@ -434,15 +434,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
         public SeatMapPageEntity SetReservedSeatByRSRuteSection(SeatMapPageEntity dtaPageEnt)
         {
             DtaScrStt dtaScreen = this.localDataStore.GetDataStore<DtaScrStt>();
-            DtaRSRute dtaRSRut = this.localDataStore.GetDataStore<DtaRSRute>();
+            DtaRSRute dtaRSRute = this.localDataStore.GetDataStore<DtaRSRute>();
             RSRuteSection rsrSection = null; //該当する路線の区間情報
             Boolean seatSelIsNull = true;
             //経路情報がある場合、往路・復路の区間情報を取得する
-            if (dtaRSRut != null && dtaRSRut.RouteInfos != null && dtaRSRut.RouteInfos.Count() > 0)
+            if (dtaRSRute != null && dtaRSRute.RouteInfos != null && dtaRSRute.RouteInfos.Count() > 0)
             {
                 // RoundTripKbn "1" or "2" reads the route with OfukuKbn "1", and "3" reads the one
                 // with OfukuKbn "2". Any other value leaves rsrSection null, so no seat is marked.
-                if (dtaScreen.RoundTripKbn == "1" || dtaScreen.RoundTripKbn == "2")
+                if (dtaScreen.RoundTripKbn == ONE_WAY || dtaScreen.RoundTripKbn == ROUND_TRIP_OUT_BOUND)
                 {
                     //往路
 
@@ -452,10 +452,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     if (routeInfo != null && routeInfo.Sections != null && routeInfo.Sections.Count() > 0)
                     {
                         //該当する路線の区間情報を取得する
-                        rsrSection = dtaRSRut.RouteInfos.Where(route => route.OfukuKbn == "1").FirstOrDefault().Sections.Where(sec => sec.RosenNo == dtaScreen.RosenNo).FirstOrDefault();
+                        rsrSection = dtaRSRute.RouteInfos.Where(route => route.OfukuKbn == "1").FirstOrDefault().Sections.Where(sec => sec.RosenNo == dtaScreen.RosenNo).FirstOrDefault();
                     }
                 }
-                else if (dtaScreen.RoundTripKbn == "3")
+                else if (dtaScreen.RoundTripKbn == ROUND_TRIP_RETURN)
                 {
                     //復路
 
@@ -465,7 +465,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS108
                     if (routeInfo != null && routeInfo.Sections != null && routeInfo.Sections.Count() > 0)
                     {
                         //該当する路線の区間情報を取得する
-                        rsrSection = dtaRSRut.RouteInfos.Where(route => route.OfukuKbn == "2").FirstOrDefault()
+                        rsrSection = dtaRSRute.RouteInfos.Where(route => route.OfukuKbn == "2").FirstOrDefault()
                                                               .Sections.Where(sec => sec.RosenNo == dtaScreen.RosenNo).FirstOrDefault();
                     }
                 }
