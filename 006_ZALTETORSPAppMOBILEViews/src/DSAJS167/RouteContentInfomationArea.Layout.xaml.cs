@@ -54,20 +54,20 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS167
             directionsArea.RowDefinitions.Add(new RowDefinition { Height = GridLength.Star });
             directionsArea.RowDefinitions.Add(new RowDefinition { Height = GridLength.Star });
 
-            var drirectionsLeftColor = new StackLayout();
-            drirectionsLeftColor.SetBinding(VisualElement.BackgroundColorProperty, new Binding("EntScreenData.LastRouteInformationAreaInfo.PresentDirectionsColor"));
-            drirectionsLeftColor.HorizontalOptions = LayoutOptions.Center;
-            drirectionsLeftColor.Spacing = 6;
-            drirectionsLeftColor.WidthRequest = 2;
-            directionsArea.Children.Add(drirectionsLeftColor);
+            var directionsLeftColor = new StackLayout();
+            directionsLeftColor.SetBinding(VisualElement.BackgroundColorProperty, new Binding("EntScreenData.LastRouteInformationAreaInfo.PresentDirectionsColor"));
+            directionsLeftColor.HorizontalOptions = LayoutOptions.Center;
+            directionsLeftColor.Spacing = 6;
+            directionsLeftColor.WidthRequest = 2;
+            directionsArea.Children.Add(directionsLeftColor);
 
-            var drirectionsRightColor = new StackLayout();
-            drirectionsRightColor.SetValue(Grid.RowProperty, 1);
-            drirectionsRightColor.SetValue(VisualElement.BackgroundColorProperty, FindStaticResource("colorTransparent"));
-            drirectionsRightColor.HorizontalOptions = LayoutOptions.Center;
-            drirectionsRightColor.Spacing = 6;
-            drirectionsRightColor.WidthRequest = 2;
-            directionsArea.Children.Add(drirectionsRightColor);
+            var directionsRightColor = new StackLayout();
+            directionsRightColor.SetValue(Grid.RowProperty, 1);
+            directionsRightColor.SetValue(VisualElement.BackgroundColorProperty, FindStaticResource("colorTransparent"));
+            directionsRightColor.HorizontalOptions = LayoutOptions.Center;
+            directionsRightColor.Spacing = 6;
+            directionsRightColor.WidthRequest = 2;
+            directionsArea.Children.Add(directionsRightColor);
 
             var circle = new StackLayout() { HorizontalOptions = LayoutOptions.Center, Spacing = 6, VerticalOptions = LayoutOptions.Center };
             circle.SetValue(Grid.RowSpanProperty, 2);
