@@ -31,14 +31,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 		/// an existing Waku1..Waku7 slot with the booked fare code, then builds one from the
 		/// discount table. It throws FacilityException when neither path gives exactly one option.
 		/// </summary>
-		private void SelectReservedFacilityWaku(PHRsltSection aPHRsltSection, QRRouteInformationAreaEntity.FacilityInfo aFacilityInfo, NADtilSection aNADtilSection, string afac, bool isOfficeSeat, QREquipmentCommodityPageEntity aEntity)
+		private void SelectReservedFacilityWaku(PHRsltSection aPHRsltSection, QRRouteInformationAreaEntity.FacilityInfo aFacilityInfo, NADtilSection aNADtilSection, string aFacType, bool isOfficeSeat, QREquipmentCommodityPageEntity aEntity)
 		{
 			string seShubetu = aNADtilSection.Facility.SetsubiSbt;
 			#region 最優先
 			// The seven slots are read by reflection through the property names Waku1..Waku7.
 			// Renaming or adding a slot property on FacilityInfo silently changes what this loop
 			// sees, and GetProperty returns null for a missing name.
-			for (int i = 1; i <= 7; i++)
+			for (int i = 1; i <= MAX_WAKU; i++)
 			{
 				var waku = (QRRouteInformationAreaEntity.FacilityInfo.WakuInfo)typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(aFacilityInfo);
 				if (waku == null) continue;
@@ -55,13 +55,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
 			#region 過去データ参照
 			//該当する区間を探す
-			ItemsSection dtaItemsSections = InnerData.sections.Where(x => x.RosenNo == aPHRsltSection.SectionNumber).FirstOrDefault(section => section.RosenNo == aPHRsltSection.SectionNumber);
+			ItemsSection dtaItemsSection = InnerData.sections.Where(x => x.RosenNo == aPHRsltSection.SectionNumber).FirstOrDefault(section => section.RosenNo == aPHRsltSection.SectionNumber);
 			//該当する切符を探す
-			ItemsExTicket dtaItemsExTickets = InnerData.tickets.Where(x => x.RosenB == dtaItemsSections.RosenNo && x.RosennE == dtaItemsSections.RosenNo)
-				.FirstOrDefault(ticket => ticket.RosenB == dtaItemsSections.RosenNo && ticket.RosennE == dtaItemsSections.RosenNo);
+			ItemsExTicket dtaItemsExTicket = InnerData.tickets.Where(x => x.RosenB == dtaItemsSection.RosenNo && x.RosennE == dtaItemsSection.RosenNo)
+				.FirstOrDefault(ticket => ticket.RosenB == dtaItemsSection.RosenNo && ticket.RosennE == dtaItemsSection.RosenNo);
 
 			//切符を探す
-			List<QRRyokinWaribikiDataType> kiwaridatas = GetKiwariDataTableNotLatch(dtaItemsExTickets, isOfficeSeat)
+			List<QRRyokinWaribikiDataType> kiwaridatas = GetKiwariDataTableNotLatch(dtaItemsExTicket, isOfficeSeat)
 				.Where(item => item.SeSyubetu1 == seShubetu && item.Kikakucd == aNADtilSection.RyoukinKikakucd && aNADtilSection.Facility.KosituFutai == item.Incidental).ToList();
 			// More than one matching discount row means the booked option cannot be told apart, so
 			// the method throws instead of picking the first row.
@@ -74,12 +74,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 				{
 					// Office seats and ordinary seats build their options through different
 					// creators. Both receive the same first row and the full matched list.
-					wakuInfo = CreateFacilityWakuAreaOfficeSeat(kiwaridatas.FirstOrDefault(), kiwaridatas, afac, localDataStore.GetDataStore<DtaScrStt>().ReservationKbn, aFacilityInfo);
+					wakuInfo = CreateFacilityWakuAreaOfficeSeat(kiwaridatas.FirstOrDefault(), kiwaridatas, aFacType, localDataStore.GetDataStore<DtaScrStt>().ReservationKbn, aFacilityInfo);
 
 				}
 				else
 				{
-					wakuInfo = CreateFacilityWakuArea(kiwaridatas.FirstOrDefault(), kiwaridatas, afac, localDataStore.GetDataStore<DtaScrStt>().ReservationKbn, aFacilityInfo);
+					wakuInfo = CreateFacilityWakuArea(kiwaridatas.FirstOrDefault(), kiwaridatas, aFacType, localDataStore.GetDataStore<DtaScrStt>().ReservationKbn, aFacilityInfo);
 				}
 				wakuInfo.IsSelected = true;
 				if (wakuInfo.OtoKyuKbn == eRyowari.WARIBIKI1 || wakuInfo.OtoKyuKbn == eRyowari.WARIBIKI2)
@@ -105,7 +105,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 			if (facilityInfo == null) { return; }
 			// Clears the selection on every existing slot. Empty slots are skipped, so a
 			// FacilityInfo with no options is a no-op.
-			for (int i = 1; i <= 7; i++)
+			for (int i = 1; i <= MAX_WAKU; i++)
 			{
 				var waku = (QRRouteInformationAreaEntity.FacilityInfo.WakuInfo)typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(facilityInfo);
 				if (waku != null)
@@ -146,22 +146,22 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 			localDataStore.SetDataStore(new DtaTRList());
 			localDataStore.SetDataStore(new DtaItems());
 
-			DtaScrStt dataStt = localDataStore.GetDataStore<DtaScrStt>();
+			DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
 			// Round-trip kind "3" with an order of 1, 2 or 3 resets that leg's round-trip item store.
 			// Any other order value leaves the leg stores untouched.
-			if (dataStt.RoundTripKbn == "3" && !string.IsNullOrEmpty(dataStt.OrderHope))
+			if (dtaScrStt.RoundTripKbn == "3" && !string.IsNullOrEmpty(dtaScrStt.OrderHope))
 			{
-				if (dataStt.OrderHope == "1")
+				if (dtaScrStt.OrderHope == "1")
 				{
 					localDataStore.SetDataStore(new DtaFRTItm());
 					localDataStore.SetDataStore(new DtaFRTItm());
 				}
-				else if (dataStt.OrderHope == "2")
+				else if (dtaScrStt.OrderHope == "2")
 				{
 					localDataStore.SetDataStore(new DtaSRTItm());
 					localDataStore.SetDataStore(new DtaSRTItm());
 				}
-				else if (dataStt.OrderHope == "3")
+				else if (dtaScrStt.OrderHope == "3")
 				{
 					localDataStore.SetDataStore(new DtaTRTItm());
 					localDataStore.SetDataStore(new DtaTRTItm());
@@ -169,7 +169,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 			}
 
 			// The operation log is written before the screen state records the stop action.
-			SetDtcIfdataOpeLog(6);
+			SetDtcIfdataOpeLog(BTN_EVENT_HOPE_NO_CANCEL);
 			SetDtaScrSttStopSpecifyingClicked();
 		}
 
@@ -178,12 +178,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 		/// </summary>
 		public void GetNextScreenIDSeatSelection()
 		{
-			var screenID = localDataStore.GetDataStore<DtaScrStt>().ReservationKbn;
-			if (screenID == "0")
+			var reservationKbn = localDataStore.GetDataStore<DtaScrStt>().ReservationKbn;
+			if (reservationKbn == "0")
 			{
 				navigationService.NavigateChangeModalViewAsync<SeatMapPageViewModel>();
 			}
-			else if (screenID == "1")
+			else if (reservationKbn == "1")
 			{
 				navigationService.NavigateChangeModalViewAsync<SeatTypeSelectionPageViewModel>();
 			}
@@ -198,7 +198,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 			// expected to close it; CallBackShowCalculate2 does so.
 			_modelInstance.DoShowPopUpActivityIndicator();
 			GetSelectedFacility();
-			SetDtcIfdataOpeLog(0);
+			SetDtcIfdataOpeLog(BTN_EVENT_CALCULATE);
 			_modelInstance.CallWebApi301Calculate(CallBackTrainProductsInfo2Processing);
 		}
 
@@ -210,8 +210,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 		public void IscheckedDiscount(VacantSeatDataType vacantSeat)
 		{
 			#region 値の判定処理
-			var ssections = EntScreenData.RouteInformationAreaInfo.Where(x => x.StrainSkbt == "1");
-			foreach (var sec in ssections)
+			var reservedSeatSections = EntScreenData.RouteInformationAreaInfo.Where(x => x.StrainSkbt == "1");
+			foreach (var sec in reservedSeatSections)
 			{
 				if (sec.Discounts != null)
 				{
@@ -242,11 +242,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 									// On rejection while a discount was already checked, every
 									// discount in the first latched section is unchecked. That
 									// section may differ from the current one.
-									var latchResult = ssections.Where(sec => sec.LatchFlag && sec.Discounts != null).FirstOrDefault()?.Discounts;
+									var latchResult = reservedSeatSections.Where(sec => sec.LatchFlag && sec.Discounts != null).FirstOrDefault()?.Discounts;
 									if (latchResult == null) { return; }
-									var dis = latchResult.ViewDisCountBindingContext;
-									if (dis == null) { return; }
-									dis.ForEach(radio => radio.CheckFlag = false);
+									var discounts = latchResult.ViewDisCountBindingContext;
+									if (discounts == null) { return; }
+									discounts.ForEach(radio => radio.CheckFlag = false);
 
 									return;
 								}
@@ -276,18 +276,18 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 			if (commentMessage != string.Empty)
 			{
 				//注意事項ダイアログ表示
-				PopUpAlertDlog message = new PopUpAlertDlog(
+				PopUpAlertDlog dialog = new PopUpAlertDlog(
 					"ご注意事項",
 					commentMessage,
 					"OK",
 					null,
 					ShowSystemAlertDialog);
-				MopupService.Instance.PushAsync(message);
+				MopupService.Instance.PushAsync(dialog);
 			}
 
 			// The bottom buttons are enabled only when every section of kind "1" has a route
 			// selected. They are never disabled here.
-			if (ssections.Where(item => item.RosenIsSelected).Count() == ssections.Count())
+			if (reservedSeatSections.Where(item => item.RosenIsSelected).Count() == reservedSeatSections.Count())
 			{
 				SetBottomArea(EntScreenData);
 				EnableBottomButton(EntScreenData, true);
@@ -305,43 +305,43 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 			// Resets the title and item history of the current leg. An empty OrderHope counts as
 			// the first leg, and RoundTripKbn "3" selects the round-trip stores. OrderHope values
 			// other than empty or 1 to 3 change nothing.
-			DtaScrStt dataStt = localDataStore.GetDataStore<DtaScrStt>();
+			DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
 			#region 片道・往復
-			if (string.IsNullOrEmpty(dataStt.OrderHope)
-				|| dataStt.OrderHope == "1")
+			if (string.IsNullOrEmpty(dtaScrStt.OrderHope)
+				|| dtaScrStt.OrderHope == "1")
 			{
-				if (dataStt.RoundTripKbn != "3")
+				if (dtaScrStt.RoundTripKbn != "3")
 				{
 					localDataStore.SetDataStore(new DtaFOBTlt());
 					localDataStore.SetDataStore(new DtaFOBItm());
 				}
-				else if (dataStt.RoundTripKbn == "3")
+				else if (dtaScrStt.RoundTripKbn == "3")
 				{
 					localDataStore.SetDataStore(new DtaFRTTlt());
 					localDataStore.SetDataStore(new DtaFRTItm());
 				}
 			}
-			else if (dataStt.OrderHope == "2")
+			else if (dtaScrStt.OrderHope == "2")
 			{
-				if (dataStt.RoundTripKbn != "3")
+				if (dtaScrStt.RoundTripKbn != "3")
 				{
 					localDataStore.SetDataStore(new DtaSOBTlt());
 					localDataStore.SetDataStore(new DtaSOBItm());
 				}
-				else if (dataStt.RoundTripKbn == "3")
+				else if (dtaScrStt.RoundTripKbn == "3")
 				{
 					localDataStore.SetDataStore(new DtaSRTTlt());
 					localDataStore.SetDataStore(new DtaSRTItm());
 				}
 			}
-			else if (dataStt.OrderHope == "3")
+			else if (dtaScrStt.OrderHope == "3")
 			{
-				if (dataStt.RoundTripKbn != "3")
+				if (dtaScrStt.RoundTripKbn != "3")
 				{
 					localDataStore.SetDataStore(new DtaTOBTlt());
 					localDataStore.SetDataStore(new DtaTOBItm());
 				}
-				else if (dataStt.RoundTripKbn == "3")
+				else if (dtaScrStt.RoundTripKbn == "3")
 				{
 					localDataStore.SetDataStore(new DtaTRTTlt());
 					localDataStore.SetDataStore(new DtaTRTItm());
@@ -355,28 +355,28 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 		/// </summary>
 		public void SeatSelectionUpdateHistory()
 		{
-			DtaScrStt dataStt = localDataStore.GetDataStore<DtaScrStt>();
+			DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
 			// The train list is deep-copied so that the stored history does not share objects with
 			// the working data.
-			DtaTRList TrainPassedInfo = localDataStore.GetDataStore<DtaTRList>().DeepCopy<DtaTRList>();
-			DtaItems ticketSection = new DtaItems();
+			DtaTRList trainList = localDataStore.GetDataStore<DtaTRList>().DeepCopy<DtaTRList>();
+			DtaItems historyItems = new DtaItems();
 			// A null or zero train count, or the ticket-only flag, stores ticket-only items in
 			// place of the full section items.
-			if (TrainPassedInfo.STrainCnt == null || TrainPassedInfo.STrainCnt == 0 || localDataStore.GetDataStore<DtaPHCond>().TicketOnlyFlg)
+			if (trainList.STrainCnt == null || trainList.STrainCnt == 0 || localDataStore.GetDataStore<DtaPHCond>().TicketOnlyFlg)
 			{
-				ticketSection = SetDtaItemTicketOnly().DeepCopy<DtaItems>();
+				historyItems = SetDtaItemTicketOnly().DeepCopy<DtaItems>();
 			}
 			else
 			{
-				ticketSection = SetDtaItems().DeepCopy<DtaItems>();
+				historyItems = SetDtaItems().DeepCopy<DtaItems>();
 			}
 
 			#region 片道・往復
-			if (dataStt.OrderHope == null
-				|| dataStt.OrderHope == string.Empty
-				|| dataStt.OrderHope == "1")
+			if (dtaScrStt.OrderHope == null
+				|| dtaScrStt.OrderHope == string.Empty
+				|| dtaScrStt.OrderHope == "1")
 			{
-				if (dataStt.RoundTripKbn != "3")
+				if (dtaScrStt.RoundTripKbn != "3")
 				{
 					// Each leg store is replaced with a fresh object, read back, filled and stored
 					// again. The history therefore holds only the current selection and none of
@@ -389,10 +389,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
 					localDataStore.SetDataStore(new DtaFOBItm());
 					DtaFOBItm itmTemp = localDataStore.GetDataStore<DtaFOBItm>();
-					itmTemp.Fobitm = ticketSection;
+					itmTemp.Fobitm = historyItems;
 					localDataStore.SetDataStore(itmTemp);
 				}
-				else if (dataStt.RoundTripKbn == "3")
+				else if (dtaScrStt.RoundTripKbn == "3")
 				{
 					localDataStore.SetDataStore(new DtaFRTTlt());
 					DtaFRTTlt tltTemp = localDataStore.GetDataStore<DtaFRTTlt>();
@@ -402,13 +402,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
 					localDataStore.SetDataStore(new DtaFRTItm());
 					DtaFRTItm itmTemp = localDataStore.GetDataStore<DtaFRTItm>();
-					itmTemp.Frtitm = ticketSection;
+					itmTemp.Frtitm = historyItems;
 					localDataStore.SetDataStore(itmTemp);
 				}
 			}
-			else if (dataStt.OrderHope == "2")
+			else if (dtaScrStt.OrderHope == "2")
 			{
-				if (dataStt.RoundTripKbn != "3")
+				if (dtaScrStt.RoundTripKbn != "3")
 				{
 					localDataStore.SetDataStore(new DtaSOBTlt());
 					DtaSOBTlt tltTemp = localDataStore.GetDataStore<DtaSOBTlt>();
@@ -418,10 +418,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
 					localDataStore.SetDataStore(new DtaSOBItm());
 					DtaSOBItm itmTemp = localDataStore.GetDataStore<DtaSOBItm>();
-					itmTemp.Sobitm = ticketSection;
+					itmTemp.Sobitm = historyItems;
 					localDataStore.SetDataStore(itmTemp);
 				}
-				else if (dataStt.RoundTripKbn == "3")
+				else if (dtaScrStt.RoundTripKbn == "3")
 				{
 					localDataStore.SetDataStore(new DtaSRTTlt());
 					DtaSRTTlt tltTemp = localDataStore.GetDataStore<DtaSRTTlt>();
@@ -431,13 +431,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
 					localDataStore.SetDataStore(new DtaSRTItm());
 					DtaSRTItm itmTemp = localDataStore.GetDataStore<DtaSRTItm>();
-					itmTemp.Srtitm = ticketSection;
+					itmTemp.Srtitm = historyItems;
 					localDataStore.SetDataStore(itmTemp);
 				}
 			}
-			else if (dataStt.OrderHope == "3")
+			else if (dtaScrStt.OrderHope == "3")
 			{
-				if (dataStt.RoundTripKbn != "3")
+				if (dtaScrStt.RoundTripKbn != "3")
 				{
 					localDataStore.SetDataStore(new DtaTOBTlt());
 					DtaTOBTlt tltTemp = localDataStore.GetDataStore<DtaTOBTlt>();
@@ -447,10 +447,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
 					localDataStore.SetDataStore(new DtaTOBItm());
 					DtaTOBItm itmTemp = localDataStore.GetDataStore<DtaTOBItm>();
-					itmTemp.Tobitm = ticketSection;
+					itmTemp.Tobitm = historyItems;
 					localDataStore.SetDataStore(itmTemp);
 				}
-				else if (dataStt.RoundTripKbn == "3")
+				else if (dtaScrStt.RoundTripKbn == "3")
 				{
 					localDataStore.SetDataStore(new DtaTRTTlt());
 					DtaTRTTlt tltTemp = localDataStore.GetDataStore<DtaTRTTlt>();
@@ -460,7 +460,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
 					localDataStore.SetDataStore(new DtaTRTItm());
 					DtaTRTItm itmTemp = localDataStore.GetDataStore<DtaTRTItm>();
-					itmTemp.Trtitm = ticketSection;
+					itmTemp.Trtitm = historyItems;
 					localDataStore.SetDataStore(itmTemp);
 				}
 			}

@@ -19,18 +19,18 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             var dtaScrStt = this.localDataStore.GetDataStore<DtaScrStt>();
             // The train list is deep-copied so later edits to the working copy do not reach the
             // stored DtaTRList.
-            var dtaTrainSelectOnlyFareFOBList = this.localDataStore.GetDataStore<DtaTRList>().DeepCopy<DtaTRList>();
-            var dtaFAObitmTrainSelection = new DtaItems();
+            var dtaTRList = this.localDataStore.GetDataStore<DtaTRList>().DeepCopy<DtaTRList>();
+            var trainSelectionItems = new DtaItems();
             // Both the null and the zero check are needed because STrainCnt is nullable; either
             // case, or TicketOnlyFlg on DtaPHCond, takes the fare-only item set instead of the
             // train selection.
-            if (dtaTrainSelectOnlyFareFOBList.STrainCnt != null && dtaTrainSelectOnlyFareFOBList.STrainCnt != 0 && !this.localDataStore.GetDataStore<DtaPHCond>().TicketOnlyFlg)
+            if (dtaTRList.STrainCnt != null && dtaTRList.STrainCnt != 0 && !this.localDataStore.GetDataStore<DtaPHCond>().TicketOnlyFlg)
             {
-                dtaFAObitmTrainSelection = SetDtaItems().DeepCopy<DtaItems>();
+                trainSelectionItems = SetDtaItems().DeepCopy<DtaItems>();
             }
             else
             {
-                dtaFAObitmTrainSelection = this.SetDtaItemTicketOnly().DeepCopy<DtaItems>();
+                trainSelectionItems = this.SetDtaItemTicketOnly().DeepCopy<DtaItems>();
             }
 
             // OrderHope selects which of three parallel store pairs is rebuilt: FOB for null,
@@ -42,32 +42,32 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 this.localDataStore.SetDataStore<DtaFOBTlt>(new DtaFOBTlt());
                 // The store is reset with a new instance before it is read back, so no field from
                 // an earlier run survives into the rebuilt title entry.
-                var dtaFAObTlt = this.localDataStore.GetDataStore<DtaFOBTlt>();
-                dtaFAObTlt.Fobtlt = new DtaTRList();
-                dtaFAObTlt.Fobtlt = this.SetDtaTRList(dtaFAObTlt.Fobtlt);
+                var dtaFOBTlt = this.localDataStore.GetDataStore<DtaFOBTlt>();
+                dtaFOBTlt.Fobtlt = new DtaTRList();
+                dtaFOBTlt.Fobtlt = this.SetDtaTRList(dtaFOBTlt.Fobtlt);
 
-                this.localDataStore.SetDataStore<DtaFOBTlt>(dtaFAObTlt);
+                this.localDataStore.SetDataStore<DtaFOBTlt>(dtaFOBTlt);
 
                 // The item store is reset the same way before the copied selection is attached, so
                 // a stale Fobitm never lingers when this preference is chosen again.
                 this.localDataStore.SetDataStore<DtaFOBItm>(new DtaFOBItm());
-                var dtaFAObItm = this.localDataStore.GetDataStore<DtaFOBItm>();
-                dtaFAObItm.Fobitm = dtaFAObitmTrainSelection;
-                this.localDataStore.SetDataStore<DtaFOBItm>(dtaFAObItm);
+                var dtaFOBItm = this.localDataStore.GetDataStore<DtaFOBItm>();
+                dtaFOBItm.Fobitm = trainSelectionItems;
+                this.localDataStore.SetDataStore<DtaFOBItm>(dtaFOBItm);
             }
             else if (dtaScrStt.OrderHope == "2")
             {
                 // 指定順希望が[2：指定席優先]の場合
                 this.localDataStore.SetDataStore<DtaSOBTlt>(new DtaSOBTlt());
-                var dtaDtaSOBTlt = this.localDataStore.GetDataStore<DtaSOBTlt>();
-                dtaDtaSOBTlt.Sobtlt = new DtaTRList();
-                dtaDtaSOBTlt.Sobtlt = this.SetDtaTRList(dtaDtaSOBTlt.Sobtlt);
+                var dtaSOBTlt = this.localDataStore.GetDataStore<DtaSOBTlt>();
+                dtaSOBTlt.Sobtlt = new DtaTRList();
+                dtaSOBTlt.Sobtlt = this.SetDtaTRList(dtaSOBTlt.Sobtlt);
 
-                this.localDataStore.SetDataStore<DtaSOBTlt>(dtaDtaSOBTlt);
+                this.localDataStore.SetDataStore<DtaSOBTlt>(dtaSOBTlt);
 
                 this.localDataStore.SetDataStore<DtaSOBItm>(new DtaSOBItm());
                 var dtaSOBItm = this.localDataStore.GetDataStore<DtaSOBItm>();
-                dtaSOBItm.Sobitm = dtaFAObitmTrainSelection;
+                dtaSOBItm.Sobitm = trainSelectionItems;
 
                 this.localDataStore.SetDataStore<DtaSOBItm>(dtaSOBItm);
             }
@@ -75,17 +75,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             {
                 // 指定順希望が[3：指定無]の場合
                 this.localDataStore.SetDataStore<DtaTOBTlt>(new DtaTOBTlt());
-                var dtaFAObTlt = this.localDataStore.GetDataStore<DtaTOBTlt>();
-                dtaFAObTlt.Tobtlt = new DtaTRList();
-                dtaFAObTlt.Tobtlt = this.SetDtaTRList(dtaFAObTlt.Tobtlt);
+                var dtaTOBTlt = this.localDataStore.GetDataStore<DtaTOBTlt>();
+                dtaTOBTlt.Tobtlt = new DtaTRList();
+                dtaTOBTlt.Tobtlt = this.SetDtaTRList(dtaTOBTlt.Tobtlt);
 
-                this.localDataStore.SetDataStore<DtaTOBTlt>(dtaFAObTlt);
+                this.localDataStore.SetDataStore<DtaTOBTlt>(dtaTOBTlt);
 
                 this.localDataStore.SetDataStore<DtaTOBItm>(new DtaTOBItm());
-                var dtaDtaTOBItm = this.localDataStore.GetDataStore<DtaTOBItm>();
-                dtaDtaTOBItm.Tobitm = dtaFAObitmTrainSelection;
+                var dtaTOBItm = this.localDataStore.GetDataStore<DtaTOBItm>();
+                dtaTOBItm.Tobitm = trainSelectionItems;
 
-                this.localDataStore.SetDataStore<DtaTOBItm>(dtaDtaTOBItm);
+                this.localDataStore.SetDataStore<DtaTOBItm>(dtaTOBItm);
             }
         }
 
@@ -102,7 +102,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             this.SetDtaScrSttSelectTicketDiscountKbn();
 
             var dtaFRTItmFreeStationtoStation = this.localDataStore.GetDataStore<DtaFRTItm>()?.Frtitm?.Sections;
-            var dtaFAObItmTrainSelection = this.localDataStore.GetDataStore<DtaFOBItm>()?.Fobitm?.Sections;
+            var trainSelectionSections = this.localDataStore.GetDataStore<DtaFOBItm>()?.Fobitm?.Sections;
 
             // When ReservationKbn is "0", OperationMode is "8" and the free-route sections are not
             // all free seats, RosenNo comes from the free-route sections even if the train
@@ -154,7 +154,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 // Outside mode "8", the free-route sections are used only when the train selection
                 // is entirely free seats while the free-route sections are not. Otherwise the
                 // train selection's own sections decide below.
-                if (oldDtaScrStt.ReservationKbn == "0" && oldDtaScrStt.OperationMode != "8" && dtaFAObItmTrainSelection != null && this.CheckTargetEquipmentInfoIsAllFreeSheet(dtaFAObItmTrainSelection) &&
+                if (oldDtaScrStt.ReservationKbn == "0" && oldDtaScrStt.OperationMode != "8" && trainSelectionSections != null && this.CheckTargetEquipmentInfoIsAllFreeSheet(trainSelectionSections) &&
                     dtaFRTItmFreeStationtoStation != null && !this.CheckTargetEquipmentInfoIsAllFreeSheet(dtaFRTItmFreeStationtoStation))
                 {
                     #region nullを含まない
@@ -193,10 +193,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 {
                     // The FOB title store is dereferenced without a null check, so it must already
                     // hold a value when this branch is reached.
-                    var dtaFAObtTrainSelection = this.localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt;
+                    var fobTrList = this.localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt;
                     // A fare-only train selection combined with a free-route title that is not
                     // fare-only also takes its route number from the free-route sections.
-                    if (dtaFAObtTrainSelection?.TicketOnlyFlg == true && this.localDataStore.GetDataStore<DtaFRTTlt>().Frttlt?.TicketOnlyFlg != true)
+                    if (fobTrList?.TicketOnlyFlg == true && this.localDataStore.GetDataStore<DtaFRTTlt>().Frttlt?.TicketOnlyFlg != true)
                     {
                         // 列車選択（運賃のみ）が含まれている場合
                         // 自由席区間（途中下車前途無効）で席種が"9：自由席"以外の「RosenNo」を設定する
@@ -236,30 +236,30 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     {
                         // Only here is the route taken from the train selection itself, and only
                         // when it is not entirely free seats; every remaining case clears RosenNo.
-                        if (oldDtaScrStt.ReservationKbn == "0" && oldDtaScrStt.OperationMode != "8" && dtaFAObItmTrainSelection != null && !this.CheckTargetEquipmentInfoIsAllFreeSheet(dtaFAObItmTrainSelection))
+                        if (oldDtaScrStt.ReservationKbn == "0" && oldDtaScrStt.OperationMode != "8" && trainSelectionSections != null && !this.CheckTargetEquipmentInfoIsAllFreeSheet(trainSelectionSections))
                         {
                             // 自由席区間（途中下車前途無効）で席種が"9：自由席"以外の「RosenNo」を設定する
                             #region nullを含む
                             if (this.localDataStore.GetDataStore<DtaFOBItm>() != null && this.localDataStore.GetDataStore<DtaFOBItm>().Fobitm != null)
                             {
-                                var dtaFAObItm = this.localDataStore.GetDataStore<DtaFOBItm>().Fobitm.Sections;
+                                var fobItmSections = this.localDataStore.GetDataStore<DtaFOBItm>().Fobitm.Sections;
 
                                 int? rosenNo = default;
-                                foreach (var daFAObItm in dtaFAObItm)
+                                foreach (var fobSection in fobItmSections)
                                 {
-                                    if (daFAObItm.Facilities != null &&
-                                        daFAObItm.StrainSkbt == "1" &&
-                                        daFAObItm.Facilities[0].SeShubetu != "9")
+                                    if (fobSection.Facilities != null &&
+                                        fobSection.StrainSkbt == "1" &&
+                                        fobSection.Facilities[0].SeShubetu != "9")
                                     {
                                         if (rosenNo == null)
                                         {
-                                            rosenNo = daFAObItm.RosenNo;
+                                            rosenNo = fobSection.RosenNo;
                                         }
                                         else
                                         {
-                                            if (daFAObItm.RosenNo < rosenNo)
+                                            if (fobSection.RosenNo < rosenNo)
                                             {
-                                                rosenNo = daFAObItm.RosenNo;
+                                                rosenNo = fobSection.RosenNo;
                                             }
                                         }
                                     }
@@ -298,15 +298,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 }
                 else if (this.localDataStore.GetDataStore<DtaTRList>().RoundTripType != null && oldDtaScrStt.ReservationKbn == "0")
                 {
-                    var dtaFAObtTrainSelection = this.localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt;
-                    if (dtaFAObtTrainSelection?.TicketOnlyFlg == true && this.localDataStore.GetDataStore<DtaFRTTlt>().Frttlt?.TicketOnlyFlg != true)
+                    var fobTrList = this.localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt;
+                    if (fobTrList?.TicketOnlyFlg == true && this.localDataStore.GetDataStore<DtaFRTTlt>().Frttlt?.TicketOnlyFlg != true)
                     {
                         // This return ends the method early, but nothing follows the branch, so it
                         // has the same effect as the other "3" assignments.
                         this.localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn = "3";
                         return;
                     }
-                    else if (this.localDataStore.GetDataStore<DtaTRList>().RoundTripType != null && oldDtaScrStt.ReservationKbn == "0" && dtaFAObItmTrainSelection != null && !this.CheckTargetEquipmentInfoIsAllFreeSheet(dtaFAObItmTrainSelection))
+                    else if (this.localDataStore.GetDataStore<DtaTRList>().RoundTripType != null && oldDtaScrStt.ReservationKbn == "0" && trainSelectionSections != null && !this.CheckTargetEquipmentInfoIsAllFreeSheet(trainSelectionSections))
                     {
                         // Kind "2" is chosen only for a reservation with a non-fare-only train
                         // selection that contains reserved sections. Other round trips fall to

@@ -33,7 +33,7 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
         //「DTA_NADTIL」情報を取得
         DtaNadtil dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
         //「DTA_NADTIL」.PAYMENTS.RIYO_POINT_TOTALを取得
-        var nadtilRIYO_POINT_TOTAL = dtaNadtil.Payments != null && dtaNadtil.Payments.Count() != 0 ? dtaNadtil.Payments[0].RiyoPointTotal : 0;
+        var nadtilRiyoPointTotal = dtaNadtil.Payments != null && dtaNadtil.Payments.Count() != 0 ? dtaNadtil.Payments[0].RiyoPointTotal : 0;
         // The point rule depends on the operation mode. Mode "5" and mode "8" count points already
         // used on the existing reservation (the first payment's RiyoPointTotal) as available
         // again.
@@ -55,9 +55,9 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
             else if (dtaScrStt.RoundTripKbn == "3")
             {
                 //(「DTA_SCR_STT」.RY_POINT_SUM_OURO ?? 0) + 「DTA_SCR_STT」.TOTAL_UESD_POINTS
-                int sumpointsum = (dtaScrStt.RyPointSumOuro ?? 0) + _totalUesdPoints;
-                //DTU_POINTS.TOTAL_POINTS >= sumpointsum
-                if (sumpointsum <= pointTotal)
+                int pointSum = (dtaScrStt.RyPointSumOuro ?? 0) + _totalUesdPoints;
+                //DTU_POINTS.TOTAL_POINTS >= pointSum
+                if (pointSum <= pointTotal)
                 {
                     return string.Empty;
                 }
@@ -72,7 +72,7 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
             if (dtaScrStt.RoundTripKbn == "1")
             {
                 //「DTU_POINTS」.TOTAL_POINTS + 「DTA_NADTIL」.PAYMENTS.RIYO_POINT_TOTALの場合
-                if (_totalUesdPoints <= (pointTotal + nadtilRIYO_POINT_TOTAL))
+                if (_totalUesdPoints <= (pointTotal + nadtilRiyoPointTotal))
                 {
                     return string.Empty;
                 }
@@ -85,7 +85,7 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
                 if (dtaScrStt.KhenkoKbnOuro == "1")
                 {
                     //Sum（「DTA_SCR_STT」.RY_POINT_SUM_OURO ?? 0，「DTA_SCR_STT」.TOTAL_UESD_POINTS）<= Sum（「DTU_POINTS」.TOTAL_POINTS，「DTA_NADTIL」.PAYMENTS.RIYO_POINT_TOTAL）の場合
-                    if (((dtaScrStt.RyPointSumOuro ?? 0) + _totalUesdPoints) <= (pointTotal + nadtilRIYO_POINT_TOTAL))
+                    if (((dtaScrStt.RyPointSumOuro ?? 0) + _totalUesdPoints) <= (pointTotal + nadtilRiyoPointTotal))
                     {
                         return string.Empty;
                     }
@@ -94,8 +94,8 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
                 else
                 {
                     //Sum（「DTA_NADTIL」.RESERVATIONS.SECTIONS.RIYOU_POINT）<= Sum（「DTU_POINTS」.TOTAL_POINTS，「DTA_NADTIL」.PAYMENTS.RIYO_POINT_TOTAL）の場合
-                    int p_SecRiyouPointWake = dtaNadtil.Reservations.ToList().Where(data => data.OfukuKbn == "1").Select(x => x.Sections.ToList().Select(p => p.RiyouPoint).Sum()).Sum();
-                    if (p_SecRiyouPointWake <= (pointTotal + nadtilRIYO_POINT_TOTAL))
+                    int outwardRiyouPoints = dtaNadtil.Reservations.ToList().Where(data => data.OfukuKbn == "1").Select(x => x.Sections.ToList().Select(p => p.RiyouPoint).Sum()).Sum();
+                    if (outwardRiyouPoints <= (pointTotal + nadtilRiyoPointTotal))
                     {
                         return string.Empty;
                     }
@@ -108,10 +108,10 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
         {
             #region ECO運賃 OperationMode=8
             //Sum（「DTA_NADTIL」.RESERVATIONS.SECTIONS.RIYOU_POINT + 「DTA_SCR_STT」.TOTAL_UESD_POINTS）<= Sum（「DTU_POINTS」.TOTAL_POINTS，「DTA_NADTIL」.PAYMENTS.RIYO_POINT_TOTAL）の場合
-            int p_SecRiyouPointB = dtaNadtil.Reservations.ToList().Where(data => data.OfukuKbn == "1").Select(x => x.Sections.ToList().Select(p => p.RiyouPoint).Sum()).Sum();
+            int outwardRiyouPoints = dtaNadtil.Reservations.ToList().Where(data => data.OfukuKbn == "1").Select(x => x.Sections.ToList().Select(p => p.RiyouPoint).Sum()).Sum();
             // For example, 200 new points plus 250 existing outbound points needs a balance plus
             // refund of at least 450.
-            if ((_totalUesdPoints + p_SecRiyouPointB) <= (pointTotal + nadtilRIYO_POINT_TOTAL))
+            if ((_totalUesdPoints + outwardRiyouPoints) <= (pointTotal + nadtilRiyoPointTotal))
             {
                 return string.Empty;
             }
@@ -134,7 +134,7 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
 
     public string CheckEquipmentProductSelection(QREquipmentCommodityPageEntity aEntScreenData)
     {
-        var tmpComm = string.Empty;
+        var comment = string.Empty;
         var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
         // Blocking applies only when ReservationKbn is "1" and every selected facility is
         // unreserved. For a round trip, the leg chosen by OrderHope must also be all unreserved.
@@ -142,7 +142,7 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
         {
             if (dtaScrStt.RoundTripKbn == "1")
             {
-                tmpComm = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018156");
+                comment = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018156");
             }
             else if (dtaScrStt.RoundTripKbn == "3")
             {
@@ -152,32 +152,32 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
                 {
                     if (CheckTargetEquipmentInfoIsAllFreeSheet(localDataStore.GetDataStore<DtaFOBItm>().Fobitm.Sections))
                     {
-                        tmpComm = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018156");
+                        comment = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018156");
                     }
                 }
                 else if (dtaScrStt.OrderHope == "2")
                 {
                     if (CheckTargetEquipmentInfoIsAllFreeSheet(localDataStore.GetDataStore<DtaSOBItm>().Sobitm.Sections))
                     {
-                        tmpComm = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018156");
+                        comment = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018156");
                     }
                 }
                 else if (dtaScrStt.OrderHope == "3")
                 {
                     if (CheckTargetEquipmentInfoIsAllFreeSheet(localDataStore.GetDataStore<DtaTOBItm>().Tobitm.Sections))
                     {
-                        tmpComm = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018156");
+                        comment = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018156");
                     }
                 }
             }
         }
         // The error code is set only when a message was produced, so an empty result leaves the
         // screen state untouched.
-        if (tmpComm != string.Empty)
+        if (comment != string.Empty)
         {
             SetDtaScrSttErrorCode("8021");
         }
-        return tmpComm;
+        return comment;
     }
     private bool CheckGetTicketInfo()
     {
@@ -223,28 +223,28 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
     /// <returns></returns>
     private bool CheckTargetEquipmentInfoIsAllFreeSheet(ItemsSection[] aTarget)
     {
-        var IsHit = true;
+        var allFreeSeats = true;
 
         foreach (var itemSection in aTarget)
         {
             // A section with no facility list counts as not all-"9" and ends the scan at once.
             if (itemSection.Facilities == null)
             {
-                IsHit = false;
+                allFreeSeats = false;
                 break;
             }
             // Every facility is scanned and the loop does not stop on the first mismatch. A
-            // section with an empty facility array leaves IsHit unchanged, so an empty aTarget
+            // section with an empty facility array leaves allFreeSeats unchanged, so an empty aTarget
             // yields true.
             itemSection.Facilities.ToList().ForEach(itemFacilities =>
             {
                 if (itemFacilities.SeShubetu != "9")
                 {
-                    IsHit = false;
+                    allFreeSeats = false;
                 }
             });
         }
-        return IsHit;
+        return allFreeSeats;
     }
     /// <summary>
     ///     座席指定へ進むボタンクリック
@@ -297,58 +297,58 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
 
     private void InitSelectedChange(QRRouteInformationAreaEntity rosenArea, QREquipmentCommodityPageEntity aEntity)
     {
-        var ret = GetSelectedWakuInfo(rosenArea);
-        if (ret.Count == 1)
+        var selectedWakus = GetSelectedWakuInfo(rosenArea);
+        if (selectedWakus.Count == 1)
         {
             // A single disabled facility is left unselected and the route is not marked as
             // selected.
-            if (!ret[0].WakuIsEnabled)
+            if (!selectedWakus[0].WakuIsEnabled)
             {
                 return;
             }
-            ret[0].IsSelected = true;
-            GetSelectedIcon(ret[0]);
+            selectedWakus[0].IsSelected = true;
+            GetSelectedIcon(selectedWakus[0]);
             rosenArea.RosenIsSelected = true;
             // Only UNREADABLE and SEATED values are stored as the unreserved boarding change
             // class. Other values leave ChoiceOtoKyuKbn as it was.
-            if (ret[0].OtoKyuKbn == eRyowari.UNREADABLE || ret[0].OtoKyuKbn == eRyowari.SEATED)
+            if (selectedWakus[0].OtoKyuKbn == eRyowari.UNREADABLE || selectedWakus[0].OtoKyuKbn == eRyowari.SEATED)
             {
                 // 自由席乗車変更可能区分の保持領域にセット
-                aEntity.ChoiceOtoKyuKbn = EnumProccessor.EnumToString(ret[0].OtoKyuKbn);
+                aEntity.ChoiceOtoKyuKbn = EnumProccessor.EnumToString(selectedWakus[0].OtoKyuKbn);
             }
         }
         else
         {
-            var cFun = 0;
+            var openFacilityCount = 0;
             if (CheckFullSeat(rosenArea.LatchFlag, rosenArea.HazaFacility))
             {
-                cFun++;
+                openFacilityCount++;
             }
             if (CheckFullSeat(rosenArea.LatchFlag, rosenArea.HazaTrainDeskFacility))
             {
-                cFun++;
+                openFacilityCount++;
             }
             if (CheckFullSeat(rosenArea.LatchFlag, rosenArea.RozaFacility))
             {
-                cFun++;
+                openFacilityCount++;
             }
             if (CheckFullSeat(rosenArea.LatchFlag, rosenArea.RozaTrainDeskFacility))
             {
-                cFun++;
+                openFacilityCount++;
             }
             if (CheckFullSeat(rosenArea.LatchFlag, rosenArea.AzaFacility))
             {
-                cFun++;
+                openFacilityCount++;
             }
             if (CheckFullSeat(rosenArea.LatchFlag, rosenArea.FreeFacility))
             {
-                cFun++;
+                openFacilityCount++;
             }
             // Automatic preselection happens only when exactly one facility on the route is still
             // available. With zero or several, the user must choose.
-            if (!rosenArea.LatchFlag && cFun == 1)
+            if (!rosenArea.LatchFlag && openFacilityCount == 1)
             {
-                var ff = false;
+                var hasKikakuReservation = false;
                 // In operation mode "8", ticket is dereferenced without a null check, so a route
                 // with no matching ticket entry throws here.
                 var ticket = InnerData.tickets.Where(item => item.RosenB == rosenArea.RosenNo).FirstOrDefault();
@@ -356,13 +356,13 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
                 {
                     if (localDataStore.GetDataStore<DtaNadtil>() != null && localDataStore.GetDataStore<DtaNadtil>().Reservations != null && localDataStore.GetDataStore<DtaNadtil>().Reservations.Count() != 0)
                     {
-                        foreach (var resobj in localDataStore.GetDataStore<DtaNadtil>().Reservations.ToList().Where(x => x.OfukuKbn == "1"))
+                        foreach (var reservation in localDataStore.GetDataStore<DtaNadtil>().Reservations.ToList().Where(x => x.OfukuKbn == "1"))
                         {
-                            if (resobj.Sections != null)
+                            if (reservation.Sections != null)
                             {
                                 // Only the first outbound reservation that has sections is
                                 // examined; the break stops the loop even when no section matches.
-                                ff = resobj.Sections.ToList().Where(sec => inKikaku.Contains(sec.RyoukinKikakucd) && sec.JekiCd == ticket.JEkico && sec.KekiCd == ticket.KEkiCd).Count() != 0;
+                                hasKikakuReservation = reservation.Sections.ToList().Where(sec => inKikaku.Contains(sec.RyoukinKikakucd) && sec.JekiCd == ticket.JEkico && sec.KekiCd == ticket.KEkiCd).Count() != 0;
                                 break;
                             }
                         }
@@ -373,12 +373,12 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
                     foreach (var exTicket in localDataStore.GetDataStore<DtaFOBItm>().Fobitm.ExTickets.ToList().Where(x => x.JEkico == ticket.JEkico && x.KEkiCd == ticket.KEkiCd))
                     {
                         // Only the first extra ticket with matching boarding and alighting
-                        // stations decides ff; later matches are never looked at.
-                        ff = exTicket.ExFacilities.ToList().Where(exFac => inKikaku.Contains(exFac.RyoKikakuCd)).Count() != 0;
+                        // stations decides hasKikakuReservation; later matches are never looked at.
+                        hasKikakuReservation = exTicket.ExFacilities.ToList().Where(exFac => inKikaku.Contains(exFac.RyoKikakuCd)).Count() != 0;
                         break;
                     }
                 }
-                if (ff)
+                if (hasKikakuReservation)
                 {
                     foreach (var item in GetAllWakuInfo(rosenArea))
                     {
@@ -398,7 +398,7 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
                     }
                 }
             }
-            else if (rosenArea.LatchFlag && cFun == 1)
+            else if (rosenArea.LatchFlag && openFacilityCount == 1)
             {
                 rosenArea.RosenIsSelected = true;
                 ChoiceSeatLatch(rosenArea);
@@ -406,9 +406,9 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
         }
     }
 
-    public async Task FacilitySelected(QRRouteInformationAreaEntity.FacilityInfo.WakuInfo arg, QREquipmentCommodityPageEntity _entScreenData)
+    public async Task FacilitySelected(QRRouteInformationAreaEntity.FacilityInfo.WakuInfo arg, QREquipmentCommodityPageEntity aEntScreenData)
     {
-        var qrRouteList = _entScreenData.RouteInformationAreaInfo.Where(x => x.StrainSkbt == "1");
+        var qrRouteList = aEntScreenData.RouteInformationAreaInfo.Where(x => x.StrainSkbt == "1");
         // When exactly three StrainSkbt "1" routes exist and all are latched, the discount
         // calculation button is shown as disabled.
         if (qrRouteList.Count() == 3)
@@ -425,26 +425,26 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
                 }
             }
         }
-        var alertcom = string.Empty;
-        var routeInfo = _entScreenData.RouteInformationAreaInfo.Where(x => x.RosenNo == arg.RosenNo).FirstOrDefault();
+        var alertComment = string.Empty;
+        var routeInfo = aEntScreenData.RouteInformationAreaInfo.Where(x => x.RosenNo == arg.RosenNo).FirstOrDefault();
 
         // Caution notes are joined with blank lines in this order: 018037, then 018038, then
         // 018175.
         if (arg.KiwakiKbn == "10"
             || ((_discountRateInfoList != null || _discountRateInfoReturnList != null) && routeInfo.LatchFlag == false))
         {
-            alertcom = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018037");
+            alertComment = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018037");
         }
 
         if (arg.seShubetu == "7")
         {
             if (arg.GcSkbtComment == "飲料・軽食なし")
             {
-                if (alertcom != string.Empty)
+                if (alertComment != string.Empty)
                 {
-                    alertcom = alertcom + "\n\n";
+                    alertComment = alertComment + "\n\n";
                 }
-                alertcom = alertcom + localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018038");
+                alertComment = alertComment + localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018038");
             }
         }
 
@@ -452,11 +452,11 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
         {
             if (arg.TrainDeskComment == TrainDesk)
             {
-                if (alertcom != string.Empty)
+                if (alertComment != string.Empty)
                 {
-                    alertcom = alertcom + "\n\n";
+                    alertComment = alertComment + "\n\n";
                 }
-                alertcom = alertcom + localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018175");
+                alertComment = alertComment + localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018175");
             }
         }
 
@@ -464,10 +464,10 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
         // reads it when the popup is closed.
         mWakuInfo = arg;
 
-        if (alertcom != string.Empty)
+        if (alertComment != string.Empty)
         {
-            var c = new PopUpAlertDlog("ご注意事項", alertcom, "OK", ProductSelectedCheckFailure, ShowSystemAlertDialog);
-            await MopupService.Instance.PushAsync(c);
+            var dialog = new PopUpAlertDlog("ご注意事項", alertComment, "OK", ProductSelectedCheckFailure, ShowSystemAlertDialog);
+            await MopupService.Instance.PushAsync(dialog);
         }
         else
         {

@@ -275,18 +275,18 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
         /// <param name="aApiKey">エラーAPIKey</param>
         protected override void BusinessErrorHandlingProcess(int aWebApiErrorCode, string aApiKey)
         {
-            DtaScrStt dtaScrSttdata = localDataStore.GetDataStore<DtaScrStt>();
+            DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
             string opeLogScreenName = string.Empty;
             int posID = 0;
 
             // The screen this one was opened from decides where the error dialog sends the user;
             // if no branch matches, posID stays 0 and the log name stays empty.
-            if (dtaScrSttdata.TransitionParent == "DSAJS105")
+            if (dtaScrStt.TransitionParent == "DSAJS105")
             {
                 // Once use has started after a change, the user is offered a retry keyed to the
                 // failing API instead of a return to the results screen; any other API key leaves
                 // posID at 0.
-                if (dtaScrSttdata.ChangeAfterStartUseFlg == "1")
+                if (dtaScrStt.ChangeAfterStartUseFlg == "1")
                 {
                     opeLogScreenName = "再試行";
                     if (aApiKey == "AI-006")
@@ -310,28 +310,28 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     posID = PosID_DSAJS167_TO_DSAJS105_ERROR;
                 }
             }
-            else if (dtaScrSttdata.TransitionParent == "DSAJS106")
+            else if (dtaScrStt.TransitionParent == "DSAJS106")
             {
                 opeLogScreenName = BACK_TO_DSAJS105;
                 posID = PosID_DSAJS106_VIA_167_TO_DSAJS105;
             }
-            else if (dtaScrSttdata.TransitionParent == "DSAJS108")
+            else if (dtaScrStt.TransitionParent == "DSAJS108")
             {
                 opeLogScreenName = "座席選択画面に戻る";
                 posID = PosID_DSAJS167_TO_DSAJS108;
             }
-            else if (dtaScrSttdata.TransitionParent == "DSAJS110")
+            else if (dtaScrStt.TransitionParent == "DSAJS110")
             {
                 opeLogScreenName = "座席条件選択画面に戻る";
                 posID = PosID_DSAJS167_TO_DSAJS110;
             }
-            else if (dtaScrSttdata.TransitionParent == "DSAJS112" ||
-                     dtaScrSttdata.TransitionParent == "DSAJS172")
+            else if (dtaScrStt.TransitionParent == "DSAJS112" ||
+                     dtaScrStt.TransitionParent == "DSAJS172")
             {
                 opeLogScreenName = BACK_TO_DSAJS102;
                 posID = PosID_ERROR112_172_TO_DSAJS102;
             }
-            else if (aApiKey == "AI-007" && dtaScrSttdata.TransitionParent == "DSAJS167")
+            else if (aApiKey == "AI-007" && dtaScrStt.TransitionParent == "DSAJS167")
             {
                 opeLogScreenName = string.Empty;
             }
@@ -374,16 +374,16 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
                 // 業務エラー
                 case -1:
-                    DtcIfdata dtcdata = localDataStore.GetDataStore<DtcIfdata>();
+                    DtcIfdata dtcIfdata = localDataStore.GetDataStore<DtcIfdata>();
                     /* 回答コードが「完了」、かつ、購入種別が「セ」、かつ、処理区分が「R」、かつ、回答コードが「0401」の場合 */
-                    if (dtcdata.Ans == "4"
-                        && dtcdata.Cupid == CUPID_HALF_KANA_SE
-                        && dtcdata.Moid == MOID_R
-                        && dtcdata.AnsCode == ANS_CODE_0401)
+                    if (dtcIfdata.Ans == "4"
+                        && dtcIfdata.Cupid == CUPID_HALF_KANA_SE
+                        && dtcIfdata.Moid == MOID_R
+                        && dtcIfdata.AnsCode == ANS_CODE_0401)
 
                     {
-                        var parameter = localDataStore.GetDataStore<CommentSetting>();
-                        var comment = parameter.GetCommentStore("018040");
+                        var commentSetting = localDataStore.GetDataStore<CommentSetting>();
+                        var comment = commentSetting.GetCommentStore("018040");
 
                         PopUpAlertDlog dialog = new PopUpAlertDlog
                         (
@@ -401,7 +401,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     }
 
                     /* 回答コードが「エラー」の場合 */
-                    if (dtcdata.Ans == "3")
+                    if (dtcIfdata.Ans == "3")
                     {
                         this.BusinessErrornDialog_JRTicketServiceError(opeLogScreenName, "ホーム画面に戻る", posID, 1);
                         break;
@@ -484,8 +484,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
         {
             // This reads the stored screen state each time it is called, so it reflects any change
             // made since the screen opened.
-            var sampleData = localDataStore.GetDataStore<DtaScrStt>();
-            return sampleData.TransitionParent;
+            var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
+            return dtaScrStt.TransitionParent;
         }
 
 
