@@ -26,14 +26,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 .FirstOrDefault();
             // Splits the browser startup URL parameter on the literal "={}" after removing every
             // "?" and "&".
-            var strarr = new List<string>();
+            var keys = new List<string>();
             // 与えられた文字列を分割する
-            string[] textSplit = { "={}"};
+            string[] separators = { "={}"};
             // url is null when no setting named "DSAJS107-IF-BrowserStartup" exists, and this line
             // then throws.
-            var test = url.Paramter.Replace("?", "").Replace("&", "").Split(textSplit, StringSplitOptions.None);
-            strarr.AddRange(test);
-            return strarr;
+            var parts = url.Paramter.Replace("?", "").Replace("&", "").Split(separators, StringSplitOptions.None);
+            keys.AddRange(parts);
+            return keys;
         }
 
         /// <summary>
@@ -50,7 +50,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             var rosenInfo = entity.RouteInformationAreaInfo.Where(x => x.StrainSkbt == "1").ToList();//route which is not taken can not select latch
             // True when every counted leg is selected. With no counted legs this is also true,
             // since 0 == 0.
-            var latchInfo = rosenInfo.Where(rosenArea => rosenArea.RosenIsSelected).Count() == rosenInfo.Count;
+            var allSelected = rosenInfo.Where(rosenArea => rosenArea.RosenIsSelected).Count() == rosenInfo.Count;
             entity.IsVisibleOrderHopeBTn = false;
             //乗車時刻編集
             entity.BoardingTime = localDataStore.GetDataStore<DtaPHCond>().JousyaTimeOfUse.StringToDateTime().ToString("HH\\:mm");
@@ -91,7 +91,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             // All counted legs reserved and selected: the method always returns false here, and
             // the bottom buttons follow RoundTripKbn. "1" disables them and sets the return-train
             // text, "2" and "3" enable them, and any other value leaves them unchanged.
-            if (rosenInfo.Where(rosenArea => rosenArea.ReservedFlag).Count() == rosenInfo.Count && latchInfo)
+            if (rosenInfo.Where(rosenArea => rosenArea.ReservedFlag).Count() == rosenInfo.Count && allSelected)
             {
                 if (rosenInfo.Where(rosenArea => rosenArea.LatchFlag).Count() > 0)
                 {
@@ -117,7 +117,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             }
             else if (rosenInfo.Where(rosenArea => rosenArea.LatchFlag).Count() == 0)
             {
-                if (latchInfo)
+                if (allSelected)
                 {
                     switch (roundTripKbn)
                     {
@@ -152,7 +152,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             {
                 if (rosenInfo.Where(item => !item.LatchFlag).Count() == 0)
                 {
-                    if (latchInfo)
+                    if (allSelected)
                     {
                         if (JudgeBack())
                         {
@@ -171,7 +171,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         }
                         else
                         {
-                            ShowDiscountProductView(entity, 0);
+                            ShowDiscountProductView(entity, eCalExeResultKbn.NOT_COSTED);
                             // rosenInfo[1].Discounts may be null here.
                             // ShowDiscountProductView can set it to null when no discount area can
                             // be built, so it is checked first.
@@ -195,7 +195,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             {
                 if (rosenInfo.Where(item => item.LatchFlag).Count() == 2)
                 {
-                    if (latchInfo)
+                    if (allSelected)
                     {
                         if (JudgeBack())
                         {
@@ -204,7 +204,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         }
                         else
                         {
-                            ShowDiscountProductView(entity, 0);
+                            ShowDiscountProductView(entity, eCalExeResultKbn.NOT_COSTED);
                         }
                         return false;
                     }
@@ -222,7 +222,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         }
                         else
                         {
-                            ShowDiscountProductView(entity, 0);
+                            ShowDiscountProductView(entity, eCalExeResultKbn.NOT_COSTED);
                         }
                         return false;
                     }
@@ -237,20 +237,20 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             {
                 if (rosenInfo.Where(item => !item.LatchFlag).Count() == 0)
                 {
-                    if (latchInfo)
+                    if (allSelected)
                     {
                         if (JudgeBack())
                         {
                             // FirstOrDefault returns null when no leg has DiscountAreaFlag, so the
                             // next line needs at least one such leg.
-                            var cnt = rosenInfo.Where(x => x.DiscountAreaFlag).FirstOrDefault();
-                            cnt.Discounts = new QRRouteInformationAreaEntity.Discount();
-                            cnt.Discounts.ShowCalculateCommand = ShowCalculateCommand;
-                            cnt.Discounts.IsShowCalculate = true;
+                            var discountRoute = rosenInfo.Where(x => x.DiscountAreaFlag).FirstOrDefault();
+                            discountRoute.Discounts = new QRRouteInformationAreaEntity.Discount();
+                            discountRoute.Discounts.ShowCalculateCommand = ShowCalculateCommand;
+                            discountRoute.Discounts.IsShowCalculate = true;
                             var area = entity.RouteInformationAreaInfo.Where(x => x.LatchFlag).OrderBy(item => item.RosenNo);
                             // The section text runs from the first latched leg's departure station
                             // to the last latched leg's arrival station, ordered by RosenNo.
-                            cnt.Discounts.DepartureToArrivalText = string.Format(LATCH_SECTION_FORMAT, area.First().DepartEkiName, area.Last().ArriveEkiName);
+                            discountRoute.Discounts.DepartureToArrivalText = string.Format(LATCH_SECTION_FORMAT, area.First().DepartEkiName, area.Last().ArriveEkiName);
                             //割引商品組み合わせ情報表示エリア
                             entity.IsVisiableGridAmountAndPointScheduled = false;
                             EnableBottomButton(entity, false);
@@ -302,19 +302,19 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
         /// </summary>
         /// <param name="RosenNo"></param>
         /// <param name="aEntity"></param>
-        private void EditScreen(int RosenNo, QREquipmentCommodityPageEntity aEntity)
+        private void EditScreen(int rosenNo, QREquipmentCommodityPageEntity aEntity)
         {
-            // Choiced records whether any counted leg is latched. check counts the latched legs
+            // hasLatch records whether any counted leg is latched. selectedLatchCount counts the latched legs
             // that are also selected.
-            var Choiced = false;
+            var hasLatch = false;
             int latchCount = 0;
-            int check = 0;
+            int selectedLatchCount = 0;
             var rosenInfo = aEntity.RouteInformationAreaInfo.Where(x => x.StrainSkbt == "1");
             foreach (var area in rosenInfo)
             {
                 if (area.LatchFlag)
                 {
-                    Choiced = true;
+                    hasLatch = true;
                     latchCount++;
                     if (!area.RosenIsSelected)
                     {
@@ -322,20 +322,20 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         // final spacing step.
                         return;
                     }
-                    check++;
+                    selectedLatchCount++;
                 }
             }
             // ラッチフラグが全て立っている場合
-            if (latchCount != 0 && latchCount == check)
+            if (latchCount != 0 && latchCount == selectedLatchCount)
             {
-                var RecipientPtArea = rosenInfo.Where(item => item.RosenNo == RosenNo);
-                // FirstOrDefault throws if no counted leg has this RosenNo, because the ?. guards
+                var editedRoutes = rosenInfo.Where(item => item.RosenNo == rosenNo);
+                // FirstOrDefault throws if no counted leg has this rosenNo, because the ?. guards
                 // only the sequence, never the element.
-                if (RecipientPtArea?.FirstOrDefault().LatchFlag == true)
+                if (editedRoutes?.FirstOrDefault().LatchFlag == true)
                 {
                     if (latchCount == 2)
                     {
-                        ShowDiscountProductView(aEntity, 0);
+                        ShowDiscountProductView(aEntity, eCalExeResultKbn.NOT_COSTED);
                     }
                     else if (latchCount == 3)//三路線の場合表示のタイミングが異なる
                     {
@@ -353,22 +353,22 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         EnableBottomButton(aEntity, false);
                     }
                 }
-                else if (rosenInfo.Where(item => item.RosenNo == RosenNo)?.FirstOrDefault().LatchFlag == false)
+                else if (rosenInfo.Where(item => item.RosenNo == rosenNo)?.FirstOrDefault().LatchFlag == false)
                 {
                     // A non-latched leg was edited. The totals are shown only if some leg's
                     // discount list already has a checked product.
-                    var sCount = false;
+                    var hasCheckedDiscount = false;
                     foreach (var fac in rosenInfo)
                     {
                         if (fac.Discounts != null)
                         {
                             if (fac.Discounts.ViewDisCountBindingContext.Where(x => x.CheckFlag).Count() != 0)
                             {
-                                sCount = true;
+                                hasCheckedDiscount = true;
                             }
                         }
                     }
-                    if (sCount == true)
+                    if (hasCheckedDiscount == true)
                     {
                         // Both branches enable the buttons, so RoundTripKbn makes no difference
                         // here.
@@ -387,7 +387,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 }
             }
             // ラッチフラグが立っていない場合
-            else if (!Choiced)
+            else if (!hasLatch)
             {
                 //路線が全て選択されているか
                 if (rosenInfo.Where(item => item.RosenIsSelected).Count() == rosenInfo.Count())
@@ -489,14 +489,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             var ret = 0;
             rosenList.ForEach(rosen =>
             {
-                for (var cnt = 1; cnt <= 7; cnt++)
+                for (var wakuNo = 1; wakuNo <= MAX_WAKU; wakuNo++)
                 {
                     if (rosen.HazaFacility != null)
                     {
-                        // Each slot is read by reflection through the name "Waku{cnt}". Renaming
+                        // Each slot is read by reflection through the name "Waku{wakuNo}". Renaming
                         // or removing any of Waku1 to Waku7 makes GetProperty return null, and
                         // this line then throws.
-                        var target = (QRRouteInformationAreaEntity.FacilityInfo.WakuInfo)rosen.HazaFacility.GetType().GetProperty($"Waku{cnt}").GetValue(rosen.HazaFacility);
+                        var target = (QRRouteInformationAreaEntity.FacilityInfo.WakuInfo)rosen.HazaFacility.GetType().GetProperty($"Waku{wakuNo}").GetValue(rosen.HazaFacility);
                         if (target != null)
                         {
                             // Slots whose KiwakiKbn is "8" are never counted, even when selected.
@@ -511,7 +511,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     }
                     if (rosen.HazaTrainDeskFacility != null)
                     {
-                        var target = (QRRouteInformationAreaEntity.FacilityInfo.WakuInfo)rosen.HazaTrainDeskFacility.GetType().GetProperty($"Waku{cnt}").GetValue(rosen.HazaTrainDeskFacility);
+                        var target = (QRRouteInformationAreaEntity.FacilityInfo.WakuInfo)rosen.HazaTrainDeskFacility.GetType().GetProperty($"Waku{wakuNo}").GetValue(rosen.HazaTrainDeskFacility);
                         if (target != null)
                         {
                             if (target.KiwakiKbn != "8" && target.IsSelected)
@@ -523,7 +523,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     }
                     if (rosen.RozaFacility != null)
                     {
-                        var target = (QRRouteInformationAreaEntity.FacilityInfo.WakuInfo)rosen.RozaFacility.GetType().GetProperty($"Waku{cnt}").GetValue(rosen.RozaFacility);
+                        var target = (QRRouteInformationAreaEntity.FacilityInfo.WakuInfo)rosen.RozaFacility.GetType().GetProperty($"Waku{wakuNo}").GetValue(rosen.RozaFacility);
                         if (target != null)
                         {
                             if (target.KiwakiKbn != "8" && target.IsSelected)
@@ -535,7 +535,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     }
                     if (rosen.RozaTrainDeskFacility != null)
                     {
-                        var target = (QRRouteInformationAreaEntity.FacilityInfo.WakuInfo)rosen.RozaTrainDeskFacility.GetType().GetProperty($"Waku{cnt}").GetValue(rosen.RozaTrainDeskFacility);
+                        var target = (QRRouteInformationAreaEntity.FacilityInfo.WakuInfo)rosen.RozaTrainDeskFacility.GetType().GetProperty($"Waku{wakuNo}").GetValue(rosen.RozaTrainDeskFacility);
                         if (target != null)
                         {
                             if (target.KiwakiKbn != "8" && target.IsSelected)
@@ -547,7 +547,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     }
                     if (rosen.AzaFacility != null)
                     {
-                        var target = (QRRouteInformationAreaEntity.FacilityInfo.WakuInfo)rosen.AzaFacility.GetType().GetProperty($"Waku{cnt}").GetValue(rosen.AzaFacility);
+                        var target = (QRRouteInformationAreaEntity.FacilityInfo.WakuInfo)rosen.AzaFacility.GetType().GetProperty($"Waku{wakuNo}").GetValue(rosen.AzaFacility);
                         if (target != null)
                         {
                             if (target.KiwakiKbn != "8" && target.IsSelected)
@@ -559,7 +559,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     }
                     if (rosen.FreeFacility != null)
                     {
-                        var target = (QRRouteInformationAreaEntity.FacilityInfo.WakuInfo)rosen.FreeFacility.GetType().GetProperty($"Waku{cnt}").GetValue(rosen.FreeFacility);
+                        var target = (QRRouteInformationAreaEntity.FacilityInfo.WakuInfo)rosen.FreeFacility.GetType().GetProperty($"Waku{wakuNo}").GetValue(rosen.FreeFacility);
                         if (target != null)
                         {
                             if (target.KiwakiKbn != "8" && target.IsSelected)

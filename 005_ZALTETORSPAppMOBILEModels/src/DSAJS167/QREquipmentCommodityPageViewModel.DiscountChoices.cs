@@ -30,8 +30,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 {
                     // This finds other selected routes with StrainSkbt "1". If there are none, the
                     // choice on this route alone decides ChoiceOtoKyuKbn.
-                    var resData = EntScreenData.RouteInformationAreaInfo.Where(item => item.StrainSkbt == "1" && item.RosenNo != arg.RosenNo && item.RosenIsSelected);
-                    if (resData.Count() == 0)
+                    var otherSelectedRoutes = EntScreenData.RouteInformationAreaInfo.Where(item => item.StrainSkbt == "1" && item.RosenNo != arg.RosenNo && item.RosenIsSelected);
+                    if (otherSelectedRoutes.Count() == 0)
                     {
                         // With no other route holding a "10" selection, the remembered kind
                         // follows this frame: it is set when KiwakiKbn is "10" and cleared
@@ -45,9 +45,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             EntScreenData.ChoiceOtoKyuKbn = null;
                         }
                     }
-                    else if (JudgeOtoKyuDiscount(resData.ToList()))
+                    else if (JudgeOtoKyuDiscount(otherSelectedRoutes.ToList()))
                     {
-                        //NOTE: 2024-09-10 判例指摘 団体と外国人が両方データ有る場合はエラー
+                        //団体と外国人が両方データ有る場合はエラー
                         if (arg.KiwakiKbn == "10"
                             && arg.OtoKyuKbn.EnumToString()
                             != EntScreenData.ChoiceOtoKyuKbn)
@@ -55,14 +55,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             // Error 8018 is raised when another route already holds a "10"
                             // selection whose kind differs from this frame's kind.
                             SetDtaScrSttErrorCode("8018");
-                            string title = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018102");
+                            string message = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018102");
 
-                            ShowDisplayAlert(title, null);
+                            ShowDisplayAlert(message, null);
 
                             return true;
                         }
                     }
-                    //NOTE: 2024-09-19 2024-09-14 お願い２
                     else if (arg.KiwakiKbn == "10")
                     {
                         EntScreenData.ChoiceOtoKyuKbn = arg.OtoKyuKbn.EnumToString();
@@ -72,7 +71,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         EntScreenData.ChoiceOtoKyuKbn = null;
                     }
                 }
-                //NOTE: 2024-09-19 2024-09-14 お願い２
                 else if (arg.KiwakiKbn == "10")
                 {
                     EntScreenData.ChoiceOtoKyuKbn = arg.OtoKyuKbn.EnumToString();
@@ -90,13 +88,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 if (EntScreenData.ChoiceOtoKyuKbn == "1"
                     || EntScreenData.ChoiceOtoKyuKbn == "2")
                 {
-                    //2024-09-10 判例指摘 団体と外国人が両方データ有る場合はエラー
+                    //団体と外国人が両方データ有る場合はエラー
                     if (arg.OtokyuSyoKbn != EntScreenData.ChoiceOtoKyuKbn)
                     {
                         SetDtaScrSttErrorCode("8018");
-                        string title = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018102");
+                        string message = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018102");
 
-                        ShowDisplayAlert(title, null);
+                        ShowDisplayAlert(message, null);
 
                         return true;
                     }
@@ -117,8 +115,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             {
                 // The rule matches ChoiceTestTwo, but it applies to discount items, and the route
                 // is excluded by rosenEntity.RosenNo.
-                var resData = EntScreenData.RouteInformationAreaInfo.Where(item => item.StrainSkbt == "1" && item.RosenNo != rosenEntity.RosenNo && item.RosenIsSelected);
-                if (resData.Count() == 0)
+                var otherSelectedRoutes = EntScreenData.RouteInformationAreaInfo.Where(item => item.StrainSkbt == "1" && item.RosenNo != rosenEntity.RosenNo && item.RosenIsSelected);
+                if (otherSelectedRoutes.Count() == 0)
                 {
                     if (arg.KiwariKubun == "10")
                     {
@@ -129,21 +127,20 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         EntScreenData.ChoiceOtoKyuKbn = null;
                     }
                 }
-                else if (JudgeOtoKyuDiscount(resData.ToList()))
+                else if (JudgeOtoKyuDiscount(otherSelectedRoutes.ToList()))
                 {
-                    //2024-09-10 判例指摘 団体と外国人が両方データ有る場合はエラー
+                    //団体と外国人が両方データ有る場合はエラー
                     if (arg.KiwariKubun == "10" && arg.OtokyuSyoKbn != EntScreenData.ChoiceOtoKyuKbn)
                     {
                         SetDtaScrSttErrorCode("8018");
-                        string title = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018102");
+                        string message = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018102");
 
-                        ShowDisplayAlert(title, null);
+                        ShowDisplayAlert(message, null);
 
                         return true;
                     }
 
                 }
-                //NOTE: 2024-09-19 2024-09-14 お願い２
                 else if (arg.KiwariKubun == "10")
                 {
                     EntScreenData.ChoiceOtoKyuKbn = arg.OtokyuSyoKbn;
@@ -154,7 +151,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 }
 
             }
-            //NOTE: 2024-09-19 2024-09-14 お願い２
             else if (arg.KiwariKubun == "10")
             {
                 EntScreenData.ChoiceOtoKyuKbn = arg.OtokyuSyoKbn;
@@ -177,7 +173,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 {
                     foreach (var item in (rosen.Discounts.ViewDisCountBindingContext))
                     {
-                        //2024-09-10 判例指摘 団体と外国人が両方データ有る場合はエラー
+                        //団体と外国人が両方データ有る場合はエラー
                         if (item.KiwariKubun == "10" && item.CheckFlag == true)
                         {
                             return true;
@@ -185,7 +181,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     }
                 }
                 //席種類確認
-                for (var i = 1; i <= 7; i++)
+                for (var i = 1; i <= MAX_WAKU; i++)
                 {
                     if (rosen.HazaFacility != null)
                     {
@@ -272,8 +268,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
         /// <returns>表示データ</returns>
         public ObservableCollection<VacantSeatDataType> ViewDisCount(List<VacantSeatDataType> showData, QRRouteInformationAreaEntity rosenArea, QREquipmentCommodityPageEntity aEntity)
         {
-            var cnt = 0;
-            var gokyuflg = 0;
+            var enabledCount = 0;
+            var reservationKind = 0;
             var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
             var isOtoKyu = false;
 
@@ -382,7 +378,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 }
 
                 item.ChoiceDiscountCommand = ChoiceDiscountCommand;
-                //NOTE: 2024-10-12 団体折 肢6 
                 //データ取込時、往路報、復路発駅情報を確認し、遠隔地2割引対象ではない場合、該当の割引を表示対象から除外してください。
                 //1.往路発駅、および往路着駅が東京側ではない場合は復路締切駅が東京でなければ表示しない
                 //2.往路発駅、および往路着駅が東京側で復路の発駅が東京側ではないのであれば、着駅が東京でなければ表示しない
@@ -404,7 +399,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         item.IsCheckedEnabled = true;
                         // Values 1 and 2 of eRyowari are the two discount kinds that must not be
                         // mixed, so only these are remembered in ChoiceOtoKyuKbn.
-                        if (item.OtokyuSyoKbn == ((eRyowari)1).EnumToString() || item.OtokyuSyoKbn == ((eRyowari)2).EnumToString())
+                        if (item.OtokyuSyoKbn == eRyowari.WARIBIKI1.EnumToString() || item.OtokyuSyoKbn == eRyowari.WARIBIKI2.EnumToString())
                         {
                             aEntity.ChoiceOtoKyuKbn = item.OtokyuSyoKbn;
                         }
@@ -419,8 +414,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
 
 
-                #region NOTE: 2024-09-25 肢4 団6体 
-                // gokyuflg is not reset for each item, so once it is set by one item it stays set
+                #region 団6体
+                // reservationKind is not reset for each item, so once it is set by one item it stays set
                 // for the following items and for the error check after the loop.
                 string roundTripKbn = localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn;
                 // 2. 往路の団7・団6特例がある場合復路は表示しない。→判定はしなくてよし
@@ -432,27 +427,27 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
                         // Only the first reservation with OfukuKbn "1" is looked at; any later
                         // ones are ignored.
-                        var nadtilReserves = localDataStore.GetDataStore<DtaNadtil>().Reservations.ToList().Where(x => x.OfukuKbn == "1").FirstOrDefault();
+                        var outwardReservation = localDataStore.GetDataStore<DtaNadtil>().Reservations.ToList().Where(x => x.OfukuKbn == "1").FirstOrDefault();
 
-                        if (nadtilReserves != null)
+                        if (outwardReservation != null)
                         {
                             // The first argument is the item's end-section code and the second its
                             // start-section code; GetNADtilSection compares its first parameter
                             // with JekiCd and its second with KekiCd, so the two are passed
                             // crossed over relative to their names.
-                            var reserve = GetNADtilSection(item.EndSection.KEkiCd, item.Section.JEkkiCd, nadtilReserves);
-                            // gokyuflg 1 marks a reservation under a KikakuCode in inKikaku, and 2
+                            var reservedSection = GetNADtilSection(item.EndSection.KEkiCd, item.Section.JEkkiCd, outwardReservation);
+                            // reservationKind 1 marks a reservation under a KikakuCode in inKikaku, and 2
                             // marks a general reservation; if no section matches, the flag keeps
                             // its earlier value.
-                            if (reserve != null && inKikaku.Contains(reserve.RyoukinKikakucd))
+                            if (reservedSection != null && inKikaku.Contains(reservedSection.RyoukinKikakucd))
                             {
                                 //団6体予約
-                                gokyuflg = 1;
+                                reservationKind = 1;
                             }
-                            else if (reserve != null && inKikaku.Contains(reserve.RyoukinKikakucd) != true)
+                            else if (reservedSection != null && inKikaku.Contains(reservedSection.RyoukinKikakucd) != true)
                             {
                                 //一般予約
-                                gokyuflg = 2;
+                                reservationKind = 2;
                             }
                         }
 
@@ -462,8 +457,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 {
                     ItemsExTicket[] exTickets = null;
                     //まずは往路復路の
-                    var flg = localDataStore.GetDataStore<DtaScrStt>().OrderHope;
-                    if (string.IsNullOrEmpty(flg) || flg == "1")
+                    var orderHope = localDataStore.GetDataStore<DtaScrStt>().OrderHope;
+                    if (string.IsNullOrEmpty(orderHope) || orderHope == "1")
                     {
                         if (localDataStore.GetDataStore<DtaFOBItm>() != null && localDataStore.GetDataStore<DtaFOBItm>().Fobitm != null
                         && localDataStore.GetDataStore<DtaFOBItm>().Fobitm.ExTickets != null)
@@ -471,7 +466,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             exTickets = localDataStore.GetDataStore<DtaFOBItm>().Fobitm.ExTickets;
                         }
                     }
-                    else if (flg == "2")
+                    else if (orderHope == "2")
                     {
                         if (localDataStore.GetDataStore<DtaSOBItm>() != null && localDataStore.GetDataStore<DtaSOBItm>().Sobitm != null
                         && localDataStore.GetDataStore<DtaSOBItm>().Sobitm.ExTickets != null)
@@ -479,7 +474,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             exTickets = localDataStore.GetDataStore<DtaSOBItm>().Sobitm.ExTickets;
                         }
                     }
-                    else if (flg == "3")
+                    else if (orderHope == "3")
                     {
                         if (localDataStore.GetDataStore<DtaTOBItm>() != null && localDataStore.GetDataStore<DtaTOBItm>().Tobitm != null
                         && localDataStore.GetDataStore<DtaTOBItm>().Tobitm.ExTickets != null)
@@ -501,44 +496,44 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             if (exFac.Count() != 0)
                             {
                                 //団6体予約
-                                gokyuflg = 1;
+                                reservationKind = 1;
                             }
                             else
                             {
                                 //一般予約
-                                gokyuflg = 2;
+                                reservationKind = 2;
                             }
                         }
                         else
                         {
                             //一般予約
-                            gokyuflg = 2;
+                            reservationKind = 2;
                         }
                     }
 
                 }
                 // 4. 団6体の予約済確認が未完了の場合は選択できない。
                 //団6体
-                if (gokyuflg == 1)
+                if (reservationKind == 1)
                 {
                     if (inKikaku.Contains(item.KikakuCode) != true)
                     {
                         item.IsCheckedEnabled = false;
                         item.IsDiscountVisible = true;
-                        // In the inKikaku branch, continue skips the general branch; cnt counts
+                        // In the inKikaku branch, continue skips the general branch; enabledCount counts
                         // enabled items that have VacantSeat false and feeds the all-disabled
                         // error after the loop.
                         continue;
                     }
 
                     if (item.IsCheckedEnabled && !item.VacantSeat)
-                        cnt++;
+                        enabledCount++;
 
                     continue;
                 }
                 // 5. 往路で団6体の適用がされなかった場合は以後の席種は選択できない。
                 //一般
-                else if (gokyuflg == 2)
+                else if (reservationKind == 2)
                 {
                     // In the general branch, items outside inKikaku keep their state; only the
                     // inKikaku items are disabled.
@@ -555,20 +550,19 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 // Auto-selection applies only when exactly one item is still not marked
                 // IsDiscountVisible. If that single item has VacantSeat true, nothing changes; if
                 // two or more remain, the amount grid and bottom buttons are hidden.
-                var availableBtn = showData.Where(x => x.IsDiscountVisible == false).ToArray();
-                if (availableBtn.Count() == 1)
+                var visibleItems = showData.Where(x => x.IsDiscountVisible == false).ToArray();
+                if (visibleItems.Count() == 1)
                 {
-                    if (availableBtn[0].VacantSeat == false)
+                    if (visibleItems[0].VacantSeat == false)
                     {
-                        availableBtn[0].IsCheckedEnabled = true;
-                        availableBtn[0].CheckFlag = true;
-                        cnt++;
-                        if (availableBtn[0].OtokyuSyoKbn == ((eRyowari)1).EnumToString() || availableBtn[0].OtokyuSyoKbn == ((eRyowari)2).EnumToString())
+                        visibleItems[0].IsCheckedEnabled = true;
+                        visibleItems[0].CheckFlag = true;
+                        enabledCount++;
+                        if (visibleItems[0].OtokyuSyoKbn == eRyowari.WARIBIKI1.EnumToString() || visibleItems[0].OtokyuSyoKbn == eRyowari.WARIBIKI2.EnumToString())
                         {
-                            aEntity.ChoiceOtoKyuKbn = availableBtn[0].OtokyuSyoKbn;
+                            aEntity.ChoiceOtoKyuKbn = visibleItems[0].OtokyuSyoKbn;
                         }
 
-                        //NOTE: 2024-09-19 対応
                         //表示されている路線に関して全て乗車不可の場合で　１列車選択かつ乗車可の場合はチェックを入れて次画面に遷移する
                         //画面表示時点でチェック対象があった場合は表示されている金額、ポイントを表示する
                         //1. 全路線が乗車不可でない場合は何もしない。
@@ -590,8 +584,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 }
             }
 
-            //NOTE: 2024-08-22 NOTE:メールの対応、予約済み６－２０８２, 2083を
-            if (gokyuflg == 1)
+            if (reservationKind == 1)
             {
                 //選択され予約済みの確認箇所
                 if (rosenArea.ReservedFlag && inKikaku.Contains(rosenArea.ReservedKikakuCode))
@@ -601,10 +594,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 }
                 else
                 {
-                    // When cnt is 0, no selectable inKikaku item is left, so the
+                    // When enabledCount is 0, no selectable inKikaku item is left, so the
                     // all-products-disabled event is raised; a reserved route under an inKikaku
                     // code skips this event.
-                    if (cnt == 0)
+                    if (enabledCount == 0)
                         ViewModelSelfEvent(ERROR_ALL_PRODUCTS_DISABLE);
                 }
 
@@ -620,34 +613,34 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
         /// <param name="jCode"></param>
         /// <param name="reserveKukanList"></param>
         /// <returns></returns>
-        private NADtilSection GetNADtilSection(string kCode, string jCode, NADtilReservation reserveKukanList)
+        private NADtilSection GetNADtilSection(string kCode, string jCode, NADtilReservation reservation)
         {
             NADtilSection sectionNADtil = null;
 
             // This returns null when there are no sections or none match. Single-route sections
             // match on their own station codes, and multi-route sections match through their start
             // and end routes. The first match wins.
-            if (reserveKukanList.Sections == null)
+            if (reservation.Sections == null)
             {
                 return sectionNADtil;
             }
             //sectionの数
-            foreach (NADtilSection sectsion in reserveKukanList.Sections)
+            foreach (NADtilSection section in reservation.Sections)
             {
-                if (sectsion.RosenNoS == sectsion.RosenNoE)
+                if (section.RosenNoS == section.RosenNoE)
                 {
-                    if (sectsion.JekiCd == kCode && sectsion.KekiCd == jCode)
+                    if (section.JekiCd == kCode && section.KekiCd == jCode)
                     {
-                        sectionNADtil = sectsion;
+                        sectionNADtil = section;
                     }
                 }
                 else
                 {
-                    var startSection = reserveKukanList.Sections.Where(x => x.RosenNo == sectsion.RosenNoS).FirstOrDefault();
-                    var endSection = reserveKukanList.Sections.Where(x => x.RosenNo == sectsion.RosenNoE).FirstOrDefault();
+                    var startSection = reservation.Sections.Where(x => x.RosenNo == section.RosenNoS).FirstOrDefault();
+                    var endSection = reservation.Sections.Where(x => x.RosenNo == section.RosenNoE).FirstOrDefault();
                     if (startSection?.JekiCd == kCode && endSection?.KekiCd == jCode)
                     {
-                        sectionNADtil = sectsion;
+                        sectionNADtil = section;
                     }
                 }
 

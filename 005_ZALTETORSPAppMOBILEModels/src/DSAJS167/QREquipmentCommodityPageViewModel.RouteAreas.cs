@@ -119,11 +119,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         if (roundTripKbn == "1")
                         {
                             var obPhRslt = localDataStore.GetDataStore<DtaOBRslt>().Obrslt;
-                            var target = obPhRslt?.Paths?.FirstOrDefault()?.Sections;
+                            var obSections = obPhRslt?.Paths?.FirstOrDefault()?.Sections;
 
                             // A missing section list is only logged; the null-conditional below
                             // then skips the note rather than throwing.
-                            if (target == null)
+                            if (obSections == null)
                             {
                                 ConsoleLog.WriteLine("DTA.Path.Sections are Null at CreateRosenAreaShowData(). ScreenID: DSAJS167");
                                 ConsoleLog.WriteLine(System.Environment.StackTrace);
@@ -132,11 +132,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
                             // Only the first section flagged as a through train is used for the
                             // status.
-                            var hcTrainRosenNo = target?.Where(x => x.StrainIsHcTrain == "1").ToList();
+                            var hcTrainSections = obSections?.Where(x => x.StrainIsHcTrain == "1").ToList();
 
-                            if (hcTrainRosenNo != null)
+                            if (hcTrainSections != null)
                             {
-                                var hcTrainTarget = hcTrainRosenNo.FirstOrDefault();
+                                var hcTrainTarget = hcTrainSections.FirstOrDefault();
 
                                 // A null YusoStatus means no status was reported, so no note is
                                 // shown.
@@ -195,32 +195,32 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 if (info.LatchFlag)
                 {
                     //ラッチ有り
-                    int FCcolumn = 0;
-                    int FCrow = 0;
+                    int facilityColumn = 0;
+                    int facilityRow = 0;
                     info.HazaFacility = CreateHorizentalWakuInfo(section.RosenNo, "3", null);
                     if (info.HazaFacility != null)
                     {
                         // Column indexes are handed out only to facilities that exist, so the
                         // shown columns pack left with no gaps.
-                        info.HazaFacilityColumnIndex = FCcolumn++;
+                        info.HazaFacilityColumnIndex = facilityColumn++;
                     }
 
                     info.HazaTrainDeskFacility = CreateHorizentalWakuInfo(section.RosenNo, "3", TrainDesk);
                     if (info.HazaTrainDeskFacility != null)
                     {
-                        info.HazaTrainDeskFacilityColumnIndex = FCcolumn++;
+                        info.HazaTrainDeskFacilityColumnIndex = facilityColumn++;
                     }
 
                     info.RozaFacility = CreateHorizentalWakuInfo(section.RosenNo, "1", null);
                     if (info.RozaFacility != null)
                     {
-                        info.RozaFacilityColumnIndex = FCcolumn++;
+                        info.RozaFacilityColumnIndex = facilityColumn++;
                     }
 
                     info.RozaTrainDeskFacility = CreateHorizentalWakuInfo(section.RosenNo, "1", TrainDesk);
                     if (info.RozaTrainDeskFacility != null)
                     {
-                        info.RozaTrainDeskFacilityColumnIndex = FCcolumn++;
+                        info.RozaTrainDeskFacilityColumnIndex = facilityColumn++;
                     }
 
                     info.AzaFacility = CreateHorizentalWakuInfo(section.RosenNo, "7", null);
@@ -230,27 +230,27 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         // four seat and train-desk columns are all filled, the seventh and ninth
                         // kinds wrap to a second block whose type label sits on row 2 and whose
                         // values sit on row 3.
-                        if (FCcolumn == 4)
+                        if (facilityColumn == 4)
                         {
-                            FCcolumn = 0;
-                            FCrow = 2;
+                            facilityColumn = 0;
+                            facilityRow = 2;
                         }
-                        info.AzaFacilityColumnIndex = FCcolumn++;
-                        info.AzaFacilityRowIndex = FCrow + 1;
-                        info.AzaFacilityTypeRowIndex = FCrow;
+                        info.AzaFacilityColumnIndex = facilityColumn++;
+                        info.AzaFacilityRowIndex = facilityRow + 1;
+                        info.AzaFacilityTypeRowIndex = facilityRow;
                     }
 
                     info.FreeFacility = CreateHorizentalWakuInfo(section.RosenNo, "9", null);
                     if (info.FreeFacility != null)
                     {
-                        if (FCcolumn == 4)
+                        if (facilityColumn == 4)
                         {
-                            FCcolumn = 0;
-                            FCrow = 2;
+                            facilityColumn = 0;
+                            facilityRow = 2;
                         }
-                        info.FreeFacilityColumnIndex = FCcolumn++;
-                        info.FreeFacilityRowIndex = FCrow + 1;
-                        info.FreeFacilityTypeRowIndex = FCrow;
+                        info.FreeFacilityColumnIndex = facilityColumn++;
+                        info.FreeFacilityRowIndex = facilityRow + 1;
+                        info.FreeFacilityTypeRowIndex = facilityRow;
                     }
 
                     routeInfo.Add(info);
@@ -258,7 +258,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 else
                 {
                     // 使用可能特急券を取得
-                    var yusoTickets = InnerData.tickets.Where(ticket => ticket.RosenB <= section.RosenNo && ticket.RosennE >= section.RosenNo).FirstOrDefault();
+                    var yusoTicket = InnerData.tickets.Where(ticket => ticket.RosenB <= section.RosenNo && ticket.RosennE >= section.RosenNo).FirstOrDefault();
 
                     // ラッチなしデータ作成
                     // 特急料金用設備
@@ -268,7 +268,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     if (targetFacilities != null)
                     {
                         // 該当設備・共業商品の情報をQRRyokinWaribikiDataTypeのモデルで取得
-                        var facilities = GetKiwariDataTableNotLatch(yusoTickets, false).Where(item => item.SeSyubetu1 == "3" && item.Incidental == null).ToList<QRRyokinWaribikiDataType>();
+                        var facilities = GetKiwariDataTableNotLatch(yusoTicket, false).Where(item => item.SeSyubetu1 == "3" && item.Incidental == null).ToList<QRRyokinWaribikiDataType>();
                         // スペースエリアを取得
                         var facilityArea = CreateFacilityAreaShowData(section.RosenNo, targetFacilities, "3");
                         // スペースデータを取得
@@ -284,7 +284,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     if (targetFacilitiesOfficeSeat != null)
                     {
                         // 該当設備・共業商品の情報をQRRyokinWaribikiDataTypeのモデルで取得
-                        var facilities = GetKiwariDataTableNotLatch(yusoTickets, true).Where(item => item.SeSyubetu1 == "3" && item.Incidental == TrainDesk).ToList<QRRyokinWaribikiDataType>();
+                        var facilities = GetKiwariDataTableNotLatch(yusoTicket, true).Where(item => item.SeSyubetu1 == "3" && item.Incidental == TrainDesk).ToList<QRRyokinWaribikiDataType>();
                         // スペースエリアを取得
                         var facilityArea = CreateFacilityAreaShowDataOfficeSeat(section.RosenNo, targetFacilitiesOfficeSeat, "3");
                         // スペースデータを取得
@@ -301,7 +301,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     if (targetFacilitiesSeat != null)
                     {
                         // 該当設備・共業商品の情報をQRRyokinWaribikiDataTypeのモデルで取得
-                        var facilities = GetKiwariDataTableNotLatch(yusoTickets, false).Where(item => item.SeSyubetu1 == "1").ToList<QRRyokinWaribikiDataType>();
+                        var facilities = GetKiwariDataTableNotLatch(yusoTicket, false).Where(item => item.SeSyubetu1 == "1").ToList<QRRyokinWaribikiDataType>();
                         // スペースエリアを取得
                         var facilityArea = CreateFacilityAreaShowData(section.RosenNo, targetFacilitiesSeat, "1");
                         // スペースデータを取得
@@ -317,7 +317,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     if (targetFacilitiesOfficeSeatSeat != null)
                     {
                         // 該当設備・共業商品の情報をQRRyokinWaribikiDataTypeのモデルで取得
-                        var facilities = GetKiwariDataTableNotLatch(yusoTickets, true).Where(item => item.SeSyubetu1 == "1" && item.Incidental == TrainDesk).ToList<QRRyokinWaribikiDataType>();
+                        var facilities = GetKiwariDataTableNotLatch(yusoTicket, true).Where(item => item.SeSyubetu1 == "1" && item.Incidental == TrainDesk).ToList<QRRyokinWaribikiDataType>();
                         // スペースエリアを取得
                         var facilityArea = CreateFacilityAreaShowDataOfficeSeat(section.RosenNo, targetFacilitiesOfficeSeatSeat, "1");
                         // スペースデータを取得
@@ -333,7 +333,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     if (targetFacilitiesAza != null)
                     {
                         // 該当設備・共業商品の情報をQRRyokinWaribikiDataTypeのモデルで取得
-                        var facilities = GetKiwariDataTableNotLatch(yusoTickets, false).Where(item => item.SeSyubetu1 == "7" && item.Incidental == null).ToList<QRRyokinWaribikiDataType>();
+                        var facilities = GetKiwariDataTableNotLatch(yusoTicket, false).Where(item => item.SeSyubetu1 == "7" && item.Incidental == null).ToList<QRRyokinWaribikiDataType>();
                         // スペースエリアを取得
                         var facilityArea = CreateFacilityAreaShowData(section.RosenNo, targetFacilitiesAza, "7");
                         // スペースデータを取得
@@ -350,7 +350,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     if (targetFacilitiesFree != null)
                     {
                         // 該当設備・共業商品の情報をQRRyokinWaribikiDataTypeのモデルで取得
-                        var facilities = GetKiwariDataTableNotLatch(yusoTickets, false).Where(item => item.SeSyubetu1 == "9" && item.Incidental == null).ToList<QRRyokinWaribikiDataType>();
+                        var facilities = GetKiwariDataTableNotLatch(yusoTicket, false).Where(item => item.SeSyubetu1 == "9" && item.Incidental == null).ToList<QRRyokinWaribikiDataType>();
                         // スペースエリアを取得
                         var facilityArea = CreateFacilityAreaShowData(section.RosenNo, targetFacilitiesFree, "9");
                         // スペースデータを取得
@@ -437,9 +437,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             // With no covering ticket, FirstOrDefault on the bool yields false, so the leg is
             // treated as having no latch. Unlike JudgeDiscountArea, a null ticket list throws
             // here.
-            var target = InnerData.tickets.Where(ticket => ticket.RosenB <= rosenNo && ticket.RosennE >= rosenNo)
+            var latchFlg = InnerData.tickets.Where(ticket => ticket.RosenB <= rosenNo && ticket.RosennE >= rosenNo)
                 .Select(ticket => ticket.LatchFlg).FirstOrDefault();
-            return target;
+            return latchFlg;
         }
 
         /// <summary>

@@ -15,10 +15,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
         {
             // Reservation mode is on only when ReservationKbn is exactly "1"; in that mode no
             // option is ever flagged as full.
-            var resevFlg = false;
+            var reservationMode = false;
             if(localDataStore.GetDataStore<DtaScrStt>().ReservationKbn == "1")
             {
-                resevFlg = true;
+                reservationMode = true;
             }
             // The journey is three sections: the start is RosenB, the end is RosennE and the
             // middle is taken as RosennE - 1. For example RosenB 1 and RosennE 3 give sections 1,
@@ -49,9 +49,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 (ex , vac) => new { Section = startSection, StrainSkbt =  startSection.StrainSkbt, exFacility = ex, vacantSeat = vac.VacantSeatStat }).ToList();
 
             var middleSection = InnerData.sections.Where(item => item.RosenNo == targetItem.RosennE - 1).FirstOrDefault();
-            var middleShubetu1 = targetItem.ExFacilities.Select(item => item.SeSyubetu2).FirstOrDefault();
+            var middleShubetu = targetItem.ExFacilities.Select(item => item.SeSyubetu2).FirstOrDefault();
             var incidentalSecond = GetIncidentalSecond(aEntity, rosenArea);
-            var middleFacility = middleSection.Facilities.Where(item => item.SeShubetu == middleShubetu1 && item.Incidental == incidentalSecond).FirstOrDefault();
+            var middleFacility = middleSection.Facilities.Where(item => item.SeShubetu == middleShubetu && item.Incidental == incidentalSecond).FirstOrDefault();
 
             var middleWakus = targetItem.ExFacilities.Join(
                             middleFacility.Wakus,
@@ -60,9 +60,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             (ex, vac) => new { Section = middleSection, StrainSkbt = middleSection.StrainSkbt, exFacility = ex, vacantSeat = vac.VacantSeatStat }).ToList();
 
             var endSection = InnerData.sections.Where(item => item.RosenNo == targetItem.RosennE).FirstOrDefault();
-            var endShubetu1 = targetItem.ExFacilities.Select(item => item.SeSyubetu3).FirstOrDefault();
+            var endShubetu = targetItem.ExFacilities.Select(item => item.SeSyubetu3).FirstOrDefault();
             var incidentalThrid = GetIncidentalThrid(aEntity, rosenArea);
-            var endFacility = endSection.Facilities.Where(item => item.SeShubetu == endShubetu1 && item.Incidental == incidentalThrid).FirstOrDefault();
+            var endFacility = endSection.Facilities.Where(item => item.SeShubetu == endShubetu && item.Incidental == incidentalThrid).FirstOrDefault();
             var endWakus = targetItem.ExFacilities.Join(
                             endFacility.Wakus,
                             ex => new { ex.WkShu, ex.WakuNo },
@@ -72,7 +72,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             // slot kind, slot number), so an option survives only if the matching slot exists in
             // the start, middle and end sections. A slot missing from any one section drops the
             // option entirely.
-            var startWakus = startWakuList.Join(
+            var joinedWakus = startWakuList.Join(
                            middleWakus,
                            start => new { start.exFacility.RyoKiwariKbn, start.exFacility.RyoKikakuCd, start.exFacility.WkShu, start.exFacility.WakuNo },
                            middle => new { middle.exFacility.RyoKiwariKbn, middle.exFacility.RyoKikakuCd, middle.exFacility.WkShu, middle.exFacility.WakuNo },
@@ -88,12 +88,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                StartExFacility = a.start.exFacility,
                                MiddleExFacility = a.middle.exFacility,
                                EndExFacility = end.exFacility,
-                               blnvacantSeat = !resevFlg && (a.start.vacantSeat == "3" || a.middle.vacantSeat == "3" || end.vacantSeat == "3"),
+                               blnvacantSeat = !reservationMode && (a.start.vacantSeat == "3" || a.middle.vacantSeat == "3" || end.vacantSeat == "3"),
                            }).ToList();
             // Each surviving option is paired with its discount definition by class and plan code;
             // options with no definition row are dropped. Only rows whose discount type equals
             // PRICE_DISCOUNT_TYPE are kept.
-            var wakuData = startWakus.Join(localDataBase.GetDataTable<Common.DB.Table.Kiwaridisp>(),
+            var wakuData = joinedWakus.Join(localDataBase.GetDataTable<Common.DB.Table.Kiwaridisp>(),
                         item => new { item.StartExFacility.RyoKiwariKbn, item.StartExFacility.RyoKikakuCd },
                         data => new { RyoKiwariKbn = data.Kiwarikbn, RyoKikakuCd = data.Kikakucd },
                         (item, data) => new { item, data }).Where(a => a.item.StartExFacility.RyoWbSbt == PRICE_DISCOUNT_TYPE).Select(a =>
@@ -110,7 +110,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             OtokyuSyoKbn = a.item.StartExFacility.OtokyuSyoKbn,
                             KiwariKubun = a.item.StartExFacility.RyoKiwariKbn,
                             KikakuCode = a.item.StartExFacility.RyoKikakuCd,
-                            VacantSeat = a.item.StartExFacility.SeSyubetu1 != "9" && !resevFlg && a.item.blnvacantSeat,
+                            VacantSeat = a.item.StartExFacility.SeSyubetu1 != "9" && !reservationMode && a.item.blnvacantSeat,
                             // 割引き名称
                             WaribikiName = a.data.Kiwaridispshortname,
                             // 適応割引き名称
@@ -118,15 +118,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             Waribikiritsugaku = a.data.Waribikiritsugaku,
                             UsePoint = (a.item.StartExFacility.UsePAdult + a.item.StartExFacility.UsePChild),
                             GetPoint = a.item.StartExFacility.GetPAdult + a.item.StartExFacility.GetPChild,
-                            kubunCnt = startWakus.Count(dt => dt.StartExFacility.RyoKiwariKbn == a.item.StartExFacility.RyoKiwariKbn),
+                            kubunCnt = joinedWakus.Count(dt => dt.StartExFacility.RyoKiwariKbn == a.item.StartExFacility.RyoKiwariKbn),
                         }).OrderBy(ret => ret.StartExFacility.Hyoujijun).ThenByDescending(ret => ret.Waribikiritsugaku).ToList();
 
             // Only discount classes with more than one joined row go through the best-option
-            // selection below; kubunCnt counts rows in startWakus, before the discount-type
+            // selection below; kubunCnt counts rows in joinedWakus, before the discount-type
             // filter, so a class can land here even if only one of its rows survives that filter.
-            var DispData = wakuData.Where(c => c.kubunCnt > 1).Select(c => c.StartExFacility.RyoKiwariKbn).Distinct().ToList();
+            var groupedKinds = wakuData.Where(c => c.kubunCnt > 1).Select(c => c.StartExFacility.RyoKiwariKbn).Distinct().ToList();
             var result = new List<VacantSeatDataType>();
-            foreach (var item in DispData)
+            foreach (var item in groupedKinds)
             {
                 // The best option per class is the non-full row with the highest
                 // Waribikiritsugaku; ties keep the earlier row from the Hyoujijun ordering,
@@ -169,29 +169,29 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 else if (firstWaku is null)
                 {
                     // 割引類が満席
-                    var falseWaku = wakuData.Where(c => c.StartExFacility.RyoKiwariKbn == item && c.VacantSeat == true).OrderByDescending(c => c.Waribikiritsugaku).FirstOrDefault();
+                    var blockedWaku = wakuData.Where(c => c.StartExFacility.RyoKiwariKbn == item && c.VacantSeat == true).OrderByDescending(c => c.Waribikiritsugaku).FirstOrDefault();
 
-                    if (falseWaku != null)
+                    if (blockedWaku != null)
                     {
                         var kiwari = localDataBase.GetDataTable<Common.DB.Table.Kiwaridisp>().Where(data => data.Kiwarikbn == item && data.Kikakucd == "999").FirstOrDefault();
                         result.Add(new VacantSeatDataType
                         {
-                            Section = falseWaku.Section,
-                            EndSection = falseWaku.EndSection,
+                            Section = blockedWaku.Section,
+                            EndSection = blockedWaku.EndSection,
                             LatchFlag = targetItem.LatchFlg,
-                            StartExFacility = falseWaku.StartExFacility,
-                            MiddleExFacility = falseWaku.MiddleExFacility,
-                            EndExFacility = falseWaku.EndExFacility,
-                            StrainSkbt = falseWaku.StrainSkbt,
-                            Hyojijun = falseWaku.StartExFacility.Hyoujijun,
-                            OtokyuSyoKbn = falseWaku.StartExFacility.OtokyuSyoKbn,
+                            StartExFacility = blockedWaku.StartExFacility,
+                            MiddleExFacility = blockedWaku.MiddleExFacility,
+                            EndExFacility = blockedWaku.EndExFacility,
+                            StrainSkbt = blockedWaku.StrainSkbt,
+                            Hyojijun = blockedWaku.StartExFacility.Hyoujijun,
+                            OtokyuSyoKbn = blockedWaku.StartExFacility.OtokyuSyoKbn,
                             KiwariKubun = kiwari.Kiwarikbn,
                             KikakuCode = kiwari.Kikakucd,
-                            VacantSeat = falseWaku.VacantSeat,
+                            VacantSeat = blockedWaku.VacantSeat,
                             Waribikiritsugaku = kiwari.Waribikiritsugaku,
                             WaribikiName = kiwari.Kiwaridispname,
-                            UsePoint = (falseWaku.StartExFacility.UsePAdult + falseWaku.StartExFacility.UsePChild).ToString(),
-                            GetPoint = falseWaku.StartExFacility.GetPAdult + falseWaku.StartExFacility.GetPChild,
+                            UsePoint = (blockedWaku.StartExFacility.UsePAdult + blockedWaku.StartExFacility.UsePChild).ToString(),
+                            GetPoint = blockedWaku.StartExFacility.GetPAdult + blockedWaku.StartExFacility.GetPChild,
                             ShortName = kiwari.Kiwaridispshortname,
                             IsCheckedEnabled = true,
                         });
@@ -225,7 +225,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
             // Every entry from a class that appeared only once in the joined rows is passed
             // through unchanged, so classes with a single option skip the best-option selection.
-            result.AddRange(wakuData.Where(item => !DispData.Contains(item.StartExFacility.RyoKiwariKbn)).Select(item => new VacantSeatDataType
+            result.AddRange(wakuData.Where(item => !groupedKinds.Contains(item.StartExFacility.RyoKiwariKbn)).Select(item => new VacantSeatDataType
             {
                 Section = item.Section,
                 EndSection = item.EndSection,

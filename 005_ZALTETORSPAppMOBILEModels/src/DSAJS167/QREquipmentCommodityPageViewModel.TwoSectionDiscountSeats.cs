@@ -27,13 +27,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
         private List<VacantSeatDataType> GetVacancySeatInfomationDiscountArea(ItemsExTicket targetItem,
             QREquipmentCommodityPageEntity aEntity, QRRouteInformationAreaEntity rosenArea)
         {
-            var resevFlg = false;
-            // When ReservationKbn is "1", resevFlg forces both blnvacantSeat and VacantSeat to
+            var reservationMode = false;
+            // When ReservationKbn is "1", reservationMode forces both blnvacantSeat and VacantSeat to
             // false. No option is then treated as vacant-blocked.
             if (localDataStore.GetDataStore<DtaScrStt>().ReservationKbn == "1")
             {
                 // 自由席
-                resevFlg = true;
+                reservationMode = true;
             }
             // 単一クエリー券設備の設備情報
             var start = InnerData.sections.Where(item => item.RosenNo == targetItem.RosenB).FirstOrDefault();
@@ -46,7 +46,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             var incidentalFirst = GetIncidentalFirstOfTowtrain(aEntity, rosenArea);
             // The start section and a facility matching both seat kind and incidental value are
             // required. A null here throws at the Join below.
-            var startWake = start.Facilities.Where(item => item.SeShubetu == startShubetu1
+            var startFacility = start.Facilities.Where(item => item.SeShubetu == startShubetu1
                 && item.Incidental == incidentalFirst).FirstOrDefault();
             // クエリー券のリストを回して乗車駅の枠一覧を取得する。
             // 枠一覧から同じ枠を探し、一致した場合はクエリー券と枠の主キーを返す
@@ -63,7 +63,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             }
             // This is an inner join, so facilities with no frame of the same type and number in
             // the start section are dropped. The same holds for the end section below.
-            var startWakus = targetItem.ExFacilities.Join(startWake.Wakus,
+            var startWakus = targetItem.ExFacilities.Join(startFacility.Wakus,
                     ex => new
                     {
                         wkshu = ex.WkShu,
@@ -85,15 +85,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
             // SeSyubetu2 of the first facility selects the end section's facility, just as
             // SeSyubetu1 does for the start section.
-            var endShubetu1 = targetItem.ExFacilities
+            var endShubetu = targetItem.ExFacilities
                 .Select(item => item.SeSyubetu2)
                 .FirstOrDefault();
             var incidentalSecond = GetIncidentalSecondOfTowtrain(aEntity, rosenArea);
             // As with the start section, the end section and its matching facility must exist, or
             // the Join below throws.
-            var endWake = end.Facilities.Where(item => item.SeShubetu == endShubetu1
+            var endFacility = end.Facilities.Where(item => item.SeShubetu == endShubetu
                 && item.Incidental == incidentalSecond).FirstOrDefault();
-            var endWakus = targetItem.ExFacilities.Join(endWake.Wakus,
+            var endWakus = targetItem.ExFacilities.Join(endFacility.Wakus,
                     ex => new
                     {
                         wkshu = ex.WkShu,
@@ -114,8 +114,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
             // An option survives only if the same discount type, plan code, frame type and frame
             // number joined in both sections. The flag is raised when either section reports
-            // status "3", unless resevFlg is set.
-            var check = startWakus
+            // status "3", unless reservationMode is set.
+            var joinedOptions = startWakus
                 .Join(endWakus, start => new { start.exFacility.RyoKiwariKbn, start.exFacility.RyoKikakuCd, start.exFacility.WkShu, start.exFacility.WakuNo },
                     end => new { end.exFacility.RyoKiwariKbn, end.exFacility.RyoKikakuCd, end.exFacility.WkShu, end.exFacility.WakuNo },
                     (start, end) => new
@@ -125,13 +125,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         start.StrainSkbt,
                         StartExFacility = start.exFacility,
                         EndExFacility = end.exFacility,
-                        blnvacantSeat = (!resevFlg) && ((start.vacantSeat == "3")
+                        blnvacantSeat = (!reservationMode) && ((start.vacantSeat == "3")
                             || (end.vacantSeat == "3")),
                     }).ToList();
             // Only options with a Kiwaridisp row for their type and plan code, and of the
             // price-discount kind, are kept. Names and rates come from that row.
-            var ret =
-                from item in check
+            var withDisplayRows =
+                from item in joinedOptions
                 join data in localDataBase.GetDataTable<Kiwaridisp>()
                 on new
                 {
@@ -149,10 +149,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     item,
                     data,
                 };
-            // kubunCnt counts over check, which is taken before the Kiwaridisp join and the
+            // kubunCnt counts over joinedOptions, which is taken before the Kiwaridisp join and the
             // RyoWbSbt filter. So a type can count as grouped because of options that never reach
-            // exRet.
-            var exRet = ret.Select(a =>
+            // options.
+            var options = withDisplayRows.Select(a =>
             {
                 return
                     new
@@ -167,30 +167,30 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         OtokyuSyoKbn = a.item.StartExFacility.OtokyuSyoKbn,
                         RyoKiwariKbn = a.item.StartExFacility.RyoKiwariKbn,
                         RyoKikakuCd = a.item.StartExFacility.RyoKikakuCd,
-                        VacantSeat = (!(a.item.StartExFacility.SeSyubetu1 == ("9"))) && !resevFlg && a.item.blnvacantSeat,
+                        VacantSeat = (!(a.item.StartExFacility.SeSyubetu1 == ("9"))) && !reservationMode && a.item.blnvacantSeat,
                         ShortName = a.data.Kiwaridispshortname,
                         WaribikiName = a.data.Kiwaridispname,
                         Waribikiritsugaku = a.data.Waribikiritsugaku,
                         UsePoint = a.item.StartExFacility.UsePAdult + a.item.StartExFacility.UsePChild,
                         GetPoint = a.item.StartExFacility.GetPAdult + a.item.StartExFacility.GetPChild,
-                        kubunCnt = check.Where(ret => ret.StartExFacility.RyoKiwariKbn == a.item.StartExFacility.RyoKiwariKbn).Count(),
+                        kubunCnt = joinedOptions.Where(ret => ret.StartExFacility.RyoKiwariKbn == a.item.StartExFacility.RyoKiwariKbn).Count(),
                     };
             }).OrderBy(ret => ret.StartExFacility.Hyoujijun).ThenByDescending(ret => ret.Waribikiritsugaku).ToList();
             // Discount types with more than one joined option collapse to a single row. Types with
             // one option pass through unchanged further down. For example, three options of type
             // "2" become one row, and a lone option of type "5" stays as it is.
-            List<string> DispData = exRet
+            List<string> groupedKinds = options
                 .Where(c => c.kubunCnt > 1)
                 .Select(c => c.StartExFacility.RyoKiwariKbn)
                 .Distinct()
                 .ToList();
-            List<VacantSeatDataType> List = new List<VacantSeatDataType>();
-            foreach (var item in DispData)
+            List<VacantSeatDataType> result = new List<VacantSeatDataType>();
+            foreach (var item in groupedKinds)
             {
                 // This picks the highest-rate option of the type that is not vacant-blocked. It is
                 // null when every option of the type is blocked, which leads to the fallback
                 // below.
-                var list = exRet
+                var bestOption = options
                     .Where(c => c.StartExFacility.RyoKiwariKbn == item && c.VacantSeat == false)
                     .OrderByDescending(c => c.Waribikiritsugaku)
                     .FirstOrDefault();
@@ -199,99 +199,99 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 if (item == "10")
                 {
                     //日付変更
-                    var listContent = exRet.Where(c => c.StartExFacility.RyoKiwariKbn == item)
+                    var typeTenOptions = options.Where(c => c.StartExFacility.RyoKiwariKbn == item)
                         .Where(c => c.StartExFacility.RyoKiwariKbn == "10")
                         .ToList();
                     // ToList never returns null, so this branch runs whenever the type is "10". An
                     // empty list simply adds nothing.
-                    if (listContent != null)
+                    if (typeTenOptions != null)
                     {
-                        foreach (var session in listContent)
+                        foreach (var option in typeTenOptions)
                         {
-                            List.Add(new VacantSeatDataType
+                            result.Add(new VacantSeatDataType
                             {
-                                Section = session.Section,
-                                EndSection = session.EndSection,
+                                Section = option.Section,
+                                EndSection = option.EndSection,
                                 LatchFlag = targetItem.LatchFlg,
-                                StartExFacility = session.StartExFacility,
-                                EndExFacility = session.EndExFacility,
-                                StrainSkbt = session.StrainSkbt,
-                                Hyojijun = session.StartExFacility.Hyoujijun,
-                                OtokyuSyoKbn = session.StartExFacility.OtokyuSyoKbn,
-                                KiwariKubun = session.StartExFacility.RyoKiwariKbn,
-                                KikakuCode = session.StartExFacility.RyoKikakuCd,
-                                VacantSeat = session.VacantSeat,
-                                Waribikiritsugaku = session.Waribikiritsugaku,
-                                WaribikiName = session.WaribikiName,
-                                UsePoint = (session.StartExFacility.UsePAdult + session.StartExFacility.UsePChild).ToString(),
-                                GetPoint = session.StartExFacility.GetPAdult + session.StartExFacility.GetPChild,
-                                ShortName = session.ShortName,
+                                StartExFacility = option.StartExFacility,
+                                EndExFacility = option.EndExFacility,
+                                StrainSkbt = option.StrainSkbt,
+                                Hyojijun = option.StartExFacility.Hyoujijun,
+                                OtokyuSyoKbn = option.StartExFacility.OtokyuSyoKbn,
+                                KiwariKubun = option.StartExFacility.RyoKiwariKbn,
+                                KikakuCode = option.StartExFacility.RyoKikakuCd,
+                                VacantSeat = option.VacantSeat,
+                                Waribikiritsugaku = option.Waribikiritsugaku,
+                                WaribikiName = option.WaribikiName,
+                                UsePoint = (option.StartExFacility.UsePAdult + option.StartExFacility.UsePChild).ToString(),
+                                GetPoint = option.StartExFacility.GetPAdult + option.StartExFacility.GetPChild,
+                                ShortName = option.ShortName,
                                 IsCheckedEnabled = true,
                             });
                         }
                     }
                 }
-                else if (list == null)
+                else if (bestOption == null)
                 {
                     // Every option of this type is flagged as vacant-blocked. The highest-rate one
                     // supplies section, facility and points. Its type, code, name, rate and short
                     // name are replaced by the master row with Kikakucd "999". That row must exist
-                    // for the type, since ListContent is dereferenced without a check.
-                    var ent = exRet.Where(c => c.StartExFacility.RyoKiwariKbn == item && c.VacantSeat)
+                    // for the type, since kiwari is dereferenced without a joinedOptions.
+                    var blockedOption = options.Where(c => c.StartExFacility.RyoKiwariKbn == item && c.VacantSeat)
                         .OrderByDescending(c => c.Waribikiritsugaku)
                         .FirstOrDefault();
-                    if (ent != null)
+                    if (blockedOption != null)
                     {
-                        var ListContent = localDataBase.GetDataTable<Kiwaridisp>().Where(data => data.Kiwarikbn == item && data.Kikakucd == "999").FirstOrDefault();
-                        List.Add(new VacantSeatDataType
+                        var kiwari = localDataBase.GetDataTable<Kiwaridisp>().Where(data => data.Kiwarikbn == item && data.Kikakucd == "999").FirstOrDefault();
+                        result.Add(new VacantSeatDataType
                         {
-                            Section = ent.Section,
-                            EndSection = ent.EndSection,
+                            Section = blockedOption.Section,
+                            EndSection = blockedOption.EndSection,
                             LatchFlag = targetItem.LatchFlg,
-                            StartExFacility = ent.StartExFacility,
-                            EndExFacility = ent.EndExFacility,
-                            StrainSkbt = ent.StrainSkbt,
-                            Hyojijun = ent.StartExFacility.Hyoujijun,
-                            OtokyuSyoKbn = ent.StartExFacility.OtokyuSyoKbn,
-                            KiwariKubun = ListContent.Kiwarikbn,
-                            KikakuCode = ListContent.Kikakucd,
-                            VacantSeat = ent.VacantSeat,
-                            Waribikiritsugaku = ListContent.Waribikiritsugaku,
-                            WaribikiName = ListContent.Kiwaridispname,
-                            UsePoint = (ent.StartExFacility.UsePAdult + ent.StartExFacility.UsePChild).ToString(),
-                            GetPoint = ent.StartExFacility.GetPAdult + ent.StartExFacility.GetPChild,
-                            ShortName = ListContent.Kiwaridispshortname,
+                            StartExFacility = blockedOption.StartExFacility,
+                            EndExFacility = blockedOption.EndExFacility,
+                            StrainSkbt = blockedOption.StrainSkbt,
+                            Hyojijun = blockedOption.StartExFacility.Hyoujijun,
+                            OtokyuSyoKbn = blockedOption.StartExFacility.OtokyuSyoKbn,
+                            KiwariKubun = kiwari.Kiwarikbn,
+                            KikakuCode = kiwari.Kikakucd,
+                            VacantSeat = blockedOption.VacantSeat,
+                            Waribikiritsugaku = kiwari.Waribikiritsugaku,
+                            WaribikiName = kiwari.Kiwaridispname,
+                            UsePoint = (blockedOption.StartExFacility.UsePAdult + blockedOption.StartExFacility.UsePChild).ToString(),
+                            GetPoint = blockedOption.StartExFacility.GetPAdult + blockedOption.StartExFacility.GetPChild,
+                            ShortName = kiwari.Kiwaridispshortname,
                             IsCheckedEnabled = true,
                         });
                     }
                 }
                 else
                 {
-                    List.Add(new VacantSeatDataType
+                    result.Add(new VacantSeatDataType
                     {
-                        Section = list.Section,
-                        EndSection = list.EndSection,
+                        Section = bestOption.Section,
+                        EndSection = bestOption.EndSection,
                         LatchFlag = targetItem.LatchFlg,
-                        StartExFacility = list.StartExFacility,
-                        EndExFacility = list.EndExFacility,
-                        StrainSkbt = list.StrainSkbt,
-                        Hyojijun = list.StartExFacility.Hyoujijun,
-                        OtokyuSyoKbn = list.StartExFacility.OtokyuSyoKbn,
-                        KiwariKubun = list.StartExFacility.RyoKiwariKbn,
-                        KikakuCode = list.StartExFacility.RyoKikakuCd,
-                        VacantSeat = list.VacantSeat,
-                        Waribikiritsugaku = list.Waribikiritsugaku,
-                        WaribikiName = list.WaribikiName,
-                        UsePoint = (list.StartExFacility.UsePAdult + list.StartExFacility.UsePChild).ToString(),
-                        GetPoint = list.StartExFacility.GetPAdult + list.StartExFacility.GetPChild,
-                        ShortName = list.ShortName,
+                        StartExFacility = bestOption.StartExFacility,
+                        EndExFacility = bestOption.EndExFacility,
+                        StrainSkbt = bestOption.StrainSkbt,
+                        Hyojijun = bestOption.StartExFacility.Hyoujijun,
+                        OtokyuSyoKbn = bestOption.StartExFacility.OtokyuSyoKbn,
+                        KiwariKubun = bestOption.StartExFacility.RyoKiwariKbn,
+                        KikakuCode = bestOption.StartExFacility.RyoKikakuCd,
+                        VacantSeat = bestOption.VacantSeat,
+                        Waribikiritsugaku = bestOption.Waribikiritsugaku,
+                        WaribikiName = bestOption.WaribikiName,
+                        UsePoint = (bestOption.StartExFacility.UsePAdult + bestOption.StartExFacility.UsePChild).ToString(),
+                        GetPoint = bestOption.StartExFacility.GetPAdult + bestOption.StartExFacility.GetPChild,
+                        ShortName = bestOption.ShortName,
                         IsCheckedEnabled = true,
                     });
                 }
             }
             // This adds every option whose type had only one joined option. Grouped types were
             // handled in the loop above.
-            List.AddRange(exRet.Where(item => !DispData.Contains(item.StartExFacility.RyoKiwariKbn))
+            result.AddRange(options.Where(item => !groupedKinds.Contains(item.StartExFacility.RyoKiwariKbn))
                 .Select(item => new VacantSeatDataType
                 {
                     Section = item.Section,
@@ -316,7 +316,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
             // Price and earned points are computed only after all rows exist. GetPoint set from
             // the raw adult and child sum is overwritten here.
-            List.ForEach(item =>
+            result.ForEach(item =>
             {
                 item.Price = CalculatePrice(item);
                 item.GetPoint = CalculateGetPoints(item);
@@ -325,7 +325,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
             // OrderBy is stable, so rows with equal Hyojijun keep insertion order: grouped types
             // first, then single-option types.
-            return List.OrderBy(x => x.Hyojijun).ToList();
+            return result.OrderBy(x => x.Hyojijun).ToList();
         }
     }
 }
