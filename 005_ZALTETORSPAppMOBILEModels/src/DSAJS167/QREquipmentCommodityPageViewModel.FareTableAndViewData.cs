@@ -52,7 +52,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             }
 
             // インナージョインで抽出
-            var queryKiwari = from exFacilities in exTicket.ExFacilities.ToList()
+            var queryKiwari = from exFacility in exTicket.ExFacilities.ToList()
                               join kiwaridisp in kiwaridispList
                               on
                               new
@@ -60,8 +60,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                   // Both anonymous types must have the same member names and
                                   // types, or the join will not compile. Matching compares the
                                   // values of both members.
-                                  id1 = exFacilities.RyoKiwariKbn,
-                                  id2 = exFacilities.RyoKikakuCd
+                                  id1 = exFacility.RyoKiwariKbn,
+                                  id2 = exFacility.RyoKikakuCd
                               }
                               equals
                               new
@@ -74,28 +74,28 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                   // Each result row keeps the fare item's fields plus the discount
                                   // fields taken from the matching kiwaridisp row. If an item
                                   // matches several discount rows, it yields several result rows.
-                                  Hyoujijun = exFacilities.Hyoujijun,
+                                  Hyoujijun = exFacility.Hyoujijun,
                                   RosenNoB = exTicket.RosenB,
                                   RosenNoE = exTicket.RosennE,
                                   LatchFlag = exTicket.LatchFlg,
-                                  SeSyubetu1 = exFacilities.SeSyubetu1,
-                                  SeSyubetu2 = exFacilities.SeSyubetu2,
-                                  SeSyubetu3 = exFacilities.SeSyubetu3,
-                                  RyoWbSbt = exFacilities.RyoWbSbt,
-                                  JoryoIttai = exFacilities.JoryoIttai,
-                                  RyoKiwariKbn = exFacilities.RyoKiwariKbn,
-                                  WkShu = exFacilities.WkShu,
-                                  WakuNo = exFacilities.WakuNo,
-                                  AdultRyo = exFacilities.AdultRyo,
-                                  ChildRyo = exFacilities.ChildRyo,
-                                  JoryoittaiAdult = (BusinessCommon.Share.Functions.Toint(exFacilities.JoryoittaiAdult)),
-                                  JoryoittaiChild = (BusinessCommon.Share.Functions.Toint(exFacilities.JoryoittaiChild)),
-                                  UsePAdult = exFacilities.UsePAdult,
-                                  UsePChild = exFacilities.UsePChild,
-                                  GetPAdult = exFacilities.GetPAdult,
-                                  GetPChild = exFacilities.GetPChild,
+                                  SeSyubetu1 = exFacility.SeSyubetu1,
+                                  SeSyubetu2 = exFacility.SeSyubetu2,
+                                  SeSyubetu3 = exFacility.SeSyubetu3,
+                                  RyoWbSbt = exFacility.RyoWbSbt,
+                                  JoryoIttai = exFacility.JoryoIttai,
+                                  RyoKiwariKbn = exFacility.RyoKiwariKbn,
+                                  WkShu = exFacility.WkShu,
+                                  WakuNo = exFacility.WakuNo,
+                                  AdultRyo = exFacility.AdultRyo,
+                                  ChildRyo = exFacility.ChildRyo,
+                                  JoryoittaiAdult = (BusinessCommon.Share.Functions.Toint(exFacility.JoryoittaiAdult)),
+                                  JoryoittaiChild = (BusinessCommon.Share.Functions.Toint(exFacility.JoryoittaiChild)),
+                                  UsePAdult = exFacility.UsePAdult,
+                                  UsePChild = exFacility.UsePChild,
+                                  GetPAdult = exFacility.GetPAdult,
+                                  GetPChild = exFacility.GetPChild,
                                   Kiwarikbn = kiwaridisp.Kiwarikbn,   // 割引区分
-                                  OtokyuSyoKbn = exFacilities.OtokyuSyoKbn,
+                                  OtokyuSyoKbn = exFacility.OtokyuSyoKbn,
                                   Kikakucd = kiwaridisp.Kikakucd,       // 企画券ｺｰﾄﾞ
                                   Waribikiritsugaku = kiwaridisp.Waribikiritsugaku,      // 割引率額
                                   Kiwaridispshortname = kiwaridisp.Kiwaridispshortname, // 割引表示名称
@@ -127,7 +127,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             // Collects the seat facilities that match any reserved section. Matches from different
             // reservation sections are appended in turn, so one facility can appear more than
             // once.
-            List<ItemsFacility> itmFmyAry = new List<ItemsFacility>();
+            List<ItemsFacility> matchedFacilities = new List<ItemsFacility>();
 
             // A missing reservation section list is only logged. The result then stays empty and
             // the method returns null.
@@ -164,7 +164,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                         // nadtilRsvSection.Facility.GcSkbt(グランクラス種別)と座席情報.グランクラス種別が一致
                                         if (nadtilRsvSection.Facility?.GcSkbt == itmSectionFacilityData.GcSkbt) 
                                         {
-                                            itmFmyAry.Add(itmSectionFacilityData);
+                                            matchedFacilities.Add(itmSectionFacilityData);
                                         }
                                     }
                                 }
@@ -175,7 +175,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             }
 
             // 該当区画が無ければ終了
-            if (itmFmyAry.Count == 0)
+            if (matchedFacilities.Count == 0)
             {
                 // null tells the caller that this section has nothing left to offer.
                 return null;
@@ -183,7 +183,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             else
             {
                 //  区画情報を抜き出したデータに設定し直す
-                itmSection.Facilities = itmFmyAry.ToArray();
+                itmSection.Facilities = matchedFacilities.ToArray();
             }
             // The input section is changed in place: its Facilities are replaced by the filtered
             // set.
@@ -201,7 +201,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             // This works like SectionExtract but on fare items. It keeps items whose facility
             // type, fare discount type and fare plan code all match a reserved section with the
             // same station pair. Unlike SectionExtract, there is no train-type condition.
-            List<ItemsExFacility> itmFmyAry = new List<ItemsExFacility>();
+            List<ItemsExFacility> matchedFacilities = new List<ItemsExFacility>();
             
             // A null reservation section list is only logged, and the method then returns null.
             if(reservation.Sections == null){
@@ -231,7 +231,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                 // Then only fare items whose SeSyubetu1 is null can match.
                                 if (nadtilRsvSection.Facility?.SetsubiSbt == itmTicketExFacilityData.SeSyubetu1 && nadtilRsvSection.RyoukinWaribiki == itmTicketExFacilityData.RyoWbSbt && nadtilRsvSection.RyoukinKikakucd == itmTicketExFacilityData.RyoKikakuCd)
                                 {
-                                    itmFmyAry.Add(itmTicketExFacilityData);
+                                    matchedFacilities.Add(itmTicketExFacilityData);
                                 }
                             }
                         }
@@ -240,7 +240,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             }
 
             // 該当料金が無ければ終了
-            if (itmFmyAry.Count == 0)
+            if (matchedFacilities.Count == 0)
             {
                 // null means no fare in this ticket matches the reservation.
                 return null;
@@ -248,7 +248,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             else
             {
                 //  料金区間を抜き出したデータに設定し直す
-                itmTicket.ExFacilities = itmFmyAry.ToArray();
+                itmTicket.ExFacilities = matchedFacilities.ToArray();
             }
             // ExFacilities on the passed ticket is overwritten with the matched items.
             return itmTicket;
@@ -402,29 +402,29 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             // and RoundTripKbn is "1". It uses the first route path only.
             if(!localDataStore.GetDataStore<DtaPHCond>().TicketOnlyFlg && localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "1")
             {
-                var obrslt2 = localDataStore.GetDataStore<DtaOBRslt>().Obrslt?.Paths?.FirstOrDefault();
-                if (obrslt2?.Sections == null)
+                var obPath = localDataStore.GetDataStore<DtaOBRslt>().Obrslt?.Paths?.FirstOrDefault();
+                if (obPath?.Sections == null)
                 {
                     ConsoleLog.WriteLine("DTA.Path.Sections are Null at CreateShowViewData(). ScreenID: DSAJS167");
                     ConsoleLog.WriteLine(Environment.StackTrace);
                 }else{
 
                     // Only the first section flagged StrainIsHcTrain == "1" decides the status.
-                    var jekiKukanFlg = obrslt2.Sections.ToList().Where(x => x.StrainIsHcTrain == "1").ToList();
-                    var kekiKukanFlg = jekiKukanFlg.FirstOrDefault();
+                    var hcTrainSections = obPath.Sections.ToList().Where(x => x.StrainIsHcTrain == "1").ToList();
+                    var hcTrainSection = hcTrainSections.FirstOrDefault();
 
-                    if( kekiKukanFlg != null)
+                    if( hcTrainSection != null)
                     {
                         // Any non-null YusoStatus shows the caution icon. The status is copied
                         // only for "1" and "2", and other values show the icon without a status.
-                        if (kekiKukanFlg.YusoStatus != null)
+                        if (hcTrainSection.YusoStatus != null)
                         {
-                            if (kekiKukanFlg.YusoStatus == "1")
+                            if (hcTrainSection.YusoStatus == "1")
                             {
                                 viewData.SectionYusoStatus = "1";
                             }
 
-                            if (kekiKukanFlg.YusoStatus == "2")
+                            if (hcTrainSection.YusoStatus == "2")
                             {
                                 viewData.SectionYusoStatus = "2";
                             }
@@ -445,7 +445,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
         private DtaItems SelectQuick()
         {
             //複数条件で絞った上で、要素のリストを返す。
-            DtaItems Items = null;
+            DtaItems items = null;
             
             // お気に入りデータ取得
             var favoritData = localDataStore.GetDataStore<DtuSdfvrt>().FavoriteDatas
@@ -456,11 +456,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             if (favoritData != null)
             {
                 // Only the first ticket is ever examined. It either returns null or breaks after
-                // building Items.
+                // building items.
                 foreach (var ticket in InnerData.tickets)
                 {
                     // 料金情報のお気に入りエリアに設定がある場合
-                    var favoritysetfac = ticket.ExFacilities.Where(fac =>
+                    var favoriteFacilities = ticket.ExFacilities.Where(fac =>
                         //お気に入りデータと料金情報サービスの設備の運賃を比較
                         favoritData.TravelClassType == fac.SeSyubetu1
                         && favoritData.RyoukinKikakuCd == fac.RyoKikakuCd
@@ -469,7 +469,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     );
                     // Where never returns null, so only the Count() check matters. An empty match
                     // shows comment "018153" and aborts the quick purchase.
-                    if (favoritysetfac == null || favoritysetfac.Count() == 0)
+                    if (favoriteFacilities == null || favoriteFacilities.Count() == 0)
                     {
                         string message = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018153");
                         ShowDisplayAlert(message);
@@ -477,34 +477,34 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         return null;
                     }
 
-                    Items = new DtaItems
+                    items = new DtaItems
                     {
                         ExTickets = new List<ItemsExTicket>() { ticket }.ToArray()
                     };
                     // The kept ticket's fares are narrowed to the favourite's entries. The ticket
                     // object from InnerData is modified in place.
-                    Items.ExTickets[0].ExFacilities = favoritysetfac.ToArray();
+                    items.ExTickets[0].ExFacilities = favoriteFacilities.ToArray();
                     break;
                 } 
-                if(Items != null)
+                if(items != null)
                 {
                     // TravelClassType "9" skips the per-section sold-out check entirely.
                     if (favoritData.TravelClassType != "9")
                     {
-                        foreach (var sections in InnerData.sections)
+                        foreach (var section in InnerData.sections)
                         {
                             // Only the first facility matching the favourite in each section is
                             // checked for its frame.
-                            List<Waku> favoritysetfac = sections.Facilities.Where(fac =>
+                            List<Waku> favoriteWakus = section.Facilities.Where(fac =>
                                 //お気に入りデータと座席情報サービスの設備の運賃を比較
                                 favoritData.TravelClassType == fac.SeShubetu
                                 && favoritData.SmokingSeatType == fac.Kinkitu
                                 && favoritData.ExtraFacilityType == fac.Incidental
                                 && favoritData.GranClassType == fac.GcSkbt
                             ).FirstOrDefault()?.Wakus?.ToList();
-                            if(favoritysetfac != null)
+                            if(favoriteWakus != null)
                             {
-                                var aa = favoritysetfac.Where(waku =>
+                                var favoriteWaku = favoriteWakus.Where(waku =>
                                     waku.WkShu == favoritData.WakuShu
                                     && waku.WakuNo == favoritData.WakuNo
                                 ).FirstOrDefault();
@@ -512,7 +512,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                 // If the favourite's frame is full ("3") in any section, the same
                                 // alert is shown and the purchase is aborted. A missing frame is
                                 // not treated as full.
-                                if(aa != null && aa.VacantSeatStat == "3")
+                                if(favoriteWaku != null && favoriteWaku.VacantSeatStat == "3")
                                 {
                                     string message = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018153");
                                     ShowDisplayAlert(message);
@@ -525,10 +525,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
                     // ToArray copies only the array, so the filtering below still changes
                     // InnerData.sections[0] itself.
-                    Items.Sections = InnerData.sections.ToArray();
+                    items.Sections = InnerData.sections.ToArray();
                     // Only the first section is narrowed to the favourite's facilities.
                     // Facilities[0] below is used only when at least one facility matches.
-                    Items.Sections[0].Facilities = InnerData.sections[0].Facilities.Where(fac =>
+                    items.Sections[0].Facilities = InnerData.sections[0].Facilities.Where(fac =>
                         //お気に入りデータと座席情報サービスの設備の運賃を比較
                         favoritData.TravelClassType == fac.SeShubetu
                         && favoritData.SmokingSeatType == fac.Kinkitu
@@ -536,24 +536,24 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         && favoritData.GranClassType == fac.GcSkbt
                     ).ToArray();
                     // 取り出したWakusの中をfavoritDataで取り出して、Itemsを返す
-                    if (Items.Sections[0].Facilities.Length > 0 && Items.Sections[0].Facilities[0].Wakus != null)
+                    if (items.Sections[0].Facilities.Length > 0 && items.Sections[0].Facilities[0].Wakus != null)
                     {
                         // Wakus is reduced to the single favourite frame. If no frame matches, it
                         // becomes an array holding one null.
-                        List<Waku> IJTdata = new List<Waku>();
-                        var FWaku = Items.Sections[0].Facilities[0].Wakus.Where(waku =>
+                        List<Waku> narrowedWakus = new List<Waku>();
+                        var favoriteWaku = items.Sections[0].Facilities[0].Wakus.Where(waku =>
                                     waku.WkShu == favoritData.WakuShu
                                     && waku.WakuNo == favoritData.WakuNo
                         ).FirstOrDefault();
 
-                        IJTdata.Add(FWaku);
-                        Items.Sections[0].Facilities[0].Wakus = IJTdata.ToArray();
+                        narrowedWakus.Add(favoriteWaku);
+                        items.Sections[0].Facilities[0].Wakus = narrowedWakus.ToArray();
                     }
                     }
             }
-            // null means the quick purchase was aborted or no favourite was found. Otherwise Items
+            // null means the quick purchase was aborted or no favourite was found. Otherwise items
             // holds one ticket and the narrowed sections.
-            return Items;
+            return items;
         }
     }
 }

@@ -25,9 +25,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 return true;
             }
 
-            List<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.ItemsExTicket> list = _dtaItems.ExTickets.ToList();
+            List<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.ItemsExTicket> exTicketList = _dtaItems.ExTickets.ToList();
 
-            foreach (ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.ItemsExTicket exTicket in list)
+            foreach (ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.ItemsExTicket exTicket in exTicketList)
             {
                 // LatchFlg picks which end of the ticket is matched against the sections. When it
                 // is set, a ticket whose RosennE is exactly RosenB + 1 is matched by its boarding
@@ -116,13 +116,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         {
                             // Only the first section with line number RosennE is checked, and only
                             // against SeSyubetu1.
-                            var tmpSkbn1 = InnerData.sections.Where((kukan) => { return kukan.RosenNo == exTicket.RosennE; }).FirstOrDefault();
+                            var endSection = InnerData.sections.Where((kukan) => { return kukan.RosenNo == exTicket.RosennE; }).FirstOrDefault();
 
-                            if (tmpSkbn1 == null)
+                            if (endSection == null)
                             {
                                 continue;
                             }
-                            if (tmpSkbn1.Facilities.Where((fac) => { return fac.SeShubetu == exFac.SeSyubetu1; }).Count() != 0)
+                            if (endSection.Facilities.Where((fac) => { return fac.SeShubetu == exFac.SeSyubetu1; }).Count() != 0)
                             {
                                 newExFacilities.Add(exFac);
                             }
@@ -134,21 +134,19 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 exTicket.ExFacilities = newExFacilities.ToArray();
                 
                 //施設情報をQR情報に転写する
-                var wkTicket = ObjectExtends.DeepCopy<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.ItemsExTicket>(exTicket);
+                var qrTicket = ObjectExtends.DeepCopy<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.ItemsExTicket>(exTicket);
 
                 // Only facilities with the QR flag set and the PRICE_DISCOUNT_TYPE fare type go
                 // into the QR copy, ordered by type. A ticket left with none of these is not
                 // added, so it never reaches the route check.
-                wkTicket.ExFacilities = exTicket.ExFacilities
+                qrTicket.ExFacilities = exTicket.ExFacilities
                     .Where(item => item.FacilityQrFlg == true && item.RyoWbSbt == PRICE_DISCOUNT_TYPE)
                     .OrderBy(item => item.SeSyubetu1)
                     .ToArray();
-                var exFacList = wkTicket.ExFacilities.ToList();
-                wkTicket.ExFacilities = exFacList.ToArray();
 
-                if (wkTicket.ExFacilities.Length != 0)
+                if (qrTicket.ExFacilities.Length != 0)
                 {
-                    InnerData.tickets.Add(wkTicket);
+                    InnerData.tickets.Add(qrTicket);
                 }
             }
 
@@ -184,12 +182,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             if (localDataStore.GetDataStore<DtuCredit>() != null && localDataStore.GetDataStore<DtuCredit>().CreditCards != null &&
                 localDataStore.GetDataStore<DtuCredit>().CreditCards.Count() != 0)
             {
-                foreach (int view in localDataStore.GetDataStore<DtuCredit>().CreditCards.Where(x => (x.ViewSbtShosai == 1 || x.ViewSbtShosai == 2))
+                foreach (int viewSbtShosai in localDataStore.GetDataStore<DtuCredit>().CreditCards.Where(x => (x.ViewSbtShosai == 1 || x.ViewSbtShosai == 2))
                                         .Select(view => view.ViewSbtShosai))
                 {
                     // A card detail of 1 maps to entitlement "2" and a detail of 2 maps to "1".
                     // Any other value gives no entitlement.
-                    discountShubetu.Add(view == 1 ? "2" : "1");
+                    discountShubetu.Add(viewSbtShosai == 1 ? "2" : "1");
                 }
             }
 
@@ -217,7 +215,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
             foreach (ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.ItemsExTicket item in InnerData.tickets)
             {
-                List<ItemsExFacility> tmpFacility = new List<ItemsExFacility>();
+                List<ItemsExFacility> keptFacilities = new List<ItemsExFacility>();
                 foreach (ItemsExFacility fac in item.ExFacilities ?? Enumerable.Empty<ItemsExFacility>())
                 {
                     // Facilities of kind "10" need at least one counted ticket. They are also
@@ -234,7 +232,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             }
                             if (_shubetuCollection.Contains(fac.OtokyuSyoKbn))
                             {
-                                tmpFacility.Add(fac);
+                                keptFacilities.Add(fac);
                             }
                         }
                         else
@@ -244,12 +242,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     }
                     else
                     {
-                        tmpFacility.Add(fac);
+                        keptFacilities.Add(fac);
                     }
                 }
                 // Tickets stay in the list even when all their facilities are filtered out. The
                 // route check below only looks at line ranges, not at facilities.
-                item.ExFacilities = tmpFacility.ToArray();
+                item.ExFacilities = keptFacilities.ToArray();
                 tickets.Add(item);
             }
 
@@ -260,7 +258,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
         /// </summary>
         private bool JudgeMobileAppNoAvailable()
         {
-            int tiihouNo = 0;
+            int coveredSectionCount = 0;
             foreach (ItemsSection section in InnerData.sections)
             {
                 // Sections with StrainSkbt "0" are skipped by the route check.
@@ -292,7 +290,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     }
                     return false;
                 }
-                tiihouNo++;
+                coveredSectionCount++;
             }
             return true;
         }
@@ -379,21 +377,21 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             DtaNadtil nadtil = localDataStore.GetDataStore<DtaNadtil>();
             DtaScrStt scrStt = localDataStore.GetDataStore<DtaScrStt>();
 
-            NADtilReservation tmpReservation = null;
+            NADtilReservation reservation = null;
             // RoundTripKbn "3" selects the reservation with OfukuKbn "2". Anything else selects
             // OfukuKbn "1".
             if (scrStt.RoundTripKbn == "3")
             {
-                tmpReservation = nadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == "2");
+                reservation = nadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == "2");
             }
             else
             {
-                tmpReservation = nadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == "1");
+                reservation = nadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == "1");
             }
             
             // 国電経由のためチェックしない
-            if (tmpReservation is null ||
-                tmpReservation.Sections == null || tmpReservation.Sections.Length == 0)
+            if (reservation is null ||
+                reservation.Sections == null || reservation.Sections.Length == 0)
             {
                 // If there is no matching reservation or it has no sections, the result is treated
                 // as no change.
@@ -404,28 +402,28 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             //            ticketの降車区間名のKekiCdとsection[最終]の降区間のKekicdが違う
             //  意図：現在のプロダクトですべての区間（ティなし含む）のチェックは荷が重いため（※2021/06時点）、
             //        必要なチェックのみ実装
-            if(tmpReservation.DepartEkiCd != tmpReservation.Sections[0].JekiCd)
+            if(reservation.DepartEkiCd != reservation.Sections[0].JekiCd)
             {
                 return 1;
             }
-            if(tmpReservation.ArrivalEkiCd != tmpReservation.Sections[tmpReservation.Sections.Length - 1].KekiCd)
+            if(reservation.ArrivalEkiCd != reservation.Sections[reservation.Sections.Length - 1].KekiCd)
             {
                 return 1;
             }
             //          ticketの経路情報のKekiCDが区間の中の別の区間のJekiCdと違う
-            if (tmpReservation.Sections != null && tmpReservation.Sections.Length > 1)
+            if (reservation.Sections != null && reservation.Sections.Length > 1)
             {
                 // Station continuity is compared only between sections 0 and 1 and between
                 // sections 1 and 2. Any sections after the third are not checked.
-                if(tmpReservation.Sections[0].KekiCd != tmpReservation.Sections[1].JekiCd)
+                if(reservation.Sections[0].KekiCd != reservation.Sections[1].JekiCd)
                 {
                     return 1;
                 }
 
 
-                if (tmpReservation.Sections.Length > 2)
+                if (reservation.Sections.Length > 2)
                 {
-                    if (tmpReservation.Sections[1].KekiCd != tmpReservation.Sections[2].JekiCd)
+                    if (reservation.Sections[1].KekiCd != reservation.Sections[2].JekiCd)
                     {
                         return 1;
                     }

@@ -26,7 +26,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             // selected.
             if (aRouteInfo.HazaFacility != null)
             {
-                for (int waku = 1; waku <= 7; waku++)
+                for (int waku = 1; waku <= MAX_WAKU; waku++)
                 {
                     // When LatchFlag is set, every pass reads the same WakuForHorizontal, so the
                     // loop is in effect one check. Otherwise slots Waku1 to Waku7 are read by name
@@ -58,7 +58,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             // Only the two TRAINDESK groups return true for isOfficeSeat.
             if (aRouteInfo.HazaTrainDeskFacility != null)
             {
-                for (int waku = 1; waku <= 7; waku++)
+                for (int waku = 1; waku <= MAX_WAKU; waku++)
                 {
                     var wakuInfo = aRouteInfo.LatchFlag
                             ? aRouteInfo.HazaTrainDeskFacility.WakuForHorizontal
@@ -82,7 +82,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
             if (aRouteInfo.RozaFacility != null)
             {
-                for (int waku = 1; waku <= 7; waku++)
+                for (int waku = 1; waku <= MAX_WAKU; waku++)
                 {
                     var wakuInfo = aRouteInfo.LatchFlag
                             ? aRouteInfo.RozaFacility.WakuForHorizontal
@@ -106,7 +106,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
             if (aRouteInfo.RozaTrainDeskFacility != null)
             {
-                for (int waku = 1; waku <= 7; waku++)
+                for (int waku = 1; waku <= MAX_WAKU; waku++)
                 {
                     var wakuInfo = aRouteInfo.LatchFlag
                             ? aRouteInfo.RozaTrainDeskFacility.WakuForHorizontal
@@ -130,7 +130,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
             if (aRouteInfo.AzaFacility != null)
             {
-                for (int waku = 1; waku <= 7; waku++)
+                for (int waku = 1; waku <= MAX_WAKU; waku++)
                 {
                     var wakuInfo = aRouteInfo.LatchFlag
                             ? aRouteInfo.AzaFacility.WakuForHorizontal
@@ -156,7 +156,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             // the same return.
             if (aRouteInfo.FreeFacility != null)
             {
-                for (int waku = 1; waku <= 7; waku++)
+                for (int waku = 1; waku <= MAX_WAKU; waku++)
                 {
                     var wakuInfo = aRouteInfo.LatchFlag
                             ? aRouteInfo.FreeFacility.WakuForHorizontal
@@ -264,7 +264,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         // This takes the first route entry that has Discounts, then its first item
                         // with CheckFlag set. If nothing is checked, the value is null and the
                         // lookup compares Kikakucd against null.
-                        var Disconut = _entity.RouteInformationAreaInfo
+                        var checkedDiscount = _entity.RouteInformationAreaInfo
                             .Where(x => x.Discounts != null).FirstOrDefault()
                             ?.Discounts?.ViewDisCountBindingContext
                             ?.Where(x => x.CheckFlag).FirstOrDefault();
@@ -272,7 +272,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         // Kikakucd. With no matching row, FirstOrDefault yields null, so the
                         // method can return null rather than an empty string.
                         discountName = (from table in localDataBase.GetDataTable<Kiwaridisp>()
-                                   where table.Kikakucd == Disconut?.KikakuCode
+                                   where table.Kikakucd == checkedDiscount?.KikakuCode
                                    select table.Kiwaridispshortname into y
                                    select y).FirstOrDefault();
                         // The search ends here even if the lookup found no name.
@@ -283,7 +283,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 {
                     // In the vertical layout, the name is read straight from the first selected
                     // slot among Waku1 to Waku7.
-                    for (int waku = 1; waku <= 7; waku++)
+                    for (int waku = 1; waku <= MAX_WAKU; waku++)
                     {
                         var property = typeof(QRRouteInformationAreaEntity.FacilityInfo)
                             .GetProperty($"Waku{waku}");
@@ -315,12 +315,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     var selectedWakuForHorizontal = aRouteInfo.HazaTrainDeskFacility.WakuForHorizontal;
                     if (selectedWakuForHorizontal != null && selectedWakuForHorizontal.IsSelected)
                     {
-                        var Disconut = _entity.RouteInformationAreaInfo
+                        var checkedDiscount = _entity.RouteInformationAreaInfo
                             .Where(x => x.Discounts != null).FirstOrDefault()
                             ?.Discounts?.ViewDisCountBindingContext
                             ?.Where(x => x.CheckFlag).FirstOrDefault();
                         discountName = (from table in localDataBase.GetDataTable<Kiwaridisp>()
-                                   where table.Kikakucd == Disconut?.KikakuCode
+                                   where table.Kikakucd == checkedDiscount?.KikakuCode
                                    select table.Kiwaridispshortname into y
                                    select y).FirstOrDefault();
                         isEnd = true;
@@ -328,7 +328,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 }
                 else
                 {
-                    for (int waku = 1; waku <= 7; waku++)
+                    for (int waku = 1; waku <= MAX_WAKU; waku++)
                     {
                         var property = typeof(QRRouteInformationAreaEntity.FacilityInfo)
                             .GetProperty($"Waku{waku}");
@@ -358,12 +358,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     var selectedWakuForHorizontal = aRouteInfo.RozaFacility.WakuForHorizontal;
                     if (selectedWakuForHorizontal != null && selectedWakuForHorizontal.IsSelected)
                     {
-                        var Disconut = _entity.RouteInformationAreaInfo
+                        var checkedDiscount = _entity.RouteInformationAreaInfo
                             .Where(x => x.Discounts != null).FirstOrDefault()
                             ?.Discounts?.ViewDisCountBindingContext
                             ?.Where(x => x.CheckFlag).FirstOrDefault();
                         discountName = (from table in localDataBase.GetDataTable<Kiwaridisp>()
-                                   where table.Kikakucd == Disconut?.KikakuCode
+                                   where table.Kikakucd == checkedDiscount?.KikakuCode
                                    select table.Kiwaridispshortname into y
                                    select y).FirstOrDefault();
                         isEnd = true;
@@ -371,7 +371,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 }
                 else
                 {
-                    for (int waku = 1; waku <= 7; waku++)
+                    for (int waku = 1; waku <= MAX_WAKU; waku++)
                     {
                         var property = typeof(QRRouteInformationAreaEntity.FacilityInfo)
                             .GetProperty($"Waku{waku}");
@@ -401,12 +401,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     var selectedWakuForHorizontal = aRouteInfo.RozaTrainDeskFacility.WakuForHorizontal;
                     if (selectedWakuForHorizontal != null && selectedWakuForHorizontal.IsSelected)
                     {
-                        var Disconut = _entity.RouteInformationAreaInfo
+                        var checkedDiscount = _entity.RouteInformationAreaInfo
                             .Where(x => x.Discounts != null).FirstOrDefault()
                             ?.Discounts?.ViewDisCountBindingContext
                             ?.Where(x => x.CheckFlag).FirstOrDefault();
                         discountName = (from table in localDataBase.GetDataTable<Kiwaridisp>()
-                                   where table.Kikakucd == Disconut?.KikakuCode
+                                   where table.Kikakucd == checkedDiscount?.KikakuCode
                                    select table.Kiwaridispshortname into y
                                    select y).FirstOrDefault();
                         isEnd = true;
@@ -414,7 +414,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 }
                 else
                 {
-                    for (int waku = 1; waku <= 7; waku++)
+                    for (int waku = 1; waku <= MAX_WAKU; waku++)
                     {
                         var property = typeof(QRRouteInformationAreaEntity.FacilityInfo)
                             .GetProperty($"Waku{waku}");
@@ -447,12 +447,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     var selectedWakuForHorizontal = aRouteInfo.AzaFacility.WakuForHorizontal;
                     if (selectedWakuForHorizontal != null && selectedWakuForHorizontal.IsSelected)
                     {
-                        var Disconut = _entity.RouteInformationAreaInfo
+                        var checkedDiscount = _entity.RouteInformationAreaInfo
                             .Where(x => x.Discounts != null).FirstOrDefault()
                             ?.Discounts?.ViewDisCountBindingContext
                             ?.Where(x => x.CheckFlag).FirstOrDefault();
                         discountName = (from table in localDataBase.GetDataTable<Kiwaridisp>()
-                                   where table.Kikakucd == Disconut?.KikakuCode
+                                   where table.Kikakucd == checkedDiscount?.KikakuCode
                                    select table.Kiwaridispshortname into y
                                    select y).FirstOrDefault();
                         isEnd = true;
@@ -460,7 +460,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 }
                 else
                 {
-                    for (int waku = 1; waku <= 7; waku++)
+                    for (int waku = 1; waku <= MAX_WAKU; waku++)
                     {
                         var property = typeof(QRRouteInformationAreaEntity.FacilityInfo)
                             .GetProperty($"Waku{waku}");
@@ -495,12 +495,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     var selectedWakuForHorizontal = aRouteInfo.FreeFacility.WakuForHorizontal;
                     if (selectedWakuForHorizontal != null && selectedWakuForHorizontal.IsSelected)
                     {
-                        var Disconut = _entity.RouteInformationAreaInfo
+                        var checkedDiscount = _entity.RouteInformationAreaInfo
                             .Where(x => x.Discounts != null).FirstOrDefault()
                             ?.Discounts?.ViewDisCountBindingContext
                             ?.Where(x => x.CheckFlag).FirstOrDefault();
                         discountName = (from table in localDataBase.GetDataTable<Kiwaridisp>()
-                                   where table.Kikakucd == Disconut?.KikakuCode
+                                   where table.Kikakucd == checkedDiscount?.KikakuCode
                                    select table.Kiwaridispshortname into y
                                    select y).FirstOrDefault();
                         isEnd = true;
@@ -508,7 +508,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 }
                 else
                 {
-                    for (int waku = 1; waku <= 7; waku++)
+                    for (int waku = 1; waku <= MAX_WAKU; waku++)
                     {
                         var property = typeof(QRRouteInformationAreaEntity.FacilityInfo)
                             .GetProperty($"Waku{waku}");

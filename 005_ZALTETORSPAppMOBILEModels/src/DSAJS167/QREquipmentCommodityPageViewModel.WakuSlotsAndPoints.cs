@@ -64,31 +64,31 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
                 // Slots are read by reflection from the properties Waku1 to Waku7. FacilityInfo
                 // must keep exactly those property names. If one were renamed, GetProperty would
                 // return null and the GetValue call would throw.
-                for (int i = 1; i <= 7; i++)
+                for (int i = 1; i <= MAX_WAKU; i++)
                 {
-                    var wakuProp = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(aRouteInfo.HazaFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
-                    if (wakuProp != null)
+                    var waku = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(aRouteInfo.HazaFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
+                    if (waku != null)
                     {
                         // A slot whose icon is close_white.png or not_set.png is left out. A
                         // facility whose seven slots all carry those icons adds nothing, so the
                         // method can return an empty list.
-                        if (wakuProp.SeatsVctIcon != "close_white.png" && wakuProp.SeatsVctIcon != "not_set.png")
+                        if (waku.SeatsVctIcon != "close_white.png" && waku.SeatsVctIcon != "not_set.png")
                         {
-                            wakuInfoList.Add(wakuProp);
+                            wakuInfoList.Add(waku);
                         }
                     }
                 }
             }
             if (aRouteInfo.HazaTrainDeskFacility != null)
             {
-                for (int i = 1; i <= 7; i++)
+                for (int i = 1; i <= MAX_WAKU; i++)
                 {
-                    var wakuProp = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(aRouteInfo.HazaTrainDeskFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
-                    if (wakuProp != null)
+                    var waku = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(aRouteInfo.HazaTrainDeskFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
+                    if (waku != null)
                     {
-                        if (wakuProp.SeatsVctIcon != "close_white.png" && wakuProp.SeatsVctIcon != "not_set.png")
+                        if (waku.SeatsVctIcon != "close_white.png" && waku.SeatsVctIcon != "not_set.png")
                         {
-                            wakuInfoList.Add(wakuProp);
+                            wakuInfoList.Add(waku);
                         }
                     }
                 }
@@ -96,28 +96,28 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
             
             if (aRouteInfo.RozaFacility != null)
             {
-                for (int i = 1; i <= 7; i++)
+                for (int i = 1; i <= MAX_WAKU; i++)
                 {
-                    var wakuProp = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(aRouteInfo.RozaFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
-                    if (wakuProp != null)
+                    var waku = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(aRouteInfo.RozaFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
+                    if (waku != null)
                     {
-                        if (wakuProp.SeatsVctIcon != "close_white.png" && wakuProp.SeatsVctIcon != "not_set.png")
+                        if (waku.SeatsVctIcon != "close_white.png" && waku.SeatsVctIcon != "not_set.png")
                         {
-                            wakuInfoList.Add(wakuProp);
+                            wakuInfoList.Add(waku);
                         }
                     }
                 }
             }
             if (aRouteInfo.RozaTrainDeskFacility != null)
             {
-                for (int i = 1; i <= 7; i++)
+                for (int i = 1; i <= MAX_WAKU; i++)
                 {
-                    var wakuProp = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(aRouteInfo.RozaTrainDeskFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
-                    if (wakuProp != null)
+                    var waku = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(aRouteInfo.RozaTrainDeskFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
+                    if (waku != null)
                     {
-                        if (wakuProp.SeatsVctIcon != "close_white.png" && wakuProp.SeatsVctIcon != "not_set.png")
+                        if (waku.SeatsVctIcon != "close_white.png" && waku.SeatsVctIcon != "not_set.png")
                         {
-                            wakuInfoList.Add(wakuProp);
+                            wakuInfoList.Add(waku);
                         }
                     }
                 }
@@ -125,14 +125,14 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
             
             if (aRouteInfo.AzaFacility != null)
             {
-                for (int i = 1; i <= 7; i++)
+                for (int i = 1; i <= MAX_WAKU; i++)
                 {
-                    var wakuProp = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(aRouteInfo.AzaFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
-                    if (wakuProp != null)
+                    var waku = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(aRouteInfo.AzaFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
+                    if (waku != null)
                     {
-                        if (wakuProp.SeatsVctIcon != "close_white.png" && wakuProp.SeatsVctIcon != "not_set.png")
+                        if (waku.SeatsVctIcon != "close_white.png" && waku.SeatsVctIcon != "not_set.png")
                         {
-                            wakuInfoList.Add(wakuProp);
+                            wakuInfoList.Add(waku);
                         }
                     }
                 }
@@ -140,14 +140,14 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
             
             if (aRouteInfo.FreeFacility != null)
             {
-                for (int i = 1; i <= 7; i++)
+                for (int i = 1; i <= MAX_WAKU; i++)
                 {
-                    var wakuProp = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(aRouteInfo.FreeFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
-                    if (wakuProp != null)
+                    var waku = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(aRouteInfo.FreeFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
+                    if (waku != null)
                     {
-                        if (wakuProp.SeatsVctIcon != "close_white.png" && wakuProp.SeatsVctIcon != "not_set.png")
+                        if (waku.SeatsVctIcon != "close_white.png" && waku.SeatsVctIcon != "not_set.png")
                         {
-                            wakuInfoList.Add(wakuProp);
+                            wakuInfoList.Add(waku);
                         }
                     }
                 }
@@ -165,24 +165,24 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
     /// </summary>
     private bool CheckFullSeat(bool latchFlg, QRRouteInformationAreaEntity.FacilityInfo? facilityInfo)
     {
-        var wakuIsBlank = false;
+        var hasOpenWaku = false;
         if (facilityInfo is null)
         {
-            return wakuIsBlank;
+            return hasOpenWaku;
         }
 
         // Without latch mode, the loop stops at the first slot that is not closed, so later slots
         // are never examined.
         if (!latchFlg)
         {
-            for (int i = 1; i <= 7; i++)
+            for (int i = 1; i <= MAX_WAKU; i++)
             {
-                var wakuProp = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(facilityInfo) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
-                if (wakuProp != null)
+                var waku = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(facilityInfo) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
+                if (waku != null)
                 {
-                    if (wakuProp.SeatsVctIcon != "close_white.png" )
+                    if (waku.SeatsVctIcon != "close_white.png" )
                     {
-                        wakuIsBlank = true;
+                        hasOpenWaku = true;
                         break;
                     }
                 }
@@ -194,11 +194,11 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
             // false.
             if (facilityInfo.WakuForHorizontal != null && facilityInfo.WakuForHorizontal.SeatsVctIcon != "close_white.png")
             {
-                wakuIsBlank = true;
+                hasOpenWaku = true;
             }
         }
 
-        return wakuIsBlank;
+        return hasOpenWaku;
     }
 
     /// <summary>
@@ -285,61 +285,61 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
     {
         var wakuInfoList = new List<QRRouteInformationAreaEntity.FacilityInfo.WakuInfo>();
         
-        for (int i = 1; i <= 7; i++)
+        for (int i = 1; i <= MAX_WAKU; i++)
         {
             if (rosenArea.HazaFacility != null)
             {
                 // The null-conditional after GetProperty means a missing Waku property is skipped
                 // rather than thrown.
-                var wakuProp = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}")?.GetValue(rosenArea.HazaFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
-                if (wakuProp != null)
+                var waku = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}")?.GetValue(rosenArea.HazaFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
+                if (waku != null)
                 {
-                    wakuInfoList.Add(wakuProp);
+                    wakuInfoList.Add(waku);
                 }
             }
             
             if (rosenArea.HazaTrainDeskFacility != null)
             {
-                var wakuProp = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}")?.GetValue(rosenArea.HazaTrainDeskFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
-                if (wakuProp != null)
+                var waku = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}")?.GetValue(rosenArea.HazaTrainDeskFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
+                if (waku != null)
                 {
-                    wakuInfoList.Add(wakuProp);
+                    wakuInfoList.Add(waku);
                 }
             }
             
             if (rosenArea.RozaFacility != null)
             {
-                var wakuProp = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}")?.GetValue(rosenArea.RozaFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
-                if (wakuProp != null)
+                var waku = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}")?.GetValue(rosenArea.RozaFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
+                if (waku != null)
                 {
-                    wakuInfoList.Add(wakuProp);
+                    wakuInfoList.Add(waku);
                 }
             }
             
             if (rosenArea.RozaTrainDeskFacility != null)
             {
-                var wakuProp = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}")?.GetValue(rosenArea.RozaTrainDeskFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
-                if (wakuProp != null)
+                var waku = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}")?.GetValue(rosenArea.RozaTrainDeskFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
+                if (waku != null)
                 {
-                    wakuInfoList.Add(wakuProp);
+                    wakuInfoList.Add(waku);
                 }
             }
             
             if (rosenArea.AzaFacility != null)
             {
-                var wakuProp = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}")?.GetValue(rosenArea.AzaFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
-                if (wakuProp != null)
+                var waku = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}")?.GetValue(rosenArea.AzaFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
+                if (waku != null)
                 {
-                    wakuInfoList.Add(wakuProp);
+                    wakuInfoList.Add(waku);
                 }
             }
         
             if (rosenArea.FreeFacility != null)
             {
-                var wakuProp = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}")?.GetValue(rosenArea.FreeFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
-                if (wakuProp != null)
+                var waku = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}")?.GetValue(rosenArea.FreeFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
+                if (waku != null)
                 {
-                    wakuInfoList.Add(wakuProp);
+                    wakuInfoList.Add(waku);
                 }
             }
         }
@@ -375,7 +375,7 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
                         // only.
                         if (!item.LatchFlag)
                         {
-                            for (int i = 1; i <= 7; i++)
+                            for (int i = 1; i <= MAX_WAKU; i++)
                             {
                                 var wakuInfo = typeof(QRRouteInformationAreaEntity.FacilityInfo)
                                     .GetProperty($"Waku{i}").GetValue(facility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
@@ -422,7 +422,7 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
 
         rosenList.ForEach(rosen =>
         {
-            for (int i = 1; i <= 7; i++)
+            for (int i = 1; i <= MAX_WAKU; i++)
             {
                 if (rosen.HazaFacility != null)
                 {
@@ -514,7 +514,7 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
 
         rosenList.ForEach(rosen =>
         {
-            for (int i = 1; i <= 7; i++)
+            for (int i = 1; i <= MAX_WAKU; i++)
             {
                 if (rosen.HazaFacility != null)
                 {
@@ -663,8 +663,8 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
     {
         var ret = section;
         // The operation mode is read once and then applies to every facility checked below.
-        var showType = localDataStore.GetDataStore<DtaScrStt>().OperationMode;
-        var facilityInfoProperties = new List<ItemsFacility>();
+        var operationMode = localDataStore.GetDataStore<DtaScrStt>().OperationMode;
+        var keptFacilities = new List<ItemsFacility>();
 
         //往路(復路)列車に設備情報がない場合または車体購入無しの場合はそのまま返却
         if (section.StrainSkbt == "0")
@@ -674,28 +674,28 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
             return ret;
         }
 
-        foreach (var prop in section.Facilities)
+        foreach (var facility in section.Facilities)
         {
             // && binds tighter than ||. A facility is kept when SeShubetu is "9", or when Kinkitu
             // is "1" and Incidental differs from SilenceCar. A facility with SeShubetu "9" is kept
             // even if it is a SilenceCar.
-            if (prop.SeShubetu == "9"
-                || prop.Kinkitu == "1"
-                && prop.Incidental != SilenceCar)
+            if (facility.SeShubetu == "9"
+                || facility.Kinkitu == "1"
+                && facility.Incidental != SilenceCar)
             {
                 // Facilities are collected only in modes "1", "5" and "8". In any other mode,
                 // every section that reaches this point ends with Facilities set to null.
-                if (showType == "1"
-                    || showType == "5"
-                    || showType == "8")
+                if (operationMode == "1"
+                    || operationMode == "5"
+                    || operationMode == "8")
                 {
-                    facilityInfoProperties.Add(prop);
+                    keptFacilities.Add(facility);
                 }
             }
         }
 
         //設備リストをセット
-        ret.Facilities = facilityInfoProperties.Count() == 0 ? null : facilityInfoProperties.ToArray();
+        ret.Facilities = keptFacilities.Count() == 0 ? null : keptFacilities.ToArray();
 
         return ret;
     }
