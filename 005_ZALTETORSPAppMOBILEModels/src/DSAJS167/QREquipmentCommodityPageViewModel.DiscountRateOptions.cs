@@ -452,13 +452,13 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
     {
         // The selected option is looked up by reference, first in the outbound list and then in
         // the return list; the other direction is then synced to the same discount kind.
-        DiscountRateInformationAreaEntity gyukiOptionTicket = _entity.DiscountRateInformationAreaList.Where(x => x == arg).FirstOrDefault();
-        if (gyukiOptionTicket != null)
+        DiscountRateInformationAreaEntity outwardOptionTicket = _entity.DiscountRateInformationAreaList.Where(x => x == arg).FirstOrDefault();
+        if (outwardOptionTicket != null)
         {
-            EntScreenData.QRTicketPrice = GetPrefixFormatTicketPrice() + gyukiOptionTicket.DiscountRatePrice;
-            _qrTicketPriceNum = gyukiOptionTicket.DiscountRatePriceNum;
+            EntScreenData.QRTicketPrice = GetPrefixFormatTicketPrice() + outwardOptionTicket.DiscountRatePrice;
+            _qrTicketPriceNum = outwardOptionTicket.DiscountRatePriceNum;
 
-            gyukiOptionTicket.CheckFlag = true;
+            outwardOptionTicket.CheckFlag = true;
 
             if (_entity.DiscountRateInformationAreaReturnList != null && _entity.DiscountRateInformationAreaReturnList.Count != 0)
             {
@@ -598,17 +598,17 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
                     SetDaikyuDisable(wakuList, _discountRateInfoReturnList, route);
                 }
 
-                var routeInformationAreaInfo = this.CalculateTotalWaribikiPrice(selectedRouteList.ToList());
+                var waribikiPrice = this.CalculateTotalWaribikiPrice(selectedRouteList.ToList());
                 // The included ticket price is only updated when the fee total is not zero; when
                 // both ticket prices are zero it is cleared.
-                if (routeInformationAreaInfo.totalPrice != 0)
+                if (waribikiPrice.totalPrice != 0)
                 {
                     _entity.IncludeTicketPrice = _qrTicketPriceNum == 0 && _qrTicketPriceReturnNum == 0 ?
                         null : (_qrTicketPriceNum + _qrTicketPriceReturnNum).ToString("#,###円");
                 }
                 // The total shows "-円" when everything is zero; otherwise it is the fee plus both
                 // ticket prices, for example 12000 + 3000 + 3000 shown as "18,000円".
-                _entity.TextForTotalAmountLable = routeInformationAreaInfo.totalPrice == 0 && _qrTicketPriceNum == 0 && _qrTicketPriceReturnNum == 0 ? "-円" : (routeInformationAreaInfo.totalPrice + _qrTicketPriceNum + _qrTicketPriceReturnNum).ToString("#,###円");
+                _entity.TextForTotalAmountLable = waribikiPrice.totalPrice == 0 && _qrTicketPriceNum == 0 && _qrTicketPriceReturnNum == 0 ? "-円" : (waribikiPrice.totalPrice + _qrTicketPriceNum + _qrTicketPriceReturnNum).ToString("#,###円");
 
                 // The selected option keeps its check state; every other option in the list is
                 // unchecked.

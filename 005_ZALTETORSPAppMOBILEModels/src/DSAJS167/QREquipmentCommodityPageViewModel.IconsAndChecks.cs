@@ -24,14 +24,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
         /// </summary>
         private void AddWaku(QRRouteInformationAreaEntity.FacilityInfo facility, QRRouteInformationAreaEntity.FacilityInfo.WakuInfo aWaku)
         {
-            for (int Cnt = 1; Cnt <= 7; Cnt++)
+            for (int wakuNo = 1; wakuNo <= MAX_WAKU; wakuNo++)
             {
                 if (typeof(QRRouteInformationAreaEntity.FacilityInfo)
-                    .GetProperty($"Waku{Cnt}")
+                    .GetProperty($"Waku{wakuNo}")
                     .GetValue(facility) == null)
                 {
                     typeof(QRRouteInformationAreaEntity.FacilityInfo)
-                      .GetProperty($"Waku{Cnt}")
+                      .GetProperty($"Waku{wakuNo}")
                       .SetValue(facility, aWaku);
                     return;
                 }
@@ -45,9 +45,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
         /// <summary>
         /// "4" and any unknown or null value both map to not_set.png.
         /// </summary>
-        private string GetSeatIconName(string SeatsVctType)
+        private string GetSeatIconName(string vacantSeatStat)
         {
-            switch (SeatsVctType)
+            switch (vacantSeatStat)
             {
                 case "1":
                     return "cycle_green.png";

@@ -210,11 +210,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             if (resultsSection.StrainTrainName.Equals(trainInfo.Train.TrainName) && Functions.ToInt(resultsSection.StrainTrainNumber) == trainInfo.Train.TrainNo)
                             {
                                 var ryoukinKikakucd = trainInfo.RyoukinKikakucd;
-                                var departKbn = trainInfo.Facility.SetsubiSbt;
-                                var greenSubKbn = trainInfo.Facility.GcSkbt;
+                                var setsubiSbt = trainInfo.Facility.SetsubiSbt;
+                                var gcSkbt = trainInfo.Facility.GcSkbt;
 
                                 // Green
-                                if (departKbn == TrainOperationVariable.FACILITY_TYPE_1)
+                                if (setsubiSbt == TrainOperationVariable.FACILITY_TYPE_1)
                                 {
                                     entitySetInfo.EquipmentIcon = Constants.ICON_NAME_04;
                                     entitySetInfo.EquipmentName = AppMessage.MSG0320;
@@ -253,7 +253,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                     }
                                 }
                                 // Reserved
-                                else if (departKbn == TrainOperationVariable.FACILITY_TYPE_3)
+                                else if (setsubiSbt == TrainOperationVariable.FACILITY_TYPE_3)
                                 {
                                     entitySetInfo.EquipmentIcon = Constants.ICON_NAME_05;
                                     entitySetInfo.EquipmentName = AppMessage.MSG0324;
@@ -289,24 +289,24 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                     }
                                 }
                                 // GranClass
-                                else if (departKbn == TrainOperationVariable.FACILITY_TYPE_7)
+                                else if (setsubiSbt == TrainOperationVariable.FACILITY_TYPE_7)
                                 {
                                     // The GranClass sub-kind picks the icon and name. Sub-kind 2
                                     // also adds the no-snacks comment. An unknown sub-kind leaves
                                     // the icon and name empty.
-                                    if (greenSubKbn == TrainOperationVariable.GC_SKBT_1)
+                                    if (gcSkbt == TrainOperationVariable.GC_SKBT_1)
                                     {
                                         entitySetInfo.EquipmentIcon = Constants.ICON_NAME_06;
                                         entitySetInfo.EquipmentName = AppMessage.MSG0321;
                                     }
-                                    else if (greenSubKbn == TrainOperationVariable.GC_SKBT_2)
+                                    else if (gcSkbt == TrainOperationVariable.GC_SKBT_2)
                                     {
                                         entitySetInfo.EquipmentIcon = Constants.ICON_NAME_06;
                                         entitySetInfo.EquipmentName = AppMessage.MSG0321;
                                         // There are no snacks
                                         entitySetInfo.EquipmentNameComment = AppMessage.MSG0334;
                                     }
-                                    else if (greenSubKbn == TrainOperationVariable.GC_SKBT_3)
+                                    else if (gcSkbt == TrainOperationVariable.GC_SKBT_3)
                                     {
                                         entitySetInfo.EquipmentIcon = Constants.ICON_NAME_07;
                                         entitySetInfo.EquipmentName = AppMessage.MSG0323;
@@ -324,7 +324,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
                                 }
                                 // 自由席
-                                else if (departKbn == TrainOperationVariable.FACILITY_TYPE_9)
+                                else if (setsubiSbt == TrainOperationVariable.FACILITY_TYPE_9)
                                 {
                                     entitySetInfo.EquipmentIcon = Constants.ICON_NAME_08;
                                     entitySetInfo.EquipmentName = AppMessage.MSG0322;
@@ -358,9 +358,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         }
 
                         // 商品欄.路線情報0
-                        var scr_stt = localDataStore.GetDataStore<DtaScrStt>();
+                        var scrStt = localDataStore.GetDataStore<DtaScrStt>();
                         // ・片道モード(片道経路を発売するモード)の場合
-                        if (scr_stt.RoundTripKbn == TrainOperationVariable.ROUNDTRIP_MODE_1)
+                        if (scrStt.RoundTripKbn == TrainOperationVariable.ROUNDTRIP_MODE_1)
                         {
                             // This compares the shown name text, not the facility type, so the
                             // free-seat message must read exactly this.
@@ -382,16 +382,16 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                 }
                             }
                         }
-                        else if (scr_stt.RoundTripKbn == TrainOperationVariable.ROUNDTRIP_MODE_2)
+                        else if (scrStt.RoundTripKbn == TrainOperationVariable.ROUNDTRIP_MODE_2)
                         {
                             // Mode 2 always marks the row as selected.
                             entityRouteSelectedInfo.RosenIsSelected = true;
                         }
                         // 往復モード(往復経路として発売するモード)の場合
-                        else if (scr_stt.RoundTripKbn == TrainOperationVariable.ROUNDTRIP_MODE_3)
+                        else if (scrStt.RoundTripKbn == TrainOperationVariable.ROUNDTRIP_MODE_3)
                         {
                             // ライブラリ.座席予約編集.表示対象往路(復路)判定.往路の場合
-                            if (scr_stt.KhenkoKbnOuro == TrainOperationVariable.RO_FK_KBN_OURO)
+                            if (scrStt.KhenkoKbnOuro == TrainOperationVariable.RO_FK_KBN_OURO)
                             {
                                 entityRouteSelectedInfo.RosenIsSelected = true;
                             }
@@ -620,7 +620,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     if (!rosen.LatchFlag)
                     {
                         // 座席種別アイコンがclose_white.pngではないの場合
-                        for (int count = 1; count <= 7; count++)
+                        for (int count = 1; count <= MAX_WAKU; count++)
                         {
                             // Frames Waku1 to Waku7 are read by reflection. The break leaves only
                             // this facility's loop, and the outer loop goes on, which does not

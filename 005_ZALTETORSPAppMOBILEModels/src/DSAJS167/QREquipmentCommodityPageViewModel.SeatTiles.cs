@@ -40,7 +40,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             {
                 // Options collected from every matching section end up in this list. If no section
                 // matches, the ticket ends up with an empty option array.
-                List<ItemsExFacility> allExFaci = new List<ItemsExFacility>();
+                List<ItemsExFacility> allExFacilities = new List<ItemsExFacility>();
 
                 // ラッチありの場合（最大３区間）
                 if (ticket.LatchFlg)
@@ -57,12 +57,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             int rosenNo = ticket.RosenB + i;
 
                             // 区間番号をひとつずつ見てセクションのデータを拾う
-                            var data = InnerData.sections.Where(x => x.RosenNo == rosenNo).FirstOrDefault();
+                            var section = InnerData.sections.Where(x => x.RosenNo == rosenNo).FirstOrDefault();
 
-                            if (data != null)
+                            if (section != null)
                             {
                                 // 設備区分等のセット 空室のものを取ってきて全部リストに入れる
-                                foreach (var fac in data.Facilities)
+                                foreach (var fac in section.Facilities)
                                 {
                                     IEnumerable<ItemsExFacility> exFacilities = null;
 
@@ -98,7 +98,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                             // set does not count here.
                                             if (fac.Wakus.Where(wk => wk.WkShu == null && wk.WakuNo == null).Count() > 0)
                                             {
-                                                allExFaci.Add(exFaci);
+                                                allExFacilities.Add(exFaci);
                                             }
 
                                         }
@@ -119,12 +119,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             int rosenNo = ticket.RosenB + i;
 
                             // 区間番号をひとつずつ見てセクションのデータを拾う
-                            var data = InnerData.sections.Where(x => x.RosenNo == rosenNo).FirstOrDefault();
+                            var section = InnerData.sections.Where(x => x.RosenNo == rosenNo).FirstOrDefault();
 
-                            if (data != null)
+                            if (section != null)
                             {
                                 // 設備区分等のセット 空室のものを取ってきて全部リストに入れる
-                                foreach (var fac in data.Facilities)
+                                foreach (var fac in section.Facilities)
                                 {
                                     IEnumerable<ItemsExFacility> exFacilities = null;
 
@@ -147,7 +147,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                         {
                                             if (fac.Wakus.Where(wk => wk.WkShu == null && wk.WakuNo == null).Count() > 0)
                                             {
-                                                allExFaci.Add(exFaci);
+                                                allExFacilities.Add(exFaci);
                                             }
 
                                         }
@@ -162,13 +162,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 else
                 {
                     // 区間番号をひとつずつ見てセクションのデータを拾う
-                    var data = InnerData.sections.Where(x => x.RosenNo == ticket.RosenB || x.RosenNo == ticket.RosennE).FirstOrDefault();
+                    var section = InnerData.sections.Where(x => x.RosenNo == ticket.RosenB || x.RosenNo == ticket.RosennE).FirstOrDefault();
 
                     // The lookup takes the first section whose route number is RosenB or RosennE,
                     // whichever appears first in InnerData.sections. If neither number has a
-                    // section, data is null and this loop is skipped.
-                    if (data != null)
-                    foreach (var fac in data.Facilities)
+                    // section, section is null and this loop is skipped.
+                    if (section != null)
+                    foreach (var fac in section.Facilities)
                     {
                         IEnumerable<ItemsExFacility> exFacilities = ticket.ExFacilities.Where(x => x.SeSyubetu1 == fac.SeShubetu);
 
@@ -185,7 +185,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                 // branch, which only checks for the frame with both values null.
                                 if (fac.Wakus.Where(wk => wk.WkShu == faci.WkShu && wk.WakuNo == faci.WakuNo).Count() > 0)
                                 {
-                                    allExFaci.Add(faci);
+                                    allExFacilities.Add(faci);
                                 }
                             }
                         }
@@ -193,7 +193,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 }
 
                 // 重複しないようにして一つの運賃券にまとめる
-                ticket.ExFacilities = allExFaci.Distinct().ToArray();
+                ticket.ExFacilities = allExFacilities.Distinct().ToArray();
                 // Every ticket is re-added even when its option list is empty, so the ticket count
                 // and order stay the same after the replacement.
                 exTickets.Add(ticket);
@@ -240,52 +240,52 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 faciInfo = CreateFacilityAreaShowData(rosenNo, facilityData, faciType);
             }
 
-            var area = new WakuInfo(faciType, rosenNo);
+            var wakuInfo = new WakuInfo(faciType, rosenNo);
 
-            area.WakuCommand = WakuCommand;
+            wakuInfo.WakuCommand = WakuCommand;
             if (nullWakuData == null)
             {
-                area.SeatsVctIcon = "not_set.png";
-                InactiveIcon(area);
+                wakuInfo.SeatsVctIcon = "not_set.png";
+                InactiveIcon(wakuInfo);
             }
             else if (faciType == "9")
             {
                 if (nullWakuData.VacantSeatStat != "4")
                 {
-                    area.SeatsVctIcon = "japanese_ari_green.png";
-                    area.WakuIsEnabled = true;
-                    area.WakuCommand = WakuCommand;
+                    wakuInfo.SeatsVctIcon = "japanese_ari_green.png";
+                    wakuInfo.WakuIsEnabled = true;
+                    wakuInfo.WakuCommand = WakuCommand;
                 }
                 else
                 {
-                    area.SeatsVctIcon = "not_set.png";
-                    InactiveIcon(area);
+                    wakuInfo.SeatsVctIcon = "not_set.png";
+                    InactiveIcon(wakuInfo);
                 }
             }
             else
             {
                 if (reservationKbn == "1")
                 {
-                    area.SeatsVctIcon = "japanese_choice_green.png";
+                    wakuInfo.SeatsVctIcon = "japanese_choice_green.png";
                 }
                 else
                 {
-                    area.SeatsVctIcon = GetSeatIconName(nullWakuData.VacantSeatStat);
+                    wakuInfo.SeatsVctIcon = GetSeatIconName(nullWakuData.VacantSeatStat);
                 }
-                area.WakuIsEnabled = true;
-                area.WakuCommand = WakuCommand;
+                wakuInfo.WakuIsEnabled = true;
+                wakuInfo.WakuCommand = WakuCommand;
                 // After the icon is mapped from the vacancy status, the closed or not-set icons
                 // turn the tile back to inactive, even though it was enabled just above.
-                if (area.SeatsVctIcon == "close_white.png" || area.SeatsVctIcon == "not_set.png")
+                if (wakuInfo.SeatsVctIcon == "close_white.png" || wakuInfo.SeatsVctIcon == "not_set.png")
                 {
-                    InactiveIcon(area);
+                    InactiveIcon(wakuInfo);
                 }
             }
             // faciInfo is used here without a null check, so both Create methods above must return
             // a value.
-            area.GcSkbtComment = faciInfo.SeShubetuComment;
-            area.TrainDeskComment = facilityData.Incidental;
-            faciInfo.WakuForHorizontal = area;
+            wakuInfo.GcSkbtComment = faciInfo.SeShubetuComment;
+            wakuInfo.TrainDeskComment = facilityData.Incidental;
+            faciInfo.WakuForHorizontal = wakuInfo;
             return faciInfo;
         }
         #endregion

@@ -35,7 +35,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 && ((localDataStore.GetDataStore<DtuCredit>()?.CreditCards?.Count() ?? 0) != 0))
             {
                 // 利用クレジットカード
-                var viewSbtShosaiDic = localDataStore.GetDataStore<DtuCredit>()
+                var viewSbtShosais = localDataStore.GetDataStore<DtuCredit>()
                                                      .CreditCards.Where(x => x.ViewSbtShosai == 1 || x.ViewSbtShosai == 2)
                                                      .Select(view => view.ViewSbtShosai)
                                                      .OrderByDescending(viewSbtShosai => viewSbtShosai.Value)
@@ -43,7 +43,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
                 // Values are sorted descending and made distinct, so 2 is handled before 1 and
                 // each kind is added at most once even when several cards share it.
-                foreach (var itemViewSbtShosai in viewSbtShosaiDic)
+                foreach (var itemViewSbtShosai in viewSbtShosais)
                 {
                     if (itemViewSbtShosai == 2)
                     {
@@ -104,13 +104,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             // skips adding it.
             if (discountList.Count() != 0)
             {
-                var item2 = GetTicketInfo(discountList, 1);
+                var ticket = GetTicketInfo(discountList, 1);
 
-                _itemsDiscountFareTicket.Add(item2);
+                _itemsDiscountFareTicket.Add(ticket);
 
                 // 割引名
                 discountRateInformationArea.DiscountRateName = localDataBase.GetDataTable<Kiwaridisp>()
-                                                                            .Where(x => x.Kiwarikbn == item2.DiscountPlan && x.Kikakucd == item2.DiscountCode)
+                                                                            .Where(x => x.Kiwarikbn == ticket.DiscountPlan && x.Kikakucd == ticket.DiscountCode)
                                                                             .FirstOrDefault().Kiwaridispname;
 
                 if (JudgeTicketOnewayInfo())
@@ -118,7 +118,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     if (IsFukuroBoardingChange())
                     {
                         // 復路
-                        var adultUnchinItem = _itemsDiscountFareTicketOneWayReturnward.Where(x => x.DiscountCode == item2.DiscountCode).FirstOrDefault();
+                        var adultUnchinItem = _itemsDiscountFareTicketOneWayReturnward.Where(x => x.DiscountCode == ticket.DiscountCode).FirstOrDefault();
 
                         // On a one-way ticket the price comes from the ticket with the same
                         // discount code, falling back to the first non-discount ticket; if neither
@@ -128,7 +128,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     else
                     {
                         // 往路
-                        var adultUnchinItem = _itemsDiscountFareTicketOneWayOutward.Where(x => x.DiscountCode == item2.DiscountCode).FirstOrDefault();
+                        var adultUnchinItem = _itemsDiscountFareTicketOneWayOutward.Where(x => x.DiscountCode == ticket.DiscountCode).FirstOrDefault();
 
                         discountRateInformationArea.DiscountRatePriceNum += CalculateTotalTicketPrice(adultUnchinItem ?? _itemsDiscountFareTicketOneWayOutward.Where(x => x.DiscountPlan != "10").FirstOrDefault());
                     }
@@ -136,7 +136,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 else
                 {
                     //割引額
-                    discountRateInformationArea.DiscountRatePriceNum = CalculateTotalTicketPrice(item2);
+                    discountRateInformationArea.DiscountRatePriceNum = CalculateTotalTicketPrice(ticket);
                 }
 
                 // The "#,###" format prints an empty number for 0, so a zero price shows only the
@@ -154,7 +154,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
                 // A null display order is treated as 0, placing it before any option with a
                 // positive order.
-                discountRateInformationArea.hyoujijun = (item2.Hyoujijun == null ? 0 : item2.Hyoujijun.Value);
+                discountRateInformationArea.hyoujijun = (ticket.Hyoujijun == null ? 0 : ticket.Hyoujijun.Value);
 
                 return discountRateInformationArea;
             }
@@ -178,17 +178,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
             if (discountList.Count() != 0)
             {
-                var item2 = GetTicketInfo(discountList, 0);
+                var ticket = GetTicketInfo(discountList, 0);
 
-                _itemsDiscountFareReturnTicket.Add(item2);
+                _itemsDiscountFareReturnTicket.Add(ticket);
 
                 // 割引名
                 discountRateInformationArea.DiscountRateName = localDataBase.GetDataTable<Kiwaridisp>()
-                                                                            .Where(x => x.Kiwarikbn == item2.DiscountPlan && x.Kikakucd == item2.DiscountCode)
+                                                                            .Where(x => x.Kiwarikbn == ticket.DiscountPlan && x.Kikakucd == ticket.DiscountCode)
                                                                             .FirstOrDefault().Kiwaridispname;
 
                 // 復路
-                var adultUnchinItem = _itemsDiscountFareTicketOneWayReturnward.Where(x => x.DiscountCode == item2.DiscountCode).FirstOrDefault();
+                var adultUnchinItem = _itemsDiscountFareTicketOneWayReturnward.Where(x => x.DiscountCode == ticket.DiscountCode).FirstOrDefault();
 
                 discountRateInformationArea.DiscountRatePriceNum += CalculateTotalTicketPrice(adultUnchinItem ?? _itemsDiscountFareTicketOneWayReturnward.Where(x => x.DiscountPlan != "10").FirstOrDefault());
 
@@ -203,7 +203,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
                 discountRateInformationArea.TicketDiscountKbn = ticketDiscountKbn;
 
-                discountRateInformationArea.hyoujijun = (item2.Hyoujijun == null ? 0 : item2.Hyoujijun.Value);
+                discountRateInformationArea.hyoujijun = (ticket.Hyoujijun == null ? 0 : ticket.Hyoujijun.Value);
 
                 return discountRateInformationArea;
             }
@@ -236,8 +236,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             }
 
             // 往路
-            var item1 = GetTicketInfo(discountList, 1);
-            _itemsDiscountFareTicket.Add(item1);
+            var ticket = GetTicketInfo(discountList, 1);
+            _itemsDiscountFareTicket.Add(ticket);
 
             var totalMoney = 0;
             if (JudgeTicketOnewayInfo())
@@ -256,7 +256,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             else
             {
                 // Round trips price the picked ticket directly.
-                totalMoney = CalculateTotalTicketPrice(item1);
+                totalMoney = CalculateTotalTicketPrice(ticket);
             }
 
             _qrTicketPriceNum = totalMoney;
@@ -273,8 +273,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             // 復路
             discountList = _itemsDiscountFareTicketOneWayReturnward.Where(x => x.DiscountPlan != "10");
 
-            var item1 = GetTicketInfo(discountList, 0);
-            _itemsDiscountFareReturnTicket.Add(item1);
+            var ticket = GetTicketInfo(discountList, 0);
+            _itemsDiscountFareReturnTicket.Add(ticket);
             // As with the outward leg, the total uses the first return ticket rather than the
             // picked one.
             var totalMoney = CalculateTotalTicketPrice(_itemsDiscountFareTicketOneWayReturnward.FirstOrDefault());
@@ -287,10 +287,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
         /// </summary>
         private ItemsDiscountFareTicket GetTicketInfo(IEnumerable<ItemsDiscountFareTicket> discountList, int processType)
         {
-            var retDicount = new ItemsDiscountFareTicket();
+            var pickedTicket = new ItemsDiscountFareTicket();
             // Starts at -1 so that the first QR-issuable one-way ticket with a span of 0 or more
             // is always accepted.
-            int? minDt = -1;
+            int? widestSpan = -1;
 
             foreach (var item in discountList)
             {
@@ -298,27 +298,27 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 // flag counts as false.
                 if ((item.TicketQrFlg ?? false) && item.TicketType == "0")
                 {
-                    int? revDt = item.RosenNoE - item.RosenNoB;
+                    int? span = item.RosenNoE - item.RosenNoB;
 
                     // Keeps a candidate whose route span (RosenNoE - RosenNoB) is at least the
                     // widest seen so far; on a tie or wider span it is replaced unless its
                     // AdultUnchin is higher than the current pick. A null span compares false and
                     // is never taken.
-                    if (revDt >= minDt)
+                    if (span >= widestSpan)
                     {
-                        if (retDicount.AdultUnchin != null)
+                        if (pickedTicket.AdultUnchin != null)
                         {
                             // A cheaper or equal adult fare wins among equally long or longer
                             // routes. Example: spans 5 and 5 with fares 1,200 and 1,000 keep the
                             // 1,000 one; a null AdultUnchin on either side never blocks
                             // replacement.
-                            if (item.AdultUnchin != null && retDicount.AdultUnchin < item.AdultUnchin)
+                            if (item.AdultUnchin != null && pickedTicket.AdultUnchin < item.AdultUnchin)
                             {
                                 continue;
                             }
                         }
 
-                        retDicount = item;
+                        pickedTicket = item;
                         // processType 0 writes the return-leg guide labels, any other value writes
                         // the outward ones, so callers for the return leg must pass 0.
                         if (processType == 0)
@@ -332,13 +332,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             _arriveGuideDsp = item.ArriveGuideDsp;
                         }
 
-                        minDt = item.RosenNoE - item.RosenNoB;
+                        widestSpan = item.RosenNoE - item.RosenNoB;
                     }
                 }
             }
             // If nothing qualifies, an empty ItemsDiscountFareTicket is returned rather than null,
             // and callers add it to their lists as is.
-            return retDicount;
+            return pickedTicket;
         }
 
         /// <summary>
@@ -351,19 +351,19 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 return 0;
             }
 
-            int tkAdult = discountFareTicket.AdultUnchin ?? 0;
+            int adultFare = discountFareTicket.AdultUnchin ?? 0;
 
-            int tkChild = discountFareTicket.ChildUnchin ?? 0;
+            int childFare = discountFareTicket.ChildUnchin ?? 0;
 
             // Passenger counts come from DtaTRList, while the adult/child switch in the discount
             // method reads DtaPHCond.
-            int cnAdult = localDataStore.GetDataStore<DtaTRList>().Adult ?? 0;
+            int adultCount = localDataStore.GetDataStore<DtaTRList>().Adult ?? 0;
 
-            int cnChild = localDataStore.GetDataStore<DtaTRList>().Child ?? 0;
+            int childCount = localDataStore.GetDataStore<DtaTRList>().Child ?? 0;
 
             // Example: adult 1,500 x 2 plus child 750 x 1 gives 3,750. Missing fares or counts
             // count as 0.
-            return ((tkAdult * cnAdult) + (tkChild * cnChild));
+            return ((adultFare * adultCount) + (childFare * childCount));
         }
 
         /// <summary>
