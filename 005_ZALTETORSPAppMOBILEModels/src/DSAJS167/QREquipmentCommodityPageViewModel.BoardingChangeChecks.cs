@@ -226,7 +226,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     bool isMatch = false;
 
                     // l3`hԑݔܕiζꊇ^ʊ_UžO܂́AOE
-                    for (int i = 1; i <= 7; i++)
+                    for (int i = 1; i <= MAX_WAKU; i++)
                     {
                         // A missing facility group ends its loop at once, so a section with none
                         // of the six groups never sets isMatch and is rejected.
@@ -249,7 +249,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     // n3玃`hԑݔܕiζꊇ^ʌҗpj
                     if (isMatch == false)
                     {
-                        for (int i = 1; i <= 7; i++)
+                        for (int i = 1; i <= MAX_WAKU; i++)
                         {
                             if (section.sectionItem.HazaTrainDeskFacility == null)
                             {
@@ -267,7 +267,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     // k3`dԑݔԕiζꊇ^ʊ_UžO܂́AOE
                     if (isMatch == false)
                     {
-                        for (int i = 1; i <= 7; i++)
+                        for (int i = 1; i <= MAX_WAKU; i++)
                         {
                             if (section.sectionItem.RozaFacility == null)
                             {
@@ -285,7 +285,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     // l3玃`hԑݔԕiζꊇ^ʌҗpj
                     if (isMatch == false)
                     {
-                        for (int i = 1; i <= 7; i++)
+                        for (int i = 1; i <= MAX_WAKU; i++)
                         {
                             if (section.sectionItem.RozaTrainDeskFacility == null)
                             {
@@ -303,7 +303,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     // m3Zޔԑݔܕiζꊇ^ʊ_UžO܂́AOE
                     if (isMatch == false)
                     {
-                        for (int i = 1; i <= 7; i++)
+                        for (int i = 1; i <= MAX_WAKU; i++)
                         {
                             if (section.sectionItem.AzaFacility == null)
                             {
@@ -321,7 +321,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     // n3ϑԑݔԕiζꊇ^ʊ_UžO܂́AOE
                     if (isMatch == false)
                     {
-                        for (int i = 1; i <= 7; i++)
+                        for (int i = 1; i <= MAX_WAKU; i++)
                         {
                             if (section.sectionItem.FreeFacility == null)
                             {
@@ -339,8 +339,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     // ̃Z̎ʂ̑ݔIȂꍇAG[Oʂsi҂O͏Ôj
                     if (isMatch == false)
                     {
-                        Exception error = new Exception("section SelectFacility Non! LatchFlag = false");
-                        throw error;
+                        throw new Exception("section SelectFacility Non! LatchFlag = false");
                     }
                 }
                 // LatchFlagfalse`LatchFlag`_
@@ -416,8 +415,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     }
 
                     // ̃Z̎ʂ̑ݔIȂꍇAG[Oʂsi҂O͕sv
-                    Exception error = new Exception("section SelectFacility Non! LatchFlag = true");
-                    throw error;
+                    throw new Exception("section SelectFacility Non! LatchFlag = true");
                 }
 
             }
@@ -445,7 +443,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             if (localDataStore.GetDataStore<DtaTRList>().KaishiFlg == true && reservation!.KippuQr == true)
             {
                 //QKbnO[vW܂(sNnj
-                var QrNinshoKanris = SubFunction.BizComParts56_GetQrAuthCheckStructureList(localDataStore.GetDataStore<DtaNadtil>(), reserveRoundTrip);
+                var qrNinshoKanris = SubFunction.BizComParts56_GetQrAuthCheckStructureList(localDataStore.GetDataStore<DtaNadtil>(), reserveRoundTrip);
 
                 var items = localDataStore.GetDataStore<DtaItems>();
 
@@ -462,8 +460,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             // The QR auth entry is matched on the route numbers. When there is no
                             // entry, or its KaishiFlg is null, the section is shown with the
                             // started label and its equipment area is hidden.
-                            var qKbn = QrNinshoKanris.FirstOrDefault(x => x.RosenNoB == nADtilSection.RosenNoS && x.RosenNoE == nADtilSection.RosenNoE);
-                            if (qKbn?.KaishiFlg == null)
+                            var qrAuth = qrNinshoKanris.FirstOrDefault(x => x.RosenNoB == nADtilSection.RosenNoS && x.RosenNoE == nADtilSection.RosenNoE);
+                            if (qrAuth?.KaishiFlg == null)
                             {
                                 //  o
                                 sectionInfo.EquipmentProductArea3String = STR_EQUIPMENT_PRODUCT_AREA3_KAISHI_GO;
@@ -471,13 +469,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                 // An existing EntityEquipmentProductArea3 is reused, so its other
                                 // settings are kept and only IsVisibleEquipment is turned off. A
                                 // new object is created only when none exists.
-                                var evProduct3Obj = new QRRouteInformationAreaEntity.EquipmentProduct();
+                                var equipmentProduct3 = new QRRouteInformationAreaEntity.EquipmentProduct();
                                 if (sectionInfo.EntityEquipmentProductArea3 != null)
                                 {
-                                    evProduct3Obj = sectionInfo.EntityEquipmentProductArea3;
+                                    equipmentProduct3 = sectionInfo.EntityEquipmentProductArea3;
                                 }
-                                evProduct3Obj.IsVisibleEquipment = false;
-                                sectionInfo.EntityEquipmentProductArea3 = evProduct3Obj;
+                                equipmentProduct3.IsVisibleEquipment = false;
+                                sectionInfo.EntityEquipmentProductArea3 = equipmentProduct3;
                             }
 
                             // This repeats the outer KaishiFlg test, so it is always true at this
@@ -591,15 +589,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     {
                         foreach (var ticket in fobExTicket)
                         {
-                            // When ExFacilities is null, kanas is null, and the Contains call
+                            // When ExFacilities is null, otokyuCodes is null, and the Contains call
                             // after the null-forgiving operator throws a NullReferenceException.
-                            var kanas = ticket?.ExFacilities?.Select(x => x.OtokyuSyoKbn)?.ToList();//P`CÕqppIڏ
+                            var otokyuCodes = ticket?.ExFacilities?.Select(x => x.OtokyuSyoKbn)?.ToList();//P`CÕqppIڏ
                             //VĎԏڐ؂ւ͂
-                            if (kanas!.Contains(EnumProccessor.EnumToString(eRyowari.Summer)))
+                            if (otokyuCodes!.Contains(EnumProccessor.EnumToString(eRyowari.Summer)))
                             {
                                 outSummerDesk = true;
                             }
-                            else if (kanas.Contains(EnumProccessor.EnumToString(eRyowari.Winter)))
+                            else if (otokyuCodes.Contains(EnumProccessor.EnumToString(eRyowari.Winter)))
                             {
                                 outWinterDesk = true;
                             }
@@ -610,69 +608,68 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     // (drpsVAv󔭋Ă̏ꍇG[)
                     if (frtExTicket != null && frtExTicket.Length > 0)
                     {
-                        foreach (var fac in frtExTicket)
+                        foreach (var ticket in frtExTicket)
                         {
-                            var kanas = fac?.ExFacilities?.Select(x => x.OtokyuSyoKbn)?.ToList();//PڌqppIڏ
+                            var otokyuCodes = ticket?.ExFacilities?.Select(x => x.OtokyuSyoKbn)?.ToList();//PڌqppIڏ
                             //VĎԏڐ؂ւ͂
-                            if (kanas!.Contains(EnumProccessor.EnumToString(eRyowari.Summer)))
+                            if (otokyuCodes!.Contains(EnumProccessor.EnumToString(eRyowari.Summer)))
                             {
                                 inSummerDesk = true;
                             }
-                            else if (kanas.Contains(EnumProccessor.EnumToString(eRyowari.Winter)))
+                            else if (otokyuCodes.Contains(EnumProccessor.EnumToString(eRyowari.Winter)))
                             {
                                 inWinterDesk = true;
                             }
                         }
                     }
 
-                    // isAnd becomes true for any mixed pair. That means outward Summer with any
+                    // isMixed becomes true for any mixed pair. That means outward Summer with any
                     // inward or desk Winter, outward Winter with any inward or desk Summer, or
                     // Summer and Winter desk codes together on the same leg.
-                    bool isAnd = false;	//elޱ۰ق̔4klޱΏۂƂׁ̂frgp
+                    bool isMixed = false;	//elޱ۰ق̔4klޱΏۂƂׁ̂frgp
 
                     if (outSummer)
                     {
                         if (inWinter)
                         {
-                            isAnd = true;
+                            isMixed = true;
                         }
                         //Ȃ߈ǂPƂǓdur
                         if (outWinterDesk)
                         {
-                            isAnd = true;
+                            isMixed = true;
                         }
                         if (inWinterDesk) //߈͋~ޖڕύP`CǋĉITIȂdurp
                         {
-                            isAnd = true;
+                            isMixed = true;
                         }
                     }
                     if (outWinter)
                     {
                         if (inSummer)
                         {
-                            isAnd = true;
+                            isMixed = true;
                         }
                         //߈~ޖڕύP`ԂňPƂǓdur
                         if (outSummerDesk)
                         {
-                            isAnd = true;
+                            isMixed = true;
                         }
                         if (inSummerDesk)
                         {
-                            isAnd = true;
+                            isMixed = true;
                         }
                     }
                     //Ȃߔ̋Εݔ̋ȏሷύdur
                     if (outSummerDesk && outWinterDesk || inSummerDesk && inWinterDesk)
                     {
-                        isAnd = true;
+                        isMixed = true;
                     }
-                    if (isAnd)
+                    if (isMixed)
                     {
                         // Any mixed combination rejects the screen with this exception, and the
                         // caller is left to show the error.
-                        Exception error = new Exception("Can't select different holiday discounts");
-                        throw error;
+                        throw new Exception("Can't select different holiday discounts");
                     }
                 }
             }

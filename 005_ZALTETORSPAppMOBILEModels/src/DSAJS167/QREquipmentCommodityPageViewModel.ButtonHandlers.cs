@@ -20,7 +20,7 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
         //画面表示直前のDataStoreのデータをバックアップ
         localDataStore.BackupDataStore();
 
-        SetDtcIfdataOpeLog(5);
+        SetDtcIfdataOpeLog(BTN_EVENT_RETURN);
 
         CancelButtonProccess();
 
@@ -42,7 +42,7 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
 
     private async Task BtnChangeConditions_OnClicked()
     {
-        SetDtcIfdataOpeLog(4);
+        SetDtcIfdataOpeLog(BTN_EVENT_CONDITIONS_CHANGE);
 
         ChangeConditionButtonClicked();
         // For operation modes "5" and "8" or additional tickets, only this modal is closed.
@@ -118,7 +118,7 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
         //DtaPHCond更新
         SetDtaPHCond();
         //運用ログ
-        SetDtcIfdataOpeLog(2);
+        SetDtcIfdataOpeLog(BTN_EVENT_RETURN_TRAIN_SELECTION);
         //DtaScrSttに設定
         SetDtaScrSttReturnTrainSelection();
 
@@ -220,18 +220,18 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
         var backButtonText = BACK_TO_DSAJS105;
         // These are the defaults, going back to the search result. They are replaced only when
         // ChangeAfterStartUseFlg is "1".
-        var returnBackButtonBack = PosID_DSAJS167_TO_DSAJS105;
+        var backButtonPosId = PosID_DSAJS167_TO_DSAJS105;
         //改札変更有の場合
         if (localDataStore.GetDataStore<DtaScrStt>().ChangeAfterStartUseFlg == "1")
         {
             backButtonText = BACK_TO_DSAJS264;
-            returnBackButtonBack = PosID_DSAJS167_TO_DSAJS264;
+            backButtonPosId = PosID_DSAJS167_TO_DSAJS264;
         }
 
         await SpecifyTheReturnDestinationDialogDisplay(
             localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018904"), MessageIdGeneratorCode(),
             backButtonText, "ホーム画面に戻る",
-            returnBackButtonBack, 1, "", 0);
+            backButtonPosId, 1, "", 0);
 
         await Task.Delay(1);
     }
@@ -435,29 +435,29 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
         // This id must match the UrlSettings entry looked up below.
         dtaEncrypt.RequestUrlId = "DSAJS203-IF-GuideWeb";
 
-        List<EncryptTarget> eTarget = new();
+        List<EncryptTarget> encryptTargets = new();
         var baseUrl = localDataStore.GetDataStore<DtcMdparam>().UrlSettings
             .Where(x => x.Name == "DSAJS203-IF-GuideWeb").FirstOrDefault();
         List<string> keys = new List<string>();
-        string[] stringSeparators3 = new string[] { "={}" };
+        string[] separators = new string[] { "={}" };
         // Keys come from the URL template. Removing "?" and "&" and splitting on "={}" turns
         // "?a={}&b={}" into "a", "b" and a trailing "". keys[0..5] therefore depend on the order
         // of parameters in the template.
-        var str3 = baseUrl.Paramter.Replace("?", "").Replace("&", "").Split(stringSeparators3, StringSplitOptions.None);
-        keys.AddRange(str3);
+        var parameterKeys = baseUrl.Paramter.Replace("?", "").Replace("&", "").Split(separators, StringSplitOptions.None);
+        keys.AddRange(parameterKeys);
 
         // 予約番号等
         if (!string.IsNullOrEmpty(dtaNadtil.PnrRef))
         {
-            eTarget.Add(new() { Key = keys[0], Value = dtaNadtil.PnrRef });
+            encryptTargets.Add(new() { Key = keys[0], Value = dtaNadtil.PnrRef });
         }
         else if (!string.IsNullOrEmpty(dtaNadtil.JiukeNo))
         {
-            eTarget.Add(new() { Key = keys[1], Value = dtaNadtil.JiukeNo });
+            encryptTargets.Add(new() { Key = keys[1], Value = dtaNadtil.JiukeNo });
         }
         else if (!string.IsNullOrEmpty(dtaNadtil.YaukeNo))
         {
-            eTarget.Add(new() { Key = keys[2], Value = dtaNadtil.YaukeNo });
+            encryptTargets.Add(new() { Key = keys[2], Value = dtaNadtil.YaukeNo });
         }
 
         // 予約では年月日時刻
@@ -485,13 +485,12 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
         // The date is split as year, month and day from characters 0–3, 4–5 and 6–7. Each part is
         // checked against the length on its own, so a 6-character value sends year and month and
         // an empty day.
-        eTarget.Add(new() { Key = keys[3], Value = !string.IsNullOrEmpty(dateTimeOfUse) && dateTimeOfUse.Length >= 4 ?  dateTimeOfUse.Substring(0, 4) : string.Empty });
-        eTarget.Add(new() { Key = keys[4], Value = !string.IsNullOrEmpty(dateTimeOfUse) && dateTimeOfUse.Length >= 6 ?  dateTimeOfUse.Substring(4, 2) : string.Empty });
-        eTarget.Add(new() { Key = keys[5], Value = !string.IsNullOrEmpty(dateTimeOfUse) && dateTimeOfUse.Length >= 8 ?  dateTimeOfUse.Substring(6, 2) : string.Empty });
+        encryptTargets.Add(new() { Key = keys[3], Value = !string.IsNullOrEmpty(dateTimeOfUse) && dateTimeOfUse.Length >= 4 ?  dateTimeOfUse.Substring(0, 4) : string.Empty });
+        encryptTargets.Add(new() { Key = keys[4], Value = !string.IsNullOrEmpty(dateTimeOfUse) && dateTimeOfUse.Length >= 6 ?  dateTimeOfUse.Substring(4, 2) : string.Empty });
+        encryptTargets.Add(new() { Key = keys[5], Value = !string.IsNullOrEmpty(dateTimeOfUse) && dateTimeOfUse.Length >= 8 ?  dateTimeOfUse.Substring(6, 2) : string.Empty });
 
 
-        EncryptTarget[] eta = eTarget.ToArray();
-        dtaEncrypt.EncryptTargets = eta;
+        dtaEncrypt.EncryptTargets = encryptTargets.ToArray();
 
         localDataStore.SetDataStore(dtaEncrypt);
     }

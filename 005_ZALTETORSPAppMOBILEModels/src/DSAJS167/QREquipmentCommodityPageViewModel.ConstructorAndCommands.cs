@@ -86,10 +86,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "1")
             {
                 var obrslt = localDataStore.GetDataStore<DtaOBRslt>().Obrslt;
-                var firstOrDefault = obrslt?.Paths?.FirstOrDefault();
+                var firstPath = obrslt?.Paths?.FirstOrDefault();
                 // Takes the first section whose StrainIsHcTrain is "1" on the first route path.
                 // Any missing link in that chain ends in "0".
-                var phrsltSections = firstOrDefault?.Sections
+                var phrsltSections = firstPath?.Sections
                     ?.Where(x => x.StrainIsHcTrain == "1")
                     ?.ToList();
                 var phrsltSection = phrsltSections?.FirstOrDefault();
@@ -325,7 +325,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     // other flow switches to tab 2 and clears the modal stack.
                     if (localDataStore.GetDataStore<DtaScrStt>().OperationMode == "5" ||
                         localDataStore.GetDataStore<DtaScrStt>().OperationMode == "8" ||
-                        localDataStore.GetDataStore<DtaScrStt>().AdditionalTicketsFlg == "1")  // 2026C対応 管理番号30
+                        localDataStore.GetDataStore<DtaScrStt>().AdditionalTicketsFlg == "1")
                     {
                         navigationService.PopModalAsync();
                     }
@@ -344,7 +344,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     localDataStore.BackUpDataClear();
                     if (localDataStore.GetDataStore<DtaScrStt>().OperationMode == "5" ||
                         localDataStore.GetDataStore<DtaScrStt>().OperationMode == "8" ||
-                        localDataStore.GetDataStore<DtaScrStt>().AdditionalTicketsFlg == "1")   // 2026C対応 管理番号30
+                        localDataStore.GetDataStore<DtaScrStt>().AdditionalTicketsFlg == "1")
                     {
                         navigationService.PopModalAsync();
                     }
@@ -408,13 +408,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
         {
             // The generated message ID is passed on to the common error page with the two return
             // choices shown on its buttons.
-            string message_id = MessageIdGeneratorCode();
+            string messageId = MessageIdGeneratorCode();
             navigationService.CommonErrorConfirmationPage(
                 ShowSystemAlertDialog,
                 "COMERRB00",
                 this,
                 aErrorStr,
-                message_id,
+                messageId,
                 "設備・商品選択画面に戻る",
                 "ホーム画面に戻る");
         }
@@ -496,17 +496,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 IsSelectedFacilityFlg = true;
 
                 //施設枠初期化用
-                var qrRouteInformationAreaEntities = _entScreenData.RouteInformationAreaInfo
+                var routeInfo = _entScreenData.RouteInformationAreaInfo
                     .Where(item => item.RosenNo == arg.RosenNo && item.StrainSkbt == "1")
                     .FirstOrDefault();
 
                 var facilityInfos = new List<QRRouteInformationAreaEntity.FacilityInfo>();
-                facilityInfos.Add(qrRouteInformationAreaEntities.HazaFacility);
-                facilityInfos.Add(qrRouteInformationAreaEntities.HazaTrainDeskFacility);
-                facilityInfos.Add(qrRouteInformationAreaEntities.RozaFacility);
-                facilityInfos.Add(qrRouteInformationAreaEntities.RozaTrainDeskFacility);
-                facilityInfos.Add(qrRouteInformationAreaEntities.AzaFacility);
-                facilityInfos.Add(qrRouteInformationAreaEntities.FreeFacility);
+                facilityInfos.Add(routeInfo.HazaFacility);
+                facilityInfos.Add(routeInfo.HazaTrainDeskFacility);
+                facilityInfos.Add(routeInfo.RozaFacility);
+                facilityInfos.Add(routeInfo.RozaTrainDeskFacility);
+                facilityInfos.Add(routeInfo.AzaFacility);
+                facilityInfos.Add(routeInfo.FreeFacility);
 
                 // Holds 0 when no facility has any frame, 1 when the facilities use the single
                 // horizontal frame, and 2 when they use the numbered Waku1..Waku7 frames. Because
@@ -538,17 +538,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     // Reads the properties Waku1 through Waku7 by reflection. Renaming one of
                     // them, or adding an eighth, makes GetProperty return null or skip the new
                     // frame, and no compile error will flag it.
-                    for (var i = 1; i <= 7; i++)
+                    for (var i = 1; i <= MAX_WAKU; i++)
                     {
-                        QRRouteInformationAreaEntity.FacilityInfo.WakuInfo? _Info = (QRRouteInformationAreaEntity.FacilityInfo.WakuInfo)typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty("Waku" + i).GetValue(facilityInfo);
-                        if (_Info != null)
+                        QRRouteInformationAreaEntity.FacilityInfo.WakuInfo? waku = (QRRouteInformationAreaEntity.FacilityInfo.WakuInfo)typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty("Waku" + i).GetValue(facilityInfo);
+                        if (waku != null)
                         {
                             canChangeWakuFlg = 2;
-                            if (_Info.IsSelected)
+                            if (waku.IsSelected)
                             {
                                 changeFlg = true;
-                                _Info.IsSelected = false;
-                                GetNotSelectIcon(_Info);
+                                waku.IsSelected = false;
+                                GetNotSelectIcon(waku);
                             }
                         }
 
@@ -564,7 +564,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     // returns true, the new frame is not selected and the busy flag is released.
                     if (!changeFlg)
                     {
-                        if (ChoiceTestOne(arg, qrRouteInformationAreaEntities, canChangeWakuFlg))
+                        if (ChoiceTestOne(arg, routeInfo, canChangeWakuFlg))
                         {
                             await Task.Delay(1);
                             IsSelectedFacilityFlg = false;
@@ -573,7 +573,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     }
                     else
                     {
-                        if (ChoiceTestTwo(arg, qrRouteInformationAreaEntities, canChangeWakuFlg))
+                        if (ChoiceTestTwo(arg, routeInfo, canChangeWakuFlg))
                         {
                             await Task.Delay(1);
                             IsSelectedFacilityFlg = false;

@@ -22,17 +22,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             // The saved search row for the current operation mode is the source of every
             // return-trip value below, so one must exist for this mode before this method is
             // called.
-            var data = this.localDataBase.GetDataTable<Lastsearchcond>().Where(item => item.Opmode == localDataStore.GetDataStore<DtaScrStt>().OperationMode).FirstOrDefault();
+            var lastSearchCond = this.localDataBase.GetDataTable<Lastsearchcond>().Where(item => item.Opmode == localDataStore.GetDataStore<DtaScrStt>().OperationMode).FirstOrDefault();
             dtaPHCond.RoundTripType = EnumProccessor.EnumToString(eRoundTripType.RoundTripReturn);
-            dtaPHCond.JousyaTimeOfUse = data.Joshadayh + data.Joshatimeh;
+            dtaPHCond.JousyaTimeOfUse = lastSearchCond.Joshadayh + lastSearchCond.Joshatimeh;
             // For the return trip the stations are swapped: the saved arrival station becomes the
             // boarding station (J) and the saved departure station becomes the alighting station
             // (K).
-            dtaPHCond.JEkiCd = data!.Arrivalekicd;
-            dtaPHCond.JEkiMei = data.Arrivaleki;
-            dtaPHCond.KEkiCd = data.Departekicd;
-            dtaPHCond.KEkiMei = data.Departeki;
-            dtaPHCond.HcKbn = data.Dakbnh; //航路変更区分は往路の値
+            dtaPHCond.JEkiCd = lastSearchCond!.Arrivalekicd;
+            dtaPHCond.JEkiMei = lastSearchCond.Arrivaleki;
+            dtaPHCond.KEkiCd = lastSearchCond.Departekicd;
+            dtaPHCond.KEkiMei = lastSearchCond.Departeki;
+            dtaPHCond.HcKbn = lastSearchCond.Dakbnh; //航路変更区分は往路の値
                                            // 一発検索が「運転日を変更する」の場合、WbSbtを空にする。
             if (localDataStore.GetDataStore<DtaOBRslt>()?.Obrslt?.Paths[0]?.Comment == ANSWER_COMMENT_21)
             {
@@ -49,67 +49,67 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             dtaPHCond.MochiInf = dtaItems.MochiInf;
 
             // 経由駅（経由駅3・経由駅2・経由駅1の順に詰める）
-            var viastation = new List<ViaStation>();
+            var viaStations = new List<ViaStation>();
             // Via stations are collected from 3 down to 1 so that the return trip passes them in
             // reverse order. For example, with saved via stations 1=A and 2=B, the list becomes B,
             // A.
-            if (!string.IsNullOrEmpty(data.Keiyuekicd3))
+            if (!string.IsNullOrEmpty(lastSearchCond.Keiyuekicd3))
             {
                 var itemViaStation = new ViaStation()
                 {
-                    KeiyuNamaeCd = data.Keiyuekicd3,
-                    Station = data.Keiyueki3
+                    KeiyuNamaeCd = lastSearchCond.Keiyuekicd3,
+                    Station = lastSearchCond.Keiyueki3
                 };
-                viastation.Add(itemViaStation);
+                viaStations.Add(itemViaStation);
             }
 
-            if (!string.IsNullOrEmpty(data.Keiyuekicd2))
+            if (!string.IsNullOrEmpty(lastSearchCond.Keiyuekicd2))
             {
                 var itemViaStation = new ViaStation()
                 {
-                    KeiyuNamaeCd = data.Keiyuekicd2,
-                    Station = data.Keiyueki2
+                    KeiyuNamaeCd = lastSearchCond.Keiyuekicd2,
+                    Station = lastSearchCond.Keiyueki2
                 };
-                viastation.Add(itemViaStation);
+                viaStations.Add(itemViaStation);
             }
 
-            if (!string.IsNullOrEmpty(data.Keiyuekicd1))
+            if (!string.IsNullOrEmpty(lastSearchCond.Keiyuekicd1))
             {
                 var itemViaStation = new ViaStation()
                 {
-                    KeiyuNamaeCd = data.Keiyuekicd1,
-                    Station = data.Keiyueki1
+                    KeiyuNamaeCd = lastSearchCond.Keiyuekicd1,
+                    Station = lastSearchCond.Keiyueki1
                 };
-                viastation.Add(itemViaStation);
+                viaStations.Add(itemViaStation);
             }
 
-            if (viastation.Count() > 0)
+            if (viaStations.Count() > 0)
             {
                 // Only the ViaStations entries already in PHCOND are overwritten in place; nothing
                 // is added or removed, so their count stays as it was.
                 for (var i = 0; i < dtaPHCond.ViaStations.Count(); i++)
                 {
-                    dtaPHCond.ViaStations[i].KeiyuNamaeCd = viastation[i].KeiyuNamaeCd;
-                    dtaPHCond.ViaStations[i].Station = viastation[i].Station;
+                    dtaPHCond.ViaStations[i].KeiyuNamaeCd = viaStations[i].KeiyuNamaeCd;
+                    dtaPHCond.ViaStations[i].Station = viaStations[i].Station;
                 }
             }
             // When the change flag is "1", the first direct section is also reversed, running from
             // the saved arrival station to the saved departure station. It is created if PHCOND
             // has none yet.
-            if (data.Changeflg == "1")
+            if (lastSearchCond.Changeflg == "1")
             {
                 if (dtaPHCond.DirectSections == null)
                 {
                     dtaPHCond.DirectSections = [new()
                     {
-                        DsdepartekiCd = data!.Arrivalekicd,
-                        DsarrivalekiCd = data.Departekicd
+                        DsdepartekiCd = lastSearchCond!.Arrivalekicd,
+                        DsarrivalekiCd = lastSearchCond.Departekicd
                     }];
                 }
                 else
                 {
-                    dtaPHCond.DirectSections[0].DsdepartekiCd = data!.Arrivalekicd;
-                    dtaPHCond.DirectSections[0].DsarrivalekiCd = data.Departekicd;
+                    dtaPHCond.DirectSections[0].DsdepartekiCd = lastSearchCond!.Arrivalekicd;
+                    dtaPHCond.DirectSections[0].DsarrivalekiCd = lastSearchCond.Departekicd;
                 }
             }
             // The updated PHCOND is written back so that later screens read the return-trip
@@ -137,7 +137,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 if (!route.sectionItem.LatchFlag)
                 {
                     var isSet = false;
-                    for (var i = 1; i <= 7; i++)
+                    for (var i = 1; i <= MAX_WAKU; i++)
                     {
                         if (route.sectionItem.HazaFacility == null) { break; }
                         // The frames are fetched by property name, so renaming the Waku1–Waku7
@@ -154,7 +154,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     // whatever value it already had.
                     if (!isSet)
                     {
-                        for (var i = 1; i <= 7; i++)
+                        for (var i = 1; i <= MAX_WAKU; i++)
                         {
                             if (route.sectionItem.HazaTrainDeskFacility == null) { break; }
                             var waku = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}")?.GetValue(route.sectionItem.HazaTrainDeskFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
@@ -167,7 +167,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         }
                         if (!isSet)
                         {
-                            for (var i = 1; i <= 7; i++)
+                            for (var i = 1; i <= MAX_WAKU; i++)
                             {
                                 if (route.sectionItem.RozaFacility == null) { break; }
                                 var waku = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}")?.GetValue(route.sectionItem.RozaFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
@@ -180,7 +180,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             }
                             if (!isSet)
                             {
-                                for (var i = 1; i <= 7; i++)
+                                for (var i = 1; i <= MAX_WAKU; i++)
                                 {
                                     if (route.sectionItem.RozaTrainDeskFacility == null) { break; }
                                     var waku = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}")?.GetValue(route.sectionItem.RozaTrainDeskFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
@@ -193,7 +193,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                 }
                                 if (!isSet)
                                 {
-                                    for (var i = 1; i <= 7; i++)
+                                    for (var i = 1; i <= MAX_WAKU; i++)
                                     {
                                         if (route.sectionItem.AzaFacility == null) { break; }
                                         var waku = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}")?.GetValue(route.sectionItem.AzaFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
@@ -206,7 +206,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                     }
                                     if (!isSet)
                                     {
-                                        for (var i = 1; i <= 7; i++)
+                                        for (var i = 1; i <= MAX_WAKU; i++)
                                         {
                                             if (route.sectionItem.FreeFacility == null) { break; }
                                             var waku = typeof(QRRouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}")?.GetValue(route.sectionItem.FreeFacility) as QRRouteInformationAreaEntity.FacilityInfo.WakuInfo;
@@ -269,9 +269,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             if (dtaTRList.Sections != null && dtaTRList.Sections.Length == section.Length)
             {
                 var sectionNumber = 0;
-                foreach (var s in dtaTRList.Sections)
+                foreach (var trSection in dtaTRList.Sections)
                 {
-                    s.Knskstbsbt = section[sectionNumber]?.Facility?.SetsubiSbt;
+                    trSection.Knskstbsbt = section[sectionNumber]?.Facility?.SetsubiSbt;
                     sectionNumber++;
                 }
                 localDataStore.SetDataStore(dtaTRList);
@@ -414,7 +414,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             if (localDataStore.GetDataStore<DtaScrStt>().DesiredProcessing == "1"
                 || localDataStore.GetDataStore<DtaScrStt>().DesiredProcessing == "2")
             {
-                localDataStore.GetDataStore<DtaScrStt>().DesiredProcessCancelFlg = "0";
+                localDataStore.GetDataStore<DtaScrStt>().DesiredProcessCancelFlg = DTASCRSTT_DESIREDPROCESSCANCELFLG_CANCELED;
             }
             // 処理希望
             localDataStore.GetDataStore<DtaScrStt>().DesiredProcessing = string.Empty;
