@@ -126,11 +126,11 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
             if (localDataStore.GetDataStore<DtaFOBItm>()?.Fobitm != null)
             {
                 var fobitm = localDataStore.GetDataStore<DtaFOBItm>();
-                var ticketTmp = fobitm.Fobitm.DiscountFareTickets;
+                var storedTickets = fobitm.Fobitm.DiscountFareTickets;
                 // RosenNoB and RosenNoE are taken from the first ticket already stored, so that
                 // stored list must hold at least one ticket or the indexer throws.
-                ticketList[0].RosenNoB = ticketTmp[0].RosenNoB;
-                ticketList[0].RosenNoE = ticketTmp[0].RosenNoE;
+                ticketList[0].RosenNoB = storedTickets[0].RosenNoB;
+                ticketList[0].RosenNoE = storedTickets[0].RosenNoE;
                 // The stored tickets are replaced by a new array holding the swapped ticket, and
                 // the item is saved back so later reads of the store see it.
                 fobitm.Fobitm.DiscountFareTickets = ticketList.ToArray();
@@ -143,9 +143,9 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
             {
                 var sobItem = localDataStore.GetDataStore<DtaSOBItm>();
 
-                var ticketTmp = sobItem.Sobitm.DiscountFareTickets;
-                ticketList[0].RosenNoB = ticketTmp[0].RosenNoB;
-                ticketList[0].RosenNoE = ticketTmp[0].RosenNoE;
+                var storedTickets = sobItem.Sobitm.DiscountFareTickets;
+                ticketList[0].RosenNoB = storedTickets[0].RosenNoB;
+                ticketList[0].RosenNoE = storedTickets[0].RosenNoE;
                 sobItem.Sobitm.DiscountFareTickets = ticketList.ToArray();
                 localDataStore.SetDataStore<DtaSOBItm>(sobItem);
             }
@@ -155,9 +155,9 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
             if (localDataStore.GetDataStore<DtaTOBItm>()?.Tobitm != null)
             {
                 var tobitm = localDataStore.GetDataStore<DtaTOBItm>();
-                var ticketTmp = tobitm.Tobitm.DiscountFareTickets;
-                ticketList[0].RosenNoB = ticketTmp[0].RosenNoB;
-                ticketList[0].RosenNoE = ticketTmp[0].RosenNoE;
+                var storedTickets = tobitm.Tobitm.DiscountFareTickets;
+                ticketList[0].RosenNoB = storedTickets[0].RosenNoB;
+                ticketList[0].RosenNoE = storedTickets[0].RosenNoE;
                 tobitm.Tobitm.DiscountFareTickets = ticketList.ToArray();
                 localDataStore.SetDataStore<DtaTOBItm>(tobitm);
             }
@@ -282,25 +282,25 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
         {
             foreach (var section in dtaTRList.Sections)
             {
-                var sec = new TRListSection();
-                sec.RosenNo = section.RosenNo;
-                sec.DateTimeOfUse = section.DateTimeOfUse;
-                sec.DateTimeOfArrival = section.DateTimeOfArrival;
-                sec.JEkiCd = section.JEkiCd;
-                sec.KEkiCd = section.KEkiCd;
-                sec.Joge = section.Joge;
-                sec.TrainName = section.TrainName;
-                sec.TrainNo = section.TrainNo;
-                sec.HanzaUmu = section.HanzaUmu;
-                sec.RozaUmu = section.RozaUmu;
-                sec.Jiyu = section.Jiyu;
-                sec.Gumu = section.Gumu;
-                sec.Knskstbsbt = section.Knskstbsbt;
-                sec.YoyakuWakuShu = section.YoyakuWakuShu;
-                sec.YoyakuWakuNo = section.YoyakuWakuNo;
-                sec.HikitsugiHgkSiteiUmu = section.HikitsugiHgkSiteiUmu;
+                var trSection = new TRListSection();
+                trSection.RosenNo = section.RosenNo;
+                trSection.DateTimeOfUse = section.DateTimeOfUse;
+                trSection.DateTimeOfArrival = section.DateTimeOfArrival;
+                trSection.JEkiCd = section.JEkiCd;
+                trSection.KEkiCd = section.KEkiCd;
+                trSection.Joge = section.Joge;
+                trSection.TrainName = section.TrainName;
+                trSection.TrainNo = section.TrainNo;
+                trSection.HanzaUmu = section.HanzaUmu;
+                trSection.RozaUmu = section.RozaUmu;
+                trSection.Jiyu = section.Jiyu;
+                trSection.Gumu = section.Gumu;
+                trSection.Knskstbsbt = section.Knskstbsbt;
+                trSection.YoyakuWakuShu = section.YoyakuWakuShu;
+                trSection.YoyakuWakuNo = section.YoyakuWakuNo;
+                trSection.HikitsugiHgkSiteiUmu = section.HikitsugiHgkSiteiUmu;
 
-                tRListSections.Add(sec);
+                tRListSections.Add(trSection);
             }
 
             trList.Sections = tRListSections.ToArray();
@@ -316,14 +316,14 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
         {
             foreach (var waribikiInfoArray in dtaTRList.WaribikiInfoArray)
             {
-                var wb = new WaribikiInfoArray();
-                wb.WbSbt = waribikiInfoArray.WbSbt;
-                wb.KoteiKbn = waribikiInfoArray.KoteiKbn;
-                wb.WaribikiCode = waribikiInfoArray.WaribikiCode;
-                wb.KikakuCode = waribikiInfoArray.KikakuCode;
-                wb.KikakuCodeSbt = waribikiInfoArray.KikakuCodeSbt;
-                wb.HikitsugiSetsubiSbt = waribikiInfoArray.HikitsugiSetsubiSbt;
-                dtaTRWaribikiInfos.Add(wb);
+                var waribikiInfo = new WaribikiInfoArray();
+                waribikiInfo.WbSbt = waribikiInfoArray.WbSbt;
+                waribikiInfo.KoteiKbn = waribikiInfoArray.KoteiKbn;
+                waribikiInfo.WaribikiCode = waribikiInfoArray.WaribikiCode;
+                waribikiInfo.KikakuCode = waribikiInfoArray.KikakuCode;
+                waribikiInfo.KikakuCodeSbt = waribikiInfoArray.KikakuCodeSbt;
+                waribikiInfo.HikitsugiSetsubiSbt = waribikiInfoArray.HikitsugiSetsubiSbt;
+                dtaTRWaribikiInfos.Add(waribikiInfo);
             }
 
             trList.WaribikiInfoArray = dtaTRWaribikiInfos.ToArray();
@@ -353,16 +353,16 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
         // Event 6 builds its name from the current OrderHope, e.g. OrderHope "2" gives "第2"
         // followed by the constant text; every other index is looked up in the name tables, so it
         // must be within their bounds.
-        operationLog.OperationName = aEventIndex == 6
+        operationLog.OperationName = aEventIndex == BTN_EVENT_HOPE_NO_CANCEL
             ? "第" + scrStt.OrderHope + OPE_LOG_HOPE_NO_CANCEL_BUTTON2
             : DSAJS167_OperationName[aEventIndex];
-        operationLog.Param01 = aEventIndex == 6
+        operationLog.Param01 = aEventIndex == BTN_EVENT_HOPE_NO_CANCEL
             ? "第" + scrStt.OrderHope + OPE_LOG_HOPE_NO_CANCEL_STRING2
             : DSAJS167_OutputParameter_01[aEventIndex];
 
         // Only route entries whose StrainSkbt is "1" are logged, and at most the first three, in
         // Param07 to Param15.
-        var arrList = EntScreenData.RouteInformationAreaInfo
+        var routes = EntScreenData.RouteInformationAreaInfo
             .Where(x => x.StrainSkbt == "1")
             .ToList();
 
@@ -414,38 +414,38 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
                 break;
         }
 
-        if (arrList != null && arrList.Count() != 0)
+        if (routes != null && routes.Count() != 0)
             if (aEventIndex == 1 || aEventIndex == 2 || aEventIndex == 0)
             {
-                operationLog.Param07 = arrList[0].RosenTrainName;
-                var arrEquipType = GetSelectedEquipmentType(arrList[0]);
-                operationLog.Param08 = EquipmentTypeToIrohaString(arrEquipType.equipmentType, arrEquipType.isOfficeSeat);
+                operationLog.Param07 = routes[0].RosenTrainName;
+                var selectedType = GetSelectedEquipmentType(routes[0]);
+                operationLog.Param08 = EquipmentTypeToIrohaString(selectedType.equipmentType, selectedType.isOfficeSeat);
 
                 if (aEventIndex == 1 || aEventIndex == 2)
-                    operationLog.Param09 = EquipmentTypeToNameString(arrEquipType.equipmentType,
-                        GetSelectedShortNameForPercent(arrList[0]),
-                        arrEquipType.isOfficeSeat);
+                    operationLog.Param09 = EquipmentTypeToNameString(selectedType.equipmentType,
+                        GetSelectedShortNameForPercent(routes[0]),
+                        selectedType.isOfficeSeat);
 
-                if (arrList.Count() >= 2)
+                if (routes.Count() >= 2)
                 {
-                    arrEquipType = GetSelectedEquipmentType(arrList[1]);
-                    operationLog.Param10 = arrList[1].RosenTrainName;
-                    operationLog.Param11 = EquipmentTypeToIrohaString(arrEquipType.equipmentType, arrEquipType.isOfficeSeat);
+                    selectedType = GetSelectedEquipmentType(routes[1]);
+                    operationLog.Param10 = routes[1].RosenTrainName;
+                    operationLog.Param11 = EquipmentTypeToIrohaString(selectedType.equipmentType, selectedType.isOfficeSeat);
                     if (aEventIndex == 1 || aEventIndex == 2)
-                        operationLog.Param12 = EquipmentTypeToNameString(arrEquipType.equipmentType,
-                            GetSelectedShortNameForPercent(arrList[1]),
-                            arrEquipType.isOfficeSeat);
+                        operationLog.Param12 = EquipmentTypeToNameString(selectedType.equipmentType,
+                            GetSelectedShortNameForPercent(routes[1]),
+                            selectedType.isOfficeSeat);
                 }
 
-                if (arrList.Count() >= 3)
+                if (routes.Count() >= 3)
                 {
-                    arrEquipType = GetSelectedEquipmentType(arrList[2]);
-                    operationLog.Param13 = arrList[2].RosenTrainName;
-                    operationLog.Param14 = EquipmentTypeToIrohaString(arrEquipType.equipmentType, arrEquipType.isOfficeSeat);
+                    selectedType = GetSelectedEquipmentType(routes[2]);
+                    operationLog.Param13 = routes[2].RosenTrainName;
+                    operationLog.Param14 = EquipmentTypeToIrohaString(selectedType.equipmentType, selectedType.isOfficeSeat);
                     if (aEventIndex == 1 || aEventIndex == 2)
-                        operationLog.Param15 = EquipmentTypeToNameString(arrEquipType.equipmentType,
-                            GetSelectedShortNameForPercent(arrList[2]),
-                            arrEquipType.isOfficeSeat);
+                        operationLog.Param15 = EquipmentTypeToNameString(selectedType.equipmentType,
+                            GetSelectedShortNameForPercent(routes[2]),
+                            selectedType.isOfficeSeat);
                 }
 
                 // Up to three discount ticket labels go into Param17 to Param19; any extra tickets
@@ -491,9 +491,9 @@ public partial class QREquipmentCommodityPageViewModel : BusinessViewModel, ISus
         // is logged only when RoundTripKbn is "1"; each null along the chain leaves Param20 null.
         if (scrStt.RoundTripKbn == "1")
         {
-            var obrsltList = localDataStore.GetDataStore<DtaOBRslt>().Obrslt?.Paths?.FirstOrDefault()?.Sections
+            var hcTrainSections = localDataStore.GetDataStore<DtaOBRslt>().Obrslt?.Paths?.FirstOrDefault()?.Sections
                 ?.Where(x => x.StrainIsHcTrain == "1").ToList();
-            operationLog.Param20 = obrsltList?.FirstOrDefault()?.YusoStatus;
+            operationLog.Param20 = hcTrainSections?.FirstOrDefault()?.YusoStatus;
         }
 
         // The new entry replaces any earlier operation log on the stored interface data.

@@ -63,10 +63,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             // GetFacilityInfomation turns into a non-null result are kept.
             foreach (ItemsSection item in _dtaItems.Sections.ToList())
             {
-                var test = GetFacilityInfomation(item);
-                if (test != null)
+                var extracted = GetFacilityInfomation(item);
+                if (extracted != null)
                 {
-                    InnerData.sections.Add(test);
+                    InnerData.sections.Add(extracted);
                 }
             }
 
@@ -100,23 +100,23 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 {
                     // Each reservation is matched against every section and ticket, so one item
                     // can be added more than once when it matches several reservations.
-                    foreach (NADtilReservation details in reservations.ToList())
+                    foreach (NADtilReservation reservation in reservations.ToList())
                     {
                         foreach (ItemsSection item in InnerData.sections.ToList())
                         {
-                            var test = SectionExtract(details, item);
-                            if (test != null)
+                            var extracted = SectionExtract(reservation, item);
+                            if (extracted != null)
                             {
-                                tmpItemsSection.Add(test);
+                                tmpItemsSection.Add(extracted);
                             }
                         }
 
                         foreach (ItemsExTicket item in InnerData.tickets.ToList())
                         {
-                            var test = TicketExtract(details, item);
-                            if (test != null)
+                            var extracted = TicketExtract(reservation, item);
+                            if (extracted != null)
                             {
-                                tmpItemsTicket.Add(test);
+                                tmpItemsTicket.Add(extracted);
                             }
                         }
                     }
@@ -180,64 +180,64 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 SetLastTimeDiscountInfo(_discountRateInfoList, false);
                 SetLastTimeDiscountInfo(_discountRateInfoReturnList, true);
 
-                var selectedNADtilData = InitializeSelectedSeat();
-                List<VacantType> vacancyListDataDiscountArea = GetVacancySeatInfomationDiscountArea(selectedNADtilData);
+                var selectedItems = InitializeSelectedSeat();
+                List<VacantType> vacancyListDataDiscountArea = GetVacancySeatInfomationDiscountArea(selectedItems);
 
-                // ryo counts the sections that have facilities and picks which of the three
+                // facilitySectionIndex counts the sections that have facilities and picks which of the three
                 // seat-type fields to read when a ticket spans two route numbers.
-                var ryo = 0;
-                // aaa is true only when there is no discount-area route (no route carries a
+                var facilitySectionIndex = 0;
+                // noDiscountArea is true only when there is no discount-area route (no route carries a
                 // continuous-facility style here).
-                var aaa = !_entity.RouteInformationAreaInfo.Any(x => x.DiscountAreaFlag);
-                foreach (var column in InnerData.sections.Where(x => x.Facilities != null).ToList())
+                var noDiscountArea = !_entity.RouteInformationAreaInfo.Any(x => x.DiscountAreaFlag);
+                foreach (var facilitySection in InnerData.sections.Where(x => x.Facilities != null).ToList())
                 {
                     var row = new
                     {
-                        item = column
+                        item = facilitySection
                     };
 
                     // The anonymous object is replaced with a "with" copy, so seShubetu changes
                     // while viewSection keeps the same reference.
-                    var facSyb = new
+                    var facilityChoice = new
                     {
                         seShubetu = string.Empty,
                         viewSection = _entity.RouteInformationAreaInfo.Where(_ => _.RosenNo == row.item.RosenNo)
                             .FirstOrDefault(),
                     };
-                    if (facSyb.viewSection != null)
+                    if (facilityChoice.viewSection != null)
                     {
                         // A latched section that is not yet reserved takes its choice from the
                         // earlier ticket; any other section takes it from vacancy data.
-                        if (facSyb.viewSection.LatchFlag && !facSyb.viewSection.ReservedFlag)
+                        if (facilityChoice.viewSection.LatchFlag && !facilityChoice.viewSection.ReservedFlag)
                         {
-                            var dtaitem = selectedNADtilData.ExTickets?
+                            var coveringTicket = selectedItems.ExTickets?
                                 .FirstOrDefault(_ => _.RosenB <= row.item.RosenNo && row.item.RosenNo <= _.RosennE);
-                            if (dtaitem is not null)
+                            if (coveringTicket is not null)
                             {
                                 // When the end route minus the start route is 2, the section's
-                                // position (ryo 0, 1, or 2 and above) chooses SeSyubetu1, 2 or 3;
+                                // position (facilitySectionIndex 0, 1, or 2 and above) chooses SeSyubetu1, 2 or 3;
                                 // for example, the third section with facilities reads SeSyubetu3.
-                                if (dtaitem.RosennE - dtaitem.RosenB == 2)
+                                if (coveringTicket.RosennE - coveringTicket.RosenB == 2)
                                 {
-                                    if (ryo == 0)
+                                    if (facilitySectionIndex == 0)
                                     {
-                                        facSyb = facSyb with
+                                        facilityChoice = facilityChoice with
                                         {
-                                            seShubetu = dtaitem.ExFacilities?.FirstOrDefault().SeSyubetu1,
+                                            seShubetu = coveringTicket.ExFacilities?.FirstOrDefault().SeSyubetu1,
                                         };
                                     }
-                                    else if (ryo == 1)
+                                    else if (facilitySectionIndex == 1)
                                     {
-                                        facSyb = facSyb with
+                                        facilityChoice = facilityChoice with
                                         {
-                                            seShubetu = dtaitem.ExFacilities?.FirstOrDefault().SeSyubetu2,
+                                            seShubetu = coveringTicket.ExFacilities?.FirstOrDefault().SeSyubetu2,
                                         };
                                     }
                                     else
                                     {
-                                        facSyb = facSyb with
+                                        facilityChoice = facilityChoice with
                                         {
-                                            seShubetu = dtaitem.ExFacilities?.FirstOrDefault().SeSyubetu3,
+                                            seShubetu = coveringTicket.ExFacilities?.FirstOrDefault().SeSyubetu3,
                                         };
                                     }
                                 }
@@ -246,75 +246,75 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                     // Otherwise the first route takes SeSyubetu1 and the last
                                     // takes SeSyubetu2; a route in between keeps an empty seat
                                     // type.
-                                    if (dtaitem.RosenB == row.item.RosenNo)
+                                    if (coveringTicket.RosenB == row.item.RosenNo)
                                     {
-                                        facSyb = facSyb with
+                                        facilityChoice = facilityChoice with
                                         {
-                                            seShubetu = dtaitem.ExFacilities?.FirstOrDefault().SeSyubetu1,
+                                            seShubetu = coveringTicket.ExFacilities?.FirstOrDefault().SeSyubetu1,
                                         };
                                     }
-                                    else if (dtaitem.RosennE == row.item.RosenNo)
+                                    else if (coveringTicket.RosennE == row.item.RosenNo)
                                     {
-                                        facSyb = facSyb with
+                                        facilityChoice = facilityChoice with
                                         {
-                                            seShubetu = dtaitem.ExFacilities?.FirstOrDefault().SeSyubetu2,
+                                            seShubetu = coveringTicket.ExFacilities?.FirstOrDefault().SeSyubetu2,
                                         };
                                     }
                                 }
                             }
 
-                            var incidental = selectedNADtilData.Sections?
-                                .FirstOrDefault(_ => _.RosenNo == facSyb.viewSection.RosenNo)?
+                            var incidental = selectedItems.Sections?
+                                .FirstOrDefault(_ => _.RosenNo == facilityChoice.viewSection.RosenNo)?
                                 .Facilities?
-                                .FirstOrDefault(_ => _.SeShubetu == facSyb.seShubetu)?
+                                .FirstOrDefault(_ => _.SeShubetu == facilityChoice.seShubetu)?
                                 .Incidental;
                             // Train-desk items are matched only against the train-desk variants;
                             // the Aza and Free checks below apply in both cases.
                             if (incidental == TrainDesk)
                             {
-                                if (facSyb.viewSection.HazaTrainDeskFacility?.WakuForHorizontal?.seShubetu == facSyb.seShubetu)
+                                if (facilityChoice.viewSection.HazaTrainDeskFacility?.WakuForHorizontal?.seShubetu == facilityChoice.seShubetu)
                                 {
-                                    facSyb.viewSection.RosenIsSelected = true;
-                                    facSyb.viewSection.HazaTrainDeskFacility.WakuForHorizontal.IsSelected = true;
-                                    GetSelectedIcon(facSyb.viewSection.HazaTrainDeskFacility.WakuForHorizontal);
+                                    facilityChoice.viewSection.RosenIsSelected = true;
+                                    facilityChoice.viewSection.HazaTrainDeskFacility.WakuForHorizontal.IsSelected = true;
+                                    GetSelectedIcon(facilityChoice.viewSection.HazaTrainDeskFacility.WakuForHorizontal);
                                 }
 
-                                if (facSyb.viewSection.RozaTrainDeskFacility?.WakuForHorizontal?.seShubetu == facSyb.seShubetu)
+                                if (facilityChoice.viewSection.RozaTrainDeskFacility?.WakuForHorizontal?.seShubetu == facilityChoice.seShubetu)
                                 {
-                                    facSyb.viewSection.RosenIsSelected = true;
-                                    facSyb.viewSection.RozaTrainDeskFacility.WakuForHorizontal.IsSelected = true;
-                                    GetSelectedIcon(facSyb.viewSection.RozaTrainDeskFacility.WakuForHorizontal);
+                                    facilityChoice.viewSection.RosenIsSelected = true;
+                                    facilityChoice.viewSection.RozaTrainDeskFacility.WakuForHorizontal.IsSelected = true;
+                                    GetSelectedIcon(facilityChoice.viewSection.RozaTrainDeskFacility.WakuForHorizontal);
                                 }
                             }
                             else
                             {
-                                if (facSyb.viewSection.HazaFacility?.WakuForHorizontal?.seShubetu == facSyb.seShubetu)
+                                if (facilityChoice.viewSection.HazaFacility?.WakuForHorizontal?.seShubetu == facilityChoice.seShubetu)
                                 {
-                                    facSyb.viewSection.RosenIsSelected = true;
-                                    facSyb.viewSection.HazaFacility.WakuForHorizontal.IsSelected = true;
-                                    GetSelectedIcon(facSyb.viewSection.HazaFacility.WakuForHorizontal);
+                                    facilityChoice.viewSection.RosenIsSelected = true;
+                                    facilityChoice.viewSection.HazaFacility.WakuForHorizontal.IsSelected = true;
+                                    GetSelectedIcon(facilityChoice.viewSection.HazaFacility.WakuForHorizontal);
                                 }
 
-                                if (facSyb.viewSection.RozaFacility?.WakuForHorizontal?.seShubetu == facSyb.seShubetu)
+                                if (facilityChoice.viewSection.RozaFacility?.WakuForHorizontal?.seShubetu == facilityChoice.seShubetu)
                                 {
-                                    facSyb.viewSection.RosenIsSelected = true;
-                                    facSyb.viewSection.RozaFacility.WakuForHorizontal.IsSelected = true;
-                                    GetSelectedIcon(facSyb.viewSection.RozaFacility.WakuForHorizontal);
+                                    facilityChoice.viewSection.RosenIsSelected = true;
+                                    facilityChoice.viewSection.RozaFacility.WakuForHorizontal.IsSelected = true;
+                                    GetSelectedIcon(facilityChoice.viewSection.RozaFacility.WakuForHorizontal);
                                 }
                             }
 
-                            if (facSyb.viewSection.AzaFacility?.WakuForHorizontal?.seShubetu == facSyb.seShubetu)
+                            if (facilityChoice.viewSection.AzaFacility?.WakuForHorizontal?.seShubetu == facilityChoice.seShubetu)
                             {
-                                facSyb.viewSection.RosenIsSelected = true;
-                                facSyb.viewSection.AzaFacility.WakuForHorizontal.IsSelected = true;
-                                GetSelectedIcon(facSyb.viewSection.AzaFacility.WakuForHorizontal);
+                                facilityChoice.viewSection.RosenIsSelected = true;
+                                facilityChoice.viewSection.AzaFacility.WakuForHorizontal.IsSelected = true;
+                                GetSelectedIcon(facilityChoice.viewSection.AzaFacility.WakuForHorizontal);
                             }
 
-                            if (facSyb.viewSection.FreeFacility?.WakuForHorizontal?.seShubetu == facSyb.seShubetu)
+                            if (facilityChoice.viewSection.FreeFacility?.WakuForHorizontal?.seShubetu == facilityChoice.seShubetu)
                             {
-                                facSyb.viewSection.RosenIsSelected = true;
-                                facSyb.viewSection.FreeFacility.WakuForHorizontal.IsSelected = true;
-                                GetSelectedIcon(facSyb.viewSection.FreeFacility.WakuForHorizontal);
+                                facilityChoice.viewSection.RosenIsSelected = true;
+                                facilityChoice.viewSection.FreeFacility.WakuForHorizontal.IsSelected = true;
+                                GetSelectedIcon(facilityChoice.viewSection.FreeFacility.WakuForHorizontal);
                             }
                         }
                         else
@@ -328,63 +328,63 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                     .Where(_ => _.RosenNo == row.item.RosenNo)
                                     .FirstOrDefault();
 
-                                if (vacancyListData != null && !facSyb.viewSection.ReservedFlag)
+                                if (vacancyListData != null && !facilityChoice.viewSection.ReservedFlag)
                                 {
                                     switch (vacancyListData.Shubetu)
                                     {
                                         case "3":
-                                            facSyb.viewSection.RosenIsSelected = true;
+                                            facilityChoice.viewSection.RosenIsSelected = true;
                                             if (vacancyListData.Incidental == TrainDesk)
                                             {
-                                                OperationSelectedFacility(facSyb.viewSection.HazaTrainDeskFacility, vacancyListData.KikakuCode, _entity);
-                                                OperationUnselectedFacility(facSyb.viewSection.HazaFacility);
+                                                OperationSelectedFacility(facilityChoice.viewSection.HazaTrainDeskFacility, vacancyListData.KikakuCode, _entity);
+                                                OperationUnselectedFacility(facilityChoice.viewSection.HazaFacility);
                                             }
                                             else
                                             {
-                                                OperationSelectedFacility(facSyb.viewSection.HazaFacility, vacancyListData.KikakuCode, _entity);
-                                                OperationUnselectedFacility(facSyb.viewSection.HazaTrainDeskFacility);
+                                                OperationSelectedFacility(facilityChoice.viewSection.HazaFacility, vacancyListData.KikakuCode, _entity);
+                                                OperationUnselectedFacility(facilityChoice.viewSection.HazaTrainDeskFacility);
                                             }
 
-                                            OperationUnselectedFacility(facSyb.viewSection.RozaFacility);
-                                            OperationUnselectedFacility(facSyb.viewSection.RozaTrainDeskFacility);
-                                            OperationUnselectedFacility(facSyb.viewSection.AzaFacility);
-                                            OperationUnselectedFacility(facSyb.viewSection.FreeFacility);
+                                            OperationUnselectedFacility(facilityChoice.viewSection.RozaFacility);
+                                            OperationUnselectedFacility(facilityChoice.viewSection.RozaTrainDeskFacility);
+                                            OperationUnselectedFacility(facilityChoice.viewSection.AzaFacility);
+                                            OperationUnselectedFacility(facilityChoice.viewSection.FreeFacility);
                                             break;
                                         case "1":
-                                            facSyb.viewSection.RosenIsSelected = true;
+                                            facilityChoice.viewSection.RosenIsSelected = true;
                                             if (vacancyListData.Incidental == TrainDesk)
                                             {
-                                                OperationSelectedFacility(facSyb.viewSection.RozaTrainDeskFacility, vacancyListData.KikakuCode, _entity);
-                                                OperationUnselectedFacility(facSyb.viewSection.RozaFacility);
+                                                OperationSelectedFacility(facilityChoice.viewSection.RozaTrainDeskFacility, vacancyListData.KikakuCode, _entity);
+                                                OperationUnselectedFacility(facilityChoice.viewSection.RozaFacility);
                                             }
                                             else
                                             {
-                                                OperationSelectedFacility(facSyb.viewSection.RozaFacility, vacancyListData.KikakuCode, _entity);
-                                                OperationUnselectedFacility(facSyb.viewSection.RozaTrainDeskFacility);
+                                                OperationSelectedFacility(facilityChoice.viewSection.RozaFacility, vacancyListData.KikakuCode, _entity);
+                                                OperationUnselectedFacility(facilityChoice.viewSection.RozaTrainDeskFacility);
                                             }
 
-                                            OperationUnselectedFacility(facSyb.viewSection.HazaFacility);
-                                            OperationUnselectedFacility(facSyb.viewSection.HazaTrainDeskFacility);
-                                            OperationUnselectedFacility(facSyb.viewSection.AzaFacility);
-                                            OperationUnselectedFacility(facSyb.viewSection.FreeFacility);
+                                            OperationUnselectedFacility(facilityChoice.viewSection.HazaFacility);
+                                            OperationUnselectedFacility(facilityChoice.viewSection.HazaTrainDeskFacility);
+                                            OperationUnselectedFacility(facilityChoice.viewSection.AzaFacility);
+                                            OperationUnselectedFacility(facilityChoice.viewSection.FreeFacility);
                                             break;
                                         case "7":
-                                            facSyb.viewSection.RosenIsSelected = true;
-                                            OperationSelectedFacility(facSyb.viewSection.AzaFacility, vacancyListData.KikakuCode, _entity);
-                                            OperationUnselectedFacility(facSyb.viewSection.HazaFacility);
-                                            OperationUnselectedFacility(facSyb.viewSection.HazaTrainDeskFacility);
-                                            OperationUnselectedFacility(facSyb.viewSection.RozaFacility);
-                                            OperationUnselectedFacility(facSyb.viewSection.RozaTrainDeskFacility);
-                                            OperationUnselectedFacility(facSyb.viewSection.FreeFacility);
+                                            facilityChoice.viewSection.RosenIsSelected = true;
+                                            OperationSelectedFacility(facilityChoice.viewSection.AzaFacility, vacancyListData.KikakuCode, _entity);
+                                            OperationUnselectedFacility(facilityChoice.viewSection.HazaFacility);
+                                            OperationUnselectedFacility(facilityChoice.viewSection.HazaTrainDeskFacility);
+                                            OperationUnselectedFacility(facilityChoice.viewSection.RozaFacility);
+                                            OperationUnselectedFacility(facilityChoice.viewSection.RozaTrainDeskFacility);
+                                            OperationUnselectedFacility(facilityChoice.viewSection.FreeFacility);
                                             break;
                                         case "9":
-                                            facSyb.viewSection.RosenIsSelected = true;
-                                            OperationSelectedFacility(facSyb.viewSection.FreeFacility, vacancyListData.KikakuCode, _entity);
-                                            OperationUnselectedFacility(facSyb.viewSection.HazaFacility);
-                                            OperationUnselectedFacility(facSyb.viewSection.HazaTrainDeskFacility);
-                                            OperationUnselectedFacility(facSyb.viewSection.RozaFacility);
-                                            OperationUnselectedFacility(facSyb.viewSection.RozaTrainDeskFacility);
-                                            OperationUnselectedFacility(facSyb.viewSection.AzaFacility);
+                                            facilityChoice.viewSection.RosenIsSelected = true;
+                                            OperationSelectedFacility(facilityChoice.viewSection.FreeFacility, vacancyListData.KikakuCode, _entity);
+                                            OperationUnselectedFacility(facilityChoice.viewSection.HazaFacility);
+                                            OperationUnselectedFacility(facilityChoice.viewSection.HazaTrainDeskFacility);
+                                            OperationUnselectedFacility(facilityChoice.viewSection.RozaFacility);
+                                            OperationUnselectedFacility(facilityChoice.viewSection.RozaTrainDeskFacility);
+                                            OperationUnselectedFacility(facilityChoice.viewSection.AzaFacility);
                                             break;
                                     }
                                 }
@@ -393,13 +393,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
 
                         // Discount restore applies only to latched sections in the discount area,
                         // and only when not all discount routes have facility_renzoku 2.
-                        if (facSyb.viewSection.LatchFlag)
+                        if (facilityChoice.viewSection.LatchFlag)
                         {
-                            if (!aaa && facSyb.viewSection.DiscountAreaFlag)
+                            if (!noDiscountArea && facilityChoice.viewSection.DiscountAreaFlag)
                             {
-                                var dtaitem = new
+                                var discountTarget = new
                                 {
-                                    dtaitem = selectedNADtilData.ExTickets?
+                                    exFacility = selectedItems.ExTickets?
                                                 .FirstOrDefault(_ => _.RosenB <= row.item.RosenNo && row.item.RosenNo <= _.RosennE)
                                                 .ExFacilities?.FirstOrDefault()
                                 };
@@ -410,26 +410,26 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                 if (_entity.RouteInformationAreaInfo.Where(x => x.DiscountAreaFlag).Count() != 3
                                     || _entity.RouteInformationAreaInfo.Where(x => x.DiscountAreaFlag).Count(x => x.Discounts?.ViewDisCountBindingContext is not null) != 0)
                                 {
-                                    ShowDiscountProductView(_entity, 0);
+                                    ShowDiscountProductView(_entity, eCalExeResultKbn.NOT_COSTED);
                                 }
                                 // A missing RyoKiwariKbn is read as "0" before it is used to find
                                 // the matching discount row.
-                                if (dtaitem.dtaitem != null && dtaitem.dtaitem.RyoKiwariKbn == null)
+                                if (discountTarget.exFacility != null && discountTarget.exFacility.RyoKiwariKbn == null)
                                 {
-                                    dtaitem.dtaitem.RyoKiwariKbn = "0";
+                                    discountTarget.exFacility.RyoKiwariKbn = "0";
                                 }
-                                var vacateArea = _entity.RouteInformationAreaInfo.Where(_ => _.DiscountAreaFlag).FirstOrDefault();
-                                var vdc = vacateArea?.Discounts?.ViewDisCountBindingContext?.Where
-                                    (vdc => vdc.KiwariKubun == (dtaitem.dtaitem?.RyoKiwariKbn ?? "0")).FirstOrDefault();
-                                if (vdc != null)
+                                var discountArea = _entity.RouteInformationAreaInfo.Where(_ => _.DiscountAreaFlag).FirstOrDefault();
+                                var checkedDiscount = discountArea?.Discounts?.ViewDisCountBindingContext?.Where
+                                    (discount => discount.KiwariKubun == (discountTarget.exFacility?.RyoKiwariKbn ?? "0")).FirstOrDefault();
+                                if (checkedDiscount != null)
                                 {
-                                    vdc.CheckFlag = true;
+                                    checkedDiscount.CheckFlag = true;
                                     // Only the departure or arrival discount types are copied to
                                     // ChoiceOtoKyuKbn; other types just stay checked.
-                                    if (vdc.OtokyuSyoKbn == eRyowari.Departure.EnumToString() ||
-                                           vdc.OtokyuSyoKbn == eRyowari.Arrival.EnumToString())
+                                    if (checkedDiscount.OtokyuSyoKbn == eRyowari.Departure.EnumToString() ||
+                                           checkedDiscount.OtokyuSyoKbn == eRyowari.Arrival.EnumToString())
                                     {
-                                        _entity.ChoiceOtoKyuKbn = vdc.OtokyuSyoKbn;
+                                        _entity.ChoiceOtoKyuKbn = checkedDiscount.OtokyuSyoKbn;
                                     }
                                 }
 
@@ -437,23 +437,23 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         }
                     }
 
-                    ryo++;
+                    facilitySectionIndex++;
                 }
             }
 
-            // f becomes true when a facility section has nothing selected, no free facility, and
+            // showNoVacancy becomes true when a facility section has nothing selected, no free facility, and
             // is not completely full; this later triggers the no-vacancy message.
-            var f = false;
+            var showNoVacancy = false;
 
-            foreach (var cnt in _entity.RouteInformationAreaInfo.Where(_ => _.FacilityAreaFlag))
+            foreach (var route in _entity.RouteInformationAreaInfo.Where(_ => _.FacilityAreaFlag))
             {
                 // Only sections with StrainSkbt "1" go through the enable, disable and selection
                 // rules.
-                if (cnt.StrainSkbt == "1")
+                if (route.StrainSkbt == "1")
                 {
-                    var dir = GetAllWakuInfo(cnt);
+                    var wakuList = GetAllWakuInfo(route);
 
-                    if (!cnt.LatchFlag)
+                    if (!route.LatchFlag)
                     {
                         var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
                         bool disabled = false;
@@ -530,7 +530,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         {
                             SetDisableDiscountInfo(_discountRateInfoList, false);
                             SetDisableDiscountInfo(_discountRateInfoReturnList, true);
-                            foreach (QRRouteInformationAreaEntity.FacilityInfo.WakuInfo item in dir)
+                            foreach (QRRouteInformationAreaEntity.FacilityInfo.WakuInfo item in wakuList)
                             {
                                 // Only items with KiwakiKbn "10" whose discount type differs from
                                 // the chosen one are greyed out; the chosen type stays active.
@@ -561,25 +561,25 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     // TrainKbn "1".
                     if ((localDataStore.GetDataStore<DtaScrStt>().TransitionParent == "DSAJS105" || localDataStore.GetDataStore<DtaScrStt>().TransitionParent == "DSAJS106")
                         && localDataStore.GetDataStore<DtaFOBItm>().Fobitm == null
-                        && !cnt.ReservedFlag
+                        && !route.ReservedFlag
                         && ((localDataStore.GetDataStore<DtaPHCond>().Adult.HasValue && localDataStore.GetDataStore<DtaPHCond>().Adult != 0) ||
-                            localDataStore.GetDataStore<DtaItems>().Sections[cnt.RosenNo - 1].TrainKbn == "1"))
+                            localDataStore.GetDataStore<DtaItems>().Sections[route.RosenNo - 1].TrainKbn == "1"))
                     {
-                        InitSelectedChange(cnt, _entity);
+                        InitSelectedChange(route, _entity);
                     }
 
-                    List<QRRouteInformationAreaEntity> temps =
+                    List<QRRouteInformationAreaEntity> routeList =
                     [
-                        cnt
+                        route
                     ];
 
-                    var check = CheckSelected(temps);
-                    var end = cnt.FreeFacility == null;
-                    var ent = !CheckAllFullSeat(cnt);
+                    var isSelected = CheckSelected(routeList);
+                    var hasNoFreeFacility = route.FreeFacility == null;
+                    var isAllFull = !CheckAllFullSeat(route);
 
-                    if (!check && end && ent)
+                    if (!isSelected && hasNoFreeFacility && isAllFull)
                     {
-                        f = true;
+                        showNoVacancy = true;
                     }
 
                     // The bottom button is enabled when the current leg has change type "0": the
@@ -593,38 +593,38 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         EnableBottomButton(_entity, true);
                     }
 
-                    if (!cnt.LatchFlag)
+                    if (!route.LatchFlag)
                     {
                         if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn != "2"
                         || localDataStore.GetDataStore<DtaTRList>().KaishiFlg == true)
                         {
-                            SetDaikyuDisable(dir, _discountRateInfoList, cnt);
-                            SetDaikyuDisable(dir, _discountRateInfoReturnList, cnt);
+                            SetDaikyuDisable(wakuList, _discountRateInfoList, route);
+                            SetDaikyuDisable(wakuList, _discountRateInfoReturnList, route);
                         }
 
-                        // tktkbn 1 means the earlier ticket used a code in inKikaku, so only those
+                        // ticketKind 1 means the earlier ticket used a code in inKikaku, so only those
                         // codes stay enabled; 2 means it did not, so those codes are disabled; 0
                         // leaves everything as is.
-                        var kbn = 0;
-                        var tktkbn = 0;
+                        var enabledCount = 0;
+                        var ticketKind = 0;
                         if (localDataStore.GetDataStore<DtaScrStt>().OperationMode == "8")
                         {
                             if (localDataStore.GetDataStore<DtaNadtil>() != null
                                 && localDataStore.GetDataStore<DtaNadtil>().Reservations != null
                                 && localDataStore.GetDataStore<DtaNadtil>().Reservations.Count() != 0)
                             {
-                                var msg = localDataStore.GetDataStore<DtaNadtil>().Reservations.ToList()
+                                var reservationWithSections = localDataStore.GetDataStore<DtaNadtil>().Reservations.ToList()
                                     .Where(_ => _.Sections != null).FirstOrDefault();
-                                if (msg != null)
+                                if (reservationWithSections != null)
                                 {
-                                    var nADtilSection = GetNADtilSection(cnt.KCode, cnt.JCode, msg);
+                                    var nADtilSection = GetNADtilSection(route.KCode, route.JCode, reservationWithSections);
                                     if (nADtilSection != null && inKikaku.Contains(nADtilSection.RyoukinKikakucd))
                                     {
-                                        tktkbn = 1;
+                                        ticketKind = 1;
                                     }
                                     else if (nADtilSection != null && !inKikaku.Contains(nADtilSection.RyoukinKikakucd))
                                     {
-                                        tktkbn = 2;
+                                        ticketKind = 2;
                                     }
                                 }
                             }
@@ -632,7 +632,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                         // 予約営業所、予約窓口のとき
                         else if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "3")
                         {
-                            ItemsExTicket[] tmp_dtaExTickets = null;
+                            ItemsExTicket[] exTickets = null;
                             var orderHope = localDataStore.GetDataStore<DtaScrStt>().OrderHope;
                             if (string.IsNullOrEmpty(orderHope) || orderHope == "1")
                             {
@@ -640,7 +640,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                    && localDataStore.GetDataStore<DtaFOBItm>().Fobitm != null
                                    && localDataStore.GetDataStore<DtaFOBItm>().Fobitm.ExTickets != null)
                                 {
-                                    tmp_dtaExTickets = localDataStore.GetDataStore<DtaFOBItm>().Fobitm.ExTickets;
+                                    exTickets = localDataStore.GetDataStore<DtaFOBItm>().Fobitm.ExTickets;
                                 }
                             }
                             else if (orderHope == "2")
@@ -649,7 +649,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                     && localDataStore.GetDataStore<DtaSOBItm>().Sobitm != null
                                     && localDataStore.GetDataStore<DtaSOBItm>().Sobitm.ExTickets != null)
                                 {
-                                    tmp_dtaExTickets = localDataStore.GetDataStore<DtaSOBItm>().Sobitm.ExTickets;
+                                    exTickets = localDataStore.GetDataStore<DtaSOBItm>().Sobitm.ExTickets;
                                 }
                             }
                             else if (orderHope == "3")
@@ -658,72 +658,72 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                     && localDataStore.GetDataStore<DtaTOBItm>().Tobitm != null
                                     && localDataStore.GetDataStore<DtaTOBItm>().Tobitm.ExTickets != null)
                                 {
-                                    tmp_dtaExTickets = localDataStore.GetDataStore<DtaTOBItm>().Tobitm.ExTickets;
+                                    exTickets = localDataStore.GetDataStore<DtaTOBItm>().Tobitm.ExTickets;
                                 }
                             }
 
-                            if (tmp_dtaExTickets != null)
+                            if (exTickets != null)
                             {
-                                var dtaexTicket = tmp_dtaExTickets.Where(x => x.RosenB <= cnt.RosenNo && cnt.RosenNo <= x.RosennE)
+                                var coveringTicket = exTickets.Where(x => x.RosenB <= route.RosenNo && route.RosenNo <= x.RosennE)
                                 .FirstOrDefault();
 
-                                if (dtaexTicket != null
-                                    && dtaexTicket.ExFacilities.Where(_ => IsInKikaku(_)).Count() != 0)
+                                if (coveringTicket != null
+                                    && coveringTicket.ExFacilities.Where(_ => IsInKikaku(_)).Count() != 0)
                                 {
-                                    tktkbn = 1;
+                                    ticketKind = 1;
                                 }
                                 else
                                 {
-                                    tktkbn = 2;
+                                    ticketKind = 2;
                                 }
                             }
                         }
                         // エリア切り替え禁止
-                        if (tktkbn == 1)
+                        if (ticketKind == 1)
                         {
-                            // kbn counts the items still enabled; if none remain and there is no
+                            // enabledCount counts the items still enabled; if none remain and there is no
                             // reservation with an allowed code, an error event ends
                             // initialisation.
-                            foreach (var item in dir)
+                            foreach (var item in wakuList)
                             {
                                 if (!inKikaku.Contains(item.KikakuCode))
                                 {
                                     InactiveIcon(item);
-                                    if (cnt.ReservedFlag && !inKikaku.Contains(cnt.ReservedKikakuCode))
+                                    if (route.ReservedFlag && !inKikaku.Contains(route.ReservedKikakuCode))
                                     {
-                                        cnt.RosenIsSelected = false;
+                                        route.RosenIsSelected = false;
                                     }
                                 }
 
                                 if (item.WakuIsEnabled)
                                 {
-                                    kbn += 1;
+                                    enabledCount += 1;
                                 }
                             }
 
                             // A reservation that already uses an allowed code keeps the screen
-                            // open even when kbn is 0.
-                            if (cnt.ReservedFlag && inKikaku.Contains(cnt.ReservedKikakuCode))
+                            // open even when enabledCount is 0.
+                            if (route.ReservedFlag && inKikaku.Contains(route.ReservedKikakuCode))
                             {
                                 ConsoleLog.WriteLine("not display business error screen");
                             }
-                            else if (kbn == 0)
+                            else if (enabledCount == 0)
                             {
                                 ViewModelSelfEvent(ERROR_ALL_PRODUCTS_DISABLE_INIT);
                                 return;
                             }
 
                         }
-                        else if (tktkbn == 2)
+                        else if (ticketKind == 2)
                         {
-                            foreach (var item in dir)
+                            foreach (var item in wakuList)
                             {
                                 if (inKikaku.Contains(item.KikakuCode))
                                 {
                                     InactiveIcon(item);
-                                    if (cnt.ReservedFlag && inKikaku.Contains(cnt.ReservedKikakuCode))
+                                    if (route.ReservedFlag && inKikaku.Contains(route.ReservedKikakuCode))
                                     {
-                                        cnt.RosenIsSelected = false;
+                                        route.RosenIsSelected = false;
                                     }
                                 }
                             }
@@ -763,7 +763,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             var message = string.Empty;
             // The no-vacancy message comes first; the other messages are shown only on a first
             // visit, not when coming back.
-            if (f)
+            if (showNoVacancy)
             {
                 // 空席なし
                 SetDtaScrSttErrorCode("8018");

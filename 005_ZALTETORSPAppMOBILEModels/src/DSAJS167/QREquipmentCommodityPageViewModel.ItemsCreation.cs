@@ -41,15 +41,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             List<ItemsSection> tmpSections = new();
             List<ItemsExTicket> tmpTickets = new();
 
-            // 座席種別を取り出す(tri238 plural applicable)
+            // 座席種別を取り出す
             string seShubetu1 = string.Empty;
             string seShubetu2 = string.Empty;
             string seShubetu3 = string.Empty;
 
             // Only the first route that has Discounts is used, and its first checked discount
             // applies to every route below.
-            var vm = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null).FirstOrDefault();
-            var discount = vm?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag).FirstOrDefault();
+            var discountRoute = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null).FirstOrDefault();
+            var discount = discountRoute?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag).FirstOrDefault();
 
             //対象路線のみ走査
             var targetRosens = _entity.RouteInformationAreaInfo.Where(x => x.StrainSkbt == "1");
@@ -58,37 +58,37 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 // Set only when this route is the last one of its ticket's span, or when a
                 // Waku-based facility is present. Tickets are then added once per span, not once
                 // per route.
-                bool notFirst = false;
+                bool emitsTicket = false;
 
                 // データストア取り出し(网络票もFARE发行区间もここで取る)
-                var DtaItems = localDataStore.GetDataStore<DtaItems>().DeepCopy();
-                var tSection = new List<ItemsSection>(DtaItems.Sections);
-                var exTicket = new List<ItemsExTicket>(DtaItems.ExTickets);
-                var tickFacility = new List<ItemsFacility>();
-                var tickFacilityEx = new List<ItemsExFacility>();
+                var dtaItemsCopy = localDataStore.GetDataStore<DtaItems>().DeepCopy();
+                var sections = new List<ItemsSection>(dtaItemsCopy.Sections);
+                var exTickets = new List<ItemsExTicket>(dtaItemsCopy.ExTickets);
+                var chosenFacilities = new List<ItemsFacility>();
+                var chosenFares = new List<ItemsExFacility>();
 
-                var tic = new ItemsExTicket();
-                var section = tSection.Where(x => x.RosenNo == rosen.RosenNo).FirstOrDefault()!;
+                var outputTicket = new ItemsExTicket();
+                var section = sections.Where(x => x.RosenNo == rosen.RosenNo).FirstOrDefault()!;
                 var sectionFacilities = section?.Facilities;
                 // Ticket whose RosenB..RosennE span covers this route. The span width decides how
                 // many seat-type slots are compared below.
-                var tick = exTicket.Where(x => x.RosenB <= rosen.RosenNo && x.RosennE >= rosen.RosenNo).FirstOrDefault()!;// 不一致時の後段の判定のため保持しておく
-                #region tri038 tick.SeSyubetu applies to multiple sections
+                var coveringTicket = exTickets.Where(x => x.RosenB <= rosen.RosenNo && x.RosennE >= rosen.RosenNo).FirstOrDefault()!;// 不一致時の後段の判定のため保持しておく
+                #region coveringTicket.SeSyubetu applies to multiple sections
                 seShubetu1 = string.Empty;
                 seShubetu2 = string.Empty;
                 seShubetu3 = string.Empty;
                 // Three-route span: the route's position in the span decides which neighbours fill
                 // slots 1 to 3. For example, with RosenB 1 and RosennE 3, route 1 fills slot 1 and
-                // routes 2 and 3 fill slots 2 and 3, while route 3 fills slot 3 and sets notFirst.
-                if (tick.RosennE - tick.RosenB == 2)
+                // routes 2 and 3 fill slots 2 and 3, while route 3 fills slot 3 and sets emitsTicket.
+                if (coveringTicket.RosennE - coveringTicket.RosenB == 2)
                 {
-                    if (tick.RosennE - rosen.RosenNo == 2)
+                    if (coveringTicket.RosennE - rosen.RosenNo == 2)
                     {
                         seShubetu1 = this.GetWakuCollection(rosen);
                         seShubetu2 = this.GetWakuCollection(targetRosens.Where(item => item.RosenNo == rosen.RosenNo + 1).FirstOrDefault());
                         seShubetu3 = this.GetWakuCollection(targetRosens.Where(item => item.RosenNo == rosen.RosenNo + 2).FirstOrDefault());
                     }
-                    else if (tick.RosennE - rosen.RosenNo == 1)
+                    else if (coveringTicket.RosennE - rosen.RosenNo == 1)
                     {
                         seShubetu1 = this.GetWakuCollection(targetRosens.Where(item => item.RosenNo == rosen.RosenNo - 1).FirstOrDefault());
                         seShubetu2 = this.GetWakuCollection(rosen);
@@ -98,24 +98,24 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     else
                     {
                         // Only the last route of a three-route span reaches here.
-                        notFirst = true;    // to mark at ExTicket
+                        emitsTicket = true;    // to mark at ExTicket
                         seShubetu1 = this.GetWakuCollection(targetRosens.Where(item => item.RosenNo == rosen.RosenNo - 2).FirstOrDefault());
                         seShubetu2 = this.GetWakuCollection(targetRosens.Where(item => item.RosenNo == rosen.RosenNo - 1).FirstOrDefault());
                         seShubetu3 = this.GetWakuCollection(rosen);
                     }
                 }
-                else if (tick.RosennE - tick.RosenB == 1)
+                else if (coveringTicket.RosennE - coveringTicket.RosenB == 1)
                 {
                     // Two-route span: the first route fills slot 1 and the second fills slot 2,
-                    // and only the second sets notFirst.
-                    if (tick.RosennE - rosen.RosenNo == 1)
+                    // and only the second sets emitsTicket.
+                    if (coveringTicket.RosennE - rosen.RosenNo == 1)
                     {
                         seShubetu1 = this.GetWakuCollection(rosen);
                         seShubetu2 = this.GetWakuCollection(targetRosens.Where(item => item.RosenNo == rosen.RosenNo + 1).FirstOrDefault());
                     }
                     else
                     {
-                        notFirst = true;
+                        emitsTicket = true;
                         seShubetu1 = this.GetWakuCollection(targetRosens.Where(item => item.RosenNo == rosen.RosenNo - 1).FirstOrDefault());
                         seShubetu2 = this.GetWakuCollection(rosen);
                     }
@@ -128,9 +128,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                     { rosen.HazaFacility, rosen.HazaTrainDeskFacility, rosen.RozaFacility, rosen.RozaTrainDeskFacility, rosen.AzaFacility, rosen.FreeFacility })
                 {
                     
-                    var tickItem = new ItemsFacility();
-                    var tickFac = new List<ItemsExFacility>();
-                    var retTicFac = new ItemsExFacility();
+                    var facilityItem = new ItemsFacility();
+                    var fareCandidates = new List<ItemsExFacility>();
+                    var chosenFare = new ItemsExFacility();
                     if (fac is not null && fac.WakuForHorizontal is not null)
                     {
                         if (fac.WakuForHorizontal.IsSelected)
@@ -149,86 +149,86 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                             if (fac == rosen.HazaTrainDeskFacility || fac == rosen.RozaTrainDeskFacility)
                             {
                                 // 指定席用をいけてみる
-                                tickItem = sectionFacilities.Where(x => x.SeShubetu == fac.WakuForHorizontal.seShubetu
+                                facilityItem = sectionFacilities.Where(x => x.SeShubetu == fac.WakuForHorizontal.seShubetu
                                     && x.Incidental == TrainDesk).FirstOrDefault();
                             }
                             else
                             {
                                 // Every facility except the train-desk ones is matched against
                                 // non-TrainDesk entries.
-                                tickItem = sectionFacilities.Where(x => x.SeShubetu == fac.WakuForHorizontal.seShubetu
+                                facilityItem = sectionFacilities.Where(x => x.SeShubetu == fac.WakuForHorizontal.seShubetu
                                     && x.Incidental != TrainDesk).FirstOrDefault();
                             }
 
                             // 区間証明作成用、途中下車用の連設数値は、連設形式券と往復データの有無からこの場合は2つだけ
-                            if (tick.RosennE - tick.RosenB == 2)
+                            if (coveringTicket.RosennE - coveringTicket.RosenB == 2)
                             {
                                 // All three seat-type slots must match for a three-route span.
                                 // Otherwise only slots 1 and 2 are compared, and slot 3 is
                                 // ignored.
-                                tickFac = tick.ExFacilities.Where(tic =>
+                                fareCandidates = coveringTicket.ExFacilities.Where(tic =>
                                     tic.SeSyubetu3 == seShubetu3 && tic.SeSyubetu2 == seShubetu2 && tic.SeSyubetu1 == seShubetu1).ToList();
                             }
                             else
                             {
-                                tickFac = tick.ExFacilities.Where(tic =>
+                                fareCandidates = coveringTicket.ExFacilities.Where(tic =>
                                     tic.SeSyubetu2 == seShubetu2 && tic.SeSyubetu1 == seShubetu1).ToList();
                             }
                             // 割引区分
                             if (discount is null)
                             {
                                 // (全件選択前は入力地で引く、全件選択後は)料金企画券取ってくる, 37 is 空き 38 is 窓口係員 opne system is Non
-                                retTicFac = tickFac.Where(tic => tic.RyoKikakuCd == rosen.ReservedKikakuCode).FirstOrDefault()!;
+                                chosenFare = fareCandidates.Where(tic => tic.RyoKikakuCd == rosen.ReservedKikakuCode).FirstOrDefault()!;
                             }
                             else
                             {
                                 // With a discount, both the code and the KiwariKubun must match. A
                                 // KiwariKubun nulled above matches entries whose RyoKiwariKbn is
                                 // "0" for these two codes, read as null in the same way.
-                                retTicFac = tickFac.Where(tic =>
+                                chosenFare = fareCandidates.Where(tic =>
                                     tic.RyoKikakuCd == discount?.KikakuCode
                                     && ((tic.RyoKiwariKbn == "0" && (tic.RyoKikakuCd == "298" || tic.RyoKikakuCd == "282")) ? null : tic.RyoKiwariKbn) == discount?.KiwariKubun).FirstOrDefault()!;
                             }
 
                             // 詳細情報：面積
-                            var tickWaku = tickItem?.Wakus?.Where(wk => wk.WakuNo == retTicFac?.WakuNo
-                                               && wk.WkShu == retTicFac?.WkShu).FirstOrDefault();
+                            var chosenWaku = facilityItem?.Wakus?.Where(wk => wk.WakuNo == chosenFare?.WakuNo
+                                               && wk.WkShu == chosenFare?.WkShu).FirstOrDefault();
                             // Narrows the facility to the one frame named by the chosen fare
                             // entry. This edits the copied facility in place.
-                            if (tickWaku is not null)
+                            if (chosenWaku is not null)
                             {
-                                tickItem.Wakus = new Waku[1];
-                                tickItem.Wakus[0] = tickWaku;
+                                facilityItem.Wakus = new Waku[1];
+                                facilityItem.Wakus[0] = chosenWaku;
                             }
 
                             // 添字の関係から選択した場所のみ詰めているため、リスト直接いじりは御法度。Nulll約していない場合のみAddすること、念押しで丁寧に
-                            if (retTicFac is not null)
+                            if (chosenFare is not null)
                             {
-                                if (tickItem is not null)
+                                if (facilityItem is not null)
                                 {
-                                    tickFacility.Add(tickItem);
+                                    chosenFacilities.Add(facilityItem);
                                 }
-                                tickFacilityEx.Add(retTicFac);
+                                chosenFares.Add(chosenFare);
                             }
 
                             // Replaces the section's facilities with only those collected so far
                             // for this route. If nothing is selected, the section keeps all
                             // facilities from the copy.
-                            section.Facilities = tickFacility.ToArray();
-                            tic = tick;
+                            section.Facilities = chosenFacilities.ToArray();
+                            outputTicket = coveringTicket;
                             // Distinct drops repeated references when several facilities resolve
                             // to the same fare entry.
-                            tic.ExFacilities = tickFacilityEx.Distinct().ToArray();
+                            outputTicket.ExFacilities = chosenFares.Distinct().ToArray();
                         }
                     }
                     else if (fac is not null)
                     {
                         // Any Waku-based facility marks the ticket for output, even if none of its
                         // frames is selected.
-                        notFirst = true;
+                        emitsTicket = true;
 
                         // Not include airous
-                        for (var i = 1; i <= 7; i++)
+                        for (var i = 1; i <= MAX_WAKU; i++)
                         {
                             // Frames are read by property name Waku1 to Waku7. If a property is
                             // renamed, GetProperty returns null and this throws.
@@ -249,25 +249,25 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                 if (fac == rosen.HazaTrainDeskFacility || fac == rosen.RozaTrainDeskFacility)
                                 {
                                     // 指定席用をいけてみる
-                                    tickItem = section.Facilities.Where(x => x.SeShubetu == target.seShubetu
+                                    facilityItem = section.Facilities.Where(x => x.SeShubetu == target.seShubetu
                                         && x.Incidental == TrainDesk).FirstOrDefault();
                                 }
                                 else
                                 {
-                                    tickItem = section.Facilities.Where(x => x.SeShubetu == target.seShubetu
+                                    facilityItem = section.Facilities.Where(x => x.SeShubetu == target.seShubetu
                                         && x.Incidental != TrainDesk).FirstOrDefault();
                                 }
 
                                 // 区間証明作成用、途中下車用の連設数値は、連設形式券と往復データの有無からこの場合は2つだけ
-                                tickFac = tick.ExFacilities.Where(tic => tic.SeSyubetu1 == target.seShubetu).ToList();
+                                fareCandidates = coveringTicket.ExFacilities.Where(tic => tic.SeSyubetu1 == target.seShubetu).ToList();
 
                                 // 割引状態ではない括弧は全件選択前は入力地で引く、全件選択後は割引仕事済み
-                                if (tickFac is not null)
+                                if (fareCandidates is not null)
                                 {
                                     // Fare entries get the same "0"-to-null rewrite, so both sides
                                     // of the comparison below use one form. The entries are edited
                                     // in place inside the copied ticket.
-                                    foreach (var detail in tickFac)
+                                    foreach (var detail in fareCandidates)
                                     {
                                         if (detail.RyoKikakuCd == "298" || detail.RyoKikakuCd == "282")
                                         {
@@ -278,37 +278,37 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                         }
                                     }
                                 }
-                                retTicFac = (tickFac is not null) ? tickFac.Where(tic =>
+                                chosenFare = (fareCandidates is not null) ? fareCandidates.Where(tic =>
                                                         tic.RyoKikakuCd == target.KikakuCode && tic.RyoKiwariKbn == target.KiwakiKbn).FirstOrDefault()! : null!;
 
                                 // 詳細情報：面積
-                                var tickWaku = tickItem?.Wakus?.Where(wk => wk.WakuNo == retTicFac?.WakuNo
-                                                   && wk.WkShu == retTicFac?.WkShu).FirstOrDefault();
-                                if (tickWaku is not null)
+                                var chosenWaku = facilityItem?.Wakus?.Where(wk => wk.WakuNo == chosenFare?.WakuNo
+                                                   && wk.WkShu == chosenFare?.WkShu).FirstOrDefault();
+                                if (chosenWaku is not null)
                                 {
-                                    tickItem.Wakus = new Waku[1];
-                                    tickItem.Wakus[0] = tickWaku;
+                                    facilityItem.Wakus = new Waku[1];
+                                    facilityItem.Wakus[0] = chosenWaku;
                                 }
 
                                 // 添字の関係から選択した場所のみ詰めているため、リスト直接いじりは御法度。Nulll約していない場合のみAddすること、念押しで丁寧に
-                                if (tickItem is not null)
+                                if (facilityItem is not null)
                                 {
                                     // Here both lists grow only when a facility was found, but
-                                    // retTicFac may still be null.
-                                    tickFacility.Add(tickItem);
-                                    tickFacilityEx.Add(retTicFac!);
+                                    // chosenFare may still be null.
+                                    chosenFacilities.Add(facilityItem);
+                                    chosenFares.Add(chosenFare!);
                                 }
 
-                                section.Facilities = tickFacility.ToArray();//寝台特急は3席あるので切り分ける
-                                tic = tick;
-                                tic.ExFacilities = tickFacilityEx.ToArray();
+                                section.Facilities = chosenFacilities.ToArray();//寝台特急は3席あるので切り分ける
+                                outputTicket = coveringTicket;
+                                outputTicket.ExFacilities = chosenFares.ToArray();
                                 // Only the first selected frame of a facility is taken.
                                 break;
                             }
                         }
 
                         // Stop scanning the facilities once a selected seat has been collected.
-                        if (tickFacility.Count() != Non.ToDecimal() && tickFacilityEx.Count() != Non.ToDecimal())
+                        if (chosenFacilities.Count() != Non.ToDecimal() && chosenFares.Count() != Non.ToDecimal())
                         {
                             break;
                         }
@@ -318,16 +318,16 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 // Every target route adds its section, whether or not a ticket is added.
                 tmpSections.Add(section);
 
-                if (notFirst)
+                if (emitsTicket)
                 {
                     // A route that must emit a ticket but has no resolved fare entry aborts the
                     // whole build.
-                    if (tic.ExFacilities == null || tic.ExFacilities.Count() == Non.ToDecimal() || tic.ExFacilities[0] == null)
+                    if (outputTicket.ExFacilities == null || outputTicket.ExFacilities.Count() == Non.ToDecimal() || outputTicket.ExFacilities[0] == null)
                     {
                         throw new Exception("tickets.ExFacilities is Non");
                     }
 
-                    tmpTickets.Add(tic);
+                    tmpTickets.Add(outputTicket);
                 }
             }
 
@@ -364,10 +364,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
             foreach (var rosen in _entity.RouteInformationAreaInfo)
             {
                 // DataStore retrieve
-                var DtaItems = localDataStore.GetDataStore<DtaItems>().DeepCopy();
-                var tmpSection = new List<ItemsSection>(DtaItems.Sections);
+                var dtaItemsCopy = localDataStore.GetDataStore<DtaItems>().DeepCopy();
+                var sections = new List<ItemsSection>(dtaItemsCopy.Sections);
 
-                var section = tmpSection.Where(x => x.RosenNo == rosen.RosenNo).FirstOrDefault()!;
+                var section = sections.Where(x => x.RosenNo == rosen.RosenNo).FirstOrDefault()!;
                 // Null facilities means the section carries no seat data and only the ticket is
                 // issued.
                 section.Facilities = null;
