@@ -1,9 +1,0 @@
-using ZALTETOR.SPApp.MOBILE.Common.Base;
-using Microsoft.Maui.Controls.Xaml;
-
-namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS107;
-
-[XamlCompilation(XamlCompilationOptions.Compile)]
-public partial class EquipmentCommodityPage : ContentPageBase
-{
-}
