@@ -185,7 +185,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
         return (dtaScrStt.TransitionParent != "DSAJS105" && dtaScrStt.TransitionParent != "DSAJS106")
             || (dtaScrStt.ReservationKbn != "1"
                 && dtaScrStt.TransitionParent == "DSAJS105"
-                && dtaScrStt.RoundTripKbn == "2"
+                && dtaScrStt.RoundTripKbn == RoundTripOutbound
                 && localDataStore.GetDataStore<DtaFOBItm>()?.Fobitm != null);
     }
     #endregion

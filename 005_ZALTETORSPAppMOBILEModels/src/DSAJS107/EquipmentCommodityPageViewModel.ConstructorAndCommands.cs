@@ -205,7 +205,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             switch (aPos)
             {
                 // 輸送障害モード：座席指定へ進む押下後DSAJS102へ戻る
-                case 1102:
+                case PosID_DSAJS107_TO_DSAJS102:
                     // Only operation modes "5" and "8" pop a single modal. All other modes switch
                     // to tab index 2 and then pop to the root, and that order matters because the
                     // root is popped on the selected tab.
@@ -222,7 +222,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
 
                     break;
                 // 輸送障害モード：条件変更押下後DSAJS102へ戻る
-                case 112102:
+                case PosID_ERROR112_TO_DSAJS102:
                     // Conditions are updated before the backup is cleared. Reversing these two
                     // steps would throw away data that ChangeConditionButtonClicked relies on.
                     ChangeConditionButtonClicked();
@@ -241,31 +241,31 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     }
                     break;
                 // 列車検索結果へ戻るを選択
-                case 1104:
+                case PosID_DSAJS107_TO_DSAJS104:
                     ((ModelBase)_modelInstance).DoClosePopUpActivityIndicator();
                     CancelButtonProccess();
                     break;
                 // 列車検索結果へ戻る場合
-                case 1105:
+                case PosID_DSAJS107_TO_DSAJS105:
                     _= navigationService.NavigateChangeModalViewAsync<DSAJS105.RouteSearchResultPageViewModel>();
                     break;
                 // (20210226対応)
                 case 4:
-                case 1108:
-                case 1110:
-                case 107105:
+                case PosID_DSAJS107_TO_DSAJS108:
+                case PosID_DSAJS107_TO_DSAJS110:
+                case PosID_DSAJS107_TO_DSAJS105_ERROR:
                     // These positions only restore the data store from its last backup and stay on
                     // this screen. The backup is taken by the button handlers before they act.
                     localDataStore.RollBackDataStore();
                     break;
-                case 106105:
+                case PosID_DSAJS106_VIA_107_TO_DSAJS105:
                     // The rollback happens before navigating, so the search result screen sees the
                     // restored data.
                     localDataStore.RollBackDataStore();
                     _ = navigationService.NavigateChangeModalViewAsync<DSAJS105.RouteSearchResultPageViewModel>();
                     break;
                 //(20230626 変発対応)
-                case 10710501:
+                case PosID_DSAJS107_TO_DSAJS105_ERROR_SOKI:
                     // All four stores are replaced with empty instances before returning to the
                     // search result, so no earlier search results for this flow carry over.
                     localDataStore.SetDataStore(new DtaObSokiVacCond());
@@ -664,7 +664,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             SetDtaPHCond();
 
             //オペレーションログ
-            SetDtcIfdataOpeLog(2);
+            SetDtcIfdataOpeLog(BTN_EVENT_RETURN_TRAIN_SELECTION);
 
             //画面共有テーブル共通項目更新
             SetDtaScrSttReturnTrainSelection();

@@ -154,9 +154,9 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
     private RouteInformationAreaEntity? CreateWaribikiArea(EquipmentCommodityPageEntity entity, RouteInformationAreaEntity rosenArea, int funcType)
     {
         ItemsExTicket item = new ItemsExTicket();
-        // A funcType of 1 uses the calculate variants of the ticket and vacancy lookups and marks
+        // FUNCTION_TYPE_CALCULATE uses the calculate variants of the ticket and vacancy lookups and marks
         // the area with IsShowDisableCalculate. Any other value uses the plain variants.
-        if (funcType == 1)
+        if (funcType == FUNCTION_TYPE_CALCULATE)
         {
             item = GetExTicketDataCalculate(entity, rosenArea);
         }
@@ -171,7 +171,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
         }
 
         List<VacantSeatDataType> list = new List<VacantSeatDataType>();
-        if (funcType == 1)
+        if (funcType == FUNCTION_TYPE_CALCULATE)
         {
             list = GetVacancySeatInfomationDiscountAreaCalculate(item, entity, rosenArea);
         }
@@ -244,7 +244,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
             }
             #endregion
 
-            if (funcType == 1)
+            if (funcType == FUNCTION_TYPE_CALCULATE)
             {
                 discountEntity.IsShowDisableCalculate = true;
             }

@@ -39,11 +39,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
       // the two subsets must both be taken from the same filtered list.
       ItemsExTicket dtaItemsExTicket1 = ObjectExtends.DeepCopy<ItemsExTicket>((object) aDetaileTicketItem);
       // First group: products of kind "020" whose RyoKiwariKbn appears in inKiwari.
-      dtaItemsExTicket1.ExFacilities = aDetaileTicketItem.ExFacilities.Where<ItemsExFacility>((Func<ItemsExFacility, bool>) (data => data.RyoWbSbt == "020" && this.inKiwari.Contains(data.RyoKiwariKbn))).ToArray<ItemsExFacility>();
+      dtaItemsExTicket1.ExFacilities = aDetaileTicketItem.ExFacilities.Where<ItemsExFacility>((Func<ItemsExFacility, bool>) (data => data.RyoWbSbt == PRICE_DISCOUNT_TYPE && this.inKiwari.Contains(data.RyoKiwariKbn))).ToArray<ItemsExFacility>();
       // Second group: kind "020" products with no RyoKiwariKbn whose RyoKikakuCd appears in
       // inKikaku, sorted by first-leg seat type. These are appended after the first group, so the
       // first group always comes first in the final order.
-      List<ItemsExFacility> list = aDetaileTicketItem.ExFacilities.Where<ItemsExFacility>((Func<ItemsExFacility, bool>) (item => this.inKikaku.Contains(item.RyoKikakuCd) && item.RyoWbSbt == "020" && item.RyoKiwariKbn == null)).OrderBy<ItemsExFacility, string>((Func<ItemsExFacility, string>) (item => item.SeSyubetu1)).ToList<ItemsExFacility>();
+      List<ItemsExFacility> list = aDetaileTicketItem.ExFacilities.Where<ItemsExFacility>((Func<ItemsExFacility, bool>) (item => this.inKikaku.Contains(item.RyoKikakuCd) && item.RyoWbSbt == PRICE_DISCOUNT_TYPE && item.RyoKiwariKbn == null)).OrderBy<ItemsExFacility, string>((Func<ItemsExFacility, string>) (item => item.SeSyubetu1)).ToList<ItemsExFacility>();
       List<ItemsExFacility> itemsExFacilityList1 = dtaItemsExTicket1.ExFacilities.ToList<ItemsExFacility>();
       itemsExFacilityList1.AddRange((IEnumerable<ItemsExFacility>) list);
       ItemsExTicket itemsExTicket = aDetaileTicketItem;
@@ -226,11 +226,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
       if (rosenArea.HazaFacility != null && rosenArea.HazaFacility.WakuForHorizontal != null && rosenArea.HazaFacility.WakuForHorizontal.IsSelected)
         return (string) null;
       if (rosenArea.HazaTrainDeskFacility != null && rosenArea.HazaTrainDeskFacility.WakuForHorizontal != null && rosenArea.HazaTrainDeskFacility.WakuForHorizontal.IsSelected)
-        return "02";
+        return TrainDesk;
       if (rosenArea.RozaFacility != null && rosenArea.RozaFacility.WakuForHorizontal != null && rosenArea.RozaFacility.WakuForHorizontal.IsSelected)
         return (string) null;
       if (rosenArea.RozaTrainDeskFacility != null && rosenArea.RozaTrainDeskFacility.WakuForHorizontal != null && rosenArea.RozaTrainDeskFacility.WakuForHorizontal.IsSelected)
-        return "02";
+        return TrainDesk;
       if (rosenArea.AzaFacility != null && rosenArea.AzaFacility.WakuForHorizontal != null && rosenArea.AzaFacility.WakuForHorizontal.IsSelected)
         return (string) null;
       return (string) null;

@@ -491,7 +491,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                         if (this.localDataStore.GetDataStore<DtaNadtil>() != null && this.localDataStore.GetDataStore<DtaNadtil>().Reservations != null &&
                             this.localDataStore.GetDataStore<DtaNadtil>().Reservations.Count() > 0)
                         {
-                            var reservation = this.localDataStore.GetDataStore<DtaNadtil>().Reservations.ToList().Where(res => res.OfukuKbn == "1").FirstOrDefault();
+                            var reservation = this.localDataStore.GetDataStore<DtaNadtil>().Reservations.ToList().Where(res => res.OfukuKbn == NADTIL_ROUND_TRIP_OUT_BOUND).FirstOrDefault();
                             if (reservation != null)
                             {
                                 var section = GetNADtilSection(wks.KCode, wks.JCode, reservation);
@@ -622,10 +622,10 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
 
         // The change-condition button is hidden for desired-processing values 0, 1 and 2, and for
         // round-trip class "3"; it is shown in every other case.
-        if (this.localDataStore.GetDataStore<DtaScrStt>().DesiredProcessing == "0" ||
-            this.localDataStore.GetDataStore<DtaScrStt>().DesiredProcessing == "1" ||
-            this.localDataStore.GetDataStore<DtaScrStt>().DesiredProcessing == "2" ||
-            this.localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "3"
+        if (this.localDataStore.GetDataStore<DtaScrStt>().DesiredProcessing == KIBOUSYORIKBN_ZASEKISITEI ||
+            this.localDataStore.GetDataStore<DtaScrStt>().DesiredProcessing == KIBOUSYORIKBN_MOUSIKOMI ||
+            this.localDataStore.GetDataStore<DtaScrStt>().DesiredProcessing == KIBOUSYORIKBN_HENKOU ||
+            this.localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == RoundTripReturn
             )
         {
             this._entity.IsShowBtnChangeCondition = false;

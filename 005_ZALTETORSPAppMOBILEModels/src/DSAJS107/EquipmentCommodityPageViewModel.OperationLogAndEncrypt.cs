@@ -137,7 +137,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
 
 
             // 往復時は往路列車の輸送障害を追加出力
-            if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "1")
+            if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == OneWay)
             {
                 // Paths[0] is indexed even when Paths is empty; the null-conditional guards only
                 // null, not an empty list.
@@ -314,15 +314,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                 {
                     // FirstOrDefault is followed by a member read, so a matching outbound
                     // reservation (OfukuKbn "1") must exist or this throws.
-                    dateTimeOfUse = dtaNadtil.Reservations.Where(res => res.KiboNo == 1 && res.OfukuKbn == "1").FirstOrDefault().DateTimeOfUse;
+                    dateTimeOfUse = dtaNadtil.Reservations.Where(res => res.KiboNo == 1 && res.OfukuKbn == NADTIL_ROUND_TRIP_OUT_BOUND).FirstOrDefault().DateTimeOfUse;
                 }
                 else if (dtaNadtil.YoyakujtKbn == "3")
                 {
-                    dateTimeOfUse = dtaNadtil.Reservations.Where(res => res.KiboNo == dtaNadtil.KiboNo && res.OfukuKbn == "1").FirstOrDefault().DateTimeOfUse;
+                    dateTimeOfUse = dtaNadtil.Reservations.Where(res => res.KiboNo == dtaNadtil.KiboNo && res.OfukuKbn == NADTIL_ROUND_TRIP_OUT_BOUND).FirstOrDefault().DateTimeOfUse;
                 }
                 else
                 {
-                    dateTimeOfUse = dtaNadtil.Reservations.Where(res => res.KiboNo == 0 && res.OfukuKbn == "1").FirstOrDefault().DateTimeOfUse;
+                    dateTimeOfUse = dtaNadtil.Reservations.Where(res => res.KiboNo == 0 && res.OfukuKbn == NADTIL_ROUND_TRIP_OUT_BOUND).FirstOrDefault().DateTimeOfUse;
                 }
             }
 

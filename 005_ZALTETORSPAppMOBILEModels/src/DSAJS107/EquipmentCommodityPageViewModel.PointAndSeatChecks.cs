@@ -296,7 +296,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                 CheckSelectedFacility();
                 SeatSelectionUpdateHistory();
                 CheckDiscount();
-                SetDtcIfdataOpeLog(1);
+                SetDtcIfdataOpeLog(BTN_EVENT_SEAT_SELECTION);
 
                 SetDtaScrSttSeatSelection();
                 // Screen state for seat selection is set before the alert check, so returning

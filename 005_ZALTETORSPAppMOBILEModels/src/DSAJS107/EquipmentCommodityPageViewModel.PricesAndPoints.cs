@@ -484,7 +484,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             {
                 // Only facilities with SeShubetu "9", or with Kinkitu "1" whose Incidental is not
                 // SilenceCar, are considered at all; everything else is dropped whatever the mode.
-                if (facility.SeShubetu == "9" || (facility.Kinkitu == "1" && facility.Incidental != SilenceCar))
+                if (facility.SeShubetu == FREE_KUBUN || (facility.Kinkitu == NonSmoke && facility.Incidental != SilenceCar))
                 {
                     string facilityKind = facility.SeShubetu;
 
@@ -494,7 +494,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     {
                         switch (facilityKind)
                         {
-                            case "1":
+                            case ROZA_KUBUN:
                                 // continue skips to the next facility, so a kind "1" facility with
                                 // incidental content is never added.
                                 if (facility.Incidental != null)    // 付帯設備の内容が存在する場合は除外
@@ -502,8 +502,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                                 facilityList.Add(facility);
                                 break;
 
-                            case "3":
-                            case "7":
+                            case HAZA_KUBUN:
+                            case AZA_KUBUN:
                                 facilityList.Add(facility);
                                 break;
                         }
@@ -522,21 +522,21 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                                 break;
 
                             case "2":
-                                if (facilityKind == "1" || facilityKind == "3" || facilityKind == "7")
+                                if (facilityKind == ROZA_KUBUN || facilityKind == HAZA_KUBUN || facilityKind == AZA_KUBUN)
                                     facilityList.Add(facility);
                                 break;
 
                             case "4":
                                 switch (facilityKind)
                                 {
-                                    case "1":
+                                    case ROZA_KUBUN:
                                         if (facility.Incidental != null)    // 付帯設備の内容が存在する場合は除外
                                             continue;
                                         facilityList.Add(facility);
                                         break;
 
-                                    case "3":
-                                    case "7":
+                                    case HAZA_KUBUN:
+                                    case AZA_KUBUN:
                                         facilityList.Add(facility);
                                         break;
 

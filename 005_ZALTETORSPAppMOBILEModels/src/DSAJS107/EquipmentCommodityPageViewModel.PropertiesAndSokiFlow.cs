@@ -172,7 +172,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 	/// </summary>
 	private void CallBackTrainProductsInfoSokiProcessing()
 	{
-		ViewModelSelfEvent("CallBackShowCalculateSoki");
+		ViewModelSelfEvent(EVENT_PARAM_CALL_TRAIN_PRODUCTS_INFO_SOKI);
 	}
 
 	/// <summary>
@@ -220,7 +220,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 		// train's sections.
 		localDataStore.SetDataStore(new DtaSokiTrList());
 		SetDtaScrSttErrorCode("8034");
-		await AfteConfirmationReturnToHOMEDialogDisplay(localDataStore.GetDataStore<CommentSetting>().GetCommentStore(comCode), base.MessageIdGeneratorCode(), "検索結果画面に戻る", 1105);
+		await AfteConfirmationReturnToHOMEDialogDisplay(localDataStore.GetDataStore<CommentSetting>().GetCommentStore(comCode), base.MessageIdGeneratorCode(), BACK_TO_DSAJS105, PosID_DSAJS107_TO_DSAJS105);
 		return true;
 	}
 
@@ -233,7 +233,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 		RyokinKukanArray ryokinKukanInfo = localDataStore.GetDataStore<DtaSokiTrList>().RyokinKukanArray[0];
 		// Only the reservation with OfukuKbn "1" is used. When none matches, the sections are null
 		// and the next line throws ArgumentNullException.
-		List<NADtilSection> nADtilSections = localDataStore.GetDataStore<DtaNadtil>().Reservations?.FirstOrDefault((NADtilReservation? item) => item?.OfukuKbn == "1")?.Sections?.ToList();
+		List<NADtilSection> nADtilSections = localDataStore.GetDataStore<DtaNadtil>().Reservations?.FirstOrDefault((NADtilReservation? item) => item?.OfukuKbn == NADTIL_ROUND_TRIP_OUT_BOUND)?.Sections?.ToList();
 		List<SectionArray> discountTargets = new List<SectionArray>();
 		ArgumentNullException.ThrowIfNull(nADtilSections, "nADtilSections");
 		foreach (NADtilSection item2 in nADtilSections)

@@ -31,14 +31,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.PHRsltSection[] SectionInfolist;
             // "1" and "2" select the outbound or return reservation through OfukuKbn. A round trip
             // edits the return leg here and reads its sections from the round-trip result.
-            string reserveRoundTrip = "1";
+            string reserveRoundTrip = NADTIL_ROUND_TRIP_OUT_BOUND;
             if (this.localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaScrStt>().RoundTripKbn
                 == EnumProccessor.EnumToString<eRoundTripClassification>(eRoundTripClassification.EnumRoundTrip))
             {
                 // Only the first path of the search result is used; an empty Paths array throws
                 // here.
                 SectionInfolist = this.localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaRTRslt>().Rtrslt.Paths[0].Sections;
-                reserveRoundTrip = "2";
+                reserveRoundTrip = NADTIL_ROUND_TRIP_RETURN;
             }
             else
             {

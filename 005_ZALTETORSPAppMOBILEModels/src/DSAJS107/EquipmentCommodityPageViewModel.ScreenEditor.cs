@@ -110,7 +110,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             // 列車乗車時刻
             entity.BoardingTime = Functions.StringToDateTime(localDataStore.GetDataStore<DtaPHCond>().JousyaTimeOfUse).ToString(@"HH\:mm");
             // 希望優先時処理が"0"または"1"の場合
-            if (dtaScrStt.DesiredProcessing == "0" || dtaScrStt.DesiredProcessing == "1")
+            if (dtaScrStt.DesiredProcessing == KIBOUSYORIKBN_ZASEKISITEI || dtaScrStt.DesiredProcessing == KIBOUSYORIKBN_MOUSIKOMI)
             {
                 // 希望申込ボタンの文言をセットする。
                 entity.OrderHopeBTnText = string.Format(ORDER_HOPE_BTN_TEXT, dtaScrStt.OrderHope);
@@ -118,7 +118,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                 entity.IsVisibleOrderHopeBTn = true;
             }
             // 希望優先時処理が"2"の場合
-            else if (dtaScrStt.DesiredProcessing == "2")
+            else if (dtaScrStt.DesiredProcessing == KIBOUSYORIKBN_HENKOU)
             {
                 // 希望申込ボタンの文言をセットする。
                 entity.OrderHopeBTnText = ORDER_NO_CHANGE_TEXT;
@@ -354,8 +354,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                         }
                         else
                         {
-                            // The extra argument 1 is passed only in the three-latch case.
-                            ShowDiscountProductView(entity, 1);
+                            // FUNCTION_TYPE_CALCULATE is passed only in the three-latch case.
+                            ShowDiscountProductView(entity, FUNCTION_TYPE_CALCULATE);
                             foreach (var item in latchList)
                             {
                                 if (item.DiscountAreaFlag)

@@ -443,15 +443,15 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
         // For DesiredProcessing "0" or "1" the order counter goes back by one; for example,
         // OrderHope "3" becomes "2". The conversion depends on the ToInt extension, and an empty
         // OrderHope then produces a value based on whatever ToInt returns.
-        if (localDataStore.GetDataStore<DtaScrStt>().DesiredProcessing == "0" || localDataStore.GetDataStore<DtaScrStt>().DesiredProcessing == "1")
+        if (localDataStore.GetDataStore<DtaScrStt>().DesiredProcessing == KIBOUSYORIKBN_ZASEKISITEI || localDataStore.GetDataStore<DtaScrStt>().DesiredProcessing == KIBOUSYORIKBN_MOUSIKOMI)
         {
             localDataStore.GetDataStore<DtaScrStt>().OrderHope = (localDataStore.GetDataStore<DtaScrStt>().OrderHope.ToInt() - 1).ToString();
         }
         // DesiredProcessing "1" falls in both branches, so it both decrements OrderHope and resets
         // the cancel flag.
-        if (localDataStore.GetDataStore<DtaScrStt>().DesiredProcessing == "1" || localDataStore.GetDataStore<DtaScrStt>().DesiredProcessing == "2")
+        if (localDataStore.GetDataStore<DtaScrStt>().DesiredProcessing == KIBOUSYORIKBN_MOUSIKOMI || localDataStore.GetDataStore<DtaScrStt>().DesiredProcessing == KIBOUSYORIKBN_HENKOU)
         {
-            localDataStore.GetDataStore<DtaScrStt>().DesiredProcessCancelFlg = "0";
+            localDataStore.GetDataStore<DtaScrStt>().DesiredProcessCancelFlg = DTASCRSTT_DESIREDPROCESSCANCELFLG_CANCELED;
         }
         // DesiredProcessing is cleared only after both checks have read it; moving this line
         // earlier disables the two checks above.

@@ -207,7 +207,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
 
             // Disruption is only checked when RoundTripKbn is "1". It uses the first section of
             // the first path whose StrainIsHcTrain is "1".
-            if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "1")
+            if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == OneWay)
             {
                 DtaPHRslt itaku = localDataStore.GetDataStore<DtaOBRslt>().Obrslt;
                 PHRsltSection phsectionItaku = itaku?.Paths?[0]?.Sections?.FirstOrDefault(x => { return x?.StrainIsHcTrain == "1"; });

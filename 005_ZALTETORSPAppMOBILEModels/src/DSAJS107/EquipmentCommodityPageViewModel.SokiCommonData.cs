@@ -131,7 +131,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         /// </summary>
         private async Task<bool> CheckAirplanePayment()
         {
-            if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "1" &&
+            if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == OneWay &&
                 Functions.IsYusoSyogai(localDataStore.GetDataStore<DtaOBRslt>().Obrslt?.Paths?[0]?.Sections?.FirstOrDefault(x => x?.StrainIsHcTrain == "1")?.YusoStatus))
             {
                 // If there is no section with StrainSkbt "1", there is no date to compare, so no

@@ -248,13 +248,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                 // the first, and unknown types are only logged, not shown.
                 switch (section.StrainInfo.SetsubiSbt)
                 {
-                    case "3":
+                    case HAZA_KUBUN:
                         lst.HazaFacility = facilityInfo;
                         break;
-                    case "1":
+                    case ROZA_KUBUN:
                         lst.RozaFacility = facilityInfo;
                         break;
-                    case "7":
+                    case AZA_KUBUN:
                         lst.AzaFacility = facilityInfo;
                         break;
                     default:
@@ -272,11 +272,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             // the log constants to choose the next screen.
             if(SubFunction.CheckNormalReserveStart(localDataStore,localDataStore.GetDataStore<DtaSVDate>().SvDate, rosenStart.ToString("yyyyMMdd")))
             {
-                entR107.BtnDisableSeatSelectionText = "座席指定へ進む";
+                entR107.BtnDisableSeatSelectionText = OPE_LOG_NEXT_SEAT_SELECTION_STRING;
             }
             else
             {
-                entR107.BtnDisableSeatSelectionText = "次へ進む";
+                entR107.BtnDisableSeatSelectionText = OPE_LOG_NEXT_SELECTION_STRING;
             }
 
 

@@ -347,13 +347,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             NADtilReservation satsuiyoo = null;
             // Round trip type 3 checks the return leg (OfukuKbn 2). Every other type checks the
             // outbound leg (OfukuKbn 1).
-            if (dtaScrStt.RoundTripKbn == "3")
+            if (dtaScrStt.RoundTripKbn == RoundTripReturn)
             {
-                satsuiyoo = dtaNadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == "2");
+                satsuiyoo = dtaNadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == NADTIL_ROUND_TRIP_RETURN);
             }
             else
             {
-                satsuiyoo = dtaNadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == "1");
+                satsuiyoo = dtaNadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == NADTIL_ROUND_TRIP_OUT_BOUND);
             }
             if (satsuiyoo == null || satsuiyoo.Sections == null || satsuiyoo.Sections.Length == 0)
             {
