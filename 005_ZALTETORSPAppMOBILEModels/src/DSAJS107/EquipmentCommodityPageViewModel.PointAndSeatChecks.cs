@@ -275,7 +275,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         /// <returns></returns>
         private async Task OnClickedbtnSeatSelection()
         {
-            //2953834 開放季対応不要のため修正開始
             if (SeatSelectionButtonClickedProcess() == true)
             {
                 SetAI510Params();
@@ -305,7 +304,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     return;
                 GetNextScreenIDSeatSelection();
             }
-            //2953834 開放季対応不要のため修正終了
             await Task.Delay(1);
         }
 
@@ -378,7 +376,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                 //色塗りされていない時に実席が1つなのであれば、色塗りして選択済みを踏ませる。
                 if (!rosenArea.LatchFlag && count == 1)
                 {
-                    //2908191 修正2
                     bool flag = false;
                     // Can be null when no ticket matches the route; the comparisons below would
                     // then throw.
@@ -436,7 +433,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                             }
                         }
                     }
-                    //2908191 修正2
 
                 }
                 else if (rosenArea.LatchFlag && count == 1)

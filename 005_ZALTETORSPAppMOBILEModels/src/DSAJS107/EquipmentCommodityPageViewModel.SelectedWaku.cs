@@ -10,8 +10,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
     /// </summary>
     public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspendOrDelayCautionInfoDialog, ICommonErrorDialog
     {
-        //SV_001_004_004_ADD_S
-
         /// <summary>
         /// 駅設備情報・列車設備情報のショートネームを取得する
         /// </summary>
@@ -255,7 +253,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         /// 選択済みの車号情報を取得する
         /// </summary>
         /// <returns>車号情報List<RouteInformationAreaEntity.FacilityInfo.WakuInfo></returns>
-        //SV_001_001_002_ADD_S
         private List<RouteInformationAreaEntity.FacilityInfo.WakuInfo> GetSelectedWakuInfo(RouteInformationAreaEntity aRouteInfo)
         {
             // Builds the list of slots that can be used, in the same facility order as the label
@@ -367,7 +364,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             }
             return selectAreaInfoList;
         }
-        //SV_001_001_002_ADD_E
 
         /// <summary>
         /// すべて席ありかのチェック
@@ -375,7 +371,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         /// <param name="latchFlg">ラッチ有無フラグ</param>
         /// <param name="facilityInfo">設備情報</param>
         /// <returns>true：すべて座席ありでないか、false:座席なしを含む</returns>
-        //SV_001_004_004_ADD_S
         private bool CheckFullSeat(bool latchFlg, RouteInformationAreaEntity.FacilityInfo facilityInfo)
         {
             // A null facility counts as having no available seat, so the result is false.
@@ -494,7 +489,5 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             }
 
         }
-
-        //SV_001_004_004_ADD_E
     }
 }

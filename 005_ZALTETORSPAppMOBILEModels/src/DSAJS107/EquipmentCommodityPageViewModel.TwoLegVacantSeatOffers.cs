@@ -13,7 +13,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
     {
 
             /// <summary>
-            /// #8857 一見さん様向け企画
+            /// 一見さん様向け企画
             /// </summary>
             private List<VacantSeatDataType> GetVacancySeatInfomationDiscountArea(ItemsExTicket targetItem, EquipmentCommodityPageEntity aEntity, RouteInformationAreaEntity rosenArea)
             {
