@@ -28,14 +28,14 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
         localDataStore.SetDataStore(new DtaTRList());
         //購入商品一覧
         localDataStore.SetDataStore(new DtaItems());
-        var dtaSixcleStatus = localDataStore.GetDataStore<DtaScrStt>();
+        var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
         // Clearing by desired order happens only on the return leg with a non-empty OrderHope. An
         // outbound leg, or an empty OrderHope, clears just the three shared stores above.
-        if (dtaSixcleStatus.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.Return) && !string.IsNullOrEmpty(dtaSixcleStatus.OrderHope))
+        if (dtaScrStt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.Return) && !string.IsNullOrEmpty(dtaScrStt.OrderHope))
         {
             // An OrderHope outside No1 to No3 matches no case and leaves the per-order stores
             // untouched.
-            switch (EnumProccessor.GetEnumType<eDesireOrder>(dtaSixcleStatus.OrderHope))
+            switch (EnumProccessor.GetEnumType<eDesireOrder>(dtaScrStt.OrderHope))
             {
                 case eDesireOrder.No1:
                     //行程表意図有り座席情報（業務トランザクション）
@@ -67,16 +67,16 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
     {
         // A ReservationKbn that matches none of the three values leaves the user on this screen
         // with no navigation.
-        var enumVariable = localDataStore.GetDataStore<DtaScrStt>().ReservationKbn;
+        var reservationKbn = localDataStore.GetDataStore<DtaScrStt>().ReservationKbn;
         // 空席案内モードを判定する
-        if (enumVariable == EnumProccessor.EnumToString(eReservationKbn.Normal))
+        if (reservationKbn == EnumProccessor.EnumToString(eReservationKbn.Normal))
         {
             // Navigation is started without awaiting, so this method returns before the seat map
             // is shown.
             navigationService.NavigateChangeModalViewAsync<SeatMapPageViewModel>();
         }
-        else if (enumVariable == EnumProccessor.EnumToString(eReservationKbn.Specific) ||
-                 enumVariable == EnumProccessor.EnumToString(eReservationKbn.Limited))
+        else if (reservationKbn == EnumProccessor.EnumToString(eReservationKbn.Specific) ||
+                 reservationKbn == EnumProccessor.EnumToString(eReservationKbn.Limited))
         {
             navigationService.NavigateChangeModalViewAsync<SeatTypeSelectionPageViewModel>();
         }

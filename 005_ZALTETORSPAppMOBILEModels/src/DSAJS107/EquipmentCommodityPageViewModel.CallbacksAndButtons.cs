@@ -233,7 +233,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
     /// <summary>
     /// 予約済みの設備（予約詳細の料金企画）と同じ枠を選択する。枠が無ければ割引表から作る
     /// </summary>
-    private void SelectReservedFacilityWaku(PHRsltSection aPHRsltSection, RouteInformationAreaEntity.FacilityInfo aFacilityInfo, NADtilSection aNADtilSection, eFacilityType afac, bool isOfficeSeat, EquipmentCommodityPageEntity aEntity)
+    private void SelectReservedFacilityWaku(PHRsltSection aPHRsltSection, RouteInformationAreaEntity.FacilityInfo aFacilityInfo, NADtilSection aNADtilSection, eFacilityType facilityType, bool isOfficeSeat, EquipmentCommodityPageEntity aEntity)
     {
         foreach (var waku in WakuListOf(aFacilityInfo))
         {
@@ -253,8 +253,8 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 
         string reservationKbn = localDataStore.GetDataStore<DtaScrStt>().ReservationKbn;
         var wakuInfo = isOfficeSeat
-            ? CreateFacilityWakuAreaOfficeSeat(kiwariDatas[0], kiwariDatas, afac, reservationKbn, aFacilityInfo)
-            : CreateFacilityWakuArea(kiwariDatas[0], kiwariDatas, afac, reservationKbn, aFacilityInfo);
+            ? CreateFacilityWakuAreaOfficeSeat(kiwariDatas[0], kiwariDatas, facilityType, reservationKbn, aFacilityInfo)
+            : CreateFacilityWakuArea(kiwariDatas[0], kiwariDatas, facilityType, reservationKbn, aFacilityInfo);
         wakuInfo.IsSelected = true;
         aEntity.ChoiceOtoKyuKbn = EnumProccessor.EnumToString(wakuInfo.OtoKyuKbn);
         AddWaku(aFacilityInfo, wakuInfo);

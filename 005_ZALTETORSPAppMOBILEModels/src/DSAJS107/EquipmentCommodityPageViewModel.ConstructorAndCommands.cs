@@ -293,12 +293,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         public void ShowCommonErrorConfirmationPage(string aErrorStr)
         {
             //コード取得
-            var comment_Code = MessageIdGeneratorCode();
+            var commentCode = MessageIdGeneratorCode();
 
             // The positional arguments 0 and 1 pair with the two button labels. The first label
             // returns to this screen and the second returns to the home screen.
             navigationService.CommonErrorConfirmationPage(
-                ShowSystemAlertDialog, "COMERRB00", this, aErrorStr, comment_Code,
+                ShowSystemAlertDialog, "COMERRB00", this, aErrorStr, commentCode,
                     "設備・商品選択画面に戻る", "ホーム画面に戻る", 0, 1, "", 0, ""
                 );
         }
@@ -401,16 +401,16 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                             // The numbered frames are read by reflection from properties named
                             // Waku1 to Waku7. Renaming those properties or adding an eighth would
                             // change what this loop finds without a compile error.
-                            RouteInformationAreaEntity.FacilityInfo.WakuInfo? facility = (RouteInformationAreaEntity.FacilityInfo.WakuInfo?)(typeof(RouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}"))!.GetValue(facilityInfo);
-                            if (facility != null)
+                            RouteInformationAreaEntity.FacilityInfo.WakuInfo? waku = (RouteInformationAreaEntity.FacilityInfo.WakuInfo?)(typeof(RouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}"))!.GetValue(facilityInfo);
+                            if (waku != null)
                             {
                                 mode = 2;
 
-                                if (facility.IsSelected)
+                                if (waku.IsSelected)
                                 {
                                     isSelect = true;
-                                    facility.IsSelected = false;
-                                    GetNotSelectIcon(facility);
+                                    waku.IsSelected = false;
+                                    GetNotSelectIcon(waku);
                                 }
                             }
 
@@ -811,22 +811,22 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
 
             localDataStore.SetDataStore(new DtaTRList()); //◆往復リセット
 
-            string comment2 = string.Empty;
+            string comment = string.Empty;
 
             //＜通常＞
             if (localDataStore.GetDataStore<DtaScrStt>().ReservationKbn == EnumProccessor.EnumToString(eReservationKbn.通常))
             {
-                comment2 = String.Format(localDataStore.GetDataStore<CommentSetting>().GetCommentStore("010198")
+                comment = String.Format(localDataStore.GetDataStore<CommentSetting>().GetCommentStore("010198")
                     , new DateTime(startEndTime.StartTime.Ticks).ToString("H:mm"), new DateTime(startEndTime.EndTime.Ticks).ToString("H:mm"));
             }
             else if (localDataStore.GetDataStore<DtaScrStt>().ReservationKbn == EnumProccessor.EnumToString(eReservationKbn.指定済み))
             {
-                comment2 = String.Format(localDataStore.GetDataStore<CommentSetting>().GetCommentStore("010199")
+                comment = String.Format(localDataStore.GetDataStore<CommentSetting>().GetCommentStore("010199")
                     , new DateTime(startEndTime.StartTime.Ticks).ToString("H:mm"), new DateTime(startEndTime.EndTime.Ticks).ToString("H:mm"));
             }
 
             // This dialog only offers the return to the home screen.
-            await AfteConfirmationReturnToHOMEDialogDisplay(comment2, MessageIdGeneratorCode(),
+            await AfteConfirmationReturnToHOMEDialogDisplay(comment, MessageIdGeneratorCode(),
                 "ホーム画面に戻る", 1);
 
             await Task.Delay(1);

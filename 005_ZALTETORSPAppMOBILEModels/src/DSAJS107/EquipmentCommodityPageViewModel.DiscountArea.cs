@@ -113,24 +113,24 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
     {
         // Only standard-seat routes take part. The check stops at the first route that needs a
         // discount area but cannot build one.
-        var pageEntity = entity.RouteInformationAreaInfo.Where(x => x.StrainSkbt == eStrainIsHcTrain.HcTrain.EnumToString());
-        foreach (var rs in pageEntity)
+        var trainRoutes = entity.RouteInformationAreaInfo.Where(x => x.StrainSkbt == eStrainIsHcTrain.HcTrain.EnumToString());
+        foreach (var rosenArea in trainRoutes)
         {
             // CreateWaribikiArea is called only when DiscountAreaFlag is set, because the &&
             // short-circuits. A null result means no ticket data was found, and an alert has
             // already been shown.
-            if (rs.DiscountAreaFlag && CreateWaribikiArea(entity, rs, funcType) == null)
+            if (rosenArea.DiscountAreaFlag && CreateWaribikiArea(entity, rosenArea, funcType) == null)
             {
                 entity.IsVisiableGridAmountAndPointScheduled = false;
                 entity.IsShowPriceForReturnTripLable = false;
                 EnableBottomButton(entity, false);
 
-                if (rs.Discounts != null)
+                if (rosenArea.Discounts != null)
                 {
                     // The content is hidden before the reference is cleared, so any view still
                     // bound to the old Discount object stops showing it.
-                    rs.Discounts.IsShowDisCountContent = false;
-                    rs.Discounts = null;
+                    rosenArea.Discounts.IsShowDisCountContent = false;
+                    rosenArea.Discounts = null;
                 }
                 return;
             }
@@ -138,7 +138,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 
         // The bottom area is set up only when every standard-seat route is selected. If there are
         // no standard-seat routes, both counts are 0 and it is still set up.
-        if (pageEntity.Where(x => x.RosenIsSelected).Count() == pageEntity.Count())
+        if (trainRoutes.Where(x => x.RosenIsSelected).Count() == trainRoutes.Count())
         {
             setBottomArea(entity);
         }
@@ -358,17 +358,17 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
                            data.RyoWbSbt == PRICE_DISCOUNT_TYPE &&
                            inKiwari.Contains(data.RyoKiwariKbn)).ToArray();
 
-        var ItemKikakuCd = item.ExFacilities.Where(item => inKikaku.Contains(item.RyoKikakuCd) &&
+        var kikakuFacilities = item.ExFacilities.Where(item => inKikaku.Contains(item.RyoKikakuCd) &&
                                                            item.SeSyubetu1 == shubetuFirst &&
                                                            item.SeSyubetu2 == shubetuSecond &&
                                                            item.RyoWbSbt == PRICE_DISCOUNT_TYPE &&
                                                            item.RyoKiwariKbn == null).OrderBy(item => item.SeSyubetu1);
 
-        var newTemp = itemCopy.ExFacilities.ToList();
-        newTemp.AddRange(ItemKikakuCd);
+        var mergedFacilities = itemCopy.ExFacilities.ToList();
+        mergedFacilities.AddRange(kikakuFacilities);
         // The merged list replaces ExFacilities on the item taken from the deep-copied store, not
         // on the store itself, so the filtering does not change DtaItems.
-        item.ExFacilities = newTemp.ToArray();
+        item.ExFacilities = mergedFacilities.ToArray();
 
         // Add-payment rows are kept only when the stored child count is null or zero and the row's
         // OtokyuSyoKbn is in _shubetuCollection; every other row passes through unchanged.
@@ -398,10 +398,10 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
         // buttons.
         if (item.ExFacilities.Count() == 0)
         {
-            var cell = new PopUpAlertDlog(null,
+            var noFacilityPopup = new PopUpAlertDlog(null,
                 localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018040"),
                 "OK", null, ShowSystemAlertDialog);
-            _ = MopupService.Instance.PushAsync(cell);
+            _ = MopupService.Instance.PushAsync(noFacilityPopup);
             return null;
         }
         return item;

@@ -30,53 +30,53 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 		// and to the final error check. It stays 0 when neither branch sets it, and then no fare
 		// plan filtering and no error apply.
 		int checkResult = 0;
-		var dta = localDataStore.GetDataStore<DtaScrStt>();
+		var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
 		bool isNotAvailable = false;
 		// The availability of 社員/他業界 discounts is decided once here and then applied to every item
 		// in the loop.
-		if (dta.RoundTripKbn != EnumProccessor.EnumToString(eRoundTripClassification.講座保持))
+		if (dtaScrStt.RoundTripKbn != EnumProccessor.EnumToString(eRoundTripClassification.講座保持))
 		{
 			// Selections already made for another order hope block these discounts for this one.
-			if ((dta.SelectOtokyuSyoKbn == EnumProccessor.EnumToString(eRyowari.社員) || dta.SelectOtokyuSyoKbn == EnumProccessor.EnumToString(eRyowari.他業界))
-				&& dta.OtokyuSyoKbnSelectInfos != null && dta.OtokyuSyoKbnSelectInfos.Where(hope => hope.OrderHope != dta.OrderHope).Count() != 0)
+			if ((dtaScrStt.SelectOtokyuSyoKbn == EnumProccessor.EnumToString(eRyowari.社員) || dtaScrStt.SelectOtokyuSyoKbn == EnumProccessor.EnumToString(eRyowari.他業界))
+				&& dtaScrStt.OtokyuSyoKbnSelectInfos != null && dtaScrStt.OtokyuSyoKbnSelectInfos.Where(hope => hope.OrderHope != dtaScrStt.OrderHope).Count() != 0)
 			{
 				isNotAvailable = true;
 			}
-			else if (dta.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.社員) || dta.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.他業界))
+			else if (dtaScrStt.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.社員) || dtaScrStt.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.他業界))
 				isNotAvailable = true;
 		}
-		else if (dta.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.講座保持))
+		else if (dtaScrStt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.講座保持))
 		{
 			// An empty OrderHope is handled the same as one-way.
-			if (string.IsNullOrEmpty(dta.OrderHope) || dta.OrderHope == EnumProccessor.EnumToString(eDesireOrder.片道))
+			if (string.IsNullOrEmpty(dtaScrStt.OrderHope) || dtaScrStt.OrderHope == EnumProccessor.EnumToString(eDesireOrder.片道))
 			{
-				if (dta.OtokyuSyoKbnSelectInfos != null && dta.OtokyuSyoKbnSelectInfos.Where(hope => hope.OrderHope != EnumProccessor.EnumToString(eDesireOrder.片道)).Count() != 0)
+				if (dtaScrStt.OtokyuSyoKbnSelectInfos != null && dtaScrStt.OtokyuSyoKbnSelectInfos.Where(hope => hope.OrderHope != EnumProccessor.EnumToString(eDesireOrder.片道)).Count() != 0)
 				{
 					isNotAvailable = true;
 				}
-				else if (dta.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.社員) || dta.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.他業界))
+				else if (dtaScrStt.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.社員) || dtaScrStt.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.他業界))
 					isNotAvailable = true;
 				else if (localDataStore.GetDataStore<DtaFOBItm>()?.Fobitm?.ExTickets != null)
 					isNotAvailable = !string.IsNullOrEmpty(SearchOtokyu(localDataStore.GetDataStore<DtaFOBItm>().Fobitm));
 			}
-			else if (dta.OrderHope == EnumProccessor.EnumToString(eDesireOrder.往復))
+			else if (dtaScrStt.OrderHope == EnumProccessor.EnumToString(eDesireOrder.往復))
 			{
-				if (dta.OtokyuSyoKbnSelectInfos != null && dta.OtokyuSyoKbnSelectInfos.Where(hope => hope.OrderHope != EnumProccessor.EnumToString(eDesireOrder.往復)).Count() != 0)
+				if (dtaScrStt.OtokyuSyoKbnSelectInfos != null && dtaScrStt.OtokyuSyoKbnSelectInfos.Where(hope => hope.OrderHope != EnumProccessor.EnumToString(eDesireOrder.往復)).Count() != 0)
 				{
 					isNotAvailable = true;
 				}
-				else if (dta.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.社員) || dta.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.他業界))
+				else if (dtaScrStt.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.社員) || dtaScrStt.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.他業界))
 					isNotAvailable = true;
 				else if (localDataStore.GetDataStore<DtaSOBItm>()?.Sobitm?.ExTickets != null)
 					isNotAvailable = !string.IsNullOrEmpty(SearchOtokyu(localDataStore.GetDataStore<DtaSOBItm>().Sobitm));
 			}
-			else if (dta.OrderHope == EnumProccessor.EnumToString(eDesireOrder.往復_ぐーるチャレンジ))
+			else if (dtaScrStt.OrderHope == EnumProccessor.EnumToString(eDesireOrder.往復_ぐーるチャレンジ))
 			{
-				if (dta.OtokyuSyoKbnSelectInfos != null && dta.OtokyuSyoKbnSelectInfos.Where(hope => hope.OrderHope != EnumProccessor.EnumToString(eDesireOrder.往復_ぐーるチャレンジ)).Count() != 0)
+				if (dtaScrStt.OtokyuSyoKbnSelectInfos != null && dtaScrStt.OtokyuSyoKbnSelectInfos.Where(hope => hope.OrderHope != EnumProccessor.EnumToString(eDesireOrder.往復_ぐーるチャレンジ)).Count() != 0)
 				{
 					isNotAvailable = true;
 				}
-				else if (dta.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.社員) || dta.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.他業界))
+				else if (dtaScrStt.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.社員) || dtaScrStt.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.他業界))
 					isNotAvailable = true;
 				else if (localDataStore.GetDataStore<DtaTOBItm>()?.Tobitm?.ExTickets != null)
 					isNotAvailable = !string.IsNullOrEmpty(SearchOtokyu(localDataStore.GetDataStore<DtaTOBItm>().Tobitm));
@@ -91,13 +91,13 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 				if (item.OtokyuSyoKbn == EnumProccessor.EnumToString(eRyowari.他業界) || item.OtokyuSyoKbn == EnumProccessor.EnumToString(eRyowari.社員))
 				{
 					// 乗車券割引：指定列車　⇒　ボタン押下不活性
-					if (!string.IsNullOrEmpty(dta.SelectOtokyuSyoKbn) && item.OtokyuSyoKbn != dta.SelectOtokyuSyoKbn)
+					if (!string.IsNullOrEmpty(dtaScrStt.SelectOtokyuSyoKbn) && item.OtokyuSyoKbn != dtaScrStt.SelectOtokyuSyoKbn)
 					{
 						item.IsCheckedEnabled = false;
 						item.IsDiscountVisible = true;
 
 					}
-					else if (!string.IsNullOrEmpty(dta.SelectTicketDiscountKbn) && item.OtokyuSyoKbn != dta.SelectTicketDiscountKbn)
+					else if (!string.IsNullOrEmpty(dtaScrStt.SelectTicketDiscountKbn) && item.OtokyuSyoKbn != dtaScrStt.SelectTicketDiscountKbn)
 					{
 						item.IsCheckedEnabled = false;
 						item.IsDiscountVisible = true;
@@ -134,15 +134,15 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 				item.IsDiscountVisible = true;
 			}
 
-			var initTrajet = localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn;
+			var roundTripKbn = localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn;
 			if (EnumProccessor.GetEnumType<eOperationMode>(localDataStore.GetDataStore<DtaScrStt>().OperationMode) == eOperationMode.変更)
 			{
 				if (localDataStore.GetDataStore<DtaNadtil>() != null && localDataStore.GetDataStore<DtaNadtil>().Reservations != null && localDataStore.GetDataStore<DtaNadtil>().Reservations.Count() != 0)
 				{
-					var nIdt = localDataStore.GetDataStore<DtaNadtil>().Reservations.ToList().Where(x => x.OfukuKbn == EnumProccessor.EnumToString(eRoundTripType.往路)).FirstOrDefault();
-					if (nIdt != null)
+					var outboundReservation = localDataStore.GetDataStore<DtaNadtil>().Reservations.ToList().Where(x => x.OfukuKbn == EnumProccessor.EnumToString(eRoundTripType.往路)).FirstOrDefault();
+					if (outboundReservation != null)
 					{
-						var section = GetNADtilSection(item.EndSection.KEkiCd, item.Section.JEkkiCd, nIdt);
+						var section = GetNADtilSection(item.EndSection.KEkiCd, item.Section.JEkkiCd, outboundReservation);
 						// 1 means the existing outbound reservation's fare plan is in inKikaku,
 						// and 2 means it is not. When no matching section is found, the previous
 						// value is kept.
@@ -157,40 +157,40 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 					}
 				}
 			}
-			else if (initTrajet == EnumProccessor.EnumToString(eRoundTripClassification.講座保持))
+			else if (roundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.講座保持))
 			{
-				ItemsExTicket[] ticks = null;
-				var odHop = localDataStore.GetDataStore<DtaScrStt>().OrderHope;
+				ItemsExTicket[] exTickets = null;
+				var orderHope = localDataStore.GetDataStore<DtaScrStt>().OrderHope;
 
-				if (string.IsNullOrEmpty(odHop) || EnumProccessor.GetEnumType<eDesireOrder>(odHop) == eDesireOrder.片道)
+				if (string.IsNullOrEmpty(orderHope) || EnumProccessor.GetEnumType<eDesireOrder>(orderHope) == eDesireOrder.片道)
 				{
 					if (localDataStore.GetDataStore<DtaFOBItm>() != null && localDataStore.GetDataStore<DtaFOBItm>().Fobitm != null && localDataStore.GetDataStore<DtaFOBItm>().Fobitm.ExTickets != null)
 					{
-						ticks = localDataStore.GetDataStore<DtaFOBItm>().Fobitm.ExTickets;
+						exTickets = localDataStore.GetDataStore<DtaFOBItm>().Fobitm.ExTickets;
 					}
 				}
-				else if (EnumProccessor.GetEnumType<eDesireOrder>(odHop) == eDesireOrder.往復)
+				else if (EnumProccessor.GetEnumType<eDesireOrder>(orderHope) == eDesireOrder.往復)
 				{
 					if (localDataStore.GetDataStore<DtaSOBItm>() != null && localDataStore.GetDataStore<DtaSOBItm>().Sobitm != null && localDataStore.GetDataStore<DtaSOBItm>().Sobitm.ExTickets != null)
 					{
-						ticks = localDataStore.GetDataStore<DtaSOBItm>().Sobitm.ExTickets;
+						exTickets = localDataStore.GetDataStore<DtaSOBItm>().Sobitm.ExTickets;
 					}
 				}
-				else if (EnumProccessor.GetEnumType<eDesireOrder>(odHop) == eDesireOrder.往復_ぐーるチャレンジ)
+				else if (EnumProccessor.GetEnumType<eDesireOrder>(orderHope) == eDesireOrder.往復_ぐーるチャレンジ)
 				{
 					if (localDataStore.GetDataStore<DtaTOBItm>() != null && localDataStore.GetDataStore<DtaTOBItm>().Tobitm != null && localDataStore.GetDataStore<DtaTOBItm>().Tobitm.ExTickets != null)
 					{
-						ticks = localDataStore.GetDataStore<DtaTOBItm>().Tobitm.ExTickets;
+						exTickets = localDataStore.GetDataStore<DtaTOBItm>().Tobitm.ExTickets;
 					}
 				}
 
-				if (ticks != null)
+				if (exTickets != null)
 				{
 					// Only the first ticket decides the result. Its facilities need just one plan
 					// in inKikaku to give 1.
-					var currTicks = ticks.FirstOrDefault();
+					var firstTicket = exTickets.FirstOrDefault();
 
-					if (currTicks != null && currTicks.ExFacilities.Where(x => inKikaku.Contains(x.RyoKikakuCd)).Count() != 0)
+					if (firstTicket != null && firstTicket.ExFacilities.Where(x => inKikaku.Contains(x.RyoKikakuCd)).Count() != 0)
 					{
 						checkResult = 1;
 					}
@@ -265,12 +265,12 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 
 		foreach (var item in showData)
 		{
-			var dis = new Microsoft.Maui.Controls.TemplatedView()
+			var discountView = new Microsoft.Maui.Controls.TemplatedView()
 			{
 				ControlTemplate = (ControlTemplate)context.Resources["DiscountProductView"],
 				BindingContext = item
 			};
-			stackLayout.Children.Add(dis);
+			stackLayout.Children.Add(discountView);
 		}
 
 		if (rosenArea.Discounts != null && rosenArea.Discounts.ViewDisCount != null && (rosenArea.Discounts.ViewDisCount as StackLayout).Children != null && (rosenArea.Discounts.ViewDisCount as StackLayout).Children.Count == showData.Count)

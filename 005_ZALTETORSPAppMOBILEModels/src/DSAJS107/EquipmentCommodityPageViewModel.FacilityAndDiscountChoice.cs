@@ -21,10 +21,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
         /// <summary>
         /// 物産選択（物産選択肢の選択時）
         /// </summary>
-        public async Task FacilitySelected(WakuInfo arg,EquipmentCommodityPageEntity _entScreenData)
+        public async Task FacilitySelected(WakuInfo arg,EquipmentCommodityPageEntity entScreenData)
         {
             IEnumerable<RouteInformationAreaEntity> filteredList;
-            filteredList = _entScreenData.RouteInformationAreaInfo.Where(x => x.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.HcTrain));
+            filteredList = entScreenData.RouteInformationAreaInfo.Where(x => x.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.HcTrain));
             // Only when there are exactly three train routes and all of them are latched are the
             // discount icons reset to the disabled calculate state.
             if (filteredList.Count() == 3 && filteredList.Count(item => !item.LatchFlag) == 0)
@@ -420,16 +420,16 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
                 {
                     if (rosenEntity.HazaFacility != null)
                     {
-                        var hazaFacility = (WakuInfo?)typeof(RouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(rosenEntity.HazaFacility);
-                        if (hazaFacility != null && hazaFacility.KiwakiKbn == EnumProccessor.EnumToString(Category.OtofuriKyushoKbn) && hazaFacility.IsSelected)
+                        var waku = (WakuInfo?)typeof(RouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(rosenEntity.HazaFacility);
+                        if (waku != null && waku.KiwakiKbn == EnumProccessor.EnumToString(Category.OtofuriKyushoKbn) && waku.IsSelected)
                         {
                             return true;
                         }
                     }
                     if (rosenEntity.HazaTrainDeskFacility != null)
                     {
-                        var hazaFacility = (WakuInfo?)typeof(RouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(rosenEntity.HazaTrainDeskFacility);
-                        if (hazaFacility != null && hazaFacility.KiwakiKbn == EnumProccessor.EnumToString(Category.OtofuriKyushoKbn) && hazaFacility.IsSelected)
+                        var waku = (WakuInfo?)typeof(RouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(rosenEntity.HazaTrainDeskFacility);
+                        if (waku != null && waku.KiwakiKbn == EnumProccessor.EnumToString(Category.OtofuriKyushoKbn) && waku.IsSelected)
                         {
                             return true;
                         }
@@ -437,24 +437,24 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
 
                     if (rosenEntity.RozaFacility != null)
                     {
-                        var hazaFacility = (WakuInfo?)typeof(RouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(rosenEntity.RozaFacility);
-                        if (hazaFacility != null && hazaFacility.KiwakiKbn == EnumProccessor.EnumToString(Category.OtofuriKyushoKbn) && hazaFacility.IsSelected)
+                        var waku = (WakuInfo?)typeof(RouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(rosenEntity.RozaFacility);
+                        if (waku != null && waku.KiwakiKbn == EnumProccessor.EnumToString(Category.OtofuriKyushoKbn) && waku.IsSelected)
                         {
                             return true;
                         }
                     }
                     if (rosenEntity.RozaTrainDeskFacility != null)
                     {
-                        var hazaFacility = (WakuInfo?)typeof(RouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(rosenEntity.RozaTrainDeskFacility);
-                        if (hazaFacility != null && hazaFacility.KiwakiKbn == EnumProccessor.EnumToString(Category.OtofuriKyushoKbn) && hazaFacility.IsSelected)
+                        var waku = (WakuInfo?)typeof(RouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(rosenEntity.RozaTrainDeskFacility);
+                        if (waku != null && waku.KiwakiKbn == EnumProccessor.EnumToString(Category.OtofuriKyushoKbn) && waku.IsSelected)
                         {
                             return true;
                         }
                     }
                     if (rosenEntity.AzaFacility != null)
                     {
-                        var hazaFacility = (WakuInfo?)typeof(RouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(rosenEntity.AzaFacility);
-                        if (hazaFacility != null && hazaFacility.KiwakiKbn == EnumProccessor.EnumToString(Category.OtofuriKyushoKbn) && hazaFacility.IsSelected)
+                        var waku = (WakuInfo?)typeof(RouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(rosenEntity.AzaFacility);
+                        if (waku != null && waku.KiwakiKbn == EnumProccessor.EnumToString(Category.OtofuriKyushoKbn) && waku.IsSelected)
                         {
                             return true;
                         }
@@ -462,8 +462,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107;
 
                     if (rosenEntity.FreeFacility != null)
                     {
-                        var hazaFacility = (WakuInfo?)typeof(RouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(rosenEntity.FreeFacility);
-                        if (hazaFacility != null && hazaFacility.KiwakiKbn == EnumProccessor.EnumToString(Category.OtofuriKyushoKbn) && hazaFacility.IsSelected)
+                        var waku = (WakuInfo?)typeof(RouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}").GetValue(rosenEntity.FreeFacility);
+                        if (waku != null && waku.KiwakiKbn == EnumProccessor.EnumToString(Category.OtofuriKyushoKbn) && waku.IsSelected)
                         {
                             return true;
                         }

@@ -99,7 +99,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
             if (localDataStore.GetDataStore<DtaFRTItm>() != null &&
                 localDataStore.GetDataStore<DtaFRTItm>().Frtitm != null)
             {
-                int? hrnMinusValue = null;
+                int? minRosenNo = null;
                 // Only sections whose StrainSkbt is Normal and whose first facility is not a free
                 // seat count. The first match seeds the minimum, and later matches replace it only
                 // when lower. Example: RosenNo 3, 1, 2 in order gives 1. If nothing matches,
@@ -112,20 +112,20 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
                     if (item.StrainSkbt == eStrainIsHcTrain.HcTrain.EnumToString() &&
                         item.Facilities[0].SeShubetu != eFacilityType.FreeSeat.EnumToString())
                     {
-                        if (hrnMinusValue == null)
+                        if (minRosenNo == null)
                         {
-                            hrnMinusValue = item.RosenNo;
+                            minRosenNo = item.RosenNo;
                             continue;
                         }
 
-                        if (item.RosenNo < hrnMinusValue)
+                        if (item.RosenNo < minRosenNo)
                         {
-                            hrnMinusValue = item.RosenNo;
+                            minRosenNo = item.RosenNo;
                         }
                     }
                 }
 
-                localDataStore.GetDataStore<DtaScrStt>().RosenNo = hrnMinusValue;
+                localDataStore.GetDataStore<DtaScrStt>().RosenNo = minRosenNo;
             }
         }
         // フリー席モードでなく、対象列車の車行情報がフリー施設のみで、振替対象列車の車行情報がフリー施設のみでない場合
@@ -140,27 +140,27 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
             if (localDataStore.GetDataStore<DtaFRTItm>() != null &&
                 localDataStore.GetDataStore<DtaFRTItm>().Frtitm != null)
             {
-                int? hrnMinusValue = null;
+                int? minRosenNo = null;
                 foreach (var item in
                          localDataStore.GetDataStore<DtaFRTItm>().Frtitm.Sections)
                 {
                     if (item.StrainSkbt == eStrainIsHcTrain.HcTrain.EnumToString() &&
                         item.Facilities[0].SeShubetu != eFacilityType.FreeSeat.EnumToString())
                     {
-                        if (hrnMinusValue == null)
+                        if (minRosenNo == null)
                         {
-                            hrnMinusValue = item.RosenNo;
+                            minRosenNo = item.RosenNo;
                             continue;
                         }
 
-                        if (item.RosenNo < hrnMinusValue)
+                        if (item.RosenNo < minRosenNo)
                         {
-                            hrnMinusValue = item.RosenNo;
+                            minRosenNo = item.RosenNo;
                         }
                     }
                 }
 
-                localDataStore.GetDataStore<DtaScrStt>().RosenNo = hrnMinusValue;
+                localDataStore.GetDataStore<DtaScrStt>().RosenNo = minRosenNo;
             }
         }
         // フリー席モードでなく、対象列車の車行情報がフリー施設のみで無い場合
@@ -173,27 +173,27 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
             if (localDataStore.GetDataStore<DtaFOBItm>() != null &&
                 localDataStore.GetDataStore<DtaFOBItm>().Fobitm != null)
             {
-                int? hrnMinusValue = null;
+                int? minRosenNo = null;
                 foreach (var item in
                          localDataStore.GetDataStore<DtaFOBItm>().Fobitm.Sections)
                 {
                     if (item.StrainSkbt == eStrainIsHcTrain.HcTrain.EnumToString() &&
                         item.Facilities[0].SeShubetu != eFacilityType.FreeSeat.EnumToString())
                     {
-                        if (hrnMinusValue == null)
+                        if (minRosenNo == null)
                         {
-                            hrnMinusValue = item.RosenNo;
+                            minRosenNo = item.RosenNo;
                             continue;
                         }
 
-                        if (item.RosenNo < hrnMinusValue)
+                        if (item.RosenNo < minRosenNo)
                         {
-                            hrnMinusValue = item.RosenNo;
+                            minRosenNo = item.RosenNo;
                         }
                     }
                 }
 
-                localDataStore.GetDataStore<DtaScrStt>().RosenNo = hrnMinusValue;
+                localDataStore.GetDataStore<DtaScrStt>().RosenNo = minRosenNo;
             }
         }
         else

@@ -193,15 +193,15 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
             return string.Empty;
         }
 
-        foreach (var ExTicket in dtaItems.ExTickets)
+        foreach (var exTicket in dtaItems.ExTickets)
         {
-            if (ExTicket.ExFacilities != null)
+            if (exTicket.ExFacilities != null)
             {
                 // Tickets with a null ExFacilities list are skipped instead of failing.
-                ItemsExFacility? first = ExTicket.ExFacilities.Where(x => x.RyoKiwariKbn == EnumProccessor.EnumToString(Category.Otokyu)).FirstOrDefault();
-                if (first != null)
+                ItemsExFacility? otokyuFacility = exTicket.ExFacilities.Where(x => x.RyoKiwariKbn == EnumProccessor.EnumToString(Category.Otokyu)).FirstOrDefault();
+                if (otokyuFacility != null)
                 {
-                    return first.OtokyuSyoKbn;
+                    return otokyuFacility.OtokyuSyoKbn;
                 }
             }
         }

@@ -66,11 +66,11 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
         }
 
         this._entity = this.CreateShowViewData();
-        eOperationMode operaty = this.localDataStore.GetDataStore<DtaScrStt>().OperationMode.GetEnumType<eOperationMode>();
+        eOperationMode operationMode = this.localDataStore.GetDataStore<DtaScrStt>().OperationMode.GetEnumType<eOperationMode>();
         // This quick path only applies to reservation changes reached from DSAJS105. When a
         // previous selection exists, it is stored as the outbound booked item with a fresh route
         // list, and the screen skips straight to the seat map.
-        if (operaty == eOperationMode.ReservationChangeProcessing &&
+        if (operationMode == eOperationMode.ReservationChangeProcessing &&
             this.localDataStore.GetDataStore<DtaScrStt>().TransitionParent == "DSAJS105")
         {
             DtaItems? selected = this.SelectQuick();
@@ -80,9 +80,9 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                 // The stored items are copied again so that only the sections and extra tickets
                 // are replaced with the quick selection. All other fields keep their stored
                 // values.
-                DtaItems kannEkiInfo = localDataStore.GetDataStore<DtaItems>().DeepCopy<DtaItems>();
-                kannEkiInfo.Sections = selected.Sections;
-                kannEkiInfo.ExTickets = selected.ExTickets;
+                DtaItems quickItems = localDataStore.GetDataStore<DtaItems>().DeepCopy<DtaItems>();
+                quickItems.Sections = selected.Sections;
+                quickItems.ExTickets = selected.ExTickets;
                 // Each store is reset to a new instance before it is filled, so no values from an
                 // earlier booking remain.
                 this.localDataStore.SetDataStore(new DtaFOBTlt());
@@ -92,7 +92,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                 this.localDataStore.SetDataStore(dtafobtlt);
                 this.localDataStore.SetDataStore(new DtaFOBItm());
                 var dtafobitm = this.localDataStore.GetDataStore<DtaFOBItm>();
-                dtafobitm.Fobitm = kannEkiInfo;
+                dtafobitm.Fobitm = quickItems;
                 this.localDataStore.SetDataStore(dtafobitm);
                 await this.navigationService.NavigateChangeModalViewAsync<SeatMapPageViewModel>();
                 return;
@@ -100,8 +100,8 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
         }
         // Reserved information is only applied in information change and reservation modes. A
         // FacilityException ends initialisation with error 8021 and a dialog that returns to home.
-        if (operaty == eOperationMode.RideChange ||
-            operaty == eOperationMode.RideChangeReturnTripOnly)
+        if (operationMode == eOperationMode.RideChange ||
+            operationMode == eOperationMode.RideChangeReturnTripOnly)
         {
 
             try
@@ -344,15 +344,15 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
 
         // Only latched sections are visited, and only those of the train type that passes the
         // check below get availability processing.
-        foreach (var wks in this._entity.RouteInformationAreaInfo.Where(x => x.LatchFlag == true))
+        foreach (var rosenArea in this._entity.RouteInformationAreaInfo.Where(x => x.LatchFlag == true))
         {
-            if (wks.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.HcTrain))
+            if (rosenArea.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.HcTrain))
             {
-                List<RouteInformationAreaEntity.FacilityInfo.WakuInfo> wakuInfos = this.GetAllWakuInfo(wks);
+                List<RouteInformationAreaEntity.FacilityInfo.WakuInfo> wakuInfos = this.GetAllWakuInfo(rosenArea);
 
-                if (wks.LatchFlag == false)
+                if (rosenArea.LatchFlag == false)
                 {
-                    Boolean randomTF = false;
+                    Boolean restrictSpecialKbn = false;
                     DtaScrStt dtaScrStt = this.localDataStore.GetDataStore<DtaScrStt>();
 
                     if (this.localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn != EnumProccessor.EnumToString(eRoundTripClassification.Return))
@@ -362,12 +362,12 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                             dtaScrStt.OtokyuSyoKbnSelectInfos != null &&
                             dtaScrStt.OtokyuSyoKbnSelectInfos.Where(x => x.OtokyuSyoKbn == dtaScrStt.OtokyuSyoKbnSelectInfos.FirstOrDefault().OtokyuSyoKbn).Count() != 0)
                         {
-                            randomTF = true;
+                            restrictSpecialKbn = true;
                         }
                         else if (dtaScrStt.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.Business1YenRide) ||
                                 dtaScrStt.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.OnePersonGroup))
                         {
-                            randomTF = true;
+                            restrictSpecialKbn = true;
                         }
                     }
                     else if (dtaScrStt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.Return))
@@ -377,16 +377,16 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                             if (dtaScrStt.OtokyuSyoKbnSelectInfos != null &&
                                 dtaScrStt.OtokyuSyoKbnSelectInfos.Where(x => x.WakuKbn == EnumProccessor.EnumToString(eTicketType.OpenTicket)).Count() != 0)
                             {
-                                randomTF = true;
+                                restrictSpecialKbn = true;
                             }
                             else if (dtaScrStt.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.Business1YenRide) ||
                                     dtaScrStt.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.OnePersonGroup))
                             {
-                                randomTF = true;
+                                restrictSpecialKbn = true;
                             }
                             else if (this.localDataStore.GetDataStore<DtaFOBItm>()?.Fobitm?.ExTickets != null)
                             {
-                                randomTF = !string.IsNullOrEmpty(SearchOtokyu(this.localDataStore.GetDataStore<DtaFOBItm>().Fobitm));
+                                restrictSpecialKbn = !string.IsNullOrEmpty(SearchOtokyu(this.localDataStore.GetDataStore<DtaFOBItm>().Fobitm));
                             }
                         }
                         else if (dtaScrStt.OrderHope == EnumProccessor.EnumToString(eDesireOrder.Inbound))
@@ -394,16 +394,16 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                             if (dtaScrStt.OtokyuSyoKbnSelectInfos != null &&
                                 dtaScrStt.OtokyuSyoKbnSelectInfos.Where(x => x.WakuKbn == EnumProccessor.EnumToString(eTicketType.BackTicket)).Count() != 0)
                             {
-                                randomTF = true;
+                                restrictSpecialKbn = true;
                             }
                             else if (dtaScrStt.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.Business1YenRide) ||
                                     dtaScrStt.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.OnePersonGroup))
                             {
-                                randomTF = true;
+                                restrictSpecialKbn = true;
                             }
                             else if (this.localDataStore.GetDataStore<DtaSOBItm>()?.Sobitm?.ExTickets != null)
                             {
-                                randomTF = !string.IsNullOrEmpty(SearchOtokyu(this.localDataStore.GetDataStore<DtaSOBItm>().Sobitm));
+                                restrictSpecialKbn = !string.IsNullOrEmpty(SearchOtokyu(this.localDataStore.GetDataStore<DtaSOBItm>().Sobitm));
                             }
                         }
                         else if (dtaScrStt.OrderHope == EnumProccessor.EnumToString(eDesireOrder.Round))
@@ -411,36 +411,36 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                             if (dtaScrStt.OtokyuSyoKbnSelectInfos != null &&
                                 dtaScrStt.OtokyuSyoKbnSelectInfos.Where(x => x.WakuKbn == EnumProccessor.EnumToString(eTicketType.ReturnTicket)).Count() != 0)
                             {
-                                randomTF = true;
+                                restrictSpecialKbn = true;
                             }
                             else if (dtaScrStt.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.Business1YenRide) ||
                                     dtaScrStt.SelectTicketDiscountKbn == EnumProccessor.EnumToString(eRyowari.OnePersonGroup))
                             {
-                                randomTF = true;
+                                restrictSpecialKbn = true;
                             }
                             else if (this.localDataStore.GetDataStore<DtaTOBItm>()?.Tobitm?.ExTickets != null)
                             {
-                                randomTF = !string.IsNullOrEmpty(SearchOtokyu(this.localDataStore.GetDataStore<DtaTOBItm>().Tobitm));
+                                restrictSpecialKbn = !string.IsNullOrEmpty(SearchOtokyu(this.localDataStore.GetDataStore<DtaTOBItm>().Tobitm));
                             }
                         }
                     }
 
-                    if (randomTF == true)
+                    if (restrictSpecialKbn == true)
                     {
-                        foreach (RouteInformationAreaEntity.FacilityInfo.WakuInfo eki in wakuInfos)
+                        foreach (RouteInformationAreaEntity.FacilityInfo.WakuInfo waku in wakuInfos)
                         {
                             // Only special-class frames are greyed out. The selected discount
                             // class is compared before the ticket discount class, and a frame
                             // matching neither active class is disabled.
-                            if (eki.KiwakiKbn == EnumProccessor.EnumToString(Category.SpecialKbn))
+                            if (waku.KiwakiKbn == EnumProccessor.EnumToString(Category.SpecialKbn))
                             {
-                                if (!string.IsNullOrEmpty(dtaScrStt.SelectOtokyuSyoKbn) && EnumProccessor.EnumToString(eki.OtoKyuKbn) != dtaScrStt.SelectOtokyuSyoKbn)
+                                if (!string.IsNullOrEmpty(dtaScrStt.SelectOtokyuSyoKbn) && EnumProccessor.EnumToString(waku.OtoKyuKbn) != dtaScrStt.SelectOtokyuSyoKbn)
                                 {
-                                    this.InactiveIcon(eki);
+                                    this.InactiveIcon(waku);
                                 }
-                                else if (!string.IsNullOrEmpty(dtaScrStt.SelectTicketDiscountKbn) && EnumProccessor.EnumToString(eki.OtoKyuKbn) != dtaScrStt.SelectTicketDiscountKbn)
+                                else if (!string.IsNullOrEmpty(dtaScrStt.SelectTicketDiscountKbn) && EnumProccessor.EnumToString(waku.OtoKyuKbn) != dtaScrStt.SelectTicketDiscountKbn)
                                 {
-                                    this.InactiveIcon(eki);
+                                    this.InactiveIcon(waku);
                                 }
                             }
                         }
@@ -454,18 +454,18 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                 // reads Sections[0].
                 if (this.localDataStore.GetDataStore<DtaScrStt>().TransitionParent == "DSAJS105" || this.localDataStore.GetDataStore<DtaScrStt>().TransitionParent == "DSAJS106")
                 {
-                    if (this.localDataStore.GetDataStore<DtaFOBItm>().Fobitm == null && wks.ReservedFlag != true && ((this.localDataStore.GetDataStore<DtaPHCond>().Adult != null && this.localDataStore.GetDataStore<DtaPHCond>().Adult != 0) || this.localDataStore.GetDataStore<DtaItems>().Sections[wks.RosenNo - 1].TrainKbn == EnumProccessor.EnumToString(eTrainKbn.SpecialBullet)))
+                    if (this.localDataStore.GetDataStore<DtaFOBItm>().Fobitm == null && rosenArea.ReservedFlag != true && ((this.localDataStore.GetDataStore<DtaPHCond>().Adult != null && this.localDataStore.GetDataStore<DtaPHCond>().Adult != 0) || this.localDataStore.GetDataStore<DtaItems>().Sections[rosenArea.RosenNo - 1].TrainKbn == EnumProccessor.EnumToString(eTrainKbn.SpecialBullet)))
                     {
-                        this.InitSelectedChange(wks, this._entity);
+                        this.InitSelectedChange(rosenArea, this._entity);
                     }
                 }
-                List<RouteInformationAreaEntity> data = new List<RouteInformationAreaEntity>() { wks };
+                List<RouteInformationAreaEntity> singleRosenList = new List<RouteInformationAreaEntity>() { rosenArea };
                 // The non-short-circuit & means CheckSelected, the Free facility null test and
                 // CheckAllFullSeat are all evaluated every time. A single section with no
                 // selection, no Free facility and a failed full-seat check is enough to raise the
                 // no-bookable-section error later.
-                if (!this.CheckSelected(data) & wks.FreeFacility == null
-                    & !this.CheckAllFullSeat(wks)
+                if (!this.CheckSelected(singleRosenList) & rosenArea.FreeFacility == null
+                    & !this.CheckAllFullSeat(rosenArea)
                     )
                 {
                     isAllOperationRouteEmpty = true;
@@ -481,9 +481,9 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                     this.EnableBottomButton(this._entity, true);
                 }
 
-                if (wks.LatchFlag == false)
+                if (rosenArea.LatchFlag == false)
                 {
-                    int enabledState = 0;
+                    int enabledCount = 0;
                     int facilState = 0;
                     if (this.localDataStore.GetDataStore<DtaScrStt>().OperationMode.GetEnumType<eOperationMode>() ==
                             eOperationMode.RideChangeReturnTripOnly)
@@ -494,7 +494,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                             var reservation = this.localDataStore.GetDataStore<DtaNadtil>().Reservations.ToList().Where(res => res.OfukuKbn == NADTIL_ROUND_TRIP_OUT_BOUND).FirstOrDefault();
                             if (reservation != null)
                             {
-                                var section = GetNADtilSection(wks.KCode, wks.JCode, reservation);
+                                var section = GetNADtilSection(rosenArea.KCode, rosenArea.JCode, reservation);
                                 // The state comes from the fee plan code of the first category "1"
                                 // reservation section for this boarding and alighting code pair.
                                 // When no such section is found, the state stays 0.
@@ -512,8 +512,8 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                     else if (this.localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.Return))
                     {
                         ItemsExTicket[] exTickets = null;
-                        var OrderHope = this.localDataStore.GetDataStore<DtaScrStt>().OrderHope;
-                        if (string.IsNullOrEmpty(OrderHope) || OrderHope.GetEnumType<eDesireOrder>() == eDesireOrder.Outbound)
+                        var orderHope = this.localDataStore.GetDataStore<DtaScrStt>().OrderHope;
+                        if (string.IsNullOrEmpty(orderHope) || orderHope.GetEnumType<eDesireOrder>() == eDesireOrder.Outbound)
                         {
                             if (this.localDataStore.GetDataStore<DtaFOBItm>() != null &&
                                 this.localDataStore.GetDataStore<DtaFOBItm>().Fobitm != null &&
@@ -522,7 +522,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                                 exTickets = this.localDataStore.GetDataStore<DtaFOBItm>().Fobitm.ExTickets;
                             }
                         }
-                        else if (OrderHope.GetEnumType<eDesireOrder>() == eDesireOrder.Inbound)
+                        else if (orderHope.GetEnumType<eDesireOrder>() == eDesireOrder.Inbound)
                         {
                             if (this.localDataStore.GetDataStore<DtaSOBItm>() != null &&
                                 this.localDataStore.GetDataStore<DtaSOBItm>().Sobitm != null &&
@@ -531,7 +531,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                                 exTickets = this.localDataStore.GetDataStore<DtaSOBItm>().Sobitm.ExTickets;
                             }
                         }
-                        else if (OrderHope.GetEnumType<eDesireOrder>() == eDesireOrder.Round)
+                        else if (orderHope.GetEnumType<eDesireOrder>() == eDesireOrder.Round)
                         {
                             if (this.localDataStore.GetDataStore<DtaTOBItm>() != null &&
                                 this.localDataStore.GetDataStore<DtaTOBItm>().Tobitm != null &&
@@ -543,7 +543,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
 
                         if (exTickets != null)
                         {
-                            var exTicket = exTickets.Where(x => x.RosenB == wks.RosenNo).FirstOrDefault();
+                            var exTicket = exTickets.Where(x => x.RosenB == rosenArea.RosenNo).FirstOrDefault();
                             // This state becomes 1 only when the matching ticket has at least one
                             // facility with FoundFlag false. A missing ticket, or one where every
                             // facility was found, gives state 2.
@@ -564,28 +564,28 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                     // frames untouched.
                     if (facilState == 1)
                     {
-                        foreach (RouteInformationAreaEntity.FacilityInfo.WakuInfo eki in wakuInfos)
+                        foreach (RouteInformationAreaEntity.FacilityInfo.WakuInfo waku in wakuInfos)
                         {
-                            if (!inKikaku.Contains(eki.KikakuCode))
+                            if (!inKikaku.Contains(waku.KikakuCode))
                             {
-                                this.InactiveIcon(eki);
-                                if (wks.ReservedFlag == true && !inKikaku.Contains(wks.ReservedKikakuCode))
+                                this.InactiveIcon(waku);
+                                if (rosenArea.ReservedFlag == true && !inKikaku.Contains(rosenArea.ReservedKikakuCode))
                                 {
-                                    wks.RosenIsSelected = false;
+                                    rosenArea.RosenIsSelected = false;
                                 }
                             }
-                            if (eki.WakuIsEnabled)
+                            if (waku.WakuIsEnabled)
                             {
-                                enabledState++;
+                                enabledCount++;
                             }
                         }
-                        if (wks.ReservedFlag == true && inKikaku.Contains(wks.ReservedKikakuCode))
+                        if (rosenArea.ReservedFlag == true && inKikaku.Contains(rosenArea.ReservedKikakuCode))
                         {
                             //予約あり かつ満席の場合だけ座席指定へ。
                             //なので、ここでは業務エラー画面を表示しない。
                             ConsoleLog.WriteLine("not display business error screen");
                         }
-                        else if (enabledState == 0)
+                        else if (enabledCount == 0)
                         {
                             //全ての商品が選択不可の場合は業務エラー
                             this.ViewModelSelfEvent(ERROR_ALL_PRODUCTS_DISABLE_INIT);
@@ -597,14 +597,14 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
                     }
                     else if (facilState == 2)
                     {
-                        foreach (RouteInformationAreaEntity.FacilityInfo.WakuInfo eki in wakuInfos)
+                        foreach (RouteInformationAreaEntity.FacilityInfo.WakuInfo waku in wakuInfos)
                         {
-                            if (inKikaku.Contains(eki.KikakuCode))
+                            if (inKikaku.Contains(waku.KikakuCode))
                             {
-                                this.InactiveIcon(eki);
-                                if (wks.ReservedFlag == true && inKikaku.Contains(wks.ReservedKikakuCode))
+                                this.InactiveIcon(waku);
+                                if (rosenArea.ReservedFlag == true && inKikaku.Contains(rosenArea.ReservedKikakuCode))
                                 {
-                                    wks.RosenIsSelected = false;
+                                    rosenArea.RosenIsSelected = false;
                                 }
                             }
                         }

@@ -29,12 +29,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
 
             //操作ログ送信
-            OperationLog entity = new OperationLog();
-            entity.StartDateTime = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss.fff");
-            entity.PrevScreenName = dtaScrStt.TransitionParent;
-            entity.ScreenName = "DSAJS107";
-            entity.OperationName = DSAJS107_OperationName[aEventIndex];
-            entity.Param01 = DSAJS107_OutputParameter_01[aEventIndex];
+            OperationLog operationLog = new OperationLog();
+            operationLog.StartDateTime = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss.fff");
+            operationLog.PrevScreenName = dtaScrStt.TransitionParent;
+            operationLog.ScreenName = "DSAJS107";
+            operationLog.OperationName = DSAJS107_OperationName[aEventIndex];
+            operationLog.Param01 = DSAJS107_OutputParameter_01[aEventIndex];
 
             // 経由列車情報
             List<RouteInformationAreaEntity> listRouteInformationAreaInfo = EntScreenData.RouteInformationAreaInfo.Where(x => x.StrainSkbt == eStrainIsHcTrain._1.EnumToString()).ToList();
@@ -44,7 +44,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             {
                 case 0:
                     //戻る
-                    entity.NextScreenName = "DSAJS107"; //画面遷移なし
+                    operationLog.NextScreenName = "DSAJS107"; //画面遷移なし
                     break;
                 // If ReservationKbn matches none of _0, _1 or _2, NextScreenName is left unset.
                 case 1:
@@ -52,32 +52,32 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     if (dtaScrStt.ReservationKbn == eReservationKbn._0.EnumToString())
                     {
                         //次画面はレギュラー料金割引（DSAJS108）
-                        entity.NextScreenName = "DSAJS108";
+                        operationLog.NextScreenName = "DSAJS108";
                     }
                     else if (dtaScrStt.ReservationKbn == eReservationKbn._1.EnumToString() || dtaScrStt.ReservationKbn == eReservationKbn._2.EnumToString())
                     {
                         //座席指定（DSAJS110）
-                        entity.NextScreenName = "DSAJS110";
+                        operationLog.NextScreenName = "DSAJS110";
                     }
                     break;
                 case 2:
                     //空席照会
-                    entity.NextScreenName = "DSAJS105";
+                    operationLog.NextScreenName = "DSAJS105";
                     break;
             }
 
             // 経由列車情報あり
-            entity.Param07 = listRouteInformationAreaInfo[0].RosenTrainName;
+            operationLog.Param07 = listRouteInformationAreaInfo[0].RosenTrainName;
             // Index 0 is read with no count check, so at least one through train (StrainSkbt
             // matching eStrainIsHcTrain._1) must be present or this throws.
             var selectedEquipmentTypeEntity = GetSelectedEquipmentType(listRouteInformationAreaInfo[0]);
-            entity.Param08 = EquipmentTypeToIrohaString(selectedEquipmentTypeEntity.selectedEquipmentType, selectedEquipmentTypeEntity.isReference);
+            operationLog.Param08 = EquipmentTypeToIrohaString(selectedEquipmentTypeEntity.selectedEquipmentType, selectedEquipmentTypeEntity.isReference);
 
             if (aEventIndex == 1 || aEventIndex == 2)
             {
                 // The seat name with its percentage is logged only for purchase and vacancy
                 // inquiry, not for back.
-                entity.Param09 = EquipmentTypeToNameString(
+                operationLog.Param09 = EquipmentTypeToNameString(
                          selectedEquipmentTypeEntity.selectedEquipmentType,
                          GetSelectedShortNameForPercent(listRouteInformationAreaInfo[0]),
                          selectedEquipmentTypeEntity.isReference);
@@ -87,11 +87,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             if (listRouteInformationAreaInfo.Count() >= 2)
             {
                 selectedEquipmentTypeEntity = GetSelectedEquipmentType(listRouteInformationAreaInfo[1]);
-                entity.Param10 = listRouteInformationAreaInfo[1].RosenTrainName;
-                entity.Param11 = EquipmentTypeToIrohaString(selectedEquipmentTypeEntity.selectedEquipmentType, selectedEquipmentTypeEntity.isReference);
+                operationLog.Param10 = listRouteInformationAreaInfo[1].RosenTrainName;
+                operationLog.Param11 = EquipmentTypeToIrohaString(selectedEquipmentTypeEntity.selectedEquipmentType, selectedEquipmentTypeEntity.isReference);
                 if (aEventIndex == 1 || aEventIndex == 2)
                 {
-                    entity.Param12 = EquipmentTypeToNameString(
+                    operationLog.Param12 = EquipmentTypeToNameString(
                              selectedEquipmentTypeEntity.selectedEquipmentType,
                              GetSelectedShortNameForPercent(listRouteInformationAreaInfo[1]),
                              selectedEquipmentTypeEntity.isReference);
@@ -100,11 +100,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             if (listRouteInformationAreaInfo.Count() >= 3)
             {
                 selectedEquipmentTypeEntity = GetSelectedEquipmentType(listRouteInformationAreaInfo[2]);
-                entity.Param13 = listRouteInformationAreaInfo[2].RosenTrainName;
-                entity.Param14 = EquipmentTypeToIrohaString(selectedEquipmentTypeEntity.selectedEquipmentType, selectedEquipmentTypeEntity.isReference);
+                operationLog.Param13 = listRouteInformationAreaInfo[2].RosenTrainName;
+                operationLog.Param14 = EquipmentTypeToIrohaString(selectedEquipmentTypeEntity.selectedEquipmentType, selectedEquipmentTypeEntity.isReference);
                 if (aEventIndex == 1 || aEventIndex == 2)
                 {
-                    entity.Param15 = EquipmentTypeToNameString(
+                    operationLog.Param15 = EquipmentTypeToNameString(
                              selectedEquipmentTypeEntity.selectedEquipmentType,
                              GetSelectedShortNameForPercent(listRouteInformationAreaInfo[2]),
                              selectedEquipmentTypeEntity.isReference);
@@ -118,22 +118,22 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                 // is logged unchanged.
                 if (dtaScrStt.OperationMode == "3")
                 {
-                    entity.Param02 = "1";
+                    operationLog.Param02 = "1";
                 }
                 else
                 {
-                    entity.Param02 = dtaScrStt.OperationMode;
+                    operationLog.Param02 = dtaScrStt.OperationMode;
                 }
             }
             else
             {
-                entity.Param02 = dtaScrStt.OperationMode;
+                operationLog.Param02 = dtaScrStt.OperationMode;
             }
 
-            entity.Param03 = dtaScrStt.ReservationKbn;
-            entity.Param04 = dtaScrStt.BusinessKbn;
-            entity.Param05 = dtaScrStt.OrderHope;
-            entity.Param06 = dtaScrStt.RoundTripKbn;
+            operationLog.Param03 = dtaScrStt.ReservationKbn;
+            operationLog.Param04 = dtaScrStt.BusinessKbn;
+            operationLog.Param05 = dtaScrStt.OrderHope;
+            operationLog.Param06 = dtaScrStt.RoundTripKbn;
 
 
             // 往復時は往路列車の輸送障害を追加出力
@@ -147,12 +147,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                 // transport disruption, and otherwise stays unset.
                 if (Functions.IsYusoSyogai(yusoSection?.YusoStatus))
                 {
-                    entity.Param16 = yusoSection?.YusoStatus;
+                    operationLog.Param16 = yusoSection?.YusoStatus;
                 }
             }
             // The log is stored only after every Param is filled, so the store never holds a
             // partly built entry.
-            dtcIfdata.OperationLog = entity;
+            dtcIfdata.OperationLog = operationLog;
             localDataStore.SetDataStore(dtcIfdata);
         }
 
@@ -161,10 +161,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         /// </summary>
         private void SetDtaEncrypt()
         {
-            // ou_pram supplies the parameter names in a fixed order, and ou_count walks that list.
+            // paramNames supplies the parameter names in a fixed order, and paramIndex walks that list.
             // Every branch below must consume names in step with what the web page expects; adding
             // or dropping an entry shifts every key after it.
-            var ou_pram = SplitString();
+            var paramNames = SplitString();
 
             // 暗号化ストアの取得
             var dtaEncrypt = localDataStore.GetDataStore<DtaEncrypt>();
@@ -182,41 +182,41 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             dtaEncrypt.RequestUrlId = "DSAJS107-IF-BrowserStartup";
 
             // 暗号化対象情報作成
-            int ou_count = 0;
-            List<EncryptTarget> enc = new List<EncryptTarget>();
+            int paramIndex = 0;
+            List<EncryptTarget> encryptTargets = new List<EncryptTarget>();
             // 出発駅
-            enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = dtaOBCond.JEkiMei });
+            encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = dtaOBCond.JEkiMei });
             // 経由駅1
-            enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = dtaOBCond.ViaStations != null && dtaOBCond.ViaStations.Count() != 0 && dtaOBCond.ViaStations[0] != null ? dtaOBCond.ViaStations[0].Station : "" });
+            encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = dtaOBCond.ViaStations != null && dtaOBCond.ViaStations.Count() != 0 && dtaOBCond.ViaStations[0] != null ? dtaOBCond.ViaStations[0].Station : "" });
             // 経由駅2
-            enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = dtaOBCond.ViaStations != null && dtaOBCond.ViaStations.Count() >= 2 && dtaOBCond.ViaStations[1] != null ? dtaOBCond.ViaStations[1].Station : "" });
+            encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = dtaOBCond.ViaStations != null && dtaOBCond.ViaStations.Count() >= 2 && dtaOBCond.ViaStations[1] != null ? dtaOBCond.ViaStations[1].Station : "" });
             // 経由駅3
-            enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = dtaOBCond.ViaStations != null && dtaOBCond.ViaStations.Count() >= 3 && dtaOBCond.ViaStations[2] != null ? dtaOBCond.ViaStations[2].Station : "" });
+            encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = dtaOBCond.ViaStations != null && dtaOBCond.ViaStations.Count() >= 3 && dtaOBCond.ViaStations[2] != null ? dtaOBCond.ViaStations[2].Station : "" });
             // 到着駅
-            enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = dtaOBCond.KEkiMei });
+            encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = dtaOBCond.KEkiMei });
             // 往復/片道区分（1：片道／2:往復）
-            enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = dtaOBCond.RoundTripType == null ? "1" : "2" });
+            encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = dtaOBCond.RoundTripType == null ? "1" : "2" });
             // 請求を行う片道の利用日
             if (dtaOBCond.RoundTripType == null)
             {
                 // JousyaTimeOfUse is taken as yyyyMMddHHmm; for example, "202401021530" gives
                 // "20240102", "15" and "30". A value shorter than 12 characters throws.
-                enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = dtaOBCond.JousyaTimeOfUse.Substring(0, 8) });   // 年月日
-                enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = dtaOBCond.JousyaTimeOfUse.Substring(8, 2) });    // 時
-                enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = dtaOBCond.JousyaTimeOfUse.Substring(10, 2) });   // 分
-                enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = dtaOBCond.HcKbn });
+                encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = dtaOBCond.JousyaTimeOfUse.Substring(0, 8) });   // 年月日
+                encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = dtaOBCond.JousyaTimeOfUse.Substring(8, 2) });    // 時
+                encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = dtaOBCond.JousyaTimeOfUse.Substring(10, 2) });   // 分
+                encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = dtaOBCond.HcKbn });
 
                 // データがなくても送信する。
-                enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = "" });
+                encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = "" });
                 // These eight blanks take the slots for the outbound and return dates, so the
                 // one-way layout has the same key count as the round trip.
-                enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = "" });
-                enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = "" });
-                enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = "" });
-                enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = "" });
-                enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = "" });
-                enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = "" });
-                enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = "" });
+                encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = "" });
+                encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = "" });
+                encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = "" });
+                encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = "" });
+                encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = "" });
+                encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = "" });
+                encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = "" });
             }
             else
             {
@@ -225,40 +225,40 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                 {
                     // When Ofukukbn is not _2, none of these twelve entries is added, and the keys
                     // that follow move forward by twelve.
-                    enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = "" });
-                    enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = "" });
-                    enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = "" });
-                    enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = "" });
-                    enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = lastsearchcond.Joshaday });   // 往路の乗車マーキング日付
+                    encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = "" });
+                    encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = "" });
+                    encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = "" });
+                    encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = "" });
+                    encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = lastsearchcond.Joshaday });   // 往路の乗車マーキング日付
                     // Joshatime is read as HHmm, so "0905" gives "09" and "05".
-                    enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = lastsearchcond.Joshatime.Substring(0, 2) });    // 往路の乗車マーキング時
-                    enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = lastsearchcond.Joshatime.Substring(2, 2) });   // 往路の乗車マーキング分
-                    enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = lastsearchcond.Dakbn });  // 往路の平日（弊社休日）休日区分
-                    enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = lastsearchcond.Joshadayh });  // 帰路の乗車マーキング日付
-                    enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = lastsearchcond.Joshatimeh.Substring(0, 2) });  // 帰路の乗車マーキング時
-                    enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = lastsearchcond.Joshatimeh.Substring(2, 2) });  // 帰路の乗車マーキング分
-                    enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = lastsearchcond.Dakbnh });  // 帰路の平日（弊社休日）休日区分
+                    encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = lastsearchcond.Joshatime.Substring(0, 2) });    // 往路の乗車マーキング時
+                    encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = lastsearchcond.Joshatime.Substring(2, 2) });   // 往路の乗車マーキング分
+                    encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = lastsearchcond.Dakbn });  // 往路の平日（弊社休日）休日区分
+                    encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = lastsearchcond.Joshadayh });  // 帰路の乗車マーキング日付
+                    encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = lastsearchcond.Joshatimeh.Substring(0, 2) });  // 帰路の乗車マーキング時
+                    encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = lastsearchcond.Joshatimeh.Substring(2, 2) });  // 帰路の乗車マーキング分
+                    encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = lastsearchcond.Dakbnh });  // 帰路の平日（弊社休日）休日区分
                 }
             }
 
-            enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = dtaOBCond.Adult.ToString() });    // 大人人数
-            enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = dtaOBCond.Child.ToString() });    // 小人人数
-            enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = dtaOBCond.KansenFlg == true ? "1" : "0" });    // 感染対策フラグ
+            encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = dtaOBCond.Adult.ToString() });    // 大人人数
+            encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = dtaOBCond.Child.ToString() });    // 小人人数
+            encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = dtaOBCond.KansenFlg == true ? "1" : "0" });    // 感染対策フラグ
             // This flag is inverted: an exclusion flag of true is sent as "0".
-            enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = dtaOBCond.KosokuJogaiFlg == true ? "0" : "1" });    // 高速道路（除外）使用フラグ
-            enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = dtaOBCond.ZairaiFlg == true ? "1" : "0" });    // 在来線特急使用フラグ
-            enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = dtaOBCond.LocalJogaiFlg == true ? "1" : "0" });    // 地方交通線（除外）使用フラグ
-            enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = dtaOBCond.DirectSections == null ? "0" : "1" });    // 直通フラグ
+            encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = dtaOBCond.KosokuJogaiFlg == true ? "0" : "1" });    // 高速道路（除外）使用フラグ
+            encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = dtaOBCond.ZairaiFlg == true ? "1" : "0" });    // 在来線特急使用フラグ
+            encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = dtaOBCond.LocalJogaiFlg == true ? "1" : "0" });    // 地方交通線（除外）使用フラグ
+            encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = dtaOBCond.DirectSections == null ? "0" : "1" });    // 直通フラグ
             // The first WB flag sends "0" when WbSbt is "1". The second, further down, sends the
             // opposite, and each fills its own key slot.
-            enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = dtaOBCond.WbSbt == "1" ? "0" : "1" });    // WBフラグ
-            enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = "0" });  // 整理券機経路フラグ（未使用)
+            encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = dtaOBCond.WbSbt == "1" ? "0" : "1" });    // WBフラグ
+            encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = "0" });  // 整理券機経路フラグ（未使用)
 
-            enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = dtaOBCond.WbSbt == "1" ? "1" : "0" });  // WBフラグ
-            enc.Add(new EncryptTarget { Key = ou_pram[ou_count++], Value = "0" });    // 整理券機経路フラグ（未使用)
+            encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = dtaOBCond.WbSbt == "1" ? "1" : "0" });  // WBフラグ
+            encryptTargets.Add(new EncryptTarget { Key = paramNames[paramIndex++], Value = "0" });    // 整理券機経路フラグ（未使用)
 
             // Replaces any targets stored earlier; the encryption step reads them from this store.
-            dtaEncrypt.EncryptTargets = enc.ToArray();
+            dtaEncrypt.EncryptTargets = encryptTargets.ToArray();
             localDataStore.SetDataStore<DtaEncrypt>(dtaEncrypt);
 
         }
@@ -279,7 +279,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             dtaEncrypt.RequestUrlId = "DSAJS203-IF-GuideWeb";
 
             // 暗号化対象情報作成
-            List<EncryptTarget> enc = new List<EncryptTarget>();
+            List<EncryptTarget> encryptTargets = new List<EncryptTarget>();
             //URLに渡すパラメータ名取得(暗号化データに置き換わってもパラメータ名は変わらないので先行して取得)
             var urlSettingDto = localDataStore.GetDataStore<DtcMdparam>().UrlSettings.Where(x => x.Name == "DSAJS203-IF-GuideWeb").FirstOrDefault();
             List<string> urlParam = new List<string>();
@@ -292,17 +292,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             {
                 // Only one identifier is sent, chosen in priority order: PnrRef, then JiukeNo,
                 // then YaukeNo. When all three are empty, none is sent.
-                enc.Add(new EncryptTarget { Key = urlParam[0], Value = dtaNadtil.PnrRef });
+                encryptTargets.Add(new EncryptTarget { Key = urlParam[0], Value = dtaNadtil.PnrRef });
             }
             // 受付番号
             else if (!string.IsNullOrEmpty(dtaNadtil.JiukeNo))
             {
-                enc.Add(new EncryptTarget { Key = urlParam[1], Value = dtaNadtil.JiukeNo });
+                encryptTargets.Add(new EncryptTarget { Key = urlParam[1], Value = dtaNadtil.JiukeNo });
             }
             // 指定席券受け取り番号
             else if (!string.IsNullOrEmpty(dtaNadtil.YaukeNo))
             {
-                enc.Add(new EncryptTarget { Key = urlParam[2], Value = dtaNadtil.YaukeNo });
+                encryptTargets.Add(new EncryptTarget { Key = urlParam[2], Value = dtaNadtil.YaukeNo });
             }
 
             var dateTimeOfUse = string.Empty;
@@ -328,10 +328,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
 
             // The date is split as yyyy, MM and dd, so "20240102…" gives "2024", "01" and "02".
             // Each part falls back to empty when the value is too short.
-            enc.Add(new EncryptTarget { Key = urlParam[3], Value = !string.IsNullOrEmpty(dateTimeOfUse) && dateTimeOfUse.Length >= 4 ? dateTimeOfUse.Substring(0, 4) : string.Empty });
-            enc.Add(new EncryptTarget { Key = urlParam[4], Value = !string.IsNullOrEmpty(dateTimeOfUse) && dateTimeOfUse.Length >= 6 ? dateTimeOfUse.Substring(4, 2) : string.Empty });
-            enc.Add(new EncryptTarget { Key = urlParam[5], Value = !string.IsNullOrEmpty(dateTimeOfUse) && dateTimeOfUse.Length >= 8 ? dateTimeOfUse.Substring(6, 2) : string.Empty });
-            dtaEncrypt.EncryptTargets = enc.ToArray();
+            encryptTargets.Add(new EncryptTarget { Key = urlParam[3], Value = !string.IsNullOrEmpty(dateTimeOfUse) && dateTimeOfUse.Length >= 4 ? dateTimeOfUse.Substring(0, 4) : string.Empty });
+            encryptTargets.Add(new EncryptTarget { Key = urlParam[4], Value = !string.IsNullOrEmpty(dateTimeOfUse) && dateTimeOfUse.Length >= 6 ? dateTimeOfUse.Substring(4, 2) : string.Empty });
+            encryptTargets.Add(new EncryptTarget { Key = urlParam[5], Value = !string.IsNullOrEmpty(dateTimeOfUse) && dateTimeOfUse.Length >= 8 ? dateTimeOfUse.Substring(6, 2) : string.Empty });
+            dtaEncrypt.EncryptTargets = encryptTargets.ToArray();
             localDataStore.SetDataStore<DtaEncrypt>(dtaEncrypt);
         }
     }

@@ -23,8 +23,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         {
             // Cleared only when none of the mode and round-trip branches below hits a return; if
             // no branch matches, the method returns an empty string and sets no error code.
-            bool IsPointCheckErr = false;
-            DtaScrStt DataStoreStatus = localDataStore.GetDataStore<DtaScrStt>();
+            bool isPointCheckErr = false;
+            DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
             // A missing point total counts as zero, so any positive use fails the balance check
             // unless regular points are added in the registration modes.
             int totalPoints = localDataStore.GetDataStore<DtuPoints>().TotalPoints ?? 0;
@@ -36,12 +36,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             // Outside both registration modes the limit is the balance alone. Inside them, the
             // points already paid under the regular booking (regularRyoukin) are added to the
             // limit.
-            if (!(DataStoreStatus.OperationMode == EnumProccessor.EnumToString<eOperationMode>(eOperationMode.KikanGaetuRegistMode) ||
-                 DataStoreStatus.OperationMode == EnumProccessor.EnumToString<eOperationMode>(eOperationMode.OpenKikanGaetuRegistMode)))
+            if (!(dtaScrStt.OperationMode == EnumProccessor.EnumToString<eOperationMode>(eOperationMode.KikanGaetuRegistMode) ||
+                 dtaScrStt.OperationMode == EnumProccessor.EnumToString<eOperationMode>(eOperationMode.OpenKikanGaetuRegistMode)))
             {
                 //当日利用不可且か連続当日不可
-                if (DataStoreStatus.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.Same) ||
-                    DataStoreStatus.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.Return))
+                if (dtaScrStt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.Same) ||
+                    dtaScrStt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.Return))
                 {
                     // A use equal to the balance passes; for example, 500 used against a balance
                     // of 500 returns an empty string.
@@ -49,25 +49,25 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     {
                         return string.Empty;
                     }
-                    IsPointCheckErr = true;
+                    isPointCheckErr = true;
                 }
                 //復路
-                else if (DataStoreStatus.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.Continuation))
+                else if (dtaScrStt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.Continuation))
                 {
                     // On a continuation booking the outbound leg's points (RyPointSumOuro, zero
                     // when null) count against the same balance; for example, 300 used plus 250
                     // outbound against a balance of 500 fails.
-                    if ((_totalUesdPoints + (DataStoreStatus.RyPointSumOuro ?? default(int))) <= totalPoints)
+                    if ((_totalUesdPoints + (dtaScrStt.RyPointSumOuro ?? default(int))) <= totalPoints)
                     {
                         return string.Empty;
                     }
-                    IsPointCheckErr = true;
+                    isPointCheckErr = true;
                 }
             }
-            else if (DataStoreStatus.OperationMode == EnumProccessor.EnumToString<eOperationMode>(eOperationMode.KikanGaetuRegistMode))
+            else if (dtaScrStt.OperationMode == EnumProccessor.EnumToString<eOperationMode>(eOperationMode.KikanGaetuRegistMode))
             {
                 //当日利用不可且か連続当日不可
-                if (DataStoreStatus.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.Same))
+                if (dtaScrStt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.Same))
                 {
                     // For example, 700 used against a balance of 500 plus 300 regular passes
                     // because the limit is 800.
@@ -75,22 +75,22 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     {
                         return string.Empty;
                     }
-                    IsPointCheckErr = true;
+                    isPointCheckErr = true;
                 }
                 //復路
-                else if (DataStoreStatus.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.Continuation))
+                else if (dtaScrStt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.Continuation))
                 {
                     //往路変更別のポイント
-                    if (DataStoreStatus.KhenkoKbnOuro == EnumProccessor.EnumToString(RouteChangeCategory.Changed))
+                    if (dtaScrStt.KhenkoKbnOuro == EnumProccessor.EnumToString(RouteChangeCategory.Changed))
                     {
                         // When the outbound leg was changed, its new point total is added to this
                         // screen's use, as in the non-registration continuation case, but against
                         // the extended limit.
-                        if ((_totalUesdPoints + (DataStoreStatus.RyPointSumOuro ?? 0)) <= ((totalPoints) + (regularRyoukin)))
+                        if ((_totalUesdPoints + (dtaScrStt.RyPointSumOuro ?? 0)) <= ((totalPoints) + (regularRyoukin)))
                         {
                             return string.Empty;
                         }
-                        IsPointCheckErr = true;
+                        isPointCheckErr = true;
                     }
                     //異なる場合は予約情報合計
                     else
@@ -106,11 +106,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                         {
                             return string.Empty;
                         }
-                        IsPointCheckErr = true;
+                        isPointCheckErr = true;
                     }
                 }
             }
-            else if (DataStoreStatus.OperationMode == EnumProccessor.EnumToString<eOperationMode>(eOperationMode.OpenKikanGaetuRegistMode))
+            else if (dtaScrStt.OperationMode == EnumProccessor.EnumToString<eOperationMode>(eOperationMode.OpenKikanGaetuRegistMode))
             {
                 // In open registration mode, this screen's use and the existing return-direction
                 // reservation points are added together, whatever the round-trip kind.
@@ -123,10 +123,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                 {
                     return string.Empty;
                 }
-                IsPointCheckErr = true;
+                isPointCheckErr = true;
             }
 
-            if (IsPointCheckErr)
+            if (isPointCheckErr)
             {
                 // The error code is stored in the screen state before the message is returned, so
                 // callers can read both.
@@ -142,24 +142,24 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         /// <returns>チェック結果</returns>
         public bool SeatSelectionButtonClickedProcess()
         {
-            DtaScrStt DataStoreStatus = localDataStore.GetDataStore<DtaScrStt>();
+            DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
             bool isEligibleForSeatPurchase = false;
 
             // With no points used, seat selection is refused, except on a continuation booking
             // whose outbound leg carries points. The second comparison adds nothing once the first
             // is true.
-            if ((_totalUesdPoints == 0 && _totalUesdPoints <= 0) && (DataStoreStatus.RoundTripKbn != EnumProccessor.EnumToString(eRoundTripClassification.Continuation) || !(DataStoreStatus.RyPointSumOuro > 0)))
+            if ((_totalUesdPoints == 0 && _totalUesdPoints <= 0) && (dtaScrStt.RoundTripKbn != EnumProccessor.EnumToString(eRoundTripClassification.Continuation) || !(dtaScrStt.RyPointSumOuro > 0)))
             {
                 // A false result sends the click down the path without the AI-510 call (free-seat
                 // check, history, then the next screen).
                 return false;
             }
-            else if (DataStoreStatus.OperationMode == EnumProccessor.EnumToString(eOperationMode.KikanGaetuRegistMode))
+            else if (dtaScrStt.OperationMode == EnumProccessor.EnumToString(eOperationMode.KikanGaetuRegistMode))
             {
                 // 連続当日不可且つ往路変更あり、連続当日不可且つ帰路変更ありの場合のみ座席ボタンを使用可能にする
-                if (!(DataStoreStatus.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.Continuation) &&
-                    (DataStoreStatus.KhenkoKbnOuro != EnumProccessor.EnumToString(RouteChangeCategory.Changed) &&
-                    DataStoreStatus.KhenkoKbnFkro != EnumProccessor.EnumToString(RouteChangeCategory.Changed))))
+                if (!(dtaScrStt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.Continuation) &&
+                    (dtaScrStt.KhenkoKbnOuro != EnumProccessor.EnumToString(RouteChangeCategory.Changed) &&
+                    dtaScrStt.KhenkoKbnFkro != EnumProccessor.EnumToString(RouteChangeCategory.Changed))))
                 {
                     // In KikanGaetuRegistMode seat selection is refused only for a continuation
                     // booking where neither the outbound nor the return leg was changed.
@@ -187,36 +187,36 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         {
             string displayMessage = string.Empty;
 
-            DtaScrStt DataStoreStatus = localDataStore.GetDataStore<DtaScrStt>();
+            DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
             // The warning applies only to seat reservations where every selected slot is free
             // seating.
-            if (DataStoreStatus.ReservationKbn == EnumProccessor.EnumToString(eReservationKbn.Seat) && CheckSelectWakuInfoIsAllFreeSheet())
+            if (dtaScrStt.ReservationKbn == EnumProccessor.EnumToString(eReservationKbn.Seat) && CheckSelectWakuInfoIsAllFreeSheet())
             {
-                if (DataStoreStatus.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.Same))
+                if (dtaScrStt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.Same))
                 {
                     //何も座席が存在していない場合で、
                     displayMessage = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018156");
                 }
-                else if (DataStoreStatus.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.Continuation))
+                else if (dtaScrStt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.Continuation))
                 {
                     // A null or empty order preference is treated the same as Free and checks the
                     // DtaFOBItm sections.
-                    if (DataStoreStatus.OrderHope == null || DataStoreStatus.OrderHope == string.Empty 
-                        || DataStoreStatus.OrderHope == EnumProccessor.EnumToString(eDesireOrder.Free))
+                    if (dtaScrStt.OrderHope == null || dtaScrStt.OrderHope == string.Empty 
+                        || dtaScrStt.OrderHope == EnumProccessor.EnumToString(eDesireOrder.Free))
                     {
                         if (CheckTargetEquipmentInfoIsAllFreeSheet(localDataStore.GetDataStore<DtaFOBItm>().Fobitm.Sections))
                         {
                             displayMessage = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018156");
                         }
                     }
-                    else if (DataStoreStatus.OrderHope == EnumProccessor.EnumToString(eDesireOrder.OutboundPriority))
+                    else if (dtaScrStt.OrderHope == EnumProccessor.EnumToString(eDesireOrder.OutboundPriority))
                     {
                         if (CheckTargetEquipmentInfoIsAllFreeSheet(localDataStore.GetDataStore<DtaSOBItm>().Sobitm.Sections))
                         {
                             displayMessage = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018156");
                         }
                     }
-                    else if (DataStoreStatus.OrderHope == EnumProccessor.EnumToString(eDesireOrder.InboundPriority))
+                    else if (dtaScrStt.OrderHope == EnumProccessor.EnumToString(eDesireOrder.InboundPriority))
                     {
                         if (CheckTargetEquipmentInfoIsAllFreeSheet(localDataStore.GetDataStore<DtaTOBItm>().Tobitm.Sections))
                         {
@@ -253,18 +253,18 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         {
             // Starts true, so an empty section array, or sections with no facilities, count as all
             // free.
-            bool IsHit = true;
+            bool isAllFree = true;
             aTarget.ToList().ForEach(itemSection =>
             {
                 itemSection.Facilities.ToList().ForEach(itemFacilities =>
                 {
                     if (itemFacilities.SeShubetu != EnumProccessor.EnumToString(eFacilityType.Free))
                     {
-                        IsHit = false;
+                        isAllFree = false;
                     }
                 });
             });
-            return IsHit;
+            return isAllFree;
 
         }
 
@@ -376,7 +376,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                 //色塗りされていない時に実席が1つなのであれば、色塗りして選択済みを踏ませる。
                 if (!rosenArea.LatchFlag && count == 1)
                 {
-                    bool flag = false;
+                    bool isKikakuBooked = false;
                     // Can be null when no ticket matches the route; the comparisons below would
                     // then throw.
                     var ticket = InnerData.tickets.Where(item => item.RosenB == rosenArea.RosenNo).FirstOrDefault();
@@ -391,9 +391,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                             .Where(x => x.OfukuKbn == EnumProccessor.EnumToString(eRoundTripType.Outbound)))
                             {
                                 // Only the first outbound reservation is examined, because of the
-                                // break below; flag is true if any of its sections matches this
+                                // break below; isKikakuBooked is true if any of its sections matches this
                                 // route's stations with a code in inKikaku.
-                                flag = item.Sections.ToList().Where(sec => inKikaku.Contains(sec.RyoukinKikakucd) &&
+                                isKikakuBooked = item.Sections.ToList().Where(sec => inKikaku.Contains(sec.RyoukinKikakucd) &&
                                 sec.JekiCd == ticket.JEkico && sec.KekiCd == ticket.KEkiCd).ToList().Count() != 0;
                                 break;
 
@@ -408,11 +408,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                         .Where(x => x.JEkico == ticket.JEkico && x.KEkiCd == ticket.KEkiCd))
                         {
                             // Only the first ex-ticket matching the route's stations is examined.
-                            flag = item.ExFacilities.ToList().Where(exFac => inKikaku.Contains(exFac.RyoKikakuCd)).Count() != 0;
+                            isKikakuBooked = item.ExFacilities.ToList().Where(exFac => inKikaku.Contains(exFac.RyoKikakuCd)).Count() != 0;
                             break;
                         }
                     }
-                    if (flag)
+                    if (isKikakuBooked)
                     {
                         foreach (var item in GetAllWakuInfo(rosenArea))
                         {

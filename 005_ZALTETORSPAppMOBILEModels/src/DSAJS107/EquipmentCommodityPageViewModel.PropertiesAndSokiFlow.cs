@@ -92,14 +92,14 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 	/// </summary>
 	private void CheckDiscount()
 	{
-		DtaScrStt localValueDtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
+		DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
 		ItemsExTicket[]? fobExTickets = localDataStore.GetDataStore<DtaFOBItm>().Fobitm?.ExTickets;
 		ItemsExTicket[]? frtExTickets = localDataStore.GetDataStore<DtaFRTItm>().Frtitm?.ExTickets;
 		bool hasFOB = false;
 		bool containsLeavingHoliday = false;
 		bool hasFRT = false;
 		bool containsReturningHoliday = false;
-		if (localValueDtaScrStt.OperationMode == EnumProccessor.EnumToString(eOperationMode.SEAT) && localValueDtaScrStt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.SOKI))
+		if (dtaScrStt.OperationMode == EnumProccessor.EnumToString(eOperationMode.SEAT) && dtaScrStt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.SOKI))
 		{
 			// Runs only once every CANT9 leg in the route is latched and all of them are reserved.
 			// Any unlatched or unreserved CANT9 leg skips the holiday-discount conflict check
@@ -109,8 +109,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 			{
 				if (fobExTickets != null && fobExTickets.Length != 0)
 				{
-					ItemsExTicket[] array = fobExTickets;
-					foreach (ItemsExTicket exTicket in array)
+					foreach (ItemsExTicket exTicket in fobExTickets)
 					{
 						List<string> ryoWariKbn = exTicket.ExFacilities.Select((ItemsExFacility x) => x.OtokyuSyoKbn).ToList();
 						if (ryoWariKbn.Contains(EnumProccessor.EnumToString(eRyowari.KYOROU)))
@@ -125,15 +124,14 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 				}
 				if (frtExTickets != null && frtExTickets.Length != 0)
 				{
-					ItemsExTicket[] array = frtExTickets;
-					foreach (ItemsExTicket exTicket2 in array)
+					foreach (ItemsExTicket exTicket in frtExTickets)
 					{
-						List<string> ryoWariKbn2 = exTicket2.ExFacilities.Select((ItemsExFacility x) => x.OtokyuSyoKbn).ToList();
-						if (ryoWariKbn2.Contains(EnumProccessor.EnumToString(eRyowari.KYOROU)))
+						List<string> ryoWariKbn = exTicket.ExFacilities.Select((ItemsExFacility x) => x.OtokyuSyoKbn).ToList();
+						if (ryoWariKbn.Contains(EnumProccessor.EnumToString(eRyowari.KYOROU)))
 						{
 							hasFRT = true;
 						}
-						else if (ryoWariKbn2.Contains(EnumProccessor.EnumToString(eRyowari.LEAVING)))
+						else if (ryoWariKbn.Contains(EnumProccessor.EnumToString(eRyowari.LEAVING)))
 						{
 							containsReturningHoliday = true;
 						}
@@ -229,27 +227,27 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 	/// </summary>
 	private List<SectionArray> GetDiscountTransferSoki()
 	{
-		DtaSokiItems getSokiItm = localDataStore.GetDataStore<DtaSokiItems>();
+		DtaSokiItems sokiItems = localDataStore.GetDataStore<DtaSokiItems>();
 		RyokinKukanArray ryokinKukanInfo = localDataStore.GetDataStore<DtaSokiTrList>().RyokinKukanArray[0];
 		// Only the reservation with OfukuKbn "1" is used. When none matches, the sections are null
 		// and the next line throws ArgumentNullException.
 		List<NADtilSection> nADtilSections = localDataStore.GetDataStore<DtaNadtil>().Reservations?.FirstOrDefault((NADtilReservation? item) => item?.OfukuKbn == NADTIL_ROUND_TRIP_OUT_BOUND)?.Sections?.ToList();
 		List<SectionArray> discountTargets = new List<SectionArray>();
 		ArgumentNullException.ThrowIfNull(nADtilSections, "nADtilSections");
-		foreach (NADtilSection item2 in nADtilSections)
+		foreach (NADtilSection nADtilSection in nADtilSections)
 		{
-			if (item2?.Facility == null)
+			if (nADtilSection?.Facility == null)
 			{
 				continue;
 			}
-			foreach (SectionArray info3 in getSokiItm.SectionArray)
+			foreach (SectionArray sokiSection in sokiItems.SectionArray)
 			{
 				// A section counts as a discount target only if its fare stations and its facility
 				// codes match the first fare section and the item exactly. A null KosituFutai is
 				// compared as "00".
-				if (item2.JekiCd == ryokinKukanInfo.JekiCd && item2.KekiCd == ryokinKukanInfo.KekiCd && item2.Facility.SetsubiSbt == info3.StrainInfo.SetsubiSbt && (item2.Facility.KosituFutai ?? "00") == info3.StrainInfo.KosituFutai && item2.Facility.GcSkbt == info3.StrainInfo.GcsKbt && item2.RyoukinWaribiki == info3.StrainInfo.WbCode && item2.RyoukinKikakucd == info3.StrainInfo.KkCode)
+				if (nADtilSection.JekiCd == ryokinKukanInfo.JekiCd && nADtilSection.KekiCd == ryokinKukanInfo.KekiCd && nADtilSection.Facility.SetsubiSbt == sokiSection.StrainInfo.SetsubiSbt && (nADtilSection.Facility.KosituFutai ?? "00") == sokiSection.StrainInfo.KosituFutai && nADtilSection.Facility.GcSkbt == sokiSection.StrainInfo.GcsKbt && nADtilSection.RyoukinWaribiki == sokiSection.StrainInfo.WbCode && nADtilSection.RyoukinKikakucd == sokiSection.StrainInfo.KkCode)
 				{
-					discountTargets.Add(info3);
+					discountTargets.Add(sokiSection);
 				}
 			}
 		}
@@ -321,9 +319,9 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 		}
 		else if (entFacilityInfo.Exists((RouteInformationAreaEntity.FacilityInfo item) => item?.Waku1?.IsSelected ?? false))
 		{
-			RouteInformationAreaEntity.FacilityInfo.WakuInfo temp = entFacilityInfo.Find((RouteInformationAreaEntity.FacilityInfo item) => item?.Waku1?.IsSelected ?? false).Waku1;
-			temp.IsSelected = false;
-			GetNotSelectIcon(temp);
+			RouteInformationAreaEntity.FacilityInfo.WakuInfo selectedWaku = entFacilityInfo.Find((RouteInformationAreaEntity.FacilityInfo item) => item?.Waku1?.IsSelected ?? false).Waku1;
+			selectedWaku.IsSelected = false;
+			GetNotSelectIcon(selectedWaku);
 			arg.IsSelected = true;
 			GetSelectedIcon(arg);
 			SetSelectedSeatStatus(entity);
@@ -351,8 +349,8 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 		if (localDataStore.GetDataStore<DtaSokiVacCond>().AdultCnt == 0 && localDataStore.GetDataStore<DtaSokiItems>().SectionArray[0].StrainInfo.TrainSbt != EnumProccessor.EnumToString(eTrainKbn.UD))
 		{
 			SetDtaScrSttErrorCode("8018");
-			string temp = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018154");
-			ShowDisplayAlert(temp, null);
+			string errorMessage = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018154");
+			ShowDisplayAlert(errorMessage, null);
 			return;
 		}
 		_entScreenData.IsVisiableBtnDisableSeatSelection = false;
@@ -391,16 +389,16 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 			// Seconds are fixed at 0, so a train departing 10:05 is compared as exactly 10:05:00
 			// against the business date.
 			DateTime selectTrainTime = new DateTime(sokiRosenInfo.JoshaYy, sokiRosenInfo.JoshaMm, sokiRosenInfo.JoshaDd, sokiRosenInfo.DeparttHh, sokiRosenInfo.DeparttMm, 0);
-			DateTime dateTime = Functions.StringToDateTime(Functions.GetBusinessDate(localDataStore.GetDataStore<AppSettings>()));
+			DateTime businessDate = Functions.StringToDateTime(Functions.GetBusinessDate(localDataStore.GetDataStore<AppSettings>()));
 			// The two branches together cover every time, so any disruption status always shows a
 			// dialog and stops navigation. Only the message differs between departed and upcoming
 			// trains.
-			if (selectTrainTime >= dateTime)
+			if (selectTrainTime >= businessDate)
 			{
 				await Alert_YusoShogaiMode("020111");
 				return true;
 			}
-			if (selectTrainTime < dateTime)
+			if (selectTrainTime < businessDate)
 			{
 				await Alert_YusoShogaiMode("020107");
 				return true;

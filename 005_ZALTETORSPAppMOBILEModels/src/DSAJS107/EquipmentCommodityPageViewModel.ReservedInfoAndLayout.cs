@@ -28,7 +28,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         #region Private Method
         private void SetReservatedInfo(EquipmentCommodityPageEntity entity)
         {
-            ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.PHRsltSection[] SectionInfolist;
+            ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.PHRsltSection[] sectionInfoList;
             // "1" and "2" select the outbound or return reservation through OfukuKbn. A round trip
             // edits the return leg here and reads its sections from the round-trip result.
             string reserveRoundTrip = NADTIL_ROUND_TRIP_OUT_BOUND;
@@ -37,46 +37,45 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             {
                 // Only the first path of the search result is used; an empty Paths array throws
                 // here.
-                SectionInfolist = this.localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaRTRslt>().Rtrslt.Paths[0].Sections;
+                sectionInfoList = this.localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaRTRslt>().Rtrslt.Paths[0].Sections;
                 reserveRoundTrip = NADTIL_ROUND_TRIP_RETURN;
             }
             else
             {
-                SectionInfolist = this.localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaOBRslt>().Obrslt.Paths[0].Sections;
+                sectionInfoList = this.localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaOBRslt>().Obrslt.Paths[0].Sections;
             }
 
-            bool reserveRonFlag = false;
+            bool hasTicketQr = false;
             // If any reservation carries a ticket QR, no segment is marked as reserved below,
             // because the flag turns off the whole reserved-segment branch.
             if (this.localDataStore.GetDataStore<DtaNadtil>().Reservations.Any(x => x.KippuQr == true))
             {
-                reserveRonFlag = true;
+                hasTicketQr = true;
             }
 
-            foreach (ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.PHRsltSection SectionInfo in SectionInfolist)
+            foreach (ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.PHRsltSection sectionInfo in sectionInfoList)
             {
                 RouteInformationAreaEntity.EquipmentProduct setEquipmentInfo = new RouteInformationAreaEntity.EquipmentProduct();
 
                 // ロット情報エリアの編集
-                if (SectionInfo.StrainDtKknJsHnkFlg && !reserveRonFlag)
+                if (sectionInfo.StrainDtKknJsHnkFlg && !hasTicketQr)
                 {
                     // 予約済み車両の時、枠情報、機械装飾の編集
 
-                    RouteInformationAreaEntity setAssetInfo = entity.RouteInformationAreaInfo
-                        .Where(ent => ent.RosenNo == SectionInfo.SectionNumber
+                    RouteInformationAreaEntity reservedRosenArea = entity.RouteInformationAreaInfo
+                        .Where(ent => ent.RosenNo == sectionInfo.SectionNumber
                                 && ent.StrainSkbt == EnumProccessor.EnumToString<eStrainIsHcTrain>(eStrainIsHcTrain.EnumHcTrain))
                         .FirstOrDefault();
                     // FirstOrDefault can give null when no segment matches both the section number
                     // and the train type. The setters below then throw, so every flagged section
                     // is expected to have a matching segment.
-                    RouteInformationAreaEntity setEntityPage = setAssetInfo;
 
                     // The reserved segment switches its display to the third product area, which
                     // shows the already-booked facility.
-                    setEntityPage.EquipmentProductArea1 = false;
-                    setEntityPage.IsVerticalEquipment = false;
-                    setEntityPage.EquipmentProductArea3 = true;
-                    setEntityPage.ReservedFlag = true;
+                    reservedRosenArea.EquipmentProductArea1 = false;
+                    reservedRosenArea.IsVerticalEquipment = false;
+                    reservedRosenArea.EquipmentProductArea3 = true;
+                    reservedRosenArea.ReservedFlag = true;
 
                     DtaNadtil reservationInfo = this.localDataStore.GetDataStore<DtaNadtil>();
 
@@ -89,16 +88,16 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                         // The section is matched to its booked train by name and by number, with
                         // the number parsed from a string. The first match is used and the loop
                         // then stops.
-                        if (SectionInfo.StrainTrainName.Equals(trainInfo.Train.TrainName)
-                            && Functions.ToInt(SectionInfo.StrainTrainNumber) == trainInfo.Train.TrainNo)
+                        if (sectionInfo.StrainTrainName.Equals(trainInfo.Train.TrainName)
+                            && Functions.ToInt(sectionInfo.StrainTrainNumber) == trainInfo.Train.TrainNo)
                         {
 
                             // 設備種別、GC種別を取得する。
-                            string SetsubiSbt = trainInfo.Facility.SetsubiSbt;
-                            string GcSkbt = trainInfo.Facility.GcSkbt;
+                            string setsubiSbt = trainInfo.Facility.SetsubiSbt;
+                            string gcSkbt = trainInfo.Facility.GcSkbt;
 
                             // 設備種別ごとに設定情報を切り替える
-                            if (SetsubiSbt == EnumProccessor.EnumToString<eFacilityType>(eFacilityType.EnumGreen))
+                            if (setsubiSbt == EnumProccessor.EnumToString<eFacilityType>(eFacilityType.EnumGreen))
                             {
                                 // グリーンの場合
 
@@ -107,7 +106,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                                 setEquipmentInfo.EquipmentName = "グリーン";
 
                                 // ラッチドアの場合は、確認情報を表示しない。
-                                if (setEntityPage.LatchFlag == false)
+                                if (reservedRosenArea.LatchFlag == false)
                                 {
 
                                     // A train-desk booking uses the train-desk facility box
@@ -116,13 +115,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                                     {
                                         setEquipmentInfo.EquipmentNameComment = "TRAIN DESK";
 
-                                        SelectReservedFacilityWaku(SectionInfo, setEntityPage.RozaTrainDeskFacility, trainInfo,
+                                        SelectReservedFacilityWaku(sectionInfo, reservedRosenArea.RozaTrainDeskFacility, trainInfo,
                                                 eFacilityType.EnumGreen, true, entity);
                                     }
                                     else
                                     {
                                         // 商品枠の画面情報を編集する。
-                                        SelectReservedFacilityWaku(SectionInfo, setEntityPage.RozaFacility, trainInfo,
+                                        SelectReservedFacilityWaku(sectionInfo, reservedRosenArea.RozaFacility, trainInfo,
                                                 eFacilityType.EnumGreen, false, entity);
                                     }
                                 }
@@ -135,11 +134,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                                         // On a latch segment the booked class is marked by
                                         // selecting its single horizontal box, not by going
                                         // through the box search.
-                                        setEntityPage.RozaTrainDeskFacility.WakuForHorizontal.IsSelected = true;
+                                        reservedRosenArea.RozaTrainDeskFacility.WakuForHorizontal.IsSelected = true;
                                     }
                                     else
                                     {
-                                        setEntityPage.RozaFacility.WakuForHorizontal.IsSelected = true;
+                                        reservedRosenArea.RozaFacility.WakuForHorizontal.IsSelected = true;
                                     }
 
                                 }
@@ -147,7 +146,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
 
                             }
 
-                            else if (SetsubiSbt == EnumProccessor.EnumToString<eFacilityType>(eFacilityType.EnumSeat))
+                            else if (setsubiSbt == EnumProccessor.EnumToString<eFacilityType>(eFacilityType.EnumSeat))
                             {
                                 // 指定席の場合
 
@@ -155,7 +154,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                                 setEquipmentInfo.EquipmentIcon = "equipment_type.png";
                                 setEquipmentInfo.EquipmentName = "指定席";
 
-                                if (setEntityPage.LatchFlag == false)
+                                if (reservedRosenArea.LatchFlag == false)
                                 {
                                     // トレインデスクフラグ
                                     if (trainInfo.Facility.KosituFutai == TrainDesk)
@@ -163,13 +162,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                                         setEquipmentInfo.EquipmentNameComment = "TRAIN DESK";
 
                                         // トレインデスク枠の画面情報を編集する。
-                                        SelectReservedFacilityWaku(SectionInfo, setEntityPage.HazaTrainDeskFacility, trainInfo,
+                                        SelectReservedFacilityWaku(sectionInfo, reservedRosenArea.HazaTrainDeskFacility, trainInfo,
                                                eFacilityType.EnumSeat, true, entity);
                                     }
                                     else
                                     {
                                         // 商品枠の画面情報を編集する。
-                                        SelectReservedFacilityWaku(SectionInfo, setEntityPage.HazaFacility, trainInfo,
+                                        SelectReservedFacilityWaku(sectionInfo, reservedRosenArea.HazaFacility, trainInfo,
                                                 eFacilityType.EnumSeat, false, entity);
                                     }
                                 }
@@ -179,67 +178,67 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                                     if (trainInfo.Facility.KosituFutai == TrainDesk)
                                     {
                                         setEquipmentInfo.EquipmentNameComment = "TRAIN DESK";
-                                        setEntityPage.HazaTrainDeskFacility.WakuForHorizontal.IsSelected = true;
+                                        reservedRosenArea.HazaTrainDeskFacility.WakuForHorizontal.IsSelected = true;
                                     }
                                     else
                                     {
-                                        setEntityPage.HazaFacility.WakuForHorizontal.IsSelected = true;
+                                        reservedRosenArea.HazaFacility.WakuForHorizontal.IsSelected = true;
                                     }
                                 }
 
                             }
 
-                            else if (SetsubiSbt == EnumProccessor.EnumToString<eFacilityType>(eFacilityType.EnumGrancrass))
+                            else if (setsubiSbt == EnumProccessor.EnumToString<eFacilityType>(eFacilityType.EnumGrancrass))
                             {
                                 // グランクラスの場合
                                 // GC商品アイコン、商品名、商品名横のコメントを編集する。
-                                if (GcSkbt == EnumProccessor.EnumToString<eGcType>(eGcType.EnumLargeSpacioux))
+                                if (gcSkbt == EnumProccessor.EnumToString<eGcType>(eGcType.EnumLargeSpacioux))
                                 {
                                     setEquipmentInfo.EquipmentIcon = "granclass.png";
                                     setEquipmentInfo.EquipmentName = "グランクラス";
                                 }
-                                else if (GcSkbt == EnumProccessor.EnumToString<eGcType>(eGcType.EnumLittleSpacioux))
+                                else if (gcSkbt == EnumProccessor.EnumToString<eGcType>(eGcType.EnumLittleSpacioux))
                                 {
                                     setEquipmentInfo.EquipmentIcon = "granclass.png";
                                     setEquipmentInfo.EquipmentName = "グランクラス";
                                     setEquipmentInfo.EquipmentNameComment = "飲料・軽食なし";
                                 }
-                                else if (GcSkbt == EnumProccessor.EnumToString<eGcType>(eGcType.EnumPremiamlGreen))
+                                else if (gcSkbt == EnumProccessor.EnumToString<eGcType>(eGcType.EnumPremiamlGreen))
                                 {
                                     setEquipmentInfo.EquipmentIcon = "ts_resulttrainseatspec_pgreen_icon.png";
                                     setEquipmentInfo.EquipmentName = "プレミアムグリーン";
                                 }
                                 // Grand class has no train-desk variant, so only the ordinary
                                 // facility is handled.
-                                if (setEntityPage.LatchFlag == false)
+                                if (reservedRosenArea.LatchFlag == false)
                                 {
                                     // 商品枠の画面情報を編集する。
-                                    SelectReservedFacilityWaku(SectionInfo, setEntityPage.AzaFacility, trainInfo,
+                                    SelectReservedFacilityWaku(sectionInfo, reservedRosenArea.AzaFacility, trainInfo,
                                             eFacilityType.EnumGrancrass, false, entity);
 
                                 }
                                 else
                                 {
-                                    setEntityPage.AzaFacility.WakuForHorizontal.IsSelected = true;
+                                    reservedRosenArea.AzaFacility.WakuForHorizontal.IsSelected = true;
                                 }
                             }
-                            else if (SetsubiSbt == EnumProccessor.EnumToString<eFacilityType>(eFacilityType.EnumFreeSeat))
+                            else if (setsubiSbt == EnumProccessor.EnumToString<eFacilityType>(eFacilityType.EnumFreeSeat))
                             {
                                 // 自由席の場合
 
                                 setEquipmentInfo.EquipmentIcon = "jibun.png";
                                 setEquipmentInfo.EquipmentName = "自由席";
 
-                                if (setEntityPage.LatchFlag == false)
+                                if (reservedRosenArea.LatchFlag == false)
                                 {
                                     // 商品枠の画面情報を編集する。
-                                    SelectReservedFacilityWaku(SectionInfo, setEntityPage.FreeFacility, trainInfo,
+                                    SelectReservedFacilityWaku(sectionInfo, reservedRosenArea.FreeFacility, trainInfo,
                                             eFacilityType.EnumFreeSeat, false, entity);
 
                                 }
                                 else
                                 {
-                                    setEntityPage.FreeFacility.WakuForHorizontal.IsSelected = true;
+                                    reservedRosenArea.FreeFacility.WakuForHorizontal.IsSelected = true;
                                 }
                             }
 
@@ -248,7 +247,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                                         kiwa.Kikakucd == trainInfo.RyoukinKikakucd).Select(kiwa => kiwa.Kiwaridispshortname).FirstOrDefault();
 
                             // 設備詳細、商品選択に必要なデータを格納する。
-                            setEntityPage.ReservedKikakuCode = trainInfo.RyoukinKikakucd;
+                            reservedRosenArea.ReservedKikakuCode = trainInfo.RyoukinKikakucd;
                             // Only the first matching train section is applied to each route
                             // section.
                             break;
@@ -263,22 +262,22 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     {
                         if (setEquipmentInfo.EquipmentName != "自由席")
                         {
-                            setEntityPage.RosenIsSelected = true;
+                            reservedRosenArea.RosenIsSelected = true;
                         }
-                        else if (SectionInfolist.Where(x => x.StrainIsHcTrain == EnumProccessor.EnumToString<eStrainIsHcTrain>(eStrainIsHcTrain.EnumHcTrain))
+                        else if (sectionInfoList.Where(x => x.StrainIsHcTrain == EnumProccessor.EnumToString<eStrainIsHcTrain>(eStrainIsHcTrain.EnumHcTrain))
                             .All(y => y.StrainDtKknJsHnkFlg))
                         {
-                            setEntityPage.RosenIsSelected = false;
+                            reservedRosenArea.RosenIsSelected = false;
                         }
                         else
                         {
-                            setEntityPage.RosenIsSelected = true;
+                            reservedRosenArea.RosenIsSelected = true;
                         }
 
                     }
                     else if (this.localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == EnumProccessor.EnumToString<eRoundTripClassification>(eRoundTripClassification.EnumSingleRoundTrip))
                     {
-                        setEntityPage.RosenIsSelected = true;
+                        reservedRosenArea.RosenIsSelected = true;
                     }
                     else if (this.localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == EnumProccessor.EnumToString<eRoundTripClassification>(eRoundTripClassification.EnumRoundTrip))
                     {
@@ -287,25 +286,25 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                         if (this.localDataStore.GetDataStore<DtaScrStt>().KhenkoKbnOuro
                             == EnumProccessor.EnumToString<RouteChangeCategory>(RouteChangeCategory.Change))
                         {
-                            setEntityPage.RosenIsSelected = true;
+                            reservedRosenArea.RosenIsSelected = true;
                         }
                         else if (setEquipmentInfo.EquipmentName != "自由席")
                         {
-                            setEntityPage.RosenIsSelected = true;
+                            reservedRosenArea.RosenIsSelected = true;
                         }
-                        else if (SectionInfolist.Where(x => x.StrainIsHcTrain == EnumProccessor.EnumToString<eStrainIsHcTrain>(eStrainIsHcTrain.EnumHcTrain))
+                        else if (sectionInfoList.Where(x => x.StrainIsHcTrain == EnumProccessor.EnumToString<eStrainIsHcTrain>(eStrainIsHcTrain.EnumHcTrain))
                             .All(y => y.StrainDtKknJsHnkFlg))
                         {
-                            setEntityPage.RosenIsSelected = false;
+                            reservedRosenArea.RosenIsSelected = false;
                         }
                         else
                         {
-                            setEntityPage.RosenIsSelected = true;
+                            reservedRosenArea.RosenIsSelected = true;
                         }
                     }
 
                     //2Line目「向き情報」を編集
-                    setEntityPage.EntityEquipmentProductArea3 = setEquipmentInfo;
+                    reservedRosenArea.EntityEquipmentProductArea3 = setEquipmentInfo;
 
                 }
             }
@@ -389,7 +388,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         {
             // Despite the method name, this returns true when at least one box on the segment is
             // not full, and false when every box is full or the segment has no boxes at all.
-            bool selected = false;
+            bool hasOpenWaku = false;
 
             List<RouteInformationAreaEntity.FacilityInfo> facilityList = [rosen.HazaFacility, rosen.HazaTrainDeskFacility, rosen.RozaFacility,
                                 rosen.RozaTrainDeskFacility, rosen.AzaFacility , rosen.FreeFacility];
@@ -413,7 +412,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                             // still has a bookable box; empty slots are ignored.
                             if (aWaku != null && aWaku.SeatsVctIcon != "close_white.png")
                             {
-                                selected = true;
+                                hasOpenWaku = true;
                                 break;
                             }
                         }
@@ -425,13 +424,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                         // only that box is checked.
                         if (facility.WakuForHorizontal != null && facility.WakuForHorizontal.SeatsVctIcon != "close_white.png")
                         {
-                            selected = true;
+                            hasOpenWaku = true;
                         }
                     }
                 }
             }
 
-            return selected;
+            return hasOpenWaku;
         }
 
         /// <summary>
@@ -444,13 +443,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
 
             // Builds one templated row per segment, in list order.
             EntScreenData.RouteInformationAreaInfo.ToList()
-                .ForEach(list =>
+                .ForEach(rosenArea =>
                 {
                     stackParent.Children
                     .Add(new TemplatedView
                     {
                         ControlTemplate = (ControlTemplate)context.Resources["RouteContentInfomationArea"],
-                        BindingContext = list
+                        BindingContext = rosenArea
                     });
                 });
 

@@ -124,13 +124,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                         // Only the first path of the stored result is searched, and only its first
                         // IS section is used. Each "?." lets a missing result, path or section
                         // list yield null rather than throw.
-                        PHRsltSection section_ISHC = dtaPHRslt?.Paths?[0]?.Sections?.FirstOrDefault(x => x?.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.IS));
+                        PHRsltSection isSection = dtaPHRslt?.Paths?[0]?.Sections?.FirstOrDefault(x => x?.StrainIsHcTrain == EnumProccessor.EnumToString(eStrainIsHcTrain.IS));
                         // Comparing with "== true" treats a null section the same as no
                         // disruption.
-                        if (section_ISHC?.YusoStatus.IsYusoSyogai() == true)
+                        if (isSection?.YusoStatus.IsYusoSyogai() == true)
                         {
                             rosenAreaData.IsSectionYusoshogai = true;
-                            rosenAreaData.SectionYusoStatus = section_ISHC.YusoStatus;
+                            rosenAreaData.SectionYusoStatus = isSection.YusoStatus;
 
                             // 発車時刻を過ぎた場合アイコンを表示する
 

@@ -34,14 +34,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             //      開始路線.区間.路線情報を１区間毎にループをして、以下の処理を行う。
             //      　　該当駅情報.列車が該当駅の場合、以下の処理を行う
             //      　　該当駅情報.着駅が該当駅の場合、以下の処理を行う
-            foreach (NADtilSection sectsion in reserveKukanList.Sections)
+            foreach (NADtilSection section in reserveKukanList.Sections)
             {
                 //  上り線、下り線　　
-                if (sectsion.RosenNoS == sectsion.RosenNoE)
+                if (section.RosenNoS == section.RosenNoE)
                 {
-                    if (sectsion.JekiCd == kCode && sectsion.KekiCd == jCode)
+                    if (section.JekiCd == kCode && section.KekiCd == jCode)
                     {
-                        result = sectsion;
+                        result = section;
                     }
                 }
                 else
@@ -49,13 +49,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     // A section that spans routes takes its departure station from the entry whose
                     // route number equals the start route, and its arrival station from the entry
                     // that matches the end route.
-                    var items = reserveKukanList.Sections.Where(x => x.RosenNo == sectsion.RosenNoS).FirstOrDefault();
-                    var lastitems = reserveKukanList.Sections.Where(x => x.RosenNo == sectsion.RosenNoE).FirstOrDefault();
-                    if (items?.JekiCd == kCode)
+                    var startSection = reserveKukanList.Sections.Where(x => x.RosenNo == section.RosenNoS).FirstOrDefault();
+                    var endSection = reserveKukanList.Sections.Where(x => x.RosenNo == section.RosenNoE).FirstOrDefault();
+                    if (startSection?.JekiCd == kCode)
                     {
-                        if (lastitems?.KekiCd == jCode)
+                        if (endSection?.KekiCd == jCode)
                         {
-                            result = sectsion;
+                            result = section;
                         }
                     }
                 }
@@ -77,13 +77,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         {
             // Uses the URL setting named "DSAJS107-IF-BrowserStartup". A missing setting gives
             // null here, and the next lines read it without a check.
-            UrlSettingDto tmpUrl = localDataStore.GetDataStore<DtcMdparam>().UrlSettings.Where(x => x.Name == "DSAJS107-IF-BrowserStartup").FirstOrDefault();
+            UrlSettingDto urlSetting = localDataStore.GetDataStore<DtcMdparam>().UrlSettings.Where(x => x.Name == "DSAJS107-IF-BrowserStartup").FirstOrDefault();
             List<string> urlString = new List<string>();
             // Every "?" and "&" is removed before splitting. For example, "?a={}&b={}" becomes
             // "a={}b={}" and splits into "a", "b" and a trailing empty string.
             // StringSplitOptions.None keeps that empty string.
-            string[] seprater = { "={}" };
-            var urlParameters = tmpUrl.Paramter.Replace("?", "").Replace("&", "").Split(seprater, StringSplitOptions.None);
+            string[] separator = { "={}" };
+            var urlParameters = urlSetting.Paramter.Replace("?", "").Replace("&", "").Split(separator, StringSplitOptions.None);
             urlString.AddRange(urlParameters);
             return urlString;
         }
@@ -100,9 +100,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             // DTAの一時画面情報.往復区分
             var roundTripKbn = EnumProccessor.GetEnumType<eRoundTripClassification>(dtaScrStt.RoundTripKbn);
             // 機器の経路選択情報
-            var datas = entity.RouteInformationAreaInfo;
+            var rosenAreas = entity.RouteInformationAreaInfo;
             // ラッチエリアのみ
-            var latchList = datas.Where(x => x.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.HcTrain)).ToList();
+            var latchList = rosenAreas.Where(x => x.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.HcTrain)).ToList();
             // 選択済フラグ
             var isRosenAllSelected = latchList.Where(rosenArea => rosenArea.RosenIsSelected).Count() == latchList.Count();
             // 希望申込ボタン
@@ -403,9 +403,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             // ラッチエリア情報
             bool islatchSection = false;
             // ラッチエリアのみ
-            int Count1 = 0;
+            int latchCount = 0;
             // ラッチ操作したラッチエリア
-            int Count2 = 0;
+            int selectedLatchCount = 0;
             // The loop returns as soon as any latch section is unselected, so nothing is redrawn
             // until all latch sections are chosen.
             var latchList = aEntity.RouteInformationAreaInfo.Where(x => x.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.HcTrain));
@@ -414,30 +414,30 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                 if (item.LatchFlag)
                 {
                     islatchSection = true;
-                    Count1 += 1;
+                    latchCount += 1;
                     if (!item.RosenIsSelected)
                     {
                         return;
                     }
-                    Count2 += 1;
+                    selectedLatchCount += 1;
                 }
             }
-            // Count1 is the number of latch sections and Count2 the number of selected ones. The
+            // latchCount is the number of latch sections and selectedLatchCount the number of selected ones. The
             // two are equal only when every latch section is selected.
-            if (Count1 != 0 && Count1 == Count2)
+            if (latchCount != 0 && latchCount == selectedLatchCount)
             {
                 // The branch depends on whether the route the user just changed is itself a latch
                 // section.
                 if (latchList.Where(item => item.RosenNo == RosenNo)?.FirstOrDefault().LatchFlag == true)
                 {
                     // ラッチ開始終了の経路情報を指定した場合
-                    if (Count1 == 2)
+                    if (latchCount == 2)
                     {
                         // Two latch sections go straight to the discount product view. Three latch
                         // sections go to the discount calculation step below.
                         ShowDiscountProductView(aEntity);
                     }
-                    else if (Count1 == 3)
+                    else if (latchCount == 3)
                     {
                         foreach (var item in latchList)
                         {
@@ -461,18 +461,18 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                 {
                     if (latchList.Where(item => item.RosenNo == RosenNo)?.FirstOrDefault().LatchFlag == false)
                     {
-                        var IfSelected = false;
+                        var isDiscountChecked = false;
                         foreach (var item in latchList)
                         {
                             // The totals are refreshed only when at least one discount option is
                             // checked on some section.
                             if (item.Discounts != null && item.Discounts.ViewDisCountBindingContext.Where(x => x.CheckFlag).Count() != 0)
                             {
-                                IfSelected = true;
+                                isDiscountChecked = true;
                             }
 
                         }
-                        if (IfSelected)
+                        if (isDiscountChecked)
                         {
                             if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.OutwardOnly))
                             {

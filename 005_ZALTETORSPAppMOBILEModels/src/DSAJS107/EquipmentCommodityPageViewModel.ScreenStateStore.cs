@@ -42,49 +42,49 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
     /// </summary>
     public void SetDtaPHCond()
     {
-        var DtaPHCond = localDataStore.GetDataStore<DtaPHCond>();
+        var dtaPHCond = localDataStore.GetDataStore<DtaPHCond>();
         var dtaItems = localDataStore.GetDataStore<DtaItems>();
         // Takes the first saved search for the current operation mode; if none exists,
         // searchResult is null and the reads below throw.
         var searchResult = localDataBase.GetDataTable<ZALTETOR.SPApp.MOBILE.Common.DB.Table.Lastsearchcond>().Where(item => item.Opmode == localDataStore.GetDataStore<DtaScrStt>().OperationMode).FirstOrDefault();
         // The return-trip condition swaps the saved route: the saved arrival station becomes the
         // departure (JEki) and the saved departure becomes the arrival (KEki).
-        DtaPHCond.RoundTripType = EnumProccessor.EnumToString(eRoundTripType.FinalRow);
-        DtaPHCond.JousyaTimeOfUse = searchResult.Joshadayh + searchResult.Joshatimeh;
-        DtaPHCond.JEkiCd = searchResult.Arrivalekicd;
-        DtaPHCond.JEkiMei = searchResult.Arrivaleki;
-        DtaPHCond.KEkiCd = searchResult.Departekicd;
-        DtaPHCond.KEkiMei = searchResult.Departeki;
-        DtaPHCond.HcKbn = searchResult.Dakbnh;
+        dtaPHCond.RoundTripType = EnumProccessor.EnumToString(eRoundTripType.FinalRow);
+        dtaPHCond.JousyaTimeOfUse = searchResult.Joshadayh + searchResult.Joshatimeh;
+        dtaPHCond.JEkiCd = searchResult.Arrivalekicd;
+        dtaPHCond.JEkiMei = searchResult.Arrivaleki;
+        dtaPHCond.KEkiCd = searchResult.Departekicd;
+        dtaPHCond.KEkiMei = searchResult.Departeki;
+        dtaPHCond.HcKbn = searchResult.Dakbnh;
         // Only the first path of the outbound result is checked; Paths[0] is indexed directly, so
         // an empty Paths array throws here rather than yielding null.
         if (localDataStore.GetDataStore<DtaOBRslt>()?.Obrslt?.Paths[0]?.Comment == ANSWER_COMMENT_21)
         {
-            DtaPHCond.WbSbt = null;
+            dtaPHCond.WbSbt = null;
         }
-        if (DtaPHCond.ForwardInfo == null)
+        if (dtaPHCond.ForwardInfo == null)
         {
-            DtaPHCond.ForwardInfo = new ForwardInfo();
+            dtaPHCond.ForwardInfo = new ForwardInfo();
         }
-        DtaPHCond.ForwardInfo.DateTimeOfUse = dtaItems.DateTimeOfUse;
-        DtaPHCond.ForwardInfo.DateTimeOfArrival = dtaItems.DateTimeOfArrival;
+        dtaPHCond.ForwardInfo.DateTimeOfUse = dtaItems.DateTimeOfUse;
+        dtaPHCond.ForwardInfo.DateTimeOfArrival = dtaItems.DateTimeOfArrival;
         // The outbound start day and advance-reservation flag both come from the first outbound
         // path and are null when the outbound result or its Obrslt is missing.
-        DtaPHCond.ForwardInfo.OuroStartUriDay = localDataStore.GetDataStore<DtaOBRslt>()?.Obrslt?.Paths[0]?.StartUriDay;
-        DtaPHCond.ForwardInfo.OuroJiyoyakuFlg = localDataStore.GetDataStore<DtaOBRslt>()?.Obrslt?.Paths[0]?.ReservedInAdvanceFlg;
-        DtaPHCond.MochiInf = dtaItems.MochiInf;
+        dtaPHCond.ForwardInfo.OuroStartUriDay = localDataStore.GetDataStore<DtaOBRslt>()?.Obrslt?.Paths[0]?.StartUriDay;
+        dtaPHCond.ForwardInfo.OuroJiyoyakuFlg = localDataStore.GetDataStore<DtaOBRslt>()?.Obrslt?.Paths[0]?.ReservedInAdvanceFlg;
+        dtaPHCond.MochiInf = dtaItems.MochiInf;
         var viaStations = new List<ViaStation>();
 
         // Via stations are collected in reverse order (3, then 2, then 1) because the return trip
         // passes them backwards; empty codes are skipped, so the list is packed with no gaps.
         if (!string.IsNullOrEmpty(searchResult.Keiyuekicd3))
         {
-            var viaStation1 = new ViaStation
+            var viaStation3 = new ViaStation
             {
                 KeiyuNamaeCd = searchResult.Keiyuekicd3,
                 Station = searchResult.Keiyueki3
             };
-            viaStations.Add(viaStation1);
+            viaStations.Add(viaStation3);
         }
 
         if (!string.IsNullOrEmpty(searchResult.Keiyuekicd2))
@@ -99,34 +99,34 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
 
         if (!string.IsNullOrEmpty(searchResult.Keiyuekicd1))
         {
-            var viaStation3 = new ViaStation
+            var viaStation1 = new ViaStation
             {
                 KeiyuNamaeCd = searchResult.Keiyuekicd1,
                 Station = searchResult.Keiyueki1
             };
-            viaStations.Add(viaStation3);
+            viaStations.Add(viaStation1);
         }
 
         if (viaStations.Count() > 0)
         {
-            // The loop runs over the existing DtaPHCond.ViaStations, not the collected list. With
+            // The loop runs over the existing dtaPHCond.ViaStations, not the collected list. With
             // three slots but only two collected stations (for example via 3 and 1), index 2 is
             // out of range and throws, so the slot count and the number of non-empty codes must
             // match.
-            for (int i = 0; i < DtaPHCond.ViaStations.Count(); i++)
+            for (int i = 0; i < dtaPHCond.ViaStations.Count(); i++)
             {
-                DtaPHCond.ViaStations[i].KeiyuNamaeCd = viaStations[i].KeiyuNamaeCd;
-                DtaPHCond.ViaStations[i].Station = viaStations[i].Station;
+                dtaPHCond.ViaStations[i].KeiyuNamaeCd = viaStations[i].KeiyuNamaeCd;
+                dtaPHCond.ViaStations[i].Station = viaStations[i].Station;
             }
         }
         // With Changeflg "1" the direct section is also reversed, running from the saved arrival
         // station to the saved departure station; only the first DirectSections entry is written.
         if (searchResult.Changeflg == "1")
         {
-            if (DtaPHCond.DirectSections == null)
+            if (dtaPHCond.DirectSections == null)
             {
-                DtaPHCond.DirectSections = new DirectSection[1];
-                DtaPHCond.DirectSections[0] = new DirectSection()
+                dtaPHCond.DirectSections = new DirectSection[1];
+                dtaPHCond.DirectSections[0] = new DirectSection()
                 {
                     DsdepartekiCd = searchResult.Arrivalekicd,
                     DsarrivalekiCd = searchResult.Departekicd,
@@ -134,12 +134,12 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
             }
             else
             {
-                DtaPHCond.DirectSections[0].DsdepartekiCd = searchResult.Arrivalekicd;
-                DtaPHCond.DirectSections[0].DsarrivalekiCd = searchResult.Departekicd;
+                dtaPHCond.DirectSections[0].DsdepartekiCd = searchResult.Arrivalekicd;
+                dtaPHCond.DirectSections[0].DsarrivalekiCd = searchResult.Departekicd;
             }
         }
 
-        localDataStore.SetDataStore(DtaPHCond);
+        localDataStore.SetDataStore(dtaPHCond);
     }
 
     /// <summary>
@@ -313,20 +313,20 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
     /// <summary>
     /// 予約の場合、設備の商圏種別を保持する。
     /// </summary>
-    /// <param name="section">設備商圏情報</param>
-    private void SetReservedKnskstbsbt(NADtilSection[] section)
+    /// <param name="sections">設備商圏情報</param>
+    private void SetReservedKnskstbsbt(NADtilSection[] sections)
     {
         var trList = localDataStore.GetDataStore<DtaTRList>();
         // The facility types are copied by position, and only when both arrays have the same
         // length; on a length mismatch nothing is written and the store keeps its previous values.
-        if (trList.Sections.Length == section.Length)
+        if (trList.Sections.Length == sections.Length)
         {
-            int count = 0;
+            int index = 0;
             foreach (TRListSection item in trList.Sections)
             {
                 // A null section entry or null Facility leaves Knskstbsbt null for that position.
-                item.Knskstbsbt = section[count]?.Facility?.SetsubiSbt;
-                count++;
+                item.Knskstbsbt = sections[index]?.Facility?.SetsubiSbt;
+                index++;
             }
             localDataStore.SetDataStore(trList);
         }

@@ -134,13 +134,13 @@ ICommonErrorDialog
                     var exFacilities = ticket.ExFacilities.Where(x => x.SeSyubetu1 == fac.SeShubetu);
                     if (exFacilities != null)
                     {
-                        foreach (ItemsExFacility waku in exFacilities)
+                        foreach (ItemsExFacility exFacility in exFacilities)
                         {
                             // In section mode a facility is kept only if a frame with exactly the
                             // same WkShu and WakuNo exists.
-                            if (fac.Wakus.Where(wk => wk.WkShu == waku.WkShu && wk.WakuNo == waku.WakuNo).Count() != 0)
+                            if (fac.Wakus.Where(wk => wk.WkShu == exFacility.WkShu && wk.WakuNo == exFacility.WakuNo).Count() != 0)
                             {
-                                facilityResult.Add(waku);
+                                facilityResult.Add(exFacility);
                             }
                         }
                     }
@@ -165,10 +165,10 @@ ICommonErrorDialog
 
         // 割引譲渡券へ課金変更の有無
 #pragma warning disable CS8604 // Possible null reference argument.
-        var SectionSkbtWarashiWaribiki = InnerData.sections?.Where(item => item?.StrainSkbt == "1")?.ToList();
+        var strainSections = InnerData.sections?.Where(item => item?.StrainSkbt == "1")?.ToList();
 #pragma warning restore CS8604 // Possible null reference argument.
         // 不整合発生区分１: 施設が廃止される確定したとき
-        if (!SectionSkbtWarashiWaribiki.Exists(item => item.Facilities.Any()))
+        if (!strainSections.Exists(item => item.Facilities.Any()))
         {
             // Mismatch if no StrainSkbt "1" section kept any facility, including when there are no
             // such sections at all.
@@ -184,7 +184,7 @@ ICommonErrorDialog
         }
 
         // 不整合発生区分3: 施設座席表（座席）が予約済み状態から未発売に変更がないかどうか
-        if (SectionSkbtWarashiWaribiki.Exists(item =>
+        if (strainSections.Exists(item =>
         item.Facilities.ToList().Exists(b =>
         b.Wakus.ToList().Exists(a =>
         a.VacantSeatStat == "3"))))

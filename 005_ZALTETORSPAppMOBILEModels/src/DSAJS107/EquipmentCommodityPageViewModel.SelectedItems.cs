@@ -27,7 +27,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
         // Only the first route that has a Discounts block is consulted, and only its first checked
         // discount. When none is checked this is null and the route's own ReservedKikakuCode is
         // used for matching.
-        var isGrant = _entity.RouteInformationAreaInfo
+        var checkedDiscount = _entity.RouteInformationAreaInfo
                                     .Where(x => x.Discounts is not null)?
                                     .FirstOrDefault()?.Discounts?.ViewDisCountBindingContext?
                                     .Where(x => x.CheckFlag)
@@ -126,7 +126,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
             {
                 var facility = new ItemsFacility();
                 var exFac = new List<ItemsExFacility>();
-                var retTicFac = new ItemsExFacility();
+                var selectedExFacility = new ItemsExFacility();
 
                 if (fac?.WakuForHorizontal != null)
                 {
@@ -139,11 +139,11 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
                         // so it compares equal to the ExFacilities entries, whose "0" is read as
                         // null in the match below. This changes the discount object held in
                         // _entity.
-                        if (isGrant?.KikakuCode == "298" || isGrant?.KikakuCode == "282")
+                        if (checkedDiscount?.KikakuCode == "298" || checkedDiscount?.KikakuCode == "282")
                         {
-                            if (isGrant?.KiwariKubun == "0" && isGrant != null)
+                            if (checkedDiscount?.KiwariKubun == "0" && checkedDiscount != null)
                             {
-                                isGrant.KiwariKubun = null;
+                                checkedDiscount.KiwariKubun = null;
                             }
                         }
 
@@ -175,37 +175,37 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
                             exFac = ticket.ExFacilities.Where(tic => tic.SeSyubetu2 == shubetu2 && tic.SeSyubetu1 == shubetu1).ToList();
                         }
 
-                        if (isGrant == null)
+                        if (checkedDiscount == null)
                         {
-                            retTicFac = exFac.Where(tic => tic.RyoKikakuCd == rosen.ReservedKikakuCode).FirstOrDefault();
+                            selectedExFacility = exFac.Where(tic => tic.RyoKikakuCd == rosen.ReservedKikakuCode).FirstOrDefault();
                         }
                         else
                         {
-                            retTicFac = exFac.Where(tic => tic.RyoKikakuCd == isGrant?.KikakuCode
-                                                           && ((tic.RyoKiwariKbn == "0" && (tic.RyoKikakuCd == "298" || tic.RyoKikakuCd == "282")) ? null : tic.RyoKiwariKbn) == isGrant?.KiwariKubun).FirstOrDefault();
+                            selectedExFacility = exFac.Where(tic => tic.RyoKikakuCd == checkedDiscount?.KikakuCode
+                                                           && ((tic.RyoKiwariKbn == "0" && (tic.RyoKikakuCd == "298" || tic.RyoKikakuCd == "282")) ? null : tic.RyoKiwariKbn) == checkedDiscount?.KiwariKubun).FirstOrDefault();
                         }
 
                         // The section facility is narrowed to the single Waku matching the chosen
                         // ticket facility's WakuNo and WkShu. If there is no match, its Wakus are
                         // left as they were.
-                        var w = facility?.Wakus?.Where(wk => wk.WakuNo == retTicFac?.WakuNo &&
-                                                                  wk.WkShu == retTicFac?.WkShu)
+                        var matchedWaku = facility?.Wakus?.Where(wk => wk.WakuNo == selectedExFacility?.WakuNo &&
+                                                                  wk.WkShu == selectedExFacility?.WkShu)
                                                 .FirstOrDefault();
 
-                        if (w != null)
+                        if (matchedWaku != null)
                         {
                             facility.Wakus = new Waku[1];
-                            facility.Wakus[0] = w;
+                            facility.Wakus[0] = matchedWaku;
                         }
 
-                        if (retTicFac is not null)
+                        if (selectedExFacility is not null)
                         {
                             if (facility is not null)
                             {
                                 facilities.Add(facility);
                             }
 
-                            exFacilities.Add(retTicFac);
+                            exFacilities.Add(selectedExFacility);
                         }
                         
                         // Overwritten on every selected facility, so the section ends up holding
@@ -279,25 +279,25 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
                                 }
                             }
 
-                            retTicFac = exFac != null ? exFac.Where(tic => tic.RyoKikakuCd == target.KikakuCode && tic.RyoKiwariKbn == target.KiwakiKbn).FirstOrDefault() : null;
+                            selectedExFacility = exFac != null ? exFac.Where(tic => tic.RyoKikakuCd == target.KikakuCode && tic.RyoKiwariKbn == target.KiwakiKbn).FirstOrDefault() : null;
 
-                            var w = facility?.Wakus?.Where(wk => wk.WakuNo == retTicFac?.WakuNo &&
-                                                                      wk.WkShu == retTicFac?.WkShu)
+                            var matchedWaku = facility?.Wakus?.Where(wk => wk.WakuNo == selectedExFacility?.WakuNo &&
+                                                                      wk.WkShu == selectedExFacility?.WkShu)
                                                     .FirstOrDefault();
 
-                            if (w != null)
+                            if (matchedWaku != null)
                             {
                                 facility.Wakus = new Waku[1];
-                                facility.Wakus[0] = w;
+                                facility.Wakus[0] = matchedWaku;
                             }
 
                             if (facility is not null)
                             {
                                 facilities.Add(facility);
-                                // Unlike the other branch, retTicFac is added even when it is
+                                // Unlike the other branch, selectedExFacility is added even when it is
                                 // null. That is caught by the check on ExFacilities[0] when it is
                                 // the first entry.
-                                exFacilities.Add(retTicFac);
+                                exFacilities.Add(selectedExFacility);
                             }
 
 
@@ -347,25 +347,25 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
     /// </summary>
     public DtaTRList SetDtaTRList(DtaTRList trList)
     {
-        var obj = localDataStore.GetDataStore<DtaTRList>();
+        var storedTrList = localDataStore.GetDataStore<DtaTRList>();
 
-        trList.RoundTripType = obj.RoundTripType;
-        trList.YoyakuKbn = obj.YoyakuKbn;
-        trList.Adult = obj.Adult;
-        trList.Child = obj.Child;
-        trList.KeiroNo = obj.KeiroNo;
-        trList.STrainCnt = obj.STrainCnt;
-        trList.MuryoKbn = obj.MuryoKbn;
-        trList.SyokaiKessaiDay = obj.SyokaiKessaiDay;
-        trList.MochiInf = obj.MochiInf;
+        trList.RoundTripType = storedTrList.RoundTripType;
+        trList.YoyakuKbn = storedTrList.YoyakuKbn;
+        trList.Adult = storedTrList.Adult;
+        trList.Child = storedTrList.Child;
+        trList.KeiroNo = storedTrList.KeiroNo;
+        trList.STrainCnt = storedTrList.STrainCnt;
+        trList.MuryoKbn = storedTrList.MuryoKbn;
+        trList.SyokaiKessaiDay = storedTrList.SyokaiKessaiDay;
+        trList.MochiInf = storedTrList.MochiInf;
 
         var sections = new List<TRListSection>();
 
         // When the stored data has no sections, the caller's Sections are left unchanged rather
         // than cleared. The same applies to WaribikiInfoArray.
-        if (obj.Sections != null)
+        if (storedTrList.Sections != null)
         {
-            foreach (var sec in obj.Sections)
+            foreach (var sec in storedTrList.Sections)
             {
                 var section = new TRListSection();
                 section.RosenNo = sec.RosenNo;
@@ -394,26 +394,26 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
             trList.Sections = sections.ToArray();
         }
 
-        trList.WbSbt = obj.WbSbt;
-        trList.TusanBCnt = obj.TusanBCnt;
-        trList.TusanECnt = obj.TusanECnt;
-        if (obj.WaribikiInfoArray != null)
+        trList.WbSbt = storedTrList.WbSbt;
+        trList.TusanBCnt = storedTrList.TusanBCnt;
+        trList.TusanECnt = storedTrList.TusanECnt;
+        if (storedTrList.WaribikiInfoArray != null)
         {
 
             var waribikiList = new List<WaribikiInfoArray>();
 
-            foreach (var obj1 in obj.WaribikiInfoArray)
+            foreach (var storedWaribiki in storedTrList.WaribikiInfoArray)
             {
-                var WaribikiInfo = new WaribikiInfoArray();
+                var waribikiInfo = new WaribikiInfoArray();
 
-                WaribikiInfo.WbSbt = obj1.WbSbt;
-                WaribikiInfo.KoteiKbn = obj1.KoteiKbn;
-                WaribikiInfo.WaribikiCode = obj1.WaribikiCode;
-                WaribikiInfo.KikakuCode = obj1.KikakuCode;
-                WaribikiInfo.KikakuCodeSbt = obj1.KikakuCodeSbt;
-                WaribikiInfo.HikitsugiSetsubiSbt = obj1.HikitsugiSetsubiSbt;
+                waribikiInfo.WbSbt = storedWaribiki.WbSbt;
+                waribikiInfo.KoteiKbn = storedWaribiki.KoteiKbn;
+                waribikiInfo.WaribikiCode = storedWaribiki.WaribikiCode;
+                waribikiInfo.KikakuCode = storedWaribiki.KikakuCode;
+                waribikiInfo.KikakuCodeSbt = storedWaribiki.KikakuCodeSbt;
+                waribikiInfo.HikitsugiSetsubiSbt = storedWaribiki.HikitsugiSetsubiSbt;
 
-                waribikiList.Add(WaribikiInfo);
+                waribikiList.Add(waribikiInfo);
             }
             trList.WaribikiInfoArray = waribikiList.ToArray();
         }

@@ -34,8 +34,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                         // Kiwaridisp row whose Kikakucd matches the first checked discount. That
                         // discount is taken from the first route area in _entity whose Discounts
                         // is set, which need not be aRouteInfo.
-                        var viewModel = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
-                        var discount = viewModel?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
+                        var discountRoute = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
+                        var discount = discountRoute?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
                         // FirstOrDefault returns null when no Kiwaridisp row matches, so with a
                         // latch this method can return null rather than an empty string.
                         shortNameForCardButton = localDataBase.GetDataTable<Kiwaridisp>()
@@ -82,8 +82,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     RouteInformationAreaEntity.FacilityInfo.WakuInfo wk = aRouteInfo.HazaTrainDeskFacility.WakuForHorizontal;
                     if (wk != null && wk.IsSelected)
                     {
-                        var viewModel = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
-                        var discount = viewModel?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
+                        var discountRoute = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
+                        var discount = discountRoute?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
                         shortNameForCardButton = localDataBase.GetDataTable<Kiwaridisp>()
                                                               .Where(x => x.Kikakucd == discount?.KikakuCode)
                                                               .Select(y => y.Kiwaridispshortname).FirstOrDefault();
@@ -115,8 +115,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     RouteInformationAreaEntity.FacilityInfo.WakuInfo wk = aRouteInfo.RozaFacility.WakuForHorizontal;
                     if (wk != null && wk.IsSelected)
                     {
-                        var viewModel = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
-                        var discount = viewModel?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
+                        var discountRoute = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
+                        var discount = discountRoute?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
                         shortNameForCardButton = localDataBase.GetDataTable<Kiwaridisp>()
                                                               .Where(x => x.Kikakucd == discount?.KikakuCode)
                                                               .Select(y => y.Kiwaridispshortname).FirstOrDefault();
@@ -152,8 +152,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     RouteInformationAreaEntity.FacilityInfo.WakuInfo wk = aRouteInfo.RozaTrainDeskFacility.WakuForHorizontal;
                     if (wk != null && wk.IsSelected)
                     {
-                        var viewModel = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
-                        var discount = viewModel?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
+                        var discountRoute = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
+                        var discount = discountRoute?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
                         shortNameForCardButton = localDataBase.GetDataTable<Kiwaridisp>()
                                                               .Where(x => x.Kikakucd == discount?.KikakuCode)
                                                               .Select(y => y.Kiwaridispshortname).FirstOrDefault();
@@ -187,8 +187,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     RouteInformationAreaEntity.FacilityInfo.WakuInfo wk = aRouteInfo.AzaFacility.WakuForHorizontal;
                     if (wk != null && wk.IsSelected)
                     {
-                        var viewModel = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
-                        var discount = viewModel?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
+                        var discountRoute = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
+                        var discount = discountRoute?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
                         shortNameForCardButton = localDataBase.GetDataTable<Kiwaridisp>()
                                                               .Where(x => x.Kikakucd == discount?.KikakuCode)
                                                               .Select(y => y.Kiwaridispshortname).FirstOrDefault();
@@ -222,8 +222,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     RouteInformationAreaEntity.FacilityInfo.WakuInfo wk = aRouteInfo.FreeFacility.WakuForHorizontal;
                     if (wk != null && wk.IsSelected)
                     {
-                        var viewModel = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
-                        var discount = viewModel?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
+                        var discountRoute = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
+                        var discount = discountRoute?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
                         shortNameForCardButton = localDataBase.GetDataTable<Kiwaridisp>()
                                                               .Where(x => x.Kikakucd == discount?.KikakuCode)
                                                               .Select(y => y.Kiwaridispshortname).FirstOrDefault();

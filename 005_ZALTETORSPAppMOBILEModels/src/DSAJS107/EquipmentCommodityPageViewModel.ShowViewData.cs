@@ -106,9 +106,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
 
             // Sorts by display order, then by larger discount first within the same order. For
             // example, two rows at Hyoujijun 1 with amounts 10 and 5 come out as 10, then 5.
-            List<RyokinWaribikiDataType>? list2 = query.OrderBy(ret => ret.Hyoujijun).ThenByDescending(ret => ret.Waribikiritsugaku).ToList();
+            List<RyokinWaribikiDataType>? sortedRows = query.OrderBy(ret => ret.Hyoujijun).ThenByDescending(ret => ret.Waribikiritsugaku).ToList();
 
-            return GetVacancySeatInfomationNonLatch(list2, isOfficeSeat);
+            return GetVacancySeatInfomationNonLatch(sortedRows, isOfficeSeat);
         }
 
         /// <summary>
@@ -128,11 +128,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             returnInstance.jEkiMei = phcond.JEkiMei;
             returnInstance.KEkiMei = phcond.KEkiMei;
 
-            bool AllowFlag = true;
+            bool showOufukuKubun = true;
             eOperationMode opMode = BusinessCommon.Share.EnumProccessor.GetEnumType<eOperationMode>(localDataStore.GetDataStore<DtaScrStt>().OperationMode);
             // The priority flag comes only from the first payment. It is null when there are no
             // payments.
-            string? PriorityFlag = (localDataStore.GetDataStore<DtaNadtil>().Payments != null && localDataStore.GetDataStore<DtaNadtil>().Payments.Length > 0) ? localDataStore.GetDataStore<DtaNadtil>().Payments[0].PriyoFlg : null;
+            string? priorityFlag = (localDataStore.GetDataStore<DtaNadtil>().Payments != null && localDataStore.GetDataStore<DtaNadtil>().Payments.Length > 0) ? localDataStore.GetDataStore<DtaNadtil>().Payments[0].PriyoFlg : null;
 
             #region 履歴乗車日数の取得
             if (opMode == eOperationMode.TicketlessAdvanceReservation)
@@ -151,16 +151,16 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             if (opMode == eOperationMode.TicketlessAdvanceReservation ||
                 opMode == eOperationMode.TicketlessAdvanceReservation)
             {
-                AllowFlag = false;
+                showOufukuKubun = false;
             }
 
-            if (PriorityFlag == "2" ||
-                PriorityFlag == "3")
+            if (priorityFlag == "2" ||
+                priorityFlag == "3")
             {
-                AllowFlag = false;
+                showOufukuKubun = false;
             }
 
-            if (AllowFlag)
+            if (showOufukuKubun)
             {
                 returnInstance.IsShowOufukuKubun = true;
                 // A null RoundTripType shows as one-way. Any non-null value shows as round trip.
@@ -209,13 +209,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             // the first path whose StrainIsHcTrain is "1".
             if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == OneWay)
             {
-                DtaPHRslt itaku = localDataStore.GetDataStore<DtaOBRslt>().Obrslt;
-                PHRsltSection phsectionItaku = itaku?.Paths?[0]?.Sections?.FirstOrDefault(x => { return x?.StrainIsHcTrain == "1"; });
+                DtaPHRslt obRslt = localDataStore.GetDataStore<DtaOBRslt>().Obrslt;
+                PHRsltSection hcSection = obRslt?.Paths?[0]?.Sections?.FirstOrDefault(x => { return x?.StrainIsHcTrain == "1"; });
 
-                if (Functions.IsYusoSyogai(phsectionItaku?.YusoStatus))
+                if (Functions.IsYusoSyogai(hcSection?.YusoStatus))
                 {
                     returnInstance.IsYusoshogai = true;
-                    returnInstance.YusoStatus = phsectionItaku.YusoStatus;
+                    returnInstance.YusoStatus = hcSection.YusoStatus;
                 }
             }
 
@@ -286,13 +286,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                                                                           favoritData.GranClassType == fac.GcSkbt).Wakus.ToList();
                             if (wakus != null)
                             {
-                                var IdWaku = wakus.Where(waku => waku.WkShu == favoritData.WakuShu &&
+                                var favoriteWaku = wakus.Where(waku => waku.WkShu == favoritData.WakuShu &&
                                                                          waku.WakuNo == favoritData.WakuNo).FirstOrDefault();
-                                if (IdWaku != null)
+                                if (favoriteWaku != null)
                                 {
                                     // A not-vacant favourite slot in any one section blocks the
                                     // quick booking with the same message.
-                                    if (IdWaku.VacantSeatStat == EnumProccessor.EnumToString(eSeatsVctType.NOT_VACANT))
+                                    if (favoriteWaku.VacantSeatStat == EnumProccessor.EnumToString(eSeatsVctType.NOT_VACANT))
                                     {
                                         // クイックボタンが押せない旨の表示
                                         String message = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018153");

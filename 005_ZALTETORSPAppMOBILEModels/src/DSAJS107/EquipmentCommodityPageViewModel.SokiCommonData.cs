@@ -89,12 +89,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                         localDataStore.GetDataStore<DtaSokiItems>().SectionArray[0].StrainInfo.TrainSbt == EnumProccessor.EnumToString(eTrainKbn.Limited))
                     {
                         var routeInfo = _entity.RouteInformationAreaInfo[0];
-                        var list = GetFacilityInfoList(routeInfo).Where(item => item is not null).ToList();
-                        if (list.Count == 1 && list[0].Waku1.WakuIsEnabled)
+                        var facilities = GetFacilityInfoList(routeInfo).Where(item => item is not null).ToList();
+                        if (facilities.Count == 1 && facilities[0].Waku1.WakuIsEnabled)
                         {
                             SetSelectedSeatStatus(routeInfo);
-                            list[0].Waku1.IsSelected = true;
-                            GetSelectedIcon(list[0].Waku1);
+                            facilities[0].Waku1.IsSelected = true;
+                            GetSelectedIcon(facilities[0].Waku1);
                         }
                     }
                 }

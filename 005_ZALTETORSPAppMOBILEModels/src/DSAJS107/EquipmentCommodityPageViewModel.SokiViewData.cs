@@ -36,73 +36,73 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             if (entRouteInformation != null && entRouteInformation.Discounts == null)
             {
                 // 企画券情報の取得
-                var SeShubetu1 = string.Empty;
-                var SeShubetu2 = string.Empty;
-                var SeShubetu3 = string.Empty;
+                var seShubetu1 = string.Empty;
+                var seShubetu2 = string.Empty;
+                var seShubetu3 = string.Empty;
                 //対象路線を含む企画券を取得
                 var extickets = localDataStore.GetDataStore<DtaItems>().DeepCopy<DtaItems>().ExTickets;
                 // Picks the first ticket whose section range, inclusive at both ends, contains
                 // this section. For example, with a range of 3 to 5, sections 3, 4 and 5 all
                 // match.
-                var item2 = extickets?.Where(x => x.RosenB <= entRouteInformation.RosenNo && entRouteInformation.RosenNo <= x.RosennE).FirstOrDefault();
+                var exTicket = extickets?.Where(x => x.RosenB <= entRouteInformation.RosenNo && entRouteInformation.RosenNo <= x.RosennE).FirstOrDefault();
 
-                if (item2 != null)
+                if (exTicket != null)
                 {
                     // 3路線にまたがる企画券
-                    if (item2.RosennE - item2.RosenB == 2)
+                    if (exTicket.RosennE - exTicket.RosenB == 2)
                     {
-                        if (item2.RosennE == entRouteInformation.RosenNo)
+                        if (exTicket.RosennE == entRouteInformation.RosenNo)
                         {
                             // Only the last section of a three-section ticket triggers this; the
                             // two previous sections are looked up by section number minus 2 and
                             // minus 1, so section numbers must run consecutively. A missing
                             // neighbour is passed on as null.
-                            SeShubetu1 = GetWakuCollection(strainRoutes.FirstOrDefault(item => item.RosenNo == entRouteInformation.RosenNo - 2));
-                            SeShubetu2 = GetWakuCollection(strainRoutes.FirstOrDefault(item => item.RosenNo == entRouteInformation.RosenNo - 1));
-                            SeShubetu3 = GetWakuCollection(entRouteInformation);
+                            seShubetu1 = GetWakuCollection(strainRoutes.FirstOrDefault(item => item.RosenNo == entRouteInformation.RosenNo - 2));
+                            seShubetu2 = GetWakuCollection(strainRoutes.FirstOrDefault(item => item.RosenNo == entRouteInformation.RosenNo - 1));
+                            seShubetu3 = GetWakuCollection(entRouteInformation);
                         }
                     }
                     // 2路線にまたがる企画券
-                    else if (item2.RosennE - item2.RosenB == 1 && item2.RosennE == entRouteInformation.RosenNo)
+                    else if (exTicket.RosennE - exTicket.RosenB == 1 && exTicket.RosennE == entRouteInformation.RosenNo)
                     {
                         // For a two-section ticket the discounted section must be the end of the
                         // ticket range; its predecessor supplies the first equipment type.
-                        SeShubetu1 = GetWakuCollection(strainRoutes.FirstOrDefault(item => item.RosenNo == entRouteInformation.RosenNo - 1));
-                        SeShubetu2 = GetWakuCollection(entRouteInformation);
+                        seShubetu1 = GetWakuCollection(strainRoutes.FirstOrDefault(item => item.RosenNo == entRouteInformation.RosenNo - 1));
+                        seShubetu2 = GetWakuCollection(entRouteInformation);
                     }
 
                     var exFacilities = new List<ItemsExFacility>();
-                    var exAll = new ItemsExFacility();
+                    var reservedExFacility = new ItemsExFacility();
 
-                    if (item2.RosennE - item2.RosenB == 2)
+                    if (exTicket.RosennE - exTicket.RosenB == 2)
                     {
                         // All three equipment types must match. Types left as the initial empty
                         // string match only facilities whose own type is also empty.
-                        exFacilities = item2.ExFacilities.Where(tic => (tic.SeSyubetu3 == SeShubetu3 && tic.SeSyubetu2 == SeShubetu2 && tic.SeSyubetu1 == SeShubetu1)).ToList();
+                        exFacilities = exTicket.ExFacilities.Where(tic => (tic.SeSyubetu3 == seShubetu3 && tic.SeSyubetu2 == seShubetu2 && tic.SeSyubetu1 == seShubetu1)).ToList();
                     }
-                    else if (item2.RosennE - item2.RosenB == 1)
+                    else if (exTicket.RosennE - exTicket.RosenB == 1)
                     {
-                        exFacilities = item2.ExFacilities.Where(tic => (tic.SeSyubetu2 == SeShubetu2 && tic.SeSyubetu1 == SeShubetu1)).ToList();
+                        exFacilities = exTicket.ExFacilities.Where(tic => (tic.SeSyubetu2 == seShubetu2 && tic.SeSyubetu1 == seShubetu1)).ToList();
                     }
 
                     // Among the facilities with matching equipment, only the one carrying the
                     // section's reserved ticket code counts. If none matches, the category stays
                     // unchanged.
-                    exAll = exFacilities.Where(tic => tic.RyoKikakuCd == entRouteInformation.ReservedKikakuCode).FirstOrDefault();
+                    reservedExFacility = exFacilities.Where(tic => tic.RyoKikakuCd == entRouteInformation.ReservedKikakuCode).FirstOrDefault();
 
 
                     //適用設備情報からおとく旅区分を設定する
-                    if (exAll != null)
+                    if (reservedExFacility != null)
                     {
                         // Only these two discount categories are copied to the entity; any other
                         // value leaves the previous choice in place.
-                        if (exAll.OtokyuSyoKbn == EnumProccessor.EnumToString(eRyowari.OtokyuSofutore))
+                        if (reservedExFacility.OtokyuSyoKbn == EnumProccessor.EnumToString(eRyowari.OtokyuSofutore))
                         {
-                            entity.ChoiceOtoKyuKbn = exAll.OtokyuSyoKbn;
+                            entity.ChoiceOtoKyuKbn = reservedExFacility.OtokyuSyoKbn;
                         }
-                        else if (exAll.OtokyuSyoKbn == EnumProccessor.EnumToString(eRyowari.OtokyuKyoukotu))
+                        else if (reservedExFacility.OtokyuSyoKbn == EnumProccessor.EnumToString(eRyowari.OtokyuKyoukotu))
                         {
-                            entity.ChoiceOtoKyuKbn = exAll.OtokyuSyoKbn;
+                            entity.ChoiceOtoKyuKbn = reservedExFacility.OtokyuSyoKbn;
                         }
                     }
                 }
@@ -113,27 +113,27 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         #region 空席照会経路情報画面データ作成-ソキ―
         private EquipmentCommodityPageEntity CreateShowViewDataSoki()
         {
-            DtaSokiVacRst DtaSokiVacRst = localDataStore.GetDataStore<DtaSokiVacRst>();
-            DtaSokiVacCond DtaSokiVacCond = localDataStore.GetDataStore<DtaSokiVacCond>();
-            DtaObSokiVacRst OB_dtaSokiVacRst = localDataStore.GetDataStore<DtaObSokiVacRst>();
-            DtaSokiItems DtaSokiItems = localDataStore.GetDataStore<DtaSokiItems>();
-            DtaScrStt DtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
+            DtaSokiVacRst dtaSokiVacRst = localDataStore.GetDataStore<DtaSokiVacRst>();
+            DtaSokiVacCond dtaSokiVacCond = localDataStore.GetDataStore<DtaSokiVacCond>();
+            DtaObSokiVacRst obSokiVacRst = localDataStore.GetDataStore<DtaObSokiVacRst>();
+            DtaSokiItems dtaSokiItems = localDataStore.GetDataStore<DtaSokiItems>();
+            DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
             EquipmentCommodityPageEntity entR107 = new EquipmentCommodityPageEntity();
-            entR107.jEkiMei = DtaSokiVacRst.HatuEkimeiKanji;
-            entR107.KEkiMei = DtaSokiVacRst.ChakuEkimeiKanji;
+            entR107.jEkiMei = dtaSokiVacRst.HatuEkimeiKanji;
+            entR107.KEkiMei = dtaSokiVacRst.ChakuEkimeiKanji;
             entR107.IsShowOufukuKubun = false;
             //乗車日時条件画面の出発日
-            DateTime joshaDate = new DateTime(DtaSokiVacCond.JoshaYy, DtaSokiVacCond.JoshaMm, DtaSokiVacCond.JoshaDd, DtaSokiVacCond.DeparTtHh, DtaSokiVacCond.DeparTtMm, 0);
+            DateTime joshaDate = new DateTime(dtaSokiVacCond.JoshaYy, dtaSokiVacCond.JoshaMm, dtaSokiVacCond.JoshaDd, dtaSokiVacCond.DeparTtHh, dtaSokiVacCond.DeparTtMm, 0);
             entR107.BoardingDate = EditDateWordingWeekdayHoliday(localDataBase.GetDataTable<Table.Daterelation>(), joshaDate.ToString("yyyyMMdd"));
             entR107.SearchTimeConfigration = "出発時刻";
             entR107.BoardingTime = joshaDate.ToString("HH\\:mm");
-            entR107.adult = DtaSokiVacCond.AdultCnt;
-            entR107.child = DtaSokiVacCond.ChildCnt;
+            entR107.adult = dtaSokiVacCond.AdultCnt;
+            entR107.child = dtaSokiVacCond.ChildCnt;
             entR107.IsShowBtnChangeCondition = true;
 
             // Only the first train in the availability result decides the transport disruption
             // status. An empty train array throws here.
-            string yusoStatus = OB_dtaSokiVacRst.ObSokiVacRst.TrainInfoArray[0].YusoStatus;
+            string yusoStatus = obSokiVacRst.ObSokiVacRst.TrainInfoArray[0].YusoStatus;
             //輸送状態表示をセットする
             if (Functions.IsYusoSyogai(yusoStatus))
             {
@@ -141,51 +141,51 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                 entR107.YusoStatus = yusoStatus;
             }
             //乗車日時情報
-            DateTime rosenStart = new DateTime(DtaSokiItems.RosenInfo.JoshaYy, DtaSokiItems.RosenInfo.JoshaMm, DtaSokiItems.RosenInfo.JoshaDd, DtaSokiItems.RosenInfo.DeparttHh, DtaSokiItems.RosenInfo.DeparttMm, 0);
+            DateTime rosenStart = new DateTime(dtaSokiItems.RosenInfo.JoshaYy, dtaSokiItems.RosenInfo.JoshaMm, dtaSokiItems.RosenInfo.JoshaDd, dtaSokiItems.RosenInfo.DeparttHh, dtaSokiItems.RosenInfo.DeparttMm, 0);
 
             //到着日時情報
-            DateTime rosenEnd = new DateTime(DtaSokiItems.RosenInfo.JoshaYy, DtaSokiItems.RosenInfo.JoshaMm, DtaSokiItems.RosenInfo.JoshaDd, DtaSokiItems.RosenInfo.ArrivaltHh, DtaSokiItems.RosenInfo.ArrivaltMm, 0);
+            DateTime rosenEnd = new DateTime(dtaSokiItems.RosenInfo.JoshaYy, dtaSokiItems.RosenInfo.JoshaMm, dtaSokiItems.RosenInfo.JoshaDd, dtaSokiItems.RosenInfo.ArrivaltHh, dtaSokiItems.RosenInfo.ArrivaltMm, 0);
 
             // This screen always builds exactly one route row; SetDtaObSokiItems and
             // SetDtcIfdataOpeLogSoki read it back as index 0.
-            RouteInformationAreaEntity lst = new RouteInformationAreaEntity(1);
-            lst.DepartureStationTypeIcon = "route_departure_station_icon.png";
+            RouteInformationAreaEntity rosenArea = new RouteInformationAreaEntity(1);
+            rosenArea.DepartureStationTypeIcon = "route_departure_station_icon.png";
 
-            lst.PresentDirectionsColor = GetDirectionsColor(DtaSokiItems.SectionArray[0].StrainInfo.TrainSbt, DtaSokiItems.RosenInfo.STrainSkbn);
+            rosenArea.PresentDirectionsColor = GetDirectionsColor(dtaSokiItems.SectionArray[0].StrainInfo.TrainSbt, dtaSokiItems.RosenInfo.STrainSkbn);
 
-            lst.DateTimeOfUse = rosenStart.ToString("HH\\:mm");	//行程の出発時刻
+            rosenArea.DateTimeOfUse = rosenStart.ToString("HH\\:mm");	//行程の出発時刻
 
-            lst.DepartEkiName = DtaSokiItems.RosenInfo.DepartEki;
-            lst.RosenTrainName = DtaSokiItems.RosenInfo.RosenTrainName;
-            lst.StrainSkbt = DtaSokiItems.RosenInfo.STrainSkbn;
+            rosenArea.DepartEkiName = dtaSokiItems.RosenInfo.DepartEki;
+            rosenArea.RosenTrainName = dtaSokiItems.RosenInfo.RosenTrainName;
+            rosenArea.StrainSkbt = dtaSokiItems.RosenInfo.STrainSkbn;
 
             if (Functions.IsYusoSyogai(yusoStatus))
             {
                 //輸送状態をエンティティにセット
-                lst.IsSectionYusoshogai = true;
-                lst.SectionYusoStatus = yusoStatus;
+                rosenArea.IsSectionYusoshogai = true;
+                rosenArea.SectionYusoStatus = yusoStatus;
                 //輸送障害かつ出発時刻を過ぎている場合
                 if (SubFunction.CheckOverDepatureTime(Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate), rosenStart))
                 {
-                    lst.IsVisibleDepartureTimeExceededIcon = true;
+                    rosenArea.IsVisibleDepartureTimeExceededIcon = true;
                 }
             }
-            var SectionInfoList = new List<SectionArray>();
+            var sectionInfoList = new List<SectionArray>();
 
             // Operation mode "5" together with the hand-over flag "1" takes sections from the
             // discount hand-over data instead of the raw section array.
-            if (DtaScrStt.OperationMode == "5" && DtaSokiVacCond.HikitsugiHgkSiteiUmu == "1")//割引引き継ぎ対応
+            if (dtaScrStt.OperationMode == "5" && dtaSokiVacCond.HikitsugiHgkSiteiUmu == "1")//割引引き継ぎ対応
             {
-                SectionInfoList = GetDiscountTransferSoki();
+                sectionInfoList = GetDiscountTransferSoki();
 
             }
             //設備区間別の情報をそのまま使用する
             else
             {
-                SectionInfoList = DtaSokiItems.SectionArray.ToList();
+                sectionInfoList = dtaSokiItems.SectionArray.ToList();
             }
 
-            foreach (var section in SectionInfoList)
+            foreach (var section in sectionInfoList)
             {
                 var fac = new ResultFacilityIconFileNameAndTextName(section.StrainInfo.SetsubiSbt, section.StrainInfo.GcsKbt, section.StrainInfo.KosituFutai);
                 var facilityInfo = new RouteInformationAreaEntity.FacilityInfo(1)
@@ -221,41 +221,41 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                 waku.KikakuCode = section.StrainInfo.KkCode;
                 waku.KiwakiKbn = GetKiwariKbn(section.StrainInfo.TrainSbt);
 
-                var ShaReservationBaseRate = 0;
+                var joshakenRate = 0;
                 if (section.JoshakenInfo != null)
                 {
                     //乗車券料金の合計
-                    ShaReservationBaseRate = section.JoshakenInfo.AdultUn + section.JoshakenInfo.ChildUn;
+                    joshakenRate = section.JoshakenInfo.AdultUn + section.JoshakenInfo.ChildUn;
                 }
 
                 //料金の合計
                 var cdReservationBaseRate = section.RyokinInfo.Adult + section.RyokinInfo.Child;
 
                 //乗車券料金と料金を足して設備ごとの料金とする
-                var wakuFeeValue = ShaReservationBaseRate + cdReservationBaseRate;
+                var wakuFeeValue = joshakenRate + cdReservationBaseRate;
                 // A zero total is shown as "-円" because the "#,###" format would print an empty
                 // number for 0.
                 waku.TextForFeeLable = wakuFeeValue == 0 ? "-円" : wakuFeeValue.ToString("#,###円");
                 // Unlike the fee, points are multiplied by headcount. For example, 2 adults at 10
                 // points plus 1 child at 5 points gives 25.
-                waku.GetPoints = section.RyokinInfo.OtonaKakutokuYoteiPoint * DtaSokiVacCond.AdultCnt + section.RyokinInfo.KodomoKakutokuYoteiPoint * DtaSokiVacCond.ChildCnt;
+                waku.GetPoints = section.RyokinInfo.OtonaKakutokuYoteiPoint * dtaSokiVacCond.AdultCnt + section.RyokinInfo.KodomoKakutokuYoteiPoint * dtaSokiVacCond.ChildCnt;
                 facilityInfo.Waku1 = waku;
 
-                lst.IsVerticalEquipment = true;
-                lst.EquipmentProductArea1 = true;
+                rosenArea.IsVerticalEquipment = true;
+                rosenArea.EquipmentProductArea1 = true;
 
                 // Each equipment type has one slot. A second section with the same type overwrites
                 // the first, and unknown types are only logged, not shown.
                 switch (section.StrainInfo.SetsubiSbt)
                 {
                     case HAZA_KUBUN:
-                        lst.HazaFacility = facilityInfo;
+                        rosenArea.HazaFacility = facilityInfo;
                         break;
                     case ROZA_KUBUN:
-                        lst.RozaFacility = facilityInfo;
+                        rosenArea.RozaFacility = facilityInfo;
                         break;
                     case AZA_KUBUN:
-                        lst.AzaFacility = facilityInfo;
+                        rosenArea.AzaFacility = facilityInfo;
                         break;
                     default:
                         ConsoleLog.WriteLine("SetsubiSbt not covered is " + section.StrainInfo.SetsubiSbt);
@@ -263,10 +263,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
 
                 }
             }
-            lst.LastDateTimeOfArrival = rosenEnd.ToString("HH\\:mm");	//行程の到着時刻
-            lst.ArriveEkiName = DtaSokiItems.RosenInfo.ArrivalEki;
-            lst.LatchFlag = false;
-            entR107.RouteInformationAreaInfo.Add(lst);
+            rosenArea.LastDateTimeOfArrival = rosenEnd.ToString("HH\\:mm");	//行程の到着時刻
+            rosenArea.ArriveEkiName = dtaSokiItems.RosenInfo.ArrivalEki;
+            rosenArea.LatchFlag = false;
+            entR107.RouteInformationAreaInfo.Add(rosenArea);
 
             // The button text doubles as the routing key: SetDtcIfdataOpeLogSoki compares it with
             // the log constants to choose the next screen.
@@ -301,10 +301,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         /// <param name="entity"></param>
         private void ShowTotalAmount(EquipmentCommodityPageEntity entity)
         {
-            var sumward = CalculateTotalWaribikiPrice(entity.RouteInformationAreaInfo.ToList());
-            entity.TextForTotalAmountLable = sumward.Item1 == 0 ? "-円" : sumward.Item1.ToString("#,###円");
+            var totals = CalculateTotalWaribikiPrice(entity.RouteInformationAreaInfo.ToList());
+            entity.TextForTotalAmountLable = totals.Item1 == 0 ? "-円" : totals.Item1.ToString("#,###円");
             // Zero points are shown as blank rather than "0".
-            entity.TotalScheduledPoints = (sumward.Item3.ToString() == "0") ? string.Empty : sumward.Item3.ToString();
+            entity.TotalScheduledPoints = (totals.Item3.ToString() == "0") ? string.Empty : totals.Item3.ToString();
             entity.IsVisibleTotalAmountLable = true;
             //表示領域を選択済みとする
             entity.IsVisiableGridAmountAndPointScheduled = true;
@@ -314,18 +314,18 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         #region 選択された情報をローカルDBに設定する
         private void SetDtaScrSttTransitionParentSoki()
         {
-            DtaScrStt DtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
-            DtaScrStt.TransitionParent = "DSAJS107";
+            DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
+            dtaScrStt.TransitionParent = "DSAJS107";
           
         }
         private void SetDtaScrSttChangeConditionButtonClickedSoki()
         {
-            DtaScrStt DtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
+            DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
             //遷移元画面を保存する
-            DtaScrStt.TransitionParent = "DSAJS107";
+            dtaScrStt.TransitionParent = "DSAJS107";
 
             // The round-trip category is cleared when the search condition is changed.
-            DtaScrStt.RoundTripKbn = string.Empty;
+            dtaScrStt.RoundTripKbn = string.Empty;
           
         }
         private void SetDtaObSokiTrList()
@@ -339,30 +339,30 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         private void SetDtaObSokiItems()
         {
 
-            var OBdos = new DtaObSokiItems();
-            DtaSokiItems DtaSokiItems = localDataStore.GetDataStore<DtaSokiItems>();
+            var obSokiItems = new DtaObSokiItems();
+            DtaSokiItems dtaSokiItems = localDataStore.GetDataStore<DtaSokiItems>();
             
             // The saved items are a deep copy, so replacing SectionArray below leaves the working
             // DtaSokiItems intact.
-            OBdos.ObSokiItems = DtaSokiItems.DeepCopy<DtaSokiItems>();
-            List<SectionArray> sectarr = new List<SectionArray>();
+            obSokiItems.ObSokiItems = dtaSokiItems.DeepCopy<DtaSokiItems>();
+            List<SectionArray> selectedSections = new List<SectionArray>();
             var facList = GetFacilityInfoList(_entity.RouteInformationAreaInfo[0]);
             foreach( var fac in facList.Where(item => item.Waku1?.IsSelected == true)){
                 // For each selected slot, the first section with the same equipment type is taken;
                 // First throws if no section has that type.
-                var ex = DtaSokiItems.SectionArray.First(item => item.StrainInfo.SetsubiSbt == fac.Waku1.seShubetu);
-                sectarr.Add(ex);
+                var matchedSection = dtaSokiItems.SectionArray.First(item => item.StrainInfo.SetsubiSbt == fac.Waku1.seShubetu);
+                selectedSections.Add(matchedSection);
             }
-            OBdos.ObSokiItems.SectionArray = sectarr.ToArray();
+            obSokiItems.ObSokiItems.SectionArray = selectedSections.ToArray();
             
-            localDataStore.SetDataStore(OBdos);
+            localDataStore.SetDataStore(obSokiItems);
         }
 
         private void SetDtcIfdataOpeLogSoki()
         {
-            DtcIfdata DtcIfdata = localDataStore.GetDataStore<DtcIfdata>();
-            DtaScrStt DtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
-            DtaSokiItems DtaSokiItems = localDataStore.GetDataStore<DtaSokiItems>();
+            DtcIfdata dtcIfdata = localDataStore.GetDataStore<DtcIfdata>();
+            DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
+            DtaSokiItems dtaSokiItems = localDataStore.GetDataStore<DtaSokiItems>();
             var facList = GetFacilityInfoList(EntScreenData.RouteInformationAreaInfo[0]);
             // At least one slot must be selected, or First throws. Only the first selected slot is
             // logged.
@@ -372,7 +372,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             //操作ログを作成する
             var opeLog = new OperationLog();
             opeLog.StartDateTime = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss.fff");
-            opeLog.PrevScreenName = DtaScrStt.TransitionParent;
+            opeLog.PrevScreenName = dtaScrStt.TransitionParent;
             opeLog.ScreenName = "DSAJS107";
             // If the button text matches neither constant, the next screen and operation fields
             // stay unset.
@@ -388,12 +388,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                 opeLog.OperationName = OPE_LOG_NEXT_SELECTION_BUTTON;
                 opeLog.Param01 = OPE_LOG_NEXT_SELECTION_STRING;
             }
-            opeLog.Param02 = DtaScrStt.OperationMode;
-            opeLog.Param03 = DtaScrStt.ReservationKbn;
-            opeLog.Param04 = DtaScrStt.BusinessKbn;
-            opeLog.Param05 = DtaScrStt.OrderHope;
-            opeLog.Param06 = DtaScrStt.RoundTripKbn;
-            opeLog.Param07 = DtaSokiItems.RosenInfo.RosenTrainName;
+            opeLog.Param02 = dtaScrStt.OperationMode;
+            opeLog.Param03 = dtaScrStt.ReservationKbn;
+            opeLog.Param04 = dtaScrStt.BusinessKbn;
+            opeLog.Param05 = dtaScrStt.OrderHope;
+            opeLog.Param06 = dtaScrStt.RoundTripKbn;
+            opeLog.Param07 = dtaSokiItems.RosenInfo.RosenTrainName;
             opeLog.Param08 = EquipmentTypeToIrohaString(seShubetu, false);
             opeLog.Param09 = EquipmentTypeToNameString(seShubetu, selectedWaku.ShortNameForPercent, false);
             opeLog.Param10 = "";
@@ -403,8 +403,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             opeLog.Param14 = "";
             opeLog.Param15 = "";
             opeLog.Param16 = localDataStore.GetDataStore<DtaObSokiVacRst>().ObSokiVacRst.TrainInfoArray[0].YusoStatus;
-            DtcIfdata.OperationLog = opeLog;
-            localDataStore.SetDataStore(DtcIfdata);
+            dtcIfdata.OperationLog = opeLog;
+            localDataStore.SetDataStore(dtcIfdata);
         }
         #endregion
 
@@ -430,24 +430,24 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         #region プライベートメソッド
 
         #region 企画券適用対象設備を絞り込む
-        void NarrowDownKikakuFacility(RouteInformationAreaEntity list)
+        void NarrowDownKikakuFacility(RouteInformationAreaEntity rosenArea)
         {
-            if (list.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.Strain))
+            if (rosenArea.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.Strain))
             {
                 
                 // When every route row has the third product area set, the first area is hidden on
                 // this row.
                 if(_entity.RouteInformationAreaInfo.Where(item=>!item.EquipmentProductArea3).Count()==0)
                 {
-                    list.EquipmentProductArea1 = false;
+                    rosenArea.EquipmentProductArea1 = false;
                     return;
                 }
 
-                list.EquipmentProductArea1 = true;
+                rosenArea.EquipmentProductArea1 = true;
                 // The spacer is shown only when the last row has the third product area set and
                 // this row has discount data.
-                if(list.Discounts!=null &&  _entity.RouteInformationAreaInfo.Last().EquipmentProductArea3)
-                    list.Discounts.IsShowSpace = true ;
+                if(rosenArea.Discounts!=null &&  _entity.RouteInformationAreaInfo.Last().EquipmentProductArea3)
+                    rosenArea.Discounts.IsShowSpace = true ;
                 
              }
     }

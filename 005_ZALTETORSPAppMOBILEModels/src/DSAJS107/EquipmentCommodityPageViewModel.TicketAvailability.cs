@@ -29,7 +29,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     continue;
                 }
 
-                List<ItemsExFacility> va = new List<ItemsExFacility>();
+                List<ItemsExFacility> spotFacilities = new List<ItemsExFacility>();
                 if (isLD)
                 {
                     // For an L/D separate line, RosennE - RosenB gives the route gap. For example
@@ -73,7 +73,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                                 && kukan.Facilities.Where(fac => fac.SeShubetu == exFac.SeSyubetu2).Count() != 0).Count() != 0)
                         {
                             //スポットはリストに保存
-                            va.Add(exFac);
+                            spotFacilities.Add(exFac);
                         }
                     }
                 }
@@ -101,53 +101,53 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                         if (section != null && section.Facilities.Where(fac => fac.SeShubetu == exFac.SeSyubetu1).Count() != 0)
                         {
                             //スポットはリストに保存
-                            va.Add(exFac);
+                            spotFacilities.Add(exFac);
                         }
                     }                                           
                 }
 
                 // Overwrites the facilities of the source ticket in _dtaItems with the matched
                 // spots.
-                exTicket.ExFacilities = va.ToArray();
+                exTicket.ExFacilities = spotFacilities.ToArray();
 
                 // The copy lets the display filters below leave the source ticket's spot list
                 // untouched.
-                ItemsExTicket retEx = exTicket.DeepCopy<ItemsExTicket>();
+                ItemsExTicket shownTicket = exTicket.DeepCopy<ItemsExTicket>();
 
                 if (IsShowNomalProductOnly())
                 {
                     // Only standard-category facilities with the page's discount type are kept,
                     // ordered by SeSyubetu1.
-                    retEx.ExFacilities = exTicket.ExFacilities.Where(item =>
+                    shownTicket.ExFacilities = exTicket.ExFacilities.Where(item =>
                     item.RyoKiwariKbn == Category.STANDARD.EnumToString()
                     && item.RyoWbSbt == PRICE_DISCOUNT_TYPE).OrderBy(item => item.SeSyubetu1).ToArray();
-                    var list = retEx.ExFacilities.ToList();
-                    retEx.ExFacilities = list.ToArray();
+                    var list = shownTicket.ExFacilities.ToList();
+                    shownTicket.ExFacilities = list.ToArray();
                 }
                 else
                 {
                     // The result is two groups. First come facilities whose category is in
                     // inKiwari. After them come facilities with no category whose plan code is in
                     // inKikaku. Each group is sorted by itself, not across both.
-                    retEx.ExFacilities = exTicket.ExFacilities.Where(item =>
+                    shownTicket.ExFacilities = exTicket.ExFacilities.Where(item =>
                                             inKiwari.Contains(item.RyoKiwariKbn)
                                             && item.RyoWbSbt == PRICE_DISCOUNT_TYPE).OrderBy(item => item.SeSyubetu1).ToArray();              
-                    var addlist1 = exTicket.ExFacilities.Where(item =>
+                    var kikakuFacilities = exTicket.ExFacilities.Where(item =>
                                             inKikaku.Contains(item.RyoKikakuCd)
-                                            && item.RyoWbSbt == PRICE_DISCOUNT_TYPE && item.RyoKiwariKbn == null).OrderBy(item => item.SeSyubetu1);var list = retEx.ExFacilities.ToList();
-                    list.AddRange(addlist1);
-                    retEx.ExFacilities = list.ToArray();
+                                            && item.RyoWbSbt == PRICE_DISCOUNT_TYPE && item.RyoKiwariKbn == null).OrderBy(item => item.SeSyubetu1);var list = shownTicket.ExFacilities.ToList();
+                    list.AddRange(kikakuFacilities);
+                    shownTicket.ExFacilities = list.ToArray();
                 }
 
 
                 //特急券がなくなったら表示対象から除外
-                if (retEx.ExFacilities.Length == 0)
+                if (shownTicket.ExFacilities.Length == 0)
                 {
                     // A ticket with no facility left is not shown.
                     continue;
                 }
                 
-                InnerData.tickets.Add(retEx);
+                InnerData.tickets.Add(shownTicket);
             }
 
             // The holiday-card filter runs before the coverage check. The coverage check reads
@@ -274,15 +274,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         private bool JudgeSectionChange()
         {
             //変更の可否を判定（単独）
-            int section = JudgeSectionChangeChangeReservation();
+            int changeJudgement = JudgeSectionChangeChangeReservation();
             // 2 means go on to the QR check. 1 ends as not allowed without that check.
-            if (section == 2)
+            if (changeJudgement == 2)
             {
                 //変更の可否を判定（2次元QR部分）
-                section = JudgeSectionChangeOriginalReservation();
+                changeJudgement = JudgeSectionChangeOriginalReservation();
             }
             // Only 0 lets the change go ahead in the app. 1 sends the user to the web site.
-            return (section == 0);
+            return (changeJudgement == 0);
         }
 
 
@@ -344,43 +344,43 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             //未変更の差分1次元区間（在来線含むA★往復区間）
             DtaNadtil dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
             DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
-            NADtilReservation satsuiyoo = null;
+            NADtilReservation reservation = null;
             // Round trip type 3 checks the return leg (OfukuKbn 2). Every other type checks the
             // outbound leg (OfukuKbn 1).
             if (dtaScrStt.RoundTripKbn == RoundTripReturn)
             {
-                satsuiyoo = dtaNadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == NADTIL_ROUND_TRIP_RETURN);
+                reservation = dtaNadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == NADTIL_ROUND_TRIP_RETURN);
             }
             else
             {
-                satsuiyoo = dtaNadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == NADTIL_ROUND_TRIP_OUT_BOUND);
+                reservation = dtaNadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == NADTIL_ROUND_TRIP_OUT_BOUND);
             }
-            if (satsuiyoo == null || satsuiyoo.Sections == null || satsuiyoo.Sections.Length == 0)
+            if (reservation == null || reservation.Sections == null || reservation.Sections.Length == 0)
             {
                 // With no matching reservation or no sections, there is nothing to compare, so the
                 // change is allowed.
                 return 0;
             }
             //乗車駅整合性エラーが発生したとき、変更の可否を判定「座席指定変更なし」のCOMMODITYへ処理を続ける。
-            if (satsuiyoo.DepartEkiCd != satsuiyoo.Sections[0].JekiCd)
+            if (reservation.DepartEkiCd != reservation.Sections[0].JekiCd)
             {
                 return 1;
             }
             //降車駅整合性エラーが発生したとき、変更の可否を判定「座席指定変更なし」のCOMMODITYへ処理を続ける。
-            if (satsuiyoo.ArrivalEkiCd != satsuiyoo.Sections[satsuiyoo.Sections.Length - 1].KekiCd)
+            if (reservation.ArrivalEkiCd != reservation.Sections[reservation.Sections.Length - 1].KekiCd)
             {
                 return 1;
             }
             //先頭区間整合性エラーが発生したとき、変更の可否を判定「座席指定変更なし」のCOMMODITYへ処理を続ける。
-            if (satsuiyoo.Sections != null && satsuiyoo.Sections.Length > 1)
+            if (reservation.Sections != null && reservation.Sections.Length > 1)
             {
                 // Continuity is checked only across the first three sections. Later joins are not
                 // compared.
-                if (satsuiyoo.Sections[0].KekiCd != satsuiyoo.Sections[1].JekiCd)
+                if (reservation.Sections[0].KekiCd != reservation.Sections[1].JekiCd)
                 {
                     return 1;
                 }
-                if (satsuiyoo.Sections.Length > 2 && satsuiyoo.Sections[1].KekiCd != satsuiyoo.Sections[2].JekiCd)
+                if (reservation.Sections.Length > 2 && reservation.Sections[1].KekiCd != reservation.Sections[2].JekiCd)
                 {
                     return 1;
                 }
