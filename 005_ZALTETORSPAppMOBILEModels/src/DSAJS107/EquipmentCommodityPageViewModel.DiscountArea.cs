@@ -153,7 +153,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
     /// <returns>割引エリア</returns>
     private RouteInformationAreaEntity? CreateWaribikiArea(EquipmentCommodityPageEntity entity, RouteInformationAreaEntity rosenArea, int funcType)
     {
-        ItemsExTicket item = new ItemsExTicket();
+        ItemsExTicket item;
         // FUNCTION_TYPE_CALCULATE uses the calculate variants of the ticket and vacancy lookups and marks
         // the area with IsShowDisableCalculate. Any other value uses the plain variants.
         if (funcType == FUNCTION_TYPE_CALCULATE)
@@ -170,7 +170,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspe
             return null;
         }
 
-        List<VacantSeatDataType> list = new List<VacantSeatDataType>();
+        List<VacantSeatDataType> list;
         if (funcType == FUNCTION_TYPE_CALCULATE)
         {
             list = GetVacancySeatInfomationDiscountAreaCalculate(item, entity, rosenArea);

@@ -19,40 +19,39 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
       // gives a three-leg window ending at rosenArea. Only rows whose StrainSkbt matches
       // eStrainIsHcTrain.タ are considered. FirstOrDefault can yield null, and GetWakuCollection
       // reads the entity without a null check, so all three legs must exist.
-      RouteInformationAreaEntity entityJ = aEntity.RouteInformationAreaInfo.Where<RouteInformationAreaEntity>((Func<RouteInformationAreaEntity, bool>) (item => item.RosenNo == rosenArea.RosenNo - 2 && item.StrainSkbt == eStrainIsHcTrain.タ.EnumToString())).FirstOrDefault<RouteInformationAreaEntity>();
-      RouteInformationAreaEntity entityI = aEntity.RouteInformationAreaInfo.Where<RouteInformationAreaEntity>((Func<RouteInformationAreaEntity, bool>) (item => item.RosenNo == rosenArea.RosenNo - 1 && item.StrainSkbt == eStrainIsHcTrain.タ.EnumToString())).FirstOrDefault<RouteInformationAreaEntity>();
-      RouteInformationAreaEntity entityK = aEntity.RouteInformationAreaInfo.Where<RouteInformationAreaEntity>((Func<RouteInformationAreaEntity, bool>) (item => item.RosenNo == rosenArea.RosenNo && item.StrainSkbt == eStrainIsHcTrain.タ.EnumToString())).FirstOrDefault<RouteInformationAreaEntity>();
+      RouteInformationAreaEntity entityJ = aEntity.RouteInformationAreaInfo.Where<RouteInformationAreaEntity>(item => item.RosenNo == rosenArea.RosenNo - 2 && item.StrainSkbt == eStrainIsHcTrain.タ.EnumToString()).FirstOrDefault<RouteInformationAreaEntity>();
+      RouteInformationAreaEntity entityI = aEntity.RouteInformationAreaInfo.Where<RouteInformationAreaEntity>(item => item.RosenNo == rosenArea.RosenNo - 1 && item.StrainSkbt == eStrainIsHcTrain.タ.EnumToString()).FirstOrDefault<RouteInformationAreaEntity>();
+      RouteInformationAreaEntity entityK = aEntity.RouteInformationAreaInfo.Where<RouteInformationAreaEntity>(item => item.RosenNo == rosenArea.RosenNo && item.StrainSkbt == eStrainIsHcTrain.タ.EnumToString()).FirstOrDefault<RouteInformationAreaEntity>();
       string shubetuFirst = this.GetWakuCollection(entityJ);
       string shubetuSecond = this.GetWakuCollection(entityI);
       string shubetuThird = this.GetWakuCollection(entityK);
       // Works on a deep copy of the stored DtaItems, so filtering ExFacilities below leaves the
       // data store untouched. The ticket must start at leg J and end at leg K, including the
       // station codes. No such ticket runs the no-availability handling, as an empty result does.
-      ItemsExTicket aDetaileTicketItem = ObjectExtends.DeepCopy<DtaItems>((object) this.localDataStore.GetDataStore<DtaItems>()).ExTickets.Where<ItemsExTicket>((Func<ItemsExTicket, bool>) (data => data.RosenB == entityJ.RosenNo && data.RosennE == entityK.RosenNo && data.JEkico == entityJ.JCode && data.KEkiCd == entityK.KCode)).FirstOrDefault<ItemsExTicket>();
-      if (aDetaileTicketItem == null)
+      ItemsExTicket exTicket = ObjectExtends.DeepCopy<DtaItems>((object) this.localDataStore.GetDataStore<DtaItems>()).ExTickets.Where<ItemsExTicket>(data => data.RosenB == entityJ.RosenNo && data.RosennE == entityK.RosenNo && data.JEkico == entityJ.JCode && data.KEkiCd == entityK.KCode).FirstOrDefault<ItemsExTicket>();
+      if (exTicket == null)
       {
         this.JudgeMobileAppNoAvailable2();
-        return (ItemsExTicket) null;
+        return null;
       }
-      aDetaileTicketItem.ExFacilities = aDetaileTicketItem.ExFacilities.Where<ItemsExFacility>((Func<ItemsExFacility, bool>) (data => data.SeSyubetu1 == shubetuFirst && data.SeSyubetu2 == shubetuSecond && data.SeSyubetu3 == shubetuThird)).ToArray<ItemsExFacility>();
-      // A separate copy is needed because aDetaileTicketItem.ExFacilities is reassigned below, and
+      exTicket.ExFacilities = exTicket.ExFacilities.Where<ItemsExFacility>(data => data.SeSyubetu1 == shubetuFirst && data.SeSyubetu2 == shubetuSecond && data.SeSyubetu3 == shubetuThird).ToArray<ItemsExFacility>();
+      // A separate copy is needed because exTicket.ExFacilities is reassigned below, and
       // the two subsets must both be taken from the same filtered list.
-      ItemsExTicket dtaItemsExTicket1 = ObjectExtends.DeepCopy<ItemsExTicket>((object) aDetaileTicketItem);
+      ItemsExTicket kiwariTicket = ObjectExtends.DeepCopy<ItemsExTicket>((object) exTicket);
       // First group: products of kind "020" whose RyoKiwariKbn appears in inKiwari.
-      dtaItemsExTicket1.ExFacilities = aDetaileTicketItem.ExFacilities.Where<ItemsExFacility>((Func<ItemsExFacility, bool>) (data => data.RyoWbSbt == PRICE_DISCOUNT_TYPE && this.inKiwari.Contains(data.RyoKiwariKbn))).ToArray<ItemsExFacility>();
+      kiwariTicket.ExFacilities = exTicket.ExFacilities.Where<ItemsExFacility>(data => data.RyoWbSbt == PRICE_DISCOUNT_TYPE && this.inKiwari.Contains(data.RyoKiwariKbn)).ToArray<ItemsExFacility>();
       // Second group: kind "020" products with no RyoKiwariKbn whose RyoKikakuCd appears in
       // inKikaku, sorted by first-leg seat type. These are appended after the first group, so the
       // first group always comes first in the final order.
-      List<ItemsExFacility> list = aDetaileTicketItem.ExFacilities.Where<ItemsExFacility>((Func<ItemsExFacility, bool>) (item => this.inKikaku.Contains(item.RyoKikakuCd) && item.RyoWbSbt == PRICE_DISCOUNT_TYPE && item.RyoKiwariKbn == null)).OrderBy<ItemsExFacility, string>((Func<ItemsExFacility, string>) (item => item.SeSyubetu1)).ToList<ItemsExFacility>();
-      List<ItemsExFacility> itemsExFacilityList1 = dtaItemsExTicket1.ExFacilities.ToList<ItemsExFacility>();
-      itemsExFacilityList1.AddRange((IEnumerable<ItemsExFacility>) list);
-      ItemsExTicket itemsExTicket = aDetaileTicketItem;
-      itemsExTicket.ExFacilities = itemsExFacilityList1.ToArray();
-      List<ItemsExFacility> itemsExFacilityList2 = new List<ItemsExFacility>();
+      List<ItemsExFacility> kikakuFacilities = exTicket.ExFacilities.Where<ItemsExFacility>(item => this.inKikaku.Contains(item.RyoKikakuCd) && item.RyoWbSbt == PRICE_DISCOUNT_TYPE && item.RyoKiwariKbn == null).OrderBy<ItemsExFacility, string>(item => item.SeSyubetu1).ToList<ItemsExFacility>();
+      List<ItemsExFacility> mergedFacilities = kiwariTicket.ExFacilities.ToList<ItemsExFacility>();
+      mergedFacilities.AddRange(kikakuFacilities);
+      exTicket.ExFacilities = mergedFacilities.ToArray();
+      List<ItemsExFacility> keptFacilities = new List<ItemsExFacility>();
       // Drops Category.Special (child) products when the child count is set and nonzero in the
       // opposite sense: a product survives only if Child is null or exactly 0, and its
       // OtokyuSyoKbn is in _shubetuCollection. All other categories pass unchanged.
-      foreach (ItemsExFacility exFacility in itemsExTicket.ExFacilities)
+      foreach (ItemsExFacility exFacility in exTicket.ExFacilities)
       {
         if (exFacility.RyoKiwariKbn == EnumProccessor.EnumToString<Category>(Category.Special))
         {
@@ -60,27 +59,26 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
           if (child.HasValue)
           {
             child = this.localDataStore.GetDataStore<DtaPHCond>().Child;
-            int num = 0;
             // Continues, skipping the product, when Child has a value other than 0. For example,
             // Child = 2 skips it, while Child = 0 falls through to the shubetu check.
-            if (!(child.GetValueOrDefault() == num & child.HasValue))
+            if (!(child.GetValueOrDefault() == 0 & child.HasValue))
               continue;
           }
           if (this._shubetuCollection.Contains(exFacility.OtokyuSyoKbn))
-            itemsExFacilityList2.Add(exFacility);
+            keptFacilities.Add(exFacility);
         }
         else
-          itemsExFacilityList2.Add(exFacility);
+          keptFacilities.Add(exFacility);
       }
-      itemsExTicket.ExFacilities = itemsExFacilityList2.ToArray();
+      exTicket.ExFacilities = keptFacilities.ToArray();
       // An empty result runs the no-availability handling, and the caller then receives null
       // instead of a ticket.
-      if (((IEnumerable<ItemsExFacility>) itemsExTicket.ExFacilities).Count<ItemsExFacility>() == 0)
+      if (exTicket.ExFacilities.Count<ItemsExFacility>() == 0)
       {
         this.JudgeMobileAppNoAvailable2();
-        return (ItemsExTicket) null;
+        return null;
       }
-      return itemsExTicket;
+      return exTicket;
     }
 
     /// <summary>
@@ -112,22 +110,22 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
     private List<VacantType> GetVacancySeatInfomationDiscountArea(
       DtaItems trItem)
     {
-      List<VacantType> makeDataList = new List<VacantType>();
-      trItem.ExTickets.ToList<ItemsExTicket>().ForEach((Action<ItemsExTicket>) (ticket =>
+      List<VacantType> vacantTypes = new List<VacantType>();
+      trItem.ExTickets.ToList<ItemsExTicket>().ForEach(ticket =>
       {
         // Assumes every ticket has at least one ExFacility; an empty array throws here. The seat
         // type of the first entry is used for the whole ticket.
         string seShubetuSta = ticket.ExFacilities[0].SeSyubetu1;
-        ItemsSection incomeSection = this.InnerData.sections.Where<ItemsSection>((Func<ItemsSection, bool>) (sec => sec.RosenNo == ticket.RosenB)).FirstOrDefault<ItemsSection>();
-        if (incomeSection == null)
+        ItemsSection startSection = this.InnerData.sections.Where<ItemsSection>(sec => sec.RosenNo == ticket.RosenB).FirstOrDefault<ItemsSection>();
+        if (startSection == null)
           return;
-        string incidental = (string) null;
+        string incidental = null;
         // Incidental stays null when trItem has no matching section or facility. In that case only
         // a facility in InnerData whose Incidental is also null can match.
-        ItemsFacility itemsFacility = trItem.Sections?.FirstOrDefault<ItemsSection>((Func<ItemsSection, bool>) (s => s.RosenNo == ticket.RosenB))?.Facilities?.FirstOrDefault<ItemsFacility>((Func<ItemsFacility, bool>) (f => f.SeShubetu == seShubetuSta));
+        ItemsFacility itemsFacility = trItem.Sections?.FirstOrDefault<ItemsSection>(s => s.RosenNo == ticket.RosenB)?.Facilities?.FirstOrDefault<ItemsFacility>(f => f.SeShubetu == seShubetuSta);
         if (itemsFacility != null)
           incidental = itemsFacility.Incidental;
-        ItemsFacility startFacility = ((IEnumerable<ItemsFacility>) incomeSection.Facilities).Where<ItemsFacility>((Func<ItemsFacility, bool>) (fac => fac.SeShubetu == seShubetuSta && fac.Incidental == incidental)).FirstOrDefault<ItemsFacility>();
+        ItemsFacility startFacility = startSection.Facilities.Where<ItemsFacility>(fac => fac.SeShubetu == seShubetuSta && fac.Incidental == incidental).FirstOrDefault<ItemsFacility>();
         if (startFacility == null)
           return;
         // Inner join on the pair (WkShu, WakuNo). Facilities without a matching box are dropped,
@@ -163,10 +161,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             Incidental = startItem.Incidental,
             ChoiceOtoKyuKbn = startItem.exFacility.OtokyuSyoKbn
           };
-          makeDataList.Add(vacantType);
+          vacantTypes.Add(vacantType);
         });
-      }));
-      return makeDataList;
+      });
+      return vacantTypes;
     }
 
     /// <summary>
@@ -176,16 +174,16 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
       EquipmentCommodityPageEntity aEntity,
       RouteInformationAreaEntity rosenArea)
     {
-      RouteInformationAreaEntity aEntityJ = aEntity.RouteInformationAreaInfo.Where<RouteInformationAreaEntity>((Func<RouteInformationAreaEntity, bool>) (item => item.RosenNo == rosenArea.RosenNo - 1 && item.StrainSkbt == eStrainIsHcTrain.タ.EnumToString())).FirstOrDefault<RouteInformationAreaEntity>();
-      return this.GetIncidentalFirst(aEntityJ);
+      RouteInformationAreaEntity legArea = aEntity.RouteInformationAreaInfo.Where<RouteInformationAreaEntity>(item => item.RosenNo == rosenArea.RosenNo - 1 && item.StrainSkbt == eStrainIsHcTrain.タ.EnumToString()).FirstOrDefault<RouteInformationAreaEntity>();
+      return this.GetIncidentalFirst(legArea);
     }
 
     private string GetIncidentalSecondOfTowtrain(
       EquipmentCommodityPageEntity aEntity,
       RouteInformationAreaEntity rosenArea)
     {
-      RouteInformationAreaEntity aEntityJ = aEntity.RouteInformationAreaInfo.Where<RouteInformationAreaEntity>((Func<RouteInformationAreaEntity, bool>) (item => item.RosenNo == rosenArea.RosenNo && item.StrainSkbt == eStrainIsHcTrain.タ.EnumToString())).FirstOrDefault<RouteInformationAreaEntity>();
-      return this.GetIncidentalFirst(aEntityJ);
+      RouteInformationAreaEntity legArea = aEntity.RouteInformationAreaInfo.Where<RouteInformationAreaEntity>(item => item.RosenNo == rosenArea.RosenNo && item.StrainSkbt == eStrainIsHcTrain.タ.EnumToString()).FirstOrDefault<RouteInformationAreaEntity>();
+      return this.GetIncidentalFirst(legArea);
     }
 
     /// <summary>
@@ -196,24 +194,24 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
       EquipmentCommodityPageEntity aEntity,
       RouteInformationAreaEntity rosenArea)
     {
-      RouteInformationAreaEntity aEntityJ = aEntity.RouteInformationAreaInfo.Where<RouteInformationAreaEntity>((Func<RouteInformationAreaEntity, bool>) (item => item.RosenNo == rosenArea.RosenNo - 2 && item.StrainSkbt == eStrainIsHcTrain.タ.EnumToString())).FirstOrDefault<RouteInformationAreaEntity>();
-      return this.GetIncidentalFirst(aEntityJ);
+      RouteInformationAreaEntity legArea = aEntity.RouteInformationAreaInfo.Where<RouteInformationAreaEntity>(item => item.RosenNo == rosenArea.RosenNo - 2 && item.StrainSkbt == eStrainIsHcTrain.タ.EnumToString()).FirstOrDefault<RouteInformationAreaEntity>();
+      return this.GetIncidentalFirst(legArea);
     }
 
     private string GetIncidentalSecond(
       EquipmentCommodityPageEntity aEntity,
       RouteInformationAreaEntity rosenArea)
     {
-      RouteInformationAreaEntity aEntityJ = aEntity.RouteInformationAreaInfo.Where<RouteInformationAreaEntity>((Func<RouteInformationAreaEntity, bool>) (item => item.RosenNo == rosenArea.RosenNo - 1 && item.StrainSkbt == eStrainIsHcTrain.タ.EnumToString())).FirstOrDefault<RouteInformationAreaEntity>();
-      return this.GetIncidentalFirst(aEntityJ);
+      RouteInformationAreaEntity legArea = aEntity.RouteInformationAreaInfo.Where<RouteInformationAreaEntity>(item => item.RosenNo == rosenArea.RosenNo - 1 && item.StrainSkbt == eStrainIsHcTrain.タ.EnumToString()).FirstOrDefault<RouteInformationAreaEntity>();
+      return this.GetIncidentalFirst(legArea);
     }
 
     private string GetIncidentalThrid(
       EquipmentCommodityPageEntity aEntity,
       RouteInformationAreaEntity rosenArea)
     {
-      RouteInformationAreaEntity aEntityJ = aEntity.RouteInformationAreaInfo.Where<RouteInformationAreaEntity>((Func<RouteInformationAreaEntity, bool>) (item => item.RosenNo == rosenArea.RosenNo && item.StrainSkbt == eStrainIsHcTrain.タ.EnumToString())).FirstOrDefault<RouteInformationAreaEntity>();
-      return this.GetIncidentalFirst(aEntityJ);
+      RouteInformationAreaEntity legArea = aEntity.RouteInformationAreaInfo.Where<RouteInformationAreaEntity>(item => item.RosenNo == rosenArea.RosenNo && item.StrainSkbt == eStrainIsHcTrain.タ.EnumToString()).FirstOrDefault<RouteInformationAreaEntity>();
+      return this.GetIncidentalFirst(legArea);
     }
 
     /// <summary>
@@ -224,16 +222,16 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
     private string GetIncidentalFirst(RouteInformationAreaEntity rosenArea)
     {
       if (rosenArea.HazaFacility != null && rosenArea.HazaFacility.WakuForHorizontal != null && rosenArea.HazaFacility.WakuForHorizontal.IsSelected)
-        return (string) null;
+        return null;
       if (rosenArea.HazaTrainDeskFacility != null && rosenArea.HazaTrainDeskFacility.WakuForHorizontal != null && rosenArea.HazaTrainDeskFacility.WakuForHorizontal.IsSelected)
         return TrainDesk;
       if (rosenArea.RozaFacility != null && rosenArea.RozaFacility.WakuForHorizontal != null && rosenArea.RozaFacility.WakuForHorizontal.IsSelected)
-        return (string) null;
+        return null;
       if (rosenArea.RozaTrainDeskFacility != null && rosenArea.RozaTrainDeskFacility.WakuForHorizontal != null && rosenArea.RozaTrainDeskFacility.WakuForHorizontal.IsSelected)
         return TrainDesk;
       if (rosenArea.AzaFacility != null && rosenArea.AzaFacility.WakuForHorizontal != null && rosenArea.AzaFacility.WakuForHorizontal.IsSelected)
-        return (string) null;
-      return (string) null;
+        return null;
+      return null;
     }
   }
 }

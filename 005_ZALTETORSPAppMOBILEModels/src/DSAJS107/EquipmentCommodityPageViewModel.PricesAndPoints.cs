@@ -471,7 +471,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         {
             // The section passed in is changed in place and returned; callers holding the same
             // object see the filtered Facilities too.
-            var retSection = section;
             var operationMode = localDataStore.GetDataStore<DtaScrStt>().OperationMode;
             bool useFreePoint = JudgeUseFreePoint();
 
@@ -479,7 +478,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             // Sections with no strain classification are returned untouched, keeping all their
             // facilities.
             if (section.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.None))
-                return retSection;
+                return section;
             foreach (ItemsFacility facility in section.Facilities)
             {
                 // Only facilities with SeShubetu "9", or with Kinkitu "1" whose Incidental is not
@@ -551,8 +550,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
 
             // An empty result is stored as null rather than an empty array, so consumers must
             // null-check Facilities.
-            retSection.Facilities = facilityList.Count() == 0 ? null : facilityList.ToArray();
-            return retSection;
+            section.Facilities = facilityList.Count() == 0 ? null : facilityList.ToArray();
+            return section;
         }
     }
 }
