@@ -226,9 +226,6 @@ ICommonErrorDialog
                 {
                     if (itemsSection != null)
                     {
-                        // The variable aliases the copy, so assigning Facilities changes the
-                        // copied section itself.
-                        ItemsSection newItemsSection = itemsSection;
                         // 座席過不足区分が設定されているとき
                         if (itemsSection.StrainSkbt == cFNSPS0010.STRAIN_SKBT_1)
                         {
@@ -239,10 +236,10 @@ ICommonErrorDialog
                                 continue;
                             }
                             // 施設データチェック
-                            newItemsSection.Facilities = CheckItemsFacilityDiscountTransfer(nADtilSection, itemsSection);
+                            itemsSection.Facilities = CheckItemsFacilityDiscountTransfer(nADtilSection, itemsSection);
                         }
                         // Sections with other StrainSkbt values are added unfiltered.
-                        items.Add(newItemsSection);
+                        items.Add(itemsSection);
                     }
                 }
 
@@ -252,11 +249,10 @@ ICommonErrorDialog
                     // Tickets with null ExFacilities are left out of the result entirely.
                     if (itemsExTicket?.ExFacilities != null)
                     {
-                        ItemsExTicket newItemsExTicket = itemsExTicket;
                         // 施設データチェック
-                        newItemsExTicket.ExFacilities = CheckItemsExTicketDiscountTransfer(nADtilSection, itemsExTicket);
+                        itemsExTicket.ExFacilities = CheckItemsExTicketDiscountTransfer(nADtilSection, itemsExTicket);
 
-                        itemsExTickets.Add(newItemsExTicket);
+                        itemsExTickets.Add(itemsExTicket);
                     }
                 }
             }
