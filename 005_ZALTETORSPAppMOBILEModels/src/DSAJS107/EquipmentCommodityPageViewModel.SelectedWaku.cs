@@ -10,8 +10,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
     /// </summary>
     public partial class EquipmentCommodityPageViewModel : BusinessViewModel, ISuspendOrDelayCautionInfoDialog, ICommonErrorDialog
     {
-        //SV_001_004_004_ADD_S
-
         /// <summary>
         /// 駅設備情報・列車設備情報のショートネームを取得する
         /// </summary>
@@ -36,8 +34,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                         // Kiwaridisp row whose Kikakucd matches the first checked discount. That
                         // discount is taken from the first route area in _entity whose Discounts
                         // is set, which need not be aRouteInfo.
-                        var viewModel = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
-                        var discount = viewModel?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
+                        var discountRoute = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
+                        var discount = discountRoute?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
                         // FirstOrDefault returns null when no Kiwaridisp row matches, so with a
                         // latch this method can return null rather than an empty string.
                         shortNameForCardButton = localDataBase.GetDataTable<Kiwaridisp>()
@@ -84,8 +82,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     RouteInformationAreaEntity.FacilityInfo.WakuInfo wk = aRouteInfo.HazaTrainDeskFacility.WakuForHorizontal;
                     if (wk != null && wk.IsSelected)
                     {
-                        var viewModel = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
-                        var discount = viewModel?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
+                        var discountRoute = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
+                        var discount = discountRoute?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
                         shortNameForCardButton = localDataBase.GetDataTable<Kiwaridisp>()
                                                               .Where(x => x.Kikakucd == discount?.KikakuCode)
                                                               .Select(y => y.Kiwaridispshortname).FirstOrDefault();
@@ -117,8 +115,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     RouteInformationAreaEntity.FacilityInfo.WakuInfo wk = aRouteInfo.RozaFacility.WakuForHorizontal;
                     if (wk != null && wk.IsSelected)
                     {
-                        var viewModel = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
-                        var discount = viewModel?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
+                        var discountRoute = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
+                        var discount = discountRoute?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
                         shortNameForCardButton = localDataBase.GetDataTable<Kiwaridisp>()
                                                               .Where(x => x.Kikakucd == discount?.KikakuCode)
                                                               .Select(y => y.Kiwaridispshortname).FirstOrDefault();
@@ -154,8 +152,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     RouteInformationAreaEntity.FacilityInfo.WakuInfo wk = aRouteInfo.RozaTrainDeskFacility.WakuForHorizontal;
                     if (wk != null && wk.IsSelected)
                     {
-                        var viewModel = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
-                        var discount = viewModel?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
+                        var discountRoute = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
+                        var discount = discountRoute?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
                         shortNameForCardButton = localDataBase.GetDataTable<Kiwaridisp>()
                                                               .Where(x => x.Kikakucd == discount?.KikakuCode)
                                                               .Select(y => y.Kiwaridispshortname).FirstOrDefault();
@@ -189,8 +187,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     RouteInformationAreaEntity.FacilityInfo.WakuInfo wk = aRouteInfo.AzaFacility.WakuForHorizontal;
                     if (wk != null && wk.IsSelected)
                     {
-                        var viewModel = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
-                        var discount = viewModel?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
+                        var discountRoute = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
+                        var discount = discountRoute?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
                         shortNameForCardButton = localDataBase.GetDataTable<Kiwaridisp>()
                                                               .Where(x => x.Kikakucd == discount?.KikakuCode)
                                                               .Select(y => y.Kiwaridispshortname).FirstOrDefault();
@@ -224,8 +222,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     RouteInformationAreaEntity.FacilityInfo.WakuInfo wk = aRouteInfo.FreeFacility.WakuForHorizontal;
                     if (wk != null && wk.IsSelected)
                     {
-                        var viewModel = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
-                        var discount = viewModel?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
+                        var discountRoute = _entity.RouteInformationAreaInfo.Where(x => x.Discounts != null)?.FirstOrDefault();
+                        var discount = discountRoute?.Discounts?.ViewDisCountBindingContext?.Where(x => x.CheckFlag)?.FirstOrDefault();
                         shortNameForCardButton = localDataBase.GetDataTable<Kiwaridisp>()
                                                               .Where(x => x.Kikakucd == discount?.KikakuCode)
                                                               .Select(y => y.Kiwaridispshortname).FirstOrDefault();
@@ -255,7 +253,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         /// 選択済みの車号情報を取得する
         /// </summary>
         /// <returns>車号情報List<RouteInformationAreaEntity.FacilityInfo.WakuInfo></returns>
-        //SV_001_001_002_ADD_S
         private List<RouteInformationAreaEntity.FacilityInfo.WakuInfo> GetSelectedWakuInfo(RouteInformationAreaEntity aRouteInfo)
         {
             // Builds the list of slots that can be used, in the same facility order as the label
@@ -367,7 +364,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             }
             return selectAreaInfoList;
         }
-        //SV_001_001_002_ADD_E
 
         /// <summary>
         /// すべて席ありかのチェック
@@ -375,7 +371,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         /// <param name="latchFlg">ラッチ有無フラグ</param>
         /// <param name="facilityInfo">設備情報</param>
         /// <returns>true：すべて座席ありでないか、false:座席なしを含む</returns>
-        //SV_001_004_004_ADD_S
         private bool CheckFullSeat(bool latchFlg, RouteInformationAreaEntity.FacilityInfo facilityInfo)
         {
             // A null facility counts as having no available seat, so the result is false.
@@ -494,7 +489,5 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             }
 
         }
-
-        //SV_001_004_004_ADD_E
     }
 }

@@ -89,12 +89,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                         localDataStore.GetDataStore<DtaSokiItems>().SectionArray[0].StrainInfo.TrainSbt == EnumProccessor.EnumToString(eTrainKbn.Limited))
                     {
                         var routeInfo = _entity.RouteInformationAreaInfo[0];
-                        var list = GetFacilityInfoList(routeInfo).Where(item => item is not null).ToList();
-                        if (list.Count == 1 && list[0].Waku1.WakuIsEnabled)
+                        var facilities = GetFacilityInfoList(routeInfo).Where(item => item is not null).ToList();
+                        if (facilities.Count == 1 && facilities[0].Waku1.WakuIsEnabled)
                         {
                             SetSelectedSeatStatus(routeInfo);
-                            list[0].Waku1.IsSelected = true;
-                            GetSelectedIcon(list[0].Waku1);
+                            facilities[0].Waku1.IsSelected = true;
+                            GetSelectedIcon(facilities[0].Waku1);
                         }
                     }
                 }
@@ -131,7 +131,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         /// </summary>
         private async Task<bool> CheckAirplanePayment()
         {
-            if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == "1" &&
+            if (localDataStore.GetDataStore<DtaScrStt>().RoundTripKbn == OneWay &&
                 Functions.IsYusoSyogai(localDataStore.GetDataStore<DtaOBRslt>().Obrslt?.Paths?[0]?.Sections?.FirstOrDefault(x => x?.StrainIsHcTrain == "1")?.YusoStatus))
             {
                 // If there is no section with StrainSkbt "1", there is no date to compare, so no

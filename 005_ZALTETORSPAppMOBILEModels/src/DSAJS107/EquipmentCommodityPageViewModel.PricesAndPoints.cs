@@ -471,7 +471,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         {
             // The section passed in is changed in place and returned; callers holding the same
             // object see the filtered Facilities too.
-            var retSection = section;
             var operationMode = localDataStore.GetDataStore<DtaScrStt>().OperationMode;
             bool useFreePoint = JudgeUseFreePoint();
 
@@ -479,12 +478,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             // Sections with no strain classification are returned untouched, keeping all their
             // facilities.
             if (section.StrainSkbt == EnumProccessor.EnumToString(eStrainIsHcTrain.None))
-                return retSection;
+                return section;
             foreach (ItemsFacility facility in section.Facilities)
             {
                 // Only facilities with SeShubetu "9", or with Kinkitu "1" whose Incidental is not
                 // SilenceCar, are considered at all; everything else is dropped whatever the mode.
-                if (facility.SeShubetu == "9" || (facility.Kinkitu == "1" && facility.Incidental != SilenceCar))
+                if (facility.SeShubetu == FREE_KUBUN || (facility.Kinkitu == NonSmoke && facility.Incidental != SilenceCar))
                 {
                     string facilityKind = facility.SeShubetu;
 
@@ -494,7 +493,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     {
                         switch (facilityKind)
                         {
-                            case "1":
+                            case ROZA_KUBUN:
                                 // continue skips to the next facility, so a kind "1" facility with
                                 // incidental content is never added.
                                 if (facility.Incidental != null)    // 付帯設備の内容が存在する場合は除外
@@ -502,8 +501,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                                 facilityList.Add(facility);
                                 break;
 
-                            case "3":
-                            case "7":
+                            case HAZA_KUBUN:
+                            case AZA_KUBUN:
                                 facilityList.Add(facility);
                                 break;
                         }
@@ -522,21 +521,21 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                                 break;
 
                             case "2":
-                                if (facilityKind == "1" || facilityKind == "3" || facilityKind == "7")
+                                if (facilityKind == ROZA_KUBUN || facilityKind == HAZA_KUBUN || facilityKind == AZA_KUBUN)
                                     facilityList.Add(facility);
                                 break;
 
                             case "4":
                                 switch (facilityKind)
                                 {
-                                    case "1":
+                                    case ROZA_KUBUN:
                                         if (facility.Incidental != null)    // 付帯設備の内容が存在する場合は除外
                                             continue;
                                         facilityList.Add(facility);
                                         break;
 
-                                    case "3":
-                                    case "7":
+                                    case HAZA_KUBUN:
+                                    case AZA_KUBUN:
                                         facilityList.Add(facility);
                                         break;
 
@@ -551,8 +550,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
 
             // An empty result is stored as null rather than an empty array, so consumers must
             // null-check Facilities.
-            retSection.Facilities = facilityList.Count() == 0 ? null : facilityList.ToArray();
-            return retSection;
+            section.Facilities = facilityList.Count() == 0 ? null : facilityList.ToArray();
+            return section;
         }
     }
 }

@@ -205,7 +205,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             switch (aPos)
             {
                 // 輸送障害モード：座席指定へ進む押下後DSAJS102へ戻る
-                case 1102:
+                case PosID_DSAJS107_TO_DSAJS102:
                     // Only operation modes "5" and "8" pop a single modal. All other modes switch
                     // to tab index 2 and then pop to the root, and that order matters because the
                     // root is popped on the selected tab.
@@ -222,7 +222,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
 
                     break;
                 // 輸送障害モード：条件変更押下後DSAJS102へ戻る
-                case 112102:
+                case PosID_ERROR112_TO_DSAJS102:
                     // Conditions are updated before the backup is cleared. Reversing these two
                     // steps would throw away data that ChangeConditionButtonClicked relies on.
                     ChangeConditionButtonClicked();
@@ -241,31 +241,31 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                     }
                     break;
                 // 列車検索結果へ戻るを選択
-                case 1104:
+                case PosID_DSAJS107_TO_DSAJS104:
                     ((ModelBase)_modelInstance).DoClosePopUpActivityIndicator();
                     CancelButtonProccess();
                     break;
                 // 列車検索結果へ戻る場合
-                case 1105:
+                case PosID_DSAJS107_TO_DSAJS105:
                     _= navigationService.NavigateChangeModalViewAsync<DSAJS105.RouteSearchResultPageViewModel>();
                     break;
                 // (20210226対応)
                 case 4:
-                case 1108:
-                case 1110:
-                case 107105:
+                case PosID_DSAJS107_TO_DSAJS108:
+                case PosID_DSAJS107_TO_DSAJS110:
+                case PosID_DSAJS107_TO_DSAJS105_ERROR:
                     // These positions only restore the data store from its last backup and stay on
                     // this screen. The backup is taken by the button handlers before they act.
                     localDataStore.RollBackDataStore();
                     break;
-                case 106105:
+                case PosID_DSAJS106_VIA_107_TO_DSAJS105:
                     // The rollback happens before navigating, so the search result screen sees the
                     // restored data.
                     localDataStore.RollBackDataStore();
                     _ = navigationService.NavigateChangeModalViewAsync<DSAJS105.RouteSearchResultPageViewModel>();
                     break;
                 //(20230626 変発対応)
-                case 10710501:
+                case PosID_DSAJS107_TO_DSAJS105_ERROR_SOKI:
                     // All four stores are replaced with empty instances before returning to the
                     // search result, so no earlier search results for this flow carry over.
                     localDataStore.SetDataStore(new DtaObSokiVacCond());
@@ -293,12 +293,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
         public void ShowCommonErrorConfirmationPage(string aErrorStr)
         {
             //コード取得
-            var comment_Code = MessageIdGeneratorCode();
+            var commentCode = MessageIdGeneratorCode();
 
             // The positional arguments 0 and 1 pair with the two button labels. The first label
             // returns to this screen and the second returns to the home screen.
             navigationService.CommonErrorConfirmationPage(
-                ShowSystemAlertDialog, "COMERRB00", this, aErrorStr, comment_Code,
+                ShowSystemAlertDialog, "COMERRB00", this, aErrorStr, commentCode,
                     "設備・商品選択画面に戻る", "ホーム画面に戻る", 0, 1, "", 0, ""
                 );
         }
@@ -401,16 +401,16 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                             // The numbered frames are read by reflection from properties named
                             // Waku1 to Waku7. Renaming those properties or adding an eighth would
                             // change what this loop finds without a compile error.
-                            RouteInformationAreaEntity.FacilityInfo.WakuInfo? facility = (RouteInformationAreaEntity.FacilityInfo.WakuInfo?)(typeof(RouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}"))!.GetValue(facilityInfo);
-                            if (facility != null)
+                            RouteInformationAreaEntity.FacilityInfo.WakuInfo? waku = (RouteInformationAreaEntity.FacilityInfo.WakuInfo?)(typeof(RouteInformationAreaEntity.FacilityInfo).GetProperty($"Waku{i}"))!.GetValue(facilityInfo);
+                            if (waku != null)
                             {
                                 mode = 2;
 
-                                if (facility.IsSelected)
+                                if (waku.IsSelected)
                                 {
                                     isSelect = true;
-                                    facility.IsSelected = false;
-                                    GetNotSelectIcon(facility);
+                                    waku.IsSelected = false;
+                                    GetNotSelectIcon(waku);
                                 }
                             }
 
@@ -664,7 +664,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             SetDtaPHCond();
 
             //オペレーションログ
-            SetDtcIfdataOpeLog(2);
+            SetDtcIfdataOpeLog(BTN_EVENT_RETURN_TRAIN_SELECTION);
 
             //画面共有テーブル共通項目更新
             SetDtaScrSttReturnTrainSelection();
@@ -811,22 +811,22 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
 
             localDataStore.SetDataStore(new DtaTRList()); //◆往復リセット
 
-            string comment2 = string.Empty;
+            string comment = string.Empty;
 
             //＜通常＞
             if (localDataStore.GetDataStore<DtaScrStt>().ReservationKbn == EnumProccessor.EnumToString(eReservationKbn.通常))
             {
-                comment2 = String.Format(localDataStore.GetDataStore<CommentSetting>().GetCommentStore("010198")
+                comment = String.Format(localDataStore.GetDataStore<CommentSetting>().GetCommentStore("010198")
                     , new DateTime(startEndTime.StartTime.Ticks).ToString("H:mm"), new DateTime(startEndTime.EndTime.Ticks).ToString("H:mm"));
             }
             else if (localDataStore.GetDataStore<DtaScrStt>().ReservationKbn == EnumProccessor.EnumToString(eReservationKbn.指定済み))
             {
-                comment2 = String.Format(localDataStore.GetDataStore<CommentSetting>().GetCommentStore("010199")
+                comment = String.Format(localDataStore.GetDataStore<CommentSetting>().GetCommentStore("010199")
                     , new DateTime(startEndTime.StartTime.Ticks).ToString("H:mm"), new DateTime(startEndTime.EndTime.Ticks).ToString("H:mm"));
             }
 
             // This dialog only offers the return to the home screen.
-            await AfteConfirmationReturnToHOMEDialogDisplay(comment2, MessageIdGeneratorCode(),
+            await AfteConfirmationReturnToHOMEDialogDisplay(comment, MessageIdGeneratorCode(),
                 "ホーム画面に戻る", 1);
 
             await Task.Delay(1);

@@ -134,13 +134,13 @@ ICommonErrorDialog
                     var exFacilities = ticket.ExFacilities.Where(x => x.SeSyubetu1 == fac.SeShubetu);
                     if (exFacilities != null)
                     {
-                        foreach (ItemsExFacility waku in exFacilities)
+                        foreach (ItemsExFacility exFacility in exFacilities)
                         {
                             // In section mode a facility is kept only if a frame with exactly the
                             // same WkShu and WakuNo exists.
-                            if (fac.Wakus.Where(wk => wk.WkShu == waku.WkShu && wk.WakuNo == waku.WakuNo).Count() != 0)
+                            if (fac.Wakus.Where(wk => wk.WkShu == exFacility.WkShu && wk.WakuNo == exFacility.WakuNo).Count() != 0)
                             {
-                                facilityResult.Add(waku);
+                                facilityResult.Add(exFacility);
                             }
                         }
                     }
@@ -165,10 +165,10 @@ ICommonErrorDialog
 
         // 割引譲渡券へ課金変更の有無
 #pragma warning disable CS8604 // Possible null reference argument.
-        var SectionSkbtWarashiWaribiki = InnerData.sections?.Where(item => item?.StrainSkbt == "1")?.ToList();
+        var strainSections = InnerData.sections?.Where(item => item?.StrainSkbt == "1")?.ToList();
 #pragma warning restore CS8604 // Possible null reference argument.
         // 不整合発生区分１: 施設が廃止される確定したとき
-        if (!SectionSkbtWarashiWaribiki.Exists(item => item.Facilities.Any()))
+        if (!strainSections.Exists(item => item.Facilities.Any()))
         {
             // Mismatch if no StrainSkbt "1" section kept any facility, including when there are no
             // such sections at all.
@@ -184,7 +184,7 @@ ICommonErrorDialog
         }
 
         // 不整合発生区分3: 施設座席表（座席）が予約済み状態から未発売に変更がないかどうか
-        if (SectionSkbtWarashiWaribiki.Exists(item =>
+        if (strainSections.Exists(item =>
         item.Facilities.ToList().Exists(b =>
         b.Wakus.ToList().Exists(a =>
         a.VacantSeatStat == "3"))))
@@ -226,9 +226,6 @@ ICommonErrorDialog
                 {
                     if (itemsSection != null)
                     {
-                        // The variable aliases the copy, so assigning Facilities changes the
-                        // copied section itself.
-                        ItemsSection newItemsSection = itemsSection;
                         // 座席過不足区分が設定されているとき
                         if (itemsSection.StrainSkbt == cFNSPS0010.STRAIN_SKBT_1)
                         {
@@ -239,10 +236,10 @@ ICommonErrorDialog
                                 continue;
                             }
                             // 施設データチェック
-                            newItemsSection.Facilities = CheckItemsFacilityDiscountTransfer(nADtilSection, itemsSection);
+                            itemsSection.Facilities = CheckItemsFacilityDiscountTransfer(nADtilSection, itemsSection);
                         }
                         // Sections with other StrainSkbt values are added unfiltered.
-                        items.Add(newItemsSection);
+                        items.Add(itemsSection);
                     }
                 }
 
@@ -252,11 +249,10 @@ ICommonErrorDialog
                     // Tickets with null ExFacilities are left out of the result entirely.
                     if (itemsExTicket?.ExFacilities != null)
                     {
-                        ItemsExTicket newItemsExTicket = itemsExTicket;
                         // 施設データチェック
-                        newItemsExTicket.ExFacilities = CheckItemsExTicketDiscountTransfer(nADtilSection, itemsExTicket);
+                        itemsExTicket.ExFacilities = CheckItemsExTicketDiscountTransfer(nADtilSection, itemsExTicket);
 
-                        itemsExTickets.Add(newItemsExTicket);
+                        itemsExTickets.Add(itemsExTicket);
                     }
                 }
             }
