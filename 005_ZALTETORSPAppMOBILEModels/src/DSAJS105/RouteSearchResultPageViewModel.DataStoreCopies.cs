@@ -110,7 +110,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             // carries only the payment discount type.
             var waribikiInfo = new WaribikiInfoArray();
             // 列車
-            if (kouteiKbn == "1")
+            if (kouteiKbn == KOUTEI_KBN_1)
             {
                 // 割引きタイプ区分
                 waribikiInfo.WbSbt = null;
@@ -145,7 +145,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 waribikiInfo.HikitsugiSetsubiSbt = nADtilSection.Facility.SetsubiSbt;
             }
             // 特急券
-            else if (kouteiKbn == "2")
+            else if (kouteiKbn == KOUTEI_KBN_2)
             {
                 // 割引きタイプ区分
                 waribikiInfo.WbSbt = null;
@@ -215,13 +215,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             // A fare counts as undiscounted only when both the discount code and the
             // planned-ticket code are null or empty; if either is set, both stored codes are
             // passed through as they are.
-            bool undiscouted1 = string.IsNullOrEmpty(nADtilSection.RyoukinWaribiki);
-            bool undiscouted2 = string.IsNullOrEmpty(nADtilSection.RyoukinKikakucd);
+            bool noRyoukinWaribiki = string.IsNullOrEmpty(nADtilSection.RyoukinWaribiki);
+            bool noRyoukinKikakucd = string.IsNullOrEmpty(nADtilSection.RyoukinKikakucd);
 
             // 非割引の場合
-            if (undiscouted1)
+            if (noRyoukinWaribiki)
             {
-                if (undiscouted2)
+                if (noRyoukinKikakucd)
                 {
                     return true;
                 }
@@ -238,13 +238,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
         {
             // Same rule as for the express fare: both codes must be null or empty before the fixed
             // "000" values are used.
-            bool undiscouted1 = string.IsNullOrEmpty(nADtilTicket.UntinWaribiki);
-            bool undiscouted2 = string.IsNullOrEmpty(nADtilTicket.UntinKikakuCd);
+            bool noUntinWaribiki = string.IsNullOrEmpty(nADtilTicket.UntinWaribiki);
+            bool noUntinKikakuCd = string.IsNullOrEmpty(nADtilTicket.UntinKikakuCd);
 
             // 非割引の場合
-            if (undiscouted1)
+            if (noUntinWaribiki)
             {
-                if (undiscouted2)
+                if (noUntinKikakuCd)
                 {
                     return true;
                 }
@@ -259,10 +259,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
         private void SetDtaPHCondFromDtaOBCond()
         {
             // 前回条件を取得する
-            var globalData = this.localDataStore.GetDataStore<DtaOBCond>();
+            var dtaOBCond = this.localDataStore.GetDataStore<DtaOBCond>();
 
             // 前回条件を入力条件の値にコピーする
-            this.localDataStore.SetDataStore<DtaPHCond>(globalData.Obcond.DeepCopy<DtaPHCond>());
+            this.localDataStore.SetDataStore<DtaPHCond>(dtaOBCond.Obcond.DeepCopy<DtaPHCond>());
         }
 
         /// <summary>
@@ -321,33 +321,33 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
         /// </summary>
         private void SetObrsltFromPhrslt(RouteInformationDetailAreaViewEntity data)
         {
-            var receiveRst = this.localDataStore.GetDataStore<DtaOBRslt>();
+            var dtaOBRslt = this.localDataStore.GetDataStore<DtaOBRslt>();
             // A missing stored previous result is replaced by a new one; its Obrslt is overwritten
             // below either way, so no earlier route survives.
-            receiveRst = receiveRst ?? new DtaOBRslt();
+            dtaOBRslt = dtaOBRslt ?? new DtaOBRslt();
             var phrslt = localDataStore.GetDataStore<DtaPHRslt>();
 
-            receiveRst.Obrslt = new DtaPHRslt();
-            receiveRst.Obrslt.Paths = new ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.Path[1];
+            dtaOBRslt.Obrslt = new DtaPHRslt();
+            dtaOBRslt.Obrslt.Paths = new ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.Path[1];
             // 画面の経路が有る場合は画面の経路、無い場合はphrsltの経路
-            if ((Path)data != null)
+            if (data != null)
             {
-                Path path = (Path)data;
-                receiveRst.Obrslt.Paths[0] = path.DeepCopy<Path>();
+                Path path = data;
+                dtaOBRslt.Obrslt.Paths[0] = path.DeepCopy<Path>();
             }
             else
             {
                 // The fallback reads Paths[0] of the current search result, so that result must
                 // hold at least one route when no screen route is passed in.
                 Path path = phrslt.Paths[0];
-                receiveRst.Obrslt.Paths[0] = path.DeepCopy<Path>();
+                dtaOBRslt.Obrslt.Paths[0] = path.DeepCopy<Path>();
             }
 
-            receiveRst.Obrslt.KeiroCnt = 1;
-            receiveRst.Obrslt.TokaiKohoFlg = phrslt.TokaiKohoFlg;
+            dtaOBRslt.Obrslt.KeiroCnt = 1;
+            dtaOBRslt.Obrslt.TokaiKohoFlg = phrslt.TokaiKohoFlg;
 
             // 結果情報を保存する
-            localDataStore.SetDataStore<DtaOBRslt>(receiveRst);
+            localDataStore.SetDataStore<DtaOBRslt>(dtaOBRslt);
         }
 
         /// <summary>
@@ -355,29 +355,29 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
         /// </summary>
         private void SetRtrsltFromPhrslt(RouteInformationDetailAreaViewEntity data)
         {
-            var receiveRst = this.localDataStore.GetDataStore<DtaRTRslt>();
-            receiveRst = receiveRst ?? new DtaRTRslt();
+            var dtaRTRslt = this.localDataStore.GetDataStore<DtaRTRslt>();
+            dtaRTRslt = dtaRTRslt ?? new DtaRTRslt();
             var phrslt = localDataStore.GetDataStore<DtaPHRslt>();
 
-            receiveRst.Rtrslt = new DtaPHRslt();
-            receiveRst.Rtrslt.Paths = new ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.Path[1];
+            dtaRTRslt.Rtrslt = new DtaPHRslt();
+            dtaRTRslt.Rtrslt.Paths = new ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.Path[1];
             // 画面の経路が有る場合は画面の経路、無い場合はphrsltの経路
-            if ((Path)data != null)
+            if (data != null)
             {
-                Path path = (Path)data;
-                receiveRst.Rtrslt.Paths[0] = path.DeepCopy<Path>();
+                Path path = data;
+                dtaRTRslt.Rtrslt.Paths[0] = path.DeepCopy<Path>();
             }
             else
             {
                 Path path = phrslt.Paths[0];
-                receiveRst.Rtrslt.Paths[0] = path.DeepCopy<Path>();
+                dtaRTRslt.Rtrslt.Paths[0] = path.DeepCopy<Path>();
             }
 
-            receiveRst.Rtrslt.KeiroCnt = 1;
-            receiveRst.Rtrslt.TokaiKohoFlg = phrslt.TokaiKohoFlg;
+            dtaRTRslt.Rtrslt.KeiroCnt = 1;
+            dtaRTRslt.Rtrslt.TokaiKohoFlg = phrslt.TokaiKohoFlg;
 
             // 結果情報を保存する
-            localDataStore.SetDataStore<DtaRTRslt>(receiveRst);
+            localDataStore.SetDataStore<DtaRTRslt>(dtaRTRslt);
         }
 
         /// <summary>
@@ -452,10 +452,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 var phrslt = this.localDataStore.GetDataStore<DtaPHRslt>();
 
                 string yusoStatus = string.Empty;
-                foreach (var p in phrslt.Paths)
+                foreach (var path in phrslt.Paths)
                 {
                     // 列車情報を保持するリスト情報
-                    List<PHRsltSection> trainSection = p.Sections.Where(x =>
+                    List<PHRsltSection> trainSection = path.Sections.Where(x =>
                                                             x.StrainIsHcTrain == EnumProccessor.EnumToString<eStrainIsHcTrain>(eStrainIsHcTrain.HonorTrain)).ToList();
                     if (trainSection.Count > 0)
                     {

@@ -36,7 +36,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             }
 
             // 通信パターンのデータクラスを取得する
-            DtaScrStt dtaScRstt = localDataStore.GetDataStore<DtaScrStt>();
+            DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
 
             RouteSearchResultPageEntity entCondition;
             RouteInformationAreaViewEntity entResult;
@@ -47,12 +47,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             entResult = entStruct.entResult;
 
             // 画面編集
-            EditRouteSearchResultScreen(true, dtaScRstt, entResult);
+            EditRouteSearchResultScreen(true, dtaScrStt, entResult);
 
             // 再検索ボタンタッチ時
-            if (dtaScRstt.OperationMode == "3" ||
+            if (dtaScrStt.OperationMode == "3" ||
                 // 乗換案内画面から経路検索されたか
-                dtaScRstt.StartKbn == "02")
+                dtaScrStt.StartKbn == START_KBN_APP)
             {
                 // エラー対象の明細があるか
                 bool btnSearchConditionVisibleJudge = false;
@@ -83,9 +83,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 if (btnSearchConditionVisibleJudge)
                 {
                     // エラーコードをセットする
-                    dtaScRstt.ErrCodeRenban = "8015";
-                    dtaScRstt.TransitionParent = "DSAJS105";
-                    localDataStore.SetDataStore(dtaScRstt);
+                    dtaScrStt.ErrCodeRenban = "8015";
+                    dtaScrStt.TransitionParent = "DSAJS105";
+                    localDataStore.SetDataStore(dtaScrStt);
 
                     // 汎用エラー確認
                     messageArgs = string.Format(
@@ -116,8 +116,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
 
             // 画面操作モードから経路検索されたか
             // または、乗換案内から経路検索されたか
-            if (dtaScRstt.OperationMode == "3" ||
-                dtaScRstt.StartKbn == "02" ||
+            if (dtaScrStt.OperationMode == "3" ||
+                dtaScrStt.StartKbn == START_KBN_APP ||
                 // 画面操作モードから開始経路検索されたか
                entCondition.KaishiFlg == true)
             {
@@ -142,7 +142,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 SetDtaScRstt(CREATE_VIEW_ROUTE_SEARCH_RESULT, detailData);
 
                 // 往復券区分が「3：往復・復路」かつ変更後使用開始フラグが「1：変更後使用開始する」の場合
-                if (dtaScRstt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.RoundTripReturn) && dtaScRstt.ChangeAfterStartUseFlg == "1")
+                if (dtaScrStt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.RoundTripReturn) && dtaScrStt.ChangeAfterStartUseFlg == "1")
                 {
                     // 往路検索条件を復路検索条件にコピー
                     SetDtaRTCondFromDtaPHCond();
@@ -212,7 +212,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             _nextOrPreviousButtonFlg = false;
 
             // 通信パターンのデータクラスを取得する
-            DtaScrStt dtaScRstt = localDataStore.GetDataStore<DtaScrStt>();
+            DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
 
             // WEBAPIから取得した経路検索結果情報を画面に表示するエンティティに変換する
             RouteSearchResultPageEntity entCondition;
@@ -224,7 +224,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             entResult = entStruct.entResult;
 
             // 画面編集
-            EditRouteSearchResultScreen(true, dtaScRstt, entResult);
+            EditRouteSearchResultScreen(true, dtaScrStt, entResult);
 
             // エンティティの内容を画面表示用の情報に変更する
             _entityConditionData = ScreenControl(entCondition);
@@ -318,7 +318,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
         private string BackProccess()
         {
             // 通信パターンのデータクラスを取得する
-            DtaScrStt dtaScRstt = localDataStore.GetDataStore<DtaScrStt>();
+            DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
 
             #region 経路検索のデータクラスを初期化する
 
@@ -349,7 +349,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
 
             // Reservation type 3 takes priority over the round-trip type: only the return-trip
             // early-booking stores are cleared, and DtaRTCond and DtaOBCond are kept.
-            if (dtaScRstt.ReservationKbn == "3") // 深夜早朝みどりのマドグチの場合のみ
+            if (dtaScrStt.ReservationKbn == "3") // 深夜早朝みどりのマドグチの場合のみ
             {
                 //// 深夜早朝みどりのマドグチ検索条件情報をクリア
                 localDataStore.SetDataStore(new DtaObSokiVacCond());
@@ -357,7 +357,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 //// 深夜早朝みどりのマドグチ検索結果情報をクリア
                 localDataStore.SetDataStore(new DtaObSokiVacRst());
             }
-            else if (dtaScRstt.RoundTripKbn == "3") //復路の場合
+            else if (dtaScrStt.RoundTripKbn == "3") //復路の場合
             {
                 //// 往路データ集合情報をクリア
                 localDataStore.SetDataStore(new DtaRTCond());
@@ -380,8 +380,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             // into DtaPHCond and DtaPHRslt before leaving. QR tickets (TicketType 1) return to
             // DSAJS167, and all other tickets return to DSAJS107. Operation mode 8 skips this and
             // falls through to DSAJS102.
-            if (dtaScRstt.OperationMode != "8"
-                && dtaScRstt.RoundTripKbn == "3")   // 往復区分が復路であるかどうか
+            if (dtaScrStt.OperationMode != "8"
+                && dtaScrStt.RoundTripKbn == "3")   // 往復区分が復路であるかどうか
             {
                 //遷移元画面より返却された他社路線券発売区間を取得(DSAJS144用)
                 SetDtaTRList();
@@ -424,7 +424,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
         public void TicketAndSeatTypeSelection(RouteInformationDetailAreaViewEntity data)
         {
             // 通信パターンのデータクラスを取得する
-            DtaScrStt dtaScRstt = localDataStore.GetDataStore<DtaScrStt>();
+            DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
 
             // 割引と乗り継ぎの不整合判定（送信可否の共通判定処理）
             if (IsDiscountTransferMismatch(data))
@@ -470,10 +470,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 if (businessDate > searchDate.AddDays(-nightErrorCheckDate))
                 {
                     //遷移元画面なしエラーコードをセットする
-                    dtaScRstt.ErrCodeRenban = "8016";
+                    dtaScrStt.ErrCodeRenban = "8016";
                     // The error code is written back to the store before the popup, so it is
                     // already saved when the dialog is shown.
-                    localDataStore.SetDataStore(dtaScRstt);
+                    localDataStore.SetDataStore(dtaScrStt);
 
                     // ポップアップ表示
                     var alertPopPage = new PopUpAlertDlog("ご注意事項", localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018152"), "OK", null, this.ShowSystemAlertDialog);
@@ -484,15 +484,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                     return;
                 }
 
-                // 利用日時
-                DateTime valiDate = searchDate;
-
                 // 当日+nnnDay日+[HH時mm分ss秒]以前でなければ
-                if (valiDate <= businessDate.AddDays(nightLimitAddDate).AddHours(nightLimitAddTime.Hour).AddMinutes(nightLimitAddTime.Minute).AddSeconds(nightLimitAddTime.Second))
+                if (searchDate <= businessDate.AddDays(nightLimitAddDate).AddHours(nightLimitAddTime.Hour).AddMinutes(nightLimitAddTime.Minute).AddSeconds(nightLimitAddTime.Second))
                 {
                     //遷移元画面なしエラーコードをセットする
-                    dtaScRstt.ErrCodeRenban = "8016";
-                    localDataStore.SetDataStore(dtaScRstt);
+                    dtaScrStt.ErrCodeRenban = "8016";
+                    localDataStore.SetDataStore(dtaScrStt);
 
                     // ポップアップ表示
                     var alertPopPage = new PopUpAlertDlog("ご注意事項", localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018151"), "OK", null, this.ShowSystemAlertDialog);
@@ -511,7 +508,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             string message = MessagesModally(data);
 
             // 往復券区分が「3：往復・復路」の場合
-            if (dtaScRstt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.RoundTripReturn))
+            if (dtaScrStt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.RoundTripReturn))
             {
                 // 往路検索条件を復路検索条件にコピー
                 SetDtaRTCondFromDtaPHCond();
@@ -642,9 +639,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             else
             {
                 // 通信パターンのデータクラスを登録する
-                DtaScrStt dtaScRstt = localDataStore.GetDataStore<DtaScrStt>();
-                dtaScRstt.ErrCodeRenban = "8014";
-                localDataStore.SetDataStore(dtaScRstt);
+                DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
+                dtaScrStt.ErrCodeRenban = "8014";
+                localDataStore.SetDataStore(dtaScrStt);
 
                 // メッセージ表示チェック
                 string message;
@@ -689,7 +686,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
 
             // earlyPreviousTrainSearchTimeの範囲外チェック
             // 下限をチェック
-            if (earlyPreviousTrainSearchTime < 0)
+            if (earlyPreviousTrainSearchTime < EARLY_PREVIOUS_TRAIN_SEARCH_TIME_MIN)
             {
                 // システムエラー：下限外
                 ConsoleLog.WriteLine("EarlyPreviousTrainSearchTime is outside the lower limit.");
@@ -722,9 +719,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 EntityConditionData.IsEnabledPreviousTrainButton = false;
 
                 // 通信パターンのデータクラスを登録する
-                DtaScrStt dtaScRstt = localDataStore.GetDataStore<DtaScrStt>();
-                dtaScRstt.ErrCodeRenban = "8014";
-                localDataStore.SetDataStore(dtaScRstt);
+                DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
+                dtaScrStt.ErrCodeRenban = "8014";
+                localDataStore.SetDataStore(dtaScrStt);
 
                 // メッセージ表示チェック
                 string message;
@@ -744,9 +741,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 EntityConditionData.IsEnabledPreviousTrainButton = false;
 
                 // 通信パターンのデータクラスを登録する
-                DtaScrStt dtaScRstt = localDataStore.GetDataStore<DtaScrStt>();
-                dtaScRstt.ErrCodeRenban = "8014";
-                localDataStore.SetDataStore(dtaScRstt);
+                DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
+                dtaScrStt.ErrCodeRenban = "8014";
+                localDataStore.SetDataStore(dtaScrStt);
 
                 // メッセージ表示チェック
                 var commentStore = localDataStore.GetDataStore<CommentSetting>();
@@ -808,9 +805,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             else
             {
                 // 通信パターンのデータクラスを登録する
-                DtaScrStt dtaScRstt = localDataStore.GetDataStore<DtaScrStt>();
-                dtaScRstt.ErrCodeRenban = "8014";
-                localDataStore.SetDataStore(dtaScRstt);
+                DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
+                dtaScrStt.ErrCodeRenban = "8014";
+                localDataStore.SetDataStore(dtaScrStt);
 
                 // メッセージ表示チェック
                 string message;
@@ -826,7 +823,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             }
 
             // Request type 3 marks a next-train search for SetDtcIfdata.
-            SetDtcIfdata(3, null, null, null);
+            SetDtcIfdata(EVENT_NEXTTRAIN_BUTTON, null, null, null);
 
             // 前列車・後列車再検索ボタンか
             _nextOrPreviousButtonFlg = true;
@@ -871,9 +868,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 EntityConditionData.IsEnabledNextTrainButton = false;
 
                 // 通信パターンのデータクラスを登録する
-                DtaScrStt dtaScRstt = localDataStore.GetDataStore<DtaScrStt>();
-                dtaScRstt.ErrCodeRenban = "8014";
-                localDataStore.SetDataStore(dtaScRstt);
+                DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
+                dtaScrStt.ErrCodeRenban = "8014";
+                localDataStore.SetDataStore(dtaScrStt);
 
                 // メッセージ表示チェック
                 string message;
@@ -893,9 +890,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 EntityConditionData.IsEnabledNextTrainButton = false;
 
                 // 通信パターンのデータクラスを登録する
-                DtaScrStt dtaScRstt = localDataStore.GetDataStore<DtaScrStt>();
-                dtaScRstt.ErrCodeRenban = "8014";
-                localDataStore.SetDataStore(dtaScRstt);
+                DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
+                dtaScrStt.ErrCodeRenban = "8014";
+                localDataStore.SetDataStore(dtaScrStt);
 
                 // メッセージ表示チェック
                 string message;
@@ -922,7 +919,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             }
 
             // 検索結果取得APIを呼びDtcIfdataをセットする
-            SetEarlyReservationDtcIfdata(3, null, null, null);
+            SetEarlyReservationDtcIfdata(EVENT_NEXTTRAIN_BUTTON, null, null, null);
 
             // 前列車・後列車再検索ボタンか
             _nextOrPreviousButtonFlg = true;
@@ -943,31 +940,31 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
         public void StopSpecifying()
         {
             // 通信パターンのデータクラスを取得する
-            DtaScrStt dtaScRstt = localDataStore.GetDataStore<DtaScrStt>();
+            DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
 
             // TransitionParent and OrderHope are read before SetDtaScRstt rewrites the state,
             // because SetDtcIfdata needs the values from before the change.
-            string inputNaviFlag = dtaScRstt.TransitionParent;
+            string inputNaviFlag = dtaScrStt.TransitionParent;
 
             // 要求優先順位
-            string hopeOrder = dtaScRstt.OrderHope;
+            string hopeOrder = dtaScrStt.OrderHope;
 
             // 往復券区分が「3：往路」の場合
-            if (dtaScRstt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.OneWay))
+            if (dtaScrStt.RoundTripKbn == EnumProccessor.EnumToString(eRoundTripClassification.OneWay))
             {
                 // 往復券区分が「3：往復」の場合は復路の券情報が積み重なっている可能性もあるのでクリアする
-                if (dtaScRstt.OrderHope == EnumProccessor.EnumToString(eDesireOrder.First))
+                if (dtaScrStt.OrderHope == EnumProccessor.EnumToString(eDesireOrder.First))
                 {
                     localDataStore.SetDataStore(new DtaFOBTlt());
                     localDataStore.SetDataStore(new DtaFOBItm());
                 }
-                else if (dtaScRstt.OrderHope == EnumProccessor.EnumToString(eDesireOrder.Second))
+                else if (dtaScrStt.OrderHope == EnumProccessor.EnumToString(eDesireOrder.Second))
                 {
                     // 往復券区分が「3：往復」の場合は復路の券情報が積み重なっている可能性もあるのでクリアする
                     localDataStore.SetDataStore(new DtaSOBTlt());
                     localDataStore.SetDataStore(new DtaSOBItm());
                 }
-                else if (dtaScRstt.OrderHope == EnumProccessor.EnumToString(eDesireOrder.Third))
+                else if (dtaScrStt.OrderHope == EnumProccessor.EnumToString(eDesireOrder.Third))
                 {
                     // 往復券区分が「3：往復」の場合は復路の券情報が積み重なっている可能性もあるのでクリアする
                     localDataStore.SetDataStore(new DtaTOBTlt());

@@ -18,24 +18,24 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
         private void SetSokiTrList(RouteInformationDetailAreaViewEntity data)
         {
             // 空席列車リスト照会電文情報（SokiTrLsty）
-            DtaSokiTrList sokiTrLsty =
+            DtaSokiTrList sokiTrList =
                 localDataStore.GetDataStore<DtaSokiTrList>();
             // 空席条件一時保持データ
             DtaSokiVacCond dtaSokiVacCond = localDataStore.GetDataStore<DtaSokiVacCond>();
-            sokiTrLsty.Adult = dtaSokiVacCond.AdultCnt;
-            sokiTrLsty.Child = dtaSokiVacCond.ChildCnt;
+            sokiTrList.Adult = dtaSokiVacCond.AdultCnt;
+            sokiTrList.Child = dtaSokiVacCond.ChildCnt;
 
             // Train group 07 sends no UtKasan; every other group sends "1". GetRyoukinKukanArray
             // keys HakkenHoshiki on the same group test, so both must change together.
             if (dtaSokiVacCond.TrainGroupno1 == eTrainGroupNo.TrainGroupNo_07.EnumToString())
             {
-                sokiTrLsty.UtKasan = null;
+                sokiTrList.UtKasan = null;
             }
             else
             {
                 // 空席列車リスト照会用入出力データ.使用対象込みフラグ(SJ)
                 // 「1」をセット
-                sokiTrLsty.UtKasan = "1";
+                sokiTrList.UtKasan = "1";
             }
 
             // 画面状態遷移データ
@@ -50,7 +50,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 DtaNadtil dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
 
                 // 乗変前予約番号
-                sokiTrLsty.JouHenMaeYoyakuNo = dtaNadtil.YoyakuNo;
+                sokiTrList.JouHenMaeYoyakuNo = dtaNadtil.YoyakuNo;
 
                 // 乗変前乗車年度
                 // 乗変前乗車月
@@ -69,48 +69,48 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                     // year, month and day; a value shorter than eight characters makes Substring
                     // throw. Example: "20240315..." gives year 2024, month 3, day 15 once parsed
                     // to int.
-                    string beffTime = dtaNadtil.Reservations[0].DateTimeOfUse;
-                    string beffYear = beffTime.Substring(0, 4);
-                    string beffMonth = beffTime.Substring(4, 2);
-                    string beffDay = beffTime.Substring(6, 2);
-                    sokiTrLsty.JouHenMaeJousyaYy = Functions.ToInt(beffYear);
-                    sokiTrLsty.JouHenMaeJousyaMm = Functions.ToInt(beffMonth);
-                    sokiTrLsty.JouHenMaeJousyaDd = Functions.ToInt(beffDay);
+                    string beforeTime = dtaNadtil.Reservations[0].DateTimeOfUse;
+                    string beforeYear = beforeTime.Substring(0, 4);
+                    string beforeMonth = beforeTime.Substring(4, 2);
+                    string beforeDay = beforeTime.Substring(6, 2);
+                    sokiTrList.JouHenMaeJousyaYy = Functions.ToInt(beforeYear);
+                    sokiTrList.JouHenMaeJousyaMm = Functions.ToInt(beforeMonth);
+                    sokiTrList.JouHenMaeJousyaDd = Functions.ToInt(beforeDay);
                 }
                 else
                 {
-                    sokiTrLsty.JouHenMaeJousyaYy = null;
-                    sokiTrLsty.JouHenMaeJousyaMm = null;
-                    sokiTrLsty.JouHenMaeJousyaDd = null;
+                    sokiTrList.JouHenMaeJousyaYy = null;
+                    sokiTrList.JouHenMaeJousyaMm = null;
+                    sokiTrList.JouHenMaeJousyaDd = null;
                 }
 
             }
             else
             {
-                sokiTrLsty.JouHenMaeYoyakuNo = null;
-                sokiTrLsty.JouHenMaeJousyaYy = null;
-                sokiTrLsty.JouHenMaeJousyaMm = null;
-                sokiTrLsty.JouHenMaeJousyaDd = null;
+                sokiTrList.JouHenMaeYoyakuNo = null;
+                sokiTrList.JouHenMaeJousyaYy = null;
+                sokiTrList.JouHenMaeJousyaMm = null;
+                sokiTrList.JouHenMaeJousyaDd = null;
             }
             // 空席列車リスト照会電文受信データ
             DtaSokiVacRst dtaSokiVacRst = localDataStore.GetDataStore<DtaSokiVacRst>();
 
             TrainInfoArray trainInfoArray = new TrainInfoArray();
-            foreach (var elemt in dtaSokiVacRst.TrainInfoArray)
+            foreach (var trainInfo in dtaSokiVacRst.TrainInfoArray)
             {
-                if (elemt.ResshaCount == data.ResshaCount)
+                if (trainInfo.ResshaCount == data.ResshaCount)
                 {
                     // Only the first train whose ResshaCount matches is used; if none matches,
                     // trainInfoArray stays a freshly constructed instance, so its YusoStatus and
                     // FacilityInfoArray are whatever the default constructor leaves.
-                    trainInfoArray = elemt;
+                    trainInfoArray = trainInfo;
                     break;
                 }
             }
 
             // 引継指定有り無し
-            sokiTrLsty.HikitsugiHgkSiteiUmu = dtaSokiVacCond.HikitsugiHgkSiteiUmu;
-            sokiTrLsty.YusoStatus = trainInfoArray.YusoStatus;
+            sokiTrList.HikitsugiHgkSiteiUmu = dtaSokiVacCond.HikitsugiHgkSiteiUmu;
+            sokiTrList.YusoStatus = trainInfoArray.YusoStatus;
 
             // 既存予約情報から利用料金割引情報のリストを作る
             string? ryoukinWaribiki = null;
@@ -168,7 +168,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 }
             }
 
-            List<RyokinKukanArray> ryokinKukanArraies = new List<RyokinKukanArray>();
+            List<RyokinKukanArray> ryokinKukanArrays = new List<RyokinKukanArray>();
 
             if (listRyokinkukanP.Count > 0)
             {
@@ -177,7 +177,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 RyokinKukanArray? ryokinKukan_P = listRyokinkukanP.FirstOrDefault(x => x.Kinkitu == eNonSmokingEtc.NonSmoke.EnumToString());
                 if (ryokinKukan_P != null)
                 {
-                    ryokinKukanArraies.Add(ryokinKukan_P);
+                    ryokinKukanArrays.Add(ryokinKukan_P);
                 }
             }
 
@@ -186,7 +186,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 RyokinKukanArray? ryokinKukan_S = listRyokinkukanS.FirstOrDefault(x => x.Kinkitu == eNonSmokingEtc.NonSmoke.EnumToString());
                 if (ryokinKukan_S != null)
                 {
-                    ryokinKukanArraies.Add(ryokinKukan_S);
+                    ryokinKukanArrays.Add(ryokinKukan_S);
                 }
             }
 
@@ -195,17 +195,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 RyokinKukanArray? ryokinKukan_A = listRyokinkukanA.FirstOrDefault(x => x.Kinkitu == eNonSmokingEtc.NonSmoke.EnumToString());
                 if (ryokinKukan_A != null)
                 {
-                    ryokinKukanArraies.Add(ryokinKukan_A);
+                    ryokinKukanArrays.Add(ryokinKukan_A);
                 }
             }
             // Sections are appended in the fixed order P, S, A, so the array holds zero to three
             // entries and KukanCount equals that length.
-            sokiTrLsty.RyokinKukanArray = ryokinKukanArraies.ToArray();
+            sokiTrList.RyokinKukanArray = ryokinKukanArrays.ToArray();
             //区間数
-            sokiTrLsty.KukanCount = sokiTrLsty.RyokinKukanArray.Length;
+            sokiTrList.KukanCount = sokiTrList.RyokinKukanArray.Length;
             // The updated list object is written back so later screens read the request built
             // here.
-            localDataStore.SetDataStore<DtaSokiTrList>(sokiTrLsty);
+            localDataStore.SetDataStore<DtaSokiTrList>(sokiTrList);
         }
 
         /// <summary>
@@ -315,12 +315,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                     break;
             }
 
-            DtaObSokiVacRst porSokiVacRst =
+            DtaObSokiVacRst obSokiVacRst =
                 localDataStore.GetDataStore<DtaObSokiVacRst>();
 
-            porSokiVacRst.ObSokiVacRst = dtaSokiVacRst;
+            obSokiVacRst.ObSokiVacRst = dtaSokiVacRst;
 
-            localDataStore.SetDataStore<DtaObSokiVacRst>(porSokiVacRst);
+            localDataStore.SetDataStore<DtaObSokiVacRst>(obSokiVacRst);
         }
 
         /// <summary>
@@ -463,7 +463,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 dtcIfdataLog.Param01 = OPE_LOG_DSAJS105_SORT_PREVIOUS_TRAIN_BUTTON;
             }
             //「次の列車」ボタン押下時
-            if (click == 3)
+            if (click == EVENT_NEXTTRAIN_BUTTON)
             {
                 dtcIfdataLog.OperationName = OPE_LOG_DSAJS105_NEXT_TRAIN_BUTTON;
                 dtcIfdataLog.Param01 = OPE_LOG_DSAJS105_SORT_NEXT_TRAIN_BUTTON;
@@ -512,17 +512,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
         /// <param name="dtaSokiVacCond">空席列車照会用入出力データ</param>
         private static void SetKensakuJouken(DtaSokiVacCond dtaSokiVacCond)
         {
-            string beffYear = dtaSokiVacCond.JoshaYy.ToString();
+            string rideYear = dtaSokiVacCond.JoshaYy.ToString();
             // Month, day, hour and minute are padded to two digits to form a 12-character
             // yyyyMMddHHmm string, e.g. 2024, 3, 5, 9, 7 gives "202403050907".
-            string beffMonth = dtaSokiVacCond.JoshaMm.ToString().PadLeft(2, '0');
-            string beffDay = dtaSokiVacCond.JoshaDd.ToString().PadLeft(2, '0');
-            string beffHour = dtaSokiVacCond.DeparTtHh.ToString().PadLeft(2, '0');
-            string beffMinute = dtaSokiVacCond.DeparTtMm.ToString().PadLeft(2, '0');
+            string rideMonth = dtaSokiVacCond.JoshaMm.ToString().PadLeft(2, '0');
+            string rideDay = dtaSokiVacCond.JoshaDd.ToString().PadLeft(2, '0');
+            string departHour = dtaSokiVacCond.DeparTtHh.ToString().PadLeft(2, '0');
+            string departMinute = dtaSokiVacCond.DeparTtMm.ToString().PadLeft(2, '0');
 
             _syokaiJousyaTimeOfUse = Functions.StringToDateTime
                 (
-                    beffYear + beffMonth + beffDay + beffHour + beffMinute, null
+                    rideYear + rideMonth + rideDay + departHour + departMinute, null
                 );
         }
     }

@@ -19,7 +19,7 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 	private void SettingEquipmentType(DtaScrStt screenData, RouteInformationDetailAreaViewEntity itemPath, TrainInformationAreViewEntity itemSection) {
         // DtaNadtil is read once per section here. The Roza office-seat branch and the FreeSeat
         // branch use its payment flags.
-        var userInfo = localDataStore.GetDataStore<DtaNadtil>();
+        var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
         // One mode value drives every per-facility switch below. A mode missing from a switch only
         // hits that switch's default, which skips the facility.
         eOperationMode operationMode = EnumProccessor.GetEnumType<eOperationMode>(screenData.OperationMode);
@@ -52,13 +52,13 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
                                 // ShinkansenUpgrade or ShinkansenFreeUse, the office-seat variant
                                 // is hidden. With no payments the check passes and the entry is
                                 // shown.
-                                if (userInfo?.Payments != null
+                                if (dtaNadtil?.Payments != null
                                 &&
 
-                                userInfo?.Payments.Length > 0
+                                dtaNadtil?.Payments.Length > 0
                                     &&
-                                    (userInfo.Payments[0].PriyoFlg == EnumProccessor.EnumToString(UsePointsFlag.ShinkansenUpgrade)
-                                    || userInfo.Payments[0].PriyoFlg == EnumProccessor.EnumToString(UsePointsFlag.ShinkansenFreeUse)))
+                                    (dtaNadtil.Payments[0].PriyoFlg == EnumProccessor.EnumToString(UsePointsFlag.ShinkansenUpgrade)
+                                    || dtaNadtil.Payments[0].PriyoFlg == EnumProccessor.EnumToString(UsePointsFlag.ShinkansenFreeUse)))
                                 {
                                     continue;
                                 }
@@ -369,14 +369,14 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
                         // payment flagged ShinkansenUpgrade or ShinkansenFreeUse hides unreserved
                         // seating.
                         if (
-                                    userInfo?.Payments != null
+                                    dtaNadtil?.Payments != null
                                         &&
 
-                        userInfo?.Payments.Length > 0
+                        dtaNadtil?.Payments.Length > 0
                             &&
 
-                            (userInfo.Payments[0].PriyoFlg == EnumProccessor.EnumToString(UsePointsFlag.ShinkansenUpgrade)
-                        || userInfo.Payments[0].PriyoFlg == EnumProccessor.EnumToString(UsePointsFlag.ShinkansenFreeUse)))
+                            (dtaNadtil.Payments[0].PriyoFlg == EnumProccessor.EnumToString(UsePointsFlag.ShinkansenUpgrade)
+                        || dtaNadtil.Payments[0].PriyoFlg == EnumProccessor.EnumToString(UsePointsFlag.ShinkansenFreeUse)))
                         {
                             continue;
                         }
@@ -432,7 +432,7 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
     /// <param name="itemSection">区間情報</param>
 	private void SettingEquipmentTypeEarlyReservation(DtaScrStt screenData, RouteInformationDetailAreaViewEntity itemPath, TrainInformationAreViewEntity itemSection, FacilityInfoArray[] facilityInfoArrays)
 	{
-		var userInfo = localDataStore.GetDataStore<DtaNadtil>();
+		var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
 		eOperationMode operationMode = EnumProccessor.GetEnumType<eOperationMode>(screenData.OperationMode);
 		//列車込み情報グリッド議作成ありか
 

@@ -473,7 +473,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
         /// <returns>チケット一覧</returns>
         private NADtilTicket[] getDtaNadtilTicketArray(DtaNadtil dtaNadtil)
         {
-            if (localDataStore.GetDataStore<AppLocalData>().KaitashiOfukuKbn == "1")
+            if (localDataStore.GetDataStore<AppLocalData>().KaitashiOfukuKbn == KAITASHI_OFUKUKBN_1)
             {
                 // When the outbound/return code is "1" only the outbound reservation is used;
                 // FirstOrDefault can give null here, and reading Tickets then throws.
@@ -783,11 +783,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
 
             // Both tabs rebuild the result from the stored API data rather than the current view
             // entity, so editing never starts from an already edited entity.
-            EntityStruct entities = CopyWebApiToEntity();
-            EditRouteSearchResultScreen(false, localDataStore.GetDataStore<DtaScrStt>(), entities.entResult);
+            EntityStruct entStruct = CopyWebApiToEntity();
+            EditRouteSearchResultScreen(false, localDataStore.GetDataStore<DtaScrStt>(), entStruct.entResult);
 
             // Assigning through the property scrolls the carousel back to the start.
-            EntityResultData = AddViewTemplate(entities.entResult);
+            EntityResultData = AddViewTemplate(entStruct.entResult);
 
             await Task.Delay(1);
         }
@@ -798,10 +798,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
 
             EntityQRData.IsSelectQRTab = false;
 
-            EntityStruct entities = CopyWebApiToEntity();
-            EditRouteSearchResultScreen(false, localDataStore.GetDataStore<DtaScrStt>(), entities.entResult);
+            EntityStruct entStruct = CopyWebApiToEntity();
+            EditRouteSearchResultScreen(false, localDataStore.GetDataStore<DtaScrStt>(), entStruct.entResult);
 
-            EntityResultData = AddViewTemplate(entities.entResult);
+            EntityResultData = AddViewTemplate(entStruct.entResult);
 
             await Task.Delay(1);
         }

@@ -44,8 +44,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                     }
 
                     // After the loop, GreatValueText is replaced by comment 018170.
-                    string strComent = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018170");
-                    aItemSection.GreatValueText = strComent;
+                    aItemSection.GreatValueText = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018170");
                 }
 
             }
@@ -67,7 +66,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             }
 
             // 早特
-            if (aItemPath.Comment != "00" && aItemPath.Comment != ANSWER_COMMENT_21)
+            if (aItemPath.Comment != InitialValue && aItemPath.Comment != ANSWER_COMMENT_21)
             {
                 // In operation mode "2", a route whose comment is DepartAfter1monthAnd7days gets
                 // no handle message button.
@@ -134,8 +133,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 // The round-trip entry is looked up by KeiroNo in the stored search result. Text
                 // 018023 is shown only when that stored route was not itself reserved in advance.
                 // If no route matches, nothing changes.
-                Path? pathGestaltOrigin = localDataStore.GetDataStore<DtaOBRslt>().Obrslt.Paths.Where((item) => item.KeiroNo == aItemPath.KeiroNo).FirstOrDefault();
-                if (pathGestaltOrigin != null && !pathGestaltOrigin.ReservedInAdvanceFlg)
+                Path? storedPath = localDataStore.GetDataStore<DtaOBRslt>().Obrslt.Paths.Where((item) => item.KeiroNo == aItemPath.KeiroNo).FirstOrDefault();
+                if (storedPath != null && !storedPath.ReservedInAdvanceFlg)
                 {
                     aItemPath.HandleMessageText = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018023");
                     aItemPath.IsVisiableHandleMessageButton = true;
@@ -234,9 +233,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             }
 
             // 案内表示フラグ
-            if (aDtaScrStt.DesiredProcessing == "0" ||
-                aDtaScrStt.DesiredProcessing == "1" ||
-                aDtaScrStt.DesiredProcessing == "2"
+            if (aDtaScrStt.DesiredProcessing == DTASCRSTT_DESIREDPROCESSING_ZASEKISITEI ||
+                aDtaScrStt.DesiredProcessing == DTASCRSTT_DESIREDPROCESSING_MOUSIKOMI ||
+                aDtaScrStt.DesiredProcessing == DTASCRSTT_DESIREDPROCESSING_HENKOU
                 )
             {
                 // For desired-processing values 0, 1 and 2, this replaces any earlier guidance
@@ -329,28 +328,28 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
         private void ControlRouteReservationEarlyReservation(RouteInformationDetailAreaViewEntity aItemPath)
         {
 
-            if (aItemPath.Comment != "00")
+            if (aItemPath.Comment != InitialValue)
             {
 
-                string strConmentCode = string.Empty;
+                string commentCode = string.Empty;
                 // Only comments 9, 11, 17 and 36 have their own message key here.
                 switch (aItemPath.Comment)
                 {
                     case ANSWER_COMMENT_9:
-                        strConmentCode = "018909";
+                        commentCode = "018909";
                         break;
                     case ANSWER_COMMENT_11:
-                        strConmentCode = "018911";
+                        commentCode = "018911";
                         break;
                     case ANSWER_COMMENT_17:
-                        strConmentCode = "018917";
+                        commentCode = "018917";
                         break;
                     case ANSWER_COMMENT_36:
-                        strConmentCode = "018936";
+                        commentCode = "018936";
                         break;
                 }
 
-                aItemPath.HandleMessageText = localDataStore.GetDataStore<CommentSetting>().GetCommentStore(strConmentCode);
+                aItemPath.HandleMessageText = localDataStore.GetDataStore<CommentSetting>().GetCommentStore(commentCode);
                 // If the key gives no text, the generic 018999 message is used so the button never
                 // shows blank text.
                 if (aItemPath.HandleMessageText == string.Empty)

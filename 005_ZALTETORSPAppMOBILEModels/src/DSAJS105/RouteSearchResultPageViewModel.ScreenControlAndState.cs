@@ -31,11 +31,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             #region 初期化
 
             //抽出条件の表示制御
-            if (dataConditionInfo.HcKbn == "0")
+            if (dataConditionInfo.HcKbn == HCKBN_DEPA)
             {
                 entCond.TimeConditionText = "出発時刻";
             }
-            else if (dataConditionInfo.HcKbn == "1")
+            else if (dataConditionInfo.HcKbn == HCKBN_ARRI)
             {
                 entCond.TimeConditionText = "到着時刻";
             }
@@ -49,7 +49,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             }
 
             //ボタンの制御
-            if (dataStateInfo.DesiredProcessing == "0" || dataStateInfo.DesiredProcessing == "1")
+            if (dataStateInfo.DesiredProcessing == DTASCRSTT_DESIREDPROCESSING_ZASEKISITEI || dataStateInfo.DesiredProcessing == DTASCRSTT_DESIREDPROCESSING_MOUSIKOMI)
             {
                 entCond.BtnStopSpecifyingText = $"第{dataStateInfo.OrderHope}希望の申込をやめる";
             }
@@ -59,7 +59,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             }
 
             //戻るボタンの制御
-            if (dataStateInfo.DesiredProcessing == "1" || dataStateInfo.DesiredProcessing == "0" || dataStateInfo.DesiredProcessing == "2")
+            if (dataStateInfo.DesiredProcessing == DTASCRSTT_DESIREDPROCESSING_MOUSIKOMI || dataStateInfo.DesiredProcessing == DTASCRSTT_DESIREDPROCESSING_ZASEKISITEI || dataStateInfo.DesiredProcessing == DTASCRSTT_DESIREDPROCESSING_HENKOU)
             {
                 entCond.IsVisiableBackButton = false;
             }
@@ -71,9 +71,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             // The payment priority flag comes from the first payment only. It is null when there
             // are no payments, and null never matches "2" or "3", so the round-trip label stays
             // visible unless the operation mode hides it.
-            var priyo = localDataStore.GetDataStore<DtaNadtil>().Payments == null || localDataStore.GetDataStore<DtaNadtil>().Payments.Length == 0 ? null : localDataStore.GetDataStore<DtaNadtil>().Payments[0].PriyoFlg;
+            var priyoFlg = localDataStore.GetDataStore<DtaNadtil>().Payments == null || localDataStore.GetDataStore<DtaNadtil>().Payments.Length == 0 ? null : localDataStore.GetDataStore<DtaNadtil>().Payments[0].PriyoFlg;
             //ラベルの表示制御
-            if (dataStateInfo.OperationMode == "2" || dataStateInfo.OperationMode == "4" || priyo == "2" || priyo == "3")
+            if (dataStateInfo.OperationMode == "2" || dataStateInfo.OperationMode == "4" || priyoFlg == DTANADTIL_PAYMENT_PRIYOFLG_E_TICKET_FREE_USE || priyoFlg == DTANADTIL_PAYMENT_PRIYOFLG_LOCAL_TICKET_FREE_USE)
             {
                 entCond.IsShowLableRoundTrip = false;
             }
@@ -122,7 +122,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             }
 
             //ご希望の経路検索ボタンの制御
-            if (dataStateInfo.DesiredProcessing == "0" || dataStateInfo.DesiredProcessing == "1" || dataStateInfo.DesiredProcessing == "2" || dataStateInfo.RoundTripKbn == "3")
+            if (dataStateInfo.DesiredProcessing == DTASCRSTT_DESIREDPROCESSING_ZASEKISITEI || dataStateInfo.DesiredProcessing == DTASCRSTT_DESIREDPROCESSING_MOUSIKOMI || dataStateInfo.DesiredProcessing == DTASCRSTT_DESIREDPROCESSING_HENKOU || dataStateInfo.RoundTripKbn == "3")
             {
                 entCond.IsActiveBtnChangeCondition = false;
             }
@@ -132,7 +132,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             }
 
             //途中指定をやめるボタンの制御
-            if (dataStateInfo.DesiredProcessing == "1" || dataStateInfo.DesiredProcessing == "0" || dataStateInfo.DesiredProcessing == "2")
+            if (dataStateInfo.DesiredProcessing == DTASCRSTT_DESIREDPROCESSING_MOUSIKOMI || dataStateInfo.DesiredProcessing == DTASCRSTT_DESIREDPROCESSING_ZASEKISITEI || dataStateInfo.DesiredProcessing == DTASCRSTT_DESIREDPROCESSING_HENKOU)
             {
                 entCond.IsVisiableBtnStopSpecifying = true;
             }
@@ -220,11 +220,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                         // added first, so with 1 month and 3 days, Jan 31 becomes Feb 28 (or 29)
                         // and then Mar 3 (or 4). Adding the days first could give a different
                         // result.
-                        DateTime dtNow = Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate);
+                        DateTime saleStartDate = Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate);
                         // 受付可能年月日
-                        dtNow = dtNow.AddMonths(intPreReqRangeByMonth);		// N月後
-                        dtNow = dtNow.AddDays(intPreReqRangeByDay);		// N日後
-                        dataStatus.StartUriDay = DateToString(dtNow);
+                        saleStartDate = saleStartDate.AddMonths(intPreReqRangeByMonth);		// N月後
+                        saleStartDate = saleStartDate.AddDays(intPreReqRangeByDay);		// N日後
+                        dataStatus.StartUriDay = DateToString(saleStartDate);
                     }
 
                     // This depends on ReservationKbn having been set just above, so the
@@ -281,11 +281,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                         intPreReqRangeByMonth = Functions.ToInt(localDataStore.GetDataStore<AppSettings>().GetAppSettingData("PreReqRangeByMonth"));                        
                         intPreReqRangeByDay = Functions.ToInt(localDataStore.GetDataStore<AppSettings>().GetAppSettingData("PreReqRangeByDay"));
 
-                        DateTime dtNow = Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate);
+                        DateTime saleStartDate = Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate);
                         // 受付可能年月日
-                        dtNow = dtNow.AddMonths(intPreReqRangeByMonth);		// N月後
-                        dtNow = dtNow.AddDays(intPreReqRangeByDay);		// N日後
-                        dataStatus.StartUriDay = DateToString(dtNow);
+                        saleStartDate = saleStartDate.AddMonths(intPreReqRangeByMonth);		// N月後
+                        saleStartDate = saleStartDate.AddDays(intPreReqRangeByDay);		// N日後
+                        dataStatus.StartUriDay = DateToString(saleStartDate);
                     }
 
                     // ReservationKbn "3" takes priority over the advance-reservation, ticketless
@@ -374,17 +374,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                     // "0" to "2".
                     dataStatus.JizenYakanDspFlg = EnumProccessor.EnumToString(eAdvanceNightGuidance.Hiddon);
                     //夜間早朝特急与否を設定する
-                    eReservationKbn temp = EnumProccessor.GetEnumType<eReservationKbn>(dataStatus.ReservationKbn);
+                    eReservationKbn reservationKbn = EnumProccessor.GetEnumType<eReservationKbn>(dataStatus.ReservationKbn);
                     // GetEnumType runs after ReservationKbn has its final value for this case,
                     // including the kept "3".
-                    switch (temp)
+                    switch (reservationKbn)
                     {
                         case eReservationKbn.NightReservation:
                         case eReservationKbn.AdvanceReservation:
                             //マトリックスの遷移先が自由席をクリックした時
                             if (dataStatus.RoundTripKbn != EnumProccessor.EnumToString(eRoundTripClassification.RoundTripReturn))
                             {
-                                if (dataStatus.DesiredProcessing != "0" && dataStatus.DesiredProcessing != "1" && dataStatus.DesiredProcessing != "2")
+                                if (dataStatus.DesiredProcessing != DTASCRSTT_DESIREDPROCESSING_ZASEKISITEI && dataStatus.DesiredProcessing != DTASCRSTT_DESIREDPROCESSING_MOUSIKOMI && dataStatus.DesiredProcessing != DTASCRSTT_DESIREDPROCESSING_HENKOU)
                                 {
                                     dataStatus.JizenYakanDspFlg = EnumProccessor.EnumToString(eAdvanceNightGuidance.Show);
                                 }
@@ -397,9 +397,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
 
                     // Preference processing "0" to "2" sets the cancel flag on route selection.
                     // STOP_SPECIFYING sets it back to "0" only for "1" and "2".
-                    if (dataStatus.DesiredProcessing == "0" || dataStatus.DesiredProcessing == "1" || dataStatus.DesiredProcessing=="2")
+                    if (dataStatus.DesiredProcessing == DTASCRSTT_DESIREDPROCESSING_ZASEKISITEI || dataStatus.DesiredProcessing == DTASCRSTT_DESIREDPROCESSING_MOUSIKOMI || dataStatus.DesiredProcessing==DTASCRSTT_DESIREDPROCESSING_HENKOU)
                     {
-                        dataStatus.DesiredProcessCancelFlg = "1";
+                        dataStatus.DesiredProcessCancelFlg = DTASCRSTT_DESIREDPROCESSCANCELFLG_NOCANCEL;
                     }
 
 
@@ -408,9 +408,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                         
                         // The day offset is measured between the chosen route's date and the date
                         // originally searched in ticketless mode.
-                        DateTime dtm = Functions.StringToDateTime(aData.DateTimeOfUse.Substring(0, 8));
-                        DateTime dt = Functions.StringToDateTime(localDataStore.GetDataStore<DtaScrStt>().TicketLessSearchRideDate);
-                        TimeSpan span = dtm - dt;
+                        DateTime routeRideDate = Functions.StringToDateTime(aData.DateTimeOfUse.Substring(0, 8));
+                        DateTime searchRideDate = Functions.StringToDateTime(localDataStore.GetDataStore<DtaScrStt>().TicketLessSearchRideDate);
+                        TimeSpan rideDateShift = routeRideDate - searchRideDate;
                         // The first selected ride dates are kept in _bkSelectRideDate, so each
                         // shift starts from the original dates. Without this, repeated selections
                         // would add offsets on top of earlier ones.
@@ -424,21 +424,21 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                         // date is moved by the same number of days. For example, with a search on
                         // 20250110, a route on 20250112, and selections 20250110 and 20250111, the
                         // result is 20250112,20250113.
-                        if (span.TotalDays != 0)
+                        if (rideDateShift.TotalDays != 0)
                         {
-                            var strDates = dataStatus.SelectRideDate.Split(',');
-                            var arrDateAfter = new List<string>();
-                            foreach (var item in strDates)
+                            var rideDates = dataStatus.SelectRideDate.Split(',');
+                            var shiftedRideDates = new List<string>();
+                            foreach (var item in rideDates)
                             {
-                                var arrDate = Functions.StringToDateTime(item);
-                                arrDateAfter.Add(arrDate.AddDays(span.TotalDays).ToString("yyyyMMdd"));
+                                var rideDate = Functions.StringToDateTime(item);
+                                shiftedRideDates.Add(rideDate.AddDays(rideDateShift.TotalDays).ToString("yyyyMMdd"));
                             }
 
                             // The join gives the same string on every pass, so the loop count does
                             // not affect the result.
-                            for (int i = 0; i < arrDateAfter.Count; i++)
+                            for (int i = 0; i < shiftedRideDates.Count; i++)
                             {
-                                dataStatus.SelectRideDate = string.Join(",", arrDateAfter);
+                                dataStatus.SelectRideDate = string.Join(",", shiftedRideDates);
                             }
                         }
                     }
@@ -448,7 +448,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
 
                 //リング画面の「希望をやめる」ボタンを押下した際
                 case RouteSearchResultPageViewModel.STOP_SPECIFYING:
-                    if (dataStatus.DesiredProcessing == "0" || dataStatus.DesiredProcessing == "1")
+                    if (dataStatus.DesiredProcessing == DTASCRSTT_DESIREDPROCESSING_ZASEKISITEI || dataStatus.DesiredProcessing == DTASCRSTT_DESIREDPROCESSING_MOUSIKOMI)
                     {
                         // Cancelling preference "0" or "1" lowers OrderHope by one. For example,
                         // "3" becomes "2". ToInt decides what happens to a non-numeric value.
@@ -456,9 +456,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                     }
 
                     dataStatus.TransitionParent = "DSAJS105";
-                    if (dataStatus.DesiredProcessing == "1" || dataStatus.DesiredProcessing == "2")
+                    if (dataStatus.DesiredProcessing == DTASCRSTT_DESIREDPROCESSING_MOUSIKOMI || dataStatus.DesiredProcessing == DTASCRSTT_DESIREDPROCESSING_HENKOU)
                     {
-                        dataStatus.DesiredProcessCancelFlg = "0";
+                        dataStatus.DesiredProcessCancelFlg = DTASCRSTT_DESIREDPROCESSCANCELFLG_CANCELED;
                     }
                     // The processing mode is cleared last, because the checks above read its
                     // previous value.
@@ -645,7 +645,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
 
                 }
                 //有効のとき
-                WaribikiInfoArray WbInfoYK = WaribikiInfoListAddData(dtaNadtil, "1");
+                WaribikiInfoArray WbInfoYK = WaribikiInfoListAddData(dtaNadtil, KOUTEI_KBN_1);
                 waribikiInfoArray.Add(WbInfoYK);
 
                 //返却情報をかえす
@@ -654,7 +654,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                     if (dtaNadtil.Reservations[0].Tickets != null && dtaNadtil.Reservations[0].Tickets.Length > 0)
                     {
                         //有効の時の割引情報
-                        WaribikiInfoArray WbInfoJS = WaribikiInfoListAddData(dtaNadtil, "2");
+                        WaribikiInfoArray WbInfoJS = WaribikiInfoListAddData(dtaNadtil, KOUTEI_KBN_2);
                         waribikiInfoArray.Add(WbInfoJS);
 
                     }

@@ -71,29 +71,29 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
         private RouteSearchResultPageEntity CopyWebApiToEntityCond()
         {
             var entityCond = new RouteSearchResultPageEntity();
-            var propEntityCond = entityCond.GetType().GetProperties();
+            var entityCondProperties = entityCond.GetType().GetProperties();
             var dtaPhCond = this.localDataStore.GetDataStore<DtaPHCond>();
 
-            foreach (var pro in propEntityCond)
+            foreach (var property in entityCondProperties)
             {
                 // Entity properties with no same-named property on DtaPHCond are skipped. When
                 // DtaPHCond is null the null-conditional chain yields null, which is not equal to
                 // 0, so the loop carries on, but the value read below is also null and nothing is
                 // copied.
-                if (dtaPhCond?.GetType()?.GetProperties()?.Where(p => p.Name == pro.Name)?.Count() == 0)
+                if (dtaPhCond?.GetType()?.GetProperties()?.Where(p => p.Name == property.Name)?.Count() == 0)
                 {
                     continue;
                 }
 
                 // Matching is by property name only. A same-named property of a different type
                 // makes SetValue throw.
-                var value = dtaPhCond?.GetType()?.GetProperty(pro.Name)?.GetValue(dtaPhCond);
+                var value = dtaPhCond?.GetType()?.GetProperty(property.Name)?.GetValue(dtaPhCond);
 
                 // Null source values leave the entity's default in place rather than overwriting
                 // it with null.
                 if (value != null)
                 {
-                    pro.SetValue(entityCond, value);
+                    property.SetValue(entityCond, value);
                 }
 
             }
@@ -201,7 +201,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                                          .ForEach(itemSection =>
                                          {
                                              // 13213 OkCEܔECȔ̃xg
-                                             if (screenData.OperationMode == "3" && screenData.StartKbn == "02")
+                                             if (screenData.OperationMode == "3" && screenData.StartKbn == START_KBN_APP)
                                              {
                                                  // [[g[UIڂݒ
                                                  this.ControlRouteReservation(screenData, itemPath, itemSection);
@@ -284,7 +284,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             var entityPathList = new List<RouteInformationDetailAreaViewEntity>();
 
             // f[^vf̐Aׂ̍쐬
-            foreach (var entExcuteInfo in data.TrainInfoArray)
+            foreach (var trainInfo in data.TrainInfoArray)
             {
                 
                 #region [[g߂̌Ŗ茳
@@ -292,22 +292,22 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
 
                 // @ύXƂĂ͂܂
                 // g p
-                string YR = data.JoshaYy.ToString();
-                var MR = data.JoshaMm.ToString().PadLeft(2, '0');
-                var DR = data.JoshaDd.ToString().PadLeft(2, '0');
-                var tR = entExcuteInfo.DeparTtHh.ToString().PadLeft(2, '0');
-                var mR = entExcuteInfo.DeparTtMm.ToString().PadLeft(2, '0');
-                entityPath.DateTimeOfUse = YR + MR + DR + tR + mR + "00";
+                string rideYear = data.JoshaYy.ToString();
+                var rideMonth = data.JoshaMm.ToString().PadLeft(2, '0');
+                var rideDay = data.JoshaDd.ToString().PadLeft(2, '0');
+                var departHour = trainInfo.DeparTtHh.ToString().PadLeft(2, '0');
+                var departMinute = trainInfo.DeparTtMm.ToString().PadLeft(2, '0');
+                entityPath.DateTimeOfUse = rideYear + rideMonth + rideDay + departHour + departMinute + "00";
 
                 // g Ԕ̔hp
-                var thR = entExcuteInfo.ArrivalThh.ToString().PadLeft(2, '0');
-                var tmR = entExcuteInfo.ArrivalTmm.ToString().PadLeft(2, '0');
+                var arrivalHour = trainInfo.ArrivalThh.ToString().PadLeft(2, '0');
+                var arrivalMinute = trainInfo.ArrivalTmm.ToString().PadLeft(2, '0');
                 // Arrival reuses the boarding date, so an arrival after midnight still carries the
                 // departure date.
-                entityPath.DateTimeOfArrival = YR + MR + DR + thR + tmR + "00";
+                entityPath.DateTimeOfArrival = rideYear + rideMonth + rideDay + arrivalHour + arrivalMinute + "00";
 
                 // v
-                entityPath.TimeRequired = SubFunction.GetRequiredTime(entExcuteInfo.DeparTtHh, entExcuteInfo.DeparTtMm, entExcuteInfo.ArrivalThh, entExcuteInfo.ArrivalTmm);
+                entityPath.TimeRequired = SubFunction.GetRequiredTime(trainInfo.DeparTtHh, trainInfo.DeparTtMm, trainInfo.ArrivalThh, trainInfo.ArrivalTmm);
 
                 // Ԕ̔hp
                 entityPath.ProceedToTicketText = OPE_LOG_DSAJS105_SORT_TICKET_BUTTON;
@@ -316,18 +316,18 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 entityPath.TrainGroupno1 = cond.TrainGroupno1;
 
                 // ̂ 
-                entityPath.Comment = entExcuteInfo.KaitoCmnt;
+                entityPath.Comment = trainInfo.KaitoCmnt;
 
                 // [^ܔЈƂ̏ꍇ͂܂݂ŕ\Ȃ悤ɂ ̒
                 // [\Ȃ悤ɐݒ肵Ԃ̏ꍇ̂ݕ\ɂ H͈Ⴄ邯ǂ
                 // ƂɈقȂڒǉH [^܂݂ϐ쐬₵Ԃ܂
-                entityPath.WarningMarkdaytrain = entExcuteInfo.ChuiFlgHiMatagari.Value;
+                entityPath.WarningMarkdaytrain = trainInfo.ChuiFlgHiMatagari.Value;
 
                 // ̐̓`FbNzJv͔悤ɂ
                 entityPath.IsVisiableNumOfTransfers = false;
 
                 // 
-                entityPath.ResshaCount = entExcuteInfo.ResshaCount;
+                entityPath.ResshaCount = trainInfo.ResshaCount;
 
                 // @ReNp̕ύXɐ
                 // @@Eȉ͂Neb^R[hƂɂӖsH̕RŊȊ炳Ă₵͂܂݂
@@ -343,7 +343,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 // Ԍڈꗗݒ
 
                 // Ɠy̗pf[^W₵ȂlǂƂ܂݂ƕK∵ ԌڈꗗͩĂȂł]ꐴkĂ
-                entityCond.JousyaTimeOfUse = YR
+                entityCond.JousyaTimeOfUse = rideYear
                     + cond.JoshaMm.ToString().PadLeft(2, '0')
                     + cond.JoshaDd.ToString().PadLeft(2, '0')
                     + cond.DeparTtHh.ToString().PadLeft(2, '0')
@@ -352,21 +352,21 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 // Ԍๆݒ
 
                 entityPath.IsSouki = true;
-                this.SetKeiroInfoAreaItemsEarlyReservation(entitySection, entExcuteInfo, entityPath.DateTimeOfUse);
-                entitySection.YusoStatus = entExcuteInfo.YusoStatus;
+                this.SetKeiroInfoAreaItemsEarlyReservation(entitySection, trainInfo, entityPath.DateTimeOfUse);
+                entitySection.YusoStatus = trainInfo.YusoStatus;
                 // Only status "1" or "2" is kept for the section. Any other value becomes empty.
-                entitySection.SectionYusoStatus = entExcuteInfo.YusoStatus == "1" ? "1" :
-                                                      (entExcuteInfo.YusoStatus == "2" ? "2" : "");
+                entitySection.SectionYusoStatus = trainInfo.YusoStatus == "1" ? "1" :
+                                                      (trainInfo.YusoStatus == "2" ? "2" : "");
 
                 // eނ
-                entitySection.RoutOrTrainName = entExcuteInfo.LTrainName; // LgV[hp~p
-                entitySection.TrainTypeName = entExcuteInfo.TrainSbtName; // LgV[hp~p
+                entitySection.RoutOrTrainName = trainInfo.LTrainName; // LgV[hp~p
+                entitySection.TrainTypeName = trainInfo.TrainSbtName; // LgV[hp~p
                 // Reservation control runs before the equipment type is set, and before the
                 // section is attached to the path.
                 this.ControlRouteReservationEarlyReservation(entityPath);
                 // gp̎擾
                 var dtaScrStt = this.localDataStore.GetDataStore<DtaScrStt>();
-                this.SettingEquipmentTypeEarlyReservation(dtaScrStt, entityPath, entitySection, entExcuteInfo.FacilityInfoArray);
+                this.SettingEquipmentTypeEarlyReservation(dtaScrStt, entityPath, entitySection, trainInfo.FacilityInfoArray);
                 var list = new List<TrainInformationAreViewEntity>();
                 list.Add(entitySection);
                 entityPath.EntitySections = list;

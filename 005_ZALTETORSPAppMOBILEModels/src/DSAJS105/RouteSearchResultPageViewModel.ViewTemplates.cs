@@ -96,7 +96,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             // Comments ANSWER_COMMENT_11 and ANSWER_COMMENT_36 disable only the previous-train
             // button. "00" and every other comment enable both buttons, so the next-train button
             // is always enabled.
-            if (entityPath.Comment != "00")
+            if (entityPath.Comment != InitialValue)
             {
                 if (entityPath.Comment == ANSWER_COMMENT_11)
                 {
@@ -142,7 +142,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             // The flags below are always written to the first section of the path, never to the
             // matching section itself. If several sections have StrainIsHcTrain "1", each pass
             // overwrites them, so the last matching section decides the final values.
-            TrainInformationAreViewEntity first1 = aItemPath?.EntitySections?.FirstOrDefault();
+            TrainInformationAreViewEntity firstSection = aItemPath?.EntitySections?.FirstOrDefault();
 
             // Only sections whose StrainIsHcTrain is "1" take part. An empty result leaves the
             // first section's flags untouched.
@@ -153,7 +153,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                 {
                     if (Functions.IsYusoSyogai(sectionsEntity.YusoStatus))
                     {
-                        first1.IsSectionYusoshogai = true;
+                        firstSection.IsSectionYusoshogai = true;
                         // The current time comes from the server date in the data store, not from
                         // the device clock, so the exceeded-departure check follows server time.
                         DateTime ymdNow = Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate);
@@ -162,31 +162,31 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                         {
                             // The departure-time icon is only updated when the section is
                             // disrupted. For a non-disrupted section it keeps its previous value.
-                            first1.IsVisibleDepartureTimeExceededIcon = true;
+                            firstSection.IsVisibleDepartureTimeExceededIcon = true;
                         }
                         else
                         {
-                            first1.IsVisibleDepartureTimeExceededIcon = false;
+                            firstSection.IsVisibleDepartureTimeExceededIcon = false;
                         }
                     }
                     else
                     {
-                        first1.IsSectionYusoshogai = false;
+                        firstSection.IsSectionYusoshogai = false;
                     }
 
                     // Only the status values "1" and "2" are carried over. Any other value clears
                     // SectionYusoStatus to empty.
                     if (sectionsEntity.YusoStatus == "1")
                     {
-                        first1.SectionYusoStatus = "1";
+                        firstSection.SectionYusoStatus = "1";
                     }
                     else if (sectionsEntity.YusoStatus == "2")
                     {
-                        first1.SectionYusoStatus = "2";
+                        firstSection.SectionYusoStatus = "2";
                     }
                     else
                     {
-                        first1.SectionYusoStatus = string.Empty;
+                        firstSection.SectionYusoStatus = string.Empty;
                     }
                 }
             }
@@ -268,18 +268,18 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                         {
                             foreach (var entitySection in entityPath.EntitySections)
                             {
-                                var eqiumentsGrid = new Grid
+                                var equipmentGrid = new Grid
                                 {
                                     RowSpacing = 6,
                                     ColumnSpacing = 6
                                 };
 
                                 //　各設備情報 アイコン名＋アイコン値＋コメント
-                                eqiumentsGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
-                                eqiumentsGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
+                                equipmentGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
+                                equipmentGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
                                 //　左右2分割
-                                eqiumentsGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
-                                eqiumentsGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
+                                equipmentGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
+                                equipmentGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
 
                                 // Counts the cells placed so far. Each shown facility takes the
                                 // next free cell in the fixed 2x2 grid, in this order: reserved,
@@ -304,7 +304,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                                     // works because reserved seats are placed first (position 0),
                                     // and the staffed-desk cell can reach at most position 1. Rows
                                     // are 0 until position exceeds 1.
-                                    eqiumentsGrid.Add(hazaSetsubi, row: position > 1 ? 1 : 0, column: position);
+                                    equipmentGrid.Add(hazaSetsubi, row: position > 1 ? 1 : 0, column: position);
                                     position++;
                                 }
 
@@ -323,7 +323,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                                         ControlTemplate = context.Resources[KEY_RESOURCE_SETSUBI_JOUHOU] as ControlTemplate,
                                         BindingContext = hazaModel
                                     };
-                                    eqiumentsGrid.Add(hazaSetsubi, row: position > 1 ? 1 : 0, column: position);
+                                    equipmentGrid.Add(hazaSetsubi, row: position > 1 ? 1 : 0, column: position);
                                     position++;
                                 }
 
@@ -344,7 +344,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                                     // Wraps into the second row of the 2x2 grid. For example,
                                     // position 2 gives row 1, column 0, and position 3 gives row
                                     // 1, column 1. Positions 0 and 1 stay in row 0.
-                                    eqiumentsGrid.Add(rozaSetsubi, row: position > 1 ? 1 : 0, column: (position < 2) ? position : position - 2);
+                                    equipmentGrid.Add(rozaSetsubi, row: position > 1 ? 1 : 0, column: (position < 2) ? position : position - 2);
                                     position++;
                                 }
 
@@ -363,7 +363,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                                         ControlTemplate = context.Resources[KEY_RESOURCE_SETSUBI_JOUHOU] as ControlTemplate,
                                         BindingContext = rozaModel
                                     };
-                                    eqiumentsGrid.Add(rozaSetsubi, row: position > 1 ? 1 : 0, column: (position < 2) ? position : position - 2);
+                                    equipmentGrid.Add(rozaSetsubi, row: position > 1 ? 1 : 0, column: (position < 2) ? position : position - 2);
                                     position++;
                                 }
 
@@ -385,7 +385,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                                         ControlTemplate = context.Resources[KEY_RESOURCE_SETSUBI_JOUHOU] as ControlTemplate,
                                         BindingContext = azaModel
                                     };
-                                    eqiumentsGrid.Add(
+                                    equipmentGrid.Add(
                                         azaSetsubi,
                                         row: azaPosition.Item2,
                                         column: azaPosition.Item1);
@@ -409,7 +409,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                                     };
                                     // position is not advanced after the unreserved-seat cell
                                     // because it is the last cell placed in the grid.
-                                    eqiumentsGrid.Add(
+                                    equipmentGrid.Add(
                                         jiyuSetsubi,
                                         row: jiyuPosition.Item2,
                                         column: jiyuPosition.Item1);
@@ -419,7 +419,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                                 // 設備情報エリア
                                 entitySection.SetsubiEriaView = new ContentView
                                 {
-                                    Content = eqiumentsGrid
+                                    Content = equipmentGrid
                                 };
                                 // The section template binds to entitySection, which now holds the
                                 // freshly built SetsubiEriaView. That property must be assigned
@@ -487,18 +487,18 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                         {
                             foreach (var entitySection in entityPath.EntitySections)
                             {
-                                var eqiumentsGrid = new Grid
+                                var equipmentGrid = new Grid
                                 {
                                     RowSpacing = 6,
                                     ColumnSpacing = 6
                                 };
 
                                 //　各設備情報 アイコン名＋アイコン値＋コメント
-                                eqiumentsGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
-                                eqiumentsGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
+                                equipmentGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
+                                equipmentGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
                                 //　左右2分割
-                                eqiumentsGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
-                                eqiumentsGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
+                                equipmentGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
+                                equipmentGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
 
                                 int position = 0;
                                 // 指定席
@@ -515,7 +515,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                                         ControlTemplate = context.Resources[KEY_RESOURCE_SETSUBI_JOUHOU] as ControlTemplate,
                                         BindingContext = hazaModel
                                     };
-                                    eqiumentsGrid.Add(hazaSetsubi, row: position > 1 ? 1 : 0, column: position);
+                                    equipmentGrid.Add(hazaSetsubi, row: position > 1 ? 1 : 0, column: position);
                                     position++;
                                 }
 
@@ -533,7 +533,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                                         ControlTemplate = context.Resources[KEY_RESOURCE_SETSUBI_JOUHOU] as ControlTemplate,
                                         BindingContext = rozaModel
                                     };
-                                    eqiumentsGrid.Add(rozaSetsubi, row: position > 1 ? 1 : 0, column: (position < 2) ? position : position - 2);
+                                    equipmentGrid.Add(rozaSetsubi, row: position > 1 ? 1 : 0, column: (position < 2) ? position : position - 2);
                                     position++;
                                 }
 
@@ -553,7 +553,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                                         ControlTemplate = context.Resources[KEY_RESOURCE_SETSUBI_JOUHOU] as ControlTemplate,
                                         BindingContext = azaModel
                                     };
-                                    eqiumentsGrid.Add(
+                                    equipmentGrid.Add(
                                         azaSetsubi,
                                         row: azaPosition.Item2,
                                         column: azaPosition.Item1);
@@ -563,7 +563,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                                 // 設備情報エリア
                                 entitySection.SetsubiEriaView = new ContentView
                                 {
-                                    Content = eqiumentsGrid
+                                    Content = equipmentGrid
                                 };
                                 transferStackLayout.Children.Add(new TemplatedView
                                 {
@@ -675,10 +675,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
             }
 
             ArgumentNullException.ThrowIfNull(nADtilSections, nameof(nADtilSections));
-            foreach (var setsubi in nADtilSections)
+            foreach (var nADtilSection in nADtilSections)
             {
                 // 設備情報がnullならスキップ
-                if (setsubi?.Facility == null) continue;
+                if (nADtilSection?.Facility == null) continue;
 
                 foreach (var itemFacility in resultSection.Facilities)
                 {
@@ -686,12 +686,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS105
                     // incidental type and GC type all agree. A null GcSkbt is compared as an empty
                     // string. The same facility is added once for each reservation section it
                     // matches, so callers should rely only on whether the count is zero.
-                    if (setsubi.JekiCd == resultSection.StrainFromStationId &&
-                        setsubi.KekiCd == resultSection.StrainToStationId &&
-                        setsubi.Facility.SetsubiSbt == itemFacility.FacilityType &&
-                        setsubi.Facility.KinKitu == itemFacility.NonSmokingEtc &&
-                        setsubi.Facility.KosituFutai == itemFacility.Incidental &&
-                        (setsubi.Facility.GcSkbt ?? string.Empty) == itemFacility.GcType)
+                    if (nADtilSection.JekiCd == resultSection.StrainFromStationId &&
+                        nADtilSection.KekiCd == resultSection.StrainToStationId &&
+                        nADtilSection.Facility.SetsubiSbt == itemFacility.FacilityType &&
+                        nADtilSection.Facility.KinKitu == itemFacility.NonSmokingEtc &&
+                        nADtilSection.Facility.KosituFutai == itemFacility.Incidental &&
+                        (nADtilSection.Facility.GcSkbt ?? string.Empty) == itemFacility.GcType)
                     {
                         discountTransfers.Add(itemFacility);
                     }

@@ -249,9 +249,9 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 	{
 		var dtcIfdata = localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC.DtcIfdata>();
 		var dtaScrStt = localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaScrStt>();
-		string text = string.Empty;
+		string returnButtonText = string.Empty;
 		// A processType of 0 means no return screen was chosen; the TransitionParent branches that
-		// only set text leave it at 0.
+		// only set returnButtonText leave it at 0.
 		int processType = 0;
 		switch (aWebApiErrorCode)
 		{
@@ -266,37 +266,37 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 				// return destination.
 				if (dtaScrStt.TransitionParent == "DSAJS102" || dtaScrStt.TransitionParent == "DSAJS108" || dtaScrStt.TransitionParent == "DSAJS109" || dtaScrStt.TransitionParent == "DSAJS107" || dtaScrStt.TransitionParent == "DSAJS167")
 				{
-					text = BACK_TO_DSAJS102;
+					returnButtonText = BACK_TO_DSAJS102;
 					processType = PosID_DSAJS105_TO_DSAJS102;
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS104")
 				{
-					text = "乗車日選択画面に戻る";
+					returnButtonText = "乗車日選択画面に戻る";
 					processType = PosID_DSAJS105_TO_DSAJS104;
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS106")
 				{
-					text = "ご案内画面に戻る";
+					returnButtonText = "ご案内画面に戻る";
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS110")
 				{
-					text = "座席条件選択画面に戻る";
+					returnButtonText = "座席条件選択画面に戻る";
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS112")
 				{
-					text = BACK_TO_DSAJS172;
+					returnButtonText = BACK_TO_DSAJS172;
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS172")
 				{
-					text = BACK_TO_DSAJS172;
+					returnButtonText = BACK_TO_DSAJS172;
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS264")
 				{
-					text = BACK_TO_DSAJS264;
+					returnButtonText = BACK_TO_DSAJS264;
 				}
-				else if (localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaScrStt>().StartKbn == "02")
+				else if (localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaScrStt>().StartKbn == START_KBN_APP)
 				{
-					text = string.Empty;
+					returnButtonText = string.Empty;
 				}
 				// A failure during a next or previous train search keeps the user on this result
 				// screen. It overrides any return destination with a close button and processType
@@ -304,13 +304,13 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 				if (_nextOrPreviousButtonFlg)
 				{
 					_nextOrPreviousButtonFlg = false;
-					text = POPUP_BUTTON_CLOSE;
+					returnButtonText = POPUP_BUTTON_CLOSE;
 					processType = 4;
 				}
 				// The timeout, high load and high load error branches below differ only in which
 				// base dialog they open. The destination rules must be kept the same in all three,
 				// and in the Ans "3" branch.
-				base.BusinessErrornDialog_TimeOut(text, "ホーム画面に戻る", processType);
+				base.BusinessErrornDialog_TimeOut(returnButtonText, "ホーム画面に戻る", processType);
 				return;
 			}
 			base.BusinessErrorHandlingProcess(aWebApiErrorCode, aApiKey);
@@ -324,45 +324,45 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 			case "AI-203_C":
 				if (dtaScrStt.TransitionParent == "DSAJS102" || dtaScrStt.TransitionParent == "DSAJS108" || dtaScrStt.TransitionParent == "DSAJS109" || dtaScrStt.TransitionParent == "DSAJS107" || dtaScrStt.TransitionParent == "DSAJS167")
 				{
-					text = BACK_TO_DSAJS102;
+					returnButtonText = BACK_TO_DSAJS102;
 					processType = PosID_DSAJS105_TO_DSAJS102;
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS104")
 				{
-					text = "乗車日選択画面に戻る";
+					returnButtonText = "乗車日選択画面に戻る";
 					processType = PosID_DSAJS105_TO_DSAJS104;
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS106")
 				{
-					text = "ご案内画面に戻る";
+					returnButtonText = "ご案内画面に戻る";
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS110")
 				{
-					text = "座席条件選択画面に戻る";
+					returnButtonText = "座席条件選択画面に戻る";
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS112")
 				{
-					text = BACK_TO_DSAJS172;
+					returnButtonText = BACK_TO_DSAJS172;
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS172")
 				{
-					text = BACK_TO_DSAJS172;
+					returnButtonText = BACK_TO_DSAJS172;
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS264")
 				{
-					text = BACK_TO_DSAJS264;
+					returnButtonText = BACK_TO_DSAJS264;
 				}
-				else if (localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaScrStt>().StartKbn == "02")
+				else if (localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaScrStt>().StartKbn == START_KBN_APP)
 				{
-					text = string.Empty;
+					returnButtonText = string.Empty;
 				}
 				if (_nextOrPreviousButtonFlg)
 				{
 					_nextOrPreviousButtonFlg = false;
-					text = POPUP_BUTTON_CLOSE;
+					returnButtonText = POPUP_BUTTON_CLOSE;
 					processType = 4;
 				}
-				base.BusinessErrornDialog_HighLoad(text, "ホーム画面に戻る", processType);
+				base.BusinessErrornDialog_HighLoad(returnButtonText, "ホーム画面に戻る", processType);
 				return;
 			}
 			base.BusinessErrorHandlingProcess(aWebApiErrorCode, aApiKey);
@@ -376,62 +376,60 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 			case "AI-203_C":
 				if (dtaScrStt.TransitionParent == "DSAJS102" || dtaScrStt.TransitionParent == "DSAJS108" || dtaScrStt.TransitionParent == "DSAJS109" || dtaScrStt.TransitionParent == "DSAJS107" || dtaScrStt.TransitionParent == "DSAJS167")
 				{
-					text = BACK_TO_DSAJS102;
+					returnButtonText = BACK_TO_DSAJS102;
 					processType = PosID_DSAJS105_TO_DSAJS102;
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS104")
 				{
-					text = "乗車日選択画面に戻る";
+					returnButtonText = "乗車日選択画面に戻る";
 					processType = PosID_DSAJS105_TO_DSAJS104;
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS106")
 				{
-					text = "ご案内画面に戻る";
+					returnButtonText = "ご案内画面に戻る";
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS110")
 				{
-					text = "座席条件選択画面に戻る";
+					returnButtonText = "座席条件選択画面に戻る";
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS112")
 				{
-					text = BACK_TO_DSAJS172;
+					returnButtonText = BACK_TO_DSAJS172;
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS172")
 				{
-					text = BACK_TO_DSAJS172;
+					returnButtonText = BACK_TO_DSAJS172;
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS264")
 				{
-					text = BACK_TO_DSAJS264;
+					returnButtonText = BACK_TO_DSAJS264;
 				}
-				else if (localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaScrStt>().StartKbn == "02")
+				else if (localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaScrStt>().StartKbn == START_KBN_APP)
 				{
-					text = string.Empty;
+					returnButtonText = string.Empty;
 				}
 				if (_nextOrPreviousButtonFlg)
 				{
 					_nextOrPreviousButtonFlg = false;
-					text = POPUP_BUTTON_CLOSE;
+					returnButtonText = POPUP_BUTTON_CLOSE;
 					processType = 4;
 				}
-				base.BusinessErrornDialog_HighLoadError(text, "ホーム画面に戻る", processType);
+				base.BusinessErrornDialog_HighLoadError(returnButtonText, "ホーム画面に戻る", processType);
 				return;
 			}
 			base.BusinessErrorHandlingProcess(aWebApiErrorCode, aApiKey);
 			break;
 		case -1:
-			// This matches the answer with Ans "4", Cupid "M", Moid "A" and AnsCode "0837". The
-			// string literals mirror the ANS_CODE_0837, CUPID_M and MOID_A constants, so a change
-			// to one must be made to the other.
-			if (dtcIfdata.Ans == "4" && dtcIfdata.Cupid == "M" && dtcIfdata.Moid == "A" && dtcIfdata.AnsCode == "0837")
+			// This matches the answer with Ans "4", Cupid "M", Moid "A" and AnsCode "0837".
+			if (dtcIfdata.Ans == "4" && dtcIfdata.Cupid == CUPID_M && dtcIfdata.Moid == MOID_A && dtcIfdata.AnsCode == ANS_CODE_0837)
 			{
 				// The message id is built from the stored DtcIfdata, then resolved through
 				// CommentSetting. The lookup goes from key to comment code to comment text.
-				string text2 = MessageIdGeneratorCode(localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC.DtcIfdata>());
-				string appMessageId = ZALTETOR.SPApp.MOBILE.Common.Message.MessageIdGenerator.GenerateKey(text2);
+				string messageCode = MessageIdGeneratorCode(localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC.DtcIfdata>());
+				string appMessageId = ZALTETOR.SPApp.MOBILE.Common.Message.MessageIdGenerator.GenerateKey(messageCode);
 				string commentCodeStore = localDataStore.GetDataStore<ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.CommentSetting>().GetCommentCodeStore(appMessageId);
 				string commentStore = localDataStore.GetDataStore<ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.CommentSetting>().GetCommentStore(commentCodeStore);
-				string commentContainScreenId = GetCommentContainScreenId(text2);
+				string commentContainScreenId = GetCommentContainScreenId(messageCode);
 				// When a screen-specific comment exists, it replaces the generic comment text.
 				if (!string.IsNullOrEmpty(commentContainScreenId))
 				{
@@ -443,14 +441,14 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 				if (localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaScrStt>().OperationMode == "3")
 				{
 					SetDtaScRstt("BusinessErrorHandlingProcess");
-					await AfteConfirmationReturnToHOMEDialogDisplay(commentStore, text2, "検索条件入力画面に戻る", PosID_DSAJS105_TO_DSAJS102);
+					await AfteConfirmationReturnToHOMEDialogDisplay(commentStore, messageCode, "検索条件入力画面に戻る", PosID_DSAJS105_TO_DSAJS102);
 				}
 				else if (_nextOrPreviousButtonFlg)
 				{
 					_nextOrPreviousButtonFlg = false;
-					await AfteConfirmationReturnToHOMEDialogDisplay(commentStore, text2, POPUP_BUTTON_CLOSE, 4);
+					await AfteConfirmationReturnToHOMEDialogDisplay(commentStore, messageCode, POPUP_BUTTON_CLOSE, 4);
 				}
-				else if (localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaScrStt>().StartKbn == "02")
+				else if (localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaScrStt>().StartKbn == START_KBN_APP)
 				{
 					base.BusinessErrornDialog_HighLoad(string.Empty, "ホーム画面に戻る");
 				}
@@ -460,87 +458,87 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 					// target instead of search condition input.
 					if (localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaScrStt>().ChangeAfterStartUseFlg == "1")
 					{
-						text = BACK_TO_DSAJS264;
+						returnButtonText = BACK_TO_DSAJS264;
 						processType = PosID_DSAJS105_TO_DSAJS264;
 					}
 					else
 					{
-						text = BACK_TO_DSAJS102;
+						returnButtonText = BACK_TO_DSAJS102;
 						processType = PosID_DSAJS105_TO_DSAJS102;
 					}
 					SetDtaScRstt("BusinessErrorHandlingProcess");
-					await SpecifyTheReturnDestinationDialogDisplay(commentStore, text2, text, "ホーム画面に戻る", processType);
+					await SpecifyTheReturnDestinationDialogDisplay(commentStore, messageCode, returnButtonText, "ホーム画面に戻る", processType);
 				}
 			}
 			else if (dtcIfdata.Ans == "3")
 			{
 				if (dtaScrStt.TransitionParent == "DSAJS102" || dtaScrStt.TransitionParent == "DSAJS108" || dtaScrStt.TransitionParent == "DSAJS109" || dtaScrStt.TransitionParent == "DSAJS107" || dtaScrStt.TransitionParent == "DSAJS167")
 				{
-					text = BACK_TO_DSAJS102;
+					returnButtonText = BACK_TO_DSAJS102;
 					processType = PosID_DSAJS105_TO_DSAJS102;
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS104")
 				{
-					text = "乗車日選択画面に戻る";
+					returnButtonText = "乗車日選択画面に戻る";
 					processType = PosID_DSAJS105_TO_DSAJS104;
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS106")
 				{
-					text = "ご案内画面に戻る";
+					returnButtonText = "ご案内画面に戻る";
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS110")
 				{
-					text = "座席条件選択画面に戻る";
+					returnButtonText = "座席条件選択画面に戻る";
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS112")
 				{
-					text = BACK_TO_DSAJS172;
+					returnButtonText = BACK_TO_DSAJS172;
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS172")
 				{
-					text = BACK_TO_DSAJS172;
+					returnButtonText = BACK_TO_DSAJS172;
 				}
 				else if (dtaScrStt.TransitionParent == "DSAJS264")
 				{
-					text = BACK_TO_DSAJS264;
+					returnButtonText = BACK_TO_DSAJS264;
 				}
-				else if (localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaScrStt>().StartKbn == "02")
+				else if (localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaScrStt>().StartKbn == START_KBN_APP)
 				{
-					text = string.Empty;
+					returnButtonText = string.Empty;
 				}
 				if (_nextOrPreviousButtonFlg)
 				{
 					_nextOrPreviousButtonFlg = false;
-					text = POPUP_BUTTON_CLOSE;
+					returnButtonText = POPUP_BUTTON_CLOSE;
 					processType = 4;
 				}
 				// Ans "3" uses the same destination table as the timeout and load cases, but shows
 				// the ticket service error dialog.
-				base.BusinessErrornDialog_JRTicketServiceError(text, "ホーム画面に戻る", processType);
+				base.BusinessErrornDialog_JRTicketServiceError(returnButtonText, "ホーム画面に戻る", processType);
 			}
 			else if (dtcIfdata.Ans == "4")
 			{
 				// AnsCode "0850" always returns to search condition input, unless a next or
 				// previous search triggered it. Any other Ans "4" answer is left to the base
 				// handler.
-				if (dtcIfdata.Cupid == "M" && dtcIfdata.Moid == "A" && dtcIfdata.AnsCode == "0850")
+				if (dtcIfdata.Cupid == CUPID_M && dtcIfdata.Moid == MOID_A && dtcIfdata.AnsCode == ANS_CODE_0850)
 				{
-					string text3 = MessageIdGeneratorCode(localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC.DtcIfdata>());
-					string item = ZALTETOR.SPApp.MOBILE.Common.Message.MessageIdGenerator.GenerateKey(text3);
-					string commentCodeStore2 = localDataStore.GetDataStore<ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.CommentSetting>().GetCommentCodeStore(item);
-					string commentStore2 = localDataStore.GetDataStore<ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.CommentSetting>().GetCommentStore(commentCodeStore2);
+					string messageCode = MessageIdGeneratorCode(localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTC.DtcIfdata>());
+					string appMessageId = ZALTETOR.SPApp.MOBILE.Common.Message.MessageIdGenerator.GenerateKey(messageCode);
+					string commentCodeStore = localDataStore.GetDataStore<ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.CommentSetting>().GetCommentCodeStore(appMessageId);
+					string commentStore = localDataStore.GetDataStore<ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.CommentSetting>().GetCommentStore(commentCodeStore);
 					if (_nextOrPreviousButtonFlg)
 					{
 						_nextOrPreviousButtonFlg = false;
-						await AfteConfirmationReturnToHOMEDialogDisplay(commentStore2, text3, POPUP_BUTTON_CLOSE, 4);
+						await AfteConfirmationReturnToHOMEDialogDisplay(commentStore, messageCode, POPUP_BUTTON_CLOSE, 4);
 						// Returns early so that SetDtaScRstt is not called when the user stays on
 						// this screen.
 						return;
 					}
-					text = BACK_TO_DSAJS102;
+					returnButtonText = BACK_TO_DSAJS102;
 					processType = PosID_DSAJS105_TO_DSAJS102;
 					SetDtaScRstt("BusinessErrorHandlingProcess");
-					await SpecifyTheReturnDestinationDialogDisplay(commentStore2, text3, text, "ホーム画面に戻る", processType);
+					await SpecifyTheReturnDestinationDialogDisplay(commentStore, messageCode, returnButtonText, "ホーム画面に戻る", processType);
 				}
 				else
 				{
@@ -571,8 +569,7 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 		// check.
 		if (dtaPHCond.KaishiFlg.GetValueOrDefault())
 		{
-			bool flag = localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaPHRslt>().Paths.All((Path x) => x.QrCtl == "2");
-			if (flag)
+			if (localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaPHRslt>().Paths.All((Path x) => x.QrCtl == "2"))
 			{
 				base.SpecifyTheReturnDestinationDialogDisplay(localDataStore.GetDataStore<ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.CommentSetting>().GetCommentStore("020016"), string.Empty, "列車変更画面に戻る", "ホーム画面に戻る", PosID_DSAJS105_TO_DSAJS264);
 				return true;
@@ -585,26 +582,25 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 		if (dtaPHCond.KaitashiFlg.GetValueOrDefault())
 		{
 			NADtilTicket[] dtaNadtilTicketArray = getDtaNadtilTicketArray(dtaNadtil);
-			string text = string.Empty;
+			string stationType = string.Empty;
 			// With KaitashiOfukuKbn "2", JoushaEkiSbt is used if any ticket has JoushaKenSbt "2";
 			// otherwise KoushaEkiSbt is used.
-			if (localDataStore.GetDataStore<ZALTETOR.SPApp.MOBILE.Common.DataStore.AppLocalData.AppLocalData>().KaitashiOfukuKbn == "2")
+			if (localDataStore.GetDataStore<ZALTETOR.SPApp.MOBILE.Common.DataStore.AppLocalData.AppLocalData>().KaitashiOfukuKbn == KAITASHI_OFUKUKBN_2)
 			{
-				bool flag2 = dtaNadtilTicketArray.Any((NADtilTicket x) => x.JoushaKenSbt == "2");
-				if (flag2)
+				if (dtaNadtilTicketArray.Any((NADtilTicket x) => x.JoushaKenSbt == "2"))
 				{
-					text = dtaNadtilTicketArray.FirstOrDefault().JoushaEkiSbt;
+					stationType = dtaNadtilTicketArray.FirstOrDefault().JoushaEkiSbt;
 				}
 				else
 				{
-					text = dtaNadtilTicketArray.FirstOrDefault().KoushaEkiSbt;
+					stationType = dtaNadtilTicketArray.FirstOrDefault().KoushaEkiSbt;
 				}
 			}
 			else
 			{
-				text = dtaNadtilTicketArray.FirstOrDefault().KoushaEkiSbt;
+				stationType = dtaNadtilTicketArray.FirstOrDefault().KoushaEkiSbt;
 			}
-			if (text == "0")
+			if (stationType == "0")
 			{
 				// The threshold setting is a whole number in kilometres, and int.Parse throws if
 				// it is missing or not numeric. SalesKm is multiplied by 100 before the comparison
@@ -612,8 +608,7 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 				// (100100) exceeds it and 1000 does not.
 				string appSettingData = localDataStore.GetDataStore<ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting.AppSettings>().GetAppSettingData("BusinessKiloThreshold");
 				int businessKiloThresholdMeter = int.Parse(appSettingData) * 1000;
-				bool flag3 = localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaPHRslt>().Paths.Any((Path x) => x.SalesKm * 100 > businessKiloThresholdMeter);
-				if (flag3)
+				if (localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaPHRslt>().Paths.Any((Path x) => x.SalesKm * 100 > businessKiloThresholdMeter))
 				{
 					base.SpecifyTheReturnDestinationDialogDisplay(localDataStore.GetDataStore<ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.CommentSetting>().GetCommentStore("020015"), string.Empty, "検索条件入力画面に戻る", "ホーム画面に戻る", PosID_DSAJS105_TO_DSAJS102);
 					return true;
@@ -627,10 +622,10 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 		// found, or this throws.
 		if (dtaPHCond.KaishiFlg.GetValueOrDefault() && dtaScrStt.RoundTripKbn == "2")
 		{
-			NADtilReservation nADtilReservation = dtaNadtil.Reservations.FirstOrDefault((NADtilReservation x) => x.OfukuKbn == "2");
-			DateTime dateTime = Functions.StringToDateTime(dtaPHRslt.Paths[0].DateTimeOfArrival);
-			DateTime dateTime2 = Functions.StringToDateTime(nADtilReservation.DateTimeOfUse);
-			if (dateTime > dateTime2)
+			NADtilReservation returnReservation = dtaNadtil.Reservations.FirstOrDefault((NADtilReservation x) => x.OfukuKbn == "2");
+			DateTime newArrival = Functions.StringToDateTime(dtaPHRslt.Paths[0].DateTimeOfArrival);
+			DateTime bookedReturnDeparture = Functions.StringToDateTime(returnReservation.DateTimeOfUse);
+			if (newArrival > bookedReturnDeparture)
 			{
 				base.SpecifyTheReturnDestinationDialogDisplay(localDataStore.GetDataStore<ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.CommentSetting>().GetCommentStore("020079"), string.Empty, "列車変更画面に戻る", "ホーム画面に戻る", PosID_DSAJS105_TO_DSAJS264);
 				return true;
@@ -640,10 +635,10 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 		// arrival (OfukuKbn "1"). The same non-empty preconditions apply.
 		if (dtaPHCond.KaishiFlg.GetValueOrDefault() && dtaScrStt.RoundTripKbn == "3")
 		{
-			NADtilReservation nADtilReservation2 = dtaNadtil.Reservations.FirstOrDefault((NADtilReservation x) => x.OfukuKbn == "1");
-			DateTime dateTime3 = Functions.StringToDateTime(dtaPHRslt.Paths[0].DateTimeOfUse);
-			DateTime dateTime4 = Functions.StringToDateTime(nADtilReservation2.DateTimeOfArrival);
-			if (dateTime3 < dateTime4)
+			NADtilReservation outboundReservation = dtaNadtil.Reservations.FirstOrDefault((NADtilReservation x) => x.OfukuKbn == "1");
+			DateTime newDeparture = Functions.StringToDateTime(dtaPHRslt.Paths[0].DateTimeOfUse);
+			DateTime bookedOutboundArrival = Functions.StringToDateTime(outboundReservation.DateTimeOfArrival);
+			if (newDeparture < bookedOutboundArrival)
 			{
 				base.SpecifyTheReturnDestinationDialogDisplay(localDataStore.GetDataStore<ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.CommentSetting>().GetCommentStore("020080"), string.Empty, "列車変更画面に戻る", "ホーム画面に戻る", PosID_DSAJS105_TO_DSAJS264);
 				return true;
@@ -670,10 +665,10 @@ public partial class RouteSearchResultPageViewModel : BusinessViewModel
 	private void CallBackGetServerBusinessDateProcess()
 	{
 		ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaScrStt dtaScrStt = localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaScrStt>();
-		bool flag = Functions.CheckNightAvailableTime(localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaSVDate>().SvDate, localDataStore.GetDataStore<ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting.AppSettings>());
+		bool isNightAvailable = Functions.CheckNightAvailableTime(localDataStore.GetDataStore<ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.DtaSVDate>().SvDate, localDataStore.GetDataStore<ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.AppSetting.AppSettings>());
 		// This must be set before either search is started, because later night acceptance
 		// decisions read _receptionCategory.
-		_receptionCategory = (flag ? eReceptionCategory.Night : eReceptionCategory.Nomal);
+		_receptionCategory = (isNightAvailable ? eReceptionCategory.Night : eReceptionCategory.Nomal);
 		if (dtaScrStt.ReservationKbn == "3")
 		{
 			base.ViewModelSelfEvent("CallApiEarlyProcessUnitInquiryProcess");
