@@ -95,8 +95,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             DtaScrStt scrStt = localDataStore.GetDataStore<DtaScrStt>();
             // Only the codes "1" and "2" count as a selection. Null, empty or any other code means
             // no member selection.
-            return scrStt.SelectOtokyuSyoKbn == "1" ||
-				scrStt.SelectOtokyuSyoKbn == "2";
+            return scrStt.SelectOtokyuSyoKbn == DTASCRSTT_SELECTOTOKYUSYOKBN_MIDDLE ||
+				scrStt.SelectOtokyuSyoKbn == DTASCRSTT_SELECTOTOKYUSYOKBN_ZIPANGU;
         }
 
         /// <summary>
@@ -153,7 +153,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             //空席情報照会、発着地毎空席情報照会で検索した、もしくはお気に入りから変遷してきた場合の
             //出発時間をエンティティにセットである
             //運行区分が「3」の時に出発日時の確認を行なう
-            if (scrStt.OperationMode == "3")
+            if (scrStt.OperationMode == DTASCRSTT_OPERATIONMODE_FAVORITE)
             {
                 //5.2.019　問合せ番号：1550、1552修正対応
                 //お気に登録した出発時間に変更があった場合は処理をを中断する
@@ -194,7 +194,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             RefundSection dtaRfrsltRfrSec = localDataStore.GetDataStore<DtaRfrslt>().RefundSections?.Where(x => x.HaraimodoshiKbn == "8").FirstOrDefault();
             //業務区分が5で、予約システム区分が13で、対象の払戻情報が存在し、
             //金額ポイントが0より大きい場合は共通アラートダイアログを表示する
-            if (scrStt.BusinessKbn == "5" &&  
+            if (scrStt.BusinessKbn == DTASCRSTT_BUSINESSKBN_HARAIMODOSI &&  
                 dtaNadtil.YkmSystemId == "13" && dtaRfrsltRfrSec != null && dtaRfrsltRfrSec.KingakuPoint > 0)
             {
                 // This warning fires only when business kind is 5, the system id is "13", and a
@@ -342,9 +342,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                         //予約区分 0
                         case "0":
                             //運行区分が1、3、4以外の場合はAPIの呼び出し判別を設定しない
-                            if (scrStt.OperationMode == "1" ||
-                                scrStt.OperationMode == "3" ||
-                                scrStt.OperationMode == "4")
+                            if (scrStt.OperationMode == DTASCRSTT_OPERATIONMODE_NOMAL_APPLICATION ||
+                                scrStt.OperationMode == DTASCRSTT_OPERATIONMODE_FAVORITE ||
+                                scrStt.OperationMode == DTASCRSTT_OPERATIONMODE_USE_POINT)
                             {
                                 // Reservation kind 0 calls AI-401 only under operation modes 1, 3
                                 // and 4.
@@ -354,7 +354,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                         //予約区分 1
                         case "1":
                             //運行区分が1以外の場合APIを呼び出すかの判別を設定しない
-                            if (scrStt.OperationMode == "1")
+                            if (scrStt.OperationMode == DTASCRSTT_OPERATIONMODE_NOMAL_APPLICATION)
                             {
                                 // Reservation kind 1 calls AI-403 only under operation mode 1.
                                 retInitApiCallType = InitApiCallType.AI403;
@@ -363,7 +363,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                         //予約区分 2
                         case "2":
                             //運行区分が1以外の場合APIを呼び出すかの判別を設定しない
-                            if (scrStt.OperationMode == "1")
+                            if (scrStt.OperationMode == DTASCRSTT_OPERATIONMODE_NOMAL_APPLICATION)
                             {
                                 // Reservation kind 2 calls AI-402 only under operation mode 1.
                                 retInitApiCallType = InitApiCallType.AI402;
@@ -372,7 +372,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                         //予約区分 3
                         case "3":
                             //運行区分が1以外の場合APIを呼び出すかの判別を設定しない
-                            if (scrStt.OperationMode == "1")
+                            if (scrStt.OperationMode == DTASCRSTT_OPERATIONMODE_NOMAL_APPLICATION)
                             {
                                 // Reservation kind 3 calls AI-411 only under operation mode 1.
                                 retInitApiCallType = InitApiCallType.AI411;
@@ -501,8 +501,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             //受付画面引渡し情報
             DtaScrStt scrStt = localDataStore.GetDataStore<DtaScrStt>();
             //希望処理区分が1、2の場合は複数回呼び出さない
-            if (scrStt.DesiredProcessing == "1" ||
-                scrStt.DesiredProcessing == "2")
+            if (scrStt.DesiredProcessing == DTASCRSTT_DESIREDPROCESSING_MOUSIKOMI ||
+                scrStt.DesiredProcessing == DTASCRSTT_DESIREDPROCESSING_HENKOU)
             {
                 // Desired-processing codes 1 and 2 allow only one AI-403 call. Every other code,
                 // including empty, allows several.
@@ -596,15 +596,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             // below.
             string serviceCode = string.Empty;
             //片道判定フラグ
-            bool ofukuLiefFlg = false;
+            bool isOneWay = false;
             // 希望番号0の全ての予約の往復区分が「1」か、運行区分が「8」の場合はフラグに「True」を格納する
             if (localDataStore.GetDataStore<DtaNadtil>().Reservations.Where(x => x.KiboNo == 0).All(x => x.OfukuKbn == "1") ||
-                scrStt.OperationMode == "8")
+                scrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE_RETURN_TRIPONLY)
             {
                 // A one-way code is used when every wish-0 reservation is one-way or the operation
                 // mode is 8. All() on an empty set is true, so no wish-0 reservations also counts
                 // as one-way.
-                ofukuLiefFlg = true;
+                isOneWay = true;
             }
 
             switch (scrStt.JoshahenkoKbn)
@@ -612,13 +612,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                 case "1":
                     // Kind 1 is a ride-date re-registration and picks the one-way or round-trip
                     // operation code.
-                    serviceCode = ofukuLiefFlg ?
+                    serviceCode = isOneWay ?
                         DTARLINFO_OPCODE_RIDE_CHANGE_YOYAKU_REGIST_KATAMICHI : DTARLINFO_OPCODE_RIDE_CHANGE_YOYAKU_REGIST_OFUKU;
                     break;
                 case "2":
                     // Kind 2 is a seat position change and picks the one-way or round-trip
                     // operation code.
-                    serviceCode = ofukuLiefFlg ?
+                    serviceCode = isOneWay ?
                         DTARLINFO_OPCODE_RIDE_CHANGE_SEAT_POS_CHANGE_KATAMICHI : DTARLINFO_OPCODE_RIDE_CHANGE_SEAT_POS_CHANGE_OFUKU;
                     break;
             }
@@ -704,7 +704,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
 
             // Reservation kind 0 opens the seat map. Every other kind opens seat-type selection
             // first.
-            if (scrStt.ReservationKbn == "0")
+            if (scrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_NOMAL_RESERVATION)
             {
                 //座席選択設定（【6.1】座席位置指定_座席順序表タイプ）画面に遷移する
                 await navigationService.NavigateChangeModalViewAsync<ZALTETOR.SPApp.MOBILE.Models.DSAJS108.SeatMapPageViewModel>();
@@ -740,8 +740,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             DtaScrStt scrStt = localDataStore.GetDataStore<DtaScrStt>();
 
             // 業務区分が「5」「4」の場合は入力チェックなしで遷移する
-            if (scrStt.BusinessKbn == "5" ||
-                scrStt.BusinessKbn == "4")
+            if (scrStt.BusinessKbn == DTASCRSTT_BUSINESSKBN_HARAIMODOSI ||
+                scrStt.BusinessKbn == DTASCRSTT_BUSINESSKBN_TORIKESI)
             {
                 //DSAJS113画面への遷移処理
                 TransefarDSAJS113Page();
@@ -837,7 +837,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                 case "1":
                     // Only mode 1 with reservation kind 1 deletes the booking through AI-408. The
                     // delete and payment data must be prepared before returning.
-                    if (scrStt.ReservationKbn == "1")
+                    if (scrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_ADVANCE_RESERVATION)
                     {
                         //取消請求_申込取消_予約情報削除情報生成
 
@@ -866,7 +866,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                 // string is returned.
                 case "5":
                 case "8":
-                    if (scrStt.ReservationKbn == "0" || scrStt.ReservationKbn == "3")
+                    if (scrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_NOMAL_RESERVATION || scrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_EARLY_RESERVATION)
                     {
                         //取消請求_申込取消
                         retValue = "AI-407";

@@ -27,22 +27,22 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
         string errorStr;
         var result = false;
 
-        var dtaDtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
+        var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
         // Any BusinessKbn value not listed here leaves result false, so the operation is allowed
         // by default.
-        switch (dtaDtaScrStt.BusinessKbn)
+        switch (dtaScrStt.BusinessKbn)
         {
             case "1":
                 // When ReservationKbn is "3", only OperationMode "1" is allowed. Otherwise modes
                 // "1" through "4" are allowed.
-                if (dtaDtaScrStt.ReservationKbn == "3")
+                if (dtaScrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_EARLY_RESERVATION)
                 {
-                    if (dtaDtaScrStt.OperationMode != "1")
+                    if (dtaScrStt.OperationMode != DTASCRSTT_OPERATIONMODE_NOMAL_APPLICATION)
                     {
                         result = true;
                     }
                 }
-                else if (dtaDtaScrStt.OperationMode != "1" && dtaDtaScrStt.OperationMode != "2" && dtaDtaScrStt.OperationMode != "3" && dtaDtaScrStt.OperationMode != "4")
+                else if (dtaScrStt.OperationMode != DTASCRSTT_OPERATIONMODE_NOMAL_APPLICATION && dtaScrStt.OperationMode != DTASCRSTT_OPERATIONMODE_TICKETLESS_ADVANCE_RESERVATION && dtaScrStt.OperationMode != DTASCRSTT_OPERATIONMODE_FAVORITE && dtaScrStt.OperationMode != DTASCRSTT_OPERATIONMODE_USE_POINT)
                 {
                     result = true;
                 }
@@ -51,20 +51,20 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
             case "4":
                 // For BusinessKbn "3" and "4", only ReservationKbn "0" is rejected. OperationMode
                 // is not checked.
-                if (dtaDtaScrStt.ReservationKbn == "0")
+                if (dtaScrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_NOMAL_RESERVATION)
                 {
                     result = true;
                 }
                 break;
             case "2":
-                if (dtaDtaScrStt.OperationMode != "5" && dtaDtaScrStt.OperationMode != "8")
+                if (dtaScrStt.OperationMode != DTASCRSTT_OPERATIONMODE_RIDE_CHANGE && dtaScrStt.OperationMode != DTASCRSTT_OPERATIONMODE_RIDE_CHANGE_RETURN_TRIPONLY)
                 {
                     result = true;
                 }
                 break;
             case "5":
                 // For BusinessKbn "5", only ReservationKbn "0" and "3" are allowed.
-                if (dtaDtaScrStt.ReservationKbn != "0" && dtaDtaScrStt.ReservationKbn != "3")
+                if (dtaScrStt.ReservationKbn != DTASCRSTT_RESERVATIONKBN_NOMAL_RESERVATION && dtaScrStt.ReservationKbn != DTASCRSTT_RESERVATIONKBN_EARLY_RESERVATION)
                 {
                     result = true;
                 }
@@ -110,7 +110,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
         var hidePointUseFlgList = new string[] { "2", "3" };
 
         var labelDisplayFlg = false;
-        if (dtaScrStt.OperationMode == "5")
+        if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE)
         {
             // A null Payments array counts as "no hidden point use", so the card list is still
             // built.
@@ -118,7 +118,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
             switch (dtaScrStt.BusinessKbn)
             {
                 case "2":
-                    if (dtaScrStt.JoshahenkoKbn == "1" && isHidePoint)
+                    if (dtaScrStt.JoshahenkoKbn == DTASCRSTT_JOSHAHENKOKBN_CHANGE_DATE && isHidePoint)
                     {
                         return;
                     }
@@ -147,7 +147,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
         parentEntity.PaymentWayList = new ObservableCollection<PaymentWayEntity>();
         // For ReservationKbn "1" the sales start day is used as "today". Otherwise the first 8
         // characters of the server date are used. SvDate must be at least 8 characters long.
-        var todayStr = dtaScrStt.ReservationKbn == "1" ? dtaScrStt.StartUriDay : localDataStore.GetDataStore<DtaSVDate>().SvDate.Substring(0, 8);
+        var todayStr = dtaScrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_ADVANCE_RESERVATION ? dtaScrStt.StartUriDay : localDataStore.GetDataStore<DtaSVDate>().SvDate.Substring(0, 8);
 
         // 定期四券情報_R券種別抜き出し
         int? ticketKind = null;
@@ -156,24 +156,24 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
             // Because && binds tighter than ||, this reads as: (BusinessKbn "1" with mode 1, 2 or
             // 3) or BusinessKbn "2" or "3". Regrouping the parentheses would change which requests
             // filter cards by ticket kind.
-            if (dtaScrStt.BusinessKbn == "1" && (dtaScrStt.OperationMode == "1" || dtaScrStt.OperationMode == "2" || dtaScrStt.OperationMode == "3") ||
-                (dtaScrStt.BusinessKbn == "2" || dtaScrStt.BusinessKbn == "3"))
+            if (dtaScrStt.BusinessKbn == DTASCRSTT_BUSINESSKBN_YOYAKU && (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_NOMAL_APPLICATION || dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_TICKETLESS_ADVANCE_RESERVATION || dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_FAVORITE) ||
+                (dtaScrStt.BusinessKbn == DTASCRSTT_BUSINESSKBN_HENKOU || dtaScrStt.BusinessKbn == DTASCRSTT_BUSINESSKBN_KESSAI))
             {
                 // SelectOtokyuSyoKbn "1" maps to kind 2, and any other value maps to kind 1. Only
                 // cards whose ViewSbtShosai equals this kind are listed below.
-                ticketKind = dtaScrStt.SelectOtokyuSyoKbn == "1" ? 2 : 1;
+                ticketKind = dtaScrStt.SelectOtokyuSyoKbn == DTASCRSTT_SELECTOTOKYUSYOKBN_MIDDLE ? 2 : 1;
             }
         }
 
         //画面内カード情報リストを取得
         var creditListFromDtuCredit = localDataStore.GetDataStore<DtuCredit>();
 
-        if (dtaScrStt.BusinessKbn == "5")
+        if (dtaScrStt.BusinessKbn == DTASCRSTT_BUSINESSKBN_HARAIMODOSI)
         {
             // First() throws unless a payment with the current KiboNo exists. The following !
             // operators likewise assume both expiry parts are set on that payment.
             var payment = dtaNadtil.Payments.First(x => x.KiboNo == dtaNadtil.KiboNo);
-            var payment1 = new PaymentWayEntity(parentEntity)
+            var paymentWayEntity = new PaymentWayEntity(parentEntity)
             {
                 IsChecked = true,
                 IsLabeling = labelDisplayFlg,
@@ -186,29 +186,29 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
             var dtuCredit = creditListFromDtuCredit.CreditCards?.FirstOrDefault(x => x.CardCnt == payment.CardToken);
             if (dtuCredit != null)
             {
-                payment1.CreditName = dtuCredit.Aisho;
-                payment1.CreditLogoImageFileName = Functions.GetCardBrandImg(localDataStore, Functions.Toint(dtuCredit.CardSbt));
-                payment1.IsCreditExpired = !Functions.CheckCreditCardExpirationDate(localDataStore, todayStr, creditListFromDtuCredit, payment1.CreditNo);
+                paymentWayEntity.CreditName = dtuCredit.Aisho;
+                paymentWayEntity.CreditLogoImageFileName = Functions.GetCardBrandImg(localDataStore, Functions.Toint(dtuCredit.CardSbt));
+                paymentWayEntity.IsCreditExpired = !Functions.CheckCreditCardExpirationDate(localDataStore, todayStr, creditListFromDtuCredit, paymentWayEntity.CreditNo);
             }
             else
             {
-                payment1.CreditBrandName = payment.CardBrand;
-                // Despite the name, this holds the two-digit year of the server date, for example
-                // 2031 % 100 = 31, to compare with the two-digit expiry year.
-                var workMonth = Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate).Year % 100;
+                paymentWayEntity.CreditBrandName = payment.CardBrand;
+                // This holds the two-digit year of the server date, for example 2031 % 100 = 31, to
+                // compare with the two-digit expiry year.
+                var serverYear = Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate).Year % 100;
 
                 // 条件式の判定を行う
-                if (workMonth < payment1.YukokigenYY || (workMonth == payment1.YukokigenYY && Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate).Month <= payment1.YukokigenMM))
+                if (serverYear < paymentWayEntity.YukokigenYY || (serverYear == paymentWayEntity.YukokigenYY && Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate).Month <= paymentWayEntity.YukokigenMM))
                 {
-                    payment1.IsCreditExpired = false;
+                    paymentWayEntity.IsCreditExpired = false;
                 }
                 else
                 {
-                    payment1.IsCreditExpired = true;
+                    paymentWayEntity.IsCreditExpired = true;
                 }
             }
 
-            parentEntity.PaymentWayList.Add(payment1);
+            parentEntity.PaymentWayList.Add(paymentWayEntity);
         }
         else
         {
@@ -227,7 +227,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
                         }
                     }
 
-                    var payment1 = new PaymentWayEntity(parentEntity)
+                    var paymentWayEntity = new PaymentWayEntity(parentEntity)
                     {
                         IsLabeling = labelDisplayFlg,
                         CreditName = creditCard.Aisho,
@@ -239,7 +239,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
                         IsCreditExpired = !Functions.CheckCreditCardExpirationDate(localDataStore, todayStr, creditListFromDtuCredit, creditCard.CardCnt)
                     };
 
-                    parentEntity.PaymentWayList.Add(payment1);
+                    parentEntity.PaymentWayList.Add(paymentWayEntity);
                 }
             }
 
@@ -257,7 +257,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
                 // 前画面で選択したクレジットカード
                 creditNo = dtaScrStt.CreditCardNo;
             }
-            else if (dtaScrStt.BusinessKbn == "2" || dtaScrStt.BusinessKbn == "3")
+            else if (dtaScrStt.BusinessKbn == DTASCRSTT_BUSINESSKBN_HENKOU || dtaScrStt.BusinessKbn == DTASCRSTT_BUSINESSKBN_KESSAI)
             {
                 var kiboNo = dtaNadtil.KiboNo;
                 if (this.ViewPageType == ViewPageType.CancelNightReception || this.ViewPageType == ViewPageType.CancelUnliquidated)
@@ -269,7 +269,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
 
                 creditNo = dtaNadtil.Payments.FirstOrDefault(x => x.KiboNo == kiboNo)?.CardToken;
             }
-            else if (dtaScrStt.OperationMode == "3")
+            else if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_FAVORITE)
             {
                 // FirstOrDefault on FavoriteDatas assumes the array itself is not null. Only a
                 // missing matching favorite yields a null card number.
@@ -436,10 +436,10 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
         var taMilt = localDataStore.GetDataStore<DtaTAMilt>();
         var appSettings = localDataStore.GetDataStore<AppSettings>();
 
-        if (dtaScrStt.OperationMode == "5")
+        if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE)
         {
             // 前日受取
-            if (dtaScrStt.ReservationKbn == "1"
+            if (dtaScrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_ADVANCE_RESERVATION
                 && taMilt.Reservations?.Length > 0)
             {
                 //窓口受取期限
@@ -490,7 +490,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
                     {
                         case "1":
                             // 前日夜間予約有無確認
-                            if (dtaNadtil.YoyakujtKbn != "1")
+                            if (dtaNadtil.YoyakujtKbn != DTANADTIL_YOYAKUJTKBN_JIZEN)
                                 break;
 
                             // 第一希望日の業務日付を取得する。
@@ -503,15 +503,15 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
                             break;
                         case "2":
                             // 前日夜間予約有無確認
-                            if (dtaNadtil.YoyakujtKbn != "2")
+                            if (dtaNadtil.YoyakujtKbn != DTANADTIL_YOYAKUJTKBN_YAKAN)
                                 break;
 
                             // 第一希望日の業務日付を取得する。
                             var datetimeOfUse = dtaNadtil.Reservations.FirstOrDefault(x => x.KiboNo == 0 && x.OfukuKbn == "1")!.DateTimeOfUse[..8];
 
-                            var shimachiNightTime = Functions.GetNightAvailableTime(appSettings).EndTime;
+                            var shimekiriNightTime = Functions.GetNightAvailableTime(appSettings).EndTime;
                             result = Functions.BusinessRelatedDateCalculation(datetimeOfUse, PastOrFutureFlag.Past, 1) == gyomuDate
-                                && sysTime > shimachiNightTime.TimeOfDay;
+                                && sysTime > shimekiriNightTime.TimeOfDay;
                             break;
                     }
                     break;

@@ -343,7 +343,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             // null.
             var creditNo = (EntScreenData.PaymentWayList)?.FirstOrDefault(x => x.IsChecked)?.CreditNo;
             var dtuCredit = entDtuCredit.CreditCards.FirstOrDefault(x => x.CardCnt == creditNo);
-            var arr = new List<Payment>();
+            var payments = new List<Payment>();
             var dtaPayment = new Payment
             {
                 CreditCard = new CreditCardInformation
@@ -363,7 +363,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                     UsedSavedData = true
                 }
             };
-            arr.Add(dtaPayment);
+            payments.Add(dtaPayment);
             // A second Payment entry carrying only the point count is appended when points are
             // used, so the array holds one or two entries with the card always first.
             if (entRsRslt.Point.TotalPoint > 0)
@@ -375,9 +375,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                         LoyaltyPointsCount = entRsRslt.Point.TotalPoint
                     }
                 };
-                arr.Add(dtaPayment);
+                payments.Add(dtaPayment);
             }
-            entDtaValidation.Payment = arr.ToArray();
+            entDtaValidation.Payment = payments.ToArray();
             #endregion
 
             // The caller's reservation type is passed through unchanged.

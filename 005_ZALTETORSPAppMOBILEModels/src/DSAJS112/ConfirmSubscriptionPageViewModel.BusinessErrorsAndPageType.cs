@@ -33,7 +33,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                             // For reservation kind "3", the return title is decided by
                             // GetBtnZawariString. For all other kinds it comes from the screen
                             // that opened this one.
-                            if (dtaScrStt.ReservationKbn == "3")
+                            if (dtaScrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_EARLY_RESERVATION)
                             {
                                 btnTitle = GetBtnZawariString();
                             }
@@ -96,7 +96,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                     switch (aApiKey)
                     {
                         case "AI-114":
-                            if (dtaScrStt.ReservationKbn == "3")
+                            if (dtaScrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_EARLY_RESERVATION)
                             {
                                 btnTitle = GetBtnZawariString();
                             }
@@ -152,7 +152,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                     switch (aApiKey)
                     {
                         case "AI-114":
-                            if (dtaScrStt.ReservationKbn == "3")
+                            if (dtaScrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_EARLY_RESERVATION)
                             {
                                 btnTitle = GetBtnZawariString();
                             }
@@ -243,17 +243,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                                 // show the DSAJS202 title but pass the DSAJS201 return value. Any
                                 // other mode leaves upButtonText empty and gets the home-only
                                 // dialog.
-                                if (dtaScrStt.OperationMode == "1" || dtaScrStt.OperationMode == "2" || dtaScrStt.OperationMode == "4")
+                                if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_NOMAL_APPLICATION || dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_TICKETLESS_ADVANCE_RESERVATION || dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_USE_POINT)
                                 {
                                     upButtonText = ERR_BNT_TITLE_DSAJS102;
                                     upButtonValue = CUSTOM_RETURN_BTN_VALUE_DSAJS102;
                                 }
-                                else if (dtaScrStt.OperationMode == "3" && dtaScrStt.QuickSeniId != "DSAJS005")
+                                else if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_FAVORITE && dtaScrStt.QuickSeniId != "DSAJS005")
                                 {
                                     upButtonText = ERR_BNT_TITLE_DSAJS401;
                                     upButtonValue = CUSTOM_RETURN_BTN_VALUE_DSAJS401;
                                 }
-                                else if (dtaScrStt.OperationMode == "5" || dtaScrStt.OperationMode == "8")
+                                else if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE || dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE_RETURN_TRIPONLY)
                                 {
                                     upButtonText = ERR_BNT_TITLE_DSAJS202;
                                     upButtonValue = CUSTOM_RETURN_BTN_VALUE_DSAJS201;
@@ -318,9 +318,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                                 // Mode 3 always returns to DSAJS108. Modes 5 and 8 return there
                                 // only when JoshahenkoKbn is "2". Every other combination keeps
                                 // the DSAJS107 default set just above.
-                                if (dtaScrStt.OperationMode == "3" ||
-                                    ((dtaScrStt.OperationMode == "5" || dtaScrStt.OperationMode == "8") &&
-                                    dtaScrStt.JoshahenkoKbn == "2"))
+                                if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_FAVORITE ||
+                                    ((dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE || dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE_RETURN_TRIPONLY) &&
+                                    dtaScrStt.JoshahenkoKbn == DTASCRSTT_JOSHAHENKOKBN_CHANGE_SEAT))
                                 {
                                     title = ERR_BNT_TITLE_DSAJS108;
                                     retVal = CUSTOM_RETURN_BTN_VALUE_DSAJS108;
@@ -400,9 +400,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
 
                                 // The same mode rule as the AI-400/AI-401 branch, so both keys
                                 // send the user to the same screen.
-                                if (dtaScrStt.OperationMode == "3" ||
-                                    ((dtaScrStt.OperationMode == "5" || dtaScrStt.OperationMode == "8") &&
-                                    dtaScrStt.JoshahenkoKbn == "2"))
+                                if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_FAVORITE ||
+                                    ((dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE || dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE_RETURN_TRIPONLY) &&
+                                    dtaScrStt.JoshahenkoKbn == DTASCRSTT_JOSHAHENKOKBN_CHANGE_SEAT))
                                 {
                                     title = ERR_BNT_TITLE_DSAJS108;
                                     retVal = CUSTOM_RETURN_BTN_VALUE_DSAJS108;
@@ -429,7 +429,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                             //乗車案内
                             if (dtcIfData.Ans == "3")
                             {
-                                if (dtaScrStt.ReservationKbn == "3")
+                                if (dtaScrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_EARLY_RESERVATION)
                                 {
                                     btnTitle = GetBtnZawariString();
                                 }
@@ -649,17 +649,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
 
             // Outside reservation kind "3", the result is always the DSAJS108 title.
-            if (dtaScrStt.ReservationKbn == "3")
+            if (dtaScrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_EARLY_RESERVATION)
             {
                 // For a new application (business kind "1"), the DSAJS107 title is returned
                 // without checking dates.
-                if (dtaScrStt.BusinessKbn == "1")
+                if (dtaScrStt.BusinessKbn == DTASCRSTT_BUSINESSKBN_YOYAKU)
                 {
                     return ERR_BNT_TITLE_DSAJS107;
                 }
 
                 //乗車変更
-                if (dtaScrStt.JoshahenkoKbn == "1")
+                if (dtaScrStt.JoshahenkoKbn == DTASCRSTT_JOSHAHENKOKBN_CHANGE_DATE)
                 {
                     // Only a date-based ride change (JoshahenkoKbn "1") checks the date. Other
                     // ride-change kinds fall through to the DSAJS108 title.
@@ -762,13 +762,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
 
                             break;
                         case "2":
-                            if (dtaScrStt.OperationMode == "1")
+                            if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_NOMAL_APPLICATION)
                             {
                                 viewPageType = ViewPageType.NightReception;
                             }
                             break;
                         case "3":
-                            if (dtaScrStt.OperationMode == "1")
+                            if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_NOMAL_APPLICATION)
                             {
                                 viewPageType = ViewPageType.EarlyReservation;
                             }
@@ -783,7 +783,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                     {
                         case "1":
                         case "2":
-                            if (dtaScrStt.OperationMode == "5")
+                            if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE)
                             {
                                 viewPageType = ViewPageType.liquidation;
                             }
@@ -815,15 +815,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                                     // default.
                                     if (IsQuickReservation())
                                     {
-                                        if (dtaScrStt.OperationMode == "5")
+                                        if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE)
                                         {
                                             viewPageType = ViewPageType.RideChangeSeatQuick;
                                         }
                                     }
                                     else
                                     {
-                                        if (dtaScrStt.OperationMode == "5" ||
-                                            dtaScrStt.OperationMode == "8")
+                                        if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE ||
+                                            dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE_RETURN_TRIPONLY)
                                         {
                                             viewPageType = ViewPageType.RideChangeSeat;
                                         }
@@ -833,7 +833,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
 
                             break;
                         case "1":
-                            if (dtaScrStt.OperationMode == "5")
+                            if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE)
                             {
                                 // A zero count selects the reception variant. Any positive count
                                 // selects the ticketless variant.
@@ -849,15 +849,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
 
                             break;
                         case "2":
-                            if (dtaScrStt.OperationMode == "5")
+                            if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE)
                             {
                                 viewPageType = ViewPageType.CreditNightReception;
                             }
 
                             break;
                         case "3":
-                            if (dtaScrStt.JoshahenkoKbn == "2" &&
-                                dtaScrStt.OperationMode == "5")
+                            if (dtaScrStt.JoshahenkoKbn == DTASCRSTT_JOSHAHENKOKBN_CHANGE_SEAT &&
+                                dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE)
                             {
                                 viewPageType = ViewPageType.EarlyRideChangeSeatZawariAfter;
                             }
@@ -870,14 +870,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                     switch (dtaScrStt.ReservationKbn)
                     {
                         case "0":
-                            if (dtaScrStt.OperationMode == "5")
+                            if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE)
                             {
                                 viewPageType = ViewPageType.Refund;
                             }
                             break;
                         //払い戻し内容確認
                         case "3":
-                            if (dtaScrStt.OperationMode == "5")
+                            if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE)
                             {
                                 DtaNadtil dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
 
@@ -900,17 +900,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                     break;
                 //取消
                 case "4":
-                    DtaNadtil dtaNadtilCanel = localDataStore.GetDataStore<DtaNadtil>();
+                    DtaNadtil dtaNadtilCancel = localDataStore.GetDataStore<DtaNadtil>();
                     // 予約区分判定
-                    if (dtaNadtilCanel.YoyakujtKbn == "3" ||
-                        dtaNadtilCanel.YoyakujtKbn == "4")
+                    if (dtaNadtilCancel.YoyakujtKbn == DTANADTIL_YOYAKUJTKBN_JIZEN_SEIRITSU ||
+                        dtaNadtilCancel.YoyakujtKbn == DTANADTIL_YOYAKUJTKBN_YAKAN_SEIRITSU)
                     {
                         // オペレーション区分判定
                         switch (dtaScrStt.ReservationKbn)
                         {
                             case "1":
                             case "2":
-                                if (dtaScrStt.OperationMode == "5")
+                                if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE)
                                 {
                                     viewPageType = ViewPageType.CancelUnliquidated;
                                 }
@@ -925,7 +925,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                             // Only screen reservation kind "1" distinguishes reception from
                             // ticketless here. Kind "2" always gives night reception.
                             case "1":
-                                if (dtaScrStt.OperationMode == "5")
+                                if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE)
                                 {
                                     if (creditCount == 0)
                                     {
@@ -938,7 +938,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                                 }
                                 break;
                             case "2":
-                                if (dtaScrStt.OperationMode == "5")
+                                if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE)
                                 {
                                     viewPageType = ViewPageType.CancelNightReception;
                                 }
@@ -963,15 +963,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
 
             DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
 
-            if (dtaScrStt.BusinessKbn == "2" &&
-                dtaScrStt.ReservationKbn == "3" &&
-                dtaScrStt.JoshahenkoKbn == "1")
+            if (dtaScrStt.BusinessKbn == DTASCRSTT_BUSINESSKBN_HENKOU &&
+                dtaScrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_EARLY_RESERVATION &&
+                dtaScrStt.JoshahenkoKbn == DTASCRSTT_JOSHAHENKOKBN_CHANGE_DATE)
             {
                 //区間を取得
-                var sekisaki = localDataStore.GetDataStore<DtaSokiRsChgRst>().KoteiTaniInfo.SectionInfo.StrainInfoArray[0].ZasekiInfoArray;
+                var zasekiInfoArray = localDataStore.GetDataStore<DtaSokiRsChgRst>().KoteiTaniInfo.SectionInfo.StrainInfoArray[0].ZasekiInfoArray;
 
                 //空席情報がある場合はAfter
-                if (sekisaki == null)
+                if (zasekiInfoArray == null)
                 {
                     viewPageType = ViewPageType.EarlyRideChangeDatetimeZawariBefore;
                 }

@@ -168,8 +168,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             // and a day of 7 become "05" and "07". The times are built the same way, so 9 hours
             // and 5 minutes give "0905".
             var date = $"{rosen.JoshaYy}{rosen.JoshaMm:D2}{rosen.JoshaDd:D2}";
-            var d_time = $"{rosen.DeparttHh:D2}{rosen.DeparttMm:D2}";
-            var a_time = $"{rosen.ArrivaltHh:D2}{rosen.ArrivaltMm:D2}";
+            var departTime = $"{rosen.DeparttHh:D2}{rosen.DeparttMm:D2}";
+            var arrivalTime = $"{rosen.ArrivaltHh:D2}{rosen.ArrivaltMm:D2}";
             var leg = 0;
             dataToSend.OrderId = Functions.ConcatenateID(date, sokiSuggestResult.YoyakuKanrenInfo.PnrRef, sokiSuggestResult.YoyakuKanrenInfo.YoyakujyunNo.ToString());
 
@@ -197,8 +197,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                             {
                                 Duration = new Duration
                                 {
-                                    StartTime = Functions.ConvertToUnixEpoc(date + d_time),
-                                    EndTime = Functions.CheckDateTime(date, d_time, a_time)
+                                    StartTime = Functions.ConvertToUnixEpoc(date + departTime),
+                                    EndTime = Functions.CheckDateTime(date, departTime, arrivalTime)
                                 },
                                 Leg = leg,
                                 StartPoint = new StartPoint

@@ -169,11 +169,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                 // row while the sections are still iterated.
                 if (!pointErrorFlg)
                 {
-                    foreach (var bonusPonit in bonusPoints)
+                    foreach (var bonusPoint in bonusPoints)
                     {
                         // The acquisition point is left at its default here, so bonus rows carry
                         // no acquisition point.
-                        AddDetailEntityData(detailList, DetailType.BonusPoint, bonusPonit.AdbPoint, bonusPonit.ChbPoint, adultCnt, childCnt, bonusPonit.BpMei, pointErrorFlg);
+                        AddDetailEntityData(detailList, DetailType.BonusPoint, bonusPoint.AdbPoint, bonusPoint.ChbPoint, adultCnt, childCnt, bonusPoint.BpMei, pointErrorFlg);
                     }
                 }
             }
@@ -273,13 +273,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
         /// DetailEntityデータを戻り値リストに格納
         /// </summary>
         /// <param name="detailList">格納リスト</param>
-        /// <param name="detialType">設定対象</param>
+        /// <param name="detailType">設定対象</param>
         /// <param name="adultUnitPrice">大人単価</param>
         /// <param name="childUnitPrice">子供単価</param>
         /// <param name="adultCnt">大人人数</param>
         /// <param name="childCnt">子供人数</param>
         /// <param name="discountName">割引名</param>
-        private void AddDetailEntityData(ObservableCollection<DetailEntity> detailList, DetailType detialType, int adultUnitPrice, int childUnitPrice, int adultCnt, int childCnt,
+        private void AddDetailEntityData(ObservableCollection<DetailEntity> detailList, DetailType detailType, int adultUnitPrice, int childUnitPrice, int adultCnt, int childCnt,
             string discountName = "", bool pointErrorFlg = false, int? adultFuyoPoint = null, int? childFuyoPoint = null)
         {
             // Rows where both unit values are zero or negative are dropped entirely, so a
@@ -289,7 +289,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             {
                 var detailEntity = new DetailEntity();
                 //料金・ポイント
-                detailEntity.DetailType = detialType;
+                detailEntity.DetailType = detailType;
                 //割引名
                 detailEntity.DiscountName = discountName;
                 //内訳一覧

@@ -62,13 +62,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
         /// <summary>
         /// セキュリティコードフォーカス離脱処理
         /// </summary>
-        /// <param name="val"></param>
-        private async Task TxtSecurityCode_Unfocused(PaymentWayEntity val)
+        /// <param name="paymentWay"></param>
+        private async Task TxtSecurityCode_Unfocused(PaymentWayEntity paymentWay)
         {
             try
             {
                 // SecurityCode格納
-                _txtSecurityCodeParamPaymentWayEntity = val;
+                _txtSecurityCodeParamPaymentWayEntity = paymentWay;
 
 
                 // イベントに伝える
@@ -559,22 +559,22 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
 
             // 予約情報の格納
             // 検索条件確定画面の見つからない場合の対応不要の為処理実施
-            var tmpReceiptsCount = tmpPydtilData.Receipts?.ToList() ?? new();// Pydtilに持たせる券面なので、画面入力の予約内容より選択テーブルの情報を優先
+            var tmpReceipts = tmpPydtilData.Receipts?.ToList() ?? new();// Pydtilに持たせる券面なので、画面入力の予約内容より選択テーブルの情報を優先
             // The receipt for the currently selected hope number is edited in place; a second call
             // for the same hope overwrites its receipt number rather than adding a duplicate.
-            var edittingReceipt = tmpReceiptsCount.FirstOrDefault(x => x.Kibo == Functions.ToInt(tmpScrSttData.OrderHope));
-            if (edittingReceipt == null)
+            var editingReceipt = tmpReceipts.FirstOrDefault(x => x.Kibo == Functions.ToInt(tmpScrSttData.OrderHope));
+            if (editingReceipt == null)
             {
-                edittingReceipt = new();
-                tmpReceiptsCount.Add(edittingReceipt);
+                editingReceipt = new();
+                tmpReceipts.Add(editingReceipt);
             }
             // Takes only the first receipt of DtaRLInfo; First throws when ReceiptInfo is empty,
             // so seat information must already be stored before this runs.
-            edittingReceipt.UkeNo = localDataStore.GetDataStore<DtaRLInfo>().ReceiptInfo.First().ReceiptNumber;
+            editingReceipt.UkeNo = localDataStore.GetDataStore<DtaRLInfo>().ReceiptInfo.First().ReceiptNumber;
             // Kibo is set again even on a matched entry so a newly created receipt carries the
             // hope number it was looked up by.
-            edittingReceipt.Kibo = Functions.ToInt(tmpScrSttData.OrderHope); // 表示順から希望№へ
-            tmpPydtilData.Receipts = tmpReceiptsCount.ToArray();
+            editingReceipt.Kibo = Functions.ToInt(tmpScrSttData.OrderHope); // 表示順から希望№へ
+            tmpPydtilData.Receipts = tmpReceipts.ToArray();
 
             localDataStore.SetDataStore(tmpPydtilData);
         }
@@ -602,7 +602,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             // 乗車変更で無料となるかを判定する
             Func<bool> isFreeTicketOfRideChange = () =>
             {
-                if (dtaScrSttData.OperationMode == "5" || dtaScrSttData.OperationMode == "8")
+                if (dtaScrSttData.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE || dtaScrSttData.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE_RETURN_TRIPONLY)
                 {
                     // 優等券額払フラグがON、もしくは優等券利用時のみの場合。
                     if (payment?.PriyoFlg == "2" || payment?.PriyoFlg == "3")
@@ -615,20 +615,20 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
 
             // Mode 4, a free ride change, or JoshahenkoKbn 2 outside quick reservation selects
             // settlement type 5; every other case uses type 1.
-            if (dtaScrSttData.OperationMode == "4"
+            if (dtaScrSttData.OperationMode == DTASCRSTT_OPERATIONMODE_USE_POINT
                 || isFreeTicketOfRideChange()
-                || (dtaScrSttData.JoshahenkoKbn == "2" && !IsQuickReservation()))
+                || (dtaScrSttData.JoshahenkoKbn == DTASCRSTT_JOSHAHENKOKBN_CHANGE_SEAT && !IsQuickReservation()))
             {
-                tmpPaymentData.KessaiSbt = "5";
+                tmpPaymentData.KessaiSbt = DTAPYDTIL_KESSAISBT_ZERO_YEN;
             }
             else
             {
-                tmpPaymentData.KessaiSbt = "1";
+                tmpPaymentData.KessaiSbt = DTAPYDTIL_KESSAISBT_CREDIT;
             }
 
             // The card reference is skipped exactly when settlement is free, mirroring the first
             // two conditions of the settlement type choice above.
-            if (dtaScrSttData.OperationMode != "4"
+            if (dtaScrSttData.OperationMode != DTASCRSTT_OPERATIONMODE_USE_POINT
                 && !isFreeTicketOfRideChange())
             {
                 // 乗車変更の場合のみ以下のパターンによるカード取消可否を参照
@@ -639,8 +639,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             var receipt = new List<Receipt>();
             // New reservation and advance-inquiry cases send every receipt number from the seat
             // information, one Receipt per entry.
-            if ((dtaScrSttData.BusinessKbn == "1" && (dtaScrSttData.ReservationKbn == "0" || dtaScrSttData.ReservationKbn == "2"))
-                || (dtaScrSttData.BusinessKbn == "2" && dtaScrSttData.ReservationKbn == "0"))
+            if ((dtaScrSttData.BusinessKbn == DTASCRSTT_BUSINESSKBN_YOYAKU && (dtaScrSttData.ReservationKbn == DTASCRSTT_RESERVATIONKBN_NOMAL_RESERVATION || dtaScrSttData.ReservationKbn == DTASCRSTT_RESERVATIONKBN_NIGHT_RESERVATION))
+                || (dtaScrSttData.BusinessKbn == DTASCRSTT_BUSINESSKBN_HENKOU && dtaScrSttData.ReservationKbn == DTASCRSTT_RESERVATIONKBN_NOMAL_RESERVATION))
             {
                 // 新規予約or事前問合せ完了or（取消以外の乗り継ぎも含む）
                 foreach (var reservation in localDataStore.GetDataStore<DtaRLInfo>().ReceiptInfo)
@@ -648,7 +648,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                     receipt.Add(new Receipt { UkeNo = reservation.ReceiptNumber });
                 }
             }
-            else if (dtaScrSttData.BusinessKbn == "3")
+            else if (dtaScrSttData.BusinessKbn == DTASCRSTT_BUSINESSKBN_KESSAI)
             {
                 string grpUkeNoData = string.Empty;
                 // Reference hope 0 is handled like hope 1, so a missing reference number still
@@ -690,25 +690,25 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             Func<bool> isSetSecCode = () =>
             {
                 if ("0" == appSetting.GetAppSettingData("SecCodeUnnecessaryFlg")
-                && dtaScrSttData.BusinessKbn == "1"
-                && dtaScrSttData.ReservationKbn == "0")
+                && dtaScrSttData.BusinessKbn == DTASCRSTT_BUSINESSKBN_YOYAKU
+                && dtaScrSttData.ReservationKbn == DTASCRSTT_RESERVATIONKBN_NOMAL_RESERVATION)
                 {
-                    if (dtaScrSttData.OperationMode == "1" || dtaScrSttData.OperationMode == "3")
+                    if (dtaScrSttData.OperationMode == DTASCRSTT_OPERATIONMODE_NOMAL_APPLICATION || dtaScrSttData.OperationMode == DTASCRSTT_OPERATIONMODE_FAVORITE)
                     {
                         return true;
                     }
                 }
 
-                if (dtaScrSttData.BusinessKbn == "3")
+                if (dtaScrSttData.BusinessKbn == DTASCRSTT_BUSINESSKBN_KESSAI)
                 {
                     return true;
                 }
-                if (dtaScrSttData.JoshahenkoKbn == "1"
+                if (dtaScrSttData.JoshahenkoKbn == DTASCRSTT_JOSHAHENKOKBN_CHANGE_DATE
                 && !isFreeTicketOfRideChange())
                 {
                     return true;
                 }
-                if (dtaScrSttData.JoshahenkoKbn == "2"
+                if (dtaScrSttData.JoshahenkoKbn == DTASCRSTT_JOSHAHENKOKBN_CHANGE_SEAT
                 && IsQuickReservation())
                 {
                     return true;
@@ -725,17 +725,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
 
             // For ride change kind 2 the search conditions come from the existing payment row;
             // the fields below stay null when no payment row was found.
-            if (dtaScrSttData.JoshahenkoKbn == "2")
+            if (dtaScrSttData.JoshahenkoKbn == DTASCRSTT_JOSHAHENKOKBN_CHANGE_SEAT)
             {
                 tmpPaymentData.AdditionalInfo.WbSbt = payment?.WbSbt;
                 // Search type 2 is sent as 1 and 3 as 2; any other value passes through unchanged.
-                if (payment?.SearchKbn == "2")
+                if (payment?.SearchKbn == DTANADTIL_SEARCHKBN_SPECIFY_DIRECT_SECTION)
                 {
-                    tmpPaymentData.AdditionalInfo.SearchKbn = "1";
+                    tmpPaymentData.AdditionalInfo.SearchKbn = DTAPYDTIL_SERCHKBN_SPECIFY_DIRECT_SECTION;
                 }
-                else if (payment?.SearchKbn == "3")
+                else if (payment?.SearchKbn == DTANADTIL_SEARCHKBN_SPECIFY_VIA_STATION)
                 {
-                    tmpPaymentData.AdditionalInfo.SearchKbn = "2";
+                    tmpPaymentData.AdditionalInfo.SearchKbn = DTAPYDTIL_SERCHKBN_SPECIFY_VIA_STATION;
                 }
                 else
                 {
@@ -746,21 +746,21 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                 tmpPaymentData.AdditionalInfo.ZairaiFlg = payment?.ZairaiFlg;
                 tmpPaymentData.AdditionalInfo.LocalJogaiFlg = payment?.LocalJogaiFlg;
             }
-            else if (dtaScrSttData.BusinessKbn == "1" || dtaScrSttData.JoshahenkoKbn == "1")
+            else if (dtaScrSttData.BusinessKbn == DTASCRSTT_BUSINESSKBN_YOYAKU || dtaScrSttData.JoshahenkoKbn == DTASCRSTT_JOSHAHENKOKBN_CHANGE_DATE)
             {
                 // Mode 8 reads the return-route conditions and every other mode the outbound
                 // conditions.
-                var tmpPHCond = dtaScrSttData.OperationMode == "8" ? localDataStore.GetDataStore<DtaRTCond>().Rtcond : localDataStore.GetDataStore<DtaOBCond>().Obcond;
+                var tmpPHCond = dtaScrSttData.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE_RETURN_TRIPONLY ? localDataStore.GetDataStore<DtaRTCond>().Rtcond : localDataStore.GetDataStore<DtaOBCond>().Obcond;
                 tmpPaymentData.AdditionalInfo.WbSbt = tmpPHCond.WbSbt;
                 // Unlike the branch above, a search type other than 2 or 3 leaves SearchKbn unset
                 // here.
-                if (tmpPHCond.SerchKbn == "2")
+                if (tmpPHCond.SerchKbn == DTAPHCOND_SERCHKBN_SPECIFY_DIRECT_SECTION)
                 {
-                    tmpPaymentData.AdditionalInfo.SearchKbn = "1";
+                    tmpPaymentData.AdditionalInfo.SearchKbn = DTAPYDTIL_SERCHKBN_SPECIFY_DIRECT_SECTION;
                 }
-                else if (tmpPHCond.SerchKbn == "3")
+                else if (tmpPHCond.SerchKbn == DTAPHCOND_SERCHKBN_SPECIFY_VIA_STATION)
                 {
-                    tmpPaymentData.AdditionalInfo.SearchKbn = "2";
+                    tmpPaymentData.AdditionalInfo.SearchKbn = DTAPYDTIL_SERCHKBN_SPECIFY_VIA_STATION;
                 }
                 tmpPaymentData.AdditionalInfo.KansenFlg = tmpPHCond.KansenFlg;
                 tmpPaymentData.AdditionalInfo.KosokJogaiFlg = tmpPHCond.KosokuJogaiFlg;

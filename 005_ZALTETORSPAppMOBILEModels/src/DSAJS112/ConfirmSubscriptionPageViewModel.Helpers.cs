@@ -108,22 +108,22 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
         /// 100メートル表記をkm表記に変換する
         /// 100メートル表記の数値を”10で割る”
         /// </summary>
-        /// <param name="handredMeters"></param>
+        /// <param name="hundredMeters"></param>
         /// <returns></returns>
-        private decimal ConvertHundredMetersToKiloMeter(int handredMeters)
+        private decimal ConvertHundredMetersToKiloMeter(int hundredMeters)
         {
             // Dividing by the decimal 10m keeps the fraction, so 123 becomes 12.3 km. Integer
             // division would truncate it to 12.
-            return handredMeters / 10m;
+            return hundredMeters / 10m;
         }
 
         /// <summary>
         /// 整数同士の割り算※小数点切り捨て  Common.API.Module.Library.LibSummationQuantityより
         /// </summary>
-        /// <param name="numerato">被除数(分子)</param>
+        /// <param name="numerator">被除数(分子)</param>
         /// <param name="denominator">除数(分母)</param>
         /// <returns>計算結果(小数点切り捨て)</returns>
-        private int CalcDivision(int numerato, int denominator)
+        private int CalcDivision(int numerator, int denominator)
         {
             // A zero divisor yields 0 instead of a DivideByZeroException.
             if (denominator == 0)
@@ -131,7 +131,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                 return 0;
             }
             // Integer division truncates toward zero, so 7 / 2 gives 3 and -7 / 2 gives -3.
-            return numerato / denominator;
+            return numerator / denominator;
         }
 
         /// <summary>
@@ -139,9 +139,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
         /// </summary>
         /// <param name="setsubiSbt">設備種別</param>
         /// <param name="gcSkbt">GC種別</param>
-        /// <param name="KosituFutai">個室付帯区分</param>
+        /// <param name="kosituFutai">個室付帯区分</param>
         /// <returns>席種毎アイコン種別</returns>
-        private FacilityIconType GetFacilityIconType(string setsubiSbt,string gcSkbt, string KosituFutai) 
+        private FacilityIconType GetFacilityIconType(string setsubiSbt,string gcSkbt, string kosituFutai) 
         {
             FacilityIconType? facilityIconType = null;
             switch (setsubiSbt)
@@ -150,7 +150,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                     {
                         // "02" is the only KosituFutai value that picks the desk variant. Any
                         // other value, null included, gives the plain icon.
-                        if (KosituFutai == "02")
+                        if (kosituFutai == "02")
                         {
                             facilityIconType = FacilityIconType.GreenTrainDesk;
                         }
@@ -163,7 +163,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                     }
                 case "3"://指定席設備
                     {
-                        if (KosituFutai == "02")
+                        if (kosituFutai == "02")
                         {
                             facilityIconType = FacilityIconType.ReservedTrainDesk;
                         }

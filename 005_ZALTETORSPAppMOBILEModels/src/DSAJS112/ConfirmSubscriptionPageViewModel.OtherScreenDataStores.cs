@@ -13,7 +13,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
         /// </summary>
         private void SetDtaValidation_1_15_6()
         {
-            DtaValidation dta = new DtaValidation();
+            DtaValidation dtaValidation = new DtaValidation();
             DtaSokiRsChgInfo dtaSokiRsChgInfo = this.localDataStore.GetDataStore<DtaSokiRsChgInfo>();
             DtaSokiRsChgRst dtaSokiRsChgRst = this.localDataStore.GetDataStore<DtaSokiRsChgRst>();
             DtaNadtil dtaNadtil = this.localDataStore.GetDataStore<DtaNadtil>();
@@ -33,14 +33,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             // There is a single transport entry, so its leg index is always 0.
             int legNumber = 0;
 
-            dta.OrderId = Functions.ConcatenateID(dtaSokiRsChgRst);
+            dtaValidation.OrderId = Functions.ConcatenateID(dtaSokiRsChgRst);
 
             // The same Total string fills the order total, the item price and the payment amount,
             // so the three always match.
-            dta.TotalAmount = new TotalAmount { AmountLocalCurrency = rsChgKoteiTaniInfo.Total.ToString() };
+            dtaValidation.TotalAmount = new TotalAmount { AmountLocalCurrency = rsChgKoteiTaniInfo.Total.ToString() };
 
             // set CartItems
-            dta.CartItems = new CartItems[] {
+            dtaValidation.CartItems = new CartItems[] {
                 new CartItems
             {
                 BasicItemData = new BasicItemData
@@ -80,7 +80,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             // come from null input.
             string? creditNo = EntScreenData.PaymentWayList?.FirstOrDefault(x => x.IsChecked)?.CreditNo;
             CreditCard? credit = dtuCredit.CreditCards.FirstOrDefault(x => x.CardCnt == creditNo);
-            dta.Payment = new Payment[1]
+            dtaValidation.Payment = new Payment[1]
             {
                 new Payment
                 {
@@ -101,10 +101,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             };
 
             // The request is always marked as a change reservation, whatever ViewPageType is.
-            dta.AdditionalInformation = new AdditionalInformation { ReservationType = CHANGE_RESERVATION };
+            dtaValidation.AdditionalInformation = new AdditionalInformation { ReservationType = CHANGE_RESERVATION };
 
             // set To Datastore
-            this.localDataStore.SetDataStore(dta);
+            this.localDataStore.SetDataStore(dtaValidation);
         }
 
         /// <summary>
@@ -220,10 +220,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             var dtaScrStt = this.localDataStore.GetDataStore<DtaScrStt>();
             // RoundTripKbn "3" moves to "2" only when OperationMode is not "8"; in mode "8" the
             // stored screen state is left unchanged.
-            if ((dtaScrStt.RoundTripKbn == "3") && (dtaScrStt.OperationMode != "8"))
+            if ((dtaScrStt.RoundTripKbn == DTASCRSTT_ROUNDTRIPKBN_FUKURO) && (dtaScrStt.OperationMode != DTASCRSTT_OPERATIONMODE_RIDE_CHANGE_RETURN_TRIPONLY))
             {
-                dtaScrStt.RoundTripKbn = "2";
-                dtaScrStt.JizenYakanDspFlg = "0";
+                dtaScrStt.RoundTripKbn = DTASCRSTT_ROUNDTRIPKBN_ORO;
+                dtaScrStt.JizenYakanDspFlg = DTASCRSTT_JIZENYAKANDSPFLG_INVISBLE;
 
                 // The changed DtaScrStt is written back explicitly; only this branch saves it.
                 this.localDataStore.SetDataStore(dtaScrStt);
@@ -262,17 +262,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                     // only "2" present, "3" is used with the "2" leg.
                     if (!dtaNadtil.Reservations.Any(x => x.OfukuKbn == "2"))
                     {
-                        dtaScrStt.RoundTripKbn = "1";
+                        dtaScrStt.RoundTripKbn = DTASCRSTT_ROUNDTRIPKBN_ONE_WAY;
                         dtaScrStt.RosenNo = CheckDateRoundTripKbn("1");
                     }
                     else if (CheckDateRoundTripKbn("1") is int fobRsvNo)
                     {
-                        dtaScrStt.RoundTripKbn = "2";
+                        dtaScrStt.RoundTripKbn = DTASCRSTT_ROUNDTRIPKBN_ORO;
                         dtaScrStt.RosenNo = fobRsvNo;
                     }
                     else
                     {
-                        dtaScrStt.RoundTripKbn = "3";
+                        dtaScrStt.RoundTripKbn = DTASCRSTT_ROUNDTRIPKBN_FUKURO;
                         dtaScrStt.RosenNo = CheckDateRoundTripKbn("2");
                     }
                     break;

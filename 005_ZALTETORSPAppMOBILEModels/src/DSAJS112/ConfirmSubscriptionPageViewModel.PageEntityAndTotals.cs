@@ -65,7 +65,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                 confirmEntity.RouteList = [];
                 // OfukuKbn "2" marks the return leg. If any leg in this group is "2", every leg's
                 // route data is built as part of a round trip.
-                var isLongRoute = item.Any(x => x.OfukuKbn == "2");
+                var hasFukuro = item.Any(x => x.OfukuKbn == "2");
 
                 // Ordering by OfukuKbn puts the outbound leg "1" before the return leg "2". The
                 // ordering is a string comparison.
@@ -73,7 +73,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                 {
                     // The entity is passed in after the total area is set, so route creation can
                     // read or adjust those totals.
-                    confirmEntity.RouteList.Add(CreateRouteDataByDtaRSRute(route, isLongRoute, confirmEntity));
+                    confirmEntity.RouteList.Add(CreateRouteDataByDtaRSRute(route, hasFukuro, confirmEntity));
                 }
 
                 // 決済エリアのデータ定義
@@ -172,14 +172,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             confirmEntity.RouteList = [];
             // Round-trip status is decided from the new route info only, not from the existing
             // reservation.
-            var isLongRoute = dtaRSRute.RouteInfos.Any(x => x.OfukuKbn == "2");
+            var hasFukuro = dtaRSRute.RouteInfos.Any(x => x.OfukuKbn == "2");
 
             // NADtilから袋情報を追加
             foreach (var reservation in dtaNadtil.Reservations.Where(x => x.KiboNo == 0 && x.OfukuKbn == "1"))
             {
                 // Only the existing outbound ("1") leg with KiboNo 0 is kept unchanged. Adding it
                 // first keeps outbound before return in the list.
-                confirmEntity.RouteList.Add(CreateRouteDataByDtaNadtil(reservation, isLongRoute));
+                confirmEntity.RouteList.Add(CreateRouteDataByDtaNadtil(reservation, hasFukuro));
             }
 
             // DBから取り直した値を追加
@@ -187,7 +187,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             {
                 // Return ("2") legs come from the new route data and are appended after the
                 // outbound leg.
-                confirmEntity.RouteList.Add(CreateRouteDataByDtaRSRute(route, isLongRoute, confirmEntity));
+                confirmEntity.RouteList.Add(CreateRouteDataByDtaRSRute(route, hasFukuro, confirmEntity));
             }
 
             // 決済エリアのデータ定義
@@ -284,14 +284,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                 //ルートリストの作成
                 confirmEntity.RouteList = [];
                 // Same round-trip rule as the route flow, with "2" as the return-leg code.
-                var isLongRoute = reservationListGroup.Any(x => x.OfukuKbn == "2");
+                var hasFukuro = reservationListGroup.Any(x => x.OfukuKbn == "2");
 
                 // Ordering on OfukuKbn keeps the outbound leg before the return leg.
                 foreach (var reservation in reservationListGroup.OrderBy(x => x.OfukuKbn))
                 {
                     // Unlike the RS flow, the entity is not passed in, so these route rows do not
                     // depend on the totals.
-                    confirmEntity.RouteList.Add(CreateRouteDataByDtaNadtil(reservation, isLongRoute));
+                    confirmEntity.RouteList.Add(CreateRouteDataByDtaNadtil(reservation, hasFukuro));
                 }
 
                 // 決済エリアのデータ定義

@@ -353,10 +353,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
         /// 購入希望のTAP イベント
         /// </summary>
         /// <returns></returns>
-        private async Task BvHopeTab_Tapped(int val)
+        private async Task BvHopeTab_Tapped(int selectTabNo)
         {
             // 選択タブ番号を設定
-            this._bvHopeTabParamSelectTabNo = val;
+            this._bvHopeTabParamSelectTabNo = selectTabNo;
 
             // 画面表示（更新）処理
             this.ViewModelSelfEvent(BV_HOPE_TAB);
@@ -518,9 +518,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
 
             // The duplicate-card check applies only when BusinessKbn is "2" and ReservationKbn is
             // "1" or "2"; in every other case this returns false without showing an alert.
-            if (dtaScrStt.BusinessKbn == "2")
+            if (dtaScrStt.BusinessKbn == DTASCRSTT_BUSINESSKBN_HENKOU)
             {
-                if (dtaScrStt.ReservationKbn == "1" || dtaScrStt.ReservationKbn == "2")
+                if (dtaScrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_ADVANCE_RESERVATION || dtaScrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_NIGHT_RESERVATION)
                 {
                     string creditCode = EntScreenData.PaymentWayList.First(x => x.IsChecked).CreditNo;
 
@@ -547,25 +547,25 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             var commentIds = new List<string>();
             var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
 
-            if (dtaScrStt.ReservationKbn == "1" && dtaScrStt.BusinessKbn == "1")
+            if (dtaScrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_ADVANCE_RESERVATION && dtaScrStt.BusinessKbn == DTASCRSTT_BUSINESSKBN_YOYAKU)
             {
                 commentIds.Add("018005");
             }
 
-            if (dtaScrStt.ReservationKbn == "2" && dtaScrStt.BusinessKbn == "1")
+            if (dtaScrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_NIGHT_RESERVATION && dtaScrStt.BusinessKbn == DTASCRSTT_BUSINESSKBN_YOYAKU)
             {
                 commentIds.Add("018006");
             }
 
-            if (dtaScrStt.ReservationKbn != "3")
+            if (dtaScrStt.ReservationKbn != DTASCRSTT_RESERVATIONKBN_EARLY_RESERVATION)
             {
                 // && binds tighter than ||, so this reads as (BusinessKbn "2" and JoshahenkoKbn
                 // "1") or BusinessKbn "1".
-                if (dtaScrStt.BusinessKbn == "2" && dtaScrStt.JoshahenkoKbn == "1" || dtaScrStt.BusinessKbn == "1")
+                if (dtaScrStt.BusinessKbn == DTASCRSTT_BUSINESSKBN_HENKOU && dtaScrStt.JoshahenkoKbn == DTASCRSTT_JOSHAHENKOKBN_CHANGE_DATE || dtaScrStt.BusinessKbn == DTASCRSTT_BUSINESSKBN_YOYAKU)
                 {
                     // Unlike the checks below, this one does not null-check the stores, so
                     // RouteInfos and ExTickets must be non-null when ReservationKbn is not "3".
-                    if (localDataStore.GetDataStore<DtaRSRute>().RouteInfos.Any(x => x.ExTickets.Any(y => y.HakkenKbn == "2")))
+                    if (localDataStore.GetDataStore<DtaRSRute>().RouteInfos.Any(x => x.ExTickets.Any(y => y.HakkenKbn == DTARSRUTE_RSRUTEEXTICKET_HAKKENKBN_SHINKANSEN_E_TICKET)))
                     {
                         commentIds.Add("018002");
                     }
@@ -573,22 +573,22 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             }
 
             // Same condition as above, but without the ReservationKbn "3" exclusion.
-            if (dtaScrStt.BusinessKbn == "2" && dtaScrStt.JoshahenkoKbn == "1" || dtaScrStt.BusinessKbn == "1")
+            if (dtaScrStt.BusinessKbn == DTASCRSTT_BUSINESSKBN_HENKOU && dtaScrStt.JoshahenkoKbn == DTASCRSTT_JOSHAHENKOKBN_CHANGE_DATE || dtaScrStt.BusinessKbn == DTASCRSTT_BUSINESSKBN_YOYAKU)
             {
                 if (localDataStore.GetDataStore<DtaRSRute>()?.RouteInfos != null)
                 {
-                    if (localDataStore.GetDataStore<DtaRSRute>().RouteInfos.Any(x => x.ExTickets.Any(y => y.RyoKiwariKbn == "3")))
+                    if (localDataStore.GetDataStore<DtaRSRute>().RouteInfos.Any(x => x.ExTickets.Any(y => y.RyoKiwariKbn == DTARSRUTE_RYOKIWARIKBN_SHINKANSEN_E_TICKETLESS_TOKUDANE)))
                     {
                         commentIds.Add("018003");
                     }
                 }
             }
 
-            if (dtaScrStt.BusinessKbn == "2" && dtaScrStt.JoshahenkoKbn == "1" || dtaScrStt.BusinessKbn == "1")
+            if (dtaScrStt.BusinessKbn == DTASCRSTT_BUSINESSKBN_HENKOU && dtaScrStt.JoshahenkoKbn == DTASCRSTT_JOSHAHENKOKBN_CHANGE_DATE || dtaScrStt.BusinessKbn == DTASCRSTT_BUSINESSKBN_YOYAKU)
             {
                 if (localDataStore.GetDataStore<DtaRSRute>()?.RouteInfos != null)
                 {
-                    if (localDataStore.GetDataStore<DtaRSRute>().RouteInfos.Any(x => x.ExTickets.Any(y => y.RyoKiwariKbn == "4")))
+                    if (localDataStore.GetDataStore<DtaRSRute>().RouteInfos.Any(x => x.ExTickets.Any(y => y.RyoKiwariKbn == DTARSRUTE_RYOKIWARIKBN_ZAIRAI_TICKETLESS_TOKUDANE)))
                     {
                         commentIds.Add("018004");
                     }

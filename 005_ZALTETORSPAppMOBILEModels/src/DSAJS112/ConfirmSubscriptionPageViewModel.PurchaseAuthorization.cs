@@ -27,16 +27,16 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             #region 各DTAからリバースマッピング
 
             // OrderId
-            var price = dtaNadtil.Reservations.Where(x => x.KiboNo == dtaNadtil.KiboNo).ToArray();
+            var reservations = dtaNadtil.Reservations.Where(x => x.KiboNo == dtaNadtil.KiboNo).ToArray();
             // The payment record for the same KiboNo supplies one TotalKin that is reused for the
             // order total, the cart item price and the card charge, so all three always match.
-            var kin = dtaNadtil.Payments.FirstOrDefault(x => x.KiboNo == dtaNadtil.KiboNo);
+            var nadtilPayment = dtaNadtil.Payments.FirstOrDefault(x => x.KiboNo == dtaNadtil.KiboNo);
             dtaValidation.OrderId = dtaNadtil.UkeNo1;
 
             // TotalAmount
             dtaValidation.TotalAmount = new TotalAmount
             {
-                AmountLocalCurrency = kin.TotalKin.ToString()
+                AmountLocalCurrency = nadtilPayment.TotalKin.ToString()
             };
 
             // CartItems
@@ -47,18 +47,18 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                 {
                     BasicItemData = new BasicItemData
                     {
-                        Name = Functions.ConcatenateTrainNameFromDSAJS112(price),
-                        Quantity = price.FirstOrDefault().NumOfPassengers.AdultCnt + price.FirstOrDefault().NumOfPassengers.ChildCnt,
+                        Name = Functions.ConcatenateTrainNameFromDSAJS112(reservations),
+                        Quantity = reservations.FirstOrDefault().NumOfPassengers.AdultCnt + reservations.FirstOrDefault().NumOfPassengers.ChildCnt,
                         Price = new Price
                         {
-                            AmountLocalCurrency = kin.TotalKin.ToString()
+                            AmountLocalCurrency = nadtilPayment.TotalKin.ToString()
                         }
                     }
                 }
             };
 
             // 割引を結合
-            var couponCodeUsed = Functions.ConcatenateWaribikiFromDSAJS112(price);
+            var couponCodeUsed = Functions.ConcatenateWaribikiFromDSAJS112(reservations);
             // An empty or null coupon string leaves Discount null rather than an object with an
             // empty code.
             if (string.IsNullOrEmpty(couponCodeUsed))
@@ -81,7 +81,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             // Legs are numbered in order of OfukuKbn parsed as an integer, so every section of the
             // lower-valued direction gets a lower Leg index than any section of the higher one;
             // within one reservation, sections keep their stored order.
-            foreach (var item in price.OrderBy(x => Functions.ToInt(x.OfukuKbn)))
+            foreach (var item in reservations.OrderBy(x => Functions.ToInt(x.OfukuKbn)))
             {
                 foreach (var section in item.Sections)
                 {
@@ -138,7 +138,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                     },
                     Amount = new Amount
                     {
-                        AmountLocalCurrency = kin.TotalKin.ToString()
+                        AmountLocalCurrency = nadtilPayment.TotalKin.ToString()
                     },
                     SavedData = new SavedData
                     {
@@ -168,7 +168,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             DtaValidation dtaValidation = new DtaValidation();
 
             // 各DTAを取得
-            DtaNadtil dtanadtil = localDataStore.GetDataStore<DtaNadtil>();
+            DtaNadtil dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
             DtaRSRute dtaRSRute = localDataStore.GetDataStore<DtaRSRute>();
             DtaRSRslt dtaRSRslt = localDataStore.GetDataStore<DtaRSRslt>();
             DtuPoints dtuPoints = localDataStore.GetDataStore<DtuPoints>();
@@ -177,14 +177,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             #region 各DTAからリバースマッピング
 
             // 新規(現行)行程
-            var price = dtanadtil.Reservations.FirstOrDefault(x => x.KiboNo == 0 && x.OfukuKbn == "1").Sections;
+            var outboundSections = dtaNadtil.Reservations.FirstOrDefault(x => x.KiboNo == 0 && x.OfukuKbn == "1").Sections;
             // 新規(現行)料金
-            var kin = dtanadtil.Payments.FirstOrDefault(x => x.KiboNo == 0);
+            var nadtilPayment = dtaNadtil.Payments.FirstOrDefault(x => x.KiboNo == 0);
             // 変更行程
-            var section = dtaRSRute.RouteInfos.FirstOrDefault(x => x.OfukuKbn == "2");
+            var returnRoute = dtaRSRute.RouteInfos.FirstOrDefault(x => x.OfukuKbn == "2");
 
             // OrderId
-            dtaValidation.OrderId = Functions.ConcatenateID(dtanadtil);
+            dtaValidation.OrderId = Functions.ConcatenateID(dtaNadtil);
 
             // TotalAmount
             dtaValidation.TotalAmount = new TotalAmount
@@ -215,7 +215,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                 {
                     BasicItemData = new BasicItemData
                     {
-                        Name = Functions.ConcatenateTrainNameFromDSAJS112(price,section.Sections),
+                        Name = Functions.ConcatenateTrainNameFromDSAJS112(outboundSections,returnRoute.Sections),
                         Quantity = dtaRSRute.NumOfPassengers.AdultCnt + dtaRSRute.NumOfPassengers.ChildCnt,
                         Price = new Price
                         {
@@ -226,7 +226,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             };
 
             // 割引を結合
-            var couponCodeUsed = Functions.ConcatenateWaribikiFromDSAJS112(price,section);
+            var couponCodeUsed = Functions.ConcatenateWaribikiFromDSAJS112(outboundSections,returnRoute);
             if (string.IsNullOrEmpty(couponCodeUsed))
             {
                 dtaValidation.CartItems[0].BasicItemData.Discount = null;
@@ -247,7 +247,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             // Current-booking sections are added first, so their Leg indexes come before every
             // section of the changed route; for three current sections and two changed ones, the
             // changed legs are 3 and 4.
-            foreach (var item in price)
+            foreach (var item in outboundSections)
             {
                 legs.Add(new Transport
                 {
@@ -281,7 +281,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
 
             // Changed sections carry split date and time fields and plain station names, so they
             // are mapped without CutParentheses and with their own end-time handling.
-            foreach (var item in section.Sections)
+            foreach (var item in returnRoute.Sections)
             {
                 // Seat facility data for a changed section comes from its HcTrain via this lookup,
                 // not from a Facility property as in the current sections, and it feeds both
@@ -311,7 +311,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                             SpecificLocationType = item.KEkiCd
                         },
                     },
-                    Class = Functions.ConcatenateClass(item, dtaRSRslt, section.OfukuKbn),
+                    Class = Functions.ConcatenateClass(item, dtaRSRslt, returnRoute.OfukuKbn),
                     SelectSeat = Functions.CheckSelectSeat(checkSeat.SetsubiSbt),
                     OtherExtras = checkSeat.KosituFutai
                 });

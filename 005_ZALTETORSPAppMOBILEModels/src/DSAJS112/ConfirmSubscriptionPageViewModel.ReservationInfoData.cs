@@ -38,7 +38,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
         // this check.
         dtaOkkChk.OpCode = null;
 
-        var sdfvrt =
+        var favoriteData =
             this.localDataStore
                 .GetDataStore<DtuSdfvrt>()
                 .FavoriteDatas
@@ -51,7 +51,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
             // DtuSdfvrtOtokyuNoPropertyNameList. If a listed name is not a property of
             // FavoriteData, GetProperty returns null and this throws. Reading a property from a
             // null sdfvrt (no favourite with that Id) also throws.
-            var otokyuKaiinNo = typeof(FavoriteData).GetProperty(propName).GetValue(sdfvrt) as string;
+            var otokyuKaiinNo = typeof(FavoriteData).GetProperty(propName).GetValue(favoriteData) as string;
 
             // The first empty slot ends the list, so any numbers stored after a gap are ignored.
             // For example, with slots "A", "", "C", only "A" is sent.
@@ -133,7 +133,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
             case ViewPageType.liquidation:
                 // Any ReservationKbn other than "1" or "2" leaves the existing ReceiptInfo
                 // unchanged.
-                if (dtaScrStt.ReservationKbn == "1")
+                if (dtaScrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_ADVANCE_RESERVATION)
                 {
                     // 清算予約記号に事前軽券で受け付けた清算記号を格納
                     dtaRLInfo.ReceiptInfo = new ReceiptInfo[]
@@ -144,7 +144,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
                         }
                     };
                 }
-                else if (dtaScrStt.ReservationKbn == "2")
+                else if (dtaScrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_NIGHT_RESERVATION)
                 {
                     // 清算予約記号に未来日軽券で受け付けた清算記号を格納
                     dtaRLInfo.ReceiptInfo = new ReceiptInfo[]
@@ -309,17 +309,17 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
     // DTURUSER取得要否情報保存
     public void SetDtuRuser()
     {
-        var dtuuser = this.localDataStore.GetDataStore<DtuRuser>();
+        var dtuRuser = this.localDataStore.GetDataStore<DtuRuser>();
         // Every fetch flag is set to "1" so that all user information sections are requested
         // again.
-        dtuuser.IcYohi = CommonConstants.STRING_ONE;
-        dtuuser.CsYohi = CommonConstants.STRING_ONE;
-        dtuuser.WariYohi = CommonConstants.STRING_ONE;
-        dtuuser.MailYohi = CommonConstants.STRING_ONE;
-        dtuuser.KihonYohi = CommonConstants.STRING_ONE;
-        dtuuser.PointzandakaYohi = CommonConstants.STRING_ONE;
+        dtuRuser.IcYohi = CommonConstants.STRING_ONE;
+        dtuRuser.CsYohi = CommonConstants.STRING_ONE;
+        dtuRuser.WariYohi = CommonConstants.STRING_ONE;
+        dtuRuser.MailYohi = CommonConstants.STRING_ONE;
+        dtuRuser.KihonYohi = CommonConstants.STRING_ONE;
+        dtuRuser.PointzandakaYohi = CommonConstants.STRING_ONE;
 
-        this.localDataStore.SetDataStore(dtuuser);
+        this.localDataStore.SetDataStore(dtuRuser);
     }
 
 
@@ -347,20 +347,20 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
                 break;
             case 1:
                 //OK以外
-                if (dtaScrStt.OperationMode == "1"
-                    || dtaScrStt.OperationMode == "2"
-                    || dtaScrStt.OperationMode == "4")
+                if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_NOMAL_APPLICATION
+                    || dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_TICKETLESS_ADVANCE_RESERVATION
+                    || dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_USE_POINT)
                 {
                     //座席利用、座席返却、立席受取
                     operationLog.NextScreenName = ScreenConstant.SCR_ID_DSAJS102;
                 }
-                else if (dtaScrStt.OperationMode == "3")
+                else if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_FAVORITE)
                 {
                     //ＪＥＸ以外の列車乗車
                     operationLog.NextScreenName = IsSettingQuickSeniIdDSAJS005() ? ScreenConstant.SCR_ID_DSAJS005 : ScreenConstant.SCR_ID_DSAJS401;
                 }
-                else if (dtaScrStt.OperationMode == "5"
-                         || dtaScrStt.OperationMode == "8")
+                else if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE
+                         || dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE_RETURN_TRIPONLY)
                 {
                     //乗車変更、片道乗車/往復乗車
                     operationLog.NextScreenName = ScreenConstant.SCR_ID_DSAJS201;

@@ -44,7 +44,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             foreach (NADtilSection sectionInfo in reservation.Sections)
             {
                 SectionEntity section = new SectionEntity();
-                NADtilFacility fac = sectionInfo.Facility;
+                NADtilFacility facility = sectionInfo.Facility;
 
                 // 区間情報
                 section.TrainName = sectionInfo.TrainMei;
@@ -56,11 +56,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                 section.DeraptDateTime = Functions.StringToDateTime(sectionInfo.DateTimeOfUse);
                 section.ArrivalDateTime = Functions.StringToDateTime(sectionInfo.DateTimeOfArrival);
 
-                FacilityIconType facilityIconType = GetFacilityIconType(fac.SetsubiSbt, fac.GcSkbt, fac.KosituFutai);
+                FacilityIconType facilityIconType = GetFacilityIconType(facility.SetsubiSbt, facility.GcSkbt, facility.KosituFutai);
 
                 // 座席情報
                 // 列車設備情報の設備種別がビュフェではない場合
-                if (fac.SetsubiSbt != "9")
+                if (facility.SetsubiSbt != "9")
                 {
                     // Page types not listed here leave SeatList, ChangeSeatList and RefundSeatList
                     // unset for this section.
@@ -315,15 +315,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             RouteEntity result = new RouteEntity();
 
             // 【サブ処理】：経路情報の作成処理
-            string tempDateText = $"{rosenInfo.JoshaYy}{rosenInfo.JoshaMm:D2}{rosenInfo.JoshaDd:D2}";
-            DateTime departureDateTime = Functions.StringToDateTime($"{tempDateText}{rosenInfo.DeparttHh:D2}{rosenInfo.DeparttMm:D2}");
+            string rideDateText = $"{rosenInfo.JoshaYy}{rosenInfo.JoshaMm:D2}{rosenInfo.JoshaDd:D2}";
+            DateTime departureDateTime = Functions.StringToDateTime($"{rideDateText}{rosenInfo.DeparttHh:D2}{rosenInfo.DeparttMm:D2}");
             // Arrival uses the boarding date. An arrival after midnight therefore gets the same
             // date as departure, and the required time comes from GetRequiredTime rather than from
             // subtracting these two values.
-            DateTime arrivalDateTime = Functions.StringToDateTime($"{tempDateText}{rosenInfo.ArrivaltHh:D2}{rosenInfo.ArrivaltMm:D2}");
+            DateTime arrivalDateTime = Functions.StringToDateTime($"{rideDateText}{rosenInfo.ArrivaltHh:D2}{rosenInfo.ArrivaltMm:D2}");
             int timeRequired = SubFunction.GetRequiredTime(rosenInfo.DeparttHh, rosenInfo.DeparttMm, rosenInfo.ArrivaltHh, rosenInfo.ArrivaltMm);
             // The change count is fixed at 0 because this route always has exactly one section.
-            CreateRouteInfoArea(result, tempDateText, departureDateTime, arrivalDateTime, timeRequired, 0, ryokinInfo.Ektei, dtaSokiRsInfo.Adult, dtaSokiRsInfo.Child);
+            CreateRouteInfoArea(result, rideDateText, departureDateTime, arrivalDateTime, timeRequired, 0, ryokinInfo.Ektei, dtaSokiRsInfo.Adult, dtaSokiRsInfo.Child);
 
             // 【サブ処理】：区間のリストの作成処理
             result.SectionList = new ObservableCollection<SectionEntity>();
@@ -339,14 +339,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             section.IsVisibleButtonChange = false;
             // 詳細情報
             section.IsVisibleDetailArea = true;
-            ObservableCollection<DetailEntity> detailEntites = new ObservableCollection<DetailEntity>();
+            ObservableCollection<DetailEntity> detailEntities = new ObservableCollection<DetailEntity>();
             RsPointInfo rsPointInfo = dtaSokiRsRst.PointInfo;
             // The per-head F points from the first entry are multiplied by the passenger counts.
             // Example: 30 points for each of 2 adults gives 60.
             int totalAdultFPoint = rsPointInfo.KoteiBetsuPointInfoArray[0].FPointAdTnk * dtaSokiRsInfo.Adult;
             int totalChildFPoint = rsPointInfo.KoteiBetsuPointInfoArray[0].FPointChTnk * dtaSokiRsInfo.Child;
             // 内訳情報
-            AddDetailEntityData(detailEntites, DetailType.Amount,
+            AddDetailEntityData(detailEntities, DetailType.Amount,
                                 koteiTani.AdultTnk,
                                 koteiTani.ChildTnk,
                                 dtaSokiRsInfo.Adult,
@@ -362,7 +362,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                 {
                     foreach (var item in rsPointInfo.BonusPointInfoArray)
                     {
-                        AddDetailEntityData(detailEntites, DetailType.BonusPoint,
+                        AddDetailEntityData(detailEntities, DetailType.BonusPoint,
                                             item.BPointAdTnk,
                                             item.BPointChTnk,
                                             dtaSokiRsInfo.Adult,
@@ -372,7 +372,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                     }
                 }
             }
-            section.DetailList = detailEntites;
+            section.DetailList = detailEntities;
 
             // 内訳情報の各値を分かりやすく値を補完
             section.DetailTitle = GetDetailTitle(section.DetailList);
@@ -409,11 +409,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             }
 
             // 【サブ処理】：経路情報の作成処理
-            string tempDateText = $"{rosenInfo.JoshaYy}{rosenInfo.JoshaMm:D2}{rosenInfo.JoshaDd:D2}";
-            DateTime departureDateTime = Functions.StringToDateTime($"{tempDateText}{rosenInfo.DeparttHh:D2}{rosenInfo.DeparttMm:D2}");
-            DateTime arrivalDateTime = Functions.StringToDateTime($"{tempDateText}{rosenInfo.ArrivaltHh:D2}{rosenInfo.ArrivaltMm:D2}");
+            string rideDateText = $"{rosenInfo.JoshaYy}{rosenInfo.JoshaMm:D2}{rosenInfo.JoshaDd:D2}";
+            DateTime departureDateTime = Functions.StringToDateTime($"{rideDateText}{rosenInfo.DeparttHh:D2}{rosenInfo.DeparttMm:D2}");
+            DateTime arrivalDateTime = Functions.StringToDateTime($"{rideDateText}{rosenInfo.ArrivaltHh:D2}{rosenInfo.ArrivaltMm:D2}");
             int timeRequired = SubFunction.GetRequiredTime(rosenInfo.DeparttHh, rosenInfo.DeparttMm, rosenInfo.ArrivaltHh, rosenInfo.ArrivaltMm);
-            CreateRouteInfoArea(result, tempDateText, departureDateTime, arrivalDateTime, timeRequired, 0, ryokinInfo.Ektei, koteiTani.AdultCnt, koteiTani.ChildCnt);
+            CreateRouteInfoArea(result, rideDateText, departureDateTime, arrivalDateTime, timeRequired, 0, ryokinInfo.Ektei, koteiTani.AdultCnt, koteiTani.ChildCnt);
 
             // 【サブ処理】：区間のリストの作成処理
             result.SectionList = new ObservableCollection<SectionEntity>();
@@ -451,14 +451,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             section.IsVisibleButtonChange = false;
             // 詳細情報
             section.IsVisibleDetailArea = true;
-            ObservableCollection<DetailEntity> detailEntites = new ObservableCollection<DetailEntity>();
+            ObservableCollection<DetailEntity> detailEntities = new ObservableCollection<DetailEntity>();
             RsChgPointInfo rsChgPointInfo = dtaSokiRsChgRst.PointInfo;
             // Point totals use the passenger counts from the fare-ticket info of the request. The
             // route header uses koteiTani's counts instead.
             int totalAdultFPoint = rsChgPointInfo.KoteiBetsuPointInfoArray[0].FPointAdTnk * dtaSokiRsChgInfo.RyokinkenInfo.Adult;
             int totalChildFPoint = rsChgPointInfo.KoteiBetsuPointInfoArray[0].FPointChTnk * dtaSokiRsChgInfo.RyokinkenInfo.Child;
             // 内訳情報
-            AddDetailEntityData(detailEntites, DetailType.Amount,
+            AddDetailEntityData(detailEntities, DetailType.Amount,
                                 koteiTani.AdultTnk,
                                 koteiTani.ChildTnk,
                                 dtaSokiRsChgInfo.RyokinkenInfo.Adult,
@@ -474,7 +474,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                 {
                     foreach (var item in rsChgPointInfo.BonusPointInfoArray)
                     {
-                        AddDetailEntityData(detailEntites, DetailType.BonusPoint,
+                        AddDetailEntityData(detailEntities, DetailType.BonusPoint,
                                             item.BPointAdTnk,
                                             item.BPointChTnk,
                                             dtaSokiRsChgInfo.RyokinkenInfo.Adult,
@@ -484,7 +484,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
                     }
                 }
             }
-            section.DetailList = detailEntites;
+            section.DetailList = detailEntities;
 
             // 内訳情報の各値を分かりやすく値を補完
             section.DetailTitle = GetDetailTitle(section.DetailList);
@@ -537,7 +537,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
         /// <param name="kippuName">発券方式名称</param>
         /// <param name="departEkiName">乗車駅名称</param>
         /// <param name="arrivalEkiName">下車駅名称</param>
-        /// <param name="deraptDateTime">出発日時</param>
+        /// <param name="departDateTime">出発日時</param>
         /// <param name="arrivalDateTime">到着日時</param>
         private void CreateRosenInfoArea(
             SectionEntity sectionEntity
@@ -547,7 +547,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             , string kippuName
             , string departEkiName
             , string arrivalEkiName
-            , DateTime deraptDateTime
+            , DateTime departDateTime
             , DateTime arrivalDateTime)
         {
             sectionEntity.TrainName = trainName;
@@ -556,7 +556,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS112
             sectionEntity.KippuName = kippuName;
             sectionEntity.DepartEkiName = departEkiName;
             sectionEntity.ArrivalEkiName = arrivalEkiName;
-            sectionEntity.DeraptDateTime = deraptDateTime;
+            sectionEntity.DeraptDateTime = departDateTime;
             sectionEntity.ArrivalDateTime = arrivalDateTime;
         }
 

@@ -27,7 +27,7 @@ public partial class ConfirmSubscriptionPageViewModel :BusinessViewModel
             || this.ViewPageType == ViewPageType.FreeTicket
             || this.ViewPageType == ViewPageType.RideChangeDatetime)
         {
-            if (scrSttData.RoundTripKbn == "1")
+            if (scrSttData.RoundTripKbn == DTASCRSTT_ROUNDTRIPKBN_ONE_WAY)
             {
                 var obrsltData = localDataStore.GetDataStore<DtaOBRslt>();
                 // Marks the whole route as disrupted from the first hcTrain section of the first
@@ -89,18 +89,18 @@ public partial class ConfirmSubscriptionPageViewModel :BusinessViewModel
                 || this.ViewPageType == ViewPageType.FreeTicket
                 || this.ViewPageType == ViewPageType.RideChangeDatetime)
             {
-                if (scrSttData.RoundTripKbn == "1")
+                if (scrSttData.RoundTripKbn == DTASCRSTT_ROUNDTRIPKBN_ONE_WAY)
                 {
                     var obrsltData = localDataStore.GetDataStore<DtaOBRslt>();
                     // This lookup takes the first hcTrain section of the first path, not the
                     // section being built. Every section therefore gets the same disruption flag;
                     // only the departure-time icon below uses this section's own time.
-                    var sectionInfo2 = obrsltData.Obrslt?.Paths?[0]?.Sections?
+                    var obrsltSection = obrsltData.Obrslt?.Paths?[0]?.Sections?
                         .FirstOrDefault(x => x?.StrainIsHcTrain == "1");
-                    if (Functions.IsYusoSyogai(sectionInfo2?.YusoStatus))
+                    if (Functions.IsYusoSyogai(obrsltSection?.YusoStatus))
                     {
                         sectionData.IsSectionYusoshogai = true;
-                        sectionData.SectionYusoStatus = sectionInfo2.YusoStatus;
+                        sectionData.SectionYusoStatus = obrsltSection.YusoStatus;
                         DateTime svDate = localDataStore.GetDataStore<DtaSVDate>().SvDate.StringToDateTime();
                         DateTime depDate = string.Concat(sectionInfo.DepartYYMMDD, sectionInfo.DepartTHHMM).StringToDateTime();
                         // The exceeded icon is checked only for a section already marked
@@ -128,7 +128,7 @@ public partial class ConfirmSubscriptionPageViewModel :BusinessViewModel
             // the date of departure.
             sectionData.ArrivalDateTime = (sectionInfo.DepartYYMMDD + sectionInfo.ArrivalTHHMM).StringToDateTime();
 
-            var tmpFacility = GetFacilityIconType(facilityInfo.SetsubiSbt
+            var facilityIconType = GetFacilityIconType(facilityInfo.SetsubiSbt
                 , facilityInfo.GcSkbt
                 , facilityInfo.KosituFutai);
 
@@ -152,16 +152,16 @@ public partial class ConfirmSubscriptionPageViewModel :BusinessViewModel
                                         // OfukuKbn and RosenNo. When nothing matches, or the match
                                         // yields no seats, the seats come from DtaRSRslt instead,
                                         // so a section in these modes always gets a seat list.
-                                        var sectionData_ = rCSeatData.RouteInfos?.FirstOrDefault(
+                                        var rcSeatHcTrain = rCSeatData.RouteInfos?.FirstOrDefault(
                                             x => ConvertDtaRCSeatOfukuKbn(x.OfukuKbn) == routeInfo.OfukuKbn
                                             )?.Sections?.FirstOrDefault(
                                                 x => x.RosenNo == sectionInfo.RosenNo
                                                 )?.HcTrain;
 
-                                        if (sectionData_ != null)
+                                        if (rcSeatHcTrain != null)
                                         {
                                             var seatData
-                                                = CreateDtaRCSeatToSeatList(sectionData_, tmpFacility);
+                                                = CreateDtaRCSeatToSeatList(rcSeatHcTrain, facilityIconType);
 
                                             if (seatData.Any())
                                             {
@@ -171,14 +171,14 @@ public partial class ConfirmSubscriptionPageViewModel :BusinessViewModel
                                             {
                                                 sectionData.SeatList
                                                     = CreateDtaRSRsltToSeatList(
-                                                        routeInfo.OfukuKbn, sectionInfo.RosenNo, tmpFacility);
+                                                        routeInfo.OfukuKbn, sectionInfo.RosenNo, facilityIconType);
                                             }
                                         }
                                         else
                                         {
                                             sectionData.SeatList
                                                 = CreateDtaRSRsltToSeatList(
-                                                    routeInfo.OfukuKbn, sectionInfo.RosenNo, tmpFacility);
+                                                    routeInfo.OfukuKbn, sectionInfo.RosenNo, facilityIconType);
                                         }
                                         break;
                                     default:
@@ -187,7 +187,7 @@ public partial class ConfirmSubscriptionPageViewModel :BusinessViewModel
                                 break;
                             case "2":
                                 sectionData.SeatList = CreateDtaRSRsltToSeatList(
-                                    routeInfo.OfukuKbn, sectionInfo.RosenNo, tmpFacility);
+                                    routeInfo.OfukuKbn, sectionInfo.RosenNo, facilityIconType);
                                 break;
                             default:
                                 break;
@@ -211,7 +211,7 @@ public partial class ConfirmSubscriptionPageViewModel :BusinessViewModel
                         sectionData.SeatList = CreateDtaRSRuteToSeatRequestList(
                             sectionInfo.HcTrain.SeatRequest
                             , confirmEntity.AdultCnt + confirmEntity.ChildCnt
-                            , tmpFacility);
+                            , facilityIconType);
                         break;
                     default:
                         break;
@@ -367,7 +367,7 @@ public partial class ConfirmSubscriptionPageViewModel :BusinessViewModel
             routeInfo.Sections.First().DepartYYMMDD +
             routeInfo.Sections.First().ArrivalTHHMM).StringToDateTime();
 
-        var tmpFacility = GetFacilityIconType(facilityInfo.SetsubiSbt
+        var facilityIconType = GetFacilityIconType(facilityInfo.SetsubiSbt
             , facilityInfo.GcSkbt
             , facilityInfo.KosituFutai);
 
@@ -377,11 +377,11 @@ public partial class ConfirmSubscriptionPageViewModel :BusinessViewModel
             // Unlike the multi-section path, this takes the first route info and first section of
             // DtaRCSeat without matching OfukuKbn or RosenNo. First throws on an empty list, and
             // only a null list yields null here.
-            var sectionData_ = rCSeatData.RouteInfos?.First().Sections?.First().HcTrain;
-            if (sectionData_ != null)
+            var rcSeatHcTrain = rCSeatData.RouteInfos?.First().Sections?.First().HcTrain;
+            if (rcSeatHcTrain != null)
             {
                 var seatData
-                    = CreateDtaRCSeatToSeatList(sectionData_, tmpFacility);
+                    = CreateDtaRCSeatToSeatList(rcSeatHcTrain, facilityIconType);
 
                 // An empty DtaRCSeat seat list falls back to DtaRSRslt, matching the multi-section
                 // path.
@@ -393,14 +393,14 @@ public partial class ConfirmSubscriptionPageViewModel :BusinessViewModel
                 {
                     sectionData.SeatList
                         = CreateDtaRSRsltToSeatList(
-                            routeInfo.OfukuKbn, routeInfo.Sections.First().RosenNo, tmpFacility);
+                            routeInfo.OfukuKbn, routeInfo.Sections.First().RosenNo, facilityIconType);
                 }
             }
             else
             {
                 sectionData.SeatList
                     = CreateDtaRSRsltToSeatList(
-                        routeInfo.OfukuKbn, routeInfo.Sections.First().RosenNo, tmpFacility);
+                        routeInfo.OfukuKbn, routeInfo.Sections.First().RosenNo, facilityIconType);
             }
             // Here SeatSelection decides the change button no matter the reservation kind or page
             // type.

@@ -140,16 +140,16 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
         // 画面制御用データ
         var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
         // 予約区分が「0」または「2」の場合
-        if (dtaScrStt.ReservationKbn == "0" ||
-            dtaScrStt.ReservationKbn == "2")
+        if (dtaScrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_NOMAL_RESERVATION ||
+            dtaScrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_NIGHT_RESERVATION)
         {
             // 座席変更区分
-            dtaScrStt.SeetChangeKbn = "2";
+            dtaScrStt.SeetChangeKbn = DTASCRSTT_SEETCHANGEKBN_NO_SEAT_CHANGE;
         }
-        else if (dtaScrStt.ReservationKbn == "1")
+        else if (dtaScrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_ADVANCE_RESERVATION)
         {
             // 希望処理中取消フラグ
-            dtaScrStt.DesiredProcessCancelFlg = "1";
+            dtaScrStt.DesiredProcessCancelFlg = DTASCRSTT_DESIREDPROCESSCANCELFLG_NOCANCEL;
         }
 
         // 画面制御用データの変更内容を保存
@@ -192,7 +192,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
         // 画面制御用データ
         var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
         // Only operation mode "3" needs the old receipt number. Other modes return without saving.
-        if (dtaScrStt.OperationMode != "3") return;
+        if (dtaScrStt.OperationMode != DTASCRSTT_OPERATIONMODE_FAVORITE) return;
 
         // Takes the first receipt of the R train load data. ReceiptInfo must be non-null and
         // non-empty here, or First throws.
@@ -224,17 +224,17 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
         var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
 
         // 依頼モードが「3」の場合
-        if (dtaScrStt.OperationMode == "3")
+        if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_FAVORITE)
         {
             // 往復区分に「1」：片道を設定
-            dtaScrStt.RoundTripKbn = "1";
+            dtaScrStt.RoundTripKbn = DTASCRSTT_ROUNDTRIPKBN_ONE_WAY;
 
         }
         // 経路情報に往復区分「2」が無ければ往復区分は「1」（片道）を設定
         else if (!localDataStore.GetDataStore<DtaRSRute>().RouteInfos.Any(x => x.OfukuKbn == "2"))
         {
             // 往復区分に「1」：片道を設定
-            dtaScrStt.RoundTripKbn = "1";
+            dtaScrStt.RoundTripKbn = DTASCRSTT_ROUNDTRIPKBN_ONE_WAY;
         }
         else
         {
@@ -248,7 +248,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
         dtaScrStt.CreditCardNo = selectedPaymentWayEntity?.CreditNo;
 
         // 路線番号
-        if (dtaScrStt.OperationMode == "3")
+        if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_FAVORITE)
         {
             // ◆座席変更時は「1」(先頭)固定
             dtaScrStt.RosenNo = 1;
@@ -260,7 +260,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
         }
 
         // 座席変更区分
-        dtaScrStt.SeetChangeKbn = "1";
+        dtaScrStt.SeetChangeKbn = DTASCRSTT_SEETCHANGEKBN_SEAT_CHANGE;
 
         // 親画面フラグ
         dtaScrStt.TransitionParent = "DSAJS112";
@@ -278,12 +278,12 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
         var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
 
         // お気に入りフラグ
-        dtaScrStt.FavFlg = "0";
+        dtaScrStt.FavFlg = DTASCRSTT_FAVFLG_BEFORW;
         // Default is "2". It changes to "1" only when reservation kind "0" has a section whose
         // seat-hold flag is not "1".
         var seetChangeKbn = "2";
         // 予約区分が「0」の場合
-        if (dtaScrStt.ReservationKbn == "0")
+        if (dtaScrStt.ReservationKbn == DTASCRSTT_RESERVATIONKBN_NOMAL_RESERVATION)
         {
             // 座席保持指定が「1」以外の区間があるかの確認
             var dtaRCSeat = localDataStore.GetDataStore<DtaRCSeat>();
@@ -317,8 +317,8 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
         dtaScrStt.TransitionParent = "DSAJS112";
 
         // 予約キー情報・予約キー情報区分・予約日付       依頼モードが「5」or「8」の場合
-        if (dtaScrStt.OperationMode == "5" ||
-            dtaScrStt.OperationMode == "8")
+        if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE ||
+            dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE_RETURN_TRIPONLY)
         {
             // 入力用データ.取消予約予約キー情報
             string yoyakuKeyInfo = string.Empty;
@@ -361,10 +361,10 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
                 // 予約区分が「1」の場合
                 case "1":
                     // 依頼モードが「5」以外の場合は対象外
-                    if (dtaScrStt.OperationMode != "5") break;
+                    if (dtaScrStt.OperationMode != DTASCRSTT_OPERATIONMODE_RIDE_CHANGE) break;
 
                     // 業務区分が「3」の場合
-                    if (dtaScrStt.BusinessKbn == "3")
+                    if (dtaScrStt.BusinessKbn == DTASCRSTT_BUSINESSKBN_KESSAI)
                     {
                         // NA代行取得マッピング(GET予約情報取得).おトク用特急券・乗車票控え番号
                         yoyakuKeyInfo = dtaNadtil.JiukeNo!;
@@ -436,7 +436,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
                 // 予約区分が「2」の場合
                 case "2":
                     // 依頼モードが「5」かつ業務区分が「3」「2」「4」の場合
-                    if (dtaScrStt.OperationMode == "5" &&
+                    if (dtaScrStt.OperationMode == DTASCRSTT_OPERATIONMODE_RIDE_CHANGE &&
                         dtaScrStt.BusinessKbn is "3" or "2" or "4")
                     {
                         // NA代行取得マッピング(GET予約情報取得).引換証番号
@@ -474,9 +474,9 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
         var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
 
         // 往復区分
-        var dtaRsRut = localDataStore.GetDataStore<DtaRSRute>();
+        var dtaRSRute = localDataStore.GetDataStore<DtaRSRute>();
         // 経路情報に往復区分「2」が含まれていれば「2」、それ以外は「1」（片道）を設定する
-        dtaScrStt.RoundTripKbn = dtaRsRut.RouteInfos.Any(x => x.OfukuKbn == "2")
+        dtaScrStt.RoundTripKbn = dtaRSRute.RouteInfos.Any(x => x.OfukuKbn == "2")
                             ? "2"
                             : "1";
 
@@ -486,11 +486,11 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
         if (callBtnEventName == BTN_ADD_APPLICATION)
         {
             // 追加の場合
-            var maxOrderHope = dtaRsRut.RouteInfos.Max(x => x.DesiredOrder!.Value);
+            var maxOrderHope = dtaRSRute.RouteInfos.Max(x => x.DesiredOrder!.Value);
             // (「追加する」を押下した場合はMAX+1)
             dtaScrStt.OrderHope = (maxOrderHope + 1).ToString();
             // "1" marks an add and "2" marks a change for the next screen.
-            dtaScrStt.DesiredProcessing = "1";
+            dtaScrStt.DesiredProcessing = DTASCRSTT_DESIREDPROCESSING_MOUSIKOMI;
         }
         else
         {
@@ -498,7 +498,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
             // (「変更する」を押下した場合は上部で選択した申し込み番号)
             dtaScrStt.OrderHope = EntScreenData.SelectedHopeTabNo.ToString();
             // A change reuses the tab number selected on screen as the order.
-            dtaScrStt.DesiredProcessing = "2";
+            dtaScrStt.DesiredProcessing = DTASCRSTT_DESIREDPROCESSING_HENKOU;
         }
 
         // クレジットカード番号

@@ -321,13 +321,13 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
             ChildRefTotalRyokin = 0
         };
 
-        var ratricket = GetRaRsltInfoByDtaRARCon(desiredOrder).ExTicket
+        var raExTickets = GetRaRsltInfoByDtaRARCon(desiredOrder).ExTicket
             .Where(x => x.OfukuKbn == ofukuKbn && x.RosenNoE == rosenNo);
 
-        foreach (var price in ratricket)
+        foreach (var exTicket in raExTickets)
         {
-            summaryRyokin.AdultRefTotalRyokin += price.RefTotalRyokin.AdultRefTotalRyokin;
-            summaryRyokin.ChildRefTotalRyokin += price.RefTotalRyokin.ChildRefTotalRyokin;
+            summaryRyokin.AdultRefTotalRyokin += exTicket.RefTotalRyokin.AdultRefTotalRyokin;
+            summaryRyokin.ChildRefTotalRyokin += exTicket.RefTotalRyokin.ChildRefTotalRyokin;
         }
 
         return summaryRyokin;
@@ -347,15 +347,15 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
             ChildRefTotalUnchin = 0
         };
 
-        var firstTicket = GetRaRsltInfoByDtaRARCon(desiredOrder).Tickets
+        var raTickets = GetRaRsltInfoByDtaRARCon(desiredOrder).Tickets
             ?.Where(x => x.OfukuKbn == ofukuKbn && x.RosenNoE == rosenNo);
 
-        if (firstTicket is not null)
+        if (raTickets is not null)
         {
-            foreach (var price in firstTicket)
+            foreach (var ticket in raTickets)
             {
-                summaryUnchin.AdultRefTotalUnchin += price.RefTotalUnchin.AdultRefTotalUnchin;
-                summaryUnchin.ChildRefTotalUnchin += price.RefTotalUnchin.ChildRefTotalUnchin;
+                summaryUnchin.AdultRefTotalUnchin += ticket.RefTotalUnchin.AdultRefTotalUnchin;
+                summaryUnchin.ChildRefTotalUnchin += ticket.RefTotalUnchin.ChildRefTotalUnchin;
             }
         }
 
