@@ -45,7 +45,7 @@ public partial class ConfirmSubscriptionPageViewModel : BusinessViewModel
                 // 画面の選択クレジットカード情報
                 selectedPaymentWayEntity = EntScreenData.PaymentWayList?.FirstOrDefault(x => x.IsChecked);
                 // 決済結果.受付番号 = 早期押さえ済み状況取得データ.受付番号関連情報[0].受付番号
-                // (g10) 早期押さえのない新規申込（通常入場など、AI-401 で予約）は早期押さえ済み取得データを持たないため、
+                // 早期押さえのない新規申込（通常入場など、AI-401 で予約）は早期押さえ済み取得データを持たないため、
                 // 乗車変更（"2"/"2"）と同じく R列車Load情報.受付番号関連情報[0] の受付番号を使う
                 receipt.UkeNo = dtaSokiRsRst?.UketsukeBangoKanrenInfoArray?.Length > 0
                     ? dtaSokiRsRst.UketsukeBangoKanrenInfoArray[0].UkeNo!
