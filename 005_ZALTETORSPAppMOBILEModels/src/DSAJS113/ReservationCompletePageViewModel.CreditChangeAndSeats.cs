@@ -170,14 +170,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
             if (dtaApCoLt.ApInformations != null && dtaApCoLt.ApInformations.Length > 0)//DSAJSD13-21/DSAJSD13-88
             {
 
-                Grid stackMain = new Grid();
-                stackMain.RowSpacing = 10;
-                stackMain.ColumnSpacing = 10;
-                stackMain.Margin = 0;
-                stackMain.BackgroundColor = Colors.White;
-                stackMain.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
-                stackMain.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
-                stackMain.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
+                Grid sharingGrid = new Grid();
+                sharingGrid.RowSpacing = 10;
+                sharingGrid.ColumnSpacing = 10;
+                sharingGrid.Margin = 0;
+                sharingGrid.BackgroundColor = Colors.White;
+                sharingGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
+                sharingGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
+                sharingGrid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1, GridUnitType.Star) });
                 int count = 0;
                 foreach (ApInformation apInformation in dtaApCoLt.ApInformations)
                 {
@@ -187,20 +187,20 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
                         // placement below puts item n into row n.
                         if (count > 1)
                         {
-                            stackMain.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
+                            sharingGrid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1, GridUnitType.Auto) });
                         }
                         // Only the mail entry uses the mail button template. Every other key uses
                         // the generic share template.
                         if (apInformation.CoopPgKey != "callExCoopMail")
                         {
-                            stackMain.Add(
+                            sharingGrid.Add(
                                 new TemplatedView() { ControlTemplate = (ControlTemplate)context.Resources[KEY_RESOURCE_BTN_SHARE], BindingContext = apInformation },
                                 0,
                                 count);
                         }
                         else
                         {
-                            stackMain.Add(
+                            sharingGrid.Add(
                                 new TemplatedView() { ControlTemplate = (ControlTemplate)context.Resources[KEY_RESOURCE_BTN_SHARE_MAIL], BindingContext = apInformation },
                                 0,
                                 count);
@@ -211,7 +211,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
                     }
                 }
 
-                data.SharingApplicationView = stackMain;
+                data.SharingApplicationView = sharingGrid;
             }
             return data;
         }

@@ -33,7 +33,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
             RSRsltExTicket exTicketRSRslt = null;
             RSRsltHcTrain hcTrainRSRslt = null;
             RSRuteSection sectionRSRute = null;
-            NADtilSection sectionNADtil6 = null;
+            NADtilSection firstChoiceSectionNADtil = null;
             NADtilSection sectionNADtil = null;
             if (routeRSRslt != null)
             {
@@ -59,17 +59,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
                 sectionRSRute = routeRute.Sections[0];
             }
             // This is always the first desired choice (KiboNo 1), whatever the current choice is.
-            var reservations = dtaNadtil.Reservations?.Where(item => item.KiboNo == 1 && item.OfukuKbn == "1").FirstOrDefault();
-            if (reservations != null && reservations.Sections != null && reservations.Sections.Length > 0)
+            var firstChoiceReservation = dtaNadtil.Reservations?.Where(item => item.KiboNo == 1 && item.OfukuKbn == "1").FirstOrDefault();
+            if (firstChoiceReservation != null && firstChoiceReservation.Sections != null && firstChoiceReservation.Sections.Length > 0)
             {
-                sectionNADtil6 = reservations.Sections[0];
+                firstChoiceSectionNADtil = firstChoiceReservation.Sections[0];
             }
             // This is the choice number held in dtaNadtil.KiboNo. When that number is 1, this
-            // section and sectionNADtil6 are the same object.
-            var reservations1 = dtaNadtil.Reservations?.Where(item => item.KiboNo == dtaNadtil.KiboNo && item.OfukuKbn == "1").FirstOrDefault();
-            if (reservations1 != null && reservations1.Sections != null && reservations1.Sections.Length > 0)
+            // section and firstChoiceSectionNADtil are the same object.
+            var currentReservation = dtaNadtil.Reservations?.Where(item => item.KiboNo == dtaNadtil.KiboNo && item.OfukuKbn == "1").FirstOrDefault();
+            if (currentReservation != null && currentReservation.Sections != null && currentReservation.Sections.Length > 0)
             {
-                sectionNADtil = reservations1.Sections[0];
+                sectionNADtil = currentReservation.Sections[0];
             }
 
 
@@ -142,11 +142,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
             // [BR-DSAJS113-10-I] Hiển thị theo view クレチェン
             else if (dtaScrStt.BusinessKbn == "2" && (dtaScrStt.ReservationKbn == "1" || dtaScrStt.ReservationKbn == "2"))
             {
-                // The KiboNo-1 section goes into the parameter named sectionNADtil, and the
-                // current-choice section goes into sectionNADtil6. Inside
-                // DisplayViewForCreditChange the names therefore swap meaning compared with this
-                // method.
-                return DisplayViewForCreditChange(data, sectionNADtil6, sectionNADtil);
+                // The KiboNo-1 section goes first and the current-choice section second.
+                return DisplayViewForCreditChange(data, firstChoiceSectionNADtil, sectionNADtil);
             }
 
             // [BR-DSAJS113-11] Hiển thị theo view của取消
@@ -188,7 +185,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
         /// <summary>
         /// 表示制御 [DisplayViewForRegularApplication] [通常＿提供＿本日]
         /// </summary>
-        private ReservationCompletePageEntity DisplayViewForRegularApplication(ReservationCompletePageEntity data, DtaApCoLt dtaApCoLt, DtaScrStt screenData, RSRsltSection[] sectionRSRslts, RSRsltExTicket exTicketRSRslt, RSRsltHcTrain hcTrainRSRslt, NADtilSection sectionNADtil6)
+        private ReservationCompletePageEntity DisplayViewForRegularApplication(ReservationCompletePageEntity data, DtaApCoLt dtaApCoLt, DtaScrStt screenData, RSRsltSection[] sectionRSRslts, RSRsltExTicket exTicketRSRslt, RSRsltHcTrain hcTrainRSRslt, NADtilSection sectionNADtil)
         {
             // Hiển thị từ define của文言制御パターン for screen DSAJS113 機能区分＝通常＿提供＿本日
             data.IsVisiableReservationNumber = true;
@@ -234,7 +231,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
                 && (screenData.ReservationKbn == "2" || screenData.ReservationKbn == "1")))
             {
                 // [設備種別]!=9.非指定席以外
-                if (sectionNADtil6 != null && sectionNADtil6.Facility != null && sectionNADtil6.Facility.SetsubiSbt != "9")
+                if (sectionNADtil != null && sectionNADtil.Facility != null && sectionNADtil.Facility.SetsubiSbt != "9")
                 {
                     data.IsVisibleSeatNo = true;
                 }
@@ -528,7 +525,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
         /// <summary>
         /// 表示制御 [DisplayViewForCreditChange] [クレチェン_指定席?_先頭_間近レ]
         /// </summary>
-        private ReservationCompletePageEntity DisplayViewForCreditChange(ReservationCompletePageEntity data, NADtilSection sectionNADtil, NADtilSection sectionNADtil6)
+        private ReservationCompletePageEntity DisplayViewForCreditChange(ReservationCompletePageEntity data, NADtilSection firstChoiceSectionNADtil, NADtilSection sectionNADtil)
         {
             // The screen state is read again from the store rather than passed in. It is expected
             // to be the same object CheckDisplayView used.
@@ -569,7 +566,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
                 || (screenData.ReservationKbn == "1" && dtaTAMilt.Reservations != null && dtaTAMilt.Reservations.Length > 0))
             {
                 // [設備種別]!=9.非指定席以外
-                if (sectionNADtil6 != null && sectionNADtil6.Facility != null && sectionNADtil6.Facility.SetsubiSbt != "9")
+                if (sectionNADtil != null && sectionNADtil.Facility != null && sectionNADtil.Facility.SetsubiSbt != "9")
                 {
                     data.IsVisibleSeatAssignCondition = true;
                 }
@@ -578,7 +575,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
             else
             {
                 // [設備種別]!=9.非指定席以外
-                if (sectionNADtil != null && sectionNADtil.Facility != null && sectionNADtil.Facility.SetsubiSbt != "9")
+                if (firstChoiceSectionNADtil != null && firstChoiceSectionNADtil.Facility != null && firstChoiceSectionNADtil.Facility.SetsubiSbt != "9")
                 {
                     data.IsVisibleSeatAssignCondition = true;
                 }

@@ -155,12 +155,12 @@ public partial class ReservationCompletePageViewModel : BusinessViewModel
 		{
 			nadtilReservation = dtaNadtil.Reservations.Where((NADtilReservation item) => item.KiboNo == dtaNadtil.KiboNo && (item.OfukuKbn == "1" || item.OfukuKbn == "2")).FirstOrDefault();
 		}
-		bool flag = false;
+		bool hasIcKbn1 = false;
 		if (dtaNadtil.Reservations != null)
 		{
 			// True when any reservation matching the same KiboNo and OfukuKbn filter as above has
 			// IcKbn "1"; it need not be the reservation found above.
-			flag = dtaNadtil.Reservations.Where((NADtilReservation item) => (item.KiboNo == dtaNadtil.KiboNo && (item.OfukuKbn == "1" || item.OfukuKbn == "2")) ? (item.IcKbn == "1") : false).Count() != 0;
+			hasIcKbn1 = dtaNadtil.Reservations.Where((NADtilReservation item) => (item.KiboNo == dtaNadtil.KiboNo && (item.OfukuKbn == "1" || item.OfukuKbn == "2")) ? (item.IcKbn == "1") : false).Count() != 0;
 		}
 		if (nadtilReservation != null)
 		{
@@ -170,7 +170,7 @@ public partial class ReservationCompletePageViewModel : BusinessViewModel
 			{
 				ProcessWhenNormal();
 			}
-			else if (flag && nadtilReservation.NumOfPassengers != null && nadtilReservation.NumOfPassengers.AdultCnt + nadtilReservation.NumOfPassengers.ChildCnt == 1 && CountNumberICCard(dtaBaifst) == 1 && IsExistsICCardNumberInUserInfo(dtaBaifst))
+			else if (hasIcKbn1 && nadtilReservation.NumOfPassengers != null && nadtilReservation.NumOfPassengers.AdultCnt + nadtilReservation.NumOfPassengers.ChildCnt == 1 && CountNumberICCard(dtaBaifst) == 1 && IsExistsICCardNumberInUserInfo(dtaBaifst))
 			{
 				SetDtaICAtch(3);
 				ExecutionIDiLinking();
@@ -203,25 +203,25 @@ public partial class ReservationCompletePageViewModel : BusinessViewModel
 				ProcessWhenNormal();
 				return;
 			}
-			bool flag = false;
+			bool hasIcKbn1Or2 = false;
 			if (dtaNadtil.Reservations != null)
 			{
-				flag = dtaNadtil.Reservations.Where((NADtilReservation item) => (item.KiboNo == dtaNadtil.KiboNo && (item.OfukuKbn == "1" || item.OfukuKbn == "2")) ? (item.IcKbn == "1" || item.IcKbn == "2") : false).Count() != 0;
+				hasIcKbn1Or2 = dtaNadtil.Reservations.Where((NADtilReservation item) => (item.KiboNo == dtaNadtil.KiboNo && (item.OfukuKbn == "1" || item.OfukuKbn == "2")) ? (item.IcKbn == "1" || item.IcKbn == "2") : false).Count() != 0;
 			}
-			bool flag2 = false;
+			bool hasIcKbn3 = false;
 			if (dtaNadtil.Reservations != null)
 			{
-				flag2 = dtaNadtil.Reservations.Where((NADtilReservation item) => (item.KiboNo == dtaNadtil.KiboNo && (item.OfukuKbn == "1" || item.OfukuKbn == "2")) ? (item.IcKbn == "3") : false).Count() != 0;
+				hasIcKbn3 = dtaNadtil.Reservations.Where((NADtilReservation item) => (item.KiboNo == dtaNadtil.KiboNo && (item.OfukuKbn == "1" || item.OfukuKbn == "2")) ? (item.IcKbn == "3") : false).Count() != 0;
 			}
 			// IcKbn "3" is checked first and wins even when IcKbn "1" or "2" also exists. It needs
 			// the old and new passenger totals to match, e.g. 2 before and 2 after, and asks for
 			// no card count.
-			if (nadtilReservation != null && flag2 && nadtilReservation.NumOfPassengers != null && dtaRSRslt.NumOfPassengers != null && nadtilReservation.NumOfPassengers.AdultCnt + nadtilReservation.NumOfPassengers.ChildCnt == dtaRSRslt.NumOfPassengers.AdultCnt + dtaRSRslt.NumOfPassengers.ChildCnt)
+			if (nadtilReservation != null && hasIcKbn3 && nadtilReservation.NumOfPassengers != null && dtaRSRslt.NumOfPassengers != null && nadtilReservation.NumOfPassengers.AdultCnt + nadtilReservation.NumOfPassengers.ChildCnt == dtaRSRslt.NumOfPassengers.AdultCnt + dtaRSRslt.NumOfPassengers.ChildCnt)
 			{
 				SetDtaICAtch(4);
 				ExecutionIDiLinking();
 			}
-			else if (nadtilReservation != null && flag && dtaRSRslt.NumOfPassengers != null && dtaRSRslt.NumOfPassengers.AdultCnt + dtaRSRslt.NumOfPassengers.ChildCnt == 1 && CountNumberICCard(dtaBaifst) == 1 && IsExistsICCardNumberInUserInfo(dtaBaifst))
+			else if (nadtilReservation != null && hasIcKbn1Or2 && dtaRSRslt.NumOfPassengers != null && dtaRSRslt.NumOfPassengers.AdultCnt + dtaRSRslt.NumOfPassengers.ChildCnt == 1 && CountNumberICCard(dtaBaifst) == 1 && IsExistsICCardNumberInUserInfo(dtaBaifst))
 			{
 				SetDtaICAtch(5);
 				ExecutionIDiLinking();
@@ -234,15 +234,15 @@ public partial class ReservationCompletePageViewModel : BusinessViewModel
 		}
 		if (screenData.JoshahenkoKbn == "1")
 		{
-			bool value = false;
+			bool sokiHasShinkansenETicket = false;
 			DtaSokiRsChgInfo dtaSokiRsChgInfo = localDataStore.GetDataStore<DtaSokiRsChgInfo>();
 			if (dtaSokiRsChgInfo.RyokinKukanInfoArray != null)
 			{
-				foreach (RyokinKukanInfoArray item2 in dtaSokiRsChgInfo.RyokinKukanInfoArray.ToList())
+				foreach (RyokinKukanInfoArray ryokinKukanInfo in dtaSokiRsChgInfo.RyokinKukanInfoArray.ToList())
 				{
-					if (item2.HakkenHoshiki == "2")
+					if (ryokinKukanInfo.HakkenHoshiki == "2")
 					{
-						value = true;
+						sokiHasShinkansenETicket = true;
 					}
 				}
 			}
@@ -250,24 +250,24 @@ public partial class ReservationCompletePageViewModel : BusinessViewModel
 			{
 				routeInfo = dtaRSRute.RouteInfos.Where((RouteInfo item) => (item.OfukuKbn == "1" || item.OfukuKbn == "2") && item.DesiredOrder==1).FirstOrDefault();
 			}
-			bool value2 = false;
+			bool hasShinkansenETicket = false;
 			if (routeInfo != null && routeInfo.Sections != null && routeInfo.ExTickets != null)
 			{
 				// Guarded by Sections and ExTickets; a route without ExTickets leaves this false.
-				value2 = routeInfo.ExTickets.Where((RSRuteExTicket item) => item.HakkenKbn == "2").Count() != 0;
+				hasShinkansenETicket = routeInfo.ExTickets.Where((RSRuteExTicket item) => item.HakkenKbn == "2").Count() != 0;
 			}
-			bool flag3 = false;
+			bool isShinkansenETicket = false;
 			// ReservationKbn "3" takes its ticket method from DtaSokiRsChgInfo; every other kind
 			// uses the first-choice route's ExTickets.
-			flag3 = ((!(screenData.ReservationKbn == "3")) ? value2 : value);
-			if (flag3)
+			isShinkansenETicket = ((!(screenData.ReservationKbn == "3")) ? hasShinkansenETicket : sokiHasShinkansenETicket);
+			if (isShinkansenETicket)
 			{
-				bool flag4 = false;
+				bool hasIcKbn3 = false;
 				if (dtaNadtil.Reservations != null)
 				{
-					flag4 = dtaNadtil.Reservations.Where((NADtilReservation item) => (item.KiboNo == dtaNadtil.KiboNo && (item.OfukuKbn == "1" || item.OfukuKbn == "2")) ? (item.IcKbn == "3") : false).Count() != 0;
+					hasIcKbn3 = dtaNadtil.Reservations.Where((NADtilReservation item) => (item.KiboNo == dtaNadtil.KiboNo && (item.OfukuKbn == "1" || item.OfukuKbn == "2")) ? (item.IcKbn == "3") : false).Count() != 0;
 				}
-				if (nadtilReservation != null && flag4 && nadtilReservation.NumOfPassengers != null && dtaRSRslt.NumOfPassengers != null && nadtilReservation.NumOfPassengers.AdultCnt + nadtilReservation.NumOfPassengers.ChildCnt == dtaRSRslt.NumOfPassengers.AdultCnt + dtaRSRslt.NumOfPassengers.ChildCnt)
+				if (nadtilReservation != null && hasIcKbn3 && nadtilReservation.NumOfPassengers != null && dtaRSRslt.NumOfPassengers != null && nadtilReservation.NumOfPassengers.AdultCnt + nadtilReservation.NumOfPassengers.ChildCnt == dtaRSRslt.NumOfPassengers.AdultCnt + dtaRSRslt.NumOfPassengers.ChildCnt)
 				{
 					SetDtaICAtch(4);
 					ExecutionIDiLinking();
@@ -300,24 +300,24 @@ public partial class ReservationCompletePageViewModel : BusinessViewModel
 		{
 			routeInfo = dtaRSRute.RouteInfos.Where((RouteInfo item) => (item.OfukuKbn == "1" || item.OfukuKbn == "2") && item.DesiredOrder==1).FirstOrDefault();
 		}
-		bool value = false;
+		bool hasShinkansenETicket = false;
 		if (routeInfo != null && routeInfo.Sections != null && routeInfo.ExTickets != null)
 		{
 			// A route with Sections and null ExTickets leaves this false, as in ConditionForChange.
-			value = routeInfo.ExTickets.Where((RSRuteExTicket item) => item.HakkenKbn == "2").Count() != 0;
+			hasShinkansenETicket = routeInfo.ExTickets.Where((RSRuteExTicket item) => item.HakkenKbn == "2").Count() != 0;
 		}
-		bool value2 = false;
+		bool allZairaiTicketless = false;
 		if (routeInfo != null && routeInfo.Sections != null && routeInfo.ExTickets != null)
 		{
 			// True only when every ticket has HakkenKbn "3"; an empty ExTickets array also counts
 			// as true. It is checked before the linking branch, so an all-"3" route never links.
-			value2 = routeInfo.ExTickets.Where((RSRuteExTicket item) => item.HakkenKbn != "3").Count() == 0;
+			allZairaiTicketless = routeInfo.ExTickets.Where((RSRuteExTicket item) => item.HakkenKbn != "3").Count() == 0;
 		}
-		if (value2)
+		if (allZairaiTicketless)
 		{
 			ProcessWhenNormal();
 		}
-		else if (value && dtaRSRslt.NumOfPassengers != null && dtaRSRslt.NumOfPassengers.AdultCnt + dtaRSRslt.NumOfPassengers.ChildCnt == 1 && CountNumberICCard(dtaBaifst) == 1 && IsExistsICCardNumberInUserInfo(dtaBaifst))
+		else if (hasShinkansenETicket && dtaRSRslt.NumOfPassengers != null && dtaRSRslt.NumOfPassengers.AdultCnt + dtaRSRslt.NumOfPassengers.ChildCnt == 1 && CountNumberICCard(dtaBaifst) == 1 && IsExistsICCardNumberInUserInfo(dtaBaifst))
 		{
 			SetDtaICAtch(7);
 			ExecutionIDiLinking();
@@ -333,36 +333,36 @@ public partial class ReservationCompletePageViewModel : BusinessViewModel
 	/// </summary>
 	private int CountNumberIDi(FavoriteData favoriteData)
 	{
-		int num = 0;
+		int idiCount = 0;
 		if (favoriteData == null)
 		{
-			return num;
+			return idiCount;
 		}
 		if (!string.IsNullOrEmpty(favoriteData.Idi))
 		{
-			num++;
+			idiCount++;
 		}
 		if (!string.IsNullOrEmpty(favoriteData.Idi1))
 		{
-			num++;
+			idiCount++;
 		}
 		if (!string.IsNullOrEmpty(favoriteData.Idi2))
 		{
-			num++;
+			idiCount++;
 		}
 		if (!string.IsNullOrEmpty(favoriteData.Idi3))
 		{
-			num++;
+			idiCount++;
 		}
 		if (!string.IsNullOrEmpty(favoriteData.Idi4))
 		{
-			num++;
+			idiCount++;
 		}
 		if (!string.IsNullOrEmpty(favoriteData.Idi5))
 		{
-			num++;
+			idiCount++;
 		}
-		return num;
+		return idiCount;
 	}
 
 	/// <summary>
@@ -370,36 +370,36 @@ public partial class ReservationCompletePageViewModel : BusinessViewModel
 	/// </summary>
 	private int CountNumberICCard(DtaBaifst dtaBaifst)
 	{
-		int num = 0;
+		int icCardCount = 0;
 		if (dtaBaifst == null)
 		{
-			return num;
+			return icCardCount;
 		}
 		if (!string.IsNullOrEmpty(dtaBaifst.IccardNum))
 		{
-			num++;
+			icCardCount++;
 		}
 		if (!string.IsNullOrEmpty(dtaBaifst.IccardNum1))
 		{
-			num++;
+			icCardCount++;
 		}
 		if (!string.IsNullOrEmpty(dtaBaifst.IccardNum2))
 		{
-			num++;
+			icCardCount++;
 		}
 		if (!string.IsNullOrEmpty(dtaBaifst.IccardNum3))
 		{
-			num++;
+			icCardCount++;
 		}
 		if (!string.IsNullOrEmpty(dtaBaifst.IccardNum4))
 		{
-			num++;
+			icCardCount++;
 		}
 		if (!string.IsNullOrEmpty(dtaBaifst.IccardNum5))
 		{
-			num++;
+			icCardCount++;
 		}
-		return num;
+		return icCardCount;
 	}
 
 	/// <summary>
@@ -430,11 +430,9 @@ public partial class ReservationCompletePageViewModel : BusinessViewModel
 	private void ExecutionIDiLinking()
 	{
 		localDataStore.GetDataStore<DtaScrStt>();
-		DtaICAtrs dataStore = new DtaICAtrs();
-		localDataStore.SetDataStore(dataStore);
+		localDataStore.SetDataStore(new DtaICAtrs());
 		SetDtaScrStt11(2);
-		DtcIfdata dataStore2 = new DtcIfdata();
-		localDataStore.SetDataStore(dataStore2);
+		localDataStore.SetDataStore(new DtcIfdata());
 		ModelInstance.IDiPeggingProcessing(SelfCallBackIDiPeggingProcessing, SelfCallBackIDiPeggingErrorProcessing, SelfCallBackIDiPeggingSpecialErrorProcessing);
 	}
 
@@ -485,11 +483,11 @@ public partial class ReservationCompletePageViewModel : BusinessViewModel
 		IEnumerable<string> failedSuicaCards = localDataStore.GetDataStore<DtaICAtrs>().AttachStatusInfos?.Where((ICAtrsAttachStatusInfo x) => x.Status == "5").Select((ICAtrsAttachStatusInfo x) => IDiViewFormatConverter.ConvertIDiViewFormat(x.IdI));
 		if (failedSuicaCards?.Any() ?? false)
 		{
-			List<string> list = new List<string>();
-			list.Add(localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018133"));
-			list.AddRange(failedSuicaCards);
+			List<string> messageLines = new List<string>();
+			messageLines.Add(localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018133"));
+			messageLines.AddRange(failedSuicaCards);
 			// The message is the comment text "018133" followed by one failed IDi per line.
-			PopUpAlertDlog pageToPush = new PopUpAlertDlog(null, string.Join(Environment.NewLine, list), "OK", null, base.ShowSystemAlertDialog);
+			PopUpAlertDlog pageToPush = new PopUpAlertDlog(null, string.Join(Environment.NewLine, messageLines), "OK", null, base.ShowSystemAlertDialog);
 			MopupService.Instance.PushAsync(pageToPush);
 		}
 		EntScreenData = entScreenData;

@@ -91,18 +91,18 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
                             {
                                 rsRuteFacility = rsRuteSection.HcTrain.SeatSelection[0].Facility;
                             }
-                            NADtilReservation dileReservation = null;
-                            NADtilSection dileSection = null;
+                            NADtilReservation nadtilReservation = null;
+                            NADtilSection nadtilSection = null;
                             if (dtaNadtil.Reservations != null)
                             {
                                 // Only the entry for the currently selected KiboNo and the same
                                 // direction is used, so details of other requests never leak into
                                 // this leg.
-                                dileReservation = dtaNadtil.Reservations.Where(i => i.KiboNo == dtaNadtil.KiboNo && i.OfukuKbn == route.OfukuKbn).FirstOrDefault();
+                                nadtilReservation = dtaNadtil.Reservations.Where(i => i.KiboNo == dtaNadtil.KiboNo && i.OfukuKbn == route.OfukuKbn).FirstOrDefault();
                             }
-                            if (dileReservation != null && dileReservation.Sections != null)
+                            if (nadtilReservation != null && nadtilReservation.Sections != null)
                             {
-                                dileSection = dileReservation.Sections.Where(i => i.RosenNo == section.RosenNo).FirstOrDefault();
+                                nadtilSection = nadtilReservation.Sections.Where(i => i.RosenNo == section.RosenNo).FirstOrDefault();
                             }
                             RSRsltHcTrain rsRsltHcTrain = null;
                             if (route.HcTrain != null)
@@ -117,7 +117,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
                             //路線情報番号
                             ret.RosenNo = section.RosenNo;
                             //電車種別
-                            ret.TrainIcon = GetTrainType(dtaScrStt, rsRuteExTicket, dileSection);
+                            ret.TrainIcon = GetTrainType(dtaScrStt, rsRuteExTicket, nadtilSection);
                             //列車名
                             ret.TrainMei = section.RosenTrainName;
                             //出発駅
@@ -203,19 +203,19 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
                             }
                             else if (dtaScrStt.JoshahenkoKbn == "2" || dtaScrStt.BusinessKbn == "3")
                             {
-                                if (dileSection != null && dileSection.Train != null)
+                                if (nadtilSection != null && nadtilSection.Train != null)
                                 {
                                     //列車番号
-                                    ret.Train.TrainNo = dileSection.Train.TrainNo;
+                                    ret.Train.TrainNo = nadtilSection.Train.TrainNo;
                                 }
                                 //設備情報
-                                if (dileSection != null && dileSection.Facility != null)
+                                if (nadtilSection != null && nadtilSection.Facility != null)
                                 {
-                                    ret.Facility.SetsubiSbt = dileSection.Facility.SetsubiSbt;
-                                    ret.Facility.KinKitu = dileSection.Facility.KinKitu;
-                                    ret.Facility.GoshaSkbt = dileSection.Facility.GoshaSkbt;
-                                    ret.Facility.KosituFutai = dileSection.Facility.KosituFutai;
-                                    ret.Facility.GcSkbt = dileSection.Facility.GcSkbt;
+                                    ret.Facility.SetsubiSbt = nadtilSection.Facility.SetsubiSbt;
+                                    ret.Facility.KinKitu = nadtilSection.Facility.KinKitu;
+                                    ret.Facility.GoshaSkbt = nadtilSection.Facility.GoshaSkbt;
+                                    ret.Facility.KosituFutai = nadtilSection.Facility.KosituFutai;
+                                    ret.Facility.GcSkbt = nadtilSection.Facility.GcSkbt;
                                 }
                             }
                             if (rsRsltHcTrain != null)

@@ -225,18 +225,18 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
             // previous entries.
             if (dtaRfrslt.Processes != null)
             {
-                foreach (RFRsltProcess per in dtaRfrslt.Processes)
+                foreach (RFRsltProcess process in dtaRfrslt.Processes)
                 {
                     KoHaraInfo dtaKoharaInfo = new ();
-                    dtaKoharaInfo.haraiKoteiNo = per.HaraiKoteNo;
-                    dtaKoharaInfo.HaraiOfukuKbn = per.HaraiOfukuKbn;
+                    dtaKoharaInfo.haraiKoteiNo = process.HaraiKoteNo;
+                    dtaKoharaInfo.HaraiOfukuKbn = process.HaraiOfukuKbn;
                     // Point usage is copied only when present; otherwise the entry's UsePoints is
                     // left unset.
-                    if (per.UsePoints != null)
+                    if (process.UsePoints != null)
                     {
                         UsePoints dtaUsePoints = new ();
-                        dtaUsePoints.KoteRiyoPoint = per.UsePoints.KoteRiyoPoint;
-                        dtaUsePoints.KoteiHaraiTesuPoint = per.UsePoints.KoteiHaraiTesuPoint;
+                        dtaUsePoints.KoteRiyoPoint = process.UsePoints.KoteRiyoPoint;
+                        dtaUsePoints.KoteiHaraiTesuPoint = process.UsePoints.KoteiHaraiTesuPoint;
                         dtaKoharaInfo.UsePoints = dtaUsePoints;
                     }
 

@@ -65,15 +65,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
                 sectionRSRute = reservationResultRouteInfo.Sections[0];
             }
 
-            ONPRE.Common.API.Model.DTA.RSRuteSection sectionRSRute_ = null;
-            ONPRE.Common.API.Model.DTA.SeatRequest seatRequest_ = null;
+            ONPRE.Common.API.Model.DTA.RSRuteSection seatRequestSection = null;
+            ONPRE.Common.API.Model.DTA.SeatRequest seatRequest = null;
 
             if (reservationResultRouteInfo is not null && reservationResultRouteInfo.Sections?.Length > 0)
             {
-                sectionRSRute_ = reservationResultRouteInfo.Sections[0];
-                if (sectionRSRute_ != null && sectionRSRute_.HcTrain != null)
+                seatRequestSection = reservationResultRouteInfo.Sections[0];
+                if (seatRequestSection != null && seatRequestSection.HcTrain != null)
                 {
-                    seatRequest_ = sectionRSRute_.HcTrain.SeatRequest;
+                    seatRequest = seatRequestSection.HcTrain.SeatRequest;
                 }
             }
             // The result route is filtered by leg only, not by desired order, so the first entry
@@ -87,19 +87,19 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
 
             }
 
-            ONPRE.Common.API.Model.DTA.RSRsltRouteInfo reservationResultRouteInfo_ = dtaRSRslt.RouteInfos?.Where(item => item.OfukuKbn == OFUKU_KBN)?.FirstOrDefault();
+            ONPRE.Common.API.Model.DTA.RSRsltRouteInfo hcTrainRouteInfo = dtaRSRslt.RouteInfos?.Where(item => item.OfukuKbn == OFUKU_KBN)?.FirstOrDefault();
             ONPRE.Common.API.Model.DTA.RSRsltHcTrain hcTrain = null;
-            if (reservationResultRouteInfo_ is not null && reservationResultRouteInfo_.HcTrain is not null && reservationResultRouteInfo_.Sections?.Length > 0)
+            if (hcTrainRouteInfo is not null && hcTrainRouteInfo.HcTrain is not null && hcTrainRouteInfo.Sections?.Length > 0)
             {
                 // The train is matched on its RosenNoS against the RosenNo of the route's first
                 // section. If no train matches, hcTrain stays null and the seat car, block and
                 // column are left unset.
-                hcTrain = reservationResultRouteInfo_.HcTrain.Where(i => i.RosenNoS == reservationResultRouteInfo_.Sections[0].RosenNo)?.FirstOrDefault();
+                hcTrain = hcTrainRouteInfo.HcTrain.Where(i => i.RosenNoS == hcTrainRouteInfo.Sections[0].RosenNo)?.FirstOrDefault();
 
             }
 
             ONPRE.Common.API.Model.DTA.NADtilReservation changeReservationResultInfo = null;
-            ONPRE.Common.API.Model.DTA.NADtilSection section202 = null;
+            ONPRE.Common.API.Model.DTA.NADtilSection firstChoiceSection = null;
             if (dtaNADtil.Reservations is not null)
             {
                 // This lookup is fixed to desired number 1 on the outbound leg. It ignores
@@ -110,19 +110,19 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
             }
             if (changeReservationResultInfo is not null && changeReservationResultInfo.Sections?.Length > 0)
             {
-                section202 = changeReservationResultInfo.Sections[0];
+                firstChoiceSection = changeReservationResultInfo.Sections[0];
             }
             ONPRE.Common.API.Model.DTA.NADtilReservation changeReservationChange = null;
-            ONPRE.Common.API.Model.DTA.NADtilSection section202NB = null;
+            ONPRE.Common.API.Model.DTA.NADtilSection currentChoiceSection = null;
             if (dtaNADtil.Reservations is not null)
             {
-                // Unlike section202, this one follows the desired number held in dtaNADtil itself,
+                // Unlike firstChoiceSection, this one follows the desired number held in dtaNADtil itself,
                 // so the two sections differ whenever that number is not 1.
                 changeReservationChange = dtaNADtil.Reservations.Where(item => item.KiboNo == dtaNADtil.KiboNo && item.OfukuKbn == "1")?.FirstOrDefault();
             }
             if (changeReservationChange is not null && changeReservationChange.Sections?.Length > 0)
             {
-                section202NB = changeReservationChange.Sections[0];
+                currentChoiceSection = changeReservationChange.Sections[0];
             }
 
             // A FavFlg other than "0" or "1" leaves both favourites flags and the guidance text as
@@ -237,17 +237,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
             else if (dtaScrStt.ReservationKbn != "0")// 定期以外
             {
                 // Seat-condition text is produced only for BusinessKbn "1" (route request) and "2"
-                // (change section202). Any other business leaves those texts unset.
+                // (change firstChoiceSection). Any other business leaves those texts unset.
                 if (dtaScrStt.BusinessKbn == "1") //出改札
                 {
-                    (string seatAssignConditionText, string endOrCenterText) = SeatSelection(dtaRSRute, seatRequest_);
+                    (string seatAssignConditionText, string endOrCenterText) = SeatSelection(dtaRSRute, seatRequest);
 
                     data.SeatAssignConditionText = seatAssignConditionText;
                     data.EndOrCenterText = endOrCenterText;
                 }
                 else if (dtaScrStt.BusinessKbn == "2") //変更
                 {
-                    (string seatAssignConditionText, string endOrCenterText) = SeatSelectionSame202(section202);
+                    (string seatAssignConditionText, string endOrCenterText) = SeatSelectionSame202(firstChoiceSection);
 
                     data.SeatAssignConditionText = seatAssignConditionText;
                     data.EndOrCenterText = endOrCenterText;
@@ -301,7 +301,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
             {
                 // The JoshahenkoKbn "2" change uses the section for dtaNADtil's own desired
                 // number, not desired number 1.
-                return UpdateDataForTransitReservation(data, dtaRRInfo, section202NB, reservationResultSection);
+                return UpdateDataForTransitReservation(data, dtaRRInfo, currentChoiceSection, reservationResultSection);
             }
             else if(IsSokiYoyuakuNormal())// 早期予約通常
             {
@@ -317,7 +317,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
             }
             else if(IsSokiYoyuakuChgRideAftSeatDiscountOfSeat())// 早期予約乗車変更後座席割引基準
             {
-                return UpdateDataForSokiYoyakuAftStDscntPblsh(data, dtaRRInfo, section202NB, reservationResultSection);
+                return UpdateDataForSokiYoyakuAftStDscntPblsh(data, dtaRRInfo, currentChoiceSection, reservationResultSection);
             }
             else if(dtaScrStt.BusinessKbn == "2" && dtaScrStt.ReservationKbn == "1")// 通常の先取予約
             {
@@ -337,22 +337,22 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
                             date = item;
                         }
                     }
-                    return UpdateDataForCreditChangeTigeresAdvance(data, date, section202);
+                    return UpdateDataForCreditChangeTigeresAdvance(data, date, firstChoiceSection);
                 }
                 else
                 {
-                    return UpdateDataForCreditChangeAdvance(data, dtaRRInfo, section202);
+                    return UpdateDataForCreditChangeAdvance(data, dtaRRInfo, firstChoiceSection);
                 }
             }
             else if(dtaScrStt.BusinessKbn == "2" && dtaScrStt.ReservationKbn == "2")// クレジット受付の変更
-                return UpdateDataForCreditChangeNight(data, dtaRRInfo, section202NB);
+                return UpdateDataForCreditChangeNight(data, dtaRRInfo, currentChoiceSection);
             else if (dtaScrStt.BusinessKbn == "3")
             {
                 // Settlement with any ReservationKbn other than "1" or "2" falls through and
                 // returns data without route fields.
                 if(dtaScrStt.ReservationKbn == "2" || dtaScrStt.ReservationKbn == "1")
                 {
-                    return UpdateDataForSettlement(data, dtaRRInfo, section202NB, reservationResultSection);
+                    return UpdateDataForSettlement(data, dtaRRInfo, currentChoiceSection, reservationResultSection);
                 }
             }
 

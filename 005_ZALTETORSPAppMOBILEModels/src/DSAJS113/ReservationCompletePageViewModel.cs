@@ -961,9 +961,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS113
         /// <summary>
         /// 画面用データ
         /// </summary>
-        public ReservationCompletePageEntity EntScreenData { get => _entScreenDataG10; set { _entScreenDataG10 = value; OnPropertyChanged(); } }
-        // (g10) 画面は表示後に作り直した画面用データを表示するため、差し替えを通知する
-        private ReservationCompletePageEntity _entScreenDataG10;
+        public ReservationCompletePageEntity EntScreenData { get => _entScreenData; set { _entScreenData = value; OnPropertyChanged(); } }
+        // 画面は表示後に作り直した画面用データを表示するため、差し替えを通知する
+        private ReservationCompletePageEntity _entScreenData;
 
         /// <summary>
         /// モデルクラス
