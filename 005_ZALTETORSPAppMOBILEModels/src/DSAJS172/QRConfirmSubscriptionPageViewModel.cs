@@ -470,7 +470,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
                                 {
                                     errMsg = resultStr;
                                 }
-                                string DSAAJS172CUSTOM_DTARLINFO_ERROR_BUTTON_TEXT_DSAJS172 = "検索結果画面に戻る";
+                                string upButtonText = "検索結果画面に戻る";
                                 int upButtonValue = CUSTOM_RETURN_BTN_VALUE_DSAJS105;
                                 dtaScrStt.TransitionParent = DTCIFDATA_SCREENID_DSAJS172;
                                 localDataStore.SetDataStore<DtaScrStt>(dtaScrStt);
@@ -478,7 +478,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
                                 {
                                     return SpecifyTheReturnDestinationDialogDisplay(errMsg,
                                                                                     errCode,
-                                                                                    DSAAJS172CUSTOM_DTARLINFO_ERROR_BUTTON_TEXT_DSAJS172, HOME_BTN_STRING,
+                                                                                    upButtonText, HOME_BTN_STRING,
                                                                                     upButtonValue, 1, String.Empty, 0);
                                 });
                                 return;

@@ -302,24 +302,24 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             DtaRSRute dataRsRute = localDataStore.GetDataStore<DtaRSRute>();
             RSRuteTicket result = null;
 
-            RSRuteTicket[] array = dataRsRute.RouteInfos[0]?.Tickets;
+            RSRuteTicket[] tickets = dataRsRute.RouteInfos[0]?.Tickets;
 
-            if (array != null)
+            if (tickets != null)
             {
-                foreach (RSRuteTicket tmpResult in array)
+                foreach (RSRuteTicket ticket in tickets)
                 {
                     if (result == null)
                     {
-                        result = tmpResult;
+                        result = ticket;
                     }
                     else
                     {
-                        int tmpDiff = tmpResult.RosenNoE - tmpResult.RosenNoB;
+                        int ticketDiff = ticket.RosenNoE - ticket.RosenNoB;
                         int resultDiff = result.RosenNoE - result.RosenNoB;
 
-                        if (tmpDiff > resultDiff)
+                        if (ticketDiff > resultDiff)
                         {
-                            result = tmpResult;
+                            result = ticket;
                         }
                     }
                 }

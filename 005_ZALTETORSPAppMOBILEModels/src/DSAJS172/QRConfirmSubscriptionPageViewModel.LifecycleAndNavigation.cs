@@ -31,7 +31,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172 {
         /// Value:リトライIDの数値
         /// </remarks>
         private readonly Dictionary<string, int> WebApiRetryIdTbl = new(){
-            { "AI-306", 172306 },
+            { "AI-306", POSID_DSAJS172_RETRY_SEND_AI_KEY_306 },
         };
 
         /// <inheritdoc cref="_childView"/>
@@ -124,7 +124,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172 {
                 JininKbn = jininKbn,
                 Count = cnt,
                 UnitPrice = unitPrice,
-                Unit = (int)detailType == 0 ? "円" : UNIT_POINT,
+                Unit = detailType == DetailType.Amount ? UNIT_YEN : UNIT_POINT,
                 Quarntity = cnt
             };
             // Total is unit price times headcount, e.g. 1,500 yen × 2 adults = 3,000; int
@@ -138,10 +138,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172 {
         /// <summary>
         /// 計算
         /// </summary>
-        /// <param name="numerato">割られる数</param>
+        /// <param name="numerator">割られる数</param>
         /// <param name="denominator">割る数</param>
         /// <returns>計算</returns>
-        public int CalcDivision(int numerato, int denominator) {
+        public int CalcDivision(int numerator, int denominator) {
             // A zero denominator yields 0 instead of throwing DivideByZeroException, so callers
             // cannot tell "0 per person" apart from "no people". Integer division truncates: 1,001
             // / 2 gives 500.
@@ -149,14 +149,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172 {
                 return 0;
             }
 
-            return numerato / denominator;
+            return numerator / denominator;
         }
 
         /// <summary>
         /// 明細エンティティを追加します
         /// </summary>
         /// <param name="detailList"></param>
-        /// <param name="detialType"></param>
+        /// <param name="detailType"></param>
         /// <param name="adultUnitPrice"></param>
         /// <param name="childUnitPrice"></param>
         /// <param name="adultCnt"></param>
@@ -165,15 +165,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172 {
         /// <param name="pointErrorFlg"></param>
         /// <param name="adultFuyoPoint"></param>
         /// <param name="childFuyoPoint"></param>
-        public void AddDetailEntityData(ObservableCollection<DiscountDetailEntity> detailList, DetailType detialType, int adultUnitPrice, int childUnitPrice, int adultCnt, int childCnt, string discountName = "", bool pointErrorFlg = false, int? adultFuyoPoint = null, int? childFuyoPoint = null) {
+        public void AddDetailEntityData(ObservableCollection<DiscountDetailEntity> detailList, DetailType detailType, int adultUnitPrice, int childUnitPrice, int adultCnt, int childCnt, string discountName = "", bool pointErrorFlg = false, int? adultFuyoPoint = null, int? childFuyoPoint = null) {
             // 単価が0以下は明細リストに登録しない。
             if (adultUnitPrice > 0 || childUnitPrice > 0) {
                 // Built only when at least one unit price is positive; a line whose two prices are
                 // both zero or negative adds no entry at all, even with people counted.
                 DiscountDetailEntity discDetailData = new DiscountDetailEntity {
-                    DetailType = detialType,
+                    DetailType = detailType,
                     DiscountName = discountName,
-                    Title = (int)detialType == 0 ? DETAIL_TITLE_AMOUNT : DETAIL_TITLE_BONUS_POINT,
+                    Title = detailType == DetailType.Amount ? DETAIL_TITLE_AMOUNT : DETAIL_TITLE_BONUS_POINT,
                     IndividualDetailList = new ObservableCollection<IndividualDetailEntity>()
                 };
 
@@ -554,22 +554,22 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172 {
             List<Receipt> receiptsList = dtaPYDtil.Receipts?.ToList() ?? new List<Receipt>();
 
             // 画面状態ドメインから希望順に一致するレコードを取得
-            Receipt? receipts = receiptsList.FirstOrDefault(x => x.Kibo == Functions.ToInt(dtaScrStt.OrderHope));
+            Receipt? receipt = receiptsList.FirstOrDefault(x => x.Kibo == Functions.ToInt(dtaScrStt.OrderHope));
 
             // レコードが取得できなければ新規で作成
-            if (receipts == null) {
+            if (receipt == null) {
                 // A receipt is added only when none exists for the current preference, so each
                 // preference keeps at most one entry and a repeat call overwrites that entry's
                 // number.
-                receipts = new Receipt();
-                receiptsList.Add(receipts);
+                receipt = new Receipt();
+                receiptsList.Add(receipt);
             }
 
             // 受付番号情報 からレコードを取得
-            receipts.UkeNo = localDataStore.GetDataStore<DtaRLInfo>().ReceiptInfo.First().ReceiptNumber;
+            receipt.UkeNo = localDataStore.GetDataStore<DtaRLInfo>().ReceiptInfo.First().ReceiptNumber;
 
             // 画面状態
-            receipts.Kibo = Functions.ToInt(dtaScrStt.OrderHope);
+            receipt.Kibo = Functions.ToInt(dtaScrStt.OrderHope);
 
             // The array is rebuilt and stored back, because adding to the list does not change the
             // stored array.

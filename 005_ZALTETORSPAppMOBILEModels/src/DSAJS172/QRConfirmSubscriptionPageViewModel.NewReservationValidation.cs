@@ -13,7 +13,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
     {
         #region DSAJS172 指定席等変更予約完了情報番号連携しない 1-16-1
 
-        public void ItemTransferToDtaValidationinfo_1_16_1(string reservationType,string CreditNo)
+        public void ItemTransferToDtaValidationinfo_1_16_1(string reservationType,string creditNo)
         {
             DtaValidation dtaValidation = new DtaValidation();
             DtaRLInfo dtaRLInfo = localDataStore.GetDataStore<DtaRLInfo>();
@@ -59,10 +59,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             };
 
             // discount 6
-            string WaribikiMei = Functions.ConcatenateWaribikiFromDSAJS172(dtaRSRute);
+            string waribikiMei = Functions.ConcatenateWaribikiFromDSAJS172(dtaRSRute);
 
             // A null or empty discount name leaves Discount null, so no coupon entry is sent.
-            if (string.IsNullOrEmpty(WaribikiMei))
+            if (string.IsNullOrEmpty(waribikiMei))
             {
                 dtaValidation.CartItems[0].BasicItemData.Discount = null;
             }
@@ -70,7 +70,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             {
                 dtaValidation.CartItems[0].BasicItemData.Discount = new Discount
                 {
-                    CouponCodeUsed = WaribikiMei
+                    CouponCodeUsed = waribikiMei
                 };
             }
 
@@ -182,7 +182,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
 
             // The payment entry uses the same total fare as TotalAmount and the item price, so all
             // three amounts stay equal.
-            var payList = ItemTransferToDtaValidationPayinfo(CreditNo,amount);
+            var payList = ItemTransferToDtaValidationPayinfo(creditNo,amount);
 
             dtaValidation.Payment = payList.ToArray();
 
@@ -201,7 +201,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
 
         #region DSAJS172 指定席等変更予約完了情報番号連携しない 1-16-2
 
-        public void ItemTransferToDtaValidationinfo_1_16_2(string CreditNo)
+        public void ItemTransferToDtaValidationinfo_1_16_2(string creditNo)
         {
             DtaValidation dtaValidation = new DtaValidation();
             DtaNadtil dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
@@ -237,9 +237,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             };
 
             // discount 6
-            string WaribikiMei = Functions.ConcatenateWaribikiFromDSAJS172(selectedReservations);
+            string waribikiMei = Functions.ConcatenateWaribikiFromDSAJS172(selectedReservations);
 
-            if (string.IsNullOrEmpty(WaribikiMei))
+            if (string.IsNullOrEmpty(waribikiMei))
             {
                 dtaValidation.CartItems[0].BasicItemData.Discount = null;
             }
@@ -247,7 +247,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             {
                 dtaValidation.CartItems[0].BasicItemData.Discount = new Discount
                 {
-                    CouponCodeUsed = WaribikiMei
+                    CouponCodeUsed = waribikiMei
                 };
             }
 
@@ -256,15 +256,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
 
             // Reservations are put in outbound-then-return order by OfukuKbn, the same ordering
             // used in 1-16-1.
-            foreach (var st in selectedReservations.OrderBy(x => Functions.ToInt(x.OfukuKbn)))
+            foreach (var nADtilReservation in selectedReservations.OrderBy(x => Functions.ToInt(x.OfukuKbn)))
             {
-                if (st.Tickets != null)
+                if (nADtilReservation.Tickets != null)
                 {
-                    if (st.Tickets.Length != 0)
+                    if (nADtilReservation.Tickets.Length != 0)
                     {
                         // Only the first ticket supplies the summary entry, so each reservation
                         // adds at most one ticket entry before its sections.
-                        var nADtilTicket = st.Tickets.First();
+                        var nADtilTicket = nADtilReservation.Tickets.First();
                         rosenList.Add(new Transport()
                         {
                             Duration = new Duration
@@ -295,11 +295,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
                     }
                 }
                 // Unlike 1-16-1, sections are read whether or not a ticket exists.
-                if (st.Sections != null)
+                if (nADtilReservation.Sections != null)
                 {
-                    if (st.Sections.Length != 0)
+                    if (nADtilReservation.Sections.Length != 0)
                     {
-                        foreach (var section in st.Sections)
+                        foreach (var section in nADtilReservation.Sections)
                         {
                             rosenList.Add(new Transport
                             {
@@ -348,7 +348,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
 
             string amount = selectedPayment.TotalKin.ToString();
 
-            var payList = ItemTransferToDtaValidationPayinfo(CreditNo,amount);
+            var payList = ItemTransferToDtaValidationPayinfo(creditNo,amount);
 
             dtaValidation.Payment = payList.ToArray();
 

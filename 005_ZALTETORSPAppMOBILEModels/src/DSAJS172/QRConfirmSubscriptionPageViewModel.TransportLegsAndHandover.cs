@@ -62,7 +62,7 @@ public partial class QRConfirmSubscriptionPageViewModel : BusinessViewModel
             OtherExtras = nADtilSection.Facility.KosituFutai
         };
     }
-    private Transport NewYoyakuTicketInputData(RSRuteTicket rSRuteTicket, ref int index, DtaPHRslt ofukukubun)
+    private Transport NewYoyakuTicketInputData(RSRuteTicket rSRuteTicket, ref int index, DtaPHRslt dtaPHRslt)
     {
         var resultTicket = new Transport();
 
@@ -70,7 +70,7 @@ public partial class QRConfirmSubscriptionPageViewModel : BusinessViewModel
         {
             resultTicket.Duration = new Duration
             {
-                StartTime = Functions.ConvertToUnixEpocYYMMDD(ofukukubun.Paths[0].DateTimeOfUse)
+                StartTime = Functions.ConvertToUnixEpocYYMMDD(dtaPHRslt.Paths[0].DateTimeOfUse)
             };
 
             resultTicket.Leg = index++;
@@ -132,13 +132,13 @@ public partial class QRConfirmSubscriptionPageViewModel : BusinessViewModel
     {
         var dtaYoyakuInfo = new DtaYoyakuInfo();
         var dtaRLInfo = localDataStore.GetDataStore<DtaRLInfo>();
-        var payment = localDataStore.GetDataStore<DtaScrStt>();
+        var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
         dtaYoyakuInfo.PnrReference = dtaRLInfo.ReservationInfo?.PnrReference;
         dtaYoyakuInfo.YoyakuJyunNo = dtaRLInfo.ReservationInfo?.OrderOfReserved;
         dtaYoyakuInfo.JiukeNo = dtaRLInfo.ReceiptInfo?.FirstOrDefault()?.ReservedInAdvanceNumber;
         dtaYoyakuInfo.YaukeNo = dtaRLInfo.ReceiptInfo?.FirstOrDefault()?.ReservedInNightyNumber;
 
-        if (Functions.IsKessai(payment))
+        if (Functions.IsKessai(dtaScrStt))
         {
             //Get value DtaNadtil
             var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
@@ -204,12 +204,12 @@ public partial class QRConfirmSubscriptionPageViewModel : BusinessViewModel
                 }
                 else
                 {
-                    var tempResult = GetMinRosenNo("1");
+                    var minOutboundRosenNo = GetMinRosenNo("1");
 
-                    if (tempResult != null)
+                    if (minOutboundRosenNo != null)
                     {
                         dtaScrStt.RoundTripKbn = "2";
-                        dtaScrStt.RosenNo = tempResult.Value;
+                        dtaScrStt.RosenNo = minOutboundRosenNo.Value;
                     }
                     else
                     {

@@ -40,8 +40,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
                 // sent again instead of going on to the membership check.
                 var inputOrder = ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Functions.ToInt(localDataStore.GetDataStore<DtaScrStt>().OrderHope);
                 // Max throws on an empty RouteInfos, so at least one route must be present here.
-                var RouteMaxOrder = (from x in localDataStore.GetDataStore<DtaRSRute>().RouteInfos select x.DesiredOrder.Value).Max();
-                if (inputOrder < RouteMaxOrder)
+                var routeMaxOrder = (from x in localDataStore.GetDataStore<DtaRSRute>().RouteInfos select x.DesiredOrder.Value).Max();
+                if (inputOrder < routeMaxOrder)
                 {
                     CallApiJizenYoyakuMoshikomi(false);
                 }
@@ -163,20 +163,20 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
             DtaRSRute dtaRSRute = localDataStore.GetDataStore<DtaRSRute>();
             //未予約・乗車変更の予約済の予約情報の場合
-            int numOfPassengersKibo1Ofuku1;
+            int numOfPassengers;
             if (dtaScrStt.BusinessKbn == "2" &&
                 dtaScrStt.ReservationKbn == "0" &&
                 dtaScrStt.JoshahenkoKbn == "1" &&
                 dtaScrStt.OperationMode == "8")
             {
                 NADtilReservation nadtilReservation = localDataStore.GetDataStore<DtaNadtil>().Reservations.First(x => x.KiboNo == 0 && x.OfukuKbn == "1");
-                numOfPassengersKibo1Ofuku1 = nadtilReservation.NumOfPassengers.AdultCnt + nadtilReservation.NumOfPassengers.ChildCnt;
+                numOfPassengers = nadtilReservation.NumOfPassengers.AdultCnt + nadtilReservation.NumOfPassengers.ChildCnt;
             }
             else
             {
-                numOfPassengersKibo1Ofuku1 = dtaRSRute.NumOfPassengers.AdultCnt + dtaRSRute.NumOfPassengers.ChildCnt;
+                numOfPassengers = dtaRSRute.NumOfPassengers.AdultCnt + dtaRSRute.NumOfPassengers.ChildCnt;
             }
-            return numOfPassengersKibo1Ofuku1;
+            return numOfPassengers;
         }
 
         private void AfterJudgmentApiProcess()
@@ -264,14 +264,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
                     paymentEntity.CreditBrandName = payment.CardBrand;
                     // This is a card the credit store does not hold, so its validity is judged
                     // against the server date, not the reservation date used for stored cards.
-                    DateTime dtNowDate = Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate, null);
+                    DateTime serverDate = Functions.StringToDateTime(localDataStore.GetDataStore<DtaSVDate>().SvDate, null);
                     // The card expiry year is held as two digits, so the server year is compared
                     // modulo 100. For example, server date 2025-03 gives 25. Expiry 25/03 is still
                     // valid, and 25/02 is expired.
-                    int tmpYY = dtNowDate.Year % 100;
+                    int serverYY = serverDate.Year % 100;
                     // The card stays valid through its whole expiry month: the same year with the
                     // current month at or before the expiry month counts as not expired.
-                    if (tmpYY < paymentEntity.YukokigenYY || (tmpYY == paymentEntity.YukokigenYY && dtNowDate.Month <= paymentEntity.YukokigenMM))
+                    if (serverYY < paymentEntity.YukokigenYY || (serverYY == paymentEntity.YukokigenYY && serverDate.Month <= paymentEntity.YukokigenMM))
                     {
                         paymentEntity.IsExpired = false;
                     }
@@ -287,27 +287,27 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             {
                 if (dtuCredit.CreditCards != null && dtuCredit.CreditCards.Length > 0)
                 {
-                    var ocScreenJs = localDataStore.GetDataStore<AppSettings>();
+                    var appSettings = localDataStore.GetDataStore<AppSettings>();
                     //クレジットマスタの端末表示制御詳細区分と前段確認画面の詳細区分一致判定を行う
-                    foreach (CreditCard wkKaryoTmp2 in dtuCredit.CreditCards.OrderByDescending(x => x.CardHenDate))
+                    foreach (CreditCard card in dtuCredit.CreditCards.OrderByDescending(x => x.CardHenDate))
                     {
                         // When the chosen discount ticket fixes a detail kind, cards whose
                         // ViewSbtShosai differs are left out. When it returns null, every card is
                         // listed.
-                        if (GetViewSbtShosai() != null && GetViewSbtShosai() != wkKaryoTmp2.ViewSbtShosai)
+                        if (GetViewSbtShosai() != null && GetViewSbtShosai() != card.ViewSbtShosai)
                         {
                             continue;
                         }
 
                         PaymentWayEntity entity = new PaymentWayEntity(action)
                         {
-                            CreditName = wkKaryoTmp2.Aisho,
-                            CreditNo = wkKaryoTmp2.CardCnt,
-                            YukokigenYY = wkKaryoTmp2.YukokigenYY,
-                            YukokigenMM = wkKaryoTmp2.YukokigenMM,
-                            CreditLogoImageFileName = Functions.GetCardBrandImg(localDataStore,Functions.Toint(wkKaryoTmp2.CardSbt)),
-                            IsSecurityCode = "0" == ocScreenJs.GetAppSettingData("SecCodeUnnecessaryFlg"),
-                            IsExpired = !Functions.CheckCreditCardExpirationDate(localDataStore, strReservationDate, dtuCredit, wkKaryoTmp2.CardCnt)// クレジットカード有効期限日を確認する。
+                            CreditName = card.Aisho,
+                            CreditNo = card.CardCnt,
+                            YukokigenYY = card.YukokigenYY,
+                            YukokigenMM = card.YukokigenMM,
+                            CreditLogoImageFileName = Functions.GetCardBrandImg(localDataStore,Functions.Toint(card.CardSbt)),
+                            IsSecurityCode = "0" == appSettings.GetAppSettingData("SecCodeUnnecessaryFlg"),
+                            IsExpired = !Functions.CheckCreditCardExpirationDate(localDataStore, strReservationDate, dtuCredit, card.CardCnt)// クレジットカード有効期限日を確認する。
                         };
 
                         listPaymentEntity.Add(entity);
@@ -351,10 +351,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
 
 
             // 選択したクレジットカードに対して、選択済として決済手段情報を設定する。
-            PaymentWayEntity dwPaymentWayInfo = listPaymentEntity.FirstOrDefault(x => x.CreditNo == creditNo && !x.IsExpired);
-            if (dwPaymentWayInfo != null)
+            PaymentWayEntity selectedPaymentWay = listPaymentEntity.FirstOrDefault(x => x.CreditNo == creditNo && !x.IsExpired);
+            if (selectedPaymentWay != null)
             {
-                dwPaymentWayInfo.IsChecked = true;
+                selectedPaymentWay.IsChecked = true;
             }
 
             // An empty list is returned as null, the same as the refund-complete case above.
@@ -367,7 +367,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
         private void CreateChildView()
         {
             DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
-            QRConfirmSubscriptionPageEntity OcScrTmp = new QRConfirmSubscriptionPageEntity();
+            QRConfirmSubscriptionPageEntity screenEntity = new QRConfirmSubscriptionPageEntity();
 
             if (dtaScrStt.BusinessKbn == "1")
             {
@@ -379,7 +379,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
                 {
                     SwitchChildView("DSAJS172-002");
                 }
-                SetTopCautionText(OcScrTmp, "020106");
+                SetTopCautionText(screenEntity, "020106");
             }
             else if (dtaScrStt.BusinessKbn == "3")
             {
@@ -387,7 +387,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
                 {
                     SwitchChildView("DSAJS172-003");
                 }
-                SetTopCautionText(OcScrTmp, "020106");
+                SetTopCautionText(screenEntity, "020106");
             }
             else if (dtaScrStt.BusinessKbn == "2")
             {
@@ -407,7 +407,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
                 {
                     SwitchChildView("DSAJS172-006");
                 }
-                SetTopCautionText(OcScrTmp, "020106");
+                SetTopCautionText(screenEntity, "020106");
             }
             else if (dtaScrStt.BusinessKbn == "5")
             {
@@ -416,7 +416,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
                 {
                     SwitchChildView("DSAJS172-007");
                 }
-                SetTopCautionText(OcScrTmp, "020105");
+                SetTopCautionText(screenEntity, "020105");
             }
             else if (dtaScrStt.BusinessKbn == "4")
             {
@@ -432,12 +432,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
                         SwitchChildView("DSAJS172-008");
                     }
                 }
-                SetTopCautionText(OcScrTmp, string.Empty);
+                SetTopCautionText(screenEntity, string.Empty);
             }
 
             // The entity and view are assigned only after every branch has run, so the child view
             // model is initialized once against the chosen view.
-            EntScreenData = OcScrTmp;
+            EntScreenData = screenEntity;
             ChildView = viewContext;
             childVm?.InitializeAsync(null);
         }
@@ -467,7 +467,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
         private void CallApiYoyakuChange()
         {
             DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
-            string hantei = string.Empty;
+            string opCode = string.Empty;
             bool nskInoukaAri = false;
             // The && binds tighter than ||, so the start-use flag counts only together with
             // round-trip kind "2".
@@ -479,33 +479,33 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             {
                 nskInoukaAri = true;
             }
-            // Boarding change kind picks the operation code. Any other value leaves hantei empty.
+            // Boarding change kind picks the operation code. Any other value leaves opCode empty.
             switch (dtaScrStt.JoshahenkoKbn)
             {
                 case "1":
                     if (nskInoukaAri == false)
                     {
-                        hantei = DEF_DTARLINFO_OPCODE_3102;
+                        opCode = DEF_DTARLINFO_OPCODE_3102;
                     }
                     else
                     {
-                        hantei = DEF_DTARLINFO_OPCODE_3101;
+                        opCode = DEF_DTARLINFO_OPCODE_3101;
                     }
                     break;
                 case "2":
                     if (nskInoukaAri == false)
                     {
-                        hantei = DEF_DTARLINFO_OPCODE_3104;
+                        opCode = DEF_DTARLINFO_OPCODE_3104;
                     }
                     else
                     {
-                        hantei = DEF_DTARLINFO_OPCODE_3103;
+                        opCode = DEF_DTARLINFO_OPCODE_3103;
                     }
                     break;
                 default:
                     break;
             }
-            ItemTransferToDtaRLInfo1(hantei);
+            ItemTransferToDtaRLInfo1(opCode);
             localDataStore.SetDataStore(new DtcIfdata());
             _modelInstance.CallApiYoyakuChange(SelfCallBackJudgmentApi422);
         }
@@ -544,22 +544,22 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
         {
             switch (pos)
             {
-                case 105:
+                case CUSTOM_RETURN_BTN_VALUE_DSAJS105:
                     SetInitializeDataStoreDSAJS105();
                     await NavigateTo105();
                     break;
-                case 167:
+                case CUSTOM_RETURN_BTN_VALUE_DSAJS167:
                    this.ItemTransferToDSAJS167();
                     await NavigateTo167();
                     break;
-                case 108:
+                case CUSTOM_RETURN_BTN_VALUE_DSAJS108:
                     this.ItemTransferToDSAJS108();
                     await NavigateTo108();
                     break;
-                case 102:
+                case CUSTOM_RETURN_BTN_VALUE_DSAJS102:
                     await NavigateTo102();
                     break;
-                case 201:
+                case CUSTOM_RETURN_BTN_VALUE_DSAJS201:
                     this.ItemTransferToCancelClick();
                     await NavigateTo201();
                     break;
@@ -574,13 +574,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
                     break;
                 // Retries the membership check. The backup is cleared first, so a later roll back
                 // cannot restore the state from before the retry.
-                case 172306:
+                case POSID_DSAJS172_RETRY_SEND_AI_KEY_306:
                     _modelInstance.DoShowPopUpActivityIndicator();
                     localDataStore.BackUpDataClear();
                     localDataStore.SetDataStore(new DtcIfdata());
                     _modelInstance.CallApiCheckOtokyuMenberNumber(SelfCallBackCheckOtokyuMemberNumber);
                     break;
-                case 264:
+                case CUSTOM_RETURN_BTN_VALUE_DSAJS264:
                     this.ItemTransferToDSAJS264();
                     await NavigateTo264();
                     break;

@@ -118,31 +118,31 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             }
 
             // Payment
-            var payMent = dtaNadtil.Payments?.FirstOrDefault(x => x.KiboNo == dtaNadtil.KiboNo);
+            var payment = dtaNadtil.Payments?.FirstOrDefault(x => x.KiboNo == dtaNadtil.KiboNo);
 
             if (dtaScrStt.JoshahenkoKbn == "2") // Enforcement flag (JoshahenkoKbn) is “2”: Subscription
             {
-                dtaPYDtil.AdditionalInfo.WbSbt = payMent?.WbSbt;
+                dtaPYDtil.AdditionalInfo.WbSbt = payment?.WbSbt;
 
-                // payMent is dereferenced here, so under JoshahenkoKbn "2" a payment whose KiboNo
+                // payment is dereferenced here, so under JoshahenkoKbn "2" a payment whose KiboNo
                 // matches dtaNadtil.KiboNo must exist. Otherwise this throws
                 // NullReferenceException.
-                if (payMent!.SearchKbn == "2") // TPSOP screen → DSAJS172 screen は、新幹線案内 full: 1
+                if (payment!.SearchKbn == "2") // TPSOP screen → DSAJS172 screen は、新幹線案内 full: 1
                 {
                     // SearchKbn values are shifted down by one between the source and the payment
                     // record ("2" to "1", "3" to "2"). Any other value leaves SearchKbn unset.
                     dtaPYDtil.AdditionalInfo.SearchKbn = "1";
                 }
-                else if (payMent.SearchKbn == "3") // TPSOP screen → DSAJS172 screen は、新特急（有効化済）: 2
+                else if (payment.SearchKbn == "3") // TPSOP screen → DSAJS172 screen は、新特急（有効化済）: 2
                 {
                     dtaPYDtil.AdditionalInfo.SearchKbn = "2";
                 }
 
-                dtaPYDtil.AdditionalInfo.KansenFlg = payMent.KansenFlg;
-                dtaPYDtil.AdditionalInfo.KosokJogaiFlg = payMent.KosokuJogaiFlg;
-                dtaPYDtil.AdditionalInfo.ZairaiFlg = payMent.ZairaiFlg;
-                dtaPYDtil.AdditionalInfo.LocalJogaiFlg = payMent.LocalJogaiFlg;
-                dtaPYDtil.AdditionalInfo.JyokenFlg = payMent.JyokenFlg;
+                dtaPYDtil.AdditionalInfo.KansenFlg = payment.KansenFlg;
+                dtaPYDtil.AdditionalInfo.KosokJogaiFlg = payment.KosokuJogaiFlg;
+                dtaPYDtil.AdditionalInfo.ZairaiFlg = payment.ZairaiFlg;
+                dtaPYDtil.AdditionalInfo.LocalJogaiFlg = payment.LocalJogaiFlg;
+                dtaPYDtil.AdditionalInfo.JyokenFlg = payment.JyokenFlg;
             }
             else if (dtaScrStt.BusinessKbn == "1" || dtaScrStt.JoshahenkoKbn == "1")
             {
@@ -218,7 +218,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
 
             // Payment
-            var payMent = dtaNadtil.Payments?.FirstOrDefault(x => x.KiboNo == dtaNadtil.KiboNo);
+            var payment = dtaNadtil.Payments?.FirstOrDefault(x => x.KiboNo == dtaNadtil.KiboNo);
 
             // Payment types
             if (dtaScrStt.JoshahenkoKbn == "2") // Enforcement flag (JoshahenkoKbn) is “2”: Subscription
@@ -281,28 +281,28 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             dtaPYDtil.AdditionalInfo = new AdditionalInfo();
             // The card field gets the matching payment's card token. It is null when no payment
             // matches or Payments is null.
-            dtaPYDtil.AdditionalInfo.CardCnt = payMent?.CardToken;
+            dtaPYDtil.AdditionalInfo.CardCnt = payment?.CardToken;
 
             if (dtaScrStt.JoshahenkoKbn == "2") // Enforcement flag (JoshahenkoKbn) is “2”: Subscription
             {
-                dtaPYDtil.AdditionalInfo.WbSbt = payMent?.WbSbt;
+                dtaPYDtil.AdditionalInfo.WbSbt = payment?.WbSbt;
 
                 // As in ItemTransferToDtaPYDtil2, a matching payment is required here under
                 // JoshahenkoKbn "2". Unlike that variant, JyokenFlg is not copied from the
                 // payment.
-                if (payMent!.SearchKbn == "2") // TPSOP screen → DSAJS172 screen は、新幹線案内 full: 1
+                if (payment!.SearchKbn == "2") // TPSOP screen → DSAJS172 screen は、新幹線案内 full: 1
                 {
                     dtaPYDtil.AdditionalInfo.SearchKbn = "1";
                 }
-                else if (payMent.SearchKbn == "3") // TPSOP screen → DSAJS172 screen は、新特急（有効化済）: 2
+                else if (payment.SearchKbn == "3") // TPSOP screen → DSAJS172 screen は、新特急（有効化済）: 2
                 {
                     dtaPYDtil.AdditionalInfo.SearchKbn = "2";
                 }
 
-                dtaPYDtil.AdditionalInfo.KansenFlg = payMent.KansenFlg;
-                dtaPYDtil.AdditionalInfo.KosokJogaiFlg = payMent.KosokuJogaiFlg;
-                dtaPYDtil.AdditionalInfo.ZairaiFlg = payMent.ZairaiFlg;
-                dtaPYDtil.AdditionalInfo.LocalJogaiFlg = payMent.LocalJogaiFlg;
+                dtaPYDtil.AdditionalInfo.KansenFlg = payment.KansenFlg;
+                dtaPYDtil.AdditionalInfo.KosokJogaiFlg = payment.KosokuJogaiFlg;
+                dtaPYDtil.AdditionalInfo.ZairaiFlg = payment.ZairaiFlg;
+                dtaPYDtil.AdditionalInfo.LocalJogaiFlg = payment.LocalJogaiFlg;
             }
             else if (dtaScrStt.BusinessKbn == "1" || dtaScrStt.JoshahenkoKbn == "1")
             {
@@ -347,7 +347,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             }
 
             // 乗車券証名
-            if (payMent?.OtokyusyoFlg == "1" || payMent?.OtokyusyoFlg == "2")
+            if (payment?.OtokyusyoFlg == "1" || payment?.OtokyusyoFlg == "2")
             {
                 dtaPYDtil.OtokyuBangoIf = dtaNadtil.HolidayClub
                                           .Select(x => new OtokyuBangoIf { OtokyuKaiinNo = x.OtokyuNo }).ToArray();
@@ -443,26 +443,26 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             }
 
             // Payment
-            var payMent = dtaNadtil.Payments?.FirstOrDefault(x => x.KiboNo == dtaNadtil.KiboNo);
+            var payment = dtaNadtil.Payments?.FirstOrDefault(x => x.KiboNo == dtaNadtil.KiboNo);
 
             if (dtaScrStt.JoshahenkoKbn == "2") // Enforcement flag (JoshahenkoKbn) is “2”: Subscription
             {
-                dtaPYDtil.AdditionalInfo.WbSbt = payMent?.WbSbt;
+                dtaPYDtil.AdditionalInfo.WbSbt = payment?.WbSbt;
 
                 // A matching payment is required under JoshahenkoKbn "2", or this throws.
-                if (payMent!.SearchKbn == "2") // TPSOP screen → DSAJS172 screen は、新幹線案内 full: 1
+                if (payment!.SearchKbn == "2") // TPSOP screen → DSAJS172 screen は、新幹線案内 full: 1
                 {
                     dtaPYDtil.AdditionalInfo.SearchKbn = "1";
                 }
-                else if (payMent.SearchKbn == "3") // TPSOP screen → DSAJS172 screen は、新特急（有効化済）: 2
+                else if (payment.SearchKbn == "3") // TPSOP screen → DSAJS172 screen は、新特急（有効化済）: 2
                 {
                     dtaPYDtil.AdditionalInfo.SearchKbn = "2";
                 }
 
-                dtaPYDtil.AdditionalInfo.KansenFlg = payMent.KansenFlg;
-                dtaPYDtil.AdditionalInfo.KosokJogaiFlg = payMent.KosokuJogaiFlg;
-                dtaPYDtil.AdditionalInfo.ZairaiFlg = payMent.ZairaiFlg;
-                dtaPYDtil.AdditionalInfo.LocalJogaiFlg = payMent.LocalJogaiFlg;
+                dtaPYDtil.AdditionalInfo.KansenFlg = payment.KansenFlg;
+                dtaPYDtil.AdditionalInfo.KosokJogaiFlg = payment.KosokuJogaiFlg;
+                dtaPYDtil.AdditionalInfo.ZairaiFlg = payment.ZairaiFlg;
+                dtaPYDtil.AdditionalInfo.LocalJogaiFlg = payment.LocalJogaiFlg;
             }
             else if (dtaScrStt.BusinessKbn == "1" || dtaScrStt.JoshahenkoKbn == "1")
             {

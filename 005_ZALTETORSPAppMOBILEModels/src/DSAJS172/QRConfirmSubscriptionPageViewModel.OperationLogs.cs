@@ -36,41 +36,41 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             };
 
             // ReceiptInfo[0]
-            var dataStore1 = localDataStore.GetDataStore<DtaRLInfo>();
+            var dtaRLInfo = localDataStore.GetDataStore<DtaRLInfo>();
             // ReceiptInfo must hold at least one entry. First() throws InvalidOperationException
             // on an empty sequence, and only entry 0 is logged.
-            var waryoSyubetu = dataStore1.ReceiptInfo.First();
+            var receiptInfo = dtaRLInfo.ReceiptInfo.First();
 
             // KojinJohoInfo
-            var dataStore3 = localDataStore.GetDataStore<DtaPYDtil>();  
+            var dtaPYDtil = localDataStore.GetDataStore<DtaPYDtil>();  
 
             operationLog.Param07 = string.Empty;
             // Param08 to Param10 carry the receipt number for preference 1, 2 and 3. If a
             // preference is missing, or Receipts is null, the field becomes an empty string. If
             // two receipts share a Kibo, only the first is logged.
-            operationLog.Param08 = dataStore3.Receipts?.FirstOrDefault(x => x.Kibo == 1)?.UkeNo ?? string.Empty;
-            operationLog.Param09 = dataStore3.Receipts?.FirstOrDefault(x => x.Kibo == 2)?.UkeNo ?? string.Empty;
-            operationLog.Param10 = dataStore3.Receipts?.FirstOrDefault(x => x.Kibo == 3)?.UkeNo ?? string.Empty;
+            operationLog.Param08 = dtaPYDtil.Receipts?.FirstOrDefault(x => x.Kibo == 1)?.UkeNo ?? string.Empty;
+            operationLog.Param09 = dtaPYDtil.Receipts?.FirstOrDefault(x => x.Kibo == 2)?.UkeNo ?? string.Empty;
+            operationLog.Param10 = dtaPYDtil.Receipts?.FirstOrDefault(x => x.Kibo == 3)?.UkeNo ?? string.Empty;
             // Param11 to Param13 are sent empty on this path. Only ItemTransferToDtcIfdataOpeLog9
             // fills them.
             operationLog.Param11 = string.Empty;
             operationLog.Param12 = string.Empty;
             operationLog.Param13 = string.Empty;
-            operationLog.Param14 = waryoSyubetu.ReservedInAdvanceNumber;
-            operationLog.Param15 = waryoSyubetu.ReservedInNightyNumber;
+            operationLog.Param14 = receiptInfo.ReservedInAdvanceNumber;
+            operationLog.Param15 = receiptInfo.ReservedInNightyNumber;
             operationLog.Param16 = dtaScrStt.JoshahenkoKbn; //ローカルデータ（00021）
             operationLog.Param17 = dtaScrStt.ChangeAfterStartUseFlg; //ローカルデータ（00022）
             operationLog.Param18 = dtaScrStt.AdditionalTicketsFlg; //ローカルデータ（00023）
 
             // DtaNadtil may be absent. In that case Param19 and Param20 are not assigned here and
             // keep whatever OperationLog starts with.
-            var dataStore8 = localDataStore.GetDataStore<DtaNadtil>();
-            if (dataStore8 != null)
+            var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
+            if (dtaNadtil != null)
             {
-                operationLog.Param19 = dataStore8.PnrRef;
+                operationLog.Param19 = dtaNadtil.PnrRef;
                 // When YoyakujyunNo is null, the null-conditional call yields null rather than an
                 // empty string.
-                operationLog.Param20 = dataStore8.YoyakujyunNo?.ToString();
+                operationLog.Param20 = dtaNadtil.YoyakujyunNo?.ToString();
             }
 
             // 操作ログをセットする
@@ -105,32 +105,32 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             };
 
             // ReceiptInfo[0]
-            var dataStore1 = localDataStore.GetDataStore<DtaRLInfo>();
+            var dtaRLInfo = localDataStore.GetDataStore<DtaRLInfo>();
             // Same precondition as the other handlers: ReceiptInfo must not be empty, or First()
             // throws.
-            var waryoSyubetu = dataStore1.ReceiptInfo.First();
+            var receiptInfo = dtaRLInfo.ReceiptInfo.First();
 
             // KojinJohoInfo
-            var dataStore3 = localDataStore.GetDataStore<DtaPYDtil>();
+            var dtaPYDtil = localDataStore.GetDataStore<DtaPYDtil>();
 
             operationLog.Param07 = string.Empty;
-            operationLog.Param08 = dataStore3.Receipts?.FirstOrDefault(x => x.Kibo == 1)?.UkeNo ?? string.Empty;
-            operationLog.Param09 = dataStore3.Receipts?.FirstOrDefault(x => x.Kibo == 2)?.UkeNo ?? string.Empty;
-            operationLog.Param10 = dataStore3.Receipts?.FirstOrDefault(x => x.Kibo == 3)?.UkeNo ?? string.Empty;
+            operationLog.Param08 = dtaPYDtil.Receipts?.FirstOrDefault(x => x.Kibo == 1)?.UkeNo ?? string.Empty;
+            operationLog.Param09 = dtaPYDtil.Receipts?.FirstOrDefault(x => x.Kibo == 2)?.UkeNo ?? string.Empty;
+            operationLog.Param10 = dtaPYDtil.Receipts?.FirstOrDefault(x => x.Kibo == 3)?.UkeNo ?? string.Empty;
             operationLog.Param11 = string.Empty;
             operationLog.Param12 = string.Empty;
             operationLog.Param13 = string.Empty;
-            operationLog.Param14 = waryoSyubetu.ReservedInAdvanceNumber;
-            operationLog.Param15 = waryoSyubetu.ReservedInNightyNumber;
+            operationLog.Param14 = receiptInfo.ReservedInAdvanceNumber;
+            operationLog.Param15 = receiptInfo.ReservedInNightyNumber;
             operationLog.Param16 = dtaScrStt.JoshahenkoKbn; //ローカルデータ（00021）
             operationLog.Param17 = dtaScrStt.ChangeAfterStartUseFlg; //ローカルデータ（00022）
             operationLog.Param18 = dtaScrStt.AdditionalTicketsFlg; //ローカルデータ（00023）
 
-            var dataStore8 = localDataStore.GetDataStore<DtaNadtil>();
-            if (dataStore8 != null)
+            var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
+            if (dtaNadtil != null)
             {
-                operationLog.Param19 = dataStore8.PnrRef;
-                operationLog.Param20 = dataStore8.YoyakujyunNo?.ToString();
+                operationLog.Param19 = dtaNadtil.PnrRef;
+                operationLog.Param20 = dtaNadtil.YoyakujyunNo?.ToString();
             }
 
             // 操作ログをセットする
@@ -165,31 +165,31 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             };
 
             // ReceiptInfo[0]
-            var dataStore1 = localDataStore.GetDataStore<DtaRLInfo>();
+            var dtaRLInfo = localDataStore.GetDataStore<DtaRLInfo>();
             // Same precondition: ReceiptInfo must not be empty, or First() throws.
-            var waryoSyubetu = dataStore1.ReceiptInfo.First();
+            var receiptInfo = dtaRLInfo.ReceiptInfo.First();
 
             // KojinJohoInfo
-            var dataStore3 = localDataStore.GetDataStore<DtaPYDtil>();
+            var dtaPYDtil = localDataStore.GetDataStore<DtaPYDtil>();
 
             operationLog.Param07 = string.Empty;
-            operationLog.Param08 = dataStore3.Receipts?.FirstOrDefault(x => x.Kibo == 1)?.UkeNo ?? string.Empty;
-            operationLog.Param09 = dataStore3.Receipts?.FirstOrDefault(x => x.Kibo == 2)?.UkeNo ?? string.Empty;
-            operationLog.Param10 = dataStore3.Receipts?.FirstOrDefault(x => x.Kibo == 3)?.UkeNo ?? string.Empty;
+            operationLog.Param08 = dtaPYDtil.Receipts?.FirstOrDefault(x => x.Kibo == 1)?.UkeNo ?? string.Empty;
+            operationLog.Param09 = dtaPYDtil.Receipts?.FirstOrDefault(x => x.Kibo == 2)?.UkeNo ?? string.Empty;
+            operationLog.Param10 = dtaPYDtil.Receipts?.FirstOrDefault(x => x.Kibo == 3)?.UkeNo ?? string.Empty;
             operationLog.Param11 = string.Empty;
             operationLog.Param12 = string.Empty;
             operationLog.Param13 = string.Empty;
-            operationLog.Param14 = waryoSyubetu.ReservedInAdvanceNumber;
-            operationLog.Param15 = waryoSyubetu.ReservedInNightyNumber;
+            operationLog.Param14 = receiptInfo.ReservedInAdvanceNumber;
+            operationLog.Param15 = receiptInfo.ReservedInNightyNumber;
             operationLog.Param16 = dtaScrStt.JoshahenkoKbn; //ローカルデータ（00021）
             operationLog.Param17 = dtaScrStt.ChangeAfterStartUseFlg; //ローカルデータ（00022）
             operationLog.Param18 = dtaScrStt.AdditionalTicketsFlg; //ローカルデータ（00023）
 
-            var dataStore8 = localDataStore.GetDataStore<DtaNadtil>();
-            if (dataStore8 != null)
+            var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
+            if (dtaNadtil != null)
             {
-                operationLog.Param19 = dataStore8.PnrRef;
-                operationLog.Param20 = dataStore8.YoyakujyunNo?.ToString();
+                operationLog.Param19 = dtaNadtil.PnrRef;
+                operationLog.Param20 = dtaNadtil.YoyakujyunNo?.ToString();
             }
 
             // 操作ログをセットする
@@ -225,31 +225,31 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             };
 
             // ReceiptInfo[0]
-            var dataStore1 = localDataStore.GetDataStore<DtaRLInfo>();
+            var dtaRLInfo = localDataStore.GetDataStore<DtaRLInfo>();
             // Same precondition: ReceiptInfo must not be empty, or First() throws.
-            var waryoSyubetu = dataStore1.ReceiptInfo.First();
+            var receiptInfo = dtaRLInfo.ReceiptInfo.First();
 
             // KojinJohoInfo
-            var dataStore3 = localDataStore.GetDataStore<DtaPYDtil>();
+            var dtaPYDtil = localDataStore.GetDataStore<DtaPYDtil>();
 
             operationLog.Param07 = string.Empty;
-            operationLog.Param08 = dataStore3.Receipts?.FirstOrDefault(x => x.Kibo == 1)?.UkeNo ?? string.Empty;
-            operationLog.Param09 = dataStore3.Receipts?.FirstOrDefault(x => x.Kibo == 2)?.UkeNo ?? string.Empty;
-            operationLog.Param10 = dataStore3.Receipts?.FirstOrDefault(x => x.Kibo == 3)?.UkeNo ?? string.Empty;
+            operationLog.Param08 = dtaPYDtil.Receipts?.FirstOrDefault(x => x.Kibo == 1)?.UkeNo ?? string.Empty;
+            operationLog.Param09 = dtaPYDtil.Receipts?.FirstOrDefault(x => x.Kibo == 2)?.UkeNo ?? string.Empty;
+            operationLog.Param10 = dtaPYDtil.Receipts?.FirstOrDefault(x => x.Kibo == 3)?.UkeNo ?? string.Empty;
             operationLog.Param11 = string.Empty;
             operationLog.Param12 = string.Empty;
             operationLog.Param13 = string.Empty;
-            operationLog.Param14 = waryoSyubetu.ReservedInAdvanceNumber;
-            operationLog.Param15 = waryoSyubetu.ReservedInNightyNumber;
+            operationLog.Param14 = receiptInfo.ReservedInAdvanceNumber;
+            operationLog.Param15 = receiptInfo.ReservedInNightyNumber;
             operationLog.Param16 = dtaScrStt.JoshahenkoKbn; //ローカルデータ（00021）
             operationLog.Param17 = dtaScrStt.ChangeAfterStartUseFlg; //ローカルデータ（00022）
             operationLog.Param18 = dtaScrStt.AdditionalTicketsFlg; //ローカルデータ（00023）
 
-            var dataStore8 = localDataStore.GetDataStore<DtaNadtil>();
-            if (dataStore8 != null)
+            var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
+            if (dtaNadtil != null)
             {
-                operationLog.Param19 = dataStore8.PnrRef;
-                operationLog.Param20 = dataStore8.YoyakujyunNo?.ToString();
+                operationLog.Param19 = dtaNadtil.PnrRef;
+                operationLog.Param20 = dtaNadtil.YoyakujyunNo?.ToString();
             }
 
             // 操作ログをセットする
@@ -298,31 +298,31 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             }
 
             // ReceiptInfo[0]
-            var dataStore1 = localDataStore.GetDataStore<DtaRLInfo>();
+            var dtaRLInfo = localDataStore.GetDataStore<DtaRLInfo>();
             // Same precondition: ReceiptInfo must not be empty, or First() throws.
-            var waryoSyubetu = dataStore1.ReceiptInfo.First();
+            var receiptInfo = dtaRLInfo.ReceiptInfo.First();
 
             // KojinJohoInfo
-            var dataStore3 = localDataStore.GetDataStore<DtaPYDtil>();
+            var dtaPYDtil = localDataStore.GetDataStore<DtaPYDtil>();
 
             operationLog.Param07 = string.Empty;
-            operationLog.Param08 = dataStore3.Receipts?.FirstOrDefault(x => x.Kibo == 1)?.UkeNo ?? string.Empty;
-            operationLog.Param09 = dataStore3.Receipts?.FirstOrDefault(x => x.Kibo == 2)?.UkeNo ?? string.Empty;
-            operationLog.Param10 = dataStore3.Receipts?.FirstOrDefault(x => x.Kibo == 3)?.UkeNo ?? string.Empty;
+            operationLog.Param08 = dtaPYDtil.Receipts?.FirstOrDefault(x => x.Kibo == 1)?.UkeNo ?? string.Empty;
+            operationLog.Param09 = dtaPYDtil.Receipts?.FirstOrDefault(x => x.Kibo == 2)?.UkeNo ?? string.Empty;
+            operationLog.Param10 = dtaPYDtil.Receipts?.FirstOrDefault(x => x.Kibo == 3)?.UkeNo ?? string.Empty;
             operationLog.Param11 = string.Empty;
             operationLog.Param12 = string.Empty;
             operationLog.Param13 = string.Empty;
-            operationLog.Param14 = waryoSyubetu.ReservedInAdvanceNumber;
-            operationLog.Param15 = waryoSyubetu.ReservedInNightyNumber;
+            operationLog.Param14 = receiptInfo.ReservedInAdvanceNumber;
+            operationLog.Param15 = receiptInfo.ReservedInNightyNumber;
             operationLog.Param16 = dtaScrStt.JoshahenkoKbn; //ローカルデータ（00021）
             operationLog.Param17 = dtaScrStt.ChangeAfterStartUseFlg; //ローカルデータ（00022）
             operationLog.Param18 = dtaScrStt.AdditionalTicketsFlg; //ローカルデータ（00023）
 
-            var dataStore8 = localDataStore.GetDataStore<DtaNadtil>();
-            if (dataStore8 != null)
+            var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
+            if (dtaNadtil != null)
             {
-                operationLog.Param19 = dataStore8.PnrRef;
-                operationLog.Param20 = dataStore8.YoyakujyunNo?.ToString();
+                operationLog.Param19 = dtaNadtil.PnrRef;
+                operationLog.Param20 = dtaNadtil.YoyakujyunNo?.ToString();
             }
 
             // 操作ログをセットする
@@ -357,31 +357,31 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             };
 
             // Nadtil
-            var dataStore1 = localDataStore.GetDataStore<DtaNadtil>();
+            var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
 
             operationLog.Param07 = string.Empty;
             // UkeNo1 to UkeNo3 fill the same slots that the other handlers fill from preferences 1
             // to 3. Here the values are copied as they are, with no empty-string fallback.
-            operationLog.Param08 = dataStore1?.UkeNo1;
-            operationLog.Param09 = dataStore1?.UkeNo2;
-            operationLog.Param10 = dataStore1?.UkeNo3;
-            operationLog.Param11 = dataStore1?.YoyakuNo;
-            operationLog.Param12 = dataStore1?.PnrRef;
+            operationLog.Param08 = dtaNadtil?.UkeNo1;
+            operationLog.Param09 = dtaNadtil?.UkeNo2;
+            operationLog.Param10 = dtaNadtil?.UkeNo3;
+            operationLog.Param11 = dtaNadtil?.YoyakuNo;
+            operationLog.Param12 = dtaNadtil?.PnrRef;
             // Gives null when YoyakujyunNo is null.
-            operationLog.Param13 = dataStore1?.YoyakujyunNo?.ToString();
+            operationLog.Param13 = dtaNadtil?.YoyakujyunNo?.ToString();
             // Param14 and Param15 come from JiukeNo and YaukeNo. In the other handlers these slots
             // hold the advance and night reservation numbers from the receipt info.
-            operationLog.Param14 = dataStore1?.JiukeNo;
-            operationLog.Param15 = dataStore1?.YaukeNo;
+            operationLog.Param14 = dtaNadtil?.JiukeNo;
+            operationLog.Param15 = dtaNadtil?.YaukeNo;
             operationLog.Param16 = dtaScrStt.JoshahenkoKbn; //ローカルデータ（00021）
             operationLog.Param17 = dtaScrStt.ChangeAfterStartUseFlg; //ローカルデータ（00022）
             operationLog.Param18 = dtaScrStt.AdditionalTicketsFlg; //ローカルデータ（00023）
 
             // Param19 and Param20 repeat the values already placed in Param12 and Param13.
-            if (dataStore1 != null)
+            if (dtaNadtil != null)
             {
-                operationLog.Param19 = dataStore1.PnrRef;
-                operationLog.Param20 = dataStore1.YoyakujyunNo?.ToString();
+                operationLog.Param19 = dtaNadtil.PnrRef;
+                operationLog.Param20 = dtaNadtil.YoyakujyunNo?.ToString();
             }
 
             // 操作ログをセットする

@@ -13,7 +13,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
     public partial class QRConfirmSubscriptionPageViewModel : BusinessViewModel
 
     {
-        public void ItemTransferToDtaValidationinfo_1_16_3(string reservationType, string CreditNo)
+        public void ItemTransferToDtaValidationinfo_1_16_3(string reservationType, string creditNo)
         {
 
             DtaValidation dtaValidation = new DtaValidation();
@@ -137,9 +137,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
                 {
                     if (routeInfo.Sections.Length != 0)
                     {
-                        foreach(RSRuteSection rsrs in routeInfo.Sections)
+                        foreach(RSRuteSection rSRuteSection in routeInfo.Sections)
                         {
-                            var transport = NewYoyaku_ryoukinkennInputData(rsrs, routeInfo, ref index);
+                            var transport = NewYoyaku_ryoukinkennInputData(rSRuteSection, routeInfo, ref index);
                             transports.Add(transport);
                         }
                     }
@@ -169,9 +169,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
                     {
                         if (routeInfo.Sections.Length != 0)
                         {
-                            foreach(RSRuteSection rsrs in routeInfo.Sections)
+                            foreach(RSRuteSection rSRuteSection in routeInfo.Sections)
                             {
-                                var transport = NewYoyaku_ryoukinkennInputData(rsrs, routeInfo, ref index);
+                                var transport = NewYoyaku_ryoukinkennInputData(rSRuteSection, routeInfo, ref index);
                                 transports.Add(transport);
                             }
                         }
@@ -214,9 +214,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
                     {
                         if (routeInfo.Sections.Length != 0)
                         {
-                            foreach(RSRuteSection rsrs in routeInfo.Sections)
+                            foreach(RSRuteSection rSRuteSection in routeInfo.Sections)
                             {
-                                var transport = NewYoyaku_ryoukinkennInputData(rsrs, routeInfo, ref index);
+                                var transport = NewYoyaku_ryoukinkennInputData(rSRuteSection, routeInfo, ref index);
                                 transports.Add(transport);
                             }
                         }
@@ -233,7 +233,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS172
             // Amounts are sent as the default ToString of the stored total, so the format follows
             // the current culture's rules for that type.
             string totalshiharai = dtaRSRslt.TotalRyokin.TotalShiharai.ToString();
-            List<Payment> payments = ItemTransferToDtaValidationPayinfo(CreditNo, totalshiharai);
+            List<Payment> payments = ItemTransferToDtaValidationPayinfo(creditNo, totalshiharai);
             dtaValidation.Payment = payments.ToArray();
 
             dtaValidation.AdditionalInformation = new AdditionalInformation { ReservationType = CHANGE_RESERVATION };
