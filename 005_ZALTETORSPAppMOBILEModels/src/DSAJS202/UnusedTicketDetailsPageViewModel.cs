@@ -290,7 +290,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
         public const string DTARSRUTE_ROUTEINFO_FUKURO = "2";
         #endregion 駅係員の判定区分
 
-        #region #3782 駅係員の判定区分(CANDY申し受け)
+        #region 駅係員の判定区分(CANDY申し受け)
         /*
         1：申込見付かりません（契約情報の取得時に0件だった場合             こちらの画面が表示されます）
         2：券種不一致

@@ -23,58 +23,58 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
         {
             // Builds the encrypted parameters for the guide web page request from the
             // unused-ticket data and saves them back to the store.
-            var DtaEncrypt = localDataStore.GetDataStore<DtaEncrypt>();
-            var DtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
-            DtaEncrypt.RequestUrlId = "DSAJS202-IF-GuideWeb";
+            var dtaEncrypt = localDataStore.GetDataStore<DtaEncrypt>();
+            var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
+            dtaEncrypt.RequestUrlId = "DSAJS202-IF-GuideWeb";
 
             List<EncryptTarget> listEncryptTargets = new();
             var listKeyConvert = SplitString();
             // Only one identifier is sent, chosen in the order PnrRef, then JiukeNo, then YaukeNo.
             // Each one uses its own key slot, 0, 1 or 2 of listKeyConvert.
-            if (!string.IsNullOrEmpty(DtaNadtil.PnrRef))
+            if (!string.IsNullOrEmpty(dtaNadtil.PnrRef))
             {
                 listEncryptTargets.Add(new()
                 {
                     Key = listKeyConvert[0],
-                    Value = DtaNadtil.PnrRef
+                    Value = dtaNadtil.PnrRef
                 });
             }
-            else if (!string.IsNullOrEmpty(DtaNadtil.JiukeNo))
+            else if (!string.IsNullOrEmpty(dtaNadtil.JiukeNo))
             {
                 listEncryptTargets.Add(new()
                 {
                     Key = listKeyConvert[1],
-                    Value = DtaNadtil.JiukeNo
+                    Value = dtaNadtil.JiukeNo
                 });
             }
-            else if (!string.IsNullOrEmpty(DtaNadtil.YaukeNo))
+            else if (!string.IsNullOrEmpty(dtaNadtil.YaukeNo))
             {
                 listEncryptTargets.Add(new()
                 {
                     Key = listKeyConvert[2],
-                    Value = DtaNadtil.YaukeNo
+                    Value = dtaNadtil.YaukeNo
                 });
             }
-            // str_today is the usage date of the outbound leg ("1") of the chosen wish number. The
+            // useDate is the usage date of the outbound leg ("1") of the chosen wish number. The
             // substrings below assume it starts with yyyyMMdd, so it must have at least 8
             // characters.
-            string str_today = string.Empty;
-            if (DtaNadtil != null)
+            string useDate = string.Empty;
+            if (dtaNadtil != null)
             {
                 // Kbn "1", and "5" with a JiukeNo, take wish 1. Kbn "3" takes the wish in
-                // DtaNadtil.KiboNo. Every other case takes wish 0. If no outbound reservation
-                // matches, str_today is null and the date parts below are sent empty.
-                if (DtaNadtil.YoyakujtKbn == "1" || (DtaNadtil.YoyakujtKbn == "5" && !string.IsNullOrEmpty(DtaNadtil.JiukeNo)))
+                // dtaNadtil.KiboNo. Every other case takes wish 0. If no outbound reservation
+                // matches, useDate is null and the date parts below are sent empty.
+                if (dtaNadtil.YoyakujtKbn == "1" || (dtaNadtil.YoyakujtKbn == "5" && !string.IsNullOrEmpty(dtaNadtil.JiukeNo)))
                 {
-                    str_today = DtaNadtil.Reservations.Where(res => res.KiboNo == 1 && res.OfukuKbn == "1").FirstOrDefault()?.DateTimeOfUse;
+                    useDate = dtaNadtil.Reservations.Where(res => res.KiboNo == 1 && res.OfukuKbn == "1").FirstOrDefault()?.DateTimeOfUse;
                 }
-                else if (DtaNadtil.YoyakujtKbn == "3")
+                else if (dtaNadtil.YoyakujtKbn == "3")
                 {
-                    str_today = DtaNadtil.Reservations.Where(res => res.KiboNo == DtaNadtil.KiboNo && res.OfukuKbn == "1").FirstOrDefault()?.DateTimeOfUse;
+                    useDate = dtaNadtil.Reservations.Where(res => res.KiboNo == dtaNadtil.KiboNo && res.OfukuKbn == "1").FirstOrDefault()?.DateTimeOfUse;
                 }
                 else
                 {
-                    str_today = DtaNadtil.Reservations.Where(res => res.KiboNo == 0 && res.OfukuKbn == "1").FirstOrDefault()?.DateTimeOfUse;
+                    useDate = dtaNadtil.Reservations.Where(res => res.KiboNo == 0 && res.OfukuKbn == "1").FirstOrDefault()?.DateTimeOfUse;
                 }
             }
             // The date is split into year, month and day under key slots 3, 4 and 5. For example,
@@ -82,23 +82,23 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             listEncryptTargets.Add(new()
             {
                 Key = listKeyConvert[3],
-                Value = str_today?.Substring(0, 4) ?? string.Empty
+                Value = useDate?.Substring(0, 4) ?? string.Empty
             });
             listEncryptTargets.Add(new()
             {
                 Key = listKeyConvert[4],
-                Value = str_today?.Substring(4, 2) ?? string.Empty
+                Value = useDate?.Substring(4, 2) ?? string.Empty
             });
             listEncryptTargets.Add(new()
             {
                 Key = listKeyConvert[5],
-                Value = str_today?.Substring(6, 2) ?? string.Empty
+                Value = useDate?.Substring(6, 2) ?? string.Empty
             });
             // The stored targets are replaced, not appended to, so values from an earlier call are
             // not carried over.
             EncryptTarget[] arrayEncryptTargets = listEncryptTargets.ToArray();
-            DtaEncrypt.EncryptTargets = arrayEncryptTargets;
-            localDataStore.SetDataStore(DtaEncrypt);
+            dtaEncrypt.EncryptTargets = arrayEncryptTargets;
+            localDataStore.SetDataStore(dtaEncrypt);
         }
 
         /// <summary>
@@ -108,7 +108,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
         /// <param name="oldTransitionParent">Screen name of the previous screen</param>
         public void SetDtcIfdataOpeLogIssueReceipt(string oldTransitionParent)
         {
-            var DtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
+            var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
             DtcIfdata dtcIfdata = new();
             OperationLog operationLog = new();
             operationLog.StartDateTime = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss.fff");
@@ -120,43 +120,43 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
 
             // Param02 is the reception number for the wish being referred to. SansyKiboNo 2 or 3
             // picks UkeNo2 or UkeNo3, and any other value falls back to UkeNo1.
-            if (DtaNadtil.SansyKiboNo == 2)
+            if (dtaNadtil.SansyKiboNo == 2)
             {
-                operationLog.Param02 = DtaNadtil.UkeNo2;
+                operationLog.Param02 = dtaNadtil.UkeNo2;
             }
-            else if (DtaNadtil.SansyKiboNo == 3)
+            else if (dtaNadtil.SansyKiboNo == 3)
             {
-                operationLog.Param02 = DtaNadtil.UkeNo3;
+                operationLog.Param02 = dtaNadtil.UkeNo3;
             }
             else
             {
-                operationLog.Param02 = DtaNadtil.UkeNo1;
+                operationLog.Param02 = dtaNadtil.UkeNo1;
             }
-            operationLog.Param03 = DtaNadtil.UkeNo1;
-            operationLog.Param04 = DtaNadtil.UkeNo2;
-            operationLog.Param05 = DtaNadtil.UkeNo3;
-            operationLog.Param06 = DtaNadtil.YoyakuNo;
-            operationLog.Param07 = DtaNadtil.PnrRef;
-            operationLog.Param08 = DtaNadtil.YoyakujyunNo.ToString();
-            operationLog.Param09 = DtaNadtil.JiukeNo;
-            operationLog.Param10 = DtaNadtil.YaukeNo;
+            operationLog.Param03 = dtaNadtil.UkeNo1;
+            operationLog.Param04 = dtaNadtil.UkeNo2;
+            operationLog.Param05 = dtaNadtil.UkeNo3;
+            operationLog.Param06 = dtaNadtil.YoyakuNo;
+            operationLog.Param07 = dtaNadtil.PnrRef;
+            operationLog.Param08 = dtaNadtil.YoyakujyunNo.ToString();
+            operationLog.Param09 = dtaNadtil.JiukeNo;
+            operationLog.Param10 = dtaNadtil.YaukeNo;
             // When the history work store holds reservations, ReqUkeNo comes from the entry with
             // the same JiukeNo. Otherwise it comes from the ticket list screen state. If the list
             // is not empty but no entry matches, Param11 is left null.
             if (localDataStore.GetDataStore<DtaWkHtry>().Reservations?.Length > 0)
             {
                 operationLog.Param11 = localDataStore.GetDataStore<DtaWkHtry>().Reservations
-                .FirstOrDefault(x => x.JiukeNo == DtaNadtil.JiukeNo)?.ReqUkeNo;
+                .FirstOrDefault(x => x.JiukeNo == dtaNadtil.JiukeNo)?.ReqUkeNo;
             }
             else
             {
-                var DtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
-                operationLog.Param11 = DtaScrStt.TicketListReqUkeNo;
+                var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
+                operationLog.Param11 = dtaScrStt.TicketListReqUkeNo;
             }
-            operationLog.Param12 = DtaNadtil.YusoStatus;
-            operationLog.Param13 = DtaNadtil.SokiyoyakuStatus;
-            operationLog.Param14 = DtaNadtil.YusoJhohenKahi.ToString();
-            operationLog.Param15 = DtaNadtil.ZawarikokaiFlg.ToString();
+            operationLog.Param12 = dtaNadtil.YusoStatus;
+            operationLog.Param13 = dtaNadtil.SokiyoyakuStatus;
+            operationLog.Param14 = dtaNadtil.YusoJhohenKahi.ToString();
+            operationLog.Param15 = dtaNadtil.ZawarikokaiFlg.ToString();
             dtcIfdata.OperationLog = operationLog;
             localDataStore.SetDataStore(dtcIfdata);
         }
@@ -169,14 +169,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
             // The boarding date always comes from the first reservation, whatever the wish number.
             // DateTimeOfUse must start with yyyyMMdd.
-            var temp1 = dtaNadtil.Reservations[0];
-            var temp2 = localDataStore.GetDataStore<DtaRsNoInfo>();
-            temp2.PnrRef = dtaNadtil.PnrRef;
-            temp2.YoyakujyunNo = Functions.Toint(dtaNadtil.YoyakujyunNo);
-            temp2.YoyakuNo = dtaNadtil.YoyakuNo;
-            temp2.JousyaYy = Functions.ToInt(temp1.DateTimeOfUse.Substring(0, 4));
-            temp2.JousyaMm = Functions.ToInt(temp1.DateTimeOfUse.Substring(4, 2));
-            temp2.JousyaDd = Functions.ToInt(temp1.DateTimeOfUse.Substring(6, 2));
+            var firstReservation = dtaNadtil.Reservations[0];
+            var dtaRsNoInfo = localDataStore.GetDataStore<DtaRsNoInfo>();
+            dtaRsNoInfo.PnrRef = dtaNadtil.PnrRef;
+            dtaRsNoInfo.YoyakujyunNo = Functions.Toint(dtaNadtil.YoyakujyunNo);
+            dtaRsNoInfo.YoyakuNo = dtaNadtil.YoyakuNo;
+            dtaRsNoInfo.JousyaYy = Functions.ToInt(firstReservation.DateTimeOfUse.Substring(0, 4));
+            dtaRsNoInfo.JousyaMm = Functions.ToInt(firstReservation.DateTimeOfUse.Substring(4, 2));
+            dtaRsNoInfo.JousyaDd = Functions.ToInt(firstReservation.DateTimeOfUse.Substring(6, 2));
         }
 
         /// <summary>
@@ -193,10 +193,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             // the reception number.
             if (aDtaTAMilt?.Reservations?.Length > 0)
             {
-                var strPnrRef = aDtaTAMilt.Reservations[aDtaTAMilt.Reservations.Length - 1].YoyakuNo;
-                if (!string.IsNullOrEmpty(strPnrRef))
+                var yoyakuNo = aDtaTAMilt.Reservations[aDtaTAMilt.Reservations.Length - 1].YoyakuNo;
+                if (!string.IsNullOrEmpty(yoyakuNo))
                 {
-                    return string.Format(FORMAT_STR_RESERVATION, strPnrRef);
+                    return string.Format(FORMAT_STR_RESERVATION, yoyakuNo);
                 }
 
                 return string.Format(FORMAT_STR_RECEPTION, aDtaTAMilt.Reservations[aDtaTAMilt.Reservations.Length - 1].JiukeNo);
@@ -241,7 +241,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                 return string.Empty;
             }
 
-            var vstrCheckStatus = CheckStatus(aDtaNadtil, _kiboNo);
+            var checkStatus = CheckStatus(aDtaNadtil, _kiboNo);
             // The GsWebOpFlg check comes before the A/B/C status check, so the not-changeable text
             // wins even for those statuses. Only the first payment is checked.
             if (aDtaNadtil.Payments?.Length > 0 && aDtaNadtil.Payments[0].GsWebOpFlg)
@@ -249,7 +249,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                 return FORMAT_STR_STATUS_NOT_CHANGE;
             }
 
-            if (vstrCheckStatus == "A" || vstrCheckStatus == "B" || vstrCheckStatus == "C")
+            if (checkStatus == "A" || checkStatus == "B" || checkStatus == "C")
             {
                 return string.Empty;
             }
@@ -443,19 +443,19 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             if (aDtaNadtil.YoyakujtKbn == "0" || aDtaNadtil.YoyakujtKbn == "3" ||
                 aDtaNadtil.YoyakujtKbn == "4")
             {
-                var kiboFirst_res = aDtaNadtil.Reservations?.FirstOrDefault(x => x.KiboNo == _kiboNo && x.OfukuKbn == "1");
-                if (kiboFirst_res?.Sections?.Length == 1)
+                var outboundReservation = aDtaNadtil.Reservations?.FirstOrDefault(x => x.KiboNo == _kiboNo && x.OfukuKbn == "1");
+                if (outboundReservation?.Sections?.Length == 1)
                 {
-                    var kiboFirst_res_2 = aDtaNadtil.Reservations?.FirstOrDefault(x => x.KiboNo == _kiboNo && x.OfukuKbn == "2");
+                    var returnReservation = aDtaNadtil.Reservations?.FirstOrDefault(x => x.KiboNo == _kiboNo && x.OfukuKbn == "2");
 
-                    if (kiboFirst_res_2 == null)
+                    if (returnReservation == null)
                     {
                         // If a reservation exists but no payment has the same wish number,
                         // FirstOrDefault returns null and the PriyoFlg access throws.
                         if (aDtaNadtil.Payments?.FirstOrDefault(i => i.KiboNo == _kiboNo).PriyoFlg == "0")
                         {
-                            var _cheakStatus = CheckStatus(aDtaNadtil, _kiboNo);
-                            if (_cheakStatus != "A" && _cheakStatus != "B" && _cheakStatus != "C")
+                            var checkStatus = CheckStatus(aDtaNadtil, _kiboNo);
+                            if (checkStatus != "A" && checkStatus != "B" && checkStatus != "C")
                             {
                                 _entScreenData.FavoriteTitle = "お気に入り登録する";
                                 _entScreenData.FavoriteImage = GUIDANCE_REGISTER_FAVORITE_IMAGE_1;
@@ -482,8 +482,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             // check returns "1".
             if (aDtaTAMilt != null && aDtaTAMilt.Reservations?.Length > 0)
             {
-                var kiemflSenni = CheckTicketLessMultipleReceptionTime(localDataStore, aDtaTAMilt, GetBusinessDate(localDataStore.GetDataStore<AppSettings>()));
-                if (kiemflSenni == "1")
+                var receptionTimeFlg = CheckTicketLessMultipleReceptionTime(localDataStore, aDtaTAMilt, GetBusinessDate(localDataStore.GetDataStore<AppSettings>()));
+                if (receptionTimeFlg == "1")
                 {
                     //Only if there is an advance reservation
                     if (aDtaTAMilt.Reservations.Any(x => x.UkeJt == "01"))

@@ -136,7 +136,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
 		/// <param name="aUnusedTicketDetail">未使用の利用区間詳細を取得する際に利用する情報のEntity</param>
 		/// <param name="aPayment">利用内容Entity</param>
 		/// <returns>設定処理結果</returns>
-		#region SDC#1958
 		private UnusedTicketDetailsSubscriptionEntity SetPaymentPointDataByDtaNadtil(UnusedTicketDetailsSubscriptionEntity aUnusedTicketDetail, NADtilPayment aPayment, DtaNadtil aDtaNadtil)
 		{
 			// Earnings are shown only for purchases that are not refunds, so flags "2" and "3"
@@ -161,7 +160,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
 
 			return aUnusedTicketDetail;
 		}
-		#endregion
 
 		/// <summary>
 		/// レスポンスデータより支払結果情報の利用区間エリア情報を設定する
@@ -181,9 +179,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
 			//[路線制御情報]	路線制御	共通
 			var rlInf = localDataStore.GetDataStore<DtaRLInfo>();
 			
-			var destaTAMilt = localDataStore.GetDataStore<DtaTAMilt>();
+			var dtaTAMilt = localDataStore.GetDataStore<DtaTAMilt>();
 			//利用内容ファイル
-			var destaNadtil = localDataStore.GetDataStore<DtaNadtil>();
+			var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
 			//復路あり
 			if (hasFukuro)
 			{
@@ -194,7 +192,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
 			//DateTimeOfUse
 			entity.RideDate = Functions.EditDateWordingWeekdayHoliday(localDataBase.GetDataTable<MOBILE.Common.DB.Table.Daterelation>(), routeInfo.DateTimeOfUse[..8]);
 			//配列の要素数が0の場合、プロパティの値が"false"、最大要素数が1以上の場合、プロパティの値が"true"となるように設定する。
-			if(destaTAMilt is not null && destaTAMilt.Reservations != null && destaTAMilt.Reservations.Length > 0)
+			if(dtaTAMilt is not null && dtaTAMilt.Reservations != null && dtaTAMilt.Reservations.Length > 0)
 			{
 				entity.IsVisibleRideDate = false;
 			}
@@ -207,11 +205,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
 			entity.ArrivalDateTime = Functions.StringToDateTime(routeInfo.DateTimeOfArrival, "yyyyMMddHHmmss");
 			entity.TimeRequired = Functions.Toint(routeInfo.TimeRequired);
 			entity.ChangeCnt = Functions.Toint(routeInfo.ChangeCnt);
-			#region SDC#1388
 
 			// EkTei is read as a count of 100 m units. For example, 1234 becomes 123.4 km.
 			entity.EkTei = ConvertHundredMetersToKiloMeter(Functions.Toint(routeInfo.EkTei));
-			#endregion
 			// A missing passenger block is replaced by an empty one. This keeps the later count
 			// reads from throwing, and it changes routeInfo itself.
 			if(routeInfo.NumOfPassengers == null)
@@ -234,10 +230,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
 					sectionEntity.YusoShogaiIconIsVisible = false;
 
 					// 友早情報状況情報がnullでない場合、利用内容JSONファイル．友早情報状況情報．情報状況をラベルに設定する
-					if (destaNadtil.YusoJhohenKahi == true && destaNadtil.YusoStatus != null)
+					if (dtaNadtil.YusoJhohenKahi == true && dtaNadtil.YusoStatus != null)
 					{
 						sectionEntity.YusoShogaiIconIsVisible = true;
-						sectionEntity.SectionYusoStatus = destaNadtil.YusoStatus;
+						sectionEntity.SectionYusoStatus = dtaNadtil.YusoStatus;
 					}
 
 					// 券片区分、券片名称を設定
@@ -252,7 +248,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
 					sectionEntity.DeraptDateTime = Functions.StringToDateTime(section.DateTimeOfUse, "yyyyMMddHHmmss");
 					sectionEntity.ArrivalDateTime = Functions.StringToDateTime(section.DateTimeOfArrival, "yyyyMMddHHmmss");
 					//配列の要素数が0の場合、プロパティの値が"false"、最大要素数が1以上の場合、プロパティの値が"true"となるように設定する。
-					if (destaTAMilt is not null && destaTAMilt.Reservations != null && destaTAMilt.Reservations.Length > 0)
+					if (dtaTAMilt is not null && dtaTAMilt.Reservations != null && dtaTAMilt.Reservations.Length > 0)
 					{
 						sectionEntity.IsVisibleRideDate = false;
 					}
@@ -303,7 +299,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
 								seatEntity.FacilityIconType = facilityIconType;
 
 								//[状態データ確認：予約状態（S）] ='C'
-								if (Functions.CheckStatus(destaNadtil, _kiboNo) is "C")
+								if (Functions.CheckStatus(dtaNadtil, _kiboNo) is "C")
 								{
 									seatEntity.IsVisibleSeatNo = false;
 								}
@@ -354,7 +350,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
 									// アイコン種別
 									seatEntity.FacilityIconType = facilityIconType;
 									//[状態データ確認：予約状態（S）] ='C'
-									if (Functions.CheckStatus(destaNadtil, _kiboNo) is "C")
+									if (Functions.CheckStatus(dtaNadtil, _kiboNo) is "C")
 									{
 										seatEntity.IsVisibleSeatNo = false;
 									}
@@ -681,33 +677,31 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
 			return entity;
 		}
 
-		#region SDC#1388
 		/// <summary>
 		/// メートルをキロメートルに変換する。
 		/// </summary>
-		/// <param name="handredMeters">メートル</param>
+		/// <param name="hundredMeters">メートル</param>
 		/// <returns>キロメートル</returns>
-		private decimal ConvertHundredMetersToKiloMeter(int handredMeters)
+		private decimal ConvertHundredMetersToKiloMeter(int hundredMeters)
 		{
 			// Dividing an int by a decimal gives a decimal result, so the fractional part is kept.
 			// Integer division would turn 1234 into 123.
 			decimal ten = 10;
 
 			// 100メートル（メートル）を10で除算する
-			return handredMeters / ten;
+			return hundredMeters / ten;
 		}
-		#endregion
 
 		/// <summary>
 		///　表記に適する券片名を取得する
 		/// </summary>
-		/// <param name="KippuKbn"></param>
+		/// <param name="kippuKbn"></param>
 		/// <param name="facility"></param>
 		/// <returns>表記に適する券片名</returns>
-		private string GetKippuName(string KippuKbn, NADtilFacility facility)
+		private string GetKippuName(string kippuKbn, NADtilFacility facility)
 		{
-			var KippuName = string.Empty;
-			switch (KippuKbn)
+			var kippuName = string.Empty;
+			switch (kippuKbn)
 			{
 				//券区分＝2
 				case "2":
@@ -715,21 +709,21 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
 					// selects the reserved label. This reads facility without a null check.
 					if (facility.SetsubiSbt == "9")
 					{
-						KippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindUnreservedETicket");
+						kippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindUnreservedETicket");
 					}
 					else
 					{
-						KippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindReservedETicket");
+						kippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindReservedETicket");
 					}
 					break;
 				//券区分＝3
 				case "3":
 					//券なし切符
-					KippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindTicketless");
+					kippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindTicketless");
 					break;
 			}
 			// Ticket kinds other than "2" and "3" get an empty name.
-			return KippuName;
+			return kippuName;
 		}
 
 		#endregion 画面遷移時データ生成制御メソッド

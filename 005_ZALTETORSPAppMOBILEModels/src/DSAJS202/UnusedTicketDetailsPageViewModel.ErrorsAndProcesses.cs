@@ -394,12 +394,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             var urlSetting = localDataStore.GetDataStore<DtcMdparam>().UrlSettings.Where(x => x.Name == "DSAJS202-IF-GuideWeb").FirstOrDefault();
             List<string> result = new List<string>();
             // ?と&を除去し、"={}"で分割
-            string[] arrayStr1 = { "={}" };
+            string[] separators = { "={}" };
             // For example, "?a={}&b={}" becomes "a={}b={}" and splits on "={}" into "a", "b" and a
             // trailing empty entry. StringSplitOptions.None keeps that empty entry, so callers see
             // one more element than there are names.
-            string[] spl = urlSetting.Paramter.Replace("?", "").Replace("&", "").Split(arrayStr1, StringSplitOptions.None);
-            result.AddRange(spl);
+            string[] parts = urlSetting.Paramter.Replace("?", "").Replace("&", "").Split(separators, StringSplitOptions.None);
+            result.AddRange(parts);
             return result;
         }
         /// <summary>
@@ -598,12 +598,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
         /// </summary>
         public void ShowTicketDetailsScreen()
         {
-            var ticketList = localDataBase.GetDataTable<PushNoticeReadManage>();
+            var pushNoticeList = localDataBase.GetDataTable<PushNoticeReadManage>();
             var dtaNADtil = localDataStore.GetDataStore<DtaNadtil>();
             var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
             // With no notice table, no read mark is written, but screen state, RR info and the
             // view update still run.
-            if (ticketList != null)
+            if (pushNoticeList != null)
             {
                 // Kinds "3" and "4" mark by PnrRef. When that is empty, a reference is derived
                 // from the details instead.
@@ -616,15 +616,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                         pnrRef = GetPnrReference(dtaNADtil);
                     }
 
-                    PushTableProcess(ticketList, pnrRef);
+                    PushTableProcess(pushNoticeList, pnrRef);
                 }
                 else if (dtaNADtil.YoyakujtKbn == "5" && !string.IsNullOrEmpty(dtaNADtil.JiukeNo))
                 {
-                    PushTableProcess(ticketList, dtaNADtil.JiukeNo);
+                    PushTableProcess(pushNoticeList, dtaNADtil.JiukeNo);
                 }
                 else if (dtaNADtil.YoyakujtKbn == "5" && !string.IsNullOrEmpty(dtaNADtil.YaukeNo))
                 {
-                    PushTableProcess(ticketList, dtaNADtil.YaukeNo);
+                    PushTableProcess(pushNoticeList, dtaNADtil.YaukeNo);
                 }
                 else 
                 {
@@ -632,11 +632,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                     // PnrRef is passed even if it is empty.
                     if (dtaScrStt.ScreenId == "DSAJS202_01")
                     {
-                        PushTableProcess(ticketList, dtaNADtil.PnrRef);
+                        PushTableProcess(pushNoticeList, dtaNADtil.PnrRef);
                     }
                     else if (dtaScrStt.ScreenId == "DSAJS202_14")
                     {
-                        PushTableProcess(ticketList, dtaNADtil.PnrRef);
+                        PushTableProcess(pushNoticeList, dtaNADtil.PnrRef);
                     }
                 }
             }
@@ -736,9 +736,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             var dtuComown = localDataStore.GetDataStore<DtuComown>();
 
             //イベントの予定時間（開始）
-            var StartDt = new DateTime();
+            var startDt = new DateTime();
             //イベントの予定時間（終了）
-            var EndDt = new DateTime();
+            var endDt = new DateTime();
             //イベントのタイトル
             var eventMsg = string.Empty;
             //予定の場所
@@ -753,7 +753,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                 if (dtuComown.Reservations[0].Sections != null && dtuComown.Reservations[0].Sections.Length > 0)
                 {
                     //開始時刻
-                    StartDt = Functions.StringToDateTime(dtuComown.Reservations[0].Sections[0].DateTimeOfUse);
+                    startDt = Functions.StringToDateTime(dtuComown.Reservations[0].Sections[0].DateTimeOfUse);
                     //タイトルメッセージを作る
                     eventMsg = dtuComown.Reservations[0].Sections[0].TrainMei + "/" + dtuComown.Reservations[0].Sections[0].DepartEki + "駅→" + dtuComown.Reservations[0].Sections[0].ArrivalEki + "駅/";
                     if (dtuComown.Reservations[0].Sections[0] != null)
@@ -786,7 +786,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                 //最終の到着時刻
                 if (dtuComown.Reservations.Last().Sections != null && dtuComown.Reservations.Last().Sections.Length > 0)
                 {
-                    EndDt = Functions.StringToDateTime(dtuComown.Reservations.Last().Sections.Last().DateTimeOfArrival);
+                    endDt = Functions.StringToDateTime(dtuComown.Reservations.Last().Sections.Last().DateTimeOfArrival);
                 }
             }
             //外部連携呼び出し
@@ -802,7 +802,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                 });
 
             };
-            EventLinkageFunction.EventLink(StartDt, EndDt, eventMsg, commBuf, placeName, onError);
+            EventLinkageFunction.EventLink(startDt, endDt, eventMsg, commBuf, placeName, onError);
         }
 
         /// <summary>
@@ -820,14 +820,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                 //お気に入り登録済みの場合は処理しない
                 return;
             }
-            var appSettingdata = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("MaxInsertFavoritesListNum");
-            var dtaSdfvrt = localDataStore.GetDataStore<DtuSdfvrt>();
+            var maxFavoritesNum = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("MaxInsertFavoritesListNum");
+            var dtuSdfvrt = localDataStore.GetDataStore<DtuSdfvrt>();
 
             // The limit check applies only when the setting, the store and its array all exist. If
             // any is missing, registration proceeds without a limit.
-            if (dtaSdfvrt != null && appSettingdata != null
-                && dtaSdfvrt.FavoriteDatas != null
-                && dtaSdfvrt.FavoriteDatas.Length >= Functions.ToInt(appSettingdata))
+            if (dtuSdfvrt != null && maxFavoritesNum != null
+                && dtuSdfvrt.FavoriteDatas != null
+                && dtuSdfvrt.FavoriteDatas.Length >= Functions.ToInt(maxFavoritesNum))
             {
                 //登録数オーバー
                 SetDtaScrStt("FavoriteRegisterProcess");

@@ -139,19 +139,19 @@ public partial class UnusedTicketDetailsPageViewModel : BusinessViewModel
 				grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1.0, GridUnitType.Auto) });
 				grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1.0, GridUnitType.Auto) });
 				grid.ColumnDefinitions.Add(new ColumnDefinition { Width = new GridLength(1.0, GridUnitType.Star) });
-				int num = 0;
+				int row = 0;
 				foreach (ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.ApInformation apInformation in sharedAppInfoList.ApInformations)
 				{
-					// Entries with DelFlg other than "0" are skipped before num advances, so they
+					// Entries with DelFlg other than "0" are skipped before row advances, so they
 					// leave no gap in the grid.
 					if (!(apInformation.DelFlg == "0"))
 					{
 						continue;
 					}
 					// Every visible button after the first two adds a row beyond the two preset
-					// rows. With four visible entries, num 2 and num 3 each add a row, leaving
+					// rows. With four visible entries, row 2 and row 3 each add a row, leaving
 					// four rows.
-					if (num >= 2)
+					if (row >= 2)
 					{
 						grid.RowDefinitions.Add(new RowDefinition { Height = new GridLength(1.0, GridUnitType.Auto) });
 					}
@@ -164,7 +164,7 @@ public partial class UnusedTicketDetailsPageViewModel : BusinessViewModel
 							ControlTemplate = (ControlTemplate)base.context.Resources["ImageButtonShare"]
 						};
 						templatedView.BindingContext = apInformation;
-						grid.Add(templatedView, 0, num);
+						grid.Add(templatedView, 0, row);
 					}
 					else
 					{
@@ -173,9 +173,9 @@ public partial class UnusedTicketDetailsPageViewModel : BusinessViewModel
 							ControlTemplate = (ControlTemplate)base.context.Resources["ButtonShareMail"]
 						};
 						templatedView2.BindingContext = apInformation;
-						grid.Add(templatedView2, 0, num);
+						grid.Add(templatedView2, 0, row);
 					}
-					num++;
+					row++;
 				}
 				aUnusedTicketDetailsSubscriptionEntity.SharingApplicationView = grid;
 				return true;
@@ -196,8 +196,7 @@ public partial class UnusedTicketDetailsPageViewModel : BusinessViewModel
 			StackLayout stackLayout = new StackLayout();
 			stackLayout.Orientation = StackOrientation.Vertical;
 			stackLayout.Spacing = 0.0;
-			StackLayout stackLayout2 = stackLayout;
-			List<DateTime> list = new List<DateTime>();
+			List<DateTime> pendingDates = new List<DateTime>();
 			TAMiltReservation[] reservations = aDtaTAMilt.Reservations;
 			foreach (TAMiltReservation tAMiltReservation in reservations)
 			{
@@ -249,27 +248,27 @@ public partial class UnusedTicketDetailsPageViewModel : BusinessViewModel
 				// precedence there.
 				if (tAMiltReservation.YoyakuJt == null && tAMiltReservation.UkeJt == "01")
 				{
-					list.Add(Functions.StringToDateTime(tAMiltReservation.DateTimeOfUse, null));
+					pendingDates.Add(Functions.StringToDateTime(tAMiltReservation.DateTimeOfUse, null));
 				}
 				TemplatedView item = new TemplatedView
 				{
 					ControlTemplate = (ControlTemplate)base.context.Resources["CalendarResultArea"],
 					BindingContext = calendarDateEntity
 				};
-				stackLayout2.Children.Add(item);
+				stackLayout.Children.Add(item);
 			}
-			_entScreenData.AdvanceReceptionResultView = stackLayout2;
+			_entScreenData.AdvanceReceptionResultView = stackLayout;
 			// The calendar is built only when at least one pending date exists, because Min and
 			// Max throw on an empty list.
-			if (list.Count() > 0)
+			if (pendingDates.Count() > 0)
 			{
-				var (minDate, maxDate) = GetMinMaxDate(list);
+				var (minDate, maxDate) = GetMinMaxDate(pendingDates);
 				List<Daterelation> daterelationList = localDataBase.GetDataTable<Daterelation>();
 				Action<DayInfo> setDayInfo = delegate(DayInfo dayInfo)
 				{
 					// Selected days skip the holiday lookup, so a pending day is never flagged as
 					// a holiday.
-					if (list.Any((DateTime x) => x.Date == dayInfo.Date))
+					if (pendingDates.Any((DateTime x) => x.Date == dayInfo.Date))
 					{
 						dayInfo.IsSelected = true;
 					}

@@ -33,10 +33,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             // Refund is checked before cancel and wins when both apply. Refund also requires
             // settlement status "2" or "3".
             string refundOrCancelFlg = Functions.CheckRefund(aDtaNadtil, Functions.GetBusinessDate(localDataStore.GetDataStore<AppSettings>()), _kiboNo, aDtaTAMilt);
-            string tmpSettlementStatus = Functions.GetSettlementStatus(localDataStore.GetDataStore<DtaNadtil>(), _kiboNo);
+            string settlementStatus = Functions.GetSettlementStatus(localDataStore.GetDataStore<DtaNadtil>(), _kiboNo);
             if (refundOrCancelFlg == "1")
             {
-                if (tmpSettlementStatus == "2" || tmpSettlementStatus == "3")
+                if (settlementStatus == "2" || settlementStatus == "3")
                 {
                     return FORMAT_STR_REFUND;
                 }
@@ -54,7 +54,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             }
 
             // For statuses "3" and "4", cancel is offered only while settlement status is "0".
-            if (refundOrCancelFlg == "1" && tmpSettlementStatus == "0")
+            if (refundOrCancelFlg == "1" && settlementStatus == "0")
             {
                 if (aDtaNadtil.YoyakujtKbn == "3" || aDtaNadtil.YoyakujtKbn == "4")
                 {
@@ -129,16 +129,16 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             {
                 return RESERVATION_DETAIL_TITLE_ENTRY;
             }
-            string tmpStatus = Functions.CheckStatus(aDtaNadtil, _kiboNo);
-            if (tmpStatus == "A")
+            string status = Functions.CheckStatus(aDtaNadtil, _kiboNo);
+            if (status == "A")
             {
                 return RESERVATION_DETAIL_TITLE_CANCEL;
             }
-            else if (tmpStatus == "B")
+            else if (status == "B")
             {
                 return RESERVATION_DETAIL_TITLE_ENTRY;
             }
-            else if (tmpStatus == "C")
+            else if (status == "C")
             {
                 return RESERVATION_DETAIL_TITLE_REFOUND;
             }
@@ -241,13 +241,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             aUnusedTicketDetail.RouteList = new ObservableCollection<RouteEntity>();
             
             //往復ありの予約
-            bool tmpHasOfukuData = aDtaNadtil.Reservations.Any(x => x.OfukuKbn == "2");
+            bool hasOfukuData = aDtaNadtil.Reservations.Any(x => x.OfukuKbn == "2");
             // Only legs of the current hope number are listed, ordered by the OfukuKbn string.
-            foreach (NADtilReservation tmpReservation in aDtaNadtil.Reservations
+            foreach (NADtilReservation reservation in aDtaNadtil.Reservations
                 .Where(x => x.KiboNo == _kiboNo)
                 .OrderBy(x => x.OfukuKbn))
             {
-                aUnusedTicketDetail.RouteList.Add(CreateRouteDataByDtaRSRute(tmpReservation, tmpHasOfukuData));
+                aUnusedTicketDetail.RouteList.Add(CreateRouteDataByDtaRSRute(reservation, hasOfukuData));
             }
             return aUnusedTicketDetail;
         }
@@ -261,109 +261,109 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
         {
             // The stored data is read here rather than taken from the caller's arguments, so the
             // breakdown always reflects the data store.
-            DtaNadtil tmpDtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
-            DtaTAMilt tmpDtaTAMilt = localDataStore.GetDataStore<DtaTAMilt>();
+            DtaNadtil dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
+            DtaTAMilt dtaTAMilt = localDataStore.GetDataStore<DtaTAMilt>();
 
             // Only the payment whose KiboNo matches the current hope number is used. It is null
             // when there is none.
-            NADtilPayment tmpDtaPayment = tmpDtaNadtil.Payments?.FirstOrDefault(x => x.KiboNo == _kiboNo);
+            NADtilPayment payment = dtaNadtil.Payments?.FirstOrDefault(x => x.KiboNo == _kiboNo);
 
             // When the multi-reservation store holds any reservation, the ticketless breakdown is
             // used and every status check below is skipped.
-            if (tmpDtaTAMilt?.Reservations?.Length > 0)
+            if (dtaTAMilt?.Reservations?.Length > 0)
             {
                 PaymentType = ePaymentType.TicketlessAdvanceMultiple;
-                aUnusedTicketDetail = SetRefundPaymentTicketLessData(aUnusedTicketDetail, tmpDtaPayment);
-                aUnusedTicketDetail = SetPaymentPointDataByDtaNadtil(aUnusedTicketDetail, tmpDtaPayment, tmpDtaNadtil);
+                aUnusedTicketDetail = SetRefundPaymentTicketLessData(aUnusedTicketDetail, payment);
+                aUnusedTicketDetail = SetPaymentPointDataByDtaNadtil(aUnusedTicketDetail, payment, dtaNadtil);
                 aUnusedTicketDetail.MaxAcquisitionEstimatePointTitleLabelFlg = false;
                 return aUnusedTicketDetail;
             }
-            string tmpStatus = Functions.CheckStatus(tmpDtaNadtil, _kiboNo);
+            string status = Functions.CheckStatus(dtaNadtil, _kiboNo);
             bool hasHayamawariTesu = false;
             // 早回しの情報があるとき
-            if (tmpDtaNadtil.HaraimodoshiShosai != null && tmpDtaNadtil.HaraimodoshiShosai.Length != 0)
+            if (dtaNadtil.HaraimodoshiShosai != null && dtaNadtil.HaraimodoshiShosai.Length != 0)
             {
                 // Any fee line with TesuryoKbn "1", "2" or "3" counts as early-processing fee
                 // information. It sends a status outside A/B/C to the change/refund breakdown
                 // instead of the purchase breakdown.
-                hasHayamawariTesu = tmpDtaNadtil.HaraimodoshiShosai.Any(x => x.TesuryoKbn == "1" || x.TesuryoKbn == "2" || x.TesuryoKbn == "3");
+                hasHayamawariTesu = dtaNadtil.HaraimodoshiShosai.Any(x => x.TesuryoKbn == "1" || x.TesuryoKbn == "2" || x.TesuryoKbn == "3");
             }
-            if ( tmpStatus != "A" &&
-                tmpStatus != "B" &&
-                tmpStatus != "C" &&
+            if ( status != "A" &&
+                status != "B" &&
+                status != "C" &&
                 !hasHayamawariTesu )
             {
                 // If there is no payment for the current KiboNo, PriyoFlg evaluates to null, which
                 // is neither "3" nor "2". A missing payment therefore lands here, and
                 // SetRefundPaymentAreaData shows a total of 0 for it.
-                if ((tmpDtaPayment?.PriyoFlg != "3") &&
-                    (tmpDtaPayment?.PriyoFlg != "2"))
+                if ((payment?.PriyoFlg != "3") &&
+                    (payment?.PriyoFlg != "2"))
                 {
                     // This must be set before SetRefundPaymentAreaData runs, because that call
                     // overrides PaymentType with the upgrade type when PriyoFlg is "1".
                     PaymentType = ePaymentType.NoPurchaseAndRefundFeeChangeNoPointsUsed;
-                    aUnusedTicketDetail = SetRefundPaymentAreaData(aUnusedTicketDetail, tmpDtaPayment);
-                    aUnusedTicketDetail = SetPaymentPointDataByDtaNadtil(aUnusedTicketDetail, tmpDtaPayment, tmpDtaNadtil);
+                    aUnusedTicketDetail = SetRefundPaymentAreaData(aUnusedTicketDetail, payment);
+                    aUnusedTicketDetail = SetPaymentPointDataByDtaNadtil(aUnusedTicketDetail, payment, dtaNadtil);
                     // The max-estimate title flag is true only when PointSyutokuJyoutai is "3".
-                    aUnusedTicketDetail.MaxAcquisitionEstimatePointTitleLabelFlg = tmpDtaNadtil.PointSyutokuJyoutai == "3" ? true : false;
+                    aUnusedTicketDetail.MaxAcquisitionEstimatePointTitleLabelFlg = dtaNadtil.PointSyutokuJyoutai == "3" ? true : false;
                     return aUnusedTicketDetail;
                 }
             }
-            if (tmpStatus != "A" &&
-                    tmpStatus != "B" &&
-                    tmpStatus != "C" &&
+            if (status != "A" &&
+                    status != "B" &&
+                    status != "C" &&
                     !hasHayamawariTesu )
             {
                 // This branch is reached only with a non-null payment, since a null PriyoFlg
                 // matches neither value. That is why RiyoPointTotal is read below without a null
                 // check.
-                if ((tmpDtaPayment?.PriyoFlg == "3") ||
-                    (tmpDtaPayment?.PriyoFlg == "2"))
+                if ((payment?.PriyoFlg == "3") ||
+                    (payment?.PriyoFlg == "2"))
                 {
                     PaymentType = ePaymentType.NoPurchaseAndRefundFeeChangeFreeTicket;
-                    aUnusedTicketDetail.TotalPoint = tmpDtaPayment.RiyoPointTotal;
+                    aUnusedTicketDetail.TotalPoint = payment.RiyoPointTotal;
                     return aUnusedTicketDetail;
                 }
             }
             // && binds tighter than ||, so this branch runs when the status is "B", or when the
             // status is none of A/B/C and an early-processing fee line exists. Statuses "A" and
             // "C" never reach it.
-            if (tmpStatus == "B" ||
-                    tmpStatus != "A" &&
-                    tmpStatus != "B" &&
-                    tmpStatus != "C" &&
+            if (status == "B" ||
+                    status != "A" &&
+                    status != "B" &&
+                    status != "C" &&
                     hasHayamawariTesu != false)
             {
                 PaymentType = ePaymentType.ChangeRefundUpgrade;
                 aUnusedTicketDetail = SetRefundPaymentChangeRefundAreaData(aUnusedTicketDetail);
-                aUnusedTicketDetail = SetPaymentPointDataByDtaNadtil(aUnusedTicketDetail, tmpDtaPayment, tmpDtaNadtil);
-                aUnusedTicketDetail.MaxAcquisitionEstimatePointTitleLabelFlg = tmpDtaNadtil.PointSyutokuJyoutai == "3" ? true : false;
-                aUnusedTicketDetail = SetUsagePointAreaData(aUnusedTicketDetail, tmpDtaNadtil);
-                aUnusedTicketDetail = SetRefundPointAreaData(aUnusedTicketDetail, tmpDtaPayment);
-                aUnusedTicketDetail = SetRefundPaymentRefundPointAreaData(aUnusedTicketDetail, tmpDtaPayment, tmpDtaNadtil);
+                aUnusedTicketDetail = SetPaymentPointDataByDtaNadtil(aUnusedTicketDetail, payment, dtaNadtil);
+                aUnusedTicketDetail.MaxAcquisitionEstimatePointTitleLabelFlg = dtaNadtil.PointSyutokuJyoutai == "3" ? true : false;
+                aUnusedTicketDetail = SetUsagePointAreaData(aUnusedTicketDetail, dtaNadtil);
+                aUnusedTicketDetail = SetRefundPointAreaData(aUnusedTicketDetail, payment);
+                aUnusedTicketDetail = SetRefundPaymentRefundPointAreaData(aUnusedTicketDetail, payment, dtaNadtil);
                 return aUnusedTicketDetail;
             }
             // SokiyoyakuStatus decides the fee layout for status "C". When it is null, the fee
             // list comes from NumOfRefunds. Otherwise it comes from NumOfFee with a placeholder
             // row.
-            if (tmpStatus == "C" && tmpDtaNadtil.SokiyoyakuStatus == null)
+            if (status == "C" && dtaNadtil.SokiyoyakuStatus == null)
             {
 
                 PaymentType = ePaymentType.ChangeRefundFullRefundUpgrade;
-                aUnusedTicketDetail = SetRefundPaymentRefundAreaData(aUnusedTicketDetail, tmpDtaPayment);
-                aUnusedTicketDetail = SetRefundPointAreaData(aUnusedTicketDetail, tmpDtaPayment);
-                aUnusedTicketDetail = SetRefundPaymentRefundPointAreaData(aUnusedTicketDetail, tmpDtaPayment, tmpDtaNadtil);
+                aUnusedTicketDetail = SetRefundPaymentRefundAreaData(aUnusedTicketDetail, payment);
+                aUnusedTicketDetail = SetRefundPointAreaData(aUnusedTicketDetail, payment);
+                aUnusedTicketDetail = SetRefundPaymentRefundPointAreaData(aUnusedTicketDetail, payment, dtaNadtil);
                 return aUnusedTicketDetail;
             }
-            if (tmpStatus == "C" && tmpDtaNadtil.SokiyoyakuStatus != null )
+            if (status == "C" && dtaNadtil.SokiyoyakuStatus != null )
             {
                 PaymentType = ePaymentType.ChangeRefundFullRefundUpgrade;
-                aUnusedTicketDetail = SetSoukiRefundPaymentRefundAreaData(aUnusedTicketDetail, tmpDtaPayment);
-                aUnusedTicketDetail = SetRefundPointAreaData(aUnusedTicketDetail, tmpDtaPayment);
-                aUnusedTicketDetail = SetRefundPaymentRefundPointAreaData(aUnusedTicketDetail, tmpDtaPayment, tmpDtaNadtil);
+                aUnusedTicketDetail = SetSoukiRefundPaymentRefundAreaData(aUnusedTicketDetail, payment);
+                aUnusedTicketDetail = SetRefundPointAreaData(aUnusedTicketDetail, payment);
+                aUnusedTicketDetail = SetRefundPaymentRefundPointAreaData(aUnusedTicketDetail, payment, dtaNadtil);
                 return aUnusedTicketDetail;
             }
-            if (tmpStatus == "A")
+            if (status == "A")
             {
                 PaymentType = ePaymentType.Canceled;
                 return aUnusedTicketDetail;
@@ -420,13 +420,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
         /// </summary>
         private UnusedTicketDetailsSubscriptionEntity SetUsagePointAreaData(UnusedTicketDetailsSubscriptionEntity aUnusedTicketDetail, DtaNadtil aDtaNadtil)
         {
-            DtaNadtil tmpDtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
-            if (tmpDtaNadtil.ShiharaiShosai != null)
+            DtaNadtil dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
+            if (dtaNadtil.ShiharaiShosai != null)
             {
                 aUnusedTicketDetail.UsePointDetailList = new ObservableCollection<RefundDetailedEntity>();
-                foreach (RefundDetailedEntity aITem in CreateRefundDetailedEntityShiharaiShosaiList("4", string.Empty))
+                foreach (RefundDetailedEntity item in CreateRefundDetailedEntityShiharaiShosaiList("4", string.Empty))
                 {
-                    aUnusedTicketDetail.UsePointDetailList.Add(aITem);
+                    aUnusedTicketDetail.UsePointDetailList.Add(item);
                 }
                 // The used-point total is the sum of Unit × PeopleCount. For example, 100 × 3 + 50
                 // × 2 = 400. The area is shown only when this total is nonzero.
@@ -451,35 +451,35 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
         /// </summary>
         private UnusedTicketDetailsSubscriptionEntity SetRefundPaymentChangeRefundAreaData(UnusedTicketDetailsSubscriptionEntity aUnusedTicketDetail)
         {
-            DtaNadtil tmpDtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
-            if (tmpDtaNadtil.ShiharaiShosai != null)
+            DtaNadtil dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
+            if (dtaNadtil.ShiharaiShosai != null)
             {
                 aUnusedTicketDetail.RefundAmountDetailList = new ObservableCollection<RefundDetailedEntity>();
                 // Payment detail kind "2" rows come first, then kind "3". The order here is the
                 // display order.
-                foreach (RefundDetailedEntity aITem in CreateRefundDetailedEntityShiharaiShosaiList("2", "1"))
+                foreach (RefundDetailedEntity item in CreateRefundDetailedEntityShiharaiShosaiList("2", "1"))
                 {
-                    aUnusedTicketDetail.RefundAmountDetailList.Add(aITem);
+                    aUnusedTicketDetail.RefundAmountDetailList.Add(item);
                 }
-                foreach (RefundDetailedEntity aITem in CreateRefundDetailedEntityShiharaiShosaiList("3", "2"))
+                foreach (RefundDetailedEntity item in CreateRefundDetailedEntityShiharaiShosaiList("3", "2"))
                 {
-                    aUnusedTicketDetail.RefundAmountDetailList.Add(aITem);
+                    aUnusedTicketDetail.RefundAmountDetailList.Add(item);
                 }
             }
             // The total is reset first, so it stays 0 when neither detail list ends up with rows.
             aUnusedTicketDetail.TotalPurchases = 0;
-            if (tmpDtaNadtil.HaraimodoshiShosai != null)
+            if (dtaNadtil.HaraimodoshiShosai != null)
             {
                 aUnusedTicketDetail.RefundTesuryoDetailList = new ObservableCollection<RefundDetailedEntity>();
-                foreach (RefundDetailedEntity aITem in CreateRefundDetailedEntityHaraimodoshiShosaiList("1",
+                foreach (RefundDetailedEntity item in CreateRefundDetailedEntityHaraimodoshiShosaiList("1",
                                                                                                            "1"))
                 {
-                    aUnusedTicketDetail.RefundTesuryoDetailList.Add(aITem);
+                    aUnusedTicketDetail.RefundTesuryoDetailList.Add(item);
                 }
-                foreach (RefundDetailedEntity aITem in CreateRefundDetailedEntityHaraimodoshiShosaiList("2", 
+                foreach (RefundDetailedEntity item in CreateRefundDetailedEntityHaraimodoshiShosaiList("2", 
                                                                                                            "2"))
                 {
-                    aUnusedTicketDetail.RefundTesuryoDetailList.Add(aITem);
+                    aUnusedTicketDetail.RefundTesuryoDetailList.Add(item);
                 }
             }
 

@@ -21,31 +21,31 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
         {
             // The stored request object is reused and written back, so any fields not set here
             // keep their earlier values.
-            var _serviceComown = this.localDataStore.GetDataStore<DtuComown>();
+            var dtuComown = this.localDataStore.GetDataStore<DtuComown>();
 
-            var adtilData = this.localDataStore.GetDataStore<DtaNadtil>();
+            var dtaNadtil = this.localDataStore.GetDataStore<DtaNadtil>();
 
-            _serviceComown.YoyakuNo = adtilData.YoyakuNo;
+            dtuComown.YoyakuNo = dtaNadtil.YoyakuNo;
 
             var reservations = new List<Reservation>();
 
             //往路予約情報
-            var itemInde = adtilData.Reservations.FirstOrDefault(x => x.KiboNo == adtilData.KiboNo && x.OfukuKbn == "1");
-            if (itemInde != null)
+            var outboundReservation = dtaNadtil.Reservations.FirstOrDefault(x => x.KiboNo == dtaNadtil.KiboNo && x.OfukuKbn == "1");
+            if (outboundReservation != null)
             {
-                reservations.Add(SetReservation(itemInde));
+                reservations.Add(SetReservation(outboundReservation));
             }
 
             //復路予約情報
-            var itemNext = adtilData.Reservations.FirstOrDefault(x => x.KiboNo == adtilData.KiboNo && x.OfukuKbn == "2");
-            if (itemNext != null)
+            var returnReservation = dtaNadtil.Reservations.FirstOrDefault(x => x.KiboNo == dtaNadtil.KiboNo && x.OfukuKbn == "2");
+            if (returnReservation != null)
             {
-                reservations.Add(SetReservation(itemNext));
+                reservations.Add(SetReservation(returnReservation));
             }
 
-            _serviceComown.Reservations = reservations.ToArray();
+            dtuComown.Reservations = reservations.ToArray();
 
-            this.localDataStore.SetDataStore<DtuComown>(_serviceComown);
+            this.localDataStore.SetDataStore<DtuComown>(dtuComown);
 
         }
 
@@ -150,7 +150,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
 
             var dtaNADtilData = this.localDataStore.GetDataStore<DtaNadtil>();
             var dtaScrStt = this.localDataStore.GetDataStore<DtaScrStt>();
-            var customerDataCard = this.localDataStore.GetDataStore<DtuUser>();
+            var dtuUser = this.localDataStore.GetDataStore<DtuUser>();
 
             var favoriteData = new FavoriteData();
             // Id, order and name are fixed to 0, 0 and empty for a newly registered favourite.
@@ -215,8 +215,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
 
             // The payment matching KiboNo is used for both OtokyusyoFlg and CardCnt, so a missing
             // match fails here before anything is stored.
-            var itemPyment = dtaNADtilData.Payments.FirstOrDefault(x => x.KiboNo == dtaNADtilData.KiboNo);
-            favoriteData.OtokyusyoFlg = itemPyment.OtokyusyoFlg;
+            var payment = dtaNADtilData.Payments.FirstOrDefault(x => x.KiboNo == dtaNADtilData.KiboNo);
+            favoriteData.OtokyusyoFlg = payment.OtokyusyoFlg;
 
             // At most six passengers are copied, into the unnumbered slot and slots 1 to 5; a
             // passenger with an empty Idi leaves its slot unset and does not shift later ones.
@@ -226,7 +226,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                 {
                     // A card with no matching nickname, or no card list at all, gives an empty
                     // nickname rather than null.
-                    favoriteData.IdiAisho = customerDataCard.SuicaCards?.FirstOrDefault(x => x.IDi == dtaNADtilData.Passengers[0].Idi)?.Aisho ?? string.Empty;
+                    favoriteData.IdiAisho = dtuUser.SuicaCards?.FirstOrDefault(x => x.IDi == dtaNADtilData.Passengers[0].Idi)?.Aisho ?? string.Empty;
                     favoriteData.Idi = dtaNADtilData.Passengers[0].Idi;
                     // IdiKbn is 1 only when JininKbn is "1"; every other value, including null,
                     // becomes 0.
@@ -234,31 +234,31 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                 }
                 if (dtaNADtilData.Passengers.Count() > 1 && !string.IsNullOrEmpty(dtaNADtilData.Passengers[1].Idi))
                 {
-                    favoriteData.IdiAisho1 = customerDataCard.SuicaCards?.FirstOrDefault(x => x.IDi == dtaNADtilData.Passengers[1].Idi)?.Aisho ?? string.Empty;
+                    favoriteData.IdiAisho1 = dtuUser.SuicaCards?.FirstOrDefault(x => x.IDi == dtaNADtilData.Passengers[1].Idi)?.Aisho ?? string.Empty;
                     favoriteData.Idi1 = dtaNADtilData.Passengers[1].Idi;
                     favoriteData.IdiKbn1 = dtaNADtilData.Passengers[1].JininKbn == "1" ? 1 : 0;
                 }
                 if (dtaNADtilData.Passengers.Count() > 2 && !string.IsNullOrEmpty(dtaNADtilData.Passengers[2].Idi))
                 {
-                    favoriteData.IdiAisho2 = customerDataCard.SuicaCards?.FirstOrDefault(x => x.IDi == dtaNADtilData.Passengers[2].Idi)?.Aisho ?? string.Empty;
+                    favoriteData.IdiAisho2 = dtuUser.SuicaCards?.FirstOrDefault(x => x.IDi == dtaNADtilData.Passengers[2].Idi)?.Aisho ?? string.Empty;
                     favoriteData.Idi2 = dtaNADtilData.Passengers[2].Idi;
                     favoriteData.IdiKbn2 = dtaNADtilData.Passengers[2].JininKbn == "1" ? 1 : 0;
                 }
                 if (dtaNADtilData.Passengers.Count() > 3 && !string.IsNullOrEmpty(dtaNADtilData.Passengers[3].Idi))
                 {
-                    favoriteData.IdiAisho3 = customerDataCard.SuicaCards?.FirstOrDefault(x => x.IDi == dtaNADtilData.Passengers[3].Idi)?.Aisho ?? string.Empty;
+                    favoriteData.IdiAisho3 = dtuUser.SuicaCards?.FirstOrDefault(x => x.IDi == dtaNADtilData.Passengers[3].Idi)?.Aisho ?? string.Empty;
                     favoriteData.Idi3 = dtaNADtilData.Passengers[3].Idi;
                     favoriteData.IdiKbn3 = dtaNADtilData.Passengers[3].JininKbn == "1" ? 1 : 0;
                 }
                 if (dtaNADtilData.Passengers.Count() > 4 && !string.IsNullOrEmpty(dtaNADtilData.Passengers[4].Idi))
                 {
-                    favoriteData.IdiAisho4 = customerDataCard.SuicaCards?.FirstOrDefault(x => x.IDi == dtaNADtilData.Passengers[4].Idi)?.Aisho ?? string.Empty;
+                    favoriteData.IdiAisho4 = dtuUser.SuicaCards?.FirstOrDefault(x => x.IDi == dtaNADtilData.Passengers[4].Idi)?.Aisho ?? string.Empty;
                     favoriteData.Idi4 = dtaNADtilData.Passengers[4].Idi;
                     favoriteData.IdiKbn4 = dtaNADtilData.Passengers[4].JininKbn == "1" ? 1 : 0;
                 }
                 if (dtaNADtilData.Passengers.Count() > 5 && !string.IsNullOrEmpty(dtaNADtilData.Passengers[5].Idi))
                 {
-                    favoriteData.IdiAisho5 = customerDataCard.SuicaCards?.FirstOrDefault(x => x.IDi == dtaNADtilData.Passengers[5].Idi)?.Aisho ?? string.Empty;
+                    favoriteData.IdiAisho5 = dtuUser.SuicaCards?.FirstOrDefault(x => x.IDi == dtaNADtilData.Passengers[5].Idi)?.Aisho ?? string.Empty;
                     favoriteData.Idi5 = dtaNADtilData.Passengers[5].Idi;
                     favoriteData.IdiKbn5 = dtaNADtilData.Passengers[5].JininKbn == "1" ? 1 : 0;
                 }
@@ -291,7 +291,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                 }
             }
 
-            favoriteData.CardCnt = itemPyment.CardToken;
+            favoriteData.CardCnt = payment.CardToken;
             favoriteData.UpdateTime = this.localDataStore.GetDataStore<DtaSVDate>().SvDate;
 
             var favoriteDatas = new List<FavoriteData>();
@@ -327,41 +327,41 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                 case "JudgeRefundOrCancellation":
                 case "CheckChangeICCard_Clicked":
                     {
-                        var adtilData = this.localDataStore.GetDataStore<DtaNadtil>();
+                        var dtaNadtil = this.localDataStore.GetDataStore<DtaNadtil>();
                         // Both events replace the whole ReservationInfo. The cast throws if
                         // YoyakujyunNo is null.
                         rlInfo.ReservationInfo = new ReservationInfo()
                         {
-                            ReservedNumber = adtilData.YoyakuNo,
-                            PnrReference = adtilData.PnrRef,
-                            OrderOfReserved = (int)adtilData.YoyakujyunNo
+                            ReservedNumber = dtaNadtil.YoyakuNo,
+                            PnrReference = dtaNadtil.PnrRef,
+                            OrderOfReserved = (int)dtaNadtil.YoyakujyunNo
                         };
                     }
                     break;
                 case "ChangeReservationDetails_Clicked":
                     {
-                        var adtilData = this.localDataStore.GetDataStore<DtaNadtil>();
+                        var dtaNadtil = this.localDataStore.GetDataStore<DtaNadtil>();
                         // An existing first receipt keeps its other fields and gets only its
                         // number overwritten; otherwise a single-entry array is created.
                         if (rlInfo.ReceiptInfo != null && rlInfo.ReceiptInfo.Length > 0)
                         {
-                            rlInfo.ReceiptInfo[0].ReceiptNumber = adtilData.UkeNo1;
+                            rlInfo.ReceiptInfo[0].ReceiptNumber = dtaNadtil.UkeNo1;
 
                         }
                         else
                         {
                             rlInfo.ReceiptInfo = new ReceiptInfo[] {
                                                 new ReceiptInfo(
-                                                ) { ReceiptNumber = adtilData.UkeNo1
+                                                ) { ReceiptNumber = dtaNadtil.UkeNo1
                                                 }
                                 };
 
                         }
                         rlInfo.ReservationInfo = new ReservationInfo()
                         {
-                            ReservedNumber = adtilData.YoyakuNo,
-                            PnrReference = adtilData.PnrRef,
-                            OrderOfReserved = (int)adtilData.YoyakujyunNo
+                            ReservedNumber = dtaNadtil.YoyakuNo,
+                            PnrReference = dtaNadtil.PnrRef,
+                            OrderOfReserved = (int)dtaNadtil.YoyakujyunNo
                         };
                     }
                     break;

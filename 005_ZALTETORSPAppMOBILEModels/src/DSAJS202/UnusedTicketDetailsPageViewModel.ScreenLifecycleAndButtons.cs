@@ -143,14 +143,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
         /// <summary>
         /// プッシュ通知既読管理の確認
         /// </summary>
-        private void PushTableProcess(List<PushNoticeReadManage> aPushNoticeReadManage, string aDtaNadtilData)
+        private void PushTableProcess(List<PushNoticeReadManage> aPushNoticeReadManage, string aReservationKey)
         {
             // The booking key is matched as a substring of Parameter, so a shorter key can match a
             // longer value. An empty key never marks anything read. Only unread entries (ReadFlg
             // "0") count.
-            if (!string.IsNullOrEmpty(aDtaNadtilData) &&
+            if (!string.IsNullOrEmpty(aReservationKey) &&
                 aPushNoticeReadManage.FirstOrDefault(x => x.ReadFlg == "0" &&
-                    !string.IsNullOrEmpty(x.Parameter) && x.Parameter.Contains(aDtaNadtilData)) != null)
+                    !string.IsNullOrEmpty(x.Parameter) && x.Parameter.Contains(aReservationKey)) != null)
             {
                 SetPushNotificationHistoryDetailsTable();
             }
@@ -262,7 +262,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
         /// </summary>
         private Dictionary<string, int> WebApiRetryIdTbl = new Dictionary<string, int>
         {
-            { "AI-421", 202421 },// 申込選択商品マスタ存在チェック予約内容取得
+            { "AI-421", PosID_DSAJS202_Retry_Send_AI_KEY_421 },// 申込選択商品マスタ存在チェック予約内容取得
         };
 
         private ePaymentType _paymentType = ePaymentType.NON;
@@ -277,7 +277,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             // DSAJS202 in OnFocused.
             ViewModelScreenId = "DSAJS202";
 
-            //モバイルチケットレス_20210617　ADD-Start 画像追加対応
             //ボタンコマンドテーブルの作成
             base.AddCommandFunctionTableBtn("FavoriteRegister", base.ExecButtonFunction(FavoriteRegister_Clicked));
             base.AddCommandFunctionTableBtn("ChangeReservationDetails", base.ExecButtonFunction(ChangeReservationDetails_Clicked));
@@ -294,7 +293,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             ShareCommand = new Command<ApInformation>(async (arg) => await OnShareClicked(arg));
 
             ExpandDetailPointAreaCommand = new Command<SectionEntity>(async (sec) => await ExpandDetailPointTapped(sec));
-            //モバイルチケットレス_20210617　ADD-End 画像追加対応
 
             //デリゲートの設定
             AddCommandFunctionTable(EVT_BACK_BUTTON_PROCESS, 
@@ -505,15 +503,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             if (lErrorPopupMessage != string.Empty)
             {
                 //ポップアップメッセージを表示
-                string lBtnOk2 = (GetSyosaiSeniId() == "DSAJS201") ? 
+                string lBackButtonText = (GetSyosaiSeniId() == "DSAJS201") ? 
                     POPUP_BUTTON_STR_BACK_DSAJS201 : "ホーム画面に戻る";
                 await navigationService.CommonErrorConfirmationPage(new Action(ShowSystemAlertDialog),
                     "COMERRB02",
                     this,
                     lErrorPopupMessage,
                     MessageIdGeneratorCode(null),
-                    lBtnOk2,
-                    lBtnOk2,
+                    lBackButtonText,
+                    lBackButtonText,
                     CODE_BACK_TO_RESERVATION_LIST,
                     CODE_BACK_TO_RESERVATION_LIST,
                     "",
@@ -570,9 +568,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
         /// </summary>
         public void ShowErrorCodeDisplayAlert( string msg )
         {
-            var v = new PopUpAlertDlog(msg, string.Empty, TEXT_CLOSE_DIALOG, 
+            var popUp = new PopUpAlertDlog(msg, string.Empty, TEXT_CLOSE_DIALOG, 
                 null, new Action(ShowSystemAlertDialog));
-            MopupService.Instance.PushAsync(v, true);
+            MopupService.Instance.PushAsync(popUp, true);
         }
 
         /// <summary>
@@ -608,11 +606,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
 
                 // Result 4 restores the snapshot taken by BackupDataStore in the click handlers,
                 // undoing their store changes.
-                case 4:    //エラーコードアラート表示後
+                case PosID_DSAJS202_Close_Dialog:    //エラーコードアラート表示後
                     localDataStore.RollBackDataStore();
                     break;
 
-                case 0: //共通エラーポップアップの戻る
+                case PosID_DSAJS202_Back_DSAJS201: //共通エラーポップアップの戻る
                     navigationService.PopModalAsync(true);
                     break;
 
@@ -624,7 +622,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                     break;
 
                 // 申込選択商品マスタ存在チェック予約内容取得
-                case 202421:
+                case PosID_DSAJS202_Retry_Send_AI_KEY_421:
                     // The retry entry from WebApiRetryIdTbl repeats only the reservation-detail
                     // call, not the server-date step.
                     _modelInstance.CallApiGetReservationDetail(new Action(CallBackGetReservationDetailsProcessing));
@@ -865,7 +863,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             base.Dispose();
         }
 
-        #region モバイルチケットレス_20210617　ADD-Start 画像追加対応
+        #region 画像追加対応
 
         private async Task BtnYusoshogaiHelp()
         {
@@ -883,9 +881,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
         public void ShowOneButtonDisplayAlert(string aMsg, string aUnderMsg, Action aErrorHandlingCallback = null)
         {
             //alert を表示
-            var v = new PopUpAlertDlog(String.Empty, aMsg, aUnderMsg,
+            var popUp = new PopUpAlertDlog(String.Empty, aMsg, aUnderMsg,
                 null, new Action(ShowSystemAlertDialog));
-            MopupService.Instance.PushAsync(v, true);
+            MopupService.Instance.PushAsync(popUp, true);
         }
     }
 }

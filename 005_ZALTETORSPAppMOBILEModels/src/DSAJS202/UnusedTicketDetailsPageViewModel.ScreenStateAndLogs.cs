@@ -127,11 +127,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                     lDtaScrStt.OperationMode = "5";
                     // This is true only when the reservation array exists and holds at least one
                     // entry with acceptance state "01". A null array counts as false.
-                    bool iscIncludedInContentsOfUse = localDataStore.GetDataStore<DtaTAMilt>().Reservations?.Any(x => x.UkeJt == "01") == true;
+                    bool isIncludedInContentsOfUse = localDataStore.GetDataStore<DtaTAMilt>().Reservations?.Any(x => x.UkeJt == "01") == true;
                     // State kinds "0" and "4" always select business kind "3". Kind "3" selects it
                     // only when no "01" entry exists. Every other kind selects "2".
                     if (lDtaNadtilSetChangeClicked.YoyakujtKbn == "0"
-                        || (lDtaNadtilSetChangeClicked.YoyakujtKbn == "3" && !iscIncludedInContentsOfUse)
+                        || (lDtaNadtilSetChangeClicked.YoyakujtKbn == "3" && !isIncludedInContentsOfUse)
                         || lDtaNadtilSetChangeClicked.YoyakujtKbn == "4")
                     {
                         lDtaScrStt.BusinessKbn = "3";
@@ -235,23 +235,23 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                     break;
 
                 case @"CancelAPreOrder_Clicked":
-                    var laDTAMilt2 = localDataStore.GetDataStore<DtaTAMilt>();
-                    var rideDateList2 = new System.Collections.Generic.List<string>();
+                    var lDtaTAMilt = localDataStore.GetDataStore<DtaTAMilt>();
+                    var rideDateList = new System.Collections.Generic.List<string>();
 
                     // Only entries with no reservation state and acceptance state "01" are
                     // collected. Each date-of-use is reformatted as yyyyMMdd and the values are
                     // joined with commas, giving for example two entries as "yyyyMMdd,yyyyMMdd".
                     // When no entry matches, the result is an empty string.
-                    for (var i = 0; i < laDTAMilt2.Reservations.Length; i++)
+                    for (var i = 0; i < lDtaTAMilt.Reservations.Length; i++)
                     {
-                        var data = laDTAMilt2.Reservations[i];
+                        var data = lDtaTAMilt.Reservations[i];
                         if (data.YoyakuJt == null
                             && data.UkeJt == "01")
                         {
-                            rideDateList2.Add(Functions.StringToDateTime(data.DateTimeOfUse).ToString("yyyyMMdd"));
+                            rideDateList.Add(Functions.StringToDateTime(data.DateTimeOfUse).ToString("yyyyMMdd"));
                         }
                     }
-                    lDtaScrStt.SelectRideDate = string.Join(",", rideDateList2);
+                    lDtaScrStt.SelectRideDate = string.Join(",", rideDateList);
                     lDtaScrStt.TransitionParent = ScreenId.DSAJS202;
                     lDtaScrStt.OperationMode = "5";
                     lDtaScrStt.BusinessKbn = "4";

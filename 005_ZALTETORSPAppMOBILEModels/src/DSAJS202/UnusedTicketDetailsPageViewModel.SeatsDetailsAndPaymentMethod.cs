@@ -166,9 +166,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
 
             Dictionary<string, SeatAssignConditionType> danRetsu = new Dictionary<string, SeatAssignConditionType>()
             {
-                { "03", SeatAssignConditionType.ASeat },
-                { "04", SeatAssignConditionType.BSeat },
-                { "05", SeatAssignConditionType.CSeat },
+                { DTARSRUTE_DANRETSU_A_SEAT, SeatAssignConditionType.ASeat },
+                { DTARSRUTE_DANRETSU_B_SEAT, SeatAssignConditionType.BSeat },
+                { DTARSRUTE_DANRETSU_C_SEAT, SeatAssignConditionType.CSeat },
                 { DTARSRUTE_DANRETSU_D_SEAT, SeatAssignConditionType.DSeat },
                 { DTARSRUTE_DANRETSU_E_SEAT, SeatAssignConditionType.ESeat },
                 { DTARSRUTE_DANRETSU_F_SEAT, SeatAssignConditionType.FSeat }
@@ -285,7 +285,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
         /// 項目詳細データ追加
         /// </summary>
         /// <param name="detailList">項目詳細リスト</param>
-        /// <param name="detialType">項目タイプ</param>
+        /// <param name="detailType">項目タイプ</param>
         /// <param name="adultUnitPrice">大人単価</param>
         /// <param name="childUnitPrice">小人単価</param>
         /// <param name="adultCnt">大人人数</param>
@@ -295,7 +295,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
         /// <param name="adultFuyoPoint">大人単価_獲得予定</param>
         /// <param name="childFuyoPoint">小人単価_獲得予定</param>
         /// <returns>項目詳細リスト</returns>
-        private ObservableCollection<DetailEntity> AddDetailEntityData(ObservableCollection<DetailEntity> detailList, DetailType detialType, int adultUnitPrice, int childUnitPrice, int adultCnt, int childCnt,
+        private ObservableCollection<DetailEntity> AddDetailEntityData(ObservableCollection<DetailEntity> detailList, DetailType detailType, int adultUnitPrice, int childUnitPrice, int adultCnt, int childCnt,
             string discountName = "", string aPointSyutokuJyoutai = "", int? adultFuyoPoint = null, int? childFuyoPoint = null)
         {
             // Rows with a zero or negative price for both adult and child are dropped. A free
@@ -306,7 +306,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                 DetailEntity detailInfo = new DetailEntity();
                 bool pointErrorFlg = false;
 
-                detailInfo.DetailType = detialType;
+                detailInfo.DetailType = detailType;
                 detailInfo.DiscountName = discountName;
                 detailInfo.IndividualDetailList = new ObservableCollection<IndividualDetailEntity>();
 
@@ -366,7 +366,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             individualDetailInfo.UnitPrice = unitPrice;
             // Amount rows use yen and every other type uses points. The total is unit price times
             // count, for example 3000 yen times 2 gives 6000.
-            individualDetailInfo.Unit = detailType == DetailType.Amount ? "円" : UNIT_POINT;
+            individualDetailInfo.Unit = detailType == DetailType.Amount ? UNIT_YEN : UNIT_POINT;
             individualDetailInfo.Quarntity = cnt;
             individualDetailInfo.Total = individualDetailInfo.UnitPrice * individualDetailInfo.Quarntity;//料金合計
             individualDetailInfo.PointErrorFlg = pointErrorFlg;
@@ -504,7 +504,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                 localDataStore.GetDataStore<DtaNadtil>(),
                 this._kiboNo);
 
-            string strCheakStatus = ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Functions.CheckStatus(
+            string strCheckStatus = ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Functions.CheckStatus(
                 localDataStore.GetDataStore<DtaNadtil>(),
                 this._kiboNo);
 
@@ -513,7 +513,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
             if ((strSettlementStatus == "2" ||
                   strSettlementStatus == "3"))
             {
-                if (strCheakStatus != "A" && strCheakStatus != "B" && strCheakStatus != "C")
+                if (strCheckStatus != "A" && strCheckStatus != "B" && strCheckStatus != "C")
                 {
                     if (IsSokiyoyakuStatusZawarikokaiFlg())
                     {
@@ -544,15 +544,15 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS202
                 strSettlementStatus == "2")
             {
                 // 満額払戻かの判定を取得
-                string cheakStatus = ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Functions.CheckStatus(
+                string checkStatus = ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Functions.CheckStatus(
                                 aDtaNadtil,
                                  this._kiboNo);
-                if (cheakStatus == "A")
+                if (checkStatus == "A")
                 {
                     // この場合はお支払方法は非表示
                     aUnusedTicketDetailsSubscriptionEntity.PaymentMethodText = string.Empty;
                 }
-                else if (cheakStatus == "C")
+                else if (checkStatus == "C")
                 {
                     //満額払戻の場合は、払戻金の返金先
                     aUnusedTicketDetailsSubscriptionEntity.PaymentMethodText = FORMAT_STR_PAYMENT_METHOD_HELP_REFUND;
