@@ -28,7 +28,6 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
 
         private bool _isAdditionalPurchaseTicketClicked;
 
-        //MOBILEAPP-3341
         public const string Read_PushNotificationHistory_Not_Read = "0";
         public const string Read_PushNotificationHistory_Read = "1";
 
@@ -578,7 +577,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
         {
             ///サーバー初期値取得API送信パラメータ設定
             ///===============================================================
-            ((ModelBase)this._modelInstance).DoShowPopUpActivityIndicator();
+            this._modelInstance.DoShowPopUpActivityIndicator();
 
             _modelInstance.BusinessInitializationProcessing(
                 CallBackGetServerBusinessDateProcessing);
@@ -799,11 +798,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
             //Web取引識別値URLのパラメータを取得
             List<string> splitHead = new List<string>();
             //URL始めの区切り文字
-            string[] param1 = new string[] { "={}" };
+            string[] separators = new string[] { "={}" };
 
             //headerの "?" "&"を除けてからSplit
-            string[] paramList = commonUrl.Paramter.Replace("?", "").Replace("&", "").Split(param1, StringSplitOptions.None);
-            splitHead.AddRange(paramList);
+            string[] parts = commonUrl.Paramter.Replace("?", "").Replace("&", "").Split(separators, StringSplitOptions.None);
+            splitHead.AddRange(parts);
 
             return splitHead;
         }
@@ -816,37 +815,34 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
         {
             DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
 
-            string screenId = dtaScrStt?.TransitionParent;
-            return screenId;
+            return dtaScrStt?.TransitionParent;
         }
 
         private string GetSyosaiSeniId()
         {
             DtaScrStt dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
 
-            string screenId = dtaScrStt?.SyosaiSeniId;
-            return screenId;
+            return dtaScrStt?.SyosaiSeniId;
         }
 
         private string GetUrl()
         {
-            var url = localDataStore.GetDataStore<DtaEncrypt>().ResponseUrl;
-            return url;
+            return localDataStore.GetDataStore<DtaEncrypt>().ResponseUrl;
         }
 
         //　QR払戻画面表示有無チェック
         public string CheckNextProcess()
         {
-            var rerturnMsg = string.Empty;
+            var returnMsg = string.Empty;
             var reservationDetail = localDataStore.GetDataStore<DtaNadtil>();
 
             if (reservationDetail is null || reservationDetail.Reservations == null || reservationDetail.Reservations.Length < 1)
             {
                 SetDtaScrSttCheckNextProcess();
-                rerturnMsg = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018080");
+                returnMsg = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018080");
             }
 
-            return rerturnMsg;
+            return returnMsg;
         }
 
         #endregion

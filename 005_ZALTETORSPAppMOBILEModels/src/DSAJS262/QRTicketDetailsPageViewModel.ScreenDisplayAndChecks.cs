@@ -167,7 +167,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
             DateTime alightedDateTime = new();
             string location = string.Empty;
             string description = string.Empty;
-            string url = Functions.EditCmReservationInfo(localDataBase.GetDataTable<Daterelation>(), dtuComown);
+            string body = Functions.EditCmReservationInfo(localDataBase.GetDataTable<Daterelation>(), dtuComown);
             //ネットで特急券の場合のみ（それ以外はイベント追加ボタンを押せないので通ることはない）
             if (dtuComown.Reservations != null && dtuComown.Reservations.Length > 0)
             {
@@ -230,7 +230,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
                     ShowOneButtonDisplayAlert(errMsg, DSAJS262_DIALOG_CLOSE);
                 });
             };
-            EventLinkageFunction.EventLink(boardingDateTime, alightedDateTime, description, url, location, callBackAction);
+            EventLinkageFunction.EventLink(boardingDateTime, alightedDateTime, description, body, location, callBackAction);
         }
 
         /// <summary>
@@ -238,45 +238,45 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
         /// </summary>
         private void CreateScreen()
         {
-            DtaNadtil dtanadtil = localDataStore.GetDataStore<DtaNadtil>();
+            DtaNadtil dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
             QRTicketDetailsPageEntity pageEntity = new ();
             //予約情報、支払い情報（領収書表示を含む）エリア情報設定
-            CreateReservationBusinessButtonePaymentReceiptInfoArea(pageEntity, dtanadtil);
+            CreateReservationBusinessButtonePaymentReceiptInfoArea(pageEntity, dtaNadtil);
             pageEntity.QRTicketDetailsSubscriptionList = [];
             // YoyakujtKbn "0" builds a single route with preference 0. Values "1" and "5" build
             // one tab for each preference number 1 to 3 that exists, and select tab 1. Value "3"
             // uses the detail's own KiboNo. Any other value leaves the list empty.
-            if (dtanadtil.YoyakujtKbn == "0")
+            if (dtaNadtil.YoyakujtKbn == "0")
             {
-                QRTicketDetailsSubscriptionEntity list = new ();
-                pageEntity.QRTicketDetailsSubscriptionList.Add(GetRouteList(dtanadtil, 0, list));
+                QRTicketDetailsSubscriptionEntity subscription = new ();
+                pageEntity.QRTicketDetailsSubscriptionList.Add(GetRouteList(dtaNadtil, KIBONO_ZERO, subscription));
             }
-            else if (dtanadtil.YoyakujtKbn == "1" || dtanadtil.YoyakujtKbn == "5")
+            else if (dtaNadtil.YoyakujtKbn == "1" || dtaNadtil.YoyakujtKbn == "5")
             {
                 //第一希望情報
-                if (dtanadtil.Reservations.Any(x => x.KiboNo == 1))
+                if (dtaNadtil.Reservations.Any(x => x.KiboNo == KIBONO_FIRST))
                 {
-                    QRTicketDetailsSubscriptionEntity list = new ();
-                    pageEntity.QRTicketDetailsSubscriptionList.Add(GetRouteList(dtanadtil, 1, list));
+                    QRTicketDetailsSubscriptionEntity subscription = new ();
+                    pageEntity.QRTicketDetailsSubscriptionList.Add(GetRouteList(dtaNadtil, KIBONO_FIRST, subscription));
                 }
                 //第二希望情報
-                if (dtanadtil.Reservations.Any(x => x.KiboNo == 2))
+                if (dtaNadtil.Reservations.Any(x => x.KiboNo == KIBONO_SECOND))
                 {
-                    QRTicketDetailsSubscriptionEntity list = new ();
-                    pageEntity.QRTicketDetailsSubscriptionList.Add(GetRouteList(dtanadtil, 2, list));
+                    QRTicketDetailsSubscriptionEntity subscription = new ();
+                    pageEntity.QRTicketDetailsSubscriptionList.Add(GetRouteList(dtaNadtil, KIBONO_SECOND, subscription));
                 }
                 //第三希望情報
-                if (dtanadtil.Reservations.Any(x => x.KiboNo == 3))
+                if (dtaNadtil.Reservations.Any(x => x.KiboNo == KIBONO_THIRD))
                 {
-                    QRTicketDetailsSubscriptionEntity list = new ();
-                    pageEntity.QRTicketDetailsSubscriptionList.Add(GetRouteList(dtanadtil, 3, list));
+                    QRTicketDetailsSubscriptionEntity subscription = new ();
+                    pageEntity.QRTicketDetailsSubscriptionList.Add(GetRouteList(dtaNadtil, KIBONO_THIRD, subscription));
                 }
                 pageEntity.SelectedHopeTabNo = 1;
             }
-            else if (dtanadtil.YoyakujtKbn == "3")
+            else if (dtaNadtil.YoyakujtKbn == "3")
             {
-                QRTicketDetailsSubscriptionEntity list = new ();
-                pageEntity.QRTicketDetailsSubscriptionList.Add(GetRouteList(dtanadtil, dtanadtil.KiboNo, list));
+                QRTicketDetailsSubscriptionEntity subscription = new ();
+                pageEntity.QRTicketDetailsSubscriptionList.Add(GetRouteList(dtaNadtil, dtaNadtil.KiboNo, subscription));
             }
             EntScreenData = pageEntity;
         }
@@ -318,16 +318,16 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
         /// </summary>
         /// <param name="aPushNoticeReadManage">プッシュ通知履歴一覧テーブル</param>
         /// <param name="aDtaNadtilData">予約情報（ティアダウン）から取得したデータ</param>
-        private void PushTableProcess(List<PushNoticeReadManage> aPushNoticeReadManage, string aDtaNadtilData)
+        private void PushTableProcess(List<PushNoticeReadManage> aPushNoticeReadManage, string aReservationKey)
         {
             // An empty key would match every parameter under Contains, so nothing is marked when
             // neither the PNR reference nor a history lookup produced one.
-            if (!string.IsNullOrEmpty(aDtaNadtilData))
+            if (!string.IsNullOrEmpty(aReservationKey))
             {
                 PushNoticeReadManage pushNoticeReadManage = aPushNoticeReadManage.FirstOrDefault(x =>
                 {
                     //引数で渡された予約情報（ティアダウン）（PNR参照番かQR券面情報.券面ID）を含む、且つ、当該情報.既読フラグが「0：未読」である場合
-                    return x.ReadFlg == "0" && !string.IsNullOrEmpty(x.Parameter) && x.Parameter.Contains(aDtaNadtilData);
+                    return x.ReadFlg == "0" && !string.IsNullOrEmpty(x.Parameter) && x.Parameter.Contains(aReservationKey);
                 });
                 if (pushNoticeReadManage != null)
                 {
@@ -345,12 +345,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
             if (!string.IsNullOrEmpty(aDtaNadtil.YoyakuNo))
             {
                 //予約情報の照会（切符 SFA用）から引数の予約情報（ティアダウン）と一致する情報を取得する。
-                var aDtaNaHtry = localDataStore.GetDataStore<DtaNAHtry>();
-                if (aDtaNaHtry.Reservations != null && aDtaNaHtry.Reservations.Length > 0)
+                var dtaNAHtry = localDataStore.GetDataStore<DtaNAHtry>();
+                if (dtaNAHtry.Reservations != null && dtaNAHtry.Reservations.Length > 0)
                 {
                     // Reservation history is searched before retail-ticket history, and the first
                     // entry with an equal YoyakuNo wins.
-                    foreach (var item in aDtaNaHtry.Reservations)
+                    foreach (var item in dtaNAHtry.Reservations)
                     {
                         //取得した情報の予約番が予約情報（ティアダウン）の予約番と等しいとき
                         if (item.YoyakuNo == aDtaNadtil.YoyakuNo)
@@ -361,10 +361,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
                     }
                 }
                 //予約情報の照会（市販のきっぷ SFA用）から引数の予約情報（ティアダウン）と一致する情報を取得する。
-                var dataStoreTKHtry = localDataStore.GetDataStore<DtaTKHtry>();
-                if (dataStoreTKHtry.ContentsOfUses != null && dataStoreTKHtry.ContentsOfUses.Length > 0)
+                var dtaTKHtry = localDataStore.GetDataStore<DtaTKHtry>();
+                if (dtaTKHtry.ContentsOfUses != null && dtaTKHtry.ContentsOfUses.Length > 0)
                 {
-                    foreach (var item in dataStoreTKHtry.ContentsOfUses)
+                    foreach (var item in dtaTKHtry.ContentsOfUses)
                     {
                         //取得した情報の予約番が予約情報（ティアダウン）の予約番と等しいとき
                         if (item.YoyakuNo == aDtaNadtil.YoyakuNo)
@@ -424,10 +424,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
         /// <returns>True:する False:しない</returns>
         private bool IsAfterStartingUseYusoshogai()
         {
-            var IsAfterStartingUse = SubFunction.BizComParts54_ChangeAvailabilityDecisionAfterUseStart(
+            var afterStartingUse = SubFunction.BizComParts54_ChangeAvailabilityDecisionAfterUseStart(
                     localDataStore, localDataStore.GetDataStore<DtaNadtil>(), localDataStore.GetDataStore<DtaSVDate>().SvDate);
             // YusoJhohenKahi is compared with true, so both false and null reject.
-            if (IsAfterStartingUse == "0" && localDataStore.GetDataStore<DtaNadtil>().YusoJhohenKahi == true)
+            if (afterStartingUse == "0" && localDataStore.GetDataStore<DtaNadtil>().YusoJhohenKahi == true)
             {
                 return true;
             }

@@ -125,9 +125,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
                     // お客様連番の昇順で処理
                     var passengers = nadtilData.Passengers;
                     var qNinshoKanriInfos = nadtilData.QrNinshoKanri;
-                    // Ttyeku is looked up per leg and PNR. It is null when QrNinshoKanri is
+                    // ttyeku is looked up per leg and PNR. It is null when QrNinshoKanri is
                     // missing or no row matches, and it is shared by every seat in the section.
-                    var Ttyeku = qNinshoKanriInfos?.FirstOrDefault(x => x.OfukuKbn == aRouteInfo.OfukuKbn && x.PnrNo == sectionInfo.PnrNo)?.Ttyeku;
+                    var ttyeku = qNinshoKanriInfos?.FirstOrDefault(x => x.OfukuKbn == aRouteInfo.OfukuKbn && x.PnrNo == sectionInfo.PnrNo)?.Ttyeku;
                     var smokeFlg = sectionInfo.Facility.KinKitu == "2" ? true : false;
                     var femaleFlg = sectionInfo.JoseiSeki == "1" ? true : false;
                     var setsubiInfo = new Functions.ResultFacilityIconFileNameAndTextName(sectionInfo.Facility.SetsubiSbt, sectionInfo.Facility.GcSkbt, sectionInfo.Facility.KosituFutai);
@@ -148,7 +148,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
                                 {
                                     var seatEntity = new SeatEntity();
                                     seatEntity.JininKbn = data.JininKbn;
-                                    seatEntity.Ttyeku = Ttyeku;
+                                    seatEntity.Ttyeku = ttyeku;
                                     seatEntity.IsVisibleSmokeIcon = smokeFlg;
                                     seatEntity.IsVisibleFemaleIcon = femaleFlg;
                                     seatEntity.FacilityIconFileName = setsubiInfo.IconFileName;
@@ -173,11 +173,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
                         case eSeatState.CompletedReservationUnreservedSeats:
                             // Pattern two lists every passenger in JininNo order without seat
                             // numbers, because no seat is assigned.
-                            foreach (var wk in nadtilData.Passengers.OrderBy(x => { return x.JininNo; }))
+                            foreach (var passenger in nadtilData.Passengers.OrderBy(x => { return x.JininNo; }))
                             {
                                 var seatEntity = new SeatEntity();
-                                seatEntity.JininKbn = wk.JininKbn;
-                                seatEntity.Ttyeku = Ttyeku;
+                                seatEntity.JininKbn = passenger.JininKbn;
+                                seatEntity.Ttyeku = ttyeku;
                                 seatEntity.IsVisibleSmokeIcon = smokeFlg;
                                 seatEntity.IsVisibleFemaleIcon = femaleFlg;
                                 seatEntity.FacilityIconFileName = setsubiInfo.IconFileName;
@@ -215,13 +215,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
 
                         // ④ 予約済＋自由席
                         case eSeatState.ReservedDuringApplicationUnreservedSeats:
-                            // Pattern four has no Ttyeku and no facility flags, unlike patterns
+                            // Pattern four has no ttyeku and no facility flags, unlike patterns
                             // one and two.
-                            foreach (var wk in nadtilData.Passengers.OrderBy(x => { return x.JininNo; }))
+                            foreach (var passenger in nadtilData.Passengers.OrderBy(x => { return x.JininNo; }))
                             {
                                 var seatEntity = new SeatEntity();
 
-                                seatEntity.JininKbn = wk.JininKbn;
+                                seatEntity.JininKbn = passenger.JininKbn;
                                 seatEntity.FacilityIconFileName = setsubiInfo.IconFileName;
                                 seatEntity.FacilityTextName = setsubiInfo.TextName;
                                 seatEntity.FacilitySubText = setsubiInfo.SubText;
@@ -451,11 +451,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
                 // in the direction of the return trip.
                 ticketEntity.TicketDepartEkiName = isFukuroHakkenPattern ? ticket.ArrivalEki : ticket.DepartEki;
                 ticketEntity.TicketArrivalEkiName = isFukuroHakkenPattern ? ticket.DepartEki : ticket.ArrivalEki;
-                var stardDate = Functions.StringToDateTime(ticket.ValidFrom);
+                var startDate = Functions.StringToDateTime(ticket.ValidFrom);
                 var endDate = Functions.StringToDateTime(ticket.ValidTo);
                 // Only the date part of the validity period is kept; any time in ValidFrom or
                 // ValidTo is dropped.
-                ticketEntity.TicketValidityPeriodFrom = new DateTime(stardDate.Year, stardDate.Month, stardDate.Day);
+                ticketEntity.TicketValidityPeriodFrom = new DateTime(startDate.Year, startDate.Month, startDate.Day);
                 ticketEntity.TicketValidityPeriodTo = new DateTime(endDate.Year, endDate.Month, endDate.Day);
 
                 // 利用人数
@@ -486,7 +486,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
 
                         var itemService = new List<string>();
 
-                        for (int i = 1; i <= 4; i++)
+                        for (int i = 1; i <= TICKET_INFORMATION_TEXT_MAXNUM; i++)
                         {
 
                             // AnnaiBun1 to AnnaiBun4 are read by name through reflection, so

@@ -52,7 +52,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
 			}
 
 			ShowOneButtonDisplayAlert(comments.GetCommentStore("020078"), DSAJS262_DIALOG_CLOSE, CloseResult);
-			((ModelBase)_modelInstance).DoClosePopUpActivityIndicator();
+			_modelInstance.DoClosePopUpActivityIndicator();
 		}
 
 		/// <summary>
@@ -72,7 +72,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
 				// Code "0" is an information-only message, and the indicator is closed here
 				// because the close button has no callback.
 				ShowOneDisplayAlertLeftAlignment(comments.GetCommentStore("020010"), DSAJS262_DIALOG_CLOSE, null);
-				((ModelBase)_modelInstance).DoClosePopUpActivityIndicator();
+				_modelInstance.DoClosePopUpActivityIndicator();
 				return true;
 			}
 			if (result == "2")
@@ -349,7 +349,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
 			ExpandTicketDetailPointAreaCommand = new Command<TicketEntity>(async aTicket => await ExpandTicketDetailPointTapped(aTicket));
 			ExpandDetailPointAreaCommand = new Command<SectionEntity>(async aSec => await ExpandDetailPointTapped(aSec));
 
-			BtnQrTicketGuideCommand = new Command(async async => await QrTicketGuide_Clicked());
+			BtnQrTicketGuideCommand = new Command(async arg => await QrTicketGuide_Clicked());
 		}
 
 		public override Task InitializeAsync(object navigationData)
@@ -448,7 +448,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
 			SetDtaScrSttDialogResult();
 			switch (pos)
 			{
-				case 201:
+				case CODE_BACK_TO_RESERVATION_LIST:
 					SetDtaScrSttBackButton();
 					// Returns to tab 3 when the detail screen was entered from DSAJS201, and to
 					// tab 0 otherwise. BackButton_Clicked uses the same rule.
@@ -472,10 +472,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
 				case 6:
 					_modelInstance.BusinessInitializationProcessing(CallBackGetServerBusinessDateProcessing);
 					return;
-				case 262421:
+				case PosID_DSAJS262_Retry_Send_AI_KEY_421:
 					_modelInstance.CallApiGetReservationDetail(CallBackGetReservationDetailsProcessing);
 					return;
-				case 428201:
+				case QR_ISSUE_FOLLOW_CODE_BACK_TO_RESERVATION_LIST:
 					navigationService.TabPageMove(3);
 					navigationService.PopModalAsync(true);
 					return;
@@ -492,7 +492,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
 		{
 			// Closing a dialog drops the backup, so a later rollback cannot restore it.
 			localDataStore.BackUpDataClear();
-			((ModelBase)_modelInstance).DoClosePopUpActivityIndicator();
+			_modelInstance.DoClosePopUpActivityIndicator();
 		}
 
 		/// <summary>

@@ -96,8 +96,8 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
                 return;
             }
 
-            string URL = localDataStore.GetDataStore<ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.UrlSetting>().GetUrlSettingData("DSAJS262-DSAJS611-IF-QRTicketGate").Url;
-            await navigationService.ExecuteLaunchExternalBrowserAsync(URL);
+            string url = localDataStore.GetDataStore<ZALTETOR.SPApp.MOBILE.Common.DataStore.Setting.UrlSetting>().GetUrlSettingData("DSAJS262-DSAJS611-IF-QRTicketGate").Url;
+            await navigationService.ExecuteLaunchExternalBrowserAsync(url);
         }
 
         /// <summary>
@@ -236,26 +236,26 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
             reservation = dtaNadtil.Reservations.FirstOrDefault(x => x.KiboNo == dtaNadtil.KiboNo && x.OfukuKbn == "2");
             if (reservation != null)
             {
-                bool bolIsOfukuTicket = false;
-                ONPRE.Common.API.Model.DTA.NADtilTicket[] Tickets;
+                bool isOfukuTicket = false;
+                ONPRE.Common.API.Model.DTA.NADtilTicket[] tickets;
                 // When the first ticket of the OfukuKbn "1" reservation has JoushaKenSbt "2", that
                 // reservation's tickets are used for the "2" entry instead of its own. The flag
                 // then reverses the stations in the built section.
                 if (localDataStore.GetDataStore<ONPRE.Common.API.Model.DTA.DtaNadtil>().Reservations.FirstOrDefault(x => x.KiboNo == dtaNadtil.KiboNo && x.OfukuKbn == "1")?.Tickets?.FirstOrDefault()?.JoushaKenSbt == "2")
                 {
-                    Tickets = localDataStore.GetDataStore<ONPRE.Common.API.Model.DTA.DtaNadtil>().Reservations.FirstOrDefault(x => x.KiboNo == dtaNadtil.KiboNo && x.OfukuKbn == "1").Tickets;
-                    bolIsOfukuTicket = true;
+                    tickets = localDataStore.GetDataStore<ONPRE.Common.API.Model.DTA.DtaNadtil>().Reservations.FirstOrDefault(x => x.KiboNo == dtaNadtil.KiboNo && x.OfukuKbn == "1").Tickets;
+                    isOfukuTicket = true;
                 }
                 else
                 {
-                    Tickets = reservation.Tickets;
+                    tickets = reservation.Tickets;
                 }
 
                 // The choice of tickets above only matters in the ticket-only branch. With
                 // sections present, the section data is copied as is.
                 if (reservation.Sections == null)
                 {
-                    reservationLst.Add(SetDtuComownJyousyankeNomi(reservation, Tickets.FirstOrDefault(), bolIsOfukuTicket));
+                    reservationLst.Add(SetDtuComownJyousyankeNomi(reservation, tickets.FirstOrDefault(), isOfukuTicket));
                 }
                 else
                 {
@@ -288,25 +288,25 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
             {
                 foreach (var section in aReservation.Sections)
                 {
-                    var _Section = new ONPRE.Common.API.Model.DTU.Section();
-                    _Section.RosenNo = section.RosenNo;
-                    _Section.TrainIcon = section.TrainIcon;
-                    _Section.TrainMei = section.TrainMei;
-                    _Section.DepartEki = section.DepartEki;
-                    _Section.ArrivalEki = section.ArrivalEki;
-                    _Section.DateTimeOfUse = section.DateTimeOfUse;
-                    _Section.DateTimeOfArrival = section.DateTimeOfArrival;
-                    _Section.Train = new ONPRE.Common.API.Model.DTU.Train();
-                    _Section.Facility = new ONPRE.Common.API.Model.DTU.Facility();
+                    var dtuSection = new ONPRE.Common.API.Model.DTU.Section();
+                    dtuSection.RosenNo = section.RosenNo;
+                    dtuSection.TrainIcon = section.TrainIcon;
+                    dtuSection.TrainMei = section.TrainMei;
+                    dtuSection.DepartEki = section.DepartEki;
+                    dtuSection.ArrivalEki = section.ArrivalEki;
+                    dtuSection.DateTimeOfUse = section.DateTimeOfUse;
+                    dtuSection.DateTimeOfArrival = section.DateTimeOfArrival;
+                    dtuSection.Train = new ONPRE.Common.API.Model.DTU.Train();
+                    dtuSection.Facility = new ONPRE.Common.API.Model.DTU.Facility();
                     // Train and Facility of each source section are read without checks, so both
                     // must be non-null for every section.
-                    _Section.Train.TrainNo = section.Train.TrainNo;
-                    _Section.Facility.SetsubiSbt = section.Facility.SetsubiSbt;
-                    _Section.Facility.KinKitu = section.Facility.KinKitu;
-                    _Section.Facility.GoshaSkbt = section.Facility.GoshaSkbt;
-                    _Section.Facility.KosituFutai = section.Facility.KosituFutai;
-                    _Section.Facility.GcSkbt = section.Facility.GcSkbt;
-                    _Section.ZoHyoji = section.ZoHyoji;
+                    dtuSection.Train.TrainNo = section.Train.TrainNo;
+                    dtuSection.Facility.SetsubiSbt = section.Facility.SetsubiSbt;
+                    dtuSection.Facility.KinKitu = section.Facility.KinKitu;
+                    dtuSection.Facility.GoshaSkbt = section.Facility.GoshaSkbt;
+                    dtuSection.Facility.KosituFutai = section.Facility.KosituFutai;
+                    dtuSection.Facility.GcSkbt = section.Facility.GcSkbt;
+                    dtuSection.ZoHyoji = section.ZoHyoji;
 
                     // Seats are copied only when the source has them; a section without seats
                     // keeps Seats unset.
@@ -322,9 +322,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
                                 Retsu = seat.Retsu
                             });
                         }
-                        _Section.Seats = lstSeat.ToArray();
+                        dtuSection.Seats = lstSeat.ToArray();
                     }
-                    listSection.Add(_Section);
+                    listSection.Add(dtuSection);
                 }
                 reservation.Sections = listSection.ToArray();
             }
@@ -398,16 +398,16 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
             var listSection = new List<ONPRE.Common.API.Model.DTU.Section>();
 
             //乗車券のみの場合、Ticket情報を区間情報として移し替える
-            var _Section = new ONPRE.Common.API.Model.DTU.Section();
+            var dtuSection = new ONPRE.Common.API.Model.DTU.Section();
             // When aIsOfukuTicket is true, departure and arrival are swapped. A ticket from A to B
             // yields a section from B to A. A null ticket leaves both stations null.
-            _Section.DepartEki = !aIsOfukuTicket ? aTicket?.DepartEki : aTicket?.ArrivalEki;
-            _Section.ArrivalEki = !aIsOfukuTicket ? aTicket?.ArrivalEki : aTicket?.DepartEki;
+            dtuSection.DepartEki = !aIsOfukuTicket ? aTicket?.DepartEki : aTicket?.ArrivalEki;
+            dtuSection.ArrivalEki = !aIsOfukuTicket ? aTicket?.ArrivalEki : aTicket?.DepartEki;
             // Times come from the reservation, not the ticket, so the swapped case still keeps
             // this reservation's own times.
-            _Section.DateTimeOfUse = aReservation.DateTimeOfUse;
-            _Section.DateTimeOfArrival = aReservation.DateTimeOfArrival;
-            listSection.Add(_Section);
+            dtuSection.DateTimeOfUse = aReservation.DateTimeOfUse;
+            dtuSection.DateTimeOfArrival = aReservation.DateTimeOfArrival;
+            listSection.Add(dtuSection);
 
             reservation.Sections = listSection.ToArray();
 

@@ -19,7 +19,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
         /// <param name="aSectionEntity">《入力・出力》区間情報エリア</param>
         private void CreateLimitedExpressTicketTrainArea(NADtilSection aSectionInfo, SectionEntity aSectionEntity)
         {
-            DtaNadtil aDtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
+            DtaNadtil dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
 
             aSectionEntity.TrainName = aSectionInfo.TrainMei;
             aSectionEntity.TrainTypeName = aSectionInfo.ReshaSbtKanji;
@@ -28,17 +28,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
             // The trouble icon is shown only when operating information may be shown and the
             // status is "1" or "2". Otherwise the icon stays hidden and the section status is not
             // set.
-            if (aDtaNadtil.YusoJhohenKahi == true)
+            if (dtaNadtil.YusoJhohenKahi == true)
             {
-                if (aDtaNadtil.YusoStatus == "1")
+                if (dtaNadtil.YusoStatus == "1")
                 {
                     aSectionEntity.YusoShogaiIconIsVisible = true;
-                    aSectionEntity.SectionYusoStatus = aDtaNadtil.YusoStatus;
+                    aSectionEntity.SectionYusoStatus = dtaNadtil.YusoStatus;
                 }
-                else if (aDtaNadtil.YusoStatus == "2")
+                else if (dtaNadtil.YusoStatus == "2")
                 {
                     aSectionEntity.YusoShogaiIconIsVisible = true;
-                    aSectionEntity.SectionYusoStatus = aDtaNadtil.YusoStatus;
+                    aSectionEntity.SectionYusoStatus = dtaNadtil.YusoStatus;
                 }
             }
 
@@ -77,14 +77,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
 
             if (aSectionEntity.IsVisibleDetailArea)
             {
-                ObservableCollection<DetailEntity> aDetailList = null;
+                ObservableCollection<DetailEntity> detailList = null;
 
                 // The title comes from the finished list, so it has to be set after the list is
                 // built.
-                aDetailList = CreateEntryDetailList(aRouteInfo.OfukuKbn, aSectionInfo, aKiboNo);
+                detailList = CreateEntryDetailList(aRouteInfo.OfukuKbn, aSectionInfo, aKiboNo);
 
-                aSectionEntity.DetailTitle = GetDetailTitle(aDetailList);
-                aSectionEntity.DetailList = aDetailList;
+                aSectionEntity.DetailTitle = GetDetailTitle(detailList);
+                aSectionEntity.DetailList = detailList;
             }
         }
 
@@ -95,15 +95,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
         /// <param name="aRouteEntity">経路情報</param>
         private void CreateQRUsageInformationArea(NADtilReservation aRouteInfo, RouteEntity aRouteEntity)
         {
-            DtaNadtil aDtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
+            DtaNadtil dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
 
-            if (aDtaNadtil.QrNinshoKanri != null)
+            if (dtaNadtil.QrNinshoKanri != null)
             {
-                // Min throws on an empty passenger list, and the cast is needed because the
-                // passenger number is nullable; the passenger with the lowest number decides
-                // whether QR usage is shown.
-                int aMinJininNo = (int)aDtaNadtil.Passengers.Min(x => x.JininNo);
-                var firstJinningPassenger = aDtaNadtil.Passengers.FirstOrDefault(x => x.JininNo == aMinJininNo);
+                // Min throws on an empty passenger list; the passenger with the lowest number
+                // decides whether QR usage is shown.
+                int minJininNo = dtaNadtil.Passengers.Min(x => x.JininNo);
+                var firstJinningPassenger = dtaNadtil.Passengers.FirstOrDefault(x => x.JininNo == minJininNo);
 
                 // Direction "1" checks the outbound ticket number and "2" the return one; any
                 // other value leaves the visibility flag as it was.
@@ -133,52 +132,52 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
 
                 if (aRouteEntity.IsVisibleQRUsageInformation)
                 {
-                    var aDataFilterOfuku = aDtaNadtil.QrNinshoKanri?.Where(x => x.OfukuKbn == aRouteInfo.OfukuKbn);
+                    var dataFilterOfuku = dtaNadtil.QrNinshoKanri?.Where(x => x.OfukuKbn == aRouteInfo.OfukuKbn);
 
                     // Reset before reuse: this time the minimum is taken over usage records for
                     // this leg, not over all passengers.
-                    aMinJininNo = 0;
-                    if (aDataFilterOfuku != null && aDataFilterOfuku.Count() > 0)
+                    minJininNo = 0;
+                    if (dataFilterOfuku != null && dataFilterOfuku.Count() > 0)
                     {
-                        aMinJininNo = (int)aDataFilterOfuku.Min(v => v.JininNo);
-                        aDataFilterOfuku = aDataFilterOfuku.Where(x => x.JininNo == aMinJininNo);
+                        minJininNo = dataFilterOfuku.Min(v => v.JininNo);
+                        dataFilterOfuku = dataFilterOfuku.Where(x => x.JininNo == minJininNo);
 
                         // Both orderings run over records of the lowest passenger number on this
                         // leg only, so the last-usage line always describes that single passenger.
-                        var aDataOrderByNyujoTime = aDataFilterOfuku.OrderByDescending(x => x.NyujoTime).FirstOrDefault();
-                        var aDataOrderByShutsujoTime = aDataFilterOfuku.OrderByDescending(x => x.ShutsujoTime).FirstOrDefault();
+                        var dataOrderByNyujoTime = dataFilterOfuku.OrderByDescending(x => x.NyujoTime).FirstOrDefault();
+                        var dataOrderByShutsujoTime = dataFilterOfuku.OrderByDescending(x => x.ShutsujoTime).FirstOrDefault();
                         // Of the two candidates, the gate-entry record wins only when its entry
                         // time is strictly later than the exit record's exit time; on a tie the
                         // exit record is kept unless the next check overrides it.
-                        var aLatestData = Functions.StringToDateTime(aDataOrderByNyujoTime.NyujoTime) > Functions.StringToDateTime(aDataOrderByShutsujoTime.ShutsujoTime) ? aDataOrderByNyujoTime : aDataOrderByShutsujoTime;
+                        var latestData = Functions.StringToDateTime(dataOrderByNyujoTime.NyujoTime) > Functions.StringToDateTime(dataOrderByShutsujoTime.ShutsujoTime) ? dataOrderByNyujoTime : dataOrderByShutsujoTime;
 
                         // 入場時間と出場時間が一致していて、出場時間が未設定の場合、入場時間の最新データ
-                        if (Functions.StringToDateTime(aDataOrderByNyujoTime.NyujoTime) == Functions.StringToDateTime(aDataOrderByShutsujoTime.ShutsujoTime) &&
-                            String.IsNullOrEmpty(aDataOrderByNyujoTime.ShutsujoTime))
+                        if (Functions.StringToDateTime(dataOrderByNyujoTime.NyujoTime) == Functions.StringToDateTime(dataOrderByShutsujoTime.ShutsujoTime) &&
+                            String.IsNullOrEmpty(dataOrderByNyujoTime.ShutsujoTime))
                         {
-                            aLatestData = aDataOrderByNyujoTime;
+                            latestData = dataOrderByNyujoTime;
                         }
 
                         // "01" is shown as an entry at the entry station, "02" and "03" as an exit
                         // at the exit station, and "91" with the entry station; any other status
                         // clears the station and time and shows the not-used text.
-                        if (aLatestData.NyuStatus == "01")
+                        if (latestData.NyuStatus == "01")
                         {
                             aRouteEntity.NyuStatus = LAST_USAGE_INFO_NYUUZYOU;
-                            aRouteEntity.NyuEki = aLatestData.NyujoEki + "駅";
-                            aRouteEntity.NyuDateTime = Functions.StringToDateTime(aLatestData.NyujoTime).ToString(LAST_USAGE_INFO_DATETIME_FORMAT);
+                            aRouteEntity.NyuEki = latestData.NyujoEki + "駅";
+                            aRouteEntity.NyuDateTime = Functions.StringToDateTime(latestData.NyujoTime).ToString(LAST_USAGE_INFO_DATETIME_FORMAT);
                         }
-                        else if (aLatestData.NyuStatus == "02" || aLatestData.NyuStatus == "03")
+                        else if (latestData.NyuStatus == "02" || latestData.NyuStatus == "03")
                         {
                             aRouteEntity.NyuStatus = LAST_USAGE_INFO_SYUTUZYOU;
-                            aRouteEntity.NyuEki = aLatestData.ShutsujoEki + "駅";
-                            aRouteEntity.NyuDateTime = Functions.StringToDateTime(aLatestData.ShutsujoTime).ToString(LAST_USAGE_INFO_DATETIME_FORMAT);
+                            aRouteEntity.NyuEki = latestData.ShutsujoEki + "駅";
+                            aRouteEntity.NyuDateTime = Functions.StringToDateTime(latestData.ShutsujoTime).ToString(LAST_USAGE_INFO_DATETIME_FORMAT);
                         }
-                        else if (aLatestData.NyuStatus == "91")
+                        else if (latestData.NyuStatus == "91")
                         {
                             aRouteEntity.NyuStatus = LAST_USAGE_INFO_OWN_EKI;
-                            aRouteEntity.NyuEki = aLatestData.NyujoEki + "駅";
-                            aRouteEntity.NyuDateTime = Functions.StringToDateTime(aLatestData.NyujoTime).ToString(LAST_USAGE_INFO_DATETIME_FORMAT);
+                            aRouteEntity.NyuEki = latestData.NyujoEki + "駅";
+                            aRouteEntity.NyuDateTime = Functions.StringToDateTime(latestData.NyujoTime).ToString(LAST_USAGE_INFO_DATETIME_FORMAT);
                         }
                         else
                         {
@@ -192,45 +191,45 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
                     // lowest passenger number overrides the status for "01" or "91". Station and
                     // time are filled in only when that record leaves them empty: the first
                     // ticket's departure station, or the booking date.
-                    if (!string.IsNullOrEmpty(aDtaNadtil.BeforeBuyingPnrRef))
+                    if (!string.IsNullOrEmpty(dtaNadtil.BeforeBuyingPnrRef))
                     {
-                        var aQrNinshoKanriFukuro = aDtaNadtil.QrNinshoKanri?.Where(x => x.OfukuKbn == "1").ToArray();
+                        var qrNinshoKanriFukuro = dtaNadtil.QrNinshoKanri?.Where(x => x.OfukuKbn == "1").ToArray();
 
                         var minJininNofukuro = 0;
-                        QrNinshoKanri aDataFiltrOfukuro = null;
-                        if (aQrNinshoKanriFukuro != null && aQrNinshoKanriFukuro.Length > 0)
+                        QrNinshoKanri dataFiltrOfukuro = null;
+                        if (qrNinshoKanriFukuro != null && qrNinshoKanriFukuro.Length > 0)
                         {
-                            minJininNofukuro = (int)aQrNinshoKanriFukuro.Min(v => v.JininNo);
+                            minJininNofukuro = qrNinshoKanriFukuro.Min(v => v.JininNo);
 
                             // Searches the full list again rather than the filtered array; the
                             // conditions match, so the same record is found.
-                            aDataFiltrOfukuro = aDtaNadtil.QrNinshoKanri?.FirstOrDefault(x => x.OfukuKbn == "1" && x.JininNo == minJininNofukuro);
-                            if (aDataFiltrOfukuro != null)
+                            dataFiltrOfukuro = dtaNadtil.QrNinshoKanri?.FirstOrDefault(x => x.OfukuKbn == "1" && x.JininNo == minJininNofukuro);
+                            if (dataFiltrOfukuro != null)
                             {
-                                bool aIsNyuIncludeEki = false;
-                                if (aDataFiltrOfukuro?.NyuStatus == "01" || aDataFiltrOfukuro?.NyuStatus == "91")
+                                bool isNyuIncludeEki = false;
+                                if (dataFiltrOfukuro?.NyuStatus == "01" || dataFiltrOfukuro?.NyuStatus == "91")
                                 {
-                                    aIsNyuIncludeEki = true;
+                                    isNyuIncludeEki = true;
                                 }
 
-                                if (aIsNyuIncludeEki)
+                                if (isNyuIncludeEki)
                                 {
-                                    aRouteEntity.NyuStatus = aDataFiltrOfukuro?.NyuStatus == "01" ? LAST_USAGE_INFO_NYUUZYOU : LAST_USAGE_INFO_OWN_EKI;
+                                    aRouteEntity.NyuStatus = dataFiltrOfukuro?.NyuStatus == "01" ? LAST_USAGE_INFO_NYUUZYOU : LAST_USAGE_INFO_OWN_EKI;
                                 }
 
-                                if (aIsNyuIncludeEki)
+                                if (isNyuIncludeEki)
                                 {
-                                    if (string.IsNullOrEmpty(aDataFiltrOfukuro?.NyujoEki))
+                                    if (string.IsNullOrEmpty(dataFiltrOfukuro?.NyujoEki))
                                     {
                                         aRouteEntity.NyuEki = aRouteInfo.Tickets.FirstOrDefault().DepartEki + "駅";
                                     }
                                 }
 
-                                if (aIsNyuIncludeEki)
+                                if (isNyuIncludeEki)
                                 {
-                                    if (string.IsNullOrEmpty(aDataFiltrOfukuro?.NyujoTime))
+                                    if (string.IsNullOrEmpty(dataFiltrOfukuro?.NyujoTime))
                                     {
-                                        aRouteEntity.NyuDateTime = Functions.StringToDateTime(aDtaNadtil.YoyakuDate).ToString(LAST_USAGE_INFO_DATETIME_FORMAT);
+                                        aRouteEntity.NyuDateTime = Functions.StringToDateTime(dtaNadtil.YoyakuDate).ToString(LAST_USAGE_INFO_DATETIME_FORMAT);
                                     }
                                 }
                             }
@@ -239,7 +238,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
 
                     // Runs last so that a record still inside the gate in the exit process turns
                     // the status into an exit, whatever was set above.
-                    if (IsSyutuzyouStatus(aDtaNadtil, aRouteInfo.OfukuKbn))
+                    if (IsSyutuzyouStatus(dtaNadtil, aRouteInfo.OfukuKbn))
                     {
                         aRouteEntity.NyuStatus = LAST_USAGE_INFO_SYUTUZYOU;
                     }
@@ -250,22 +249,22 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
         /// <summary>
         /// <br/> QRチケットの最新記録の出場状態で、[qr_ninsho_kanri]. [kotei_sbt] が "3" の場合 trueを返却します。
         /// </summary>
-        /// <param name="aDtaNadtil">返却情報</param>
+        /// <param name="dtaNadtil">返却情報</param>
         /// <param name="aOfukuKbn">ofuku_kbn</param>
         /// <returns>true:出場 false:それ以外</returns>
         private bool IsSyutuzyouStatus(DtaNadtil aDtaNadtil, string aOfukuKbn)
         {
             if (aDtaNadtil.QrNinshoKanri != null)
             {
-                var aDataFilterOfuku = aDtaNadtil.QrNinshoKanri.Where(x => x.OfukuKbn == aOfukuKbn);
+                var dataFilterOfuku = aDtaNadtil.QrNinshoKanri.Where(x => x.OfukuKbn == aOfukuKbn);
 
-                if (aDataFilterOfuku.Count() > 0)
+                if (dataFilterOfuku.Count() > 0)
                 {
-                    var aMinJininNo = (int)aDataFilterOfuku.Min(x => x.JininNo);
+                    var minJininNo = dataFilterOfuku.Min(x => x.JininNo);
                     // All four must hold on one record of the lowest passenger number: process
                     // type 3, used status "20", and no exit time yet.
-                    var aDataFilterJininNo = aDataFilterOfuku.FirstOrDefault(x => x.JininNo == aMinJininNo && x.KoteiSbt == 3 && x.UsedStatus == "20" && string.IsNullOrEmpty(x.ShutsujoTime));
-                    if (aDataFilterJininNo != null)
+                    var dataFilterJininNo = dataFilterOfuku.FirstOrDefault(x => x.JininNo == minJininNo && x.KoteiSbt == 3 && x.UsedStatus == "20" && string.IsNullOrEmpty(x.ShutsujoTime));
+                    if (dataFilterJininNo != null)
                     {
                         return true;
                     }
@@ -275,16 +274,16 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
             return false;
         }
 
-        private decimal ConvertHundredMetersToKiloMeter(int handredMeters)
+        private decimal ConvertHundredMetersToKiloMeter(int hundredMeters)
         {
             // Converts hundreds of meters to kilometers with decimal division, so 123 becomes 12.3
             // rather than being truncated to 12.
-            return (decimal)handredMeters / 10;
+            return (decimal)hundredMeters / 10;
         }
 
         private string GetKippuName(NADtilSection aSection)
         {
-            string aKippuName = string.Empty;
+            string kippuName = string.Empty;
 
             // Ticket types other than "2", "3" and "4" give an empty name. Facility type "9" picks
             // the unreserved wording. For type "4", train icon "2" takes priority over the
@@ -294,30 +293,30 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
                 case "2":
                     if (aSection.Facility.SetsubiSbt == "9")
                     {
-                        aKippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindUnreservedETicket");
+                        kippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindUnreservedETicket");
                     }
                     else
                     {
-                        aKippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindReservedETicket");
+                        kippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindReservedETicket");
                     }
                     break;
                 case "3":
-                    aKippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindTicketless");
+                    kippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindTicketless");
                     break;
                 case "4":
                     if (aSection.TrainIcon == "2")
                     {
-                        aKippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindQRConventionalTicket");
+                        kippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindQRConventionalTicket");
                     }
                     else
                     {
                         if (aSection.Facility.SetsubiSbt == "9")
                         {
-                            aKippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindUnreservedQRTicket");
+                            kippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindUnreservedQRTicket");
                         }
                         else
                         {
-                            aKippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindReservedQRTicket");
+                            kippuName = localDataStore.GetDataStore<AppSettings>().GetAppSettingData("TicketKindReservedQRTicket");
                         }
                     }
                     break;
@@ -325,50 +324,50 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
                     break;
             }
 
-            return aKippuName;
+            return kippuName;
         }
 
         private eSeatState GetSeatState(NADtilSection aSectionInfo)
         {
-            DtaNadtil aDtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
-            bool aIsUnreservedSeat = this.IsUnreservedSeat(aSectionInfo.Facility.SetsubiSbt);
-            var aSeatState = eSeatState.EXCEPTION;
+            DtaNadtil dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
+            bool isUnreservedSeat = this.IsUnreservedSeat(aSectionInfo.Facility.SetsubiSbt);
+            var seatState = eSeatState.EXCEPTION;
 
             // The checks do not overlap: booking status "0"/"3" and "1"/"5" each split on reserved
             // versus unreserved, and any other status stays EXCEPTION.
-            if (aDtaNadtil.YoyakujtKbn == "0" || aDtaNadtil.YoyakujtKbn == "3")
+            if (dtaNadtil.YoyakujtKbn == "0" || dtaNadtil.YoyakujtKbn == "3")
             {
-                if (!aIsUnreservedSeat)
+                if (!isUnreservedSeat)
                 {
-                    aSeatState = eSeatState.CompletedReservationOtherUnreservedSeats;
+                    seatState = eSeatState.CompletedReservationOtherUnreservedSeats;
                 }
             }
 
-            if (aDtaNadtil.YoyakujtKbn == "0" || aDtaNadtil.YoyakujtKbn == "3")
+            if (dtaNadtil.YoyakujtKbn == "0" || dtaNadtil.YoyakujtKbn == "3")
             {
-                if (aIsUnreservedSeat)
+                if (isUnreservedSeat)
                 {
-                    aSeatState = eSeatState.CompletedReservationUnreservedSeats;
+                    seatState = eSeatState.CompletedReservationUnreservedSeats;
                 }
             }
 
-            if (aDtaNadtil.YoyakujtKbn == "1" || aDtaNadtil.YoyakujtKbn == "5")
+            if (dtaNadtil.YoyakujtKbn == "1" || dtaNadtil.YoyakujtKbn == "5")
             {
-                if (!aIsUnreservedSeat)
+                if (!isUnreservedSeat)
                 {
-                    aSeatState = eSeatState.ReservedDuringApplicationNonReservedSeats;
+                    seatState = eSeatState.ReservedDuringApplicationNonReservedSeats;
                 }
             }
 
-            if (aDtaNadtil.YoyakujtKbn == "1" || aDtaNadtil.YoyakujtKbn == "5")
+            if (dtaNadtil.YoyakujtKbn == "1" || dtaNadtil.YoyakujtKbn == "5")
             {
-                if (aIsUnreservedSeat)
+                if (isUnreservedSeat)
                 {
-                    aSeatState = eSeatState.ReservedDuringApplicationUnreservedSeats;
+                    seatState = eSeatState.ReservedDuringApplicationUnreservedSeats;
                 }
             }
 
-            return aSeatState;
+            return seatState;
         }
 
         private SeatEntity CreateDtaNadtilToSeatRequestList(SeatEntity aSeatInfo, NADtilSection aSection)
@@ -392,25 +391,25 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
         /// <param name="aTicketEntity">区場情報</param>
         private ObservableCollection<DetailEntity> CreateTicketDetailList(NADtilTicket aTicketInfo, TicketEntity aTicketEntity)
         {
-            DtaNadtil aDtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
-            var aDetailList = new ObservableCollection<DetailEntity>();
+            DtaNadtil dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
+            var detailList = new ObservableCollection<DetailEntity>();
 
-            aDetailList = this.AddDetailEntityData(
-                aDetailList,
+            detailList = this.AddDetailEntityData(
+                detailList,
                 DetailType.Amount,
                 aTicketInfo.Price.AdultKin,
                 aTicketInfo.Price.ChildKin,
                 aTicketInfo.NumOfPassengers.AdultCnt,
                 aTicketInfo.NumOfPassengers.ChildCnt,
                 aTicketInfo.UntinWaribikiMei,
-                aDtaNadtil.PointSyutokuJyoutai,
+                dtaNadtil.PointSyutokuJyoutai,
                 aTicketInfo.GetPoint.GetpAdult,
                 aTicketInfo.GetPoint.GetpChild);
 
             aTicketEntity.IsVisibleDetailArea = true;
-            aTicketEntity.DetailTitle = this.GetDetailTitle(aDetailList);
+            aTicketEntity.DetailTitle = this.GetDetailTitle(detailList);
 
-            return aDetailList;
+            return detailList;
         }
 
         /// <summary>
@@ -421,24 +420,24 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
         /// <param name="aKiboNo">記帳番号</param>
         private ObservableCollection<DetailEntity> CreateEntryDetailList(string aOfukuKbn, NADtilSection aSectionInfo, int aKiboNo)
         {
-            DtaNadtil aDtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
-            var aPayment = aDtaNadtil.Payments.FirstOrDefault(x => x.KiboNo == aKiboNo);
-            var aDetailList = new ObservableCollection<DetailEntity>();
+            DtaNadtil dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
+            var payment = dtaNadtil.Payments.FirstOrDefault(x => x.KiboNo == aKiboNo);
+            var detailList = new ObservableCollection<DetailEntity>();
 
             // 払戻済みの場合は表示しない
-            if (aPayment?.PriyoFlg != "2" && aPayment?.PriyoFlg != "3")
+            if (payment?.PriyoFlg != "2" && payment?.PriyoFlg != "3")
             {
-                var priceAndGetPoint = this.GetRyoukinPoint(aOfukuKbn, aDtaNadtil, aSectionInfo, aKiboNo);
+                var priceAndGetPoint = this.GetRyoukinPoint(aOfukuKbn, dtaNadtil, aSectionInfo, aKiboNo);
 
-                aDetailList = this.AddDetailEntityData(
-                    aDetailList,
+                detailList = this.AddDetailEntityData(
+                    detailList,
                     DetailType.Amount,
                     priceAndGetPoint.price.AdultKin,
                     priceAndGetPoint.price.ChildKin,
                     aSectionInfo.NumOfPassengers.AdultCnt,
                     aSectionInfo.NumOfPassengers.ChildCnt,
                     aSectionInfo.WbSbt,
-                    aDtaNadtil.PointSyutokuJyoutai,
+                    dtaNadtil.PointSyutokuJyoutai,
                     priceAndGetPoint.getPoint.GetpAdult,
                     priceAndGetPoint.getPoint.GetpChild);
             }
@@ -446,38 +445,38 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
             // Point status "3" suppresses bonus points entirely. Each matching bonus record adds
             // its own row, which AddDetailEntityData skips when both per-person points are zero or
             // less.
-            if (aDtaNadtil.PointSyutokuJyoutai != "3")
+            if (dtaNadtil.PointSyutokuJyoutai != "3")
             {
-                var aBonusPointArray = aDtaNadtil.BonusPoints?.Where(x => x.KiboNo == aKiboNo && x.OfukuKbn == aOfukuKbn && x.PnrNo == aSectionInfo.PnrNo);
-                if (aBonusPointArray != null)
+                var bonusPointArray = dtaNadtil.BonusPoints?.Where(x => x.KiboNo == aKiboNo && x.OfukuKbn == aOfukuKbn && x.PnrNo == aSectionInfo.PnrNo);
+                if (bonusPointArray != null)
                 {
-                    foreach (var aBonusPoint in aBonusPointArray)
+                    foreach (var bonusPoint in bonusPointArray)
                     {
-                        aDetailList = this.AddDetailEntityData(
-                            aDetailList,
+                        detailList = this.AddDetailEntityData(
+                            detailList,
                             DetailType.BonusPoint,
-                            aBonusPoint.AdbPoint,
-                            aBonusPoint.ChbPoint,
+                            bonusPoint.AdbPoint,
+                            bonusPoint.ChbPoint,
                             aSectionInfo.NumOfPassengers.AdultCnt,
                             aSectionInfo.NumOfPassengers.ChildCnt,
-                            aBonusPoint.BpMei,
-                            aDtaNadtil.PointSyutokuJyoutai);
+                            bonusPoint.BpMei,
+                            dtaNadtil.PointSyutokuJyoutai);
                     }
                 }
             }
 
-            return aDetailList;
+            return detailList;
         }
 
         private ObservableCollection<DetailEntity> AddDetailEntityData(
             ObservableCollection<DetailEntity> detailList,
-            DetailType detialType,
+            DetailType detailType,
             int adultUnitPrice,
             int childUnitPrice,
             int adultCnt,
             int childCnt,
             string discountName = "",
-            string aPointSyutokuJyoutai = "",
+            string pointSyutokuJyoutai = "",
             int? adultFuyoPoint = null,
             int? childFuyoPoint = null)
         {
@@ -486,38 +485,38 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
             if (adultUnitPrice > 0 || childUnitPrice > 0)
             {
                 var detailEntity = new DetailEntity();
-                bool aPointErrorFlg = false;
+                bool pointErrorFlg = false;
 
-                detailEntity.DetailType = detialType;
+                detailEntity.DetailType = detailType;
                 detailEntity.DiscountName = discountName;
                 detailEntity.IndividualDetailList = new ObservableCollection<IndividualDetailEntity>();
 
                 // Point status "2" marks the points as in error. Status "3" drops the earned
                 // points so that none are shown. Any other status, including empty, keeps them.
-                if (aPointSyutokuJyoutai == "2")
+                if (pointSyutokuJyoutai == "2")
                 {
-                    aPointErrorFlg = true;
+                    pointErrorFlg = true;
                 }
-                else if (aPointSyutokuJyoutai == "3")
+                else if (pointSyutokuJyoutai == "3")
                 {
                     adultFuyoPoint = null;
                     childFuyoPoint = null;
                 }
                 else
                 {
-                    aPointErrorFlg = false;
+                    pointErrorFlg = false;
                 }
 
                 // Adults are added before children, with passenger type "1" and "2", and a group
                 // with a count of zero gets no line.
                 if (adultCnt > 0)
                 {
-                    detailEntity.IndividualDetailList.Add(CreateIndividualDetailEntity(detailEntity.DetailType, "1", adultCnt, adultUnitPrice, aPointErrorFlg, adultFuyoPoint));
+                    detailEntity.IndividualDetailList.Add(CreateIndividualDetailEntity(detailEntity.DetailType, "1", adultCnt, adultUnitPrice, pointErrorFlg, adultFuyoPoint));
                 }
 
                 if (childCnt > 0)
                 {
-                    detailEntity.IndividualDetailList.Add(CreateIndividualDetailEntity(detailEntity.DetailType, "2", childCnt, childUnitPrice, aPointErrorFlg, childFuyoPoint));
+                    detailEntity.IndividualDetailList.Add(CreateIndividualDetailEntity(detailEntity.DetailType, "2", childCnt, childUnitPrice, pointErrorFlg, childFuyoPoint));
                 }
 
                 detailList.Add(detailEntity);
@@ -540,7 +539,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
             individualDetailEntity.Count = cnt;
             individualDetailEntity.UnitPrice = unitPrice;
             // Fare rows are in yen, and bonus-point rows use the point unit.
-            individualDetailEntity.Unit = detailType == DetailType.Amount ? "円" : UNIT_POINT;
+            individualDetailEntity.Unit = detailType == DetailType.Amount ? UNIT_YEN : UNIT_POINT;
             individualDetailEntity.Quarntity = cnt;
             // The total is unit times count, e.g. 4,500 yen with 2 adults gives 9,000.
             individualDetailEntity.Total = individualDetailEntity.UnitPrice * individualDetailEntity.Quarntity;

@@ -115,19 +115,19 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
 
             // When Reservations is null an empty reservation stands in, but when the list exists
             // and nothing matches both KiboNo and OfukuKbn, FirstOrDefault yields null and the
-            // next line throws on setFlag.Tickets.
-            NADtilReservation setFlag = aDtaNadtil.Reservations == null ? new NADtilReservation() :
+            // next line throws on reservation.Tickets.
+            NADtilReservation reservation = aDtaNadtil.Reservations == null ? new NADtilReservation() :
                                                                 aDtaNadtil.Reservations.FirstOrDefault(x => 
                                                                 x.KiboNo == aKiboNo && 
                                                                 x.OfukuKbn == aOfukuKbn);
 
             // Tickets are matched by the section's PnrNo; a null result here is allowed and
             // checked before the ticket-integrated branch.
-            NADtilTicket ticket = setFlag.Tickets == null ? new NADtilTicket() :
-                                                                setFlag.Tickets.FirstOrDefault(x => x.PnrNo == aSectionInfo.PnrNo);
+            NADtilTicket ticket = reservation.Tickets == null ? new NADtilTicket() :
+                                                                reservation.Tickets.FirstOrDefault(x => x.PnrNo == aSectionInfo.PnrNo);
 
             // 区間情報が複数かどうかの判断
-            foreach (NADtilSection item in setFlag.Sections.Where(x => x.RosenNoE == aSectionInfo.RosenNo))
+            foreach (NADtilSection item in reservation.Sections.Where(x => x.RosenNoE == aSectionInfo.RosenNo))
             {
                 // Every section whose RosenNoE equals the given RosenNo is summed, so a route
                 // split over several sections shows one combined fare, e.g. sections of 1200 and
@@ -143,7 +143,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
             if (ticket != null && ticket.JoryoIttaiFlg)
             {
                 // 料金、付与ポイントの加算
-                foreach (NADtilTicket item in setFlag.Tickets.Where(x => x.RosenNoE == aSectionInfo.RosenNo))
+                foreach (NADtilTicket item in reservation.Tickets.Where(x => x.RosenNoE == aSectionInfo.RosenNo))
                 {
                     // Ticket fares and points are added on top of the section totals only when the
                     // matched ticket is integrated with the fare, so an integrated 500 ticket on

@@ -44,7 +44,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
             // DTA画面データ取得
             var dtaScrStt = localDataStore.GetDataStore<DtaScrStt>();
 
-            var nadCommon = localDataStore.GetDataStore<DtaNadtil>();
+            var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
 
             // 操作ログデータ
             var operationLog = new OperationLog();
@@ -63,32 +63,32 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
             // Param02 logs the receipt number of the selected choice: choice 2 gives UkeNo2,
             // choice 3 gives UkeNo3, and anything else, including 0 or 1, gives UkeNo1. Params 03
             // to 05 log all three so the selection can be checked against them.
-            if (nadCommon.SansyKiboNo == 2) operationLog.Param02 = nadCommon.UkeNo2;
-            else if (nadCommon.SansyKiboNo == 3) operationLog.Param02 = nadCommon.UkeNo3;
-            else operationLog.Param02 = nadCommon.UkeNo1;
+            if (dtaNadtil.SansyKiboNo == 2) operationLog.Param02 = dtaNadtil.UkeNo2;
+            else if (dtaNadtil.SansyKiboNo == 3) operationLog.Param02 = dtaNadtil.UkeNo3;
+            else operationLog.Param02 = dtaNadtil.UkeNo1;
 
-            operationLog.Param03 = nadCommon.UkeNo1;
+            operationLog.Param03 = dtaNadtil.UkeNo1;
 
-            operationLog.Param04 = nadCommon.UkeNo2;
+            operationLog.Param04 = dtaNadtil.UkeNo2;
 
-            operationLog.Param05 = nadCommon.UkeNo3;
+            operationLog.Param05 = dtaNadtil.UkeNo3;
 
-            operationLog.Param06 = nadCommon.YoyakuNo;
+            operationLog.Param06 = dtaNadtil.YoyakuNo;
 
-            operationLog.Param07 = nadCommon.PnrRef;
+            operationLog.Param07 = dtaNadtil.PnrRef;
 
-            operationLog.Param08 = nadCommon.YoyakujyunNo.ToString();
+            operationLog.Param08 = dtaNadtil.YoyakujyunNo.ToString();
 
-            operationLog.Param09 = nadCommon.JiukeNo;
+            operationLog.Param09 = dtaNadtil.JiukeNo;
 
-            operationLog.Param10 = nadCommon.YaukeNo;
+            operationLog.Param10 = dtaNadtil.YaukeNo;
 
             // History reservations are preferred. When the history array exists and is non-empty
             // but has no entry with this JiukeNo, Param11 is null and does not fall back to
             // TicketListReqUkeNo.
             if (localDataStore.GetDataStore<DtaWkHtry>()?.Reservations is not null && localDataStore.GetDataStore<DtaWkHtry>()?.Reservations?.Length > 0)
             {
-                operationLog.Param11 = localDataStore.GetDataStore<DtaWkHtry>()?.Reservations?.FirstOrDefault(x => x.JiukeNo == nadCommon.JiukeNo)?.ReqUkeNo;
+                operationLog.Param11 = localDataStore.GetDataStore<DtaWkHtry>()?.Reservations?.FirstOrDefault(x => x.JiukeNo == dtaNadtil.JiukeNo)?.ReqUkeNo;
             }
             else
             {
@@ -109,24 +109,24 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
 
             operationLog.Param18 = dtaScrStt.ChangeAfterStartUseFlg;
 
-            operationLog.Param19 = nadCommon.YusoStatus;
+            operationLog.Param19 = dtaNadtil.YusoStatus;
 
-            operationLog.Param20 = nadCommon.YusoJhohenKahi?.ToString();
+            operationLog.Param20 = dtaNadtil.YusoJhohenKahi?.ToString();
 
 
             // Order matters. Param20 is first set to the plain flag, then overwritten as
             // "previousOrder_flag" when a previous order number exists; for example 2 and true
             // give "2_True". A null flag leaves "2_".
-            if (nadCommon.BeforeRsvjunNo.HasValue)
+            if (dtaNadtil.BeforeRsvjunNo.HasValue)
             {
-                operationLog.Param20 = nadCommon.BeforeRsvjunNo.ToString() + "_" + nadCommon.YusoJhohenKahi?.ToString();
+                operationLog.Param20 = dtaNadtil.BeforeRsvjunNo.ToString() + "_" + dtaNadtil.YusoJhohenKahi?.ToString();
             }
 
             // Param19 is rewritten as "previousPnr_status" only when the previous PNR is non-null.
             // An empty string still qualifies and gives "_" plus the status.
-            if (nadCommon.BeforeBuyingPnrRef != null)
+            if (dtaNadtil.BeforeBuyingPnrRef != null)
             {
-                operationLog.Param19 = nadCommon.BeforeBuyingPnrRef + "_" + nadCommon.YusoStatus;
+                operationLog.Param19 = dtaNadtil.BeforeBuyingPnrRef + "_" + dtaNadtil.YusoStatus;
             }
 
             //***操作ログデータ設定=> 終了***
@@ -349,7 +349,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
                 listEncryptTarget.Add(new EncryptTarget() { Key = keys[1], Value = dtaNadtil.JiukeNo });
             }
 
-            string yoyakuTicketKigenYmd = string.Empty;
+            string useDateTime = string.Empty;
 
             // dtaNadtil was already dereferenced above, so a null store has thrown before this
             // check.
@@ -362,23 +362,23 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
                     // FirstOrDefault returns null when no reservation has this KiboNo with
                     // OfukuKbn "1", and reading DateTimeOfUse then throws NullReferenceException.
                     // Kbn "1" and "5" records always look at KiboNo 1.
-                    yoyakuTicketKigenYmd = dtaNadtil.Reservations
-                        .Where(res => res.KiboNo == 1 && res.OfukuKbn == "1")
+                    useDateTime = dtaNadtil.Reservations
+                        .Where(res => res.KiboNo == KIBONO_FIRST && res.OfukuKbn == "1")
                         .FirstOrDefault().DateTimeOfUse;
                 }
                 else if (dtaNadtil.YoyakujtKbn == "3")
                 {
                     // Kbn "3" picks the outbound leg whose KiboNo equals the record's own KiboNo,
                     // not the fixed 1 or 0 used by the other branches.
-                    yoyakuTicketKigenYmd = dtaNadtil.Reservations
+                    useDateTime = dtaNadtil.Reservations
                             .Where(res => res.KiboNo == dtaNadtil.KiboNo && res.OfukuKbn == "1")
                             .FirstOrDefault().DateTimeOfUse;
                 }
                 else
                 {
                     // Every other Kbn looks at KiboNo 0 with OfukuKbn "1".
-                    yoyakuTicketKigenYmd = dtaNadtil.Reservations
-                            .Where(res => res.KiboNo == 0 && res.OfukuKbn == "1")
+                    useDateTime = dtaNadtil.Reservations
+                            .Where(res => res.KiboNo == KIBONO_ZERO && res.OfukuKbn == "1")
                             .FirstOrDefault().DateTimeOfUse;
                 }
             }
@@ -387,9 +387,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
             // month 2 and day 2; "20250314" gives "2025", "03", "14". A string shorter than eight
             // characters throws ArgumentOutOfRangeException, and an empty result from no branch
             // matching throws here.
-            listEncryptTarget.Add(new EncryptTarget() { Key = keys[3], Value = yoyakuTicketKigenYmd.Substring(0, 4) });
-            listEncryptTarget.Add(new EncryptTarget() { Key = keys[4], Value = yoyakuTicketKigenYmd.Substring(4, 2) });
-            listEncryptTarget.Add(new EncryptTarget() { Key = keys[5], Value = yoyakuTicketKigenYmd.Substring(6, 2) });
+            listEncryptTarget.Add(new EncryptTarget() { Key = keys[3], Value = useDateTime.Substring(0, 4) });
+            listEncryptTarget.Add(new EncryptTarget() { Key = keys[4], Value = useDateTime.Substring(4, 2) });
+            listEncryptTarget.Add(new EncryptTarget() { Key = keys[5], Value = useDateTime.Substring(6, 2) });
 
             var encryptTargetArray = listEncryptTarget.ToArray();
 
@@ -412,17 +412,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
         {
             var rlinfo = localDataStore.GetDataStore<DtaRLInfo>();
 
-            var nadstat = localDataStore.GetDataStore<DtaNadtil>();
+            var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
 
             // The explicit cast throws InvalidOperationException when YoyakujyunNo is a nullable
             // with no value.
-            rlinfo.ReservationInfo = new ReservationInfo { ReservedNumber = nadstat.YoyakuNo, PnrReference = nadstat.PnrRef, OrderOfReserved = (int)nadstat.YoyakujyunNo };
+            rlinfo.ReservationInfo = new ReservationInfo { ReservedNumber = dtaNadtil.YoyakuNo, PnrReference = dtaNadtil.PnrRef, OrderOfReserved = (int)dtaNadtil.YoyakujyunNo };
 
             var dateOfUseInfoList = new List<DateOfUseInfo>();
 
             // Reservations is re-parsed to yyyyMMdd, so its date strings must be parseable by
             // StringToDateTime. A null Reservations array throws here.
-            foreach (var reservation in nadstat.Reservations)
+            foreach (var reservation in dtaNadtil.Reservations)
             {
                 dateOfUseInfoList.Add(new DateOfUseInfo() { DateOfUse = Functions.StringToDateTime(reservation.DateTimeOfUse).ToString("yyyyMMdd") });
             }
@@ -511,12 +511,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
         {
             // The status and the settlement result are computed once here and passed to every
             // button decision below, so all buttons judge the same state.
-            int vKiboNo = GetArgsKiboNo();
+            int kiboNo = GetArgsKiboNo();
 
-            var checkStatus = Functions.CheckStatus(aDtaNadtil, vKiboNo);
+            var checkStatus = Functions.CheckStatus(aDtaNadtil, kiboNo);
             // The settlement status is read from the stored DtaNadtil, not from aDtaNadtil; the
             // two must be the same record for the decisions to agree.
-            var checkSettlement = Functions.GetSettlementStatus(localDataStore.GetDataStore<DtaNadtil>(), vKiboNo);
+            var checkSettlement = Functions.GetSettlementStatus(localDataStore.GetDataStore<DtaNadtil>(), kiboNo);
 
             aEntity.ReservationOrReceptionNumText = GetReservationOrReceptionNumText(aDtaNadtil);
             aEntity.ReservedStatusText = GetReservedStatusText(aDtaNadtil, checkStatus);
@@ -751,14 +751,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
             if (!string.IsNullOrEmpty(aDtaNadtil.BeforeBuyingPnrRef))
                 return string.Empty;
 
-            int vKiboNo = GetArgsKiboNo();
+            int kiboNo = GetArgsKiboNo();
 
             // Refund takes priority over cancel when both apply, but only for settlement "2" or
             // "3".
             if (Functions.CheckRefund(
                  aDtaNadtil
                 , localDataStore.GetDataStore<DtaSVDate>().SvDate
-                , vKiboNo
+                , kiboNo
                 , localDataStore.GetDataStore<DtaTAMilt>()) == "1")
             {
                 if (aCheckSettlement == "2" || aCheckSettlement == "3")
@@ -771,7 +771,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
                   localDataStore
                 , aDtaNadtil
                 , localDataStore.GetDataStore<DtaSVDate>().SvDate
-                , vKiboNo
+                , kiboNo
                 , localDataStore.GetDataStore<DtaTAMilt>());
 
             // Cancel is offered for Kbn "1" in any settlement state, and for Kbn "3" only while it

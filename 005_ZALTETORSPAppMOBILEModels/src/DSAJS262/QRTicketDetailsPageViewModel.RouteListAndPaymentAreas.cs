@@ -111,13 +111,13 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS262
             {
                 // Tabs 2 and 3 are only ever set to true here. A value already true on aEntity is
                 // never reset to false.
-                if (aDtaNadtil.Reservations.Any(x => x.KiboNo == 1))
+                if (aDtaNadtil.Reservations.Any(x => x.KiboNo == KIBONO_FIRST))
                 {
-                    if (aDtaNadtil.Reservations.Any(x => x.KiboNo == 2))
+                    if (aDtaNadtil.Reservations.Any(x => x.KiboNo == KIBONO_SECOND))
                     {
                         aEntity.IsVisibleHopeTab2 = true;
                     }
-                    if (aDtaNadtil.Reservations.Any(x => x.KiboNo == 3))
+                    if (aDtaNadtil.Reservations.Any(x => x.KiboNo == KIBONO_THIRD))
                     {
                         aEntity.IsVisibleHopeTab3 = true;
                     }
