@@ -12,10 +12,10 @@ public partial class SectionChangeSeatAreaTemplate
 	/// </summary>
 	public SeatNumberChangeAreaTemplate LoadChangeSeatAreaTemplate()
 	{
-        SeatNumberChangeAreaTemplate SeatNumberChangeAreaTemplate = new();
+        SeatNumberChangeAreaTemplate seatNumberChangeAreaTemplate = new();
         // Give each copy its own name scope so element names never collide between copies.
-        NameScope.SetNameScope(SeatNumberChangeAreaTemplate, new NameScope());
+        NameScope.SetNameScope(seatNumberChangeAreaTemplate, new NameScope());
 
-        return SeatNumberChangeAreaTemplate;
+        return seatNumberChangeAreaTemplate;
 	}
 }
