@@ -9,7 +9,7 @@ public partial class SectionRefundAreaTemplate : ContentView
 	/// <summary>
 	/// Read once on first use of this type, so both keys must already be in application resources.
 	/// </summary>
-	static Color GridColorEnabaled = (Color)Application.Current.Resources["FillEditTextGrayColor_KEY"];
+	static Color GridColorEnabled = (Color)Application.Current.Resources["FillEditTextGrayColor_KEY"];
 	static Color GridColorDisabled = (Color)Application.Current.Resources["FillControlDisabledColor_KEY"];
 
 	public SectionRefundAreaTemplate()
