@@ -33,7 +33,7 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS110
             resources.Add("objectToBool", objectToBool);
             resources.Add("intToBool", intToBool);
             // The page's own style (no other screen defines it): the green band behind 「第n希望」 and
-            // behind each seat-class name, read below and by the seat-class template (.3).
+            // behind each seat-class name, read below and by the seat-class template (SeatTypeSelectionPage.SeatClassTemplate.xaml.cs).
             resources.Add("110GreenFrame", new Style(typeof(Microsoft.Maui.Controls.Frame))
             {
                 Setters =
