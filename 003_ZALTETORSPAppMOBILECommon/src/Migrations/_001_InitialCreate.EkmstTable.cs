@@ -9,9 +9,9 @@ namespace ZALTETOR.SPApp.MOBILE.Common.Migrations
     public partial class _001_InitialCreate : global::Microsoft.EntityFrameworkCore.Migrations.Migration
     {
         /// <inheritdoc />
-        protected override void Up(global::Microsoft.EntityFrameworkCore.Migrations.MigrationBuilder m)
+        protected override void Up(global::Microsoft.EntityFrameworkCore.Migrations.MigrationBuilder migrationBuilder)
         {
-            _ = m.CreateTable(
+            _ = migrationBuilder.CreateTable(
                     name: "TR_M_APP_EKMST",
                     columns: table => new
                     {
