@@ -399,7 +399,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
             {
                 return;
             }
-            row.GeofenceFlg = "1";
+            row.GeofenceFlg = FLAG_ON;
             localDataBase.SetDataTable(new List<Checkinoutmanage> { row });
             GetGeolocationController(aNavigationService)?.SetGeolocation(aIdentificationId);
         }
@@ -410,7 +410,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
         public static void CancelAllGeofences(INavigationService aNavigationService)
         {
             ILocalDataBase localDataBase = GetLocalDataBase(aNavigationService);
-            var rows = localDataBase?.GetDataTable<Checkinoutmanage>().Where(x => x.GeofenceFlg == "1").ToList() ?? new List<Checkinoutmanage>();
+            var rows = localDataBase?.GetDataTable<Checkinoutmanage>().Where(x => x.GeofenceFlg == FLAG_ON).ToList() ?? new List<Checkinoutmanage>();
             IGeolocationController geolocation = GetGeolocationController(aNavigationService);
             foreach (var row in rows)
             {
