@@ -208,15 +208,15 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
         /// がすべて該当する場合
         /// </summary>
         /// <param name="dtaNadtilData">乗車券等情報(DTA0005)-</param>
-        /// <param name="svData">サーバ日時</param>
+        /// <param name="svDate">サーバ日時</param>
         /// <returns></returns>
-        private static int CheckAfterStartingUseReturnRoute(DtaNadtil dtaNadtilData, string svData)
+        private static int CheckAfterStartingUseReturnRoute(DtaNadtil dtaNadtilData, string svDate)
         {
             // If the return leg has only roller-bar records, the return trip is treated as
             // started, with no express or time test.
             if (!dtaNadtilData.QrNinshoKanri.Where(x => x.OfukuKbn == "2" && x.KoteiSbt != (int)GameCommon.KoteiKbn.RollerBar).Any())
             {
-                return CheckReturnTripAfterStartingToUse(dtaNadtilData, svData);
+                return CheckReturnTripAfterStartingToUse(dtaNadtilData, svDate);
             }
             var QrNinshoKanri = GetQrNinshoKanriOfLastExpressTicket(dtaNadtilData, "2");
             if (QrNinshoKanri != null)
@@ -229,7 +229,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
                     // the booking to the not-possible check.
                     if(QrNinshoKanri.All(x => x.UsedStatus == "10" || x.UsedStatus == "20"))
                     {
-                        return CheckReturnTripAfterStartingToUse(dtaNadtilData, svData);
+                        return CheckReturnTripAfterStartingToUse(dtaNadtilData, svDate);
                     }
                 }
                 else
@@ -242,23 +242,23 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
                     // If no section matches, the booking falls through to the not-possible check.
                     // A departure equal to server time is not counted as past.
                     if (selfDtaNadtilSection != null &&
-                        Functions.StringToDateTime(selfDtaNadtilSection.DateTimeOfUse) < Functions.StringToDateTime(svData))
+                        Functions.StringToDateTime(selfDtaNadtilSection.DateTimeOfUse) < Functions.StringToDateTime(svDate))
                     {
-                        return CheckReturnTripAfterStartingToUse(dtaNadtilData, svData);
+                        return CheckReturnTripAfterStartingToUse(dtaNadtilData, svDate);
                     }
 
                 }
             }
-            return CheckAdmissionAndRefundOfReturnTripNotPossible(dtaNadtilData, svData);
+            return CheckAdmissionAndRefundOfReturnTripNotPossible(dtaNadtilData, svDate);
         }
 
         /// <summary>
         /// 合流駅加算券判定（復路往路での購入不可ケース）
         /// </summary>
         /// <param name="dtaNadtilData">乗車券等情報(DTA0005)-</param>
-        /// <param name="svData">サーバ日時</param> 
+        /// <param name="svDate">サーバ日時</param> 
         /// <returns></returns>
-        private static int CheckAdmissionAndRefundOfReturnTripNotPossible(DtaNadtil dtaNadtilData, string svData)
+        private static int CheckAdmissionAndRefundOfReturnTripNotPossible(DtaNadtil dtaNadtilData, string svDate)
         {
             // In this family the outcome is 0 both here and when there is no admission, so only
             // the outbound checks can give a non-zero code.
@@ -267,7 +267,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
 
             if (IsAdmissionAndNoRefund(dtaNadtilData)) //JOY-QRの入場があって、払戻がないのかを確認
             {
-                return CheckOutboundAfterStartOfReturnNoAddPurchases(dtaNadtilData, svData);//帰り開始後の片道か往路開始以降の場合
+                return CheckOutboundAfterStartOfReturnNoAddPurchases(dtaNadtilData, svDate);//帰り開始後の片道か往路開始以降の場合
             }
             return 0;
         }
@@ -276,9 +276,9 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
         /// ③【復路開始後の場合】未使用QRの中で最小のJOININＮＯが新幹線のQRが復路往路のいずれかで存在し、 かつ名復路往路とも変更済みではないケース
         /// </summary>
         /// <param name="dtaNadtilData">乗車券等情報(DTA0005)-</param>
-        /// <param name="svData">サーバ日時</param> 
+        /// <param name="svDate">サーバ日時</param> 
         /// <returns></returns>
-        private static int CheckReturnTripAfterStartingToUse(DtaNadtil dtaNadtilData, string svData)
+        private static int CheckReturnTripAfterStartingToUse(DtaNadtil dtaNadtilData, string svDate)
         {
             // Unlike the sibling checks, the default here is WSID_4 and not 0.
             if (IsOuroUsedStatus(dtaNadtilData)) //合流駅更改の状態がIsOuroUsedStatus（JudgeStatus="20"（利用中）、UsedFlag="1"（更改済み）、NyuStatus="91"）の際は加算判定が必要ないので0を返す
@@ -286,7 +286,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
 
             if (IsAdmissionAndNoRefund(dtaNadtilData))//JOY-QRの入場があって、払戻がないのかを確認
             {
-                return CheckOutboundAfterStartOfReturnCanPurchased(dtaNadtilData, svData);//帰り開始後の片道か往路開始以降の場合
+                return CheckOutboundAfterStartOfReturnCanPurchased(dtaNadtilData, svDate);//帰り開始後の片道か往路開始以降の場合
             }
             return (int)GameCommon.Message.WSID_4;
         }
@@ -295,16 +295,16 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
         /// ② 【復路開始後の場合】JOY-QRの入場があって、払戻がないケース
         /// </summary>
         /// <param name="dtaNadtilData">乗車券等情報(DTA0005)-</param>
-        /// <param name="svData">サーバ日時</param> 
+        /// <param name="svDate">サーバ日時</param> 
         /// <returns></returns>
-        private static int CheckAdmissionAndRefundOfAddNotPurchased(DtaNadtil dtaNadtilData, string svData)
+        private static int CheckAdmissionAndRefundOfAddNotPurchased(DtaNadtil dtaNadtilData, string svDate)
         {
             if (IsOuroUsedStatus(dtaNadtilData)) //合流駅更改の状態がIsOuroUsedStatus（JudgeStatus="20"（利用中）、UsedFlag="1"（更改済み）、NyuStatus="91"）の際は加算判定が必要ないので0を返す
                 return 0;
 
             if (IsAdmissionAndNoRefund(dtaNadtilData))//JOY-QRの入場があって、払戻がないのかを確認
             {
-                return CheckOutboundAfterStartAddNotPurchased(dtaNadtilData, svData); //帰り開始後の片道か往路開始以降の場合
+                return CheckOutboundAfterStartAddNotPurchased(dtaNadtilData, svDate); //帰り開始後の片道か往路開始以降の場合
             }
 
             return 0;
@@ -314,9 +314,9 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
         /// 【復路開始後の場合】 JOY-QRの入場があって、払戻がないときに①から⑤の場合
         /// </summary>
         /// <param name="dtaNadtilData">乗車券等情報(DTA0005)-</param>
-        /// <param name="svData">サーバ日時</param> 
+        /// <param name="svDate">サーバ日時</param> 
         /// <returns></returns>
-        private static int CheckOutboundAfterStartAddNotPurchased(DtaNadtil dtaNadtilData, string svData)
+        private static int CheckOutboundAfterStartAddNotPurchased(DtaNadtil dtaNadtilData, string svDate)
         {
             // The order matters: an outbound-only booking returns WSID_1 before any express or
             // time test.
@@ -332,7 +332,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
             {
                 // This applies when the last outbound express has no Laser record. In that case a
                 // past departure of the local line decides.
-                if (IsPastDepartureTime(dtaNadtilData, svData)) //現在のシステム日時が該当する往路最終在来線の乗車券一覧の出発日時にあるか
+                if (IsPastDepartureTime(dtaNadtilData, svDate)) //現在のシステム日時が該当する往路最終在来線の乗車券一覧の出発日時にあるか
                     return (int)GameCommon.Message.WSID_1;
             }
             return 0;
@@ -343,9 +343,9 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
         /// ② 経路以下総合の条件下で、往路未利用のみの場合
         /// </summary>
         /// <param name="dtaNadtilData">乗車券等情報(DTA0005)-</param>
-        /// <param name="svData">サーバ日時</param>  
+        /// <param name="svDate">サーバ日時</param>  
         /// <returns></returns>
-        private static int CheckOutboundAfterStartOfReturnNoAddPurchases(DtaNadtil dtaNadtilData, string svData)
+        private static int CheckOutboundAfterStartOfReturnNoAddPurchases(DtaNadtil dtaNadtilData, string svDate)
         {
 
             // This follows the same order as the other outbound checks, but the positive result is
@@ -362,7 +362,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
             }
             else // 現在のシステム日時が該当する往路最終在来線の乗車券一覧の出発日時にあるかどうか
             {
-                if (IsPastDepartureTime(dtaNadtilData, svData))
+                if (IsPastDepartureTime(dtaNadtilData, svDate))
                 {
                     return (int)GameCommon.Message.WSID_3;
                 }
@@ -374,9 +374,9 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
         ///  往路のみか、新幹線か、現在のシステム日時が該当する往路最終在来線の乗車券一覧の出発日時にあるかに該当しない場合 4
         /// </summary>
         /// <param name="dtaNadtilData">乗車券等情報(DTA0005)-</param>
-        /// <param name="svData">サーバ日時</param>
+        /// <param name="svDate">サーバ日時</param>
         /// <returns></returns>
-        private static int CheckOutboundAfterStartOfReturnCanPurchased(DtaNadtil dtaNadtilData, string svData)
+        private static int CheckOutboundAfterStartOfReturnCanPurchased(DtaNadtil dtaNadtilData, string svDate)
         {
             // This follows the same order, with WSID_2 for a positive result and WSID_4 otherwise,
             // never 0.
@@ -392,7 +392,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
             }
             else
             {
-                if (IsPastDepartureTime(dtaNadtilData, svData))
+                if (IsPastDepartureTime(dtaNadtilData, svDate))
                 {
                     return (int)GameCommon.Message.WSID_2;
                 }
