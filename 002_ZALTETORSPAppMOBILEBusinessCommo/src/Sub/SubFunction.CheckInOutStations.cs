@@ -17,15 +17,15 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
         /// <returns></returns>
         private static ForgetEnterTempEkiPattern JudgeTempEkiAndForgetEnter(ModelBase aBaseModel, bool ContinuousProcessFlg = false)
         {
-            var dtaWebNaDotil = aBaseModel.localDataStore.GetDataStore<DtaNadtil>();
+            var dtaNadtil = aBaseModel.localDataStore.GetDataStore<DtaNadtil>();
             var dtaChkSta = aBaseModel.localDataStore.GetDataStore<DtaChkSta>();
             var deviceInfo = aBaseModel.localDataStore.GetDataStore<DtaQrTicketDeviceInfo>();
             // JininNo is the minimum over every QrNinshoKanri row, before the direction and
             // KoteiSbt filters, so if the smallest number belongs to another direction or type, no
             // row matches below and the forgotten-entry check is skipped.
-            var minJininNo = dtaWebNaDotil.QrNinshoKanri?.Min(v => v.JininNo);
+            var minJininNo = dtaNadtil.QrNinshoKanri?.Min(v => v.JininNo);
             // 入場ステータス ( 既存データから取得)
-            var nonSaleStation = dtaWebNaDotil.QrNinshoKanri?.Where(v => v.OfukuKbn == deviceInfo.RoundTripType)
+            var nonSaleStation = dtaNadtil.QrNinshoKanri?.Where(v => v.OfukuKbn == deviceInfo.RoundTripType)
                 .Where(v => v.KoteiSbt == 3)
                 .FirstOrDefault(v => v.JininNo == minJininNo);
             if (nonSaleStation != null)
@@ -35,7 +35,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
                 // ExitProcess patterns.
                 if (nonSaleStation?.NyuStatus == "00" && !ContinuousProcessFlg)
                 {
-                    var dtilReservation = dtaWebNaDotil.Reservations?.Where(v => v.OfukuKbn == deviceInfo.RoundTripType)
+                    var dtilReservation = dtaNadtil.Reservations?.Where(v => v.OfukuKbn == deviceInfo.RoundTripType)
                         .FirstOrDefault();
                     if (dtilReservation != null)
                     {
@@ -97,10 +97,10 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
             var ekemstEntity = aBaseModel.localDataBase.GetDataTable<Appekekimst>()
                 .Where(v => v.Ekcd == ekiInfo?.EkiCd)
                 .Where(v => v.Riyoukanoukubun == "3" || v.Riyoukanoukubun == "4");
-            var tenpoEntity = ekemstEntity.FirstOrDefault();
+            var stationEntity = ekemstEntity.FirstOrDefault();
             var dataStoreWebCheckinOut = aBaseModel.localDataStore.GetDataStore<DtaWebCheckinOut>();
             var deviceInfo = aBaseModel.localDataStore.GetDataStore<DtaQrTicketDeviceInfo>();
-            dataStoreWebCheckinOut.ShoriEkiRyakuKana = tenpoEntity?.Ekhryknm;
+            dataStoreWebCheckinOut.ShoriEkiRyakuKana = stationEntity?.Ekhryknm;
             // The code comes from the selected station itself, so it is set even when no master
             // row matched.
             dataStoreWebCheckinOut.ShoriEkiCd = ekiInfo?.EkiCd;
@@ -144,10 +144,10 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
             var ekemstEntity = aBaseModel.localDataBase.GetDataTable<Appekekimst>()
                 .Where(v => v.Ekcd == ekiInfo?.EkiCdTempReplace)
                 .Where(v => v.Riyoukanoukubun == "3" || v.Riyoukanoukubun == "4");
-            var tenpoEntity = ekemstEntity.FirstOrDefault();
+            var stationEntity = ekemstEntity.FirstOrDefault();
             var dataStoreWebCheckinOut = aBaseModel.localDataStore.GetDataStore<DtaWebCheckinOut>();
             var deviceInfo = aBaseModel.localDataStore.GetDataStore<DtaQrTicketDeviceInfo>();
-            dataStoreWebCheckinOut.ShoriEkiRyakuKana = tenpoEntity?.Ekhryknm;
+            dataStoreWebCheckinOut.ShoriEkiRyakuKana = stationEntity?.Ekhryknm;
             // Records the substitute station code in place of the selected station code.
             dataStoreWebCheckinOut.ShoriEkiCd = ekiInfo?.EkiCdTempReplace;
             if (dataStoreWebCheckinOut.ShoriShubetsu == "01")
@@ -183,17 +183,17 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
         {
             var appekekiMstItems = aBaseModel.localDataBase.GetDataTable<Appekekimst>();
             var deviceInfo = aBaseModel.localDataStore.GetDataStore<DtaQrTicketDeviceInfo>();
-            var dtaWebNadotil = aBaseModel.localDataStore.GetDataStore<DtaNadtil>();
+            var dtaNadtil = aBaseModel.localDataStore.GetDataStore<DtaNadtil>();
             // Assumes Reservations is non-null; the first reservation matching the device's
             // direction is used, and if none matches, the null-forgiven access in the query below
             // throws.
-            var reservation = dtaWebNadotil.Reservations!.FirstOrDefault(v => v.OfukuKbn == deviceInfo.RoundTripType);
+            var reservation = dtaNadtil.Reservations!.FirstOrDefault(v => v.OfukuKbn == deviceInfo.RoundTripType);
             var ekemstEntity = appekekiMstItems
                 .Where(v => v.Ekcd == reservation!.DepartEkiCd)
                 .Where(v => v.Riyoukanoukubun == "3" || v.Riyoukanoukubun == "4");
-            var tenpoEntity = ekemstEntity.FirstOrDefault();
+            var stationEntity = ekemstEntity.FirstOrDefault();
             var dataStoreWebCheckinOut = aBaseModel.localDataStore.GetDataStore<DtaWebCheckinOut>();
-            dataStoreWebCheckinOut.ShoriEkiRyakuKana = tenpoEntity?.Ekhryknm;
+            dataStoreWebCheckinOut.ShoriEkiRyakuKana = stationEntity?.Ekhryknm;
             // ShoriEkiCd is set only when the departure station has a QR info row; otherwise it is
             // null even if the master lookup found a name.
             var qrinfo = aBaseModel.localDataBase.GetDataTable<Appekekiqrinfo>().FirstOrDefault(x => x.Ekcd.Equals(reservation!.DepartEkiCd));
@@ -232,8 +232,8 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
         {
             var appekekiMstItems = aBaseModel.localDataBase.GetDataTable<Appekekimst>();
             var deviceInfo = aBaseModel.localDataStore.GetDataStore<DtaQrTicketDeviceInfo>();
-            var dtaWebNadotil = aBaseModel.localDataStore.GetDataStore<DtaNadtil>();
-            var reservation = dtaWebNadotil.Reservations!.FirstOrDefault(v => v.OfukuKbn == deviceInfo.RoundTripType);
+            var dtaNadtil = aBaseModel.localDataStore.GetDataStore<DtaNadtil>();
+            var reservation = dtaNadtil.Reservations!.FirstOrDefault(v => v.OfukuKbn == deviceInfo.RoundTripType);
             var appekekiQrinfoEntity = aBaseModel.localDataBase.GetDataTable<Appekekiqrinfo>();
             // The substitute code is taken from the departure station's QR info; if that row is
             // missing, the filter compares against null.
@@ -241,12 +241,12 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
             var ekemstEntity = appekekiMstItems
                 .Where(v => v.Ekcd == qrinfo?.Ekcdtempreplace)
                 .Where(v => v.Riyoukanoukubun == "3" || v.Riyoukanoukubun == "4");
-            var tenpoEntity = ekemstEntity.FirstOrDefault();
+            var stationEntity = ekemstEntity.FirstOrDefault();
             var dataStoreWebCheckinOut = aBaseModel.localDataStore.GetDataStore<DtaWebCheckinOut>();
-            dataStoreWebCheckinOut.ShoriEkiRyakuKana = tenpoEntity?.Ekhryknm;
+            dataStoreWebCheckinOut.ShoriEkiRyakuKana = stationEntity?.Ekhryknm;
             // Unlike the other patterns, the code comes from the matched master row, so it is null
             // when the substitute station has no row with Riyoukanoukubun "3" or "4".
-            dataStoreWebCheckinOut.ShoriEkiCd = tenpoEntity?.Ekcd;
+            dataStoreWebCheckinOut.ShoriEkiCd = stationEntity?.Ekcd;
             if (dataStoreWebCheckinOut.ShoriShubetsu == "01")
             {
                 if (aBaseModel.localDataStore.GetDataStore<DtaNadtil>().UsedTicketFlg != null)
@@ -283,12 +283,12 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
             var ekemstEntity = aBaseModel.localDataBase.GetDataTable<Appekekimst>()
                 .Where(v => v.Ekcd == ekiInfo?.EkiCd)
                 .Where(v => v.Riyoukanoukubun == "3" || v.Riyoukanoukubun == "4");
-            var tenpoEntity = ekemstEntity.FirstOrDefault();
+            var stationEntity = ekemstEntity.FirstOrDefault();
             var dataStoreWebCheckinOut = aBaseModel.localDataStore.GetDataStore<DtaWebCheckinOut>();
             // A continuous pass is always recorded as ShoriShubetsu "02", which also keeps
             // UseMultiQrTicket false.
             dataStoreWebCheckinOut.ShoriShubetsu = "02";
-            dataStoreWebCheckinOut.ShoriEkiRyakuKana = tenpoEntity?.Ekhryknm;
+            dataStoreWebCheckinOut.ShoriEkiRyakuKana = stationEntity?.Ekhryknm;
             dataStoreWebCheckinOut.ShoriEkiCd = ekiInfo?.EkiCd;
             dataStoreWebCheckinOut.UseMultiQrTicket = false;
             dataStoreWebCheckinOut.ArriveStationInOutTogether = true;
@@ -307,10 +307,10 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
             var ekemstEntity = aBaseModel.localDataBase.GetDataTable<Appekekimst>()
                 .Where(v => v.Ekcd == ekiInfo.EkiCdTempReplace)
                 .Where(v => v.Riyoukanoukubun == "3" || v.Riyoukanoukubun == "4");
-            var tenpoEntity = ekemstEntity.FirstOrDefault();
+            var stationEntity = ekemstEntity.FirstOrDefault();
             var dataStoreWebCheckinOut = aBaseModel.localDataStore.GetDataStore<DtaWebCheckinOut>();
             dataStoreWebCheckinOut.ShoriShubetsu = "02";
-            dataStoreWebCheckinOut.ShoriEkiRyakuKana = tenpoEntity?.Ekhryknm;
+            dataStoreWebCheckinOut.ShoriEkiRyakuKana = stationEntity?.Ekhryknm;
             // The substitute code is stored even when the master lookup found no name.
             dataStoreWebCheckinOut.ShoriEkiCd = ekiInfo.EkiCdTempReplace;
             dataStoreWebCheckinOut.UseMultiQrTicket = false;
