@@ -184,40 +184,40 @@ public static partial class SubFunction
         //人員No毎に、経路番号の大きいものから判定し、無効経路以前の経路には無効を設定する
         for (int iCnt = minJinin; iCnt <= ninshoKanri.Max(x => x.JininNo); iCnt++)
         {
-            var wId = ninshoKanri.Where(x => x.JininNo == iCnt).ToArray();
+            var jininRecords = ninshoKanri.Where(x => x.JininNo == iCnt).ToArray();
 
-            if (wId.Length == 0)
+            if (jininRecords.Length == 0)
             {
                 continue;
             }
 
             //経路番号で並び替え
-            wId = wId.OrderBy(x => x.RosenNoB).ThenBy(x => x.RosenNoE).ToArray();
+            jininRecords = jininRecords.OrderBy(x => x.RosenNoB).ThenBy(x => x.RosenNoE).ToArray();
 
             bool endRouteFlg = false; //有効経路設定処理をすべて完了したかを判定
 
             // Walks routes from the highest number down. The first record with a null KaishiFlg
             // stops the walk, and every lower route after it is set to null. For example, flags
             // "1", null, "1" on routes 1, 2, 3 leave route 1 null.
-            for (int iCntr = wId.Length - 1; iCntr >= 0; iCntr--)
+            for (int iCntr = jininRecords.Length - 1; iCntr >= 0; iCntr--)
             {
                 //処理完了なら、
                 if (endRouteFlg)
                 {
                     //無効経路を設定(NULL)
-                    wId[iCntr].KaishiFlg = default(string);
+                    jininRecords[iCntr].KaishiFlg = default(string);
                     continue;
                 }
 
                 //無効経路の場合
-                if (wId[iCntr].KaishiFlg == default(string))
+                if (jininRecords[iCntr].KaishiFlg == default(string))
                 {
                     //処理完了
                     endRouteFlg = true;
                     continue;
                 }
             }
-            ninshoKanriList.AddRange(wId);
+            ninshoKanriList.AddRange(jininRecords);
         }
 
         //最小の人員Noのデータについて、同一経路がすべて"1"ならKaishiFlgを1にする
@@ -229,9 +229,9 @@ public static partial class SubFunction
 
         foreach (var item in ninshoKanri)
         {
-            bool isAcc = ninshoKanriList.Where(x => x.RosenNoB == item.RosenNoB
+            bool anyNotStarted = ninshoKanriList.Where(x => x.RosenNoB == item.RosenNoB
                                                && x.RosenNoE == item.RosenNoE).Any(x => x.KaishiFlg != "1");
-            item.KaishiFlg = !isAcc ? "1" : default(string);
+            item.KaishiFlg = !anyNotStarted ? "1" : default(string);
         }
         return ninshoKanri;
     }
@@ -252,9 +252,9 @@ public static partial class SubFunction
         var staticQrDisplayStartTime = appSettings.GetAppSettingData("StaticQrDisplayStartTime");
         var ticketValidInvalidStartEndTime = appSettings.GetAppSettingData("TicketValidInvalidStartEndTime");
 
-        string wt = string.Empty;
-        bool wt1 = true;
-        bool wt2 = true;
+        string outboundValidTo = string.Empty;
+        bool noOutboundTickets = true;
+        bool noReturnTickets = true;
 
         // With no tickets on either the outward or the return reservation, there is nothing to
         // time-check, and the result is 0.
@@ -264,71 +264,71 @@ public static partial class SubFunction
         }
 
         //片道の判定
-        foreach (var wTicket in dtaNadtilData.Reservations)
+        foreach (var reservation in dtaNadtilData.Reservations)
         {
-            if (wTicket.OfukuKbn == "1")
+            if (reservation.OfukuKbn == "1")
             {
-                if (wTicket.Tickets == null)
+                if (reservation.Tickets == null)
                 {
-                    // An outward reservation with no tickets leaves wt1 true, so the outward
+                    // An outward reservation with no tickets leaves noOutboundTickets true, so the outward
                     // window check is skipped and only the return trip is judged.
                     break;
                 }
-                // Only the last ticket's ValidTo is kept. The loop overwrites wt each time.
-                foreach (var wTickets in wTicket.Tickets)
+                // Only the last ticket's ValidTo is kept. The loop overwrites outboundValidTo each time.
+                foreach (var ticket in reservation.Tickets)
                 {
-                    wt = wTickets.ValidTo;//ValidTo YYYYMMDDHHMMSS
+                    outboundValidTo = ticket.ValidTo;//ValidTo YYYYMMDDHHMMSS
                 }
-                wt1 = false;
+                noOutboundTickets = false;
                 break;
             }
         }
-        if (wt1 == false)
+        if (noOutboundTickets == false)
         {
             //片方向チケット有効時刻（開始時間）
-            var wSt1 = wt.StringToDateTime().AddDays(1).AddHours(staticQrDisplayStartTime.StringToDateTime().Hour).AddMinutes(staticQrDisplayStartTime.StringToDateTime().Minute);
+            var outboundWindowStart = outboundValidTo.StringToDateTime().AddDays(1).AddHours(staticQrDisplayStartTime.StringToDateTime().Hour).AddMinutes(staticQrDisplayStartTime.StringToDateTime().Minute);
 
             //片方向チケット有効時刻（終了時間）
-            var wSt2 = wt.StringToDateTime().AddDays(1).AddHours(ticketValidInvalidStartEndTime.StringToDateTime().Hour).AddMinutes(ticketValidInvalidStartEndTime.StringToDateTime().Minute);
+            var outboundWindowEnd = outboundValidTo.StringToDateTime().AddDays(1).AddHours(ticketValidInvalidStartEndTime.StringToDateTime().Hour).AddMinutes(ticketValidInvalidStartEndTime.StringToDateTime().Minute);
 
             //システム時刻が開始時間から終了時間の間に存在するなら、
 
-            if (wSt1 <= sysDate.StringToDateTime() && sysDate.StringToDateTime() < wSt2)
+            if (outboundWindowStart <= sysDate.StringToDateTime() && sysDate.StringToDateTime() < outboundWindowEnd)
             {
                 return 3;
             }
             //システム時刻が開始時間以前の場合、
 
-            if (sysDate.StringToDateTime() < wSt2)
+            if (sysDate.StringToDateTime() < outboundWindowEnd)
             {
                 return 1;
             }
 
             //システム時刻が終了時間以後なら、
 
-            if (sysDate.StringToDateTime() >= wSt2)
+            if (sysDate.StringToDateTime() >= outboundWindowEnd)
             {
-                bool wFalg1 = false;
-                bool wFlag2 = false;
+                bool hasReturnReservation = false;
+                bool outboundHasJoushaKenSbt2 = false;
                 // After the outward window has ended, the result is 0 when there is no return
                 // reservation, or when any outward ticket has JoushaKenSbt "2". In every other
                 // case the return trip is checked next.
-                foreach (var wTicket in dtaNadtilData.Reservations)
+                foreach (var reservation in dtaNadtilData.Reservations)
                 {
-                    if (wTicket.OfukuKbn == "2")
+                    if (reservation.OfukuKbn == "2")
                     {
-                        wFalg1 = true;
+                        hasReturnReservation = true;
                     }
 
-                    if (wTicket.OfukuKbn == "1")
+                    if (reservation.OfukuKbn == "1")
                     {
-                        if (wTicket.Tickets != null)
+                        if (reservation.Tickets != null)
                         {
-                            foreach (var wTicketjoutuken in wTicket.Tickets)
+                            foreach (var ticket in reservation.Tickets)
                             {
-                                if (wTicketjoutuken.JoushaKenSbt == "2")
+                                if (ticket.JoushaKenSbt == "2")
                                 {
-                                    wFlag2 = true;
+                                    outboundHasJoushaKenSbt2 = true;
                                 }
                             }
                         }
@@ -337,12 +337,12 @@ public static partial class SubFunction
                 }
 
                 //　復路の予約がない場合は、
-                if (!wFalg1)
+                if (!hasReturnReservation)
                 {
                     return 0;
                 }
 
-                if (wFalg1 && wFlag2)
+                if (hasReturnReservation && outboundHasJoushaKenSbt2)
                 {
                     return 0;
                 }
@@ -351,49 +351,49 @@ public static partial class SubFunction
             }
         }
 
-        string wt5 = string.Empty;
+        string returnValidTo = string.Empty;
 
         //往復の判定
 
-        foreach (var wTicket in dtaNadtilData.Reservations)
+        foreach (var reservation in dtaNadtilData.Reservations)
         {
-            if (wTicket.OfukuKbn == "2")
+            if (reservation.OfukuKbn == "2")
             {
-                if (wTicket.Tickets == null)
+                if (reservation.Tickets == null)
                 {
                     break;
                 }
-                foreach (var wTickets in wTicket.Tickets)
+                foreach (var ticket in reservation.Tickets)
                 {
-                    wt5 = wTickets.ValidTo;//ValidTo YYYYMMDDHHMMSS
+                    returnValidTo = ticket.ValidTo;//ValidTo YYYYMMDDHHMMSS
                 }
-                wt2 = false;
+                noReturnTickets = false;
                 break;
             }
         }
 
-        // wt2 stays true when no return reservation with tickets was found, so there is no return
+        // noReturnTickets stays true when no return reservation with tickets was found, so there is no return
         // window to judge.
-        if (wt2 != false)
+        if (noReturnTickets != false)
         {
             return 0;
         }
         //往復チケット有効時刻（開始時間）
-        var wSt3 = wt5.StringToDateTime().AddDays(1).AddHours(staticQrDisplayStartTime.StringToDateTime().Hour).AddMinutes(staticQrDisplayStartTime.StringToDateTime().Minute);
+        var returnWindowStart = returnValidTo.StringToDateTime().AddDays(1).AddHours(staticQrDisplayStartTime.StringToDateTime().Hour).AddMinutes(staticQrDisplayStartTime.StringToDateTime().Minute);
 
         //往復チケット有効時刻（終了時間）
-        var wSt4 = wt5.StringToDateTime().AddDays(1).AddHours(ticketValidInvalidStartEndTime.StringToDateTime().Hour).AddMinutes(ticketValidInvalidStartEndTime.StringToDateTime().Minute);
+        var returnWindowEnd = returnValidTo.StringToDateTime().AddDays(1).AddHours(ticketValidInvalidStartEndTime.StringToDateTime().Hour).AddMinutes(ticketValidInvalidStartEndTime.StringToDateTime().Minute);
 
         //システム時刻判定
         //システム時刻が開始時間から終了時間の間に存在する場合、
-        if (wSt3 <= sysDate.StringToDateTime() && sysDate.StringToDateTime() < wSt4)
+        if (returnWindowStart <= sysDate.StringToDateTime() && sysDate.StringToDateTime() < returnWindowEnd)
         {
             return 4;
         }
 
 
         //システム時刻が開始時間以前の場合、
-        if (sysDate.StringToDateTime() < wSt4)
+        if (sysDate.StringToDateTime() < returnWindowEnd)
         {
             return 2;
         }
