@@ -417,22 +417,22 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
         /// <returns></returns>
         public static string GetTicketExpirationDate(string departureDate, string validTo, string validFrom)
         {
-            var toDay = Functions.ToInt(departureDate.Substring(0, 4));
-            DateTime vF = Functions.StringToDateTime(validFrom, "yyyyMMdd");
-            DateTime vT = Functions.StringToDateTime(validTo, "yyyyMMdd");
+            var year = Functions.ToInt(departureDate.Substring(0, 4));
+            DateTime validFromDate = Functions.StringToDateTime(validFrom, "yyyyMMdd");
+            DateTime validToDate = Functions.StringToDateTime(validTo, "yyyyMMdd");
 
             // 「有効開始」>「有効終了」だった場合、乗車日の翌年の年で計算を行う
-            if (vF > vT)
+            if (validFromDate > validToDate)
             {
                 // When the validity window crosses a year end (start month-day after end
                 // month-day), the end date falls in the following year. For example, a start of
                 // 1220 and an end of 0110 with departure year Y gives Y+1 followed by 0110.
-                toDay += 1;
+                year += 1;
             }
 
             // The year comes from the departure date and the MMdd part from validTo, so validTo's
             // own year is never used.
-            return toDay.ToString() + validTo.Substring(4);
+            return year.ToString() + validTo.Substring(4);
         }
 
         /// <summary>
@@ -446,31 +446,31 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Sub
         /// </returns>
         public static int CheckLocationPermission()
         {
-            int hasPermi = 2;
-            var locationPermicciion = DependencyService.Get<ILocationPermission>();
+            int permissionState = 2;
+            var locationPermission = DependencyService.Get<ILocationPermission>();
 
             // Returns 0 when location permission is not granted, 1 when background location is
             // allowed, and 2 when only foreground location is allowed.
-            if (!locationPermicciion.IsLocationAuthorityDetermined())
+            if (!locationPermission.IsLocationAuthorityDetermined())
             {
                 // パーミッションが拒否されている
-                hasPermi = 0;
+                permissionState = 0;
             }
             else
             {
-                if (locationPermicciion.AllowedBackgroundLocationPermission())
+                if (locationPermission.AllowedBackgroundLocationPermission())
                 {
                     // パーミッションを取得している
-                    hasPermi = 1;
+                    permissionState = 1;
                 }
                 else
                 {
                     // フォアグラウンドパーミッションのみ取得している
-                    hasPermi = 2;
+                    permissionState = 2;
                 }
             }
 
-            return hasPermi;
+            return permissionState;
         }
 
         /// <summary>
