@@ -53,7 +53,7 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102
         /// <summary>
         /// 閑散期日付一覧
         /// </summary>
-        private List<Daterelation> _rowSeasonDataList = new List<Daterelation>();
+        private List<Daterelation> _lowSeasonDataList = new List<Daterelation>();
 
         private string _oldTransitionParent = string.Empty;
 
@@ -73,7 +73,7 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102
         /// </summary>
         private List<DateTime> _listDays = new List<DateTime>();
 
-        private GridLength _ln = new GridLength(1, GridUnitType.Star);
+        private GridLength _starHeight = new GridLength(1, GridUnitType.Star);
 
         private int _margin = 10;
 

@@ -35,7 +35,7 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102
                     mes = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("011009");
                     // Fire-and-forget: the dialog runs on a background task and is not awaited, so
                     // the return below happens before the user confirms.
-                    var dammy = Task.Run(async () => await AfteConfirmationReturnToHOMEDialogDisplay(mes, MessageIdGeneratorCode(), "ホーム画面に戻る", 1));
+                    _ = Task.Run(async () => await AfteConfirmationReturnToHOMEDialogDisplay(mes, MessageIdGeneratorCode(), "ホーム画面に戻る", 1));
                     return;
                 }
 
@@ -69,10 +69,10 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102
             if (operationMode == "2")
             {
                 this._busySeasonDataList = null;
-                this._rowSeasonDataList = null;
+                this._lowSeasonDataList = null;
 
                 this._busySeasonDataList = ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Functions.GetBusySeasonDataList(localDataBase.GetDataTable<Daterelation>());
-                this._rowSeasonDataList = ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Functions.GetLowSeasonDataList(localDataBase.GetDataTable<Daterelation>());
+                this._lowSeasonDataList = ZALTETOR.SPApp.MOBILE.BusinessCommon.Share.Functions.GetLowSeasonDataList(localDataBase.GetDataTable<Daterelation>());
             }
             // Mode "4" loads the point balance through the API first, while every other mode goes
             // straight to the view update.
@@ -125,7 +125,7 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102
             {
                 // The dialog task is started without being awaited, and the method returns at once
                 // so the view is never updated behind the dialog.
-                var dammyTask = Task.Run(async () => await AfteConfirmationReturnToHOMEDialogDisplay(mes, MessageIdGeneratorCode(), "ホーム画面に戻る", 1));
+                _ = Task.Run(async () => await AfteConfirmationReturnToHOMEDialogDisplay(mes, MessageIdGeneratorCode(), "ホーム画面に戻る", 1));
                 return;
             }
 

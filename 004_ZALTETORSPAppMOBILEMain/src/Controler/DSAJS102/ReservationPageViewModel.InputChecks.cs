@@ -271,15 +271,15 @@ public partial class ReservationPageViewModel : TopViewModelBase
                             _errorFlg = true;
                         }
                         #region  判定分岐の追加
-                        string checkday = _bindingEntity.RideDateTimeAndMode.ToString("yyyyMMdd");
-                        bool flgCheckh = Functions.AdvanceReceptionPeriodJudgment(localDataStore, checkday, _businessDate);
-                        string checkday2 = _bindingEntity.RideDateTimeReturn.ToString("yyyyMMdd");
-                        bool flgCheck = Functions.AdvanceReceptionPeriodJudgment(localDataStore, checkday2, _businessDate);
+                        string outboundRideDay = _bindingEntity.RideDateTimeAndMode.ToString("yyyyMMdd");
+                        bool outboundInAdvancePeriod = Functions.AdvanceReceptionPeriodJudgment(localDataStore, outboundRideDay, _businessDate);
+                        string returnRideDay = _bindingEntity.RideDateTimeReturn.ToString("yyyyMMdd");
+                        bool returnInAdvancePeriod = Functions.AdvanceReceptionPeriodJudgment(localDataStore, returnRideDay, _businessDate);
 
                         // When both dates fall in the advance reception period they must be the
                         // same day. When only one of them does, the pair is rejected with the same
                         // message.
-                        if (flgCheckh == true && flgCheck == true)
+                        if (outboundInAdvancePeriod == true && returnInAdvancePeriod == true)
                         {
                             if (_bindingEntity.RideDateTimeAndMode.Date != _bindingEntity.RideDateTimeReturn.Date)
                             {
@@ -289,7 +289,7 @@ public partial class ReservationPageViewModel : TopViewModelBase
                         }
                         else
                         {
-                            if (flgCheckh == true || flgCheck == true)
+                            if (outboundInAdvancePeriod == true || returnInAdvancePeriod == true)
                             {
                                 commstr += ((_errorFlg == true) ? "\n\n" : string.Empty) + localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018150");
                                 _errorFlg = true;
@@ -536,7 +536,7 @@ public partial class ReservationPageViewModel : TopViewModelBase
 
         eOperationMode opMode = EnumProccessor.GetEnumType<eOperationMode>(localDataStore.GetDataStore<DtaScrStt>().OperationMode);
 
-        var restult = SubFunction.CalcDateEarlyReserve(localDataStore,
+        var earlyReserveRange = SubFunction.CalcDateEarlyReserve(localDataStore,
             _businessDate,
             PastOrFutureFlag.Future,
             opMode,
@@ -559,7 +559,7 @@ public partial class ReservationPageViewModel : TopViewModelBase
             // The setting must be in yyyyMMdd format. Any other format makes ParseExact throw,
             // because only the read above is guarded.
             DateTime startDateTime = DateTime.ParseExact(startDateStr, "yyyyMMdd", null);
-            if (restult.FromDate < startDateTime)
+            if (earlyReserveRange.FromDate < startDateTime)
             {
                 // The date goes through yyyyMMdd and back so that RideDateTimeAndMode holds
                 // midnight of that day, with no time part.
@@ -571,12 +571,12 @@ public partial class ReservationPageViewModel : TopViewModelBase
             }
             else
             {
-                SetSoukiDateWithEarlyReserveDateFromDate(restult);
+                SetSoukiDateWithEarlyReserveDateFromDate(earlyReserveRange);
             }
         }
         else
         {
-            SetSoukiDateWithEarlyReserveDateFromDate(restult);
+            SetSoukiDateWithEarlyReserveDateFromDate(earlyReserveRange);
         }
     }
 

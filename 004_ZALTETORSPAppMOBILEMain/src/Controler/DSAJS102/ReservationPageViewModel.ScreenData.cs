@@ -107,14 +107,14 @@ public partial class ReservationPageViewModel : TopViewModelBase
                 else if (dtaScrSttLocal.CalenderSelect == eCalendarSelection.Multiple.EnumToString())
                 {
                     // 複数回利用
-                    var selrectdate = dtaScrSttLocal.SelectRideDate.Split(',');
+                    var selectedDates = dtaScrSttLocal.SelectRideDate.Split(',');
                     // Each date is formatted, and dates are separated by commas with a line break
                     // after every third date. No separator follows the last date. For example,
                     // four dates come out as "d1,d2,d3\nd4", and three dates as "d1,d2,d3".
                     var sentaku = string.Empty;
                     _listDays = new List<DateTime>();
 
-                    foreach (var date in selrectdate)
+                    foreach (var date in selectedDates)
                     {
                         // Each comma-separated part must be exactly eight digits in yyyyMMdd form,
                         // or ParseExact throws. The list is rebuilt from scratch each time, so
@@ -178,10 +178,10 @@ public partial class ReservationPageViewModel : TopViewModelBase
                     _bindingEntity.RideDateAndMode = GetRideDateString(_bindingEntity.RideDateTimeAndMode);
                     // 出発時刻 状態
                     // 出発時刻指定 (InitEntityProccessの実行が必要)
-                    var timeObject2 = GetInitDtuSdfvrtRideTime();
+                    var favoriteRideTime = GetInitDtuSdfvrtRideTime();
                     // Only the hour, minute and second of the favourite's stored time are used.
                     // With the format below, 9:05 shows as "09時05分".
-                    _bindingEntity.RideTime = new TimeSpan(timeObject2.Hour, timeObject2.Minute, timeObject2.Second);
+                    _bindingEntity.RideTime = new TimeSpan(favoriteRideTime.Hour, favoriteRideTime.Minute, favoriteRideTime.Second);
                     _bindingEntity.RideTimeText = _bindingEntity.RideTime.ToString(@"hh'時'mm'分'");
                     // isDeparture出発指定
                     _bindingEntity.IsSearchDepartureTime = true;

@@ -822,10 +822,10 @@ public partial class ReservationPageViewModel : TopViewModelBase
       // swap button.
       _bindingEntity.IsVisibleAddTransitStationFirstBtn = false;
       _bindingEntity.TransitStName1 = "駅名";
-      _bindingEntity.TransitSt1Height = _ln;
+      _bindingEntity.TransitSt1Height = _starHeight;
       _bindingEntity.TransitStation1UnderRow = _margin;
       _bindingEntity.IsVisibleTransitSt1 = true;
-      _bindingEntity.TransitSt4Height = _ln;
+      _bindingEntity.TransitSt4Height = _starHeight;
       _bindingEntity.TransitStation4UnderRow = _margin;
       _bindingEntity.IsVisibleAddTransitStationBtn = true;
       _bindingEntity.IsVisibleLeftSwapButton = true;
@@ -841,7 +841,7 @@ public partial class ReservationPageViewModel : TopViewModelBase
       //    経由線区間2に「駅名」と表示
       //    経由線区間2欄の行（Grid.Row）を、画面項目定義書に記載した通常の高さに変更
       _bindingEntity.TransitStName2 = "駅名";
-      _bindingEntity.TransitSt2Height = _ln;
+      _bindingEntity.TransitSt2Height = _starHeight;
       _bindingEntity.TransitStation2UnderRow = _margin;
       _bindingEntity.IsVisibleTransitSt2 = true;
 
@@ -856,7 +856,7 @@ public partial class ReservationPageViewModel : TopViewModelBase
       //    経由線区間3に「駅名」と表示
       //    経由線区間3欄の行（Grid.Row）を、画面項目定義書に記載した通常の高さに変更
       _bindingEntity.TransitStName3 = "駅名";
-      _bindingEntity.TransitSt3Height = _ln;
+      _bindingEntity.TransitSt3Height = _starHeight;
       _bindingEntity.TransitStation3UnderRow = _margin;
       _bindingEntity.IsVisibleTransitSt3 = true;
       _bindingEntity.TransitSt4Height = 0.0;

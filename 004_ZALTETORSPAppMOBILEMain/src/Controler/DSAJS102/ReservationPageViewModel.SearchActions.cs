@@ -643,7 +643,7 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102
                 _bindingEntity.TransitStation1UnderRow = 0;
                 _bindingEntity.IsVisibleTransitSt1 = false;
 
-                _bindingEntity.TransitSt4Height = _ln;
+                _bindingEntity.TransitSt4Height = _starHeight;
                 _bindingEntity.TransitStation4UnderRow = _margin;
                 _bindingEntity.IsVisibleAddTransitStationFirstBtn = true;
 
@@ -672,7 +672,7 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102
                 _bindingEntity.TransitStation3UnderRow = 0;
                 _bindingEntity.IsVisibleTransitSt3 = false;
 
-                _bindingEntity.TransitSt4Height = _ln;
+                _bindingEntity.TransitSt4Height = _starHeight;
                 _bindingEntity.TransitStation4UnderRow = _margin;
                 _bindingEntity.IsVisibleAddTransitStationBtn = true;
 
@@ -711,7 +711,7 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102
 
             // Unlike the delete path, this leaves the add row visible with its full height and
             // margin.
-            _bindingEntity.TransitSt4Height = _ln;
+            _bindingEntity.TransitSt4Height = _starHeight;
             _bindingEntity.TransitStation4UnderRow = _margin;
             _bindingEntity.IsVisibleAddTransitStationBtn = true;
         }

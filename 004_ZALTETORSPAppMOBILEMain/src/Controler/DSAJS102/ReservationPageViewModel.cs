@@ -530,7 +530,7 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102
         /// </history>
         public bool CheckLowSeason(string aTarget)
         {
-            return Functions.CheckLowSeason(_rowSeasonDataList, aTarget);
+            return Functions.CheckLowSeason(_lowSeasonDataList, aTarget);
         }
 
         /// <summary>
