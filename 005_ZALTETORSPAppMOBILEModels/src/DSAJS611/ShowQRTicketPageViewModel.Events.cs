@@ -641,21 +641,21 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
         private void UpdateDtaRlinfoCallAi421()
         {
             // グローバルデータ保持クラス
-            DtaNAHtry _dta = localDataStore.GetDataStore<DtaNAHtry>();
-            DtaRLInfo _dtaWork = localDataStore.GetDataStore<DtaRLInfo>();      // 返答用データ
+            DtaNAHtry dtaNAHtry = localDataStore.GetDataStore<DtaNAHtry>();
+            DtaRLInfo dtaRLInfo = localDataStore.GetDataStore<DtaRLInfo>();      // 返答用データ
             string baseDate = localDataStore.GetDataStore<DtaSVDate>().SvDate.Substring(0, 8);
 
-            _dtaWork.DeviceIdentifier = DependencyService.Get<IDevicePermission>().GetDeviceUniqueID();
+            dtaRLInfo.DeviceIdentifier = DependencyService.Get<IDevicePermission>().GetDeviceUniqueID();
             // Reset to null first so that earlier data is not carried over when no reservation
             // qualifies. An empty result stays null rather than becoming an empty array.
-            _dtaWork.ReservationInfoForCheckInUse = null;
+            dtaRLInfo.ReservationInfoForCheckInUse = null;
             
-            if(_dta?.Reservations != null && _dta.Reservations.Length > 0)
+            if(dtaNAHtry?.Reservations != null && dtaNAHtry.Reservations.Length > 0)
             {
                 var tempReservation = new List<ReservationInfoForCheckInUse>();
                 
                 // こっから先 配列の要素加算は以下を実行
-                foreach (var temp in _dta.Reservations)
+                foreach (var temp in dtaNAHtry.Reservations)
                 {
                     if (temp.QrReserveFlg)
                     {
@@ -664,7 +664,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
                         // A reservation is dropped when another reservation names it as
                         // BeforeBuyingPnrRef, meaning it has been replaced by a newer purchase.
                         // The scan is O(n²) over Reservations.
-                        foreach (var temp2 in _dta.Reservations)
+                        foreach (var temp2 in dtaNAHtry.Reservations)
                         {
                             if (temp.PnrRef == temp2.BeforeBuyingPnrRef)
                             {
@@ -672,7 +672,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
                             }
                         }
                         // 買替後の予約がなく、利用日が基準日以前で、受領情報の予約と異なる場合に追加
-                        if (existOutbound == false && baseDate.CompareTo(temp.DateOfUse) >= 0 && temp.PnrRef != _dtaWork.ReceiptInfo[0].PnrReference)
+                        if (existOutbound == false && baseDate.CompareTo(temp.DateOfUse) >= 0 && temp.PnrRef != dtaRLInfo.ReceiptInfo[0].PnrReference)
                         {
                             work = new ReservationInfoForCheckInUse()
                             {
@@ -686,11 +686,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 
                 if(tempReservation.Any())
                 {
-                    _dtaWork.ReservationInfoForCheckInUse = tempReservation.ToArray();
+                    dtaRLInfo.ReservationInfoForCheckInUse = tempReservation.ToArray();
                 }
             }
 
-            localDataStore.SetDataStore<DtaRLInfo>(_dtaWork);
+            localDataStore.SetDataStore<DtaRLInfo>(dtaRLInfo);
         }
 
         #region 予約取得特化
@@ -701,25 +701,25 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
         private void UpdateDtaRlinfoCallAi428()
         {
             // グローバルデータ保持クラス
-            DtaNadtil _dta = localDataStore.GetDataStore<DtaNadtil>();
-            DtaRLInfo _dtaWork = localDataStore.GetDataStore<DtaRLInfo>();      // 返答用データ
+            DtaNadtil dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
+            DtaRLInfo dtaRLInfo = localDataStore.GetDataStore<DtaRLInfo>();      // 返答用データ
 
             #region [DateOfUseInfo]配列の作成
-            if (_dtaWork.ReservationInfo == null)
+            if (dtaRLInfo.ReservationInfo == null)
             {
-                _dtaWork.ReservationInfo = new ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.ReservationInfo();
+                dtaRLInfo.ReservationInfo = new ZALTETOR.SPApp.ONPRE.Common.API.Model.DTA.ReservationInfo();
             }
-            _dtaWork.ReservationInfo.PnrReference = _dta.PnrRef;
-            _dtaWork.ReservationInfo.ReservedNumber = _dta.YoyakuNo;
+            dtaRLInfo.ReservationInfo.PnrReference = dtaNadtil.PnrRef;
+            dtaRLInfo.ReservationInfo.ReservedNumber = dtaNadtil.YoyakuNo;
             // .Value throws when YoyakujyunNo is null.
-            _dtaWork.ReservationInfo.OrderOfReserved = _dta.YoyakujyunNo.Value;
+            dtaRLInfo.ReservationInfo.OrderOfReserved = dtaNadtil.YoyakujyunNo.Value;
 
             var dateOfUseInfo = new List<DateOfUseInfo>();
             // null判定と下限判定
-            if(_dta.Reservations != null && _dta.Reservations.Length > 0)
+            if(dtaNadtil.Reservations != null && dtaNadtil.Reservations.Length > 0)
             {
                 // ループ処理
-                foreach (var temp in _dta.Reservations)
+                foreach (var temp in dtaNadtil.Reservations)
                 {
                     // 配列に構造体を作成
                     dateOfUseInfo.Add(new DateOfUseInfo()
@@ -729,9 +729,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
                 }
             }
             // Always assigned, so an empty or null Reservations gives an empty array, not null.
-            _dtaWork.DateOfUseInfo = dateOfUseInfo.ToArray();
+            dtaRLInfo.DateOfUseInfo = dateOfUseInfo.ToArray();
 
-            localDataStore.SetDataStore<DtaRLInfo>(_dtaWork);
+            localDataStore.SetDataStore<DtaRLInfo>(dtaRLInfo);
             #endregion
         }
         #endregion
