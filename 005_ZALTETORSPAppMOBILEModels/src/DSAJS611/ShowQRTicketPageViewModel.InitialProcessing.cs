@@ -174,10 +174,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
                           .Where(v => v.JininNo == minJininNo);
 
             // QRチケット未使用チェック
-            var sta = CheckTicketUnused(qrData?.ToList());
+            var unusedTicket = CheckTicketUnused(qrData?.ToList());
             // With no unused outbound or return ticket, there is nothing to check in
             // automatically, so no popup.
-            if (sta == TICKET_UNUSED_NONE)
+            if (unusedTicket == TICKET_UNUSED_NONE)
             {
                 return false;
             }
@@ -198,7 +198,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
                 }
                 return true;
             }
-            ReadyAutoCheckin(dtaNadtil, sta);
+            ReadyAutoCheckin(dtaNadtil, unusedTicket);
             return false;
         }
 
@@ -565,14 +565,14 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 
             // ＰＮＲ情報
             var dtaSvDate = localDataStore.GetDataStore<DtaSVDate>();
-            var dtaRerseve = localDataStore.GetDataStore<DtaNadtil>();
+            var dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
             // A booking counts as round trip as soon as any reservation carries OfukuKbn "2".
             // Otherwise only the "1" reservation is read, and an absent one makes the SharedUseFlg
             // access throw.
-            bool roundTrip = dtaRerseve.Reservations.Any(x => x.OfukuKbn == "2") == true;
+            bool roundTrip = dtaNadtil.Reservations.Any(x => x.OfukuKbn == "2") == true;
 
             // TKT判定ステータス
-            var judgeStatus = SubFunction.JudgeIssueQRTicket(dtaRerseve,
+            var judgeStatus = SubFunction.JudgeIssueQRTicket(dtaNadtil,
                                                             dtaSvDate.SvDate,
                                                             localDataStore
 );
@@ -586,7 +586,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
             if (!roundTrip)
             {
                 //共用フラグが立っていなければ往路表示
-                if (!dtaRerseve.Reservations.FirstOrDefault(x => x.OfukuKbn == "1").SharedUseFlg)
+                if (!dtaNadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == "1").SharedUseFlg)
                 {
                     judgeDispQrTicket = SHOW_OUTWARD_QR;
                 }
@@ -595,10 +595,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
             else
             {
                 //往路データの取得
-                var outbound = dtaRerseve.Reservations
+                var outbound = dtaNadtil.Reservations
                         .FirstOrDefault(x => x.OfukuKbn == "1");
                 //復路データの取得
-                var returntrip = dtaRerseve.Reservations
+                var returntrip = dtaNadtil.Reservations
                         .FirstOrDefault(x => x.OfukuKbn == "2");
                 // 往路表示のチェック
                 if (judgeStatus == "1"
