@@ -224,11 +224,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
             //システム日付取得情報
             DtaSVDate svdate = localDataStore.GetDataStore<DtaSVDate>();
             //予約電文回送情報
-            DtaNadtil nad = localDataStore.GetDataStore<DtaNadtil>();
+            DtaNadtil dtaNadtil = localDataStore.GetDataStore<DtaNadtil>();
             //QRチケット発行情報に二次元コード発行要否フラグを格納する
             DtaQrTicketIssueInfo qrTicketIssueInfo = localDataStore.GetDataStore<DtaQrTicketIssueInfo>();
             //二次元コード発行要否フラグを取得し、qrTicketIssueInfoに設定する
-            qrTicketIssueInfo.QrTicketKbn = SubFunction.JudgeIssueQRTicket(nad, svdate.SvDate, localDataStore);
+            qrTicketIssueInfo.QrTicketKbn = SubFunction.JudgeIssueQRTicket(dtaNadtil, svdate.SvDate, localDataStore);
             localDataStore.SetDataStore(qrTicketIssueInfo);
         }
 
@@ -320,11 +320,11 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
                             if (nadtil.Reservations.FirstOrDefault(x => x.OfukuKbn == "1")?.Tickets?.FirstOrDefault()?.JoushaKenSbt == "2")
                             {
                                 //大人の予約情報取得
-                                var wk = localDataStore.GetDataStore<DtaNadtil>().Reservations.FirstOrDefault(x => x.OfukuKbn == "1");
+                                var outboundReservation = localDataStore.GetDataStore<DtaNadtil>().Reservations.FirstOrDefault(x => x.OfukuKbn == "1");
 
                                 // tickets[0] is then read, so the chosen reservation must contain
                                 // at least one ticket.
-                                tickets = wk.Tickets;
+                                tickets = outboundReservation.Tickets;
 
                             }
                         }
