@@ -150,20 +150,20 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS611
 
                     // Each direction keeps its own timer count, so the outbound and return QR
                     // codes show independent times.
-                    var iNum = reservation.OfukuKbn == "1" ? _qrCodeOutboundTimerCnt : _qrCodeReturnTimerCnt;
-                    GetQrCodeTime(reservation.OfukuKbn, iNum, out string strjiten);
+                    var elapsedTime = reservation.OfukuKbn == "1" ? _qrCodeOutboundTimerCnt : _qrCodeReturnTimerCnt;
+                    GetQrCodeTime(reservation.OfukuKbn, elapsedTime, out string dispTime);
 
                     // Once the ticket is used ("20"), the same time string is shown as elapsed
                     // time instead of as the expiry.
                     if (ninsho?.UsedStatus == "20")
                     {
                         item.IsVisibleExpirationDate = false;
-                        item.ElapsedTime = strjiten;
+                        item.ElapsedTime = dispTime;
                     }
                     else
                     {
                         item.IsVisibleExpirationDate = true;
-                        item.ExpirationDateTime = strjiten;
+                        item.ExpirationDateTime = dispTime;
                     }
 
                     // 自動更新は、常に動作するように変更する
