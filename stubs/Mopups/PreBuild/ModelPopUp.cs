@@ -1,4 +1,4 @@
-// Stand-in for the popup named Mopups.PreBuild.ModelPopUp (ConfirmSubscriptionPage.8): a plain popup page.
+// Stand-in for the popup named Mopups.PreBuild.ModelPopUp (ConfirmSubscriptionPage.Constructor): a plain popup page.
 using Mopups.Pages;
 
 namespace Mopups.PreBuild;
