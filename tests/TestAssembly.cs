@@ -23,3 +23,14 @@ internal static class PhoneClock
         TimeZoneInfo.ClearCachedData();
     }
 }
+
+internal static class ServerThreads
+{
+    /// <summary>
+    /// The ApiServer runs in the test process and shares its thread pool with the app, whose calls hold pool threads
+    /// while they wait for the server: on a machine of two cores the pool grows too slowly for the server to answer
+    /// within the app's 30 s time-out. A phone and its server each have their own.
+    /// </summary>
+    [ModuleInitializer]
+    internal static void GiveTheServerThreads() => ThreadPool.SetMinThreads(64, 64);
+}
