@@ -201,8 +201,7 @@ public class ScreensSearchTests : AppOnThePhone
         Assert.False(area.LimitedAdjacentButtonIsVisible);
 
         // 「申込内容を確認する」 writes the seat request of the booking (DtaRSRute) for the confirmation (DSAJS112).
-        Tap(SeatTypeSelectionPageViewModel.EVENT_PARAMETER_BTN_CONFIRM);
-        Assert.True(_phone.WaitFor(() => Store<DtaScrStt>().TransitionParent == "DSAJS110", Wait));
+        Tap(SeatTypeSelectionPageViewModel.EVENT_PARAMETER_BTN_CONFIRM, () => Store<DtaScrStt>().TransitionParent == "DSAJS110");
         var request = Store<DtaRSRute>();
         Assert.Equal(1, request.NumOfPassengers.AdultCnt);
         Assert.Equal(("1001", "1007"), (request.RouteInfos.Single().departEkiCd, request.RouteInfos.Single().ArrivalEkiCd));
