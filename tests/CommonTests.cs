@@ -1,3 +1,6 @@
+using Microsoft.EntityFrameworkCore;
+using Microsoft.EntityFrameworkCore.Infrastructure;
+using Microsoft.EntityFrameworkCore.Migrations;
 using Xunit;
 using ZALTETOR.SPApp.MOBILE.BusinessCommon.LocalDB;
 using ZALTETOR.SPApp.MOBILE.Common.Base;
@@ -93,6 +96,29 @@ public class CommonTests
 
             db.Delete(new List<Appekrosen> { new Appekrosen { Rtcd = "01", Riyoukanoukubun = "1" } });
             Assert.Empty(db.GetDataTable<Appekrosen>());
+        }
+        finally
+        {
+            Microsoft.Data.Sqlite.SqliteConnection.ClearAllPools();
+            File.Delete(path);
+        }
+    }
+
+    [Fact]
+    public void UpgradeFromTheFirstSchemaKeepsTheStoredNoticesAndTheirReadFlags()
+    {
+        var path = System.IO.Path.Combine(System.IO.Path.GetTempPath(), "s003-" + Guid.NewGuid() + ".db3");
+        try
+        {
+            using (var context = new SPAppMobaileDbContext(path))
+            {
+                context.GetService<IMigrator>().Migrate("20200929030616_001_InitialCreate");
+                string id = "N1", empty = "", time = "20250101000000", message = "M", type = "1", read = "1";
+                context.Database.ExecuteSql($"INSERT INTO PushNoticeReadManage (NOTIFICATIONINFOID, ENDDATE, LASTUPDATETIME, MESSAGE, NOTIFICATIONINFOTYPE, PARAMETER, READFLG) VALUES ({id}, {empty}, {time}, {message}, {type}, {empty}, {read})");
+            }
+
+            var notice = Assert.Single(new LocalDataBase(path).GetDataTable<PushNoticeReadManage>());
+            Assert.Equal(("N1", 0, "1"), (notice.NotificationInfoId, notice.Recno, notice.ReadFlg));
         }
         finally
         {

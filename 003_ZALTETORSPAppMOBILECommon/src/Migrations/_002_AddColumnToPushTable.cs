@@ -36,8 +36,10 @@ namespace ZALTETOR.SPApp.MOBILE.Common.Migrations
                     table.PrimaryKey("PK_PushNoticeReadManage", x => new { x.NOTIFICATIONINFOID, x.RECNO });
                 });
 
-            // The old table is dropped with no row copy before it, so any rows in
-            // PushNoticeReadManage are lost on upgrade and the rebuilt table starts empty.
+            // The stored notices and their read flags are copied before the old table is dropped;
+            // a row of the old table, keyed by its ID alone, becomes the notice's record 0.
+            migrationBuilder.Sql("INSERT INTO PushNoticeReadManageTemp (NOTIFICATIONINFOID, RECNO, MESSAGE, PARAMETER, ENDDATE, NOTIFICATIONINFOTYPE, READFLG, LASTUPDATETIME) " +
+                                 "SELECT NOTIFICATIONINFOID, 0, MESSAGE, PARAMETER, ENDDATE, NOTIFICATIONINFOTYPE, READFLG, LASTUPDATETIME FROM PushNoticeReadManage");
             migrationBuilder.DropTable(
                 name: "PushNoticeReadManage");
 
@@ -51,8 +53,8 @@ namespace ZALTETOR.SPApp.MOBILE.Common.Migrations
             ConsoleLog.WriteLineOsv("2-23", "Up(MigrationBuilder migrationBuilder) : ", migrationBuilder);
         }
         /// <summary>
-        /// Down repeats Up step for step, so reverting also clears the table and leaves the same
-        /// columns and key as Up.
+        /// Down repeats Up step for step, so reverting keeps the rows and leaves the same columns and
+        /// key as Up.
         /// </summary>
         protected override void Down(MigrationBuilder migrationBuilder)
         {
@@ -77,7 +79,8 @@ namespace ZALTETOR.SPApp.MOBILE.Common.Migrations
                     table.PrimaryKey("PK_PushNoticeReadManage", x => new { x.NOTIFICATIONINFOID, x.RECNO });
                 });
 
-            // As in Up, rows are dropped without being copied, so a revert also empties the table.
+            // As in Up, the rows are copied before the old table is dropped.
+            migrationBuilder.Sql("INSERT INTO PushNoticeReadManageTemp SELECT NOTIFICATIONINFOID, RECNO, MESSAGE, PARAMETER, ENDDATE, NOTIFICATIONINFOTYPE, READFLG, LASTUPDATETIME FROM PushNoticeReadManage");
             migrationBuilder.DropTable(
                 name: "PushNoticeReadManage");
 
