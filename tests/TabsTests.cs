@@ -159,4 +159,26 @@ public class TabsTests : AppOnThePhone
         // The refund (KippuKbn bit 0) and the prior purchase (UkeJt 01) are dropped; the rest is in use-date order.
         Assert.Equal(new[] { "4", "3" }, edit.GetReservationsList(false).Select(r => r.YoyakuNo));
     }
+
+    [Fact]
+    public void PushNoticeTabTellsItsAreaAndBothLabelsThatTheyChanged()
+    {
+        StartToTabs();
+        ShowTab(4);
+        var notices = Tab<NotificationPageViewModel>(4);
+        Assert.True(_phone.WaitFor(() => notices.PageIsVisible, Wait));
+        var entity = notices.BindingEntity;
+        var changed = new List<string>();
+        _phone.Ui.Invoke(() => entity.PropertyChanged += (s, e) => changed.Add(e.PropertyName));
+
+        // The views bound to the push tab's area and labels hear of the change as soon as the tab is chosen.
+        Tap("btnPushNotice");
+        Assert.True(_phone.WaitFor(() => entity.IsSelectedPushNoticeButton, Wait));
+        Assert.Equal(new[] { true, true, true }, _phone.Ui.Invoke(() => new[]
+        {
+            changed.Contains(nameof(entity.IsVisibleReservationGuidanceArea)),
+            changed.Contains(nameof(entity.IsVisibleReservationInformationLabel)),
+            changed.Contains(nameof(entity.IsVisibleGuidanceInformationLabel)),
+        }));
+    }
 }

@@ -86,8 +86,9 @@ namespace ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS006
                     OnPropertyChanged(nameof(PushNoticeButtonTextColor));
                     OnPropertyChanged(nameof(PushNoticeButtonBgColor));
                     OnPropertyChanged(nameof(IsVisiblePushNoticeButtonUnderLine));
-                    OnPropertyChanged(nameof(IsVisiblePushNoticeButtonUnderLine));
-                    OnPropertyChanged(nameof(IsVisiblePushNoticeButtonUnderLine));
+                    OnPropertyChanged(nameof(IsVisibleReservationGuidanceArea));
+                    OnPropertyChanged(nameof(IsVisibleReservationInformationLabel));
+                    OnPropertyChanged(nameof(IsVisibleGuidanceInformationLabel));
                 }
             }
         }
