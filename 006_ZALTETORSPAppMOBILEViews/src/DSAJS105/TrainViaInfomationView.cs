@@ -23,9 +23,13 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS105
 		}
 		public void UpdateView()
 		{
-			// The cast throws if BindingContext is another type; a null context reaches the loop
-			// and fails on entity access.
+			// The cast throws if BindingContext is another type; a null context (the view cleared
+			// or detached) leaves the view as it is.
 			RouteInformationDetailAreaViewEntity entity = (RouteInformationDetailAreaViewEntity)this.BindingContext;
+			if (entity == null)
+			{
+				return;
+			}
 
 			var layout = new RepeatableWrapLayout
 			{
@@ -94,7 +98,7 @@ namespace ZALTETOR.SPApp.MOBILE.Views.DSAJS105
 				}
 			}
 
-			// A new layout replaces the old one on every context change, so rows never accumulate.
+			// A new layout replaces the old one on every non-null context, so rows never accumulate.
 			this.Content = layout;
 		}
 
