@@ -71,9 +71,8 @@ public partial class SeatMapPageViewModel : BusinessViewModel
         {
             if (index == 0)
             {
-                // dataTRList is set before the null checks, so the direction below can change to
-                // outbound even when no outbound leg qualifies.
-                dataTRList = localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt;
+                // dataTRList is set only together with the section, so when no outbound leg
+                // qualifies the direction stays on the return journey with RosenNo.
                 if (localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt != null && localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt.Sections != null && localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt.Sections.Length != 0)
                 {
                     TRListSection[] outboundSections = localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt.Sections;
@@ -84,6 +83,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                         if (!string.IsNullOrEmpty(SeShubetuForSpecialDtaFOBTlt(outboundSections[i].RosenNo)) && SeShubetuForSpecialDtaFOBTlt(outboundSections[i].RosenNo) != ITEMS_SESHUBETU_FREE)
                         {
                             dataTRSection = outboundSections[i];
+                            dataTRList = localDataStore.GetDataStore<DtaFOBTlt>().Fobtlt;
                             break;
                         }
                     }
