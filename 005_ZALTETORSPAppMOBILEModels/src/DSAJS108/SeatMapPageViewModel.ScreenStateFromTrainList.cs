@@ -144,9 +144,8 @@ public partial class SeatMapPageViewModel : BusinessViewModel
         {
             if (index == GetDtaTRList().Sections.Length - 1)
             {
-                // As on the way back, the list is set before any leg qualifies, so the direction
-                // can still change to "3" with RosenNo unchanged.
-                dataTRList = localDataStore.GetDataStore<DtaFRTTlt>().Frttlt;
+                // As on the way back, the list is set only together with a qualifying leg, so
+                // the direction stays "2" when no return leg has bookable seats.
                 if (localDataStore.GetDataStore<DtaFRTTlt>().Frttlt != null && localDataStore.GetDataStore<DtaFRTTlt>().Frttlt.Sections != null && localDataStore.GetDataStore<DtaFRTTlt>().Frttlt.Sections.Length != 0)
                 {
                     TRListSection[] returnSections = localDataStore.GetDataStore<DtaFRTTlt>().Frttlt.Sections;
@@ -155,6 +154,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                         if (!string.IsNullOrEmpty(SeShubetuForSpecialDtaFRTItm(returnSections[i].RosenNo)) && SeShubetuForSpecialDtaFRTItm(returnSections[i].RosenNo) != ITEMS_SESHUBETU_FREE)
                         {
                             dataTRSection = returnSections[i];
+                            dataTRList = localDataStore.GetDataStore<DtaFRTTlt>().Frttlt;
                             break;
                         }
                     }
@@ -359,7 +359,7 @@ public partial class SeatMapPageViewModel : BusinessViewModel
             }
         }
         // Past the last outbound leg, the search moves to the first bookable leg of the return
-        // reservation. Unlike the TR list version, the reservation changes here only when a leg
+        // reservation. As in the TR list version, the reservation changes here only when a leg
         // qualifies.
         if (strAction == CLICKED_BUTTON_NEXT_TRAIN_OR_DECIDE && dtaScreen.RoundTripKbn == ROUND_TRIP_OUT_BOUND)
         {
