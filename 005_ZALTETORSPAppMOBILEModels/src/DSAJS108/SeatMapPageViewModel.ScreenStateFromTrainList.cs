@@ -301,12 +301,12 @@ public partial class SeatMapPageViewModel : BusinessViewModel
                         if (outboundSections[i].Facility != null && outboundSections[i].Facility.SetsubiSbt != "9")
                         {
                             section = outboundSections[i];
+                            // The reservation is set only with a qualifying outbound leg, so
+                            // otherwise the direction stays on the return journey.
+                            reservation = dtaNadtil.Reservations.Where((NADtilReservation res) => res.OfukuKbn == "1").FirstOrDefault();
                             break;
                         }
                     }
-                    // The reservation is set even if no outbound leg qualified, so the direction
-                    // still switches to outbound.
-                    reservation = dtaNadtil.Reservations.Where((NADtilReservation res) => res.OfukuKbn == "1").FirstOrDefault();
                 }
             }
             else
