@@ -1625,7 +1625,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS264
             DtaRCSeat dtaRCSeat = localDataStore.GetDataStore<DtaRCSeat>();
 
             // 変更前の座席位置指定データ
-            var rcSeatSectionList = dtaRCSeat.RouteInfos?.FirstOrDefault()?.Sections?.ToList() ?? new List<RCSeatSection>();
+            var rcSeatSectionList = GetRCSeatRouteInfo()?.Sections?.ToList() ?? new List<RCSeatSection>();
             if (nADtilReservation.Sections != null)
             {
                 // 国内ＱＲ予約紐付け情報の予約情報.座席情報を走査
@@ -1696,10 +1696,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS264
 
             if (dtaRCSeat.RouteInfos != null)
             {
-                // Only the first route info receives the merged sections, and when RouteInfos is
-                // null nothing is written back, so the sections built above are dropped and the
-                // store is reset with the unchanged object.
-                dtaRCSeat.RouteInfos.FirstOrDefault().Sections = rcSeatSectionList.ToArray();
+                // The route info of the current direction receives the merged sections, and when
+                // RouteInfos is null nothing is written back, so the sections built above are
+                // dropped and the store is reset with the unchanged object.
+                GetRCSeatRouteInfo().Sections = rcSeatSectionList.ToArray();
             }
 
             // DBへ上記CreateDataをセット
