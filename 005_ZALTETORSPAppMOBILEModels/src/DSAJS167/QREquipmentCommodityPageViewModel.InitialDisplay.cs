@@ -783,9 +783,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                     else if (operationMode == "5" || operationMode == "8")
                     {
                         var viewSection = _entity.RouteInformationAreaInfo.Where(_ => _.FacilityAreaFlag);
-                        // Because of the brackets, any return-leg discount list triggers this
-                        // message even when facility sections exist.
-                        if ((viewSection.Count() == 0 && _discountRateInfoList != null) || _discountRateInfoReturnList != null)
+                        // Shown only when no facility section is left and either discount list
+                        // exists.
+                        if (viewSection.Count() == 0 && (_discountRateInfoList != null || _discountRateInfoReturnList != null))
                         {
                             // フリーオフィスユーザーの要件を満たす空席がありません。
                             message = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018037");
