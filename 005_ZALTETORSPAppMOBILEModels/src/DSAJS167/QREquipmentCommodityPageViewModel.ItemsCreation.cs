@@ -73,6 +73,9 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                 // Ticket whose RosenB..RosennE span covers this route. The span width decides how
                 // many seat-type slots are compared below.
                 var coveringTicket = exTickets.Where(x => x.RosenB <= rosen.RosenNo && x.RosennE >= rosen.RosenNo).FirstOrDefault()!;// 不一致時の後段の判定のため保持しておく
+                // The ticket's own fare entries. Its ExFacilities is replaced with the chosen entries
+                // once a facility is matched, so later facilities of this route look up here.
+                var coveringFares = coveringTicket.ExFacilities;
                 #region coveringTicket.SeSyubetu applies to multiple sections
                 seShubetu1 = string.Empty;
                 seShubetu2 = string.Empty;
@@ -166,12 +169,12 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                 // All three seat-type slots must match for a three-route span.
                                 // Otherwise only slots 1 and 2 are compared, and slot 3 is
                                 // ignored.
-                                fareCandidates = coveringTicket.ExFacilities.Where(tic =>
+                                fareCandidates = coveringFares.Where(tic =>
                                     tic.SeSyubetu3 == seShubetu3 && tic.SeSyubetu2 == seShubetu2 && tic.SeSyubetu1 == seShubetu1).ToList();
                             }
                             else
                             {
-                                fareCandidates = coveringTicket.ExFacilities.Where(tic =>
+                                fareCandidates = coveringFares.Where(tic =>
                                     tic.SeSyubetu2 == seShubetu2 && tic.SeSyubetu1 == seShubetu1).ToList();
                             }
                             // 割引区分
@@ -249,17 +252,17 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS167
                                 if (fac == rosen.HazaTrainDeskFacility || fac == rosen.RozaTrainDeskFacility)
                                 {
                                     // 指定席用をいけてみる
-                                    facilityItem = section.Facilities.Where(x => x.SeShubetu == target.seShubetu
+                                    facilityItem = sectionFacilities.Where(x => x.SeShubetu == target.seShubetu
                                         && x.Incidental == TrainDesk).FirstOrDefault();
                                 }
                                 else
                                 {
-                                    facilityItem = section.Facilities.Where(x => x.SeShubetu == target.seShubetu
+                                    facilityItem = sectionFacilities.Where(x => x.SeShubetu == target.seShubetu
                                         && x.Incidental != TrainDesk).FirstOrDefault();
                                 }
 
                                 // 区間証明作成用、途中下車用の連設数値は、連設形式券と往復データの有無からこの場合は2つだけ
-                                fareCandidates = coveringTicket.ExFacilities.Where(tic => tic.SeSyubetu1 == target.seShubetu).ToList();
+                                fareCandidates = coveringFares.Where(tic => tic.SeSyubetu1 == target.seShubetu).ToList();
 
                                 // 割引状態ではない括弧は全件選択前は入力地で引く、全件選択後は割引仕事済み
                                 if (fareCandidates is not null)
