@@ -283,7 +283,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                                                                           favoritData.TravelClassType == fac.SeShubetu &&
                                                                           favoritData.SmokingSeatType == fac.Kinkitu &&
                                                                           favoritData.ExtraFacilityType == fac.Incidental &&
-                                                                          favoritData.GranClassType == fac.GcSkbt).Wakus.ToList();
+                                                                          favoritData.GranClassType == fac.GcSkbt)?.Wakus?.ToList();
                             if (wakus != null)
                             {
                                 var favoriteWaku = wakus.Where(waku => waku.WkShu == favoritData.WakuShu &&
