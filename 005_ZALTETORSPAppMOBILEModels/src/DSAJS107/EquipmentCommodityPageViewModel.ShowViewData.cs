@@ -304,13 +304,23 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                         }
                     }
                     // Only the first section's facilities and slots are narrowed to the favourite.
-                    // Other sections are passed on as they are.
+                    // Other sections are passed on as they are. When the first section has no
+                    // facility matching the favourite, the quick booking stops with the same
+                    // message before the section is narrowed.
                     items.Sections = InnerData.sections.ToArray();
-                    items.Sections[0].Facilities = InnerData.sections[0].Facilities.Where(
+                    ItemsFacility[] favoritedFacilities = InnerData.sections[0].Facilities.Where(
                         fac => favoritData.TravelClassType == fac.SeShubetu &&
                                favoritData.SmokingSeatType == fac.Kinkitu &&
                                favoritData.ExtraFacilityType == fac.Incidental &&
                                favoritData.GranClassType == fac.GcSkbt).ToArray();
+                    if (favoritedFacilities.Length == 0)
+                    {
+                        // クイックボタンが押せない旨の表示
+                        String message = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018153");
+                        ShowDisplayAlert(message, null);
+                        return null;
+                    }
+                    items.Sections[0].Facilities = favoritedFacilities;
 
                     if (items.Sections[0].Facilities[0].Wakus != null)
                     {
