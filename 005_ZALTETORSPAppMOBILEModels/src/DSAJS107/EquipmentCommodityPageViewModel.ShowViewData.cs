@@ -170,9 +170,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             #region ##### 乗車日と時刻のUI設定処理 #####
             {
                 // In Rentiban search the date is left null and the day count above is shown
-                // instead. Otherwise the first 8 characters (yyyyMMdd) of JousyaTimeOfUse are
+                // instead. A null JousyaTimeOfUse also leaves the date null, as it does the time
+                // below. Otherwise the first 8 characters (yyyyMMdd) of JousyaTimeOfUse are
                 // formatted.
-                returnInstance.BoardingDate = ((opMode == eOperationMode.TicketlessAdvanceReservation) ? null :
+                returnInstance.BoardingDate = ((opMode == eOperationMode.TicketlessAdvanceReservation || phcond.JousyaTimeOfUse == null) ? null :
                         Functions.EditDateWordingWeekdayHoliday(
                             localDataBase.GetDataTable<Daterelation>(),
                             phcond.JousyaTimeOfUse.Substring(0, 8)));
