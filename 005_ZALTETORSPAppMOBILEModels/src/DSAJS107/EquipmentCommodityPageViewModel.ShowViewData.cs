@@ -170,9 +170,10 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
             #region ##### 乗車日と時刻のUI設定処理 #####
             {
                 // In Rentiban search the date is left null and the day count above is shown
-                // instead. Otherwise the first 8 characters (yyyyMMdd) of JousyaTimeOfUse are
+                // instead. A null JousyaTimeOfUse also leaves the date null, as it does the time
+                // below. Otherwise the first 8 characters (yyyyMMdd) of JousyaTimeOfUse are
                 // formatted.
-                returnInstance.BoardingDate = ((opMode == eOperationMode.TicketlessAdvanceReservation) ? null :
+                returnInstance.BoardingDate = ((opMode == eOperationMode.TicketlessAdvanceReservation || phcond.JousyaTimeOfUse == null) ? null :
                         Functions.EditDateWordingWeekdayHoliday(
                             localDataBase.GetDataTable<Daterelation>(),
                             phcond.JousyaTimeOfUse.Substring(0, 8)));
@@ -283,7 +284,7 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                                                                           favoritData.TravelClassType == fac.SeShubetu &&
                                                                           favoritData.SmokingSeatType == fac.Kinkitu &&
                                                                           favoritData.ExtraFacilityType == fac.Incidental &&
-                                                                          favoritData.GranClassType == fac.GcSkbt).Wakus.ToList();
+                                                                          favoritData.GranClassType == fac.GcSkbt)?.Wakus?.ToList();
                             if (wakus != null)
                             {
                                 var favoriteWaku = wakus.Where(waku => waku.WkShu == favoritData.WakuShu &&
@@ -304,13 +305,23 @@ namespace ZALTETOR.SPApp.MOBILE.Models.DSAJS107
                         }
                     }
                     // Only the first section's facilities and slots are narrowed to the favourite.
-                    // Other sections are passed on as they are.
+                    // Other sections are passed on as they are. When the first section has no
+                    // facility matching the favourite, the quick booking stops with the same
+                    // message before the section is narrowed.
                     items.Sections = InnerData.sections.ToArray();
-                    items.Sections[0].Facilities = InnerData.sections[0].Facilities.Where(
+                    ItemsFacility[] favoritedFacilities = InnerData.sections[0].Facilities.Where(
                         fac => favoritData.TravelClassType == fac.SeShubetu &&
                                favoritData.SmokingSeatType == fac.Kinkitu &&
                                favoritData.ExtraFacilityType == fac.Incidental &&
                                favoritData.GranClassType == fac.GcSkbt).ToArray();
+                    if (favoritedFacilities.Length == 0)
+                    {
+                        // クイックボタンが押せない旨の表示
+                        String message = localDataStore.GetDataStore<CommentSetting>().GetCommentStore("018153");
+                        ShowDisplayAlert(message, null);
+                        return null;
+                    }
+                    items.Sections[0].Facilities = favoritedFacilities;
 
                     if (items.Sections[0].Facilities[0].Wakus != null)
                     {
