@@ -245,7 +245,7 @@ public class ScreensBookingTests : AppOnThePhone
     #region DSAJS107 お気に入りのかんたん購入
 
     [Fact]
-    public void ADateChangeWithAFavouriteWhoseFacilityTheTrainLacksShowsTheProducts()
+    public void ADateChangeAfterAFavouritesQuickPurchaseShowsTheProducts()
     {
         StartToTabs();
         // Home's 新幹線・特急列車の予約: 東京 → 仙台 tomorrow from 5:00, its first train, product and a seat, confirmed.
@@ -260,7 +260,7 @@ public class ScreensBookingTests : AppOnThePhone
         ChooseVacantSeats(OpenSeatMap(), 1);
         Decide();
         ConfirmWithSecurityCode();
-        // The booking kept as a favourite: its extra facility ("") is not the trains' (none), so no facility matches it.
+        // The booking kept as a favourite.
         Tap("BtnFavorite");
         Assert.True(_phone.WaitFor(() => _phone.Look().Text.Contains("お気に入りに登録済み"), Wait));
         // Home's かんたん購入 of it, left on its calendar; then the booking's date change up to DSAJS107.
@@ -275,11 +275,46 @@ public class ScreensBookingTests : AppOnThePhone
         Shown<RouteSearchResultPageViewModel>(v => v.EntityResultData?.EntityPaths?.Count > 0);
         Tap(TargetNumber(t => t.Parameter == typeof(RouteInformationDetailAreaViewEntity).FullName));
 
-        // No quick booking: the app's message, then the products to choose from.
-        string message = Store<CommentSetting>().GetCommentStore("018153");
-        Assert.True(_phone.WaitFor(() => _phone.Look().Text.Contains(message), Wait), _phone.Look().Text);
-        Tap("閉じる");
+        // No quick booking of the favourite: the products to choose from.
         ChooseFirstProduct(Shown<EquipmentCommodityPageViewModel>(v => v.EntScreenData?.RouteInformationAreaInfo != null));
+    }
+
+    #endregion
+
+    #region DSAJS107 お気に入りのかんたん購入（予約まで）
+
+    [Fact]
+    public void AFavouritesQuickPurchaseGoesOnToTheSeatMapAndBooks()
+    {
+        StartToTabs();
+        // Home's 新幹線・特急列車の予約: 東京 → 仙台 tomorrow from 5:00, its first train, product and a seat, confirmed.
+        Tap("RegularReservation");
+        var form = _phone.Ui.Invoke(() => (ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102.ReservationPageViewModel)App.NavigationService.GetTabPageObject(2));
+        Assert.True(_phone.WaitFor(() => form.PageIsVisible && form.BindingEntity.IsEnableSearchButton && Mopups.Services.MopupService.Instance.PopupStack.Count == 0, Wait), _phone.Look().Text);
+        _phone.Ui.Invoke(() => (form.BindingEntity.RideDateTimeAndMode, form.BindingEntity.RideTime) = (DateTime.Today.AddDays(1), TimeSpan.FromHours(5)));
+        Tap("btnSearchTrain");
+        Shown<RouteSearchResultPageViewModel>(v => v.EntityResultData?.EntityPaths?.Count > 0);
+        Tap(TargetNumber(t => t.Parameter == typeof(RouteInformationDetailAreaViewEntity).FullName));
+        ChooseFirstProduct(Shown<EquipmentCommodityPageViewModel>(v => v.EntScreenData?.RouteInformationAreaInfo != null));
+        ChooseVacantSeats(OpenSeatMap(), 1);
+        Decide();
+        ConfirmWithSecurityCode();
+        Tap("BtnFavorite");
+        Assert.True(_phone.WaitFor(() => _phone.Look().Text.Contains("お気に入りに登録済み"), Wait));
+
+        // Home's かんたん購入 of that favourite on the day after tomorrow: its train and product are taken, and the seat map opens.
+        Tap("BtnBackToHome");
+        Tap("かんたん購入");
+        var day = DateTime.Today.AddDays(2);
+        Tap(TargetNumber(t => (t.Element as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault()?.CommandParameter
+            is ZALTETOR.SPApp.MOBILE.Common.Forms.CustomControls.CustomCalendar.DayInfo d && d.Date == day));
+        Tap("BtnDecision_Clicked");
+        var map = Shown<SeatMapPageViewModel>(v => v.EntScreenData?.SeatMapEntity?.cSeatss?.Count > 0);
+        _phone.Settle();
+        ChooseVacantSeats(map, 1);
+        Decide();
+        ConfirmWithSecurityCode();
+        Assert.Matches("予約番号：E[0-9]+", _phone.Look().Text);
     }
 
     #endregion

@@ -288,7 +288,7 @@ namespace ApiServer
                             TrainSbt = TrainKbn(data.LineOf(l.Train)),
                             ZoHyoji = NORMAL_CAR,
                             Train = new RSRsltTrain { Joge = l.Train.Joge, TrainName = l.Train.Name, TrainNo = l.Train.No.ToString() },
-                            Facility = new RSRsltFacility { SetsubiSbt = l.Facility, Kinkitu = "1", GoshaSkbt = "", KosituFutai = "" },
+                            Facility = new RSRsltFacility { SetsubiSbt = l.Facility, Kinkitu = "1", GoshaSkbt = "", KosituFutai = null },
                             GsNo = l.Car,
                             WbName = "",
                             RyokinkenSbt = "1",

@@ -67,10 +67,10 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
 
         this._entity = this.CreateShowViewData();
         eOperationMode operationMode = this.localDataStore.GetDataStore<DtaScrStt>().OperationMode.GetEnumType<eOperationMode>();
-        // This quick path only applies to reservation changes reached from DSAJS105. When a
-        // previous selection exists, it is stored as the outbound booked item with a fresh route
-        // list, and the screen skips straight to the seat map.
-        if (operationMode == eOperationMode.ReservationChangeProcessing &&
+        // This quick path only applies to a favourite's quick purchase reached from DSAJS105. When
+        // the favourite's product is found, it is stored as the outbound booked item with a fresh
+        // route list, and the screen skips straight to the seat map.
+        if (operationMode == eOperationMode.Favorite &&
             this.localDataStore.GetDataStore<DtaScrStt>().TransitionParent == "DSAJS105")
         {
             DtaItems? selected = this.SelectQuick();
