@@ -33,7 +33,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		SpecialTicket = 4,
 		変更 = 5,
 		申請管理_訂正 = 5,
-		ReservationChangeProcessing = 5,
+		ReservationChangeProcessing = Favorite,
 		InformationChange = 5,
 		HatsubaiDayChange = 5,
 		区間割 = 8,

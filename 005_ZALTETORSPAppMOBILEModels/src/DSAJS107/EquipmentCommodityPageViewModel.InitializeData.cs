@@ -70,7 +70,7 @@ public partial class EquipmentCommodityPageViewModel : BusinessViewModel , ISusp
         // This quick path only applies to a favourite's quick purchase reached from DSAJS105. When
         // the favourite's product is found, it is stored as the outbound booked item with a fresh
         // route list, and the screen skips straight to the seat map.
-        if (operationMode == eOperationMode.Favorite &&
+        if (operationMode == eOperationMode.ReservationChangeProcessing &&
             this.localDataStore.GetDataStore<DtaScrStt>().TransitionParent == "DSAJS105")
         {
             DtaItems? selected = this.SelectQuick();
