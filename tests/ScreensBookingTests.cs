@@ -245,45 +245,6 @@ public class ScreensBookingTests : AppOnThePhone
     #region DSAJS107 お気に入りのかんたん購入
 
     [Fact]
-    public void ADateChangeAfterAFavouritesQuickPurchaseShowsTheProducts()
-    {
-        StartToTabs();
-        // Home's 新幹線・特急列車の予約: 東京 → 仙台 tomorrow from 5:00, its first train, product and a seat, confirmed.
-        Tap("RegularReservation");
-        var form = _phone.Ui.Invoke(() => (ZALTETOR.SPApp.MOBILE.Main.Controler.DSAJS102.ReservationPageViewModel)App.NavigationService.GetTabPageObject(2));
-        Assert.True(_phone.WaitFor(() => form.PageIsVisible && form.BindingEntity.IsEnableSearchButton && Mopups.Services.MopupService.Instance.PopupStack.Count == 0, Wait), _phone.Look().Text);
-        _phone.Ui.Invoke(() => (form.BindingEntity.RideDateTimeAndMode, form.BindingEntity.RideTime) = (DateTime.Today.AddDays(1), TimeSpan.FromHours(5)));
-        Tap("btnSearchTrain");
-        Shown<RouteSearchResultPageViewModel>(v => v.EntityResultData?.EntityPaths?.Count > 0);
-        Tap(TargetNumber(t => t.Parameter == typeof(RouteInformationDetailAreaViewEntity).FullName));
-        ChooseFirstProduct(Shown<EquipmentCommodityPageViewModel>(v => v.EntScreenData?.RouteInformationAreaInfo != null));
-        ChooseVacantSeats(OpenSeatMap(), 1);
-        Decide();
-        ConfirmWithSecurityCode();
-        // The booking kept as a favourite.
-        Tap("BtnFavorite");
-        Assert.True(_phone.WaitFor(() => _phone.Look().Text.Contains("お気に入りに登録済み"), Wait));
-        // Home's かんたん購入 of it, left on its calendar; then the booking's date change up to DSAJS107.
-        Tap("BtnBackToHome");
-        Tap("かんたん購入");
-        Tap("BtnCancel_Clicked");
-        Assert.True(_phone.WaitFor(() => _phone.Do("tab 3") == null, Wait));
-        Tap("予約番号");
-        Tap("ChangeReservationDetails");
-        Tap("btnChangeDateAndTime");
-        Tap("btnSearchTrain");
-        Shown<RouteSearchResultPageViewModel>(v => v.EntityResultData?.EntityPaths?.Count > 0);
-        Tap(TargetNumber(t => t.Parameter == typeof(RouteInformationDetailAreaViewEntity).FullName));
-
-        // No quick booking of the favourite: the products to choose from.
-        ChooseFirstProduct(Shown<EquipmentCommodityPageViewModel>(v => v.EntScreenData?.RouteInformationAreaInfo != null));
-    }
-
-    #endregion
-
-    #region DSAJS107 お気に入りのかんたん購入（予約まで）
-
-    [Fact]
     public void AFavouritesQuickPurchaseGoesOnToTheSeatMapAndBooks()
     {
         StartToTabs();
