@@ -267,6 +267,10 @@ public class ScreensTicketTests : AppOnThePhone
         Tap(TargetNumber(t => (t.Element as View)?.GestureRecognizers.OfType<TapGestureRecognizer>().FirstOrDefault()?.CommandParameter
             is ZALTETOR.SPApp.MOBILE.Common.Forms.CustomControls.CustomCalendar.DayInfo d && d.Date == day));
         Tap("BtnDecision_Clicked");
+        // The favourite names its class alone, so no facility of the train matches it for the quick path: the app's message first.
+        string message = Store<CommentSetting>().GetCommentStore("018153");
+        Assert.True(_phone.WaitFor(() => _phone.Look().Text.Contains(message), Wait), _phone.Look().Text);
+        Tap("閉じる");
         Shown<EquipmentCommodityPageViewModel>(v => v.EntScreenData?.RouteInformationAreaInfo != null);
         Assert.Contains("はやぶさ112号", _phone.Look().Text);
         Assert.Contains("18:00", _phone.Look().Text);

@@ -31,7 +31,7 @@ namespace ZALTETOR.SPApp.MOBILE.BusinessCommon.Share
 		SOKI = 1,
 		PartialTransferOneWayTrip = 1,
 		NormalOneWayTrip = 1,
-		Ofuku = RoundTripOutbound,
+		Ofuku = OneWay,
 		cancel = RoundTripReturn,
 	}
 }
